@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ForSelected_S : MonoBehaviour
+{
+    public float N;
+
+}

@@ -1,0 +1,58 @@
+namespace OBRORIO.NetWork
+{
+    /// <summary>
+    /// 网络通信的协议!
+    /// </summary>
+    public class OBRORIO_Protocol
+    {
+        /// <summary>
+        /// These strings are the protocol keys on the wire; client and server must use identical
+        /// values, so renaming a value breaks compatibility.
+        /// </summary>
+        public const string NW_Call_Login = "NW_Call_Login";
+        public const string CTS_Call_Login = "CTS_Call_Login";
+        public const string STC_Call_Login = "STC_Call_Login";
+        public const string NW_Call_BlankScreen = "NW_Call_BlankScreen";
+        public const string STC_Call_Monitor = "STC_Call_Monitor";
+        public const string CTS_Call_Monitor = "CTS_Call_Monitor";
+        public const string STC_Call_Sync = "STC_Call_Sync";
+        public const string CTS_Call_Sync = "CTS_Call_Sync";
+        public const string STC_Call_LoadScene = "STC_Call_LoadScene";
+        public const string NW_LoginSync = "NW_LoginSync";
+        public const string NW_Client = "NW_Client";
+        public const string NW_Server = "NW_Server";
+        public const string NW_Protocol = "NW_Protocol";
+
+        public const string NW_Photo = "NW_Photo";
+        #region Sync
+        /// <summary>
+        /// The sync keys are static fields rather than const, so they can be reassigned at run
+        /// time; every reader sees the changed value.
+        /// </summary>
+        public static string Sync_IsBlankScreen = "IsBlankScreen";
+        public static string Sync_IsScreenshot = "IsScreenshot";
+        public static string Sync_CurMMac = "CurMMac";
+        public static string Sync_SceneMode = "SceneMode";
+        public static string Sync_Scene = "Scene";
+        public static string Sync_SameSceneLoadCount = "SameSceneLoadCount";
+        #endregion
+        #region LoginSync
+        /// <summary>
+        /// Keys inside the login sync payload that identify a client: id, name, IP and input.
+        /// </summary>
+        public static string NW_ID = "NW_ID";
+        public static string NW_Name = "NW_Name";
+        public static string NW_IP = "NW_IP";
+        public static string NW_Input = "NW_Input";
+        #endregion
+        #region Oxs
+        /// <summary>
+        /// These values drop the underscore used in the field names, for example "OxSync" for
+        /// OX_Sync.
+        /// </summary>
+        public static string OX_LoginSync = "OxLoginSync";
+        public static string OX_MonitorUpdata = "OxMonitorUpdata";
+        public static string OX_Sync = "OxSync";
+        #endregion
+    }
+}

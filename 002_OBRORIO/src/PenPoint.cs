@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component with no members of its own.
+/// </summary>
+public class PenPoint : MonoBehaviour {
+}

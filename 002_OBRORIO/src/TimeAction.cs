@@ -1,0 +1,11 @@
+using DG.Tweening;
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Holds a time value together with the callback to run for it.
+/// </summary>
+public class TimeAction {
+    public float Time;
+    public Action Call;
+}

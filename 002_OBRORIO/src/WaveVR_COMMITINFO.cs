@@ -1,0 +1,11 @@
+using UnityEngine;
+using Wave.Native;
+using Wave.XR;
+
+internal class WaveVR_COMMITINFO
+{
+    /// <summary>
+    /// Headset SDK version string, a static field readable without an instance.
+    /// </summary>
+    public static string wavevr_version = "DEV_10.1.0.22";
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public partial class _AnHe_S : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using Valve.VR;
+
+public partial class _ShengZi_S : MonoBehaviour
+{
+}

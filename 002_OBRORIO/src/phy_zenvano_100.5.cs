@@ -1,0 +1,7 @@
+using FSpace.TrainingSimulator;
+using UnityEngine;
+
+public partial class phy_zenvano_100 : MonoBehaviour
+{
+
+}
