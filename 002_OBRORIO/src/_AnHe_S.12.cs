@@ -3,20 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Builds five guide lines under Down_EMP_R and keeps each line's corner point for later use.
 /// </summary>
-public class _AnHe_S : MonoBehaviour
+public partial class _AnHe_S : MonoBehaviour
 {
-	private GameObject CubLine_2;
-	private GameObject CubLine_3;
-	private GameObject CubLine_4;
-	private GameObject AnglPoint;
-	private GameObject JianTou;
-	/// <summary>
-	/// Must be allocated with at least five slots before CreatDownLine_R runs, or the first store
-	/// throws. Index i pairs with DownLine_R_Star[i].
-	/// </summary>
-	private GameObject[] DownLine_R;
-	private GameObject[] DownLine_R_Star;
-	private GameObject Down_EMP_R;
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void CreatDownLine_R()
 	{

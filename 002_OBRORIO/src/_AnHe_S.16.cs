@@ -4,17 +4,8 @@ using UnityEngine;
 /// Builds five guide arrows from one prefab; arrow i lives in DownLine_C[i] and its end point in
 /// DownLine_C_End[i], so both arrays need at least five slots before CreatDownLine_C runs.
 /// </summary>
-public class _AnHe_S : MonoBehaviour
+public partial class _AnHe_S : MonoBehaviour
 {
-    GameObject CubLine_0;
-    GameObject CubLine_2;
-    GameObject CubLine_3;
-    GameObject CubLine_6;
-    GameObject AnglPoint;
-    GameObject JianTou;
-    GameObject[] DownLine_C;
-    GameObject[] DownLine_C_End;
-    GameObject Down_EMP_C;
     public void CreatDownLine_C()
     {
         DownLine_C[0] = Instantiate(Resources.Load("Model/Com_tip/DownWay_Com_Tip_1")) as GameObject;

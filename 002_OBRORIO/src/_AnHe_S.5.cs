@@ -1,23 +1,7 @@
 using UnityEngine;
 
-public class _AnHe_S : MonoBehaviour
+public partial class _AnHe_S : MonoBehaviour
 {
-    GameObject Lift;
-    GameObject Right;
-    GameObject Hou;
-    GameObject Qian;
-    GameObject Top;
-    GameObject Down;
-    GameObject ForSelect;
-    GameObject EmptyGam;
-    GameObject CubLine_0;
-    GameObject CubLine_1;
-    GameObject CubLine_2;
-    GameObject CubLine_3;
-    GameObject CubLine_4;
-    GameObject CubLine_5;
-    GameObject CubLine_6;
-    GameObject CubLine_7;
 
     /// <summary>
     /// Moves this object's pivot to the centre of the edge lines without moving any part in world

@@ -5,25 +5,10 @@ using UnityEngine.UI;
 /// Drives three five-segment gauges. Every level from 1 to 5 sets all five segments, so the result
 /// does not depend on the previous level.
 /// </summary>
-public class _AnHe_S : MonoBehaviour
+public partial class _AnHe_S : MonoBehaviour
 {
     #region About Line
-    /// <summary>
-    /// Each array must hold the five segment objects in fill order, index 0 lit first, before any
-    /// setter is called with 1 to 5.
-    /// </summary>
-    GameObject[] RightLine_R;
-    GameObject[] TopLine_C;
-    GameObject[] DownLine_C;
-
     #region 실드 EMP 관련
-    /// <summary>
-    /// The holder whose children level 0 walks. Level 0 dereferences it, so it must be assigned
-    /// before that call.
-    /// </summary>
-    GameObject Right_EMP_R;
-    GameObject Top_EMP_C;
-    GameObject Down_EMP_C;
     #endregion
 
     /// <summary>

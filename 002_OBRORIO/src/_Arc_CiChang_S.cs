@@ -6,7 +6,7 @@ using LabStrings;
 /// Lab object for an arc-shaped field around a current; Awake registers its defaults and joins
 /// Lab3D.labObjs so the lab lists it.
 /// </summary>
-public class _Arc_CiChang_S : MonoBehaviour
+public partial class _Arc_CiChang_S : MonoBehaviour
 {
 	public LabObjectNewton labObj;
 

@@ -6,18 +6,16 @@ using Valve.VR.InteractionSystem;			// リファレンスとして追加しま�
 /// Corrects the velocity of labObj along spring or rope links described by other LabObjectNewton
 /// entries; 501 links labObj to a fixed anchor, 502 links labObj to another body.
 /// </summary>
-public class _MovingObject : MonoBehaviour
+public partial class _MovingObject : MonoBehaviour
 {
 	// ==============================
 	//	変更可能メンバ変数
 	// ------------------------------
 
-	public LabObjectNewton labObj;
 
 	// ==============================
 	//	プライベートメンバ変数
 	// ============================== 
-	double __NewtonCommon_dScale;
 
 
 #region 速度関連

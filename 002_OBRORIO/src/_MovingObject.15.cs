@@ -3,12 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 public partial class _MovingObject : MonoBehaviour
 {
-    public LabObjectNewton labObj;
-    public Vector3[] vctF_SZGGL;
-    public int[] iType_F_SZGGL;
-    public string[] strName_F_SZGGL;
-    public int iCount_SZGGL;
-    double dNewFx, dNewFy, dNewFz;
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     void Force_ShengZiGangXingGan_Type1(LabObjectNewton labObjNewtonOther)
     {

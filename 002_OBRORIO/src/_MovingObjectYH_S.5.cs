@@ -5,16 +5,8 @@ using System.Runtime.CompilerServices;
 /// Groups the side, arc and selection cubes so the object can be made inert or interactive as one
 /// unit; every field must be assigned in the Inspector or both methods throw.
 /// </summary>
-public class _MovingObjectYH_S : _MovingObject
+public partial class _MovingObjectYH_S : _MovingObject
 {
-    public GameObject gmeCubeLeft;
-    public GameObject gmeCubeRight;
-    public GameObject gmeCubeTop;
-    public GameObject gmeCubeBottom;
-
-    public GameObject gmeArcCubes;
-
-    public GameObject gmeCubeForSelect;
 
  
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,7 +5,7 @@ using UnityEngine;
 using System.Linq;
 using UnityEngine.UI;
 
-public class _MovingObjectYH_S : _MovingObject
+public partial class _MovingObjectYH_S : _MovingObject
 {
 	#region 变量
 

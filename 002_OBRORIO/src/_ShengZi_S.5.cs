@@ -1,14 +1,7 @@
 using UnityEngine;
 
-public class _ShengZi_S : MonoBehaviour
+public partial class _ShengZi_S : MonoBehaviour
 {
-    public LabObjectNewton labObj;
-
-    public LabObjectNewton labObjOther1;
-
-    public LabObjectNewton labObjOther2;
-
-    private int iType;
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void DealObjDatasInUpdate_RuningAndPause()
