@@ -1,0 +1,103 @@
+// Compile-only stand-ins for the number-keyed string helpers that hide the lab objects' string
+// literals (string tables, language files, encrypted text). They decode nothing: each hands back
+// its key as text ("#" + number, or "#" + the key it was given).
+using System.Globalization;
+
+public static class StringTable
+{
+    public static string Get(int n) { return "#" + n; }
+}
+
+public static class LanguageLoad
+{
+    public static string Read(int n) { return "#" + n; }
+}
+
+public static class LabStrings
+{
+    public static string Get(int n) { return "#" + n; }
+}
+
+public static class UnityString
+{
+    public static string Get(int n) { return "#" + n; }
+}
+
+public static class MshLib
+{
+    public static string GetString(int n) { return "#" + n; }
+}
+
+public static class utiltyClass
+{
+    public static string GetParamsLanguageByid(int n) { return "#" + n; }
+}
+
+public static class TCHelper
+{
+    public static string DecryptString(double n, string hidden) { return "#" + n.ToString(CultureInfo.InvariantCulture); }
+}
+
+public static class MyString
+{
+    public static string getString(string key) { return "#" + key; }
+}
+
+public static class _AnHe_S_Class
+{
+    public const string _AnHe_S_ = "_AnHe_S_";
+    public const string _AnHe_Stil = "_AnHe_Stil";
+    public const string _AnHe__S_ = "_AnHe__S_";
+    public const string _Color = "_Color";
+}
+
+public static class SecurePlayerPrefs
+{
+    public const string STR_KEY_Rebel = "STR_KEY_Rebel";
+    public static string GetString(string key) { return "#" + key; }
+}
+
+public static class _Global_Data
+{
+    public static class aescrypto
+    {
+        public static string decrypt(string hidden) { return "#" + hidden; }
+    }
+}
+
+public static class Str
+{
+    public static string f8846 { get { return "#8846"; } }
+    public static string f10038 { get { return "#10038"; } }
+    public static string f12490 { get { return "#12490"; } }
+    public static string f32522 { get { return "#32522"; } }
+    public static string f32544 { get { return "#32544"; } }
+    public static string f32552 { get { return "#32552"; } }
+    public static string f32560 { get { return "#32560"; } }
+    public static string f32568 { get { return "#32568"; } }
+    public static string f32576 { get { return "#32576"; } }
+    public static string f32584 { get { return "#32584"; } }
+    public static string f32642 { get { return "#32642"; } }
+    public static string f32700 { get { return "#32700"; } }
+    public static string f32866 { get { return "#32866"; } }
+    public static string f34302 { get { return "#34302"; } }
+    public static string f34354 { get { return "#34354"; } }
+    public static string f35850 { get { return "#35850"; } }
+    public static string f35868 { get { return "#35868"; } }
+    public static string f40556 { get { return "#40556"; } }
+    public static string f40622 { get { return "#40622"; } }
+    public static string f40636 { get { return "#40636"; } }
+    public static string f40676 { get { return "#40676"; } }
+    public static string f40714 { get { return "#40714"; } }
+    public static string f40730 { get { return "#40730"; } }
+    public static string f40744 { get { return "#40744"; } }
+    public static string f40762 { get { return "#40762"; } }
+}
+
+namespace LanretiaLibTool
+{
+    public static class Base64ForNormalString
+    {
+        public static string DecodeBase64(string hidden) { return "#" + hidden; }
+    }
+}
