@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Threading;
 using System.Net.Sockets;
-using CommonBase;
 
 using System.Runtime.CompilerServices;
 

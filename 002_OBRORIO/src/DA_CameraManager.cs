@@ -4,8 +4,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Valve.VR;
-using VirtualNetwork;
-using RENSALORGame;
 using Send = VirtualNetwork.Send;
 
 public class DA_CameraManager : MonoBehaviour

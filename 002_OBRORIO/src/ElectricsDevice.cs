@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lab.Electrics.Network;
 using Lab.Electrics.Kernel;
 
 public class ElectricsDevice : MonoBehaviour

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using ChongCompletLuoJi;
 using zSpace.Core;
 using UnityEngine.EventSystems;
 public class ImageCtrl : MonoBehaviour

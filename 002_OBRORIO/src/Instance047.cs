@@ -4,9 +4,6 @@ using System.Security.Cryptography;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using CurvedUI;
-using IEM.ZSpaceVR;
-using IEM.ZSpaceVR.PhysicsX;
 
 public class Instance047 : MonoBehaviour {
 

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using ChongCompletLuoJi;
 public class Instance088 : MonoBehaviour
 {
     public static Instance088 instance;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Control;
-using Helper;
 
 public class Instance089 : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using DigitalOpus.MB.Core;
 using UnityEngine;
 
 public class LabroomSet : MonoBehaviour

@@ -6,7 +6,6 @@ using System.Timers;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Net.Sockets;
-using CommonBase;
 using Baidu.VR;
 using UnityEngine.EventSystems;
 

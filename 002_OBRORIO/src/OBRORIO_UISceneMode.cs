@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using OBRORIO;
 using OBRORIO.UI;
-using WellalinAtrribute;
 using OBRORIO.Attribute;
 
 // 场景模式

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using zSpace.Core.Samples;
 using UnityEngine.Events;
 using System.Runtime.CompilerServices;    //禁止内联
 

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using TextResources;
 using UnityEngine;
 
 public static class Phy_Zenvano_Labs

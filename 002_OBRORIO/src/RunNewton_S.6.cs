@@ -5,10 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.IO;
 using System.Linq;
-using ObjectTransfer;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
-using Valve.VR.InteractionSystem;
 using Valve.VR;
 
 public partial class RunNewton_S : MonoBehaviour { 

@@ -1,4 +1,4 @@
-using Baidu.VR.Brightness;
+using static Baidu.VR.Brightness;
 using System.Collections;
 using UnityEngine;
 

@@ -4,7 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
-using Baidu.VR.LitJson;
+using LitJson;
 
 public class SocketClientSingleton : Baidu.VR.Singleton<SocketClientSingleton> {
 	/// <summary>

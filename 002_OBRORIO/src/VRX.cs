@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Baidu.VR;
-using Baidu.VR.LitJson;
+using LitJson;
 
 /// <summary>
 /// 基于原先的VRMission

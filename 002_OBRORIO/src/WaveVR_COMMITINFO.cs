@@ -1,6 +1,4 @@
 using UnityEngine;
-using Wave.Native;
-using Wave.XR;
 
 internal class WaveVR_COMMITINFO
 {

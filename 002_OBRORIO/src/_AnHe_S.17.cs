@@ -1,9 +1,7 @@
-using Common.Tween;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.EventSystems;
-using VRX.MediaPlayback;
 
 public partial class _AnHe_S : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Runtime.CompilerServices;
-using LabNetwork;
 public partial class _AnHe_S : MonoBehaviour
 {
     #region Awake

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Valve.VR.InteractionSystem;
 using System.Runtime.CompilerServices;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,8 +1,6 @@
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
-using VRX.PropertySetup;
-using VRX.UI;
 
 public class _AoMianJing_S : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using MySelfCodeLib;
 
 public partial class _Arc_CiChang_S : MonoBehaviour
 {

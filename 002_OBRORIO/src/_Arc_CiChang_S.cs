@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using NewtonVR;
 using UnityEngine;
-using LabStrings;
 /// <summary>
 /// Lab object for an arc-shaped field around a current; Awake registers its defaults and joins
 /// Lab3D.labObjs so the lab lists it.

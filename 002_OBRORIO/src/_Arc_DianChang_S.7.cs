@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using StructCode;
 
 public partial class _Arc_DianChang_S : MonoBehaviour
 {

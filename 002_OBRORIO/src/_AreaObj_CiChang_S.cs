@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Valve.VR;
-using Valve.VR.InteractionSystem;
 
 public class _AreaObj_CiChang_S : _CubeArea_S
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.IO;
-using MELVINEXShare;
 
 public class _ButtonSYQC_S : MonoBehaviour
 {

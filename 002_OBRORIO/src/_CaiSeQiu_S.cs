@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using VRX;
+using static VRX;
 #pragma warning disable 0219
 #pragma warning disable 0618
 #pragma warning disable 0414

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using VRX.UI;
 
 /// <summary>
 /// Reshapable right-angle prism: six handle spheres (CubLine_0..5) mark its corners, and five face

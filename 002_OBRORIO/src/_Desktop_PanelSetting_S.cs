@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using kernel;
 
 public class _Desktop_PanelSetting_S : MonoBehaviour 
 {

@@ -3,9 +3,7 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using Lab;
 using Lab.Electrics;
-using Lab.Electrics.Devices;
 using Lab.Electrics.Kernel;
-using Lab.Electrics.Interactive;
 
 using Valve.VR;
 

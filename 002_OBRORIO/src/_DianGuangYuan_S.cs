@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using VRX;
-using VRX.PVRBase;
-using VRX.PVRUI;
+using static VRX;
 using UnityEngine.EventSystems;
 using LitJson;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using Lab.Electrics.Kernel;
 using UnityEngine.UI;
 using System;
-using Lab3DBLProgram;
 using Lab;
 using Vector3 = UnityEngine.Vector3;
 using System.Runtime.CompilerServices;

@@ -3,7 +3,7 @@ using Lab;
 using UnityEngine;
 using System;
 using System.Runtime.CompilerServices;
-using LabProgram;
+using static LabProgram;
 using UnityEngine.UI;
 using static RunElectrics;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Lab.Electrics.Kernel;
-using Lab.CSharpScript;
 
 /// <summary>
 /// 干电池_1.5V

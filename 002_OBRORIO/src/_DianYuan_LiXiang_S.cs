@@ -1,6 +1,5 @@
 using UnityEngine;
 using Lab.Electrics.Kernel;
-using Lab.Electrics.UI;
 using Lab;
 using Lab.Electrics;
 

@@ -1,9 +1,5 @@
 using UnityEngine;
-using LabType;
 using Lab.Electrics.Kernel;
-using Lab.Electrics.View;
-using FennoriaPhysics;
-using LabNamespace;
 using UnityEngine.UI;
 
 /// <summary>

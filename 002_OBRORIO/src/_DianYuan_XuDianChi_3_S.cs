@@ -1,17 +1,12 @@
 using JLSGUbWRWlHBPFk832;
 using Lab;
-using Lab.Electrics.Device;
 using Lab.Electrics.Kernel;
-using RLab;
-using RLab.Data;
-using RLab.Utils;
 using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 using Valve.VR;
-using Lab.Widget.Electrics;
 
 public class _DianYuan_XuDianChi_3_S : ElectricsDevice
 {

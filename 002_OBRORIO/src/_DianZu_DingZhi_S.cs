@@ -1,6 +1,5 @@
 using Lab.Electrics;
 using Lab.Electrics.Kernel;
-using Lab3DDLL;
 using UnityEngine;
 using UnityEngine.UI;
 

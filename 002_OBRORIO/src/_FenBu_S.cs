@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using UIWidgets;
 using UnityEngine.EventSystems;
 
 ///_FenBu_S.cs

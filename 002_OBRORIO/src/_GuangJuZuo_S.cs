@@ -4,8 +4,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using Valve.VR.InteractionSystem;
-using CommonBase;
 
 /// <summary>
 /// Controls the optical bench. It registers the bench and its sliding parts with Lab3D, traces the

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using VRX;
+using static VRX;
 
 /// <summary>
 /// Light-ray lab object. The two end cubes define the ray, and the root is kept at the start cube.

@@ -1,5 +1,4 @@
 using Lab.Electrics.Kernel;
-using SharpJSON;
 using UnityEngine;
 using UnityEngine.UI;
 

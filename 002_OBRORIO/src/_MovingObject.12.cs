@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
-using LanretiaLibTool;
 
 public partial class _MovingObject : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Valve.VR.InteractionSystem;			// リファレンスとして追加します。
 
 /// <summary>
 /// Corrects the velocity of labObj along spring or rope links described by other LabObjectNewton

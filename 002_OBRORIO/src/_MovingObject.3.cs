@@ -1,4 +1,3 @@
-using GlobalFuncs;
 using UnityEngine;
 using UnityEngine.UI;
 using static LabProgram;

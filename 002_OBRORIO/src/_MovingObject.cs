@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Classes;
 using UnityEngine;
 using UnityEngine.UI;
 using JLSGUbWRWlHBPFk832;

@@ -1,4 +1,3 @@
-using kernel;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LabJson;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System;

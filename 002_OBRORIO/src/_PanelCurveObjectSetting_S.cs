@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 using UnityEngine.UI;
-using LabInfo;
-using zSpace.UColor;
 
 /// <summary>
 /// Settings panel for one LabObjectCurve. Edits go into a working copy of the curve list and are

@@ -1,12 +1,8 @@
 using UnityEngine;
-using Assets.Scripts._3D.LabBasic;
 using UnityEngine.UI;
-using Assets.Scripts._3D.LabControls;
 using System;
 using System.Runtime.CompilerServices;
-using UnityStandardAssets.Characters.ThirdPerson;
 using UnityEngine.SceneManagement;
-using Lan;
 
 public partial class _PanelDianLuTuGrid_S : MonoBehaviour
 {

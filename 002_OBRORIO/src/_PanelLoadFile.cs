@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using kernel;
 
 public class _PanelLoadFile : MonoBehaviour {
 	public GameObject gmeContentFileName;

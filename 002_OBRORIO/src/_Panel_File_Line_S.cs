@@ -1,4 +1,3 @@
-using kernel;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using static LabProgram;
-using LabNameSpace;
 using System.Runtime.CompilerServices;
 using Lab.Electrics.Kernel;
 

@@ -1,4 +1,3 @@
-using Lab.Electrics.Device.Component;
 using Lab.Electrics.Kernel;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lab.Electrics.Kernel;
 using Lab;
-using Lab.Menu;
 
 public class _ShuChu_XiaoDengPao_S : ElectricsDevice
 {

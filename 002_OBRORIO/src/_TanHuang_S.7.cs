@@ -1,6 +1,4 @@
 using UnityEngine;
-using UtilityFunObject;
-using Valve.VR.InteractionSystem;
 using System.Runtime.CompilerServices;
 using LitJson;
 

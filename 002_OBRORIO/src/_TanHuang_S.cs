@@ -6,7 +6,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 using Valve.VR;
-using Valve.VR.InteractionSystem;
 
 public partial class _TanHuang_S : MonoBehaviour
 {

@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using LitJson;
-using VRX;
-using VRX.UI;
+using static VRX;
 using System.Runtime.CompilerServices;
 /// <summary>
 /// Curved-mirror lab object. It registers a LabObjectOptics entry in Lab3D.labObjs and bends its

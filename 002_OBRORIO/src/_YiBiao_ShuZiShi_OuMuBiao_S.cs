@@ -1,7 +1,5 @@
 using UnityEngine;
 using Lab.Electrics.Kernel;
-using Lab.X;
-using RTEditor;
 
 public class _YiBiao_ShuZiShi_OuMuBiao_S : ElectricsDevice {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TChart.Core;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using Newtonsoft.Json.Linq;

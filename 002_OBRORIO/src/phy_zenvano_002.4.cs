@@ -1,8 +1,6 @@
 using UnityEngine;
-using VirtualPhy;
 using UnityEngine.UI;
 using DG.Tweening;
-using Valve.VR.InteractionSystem;
 
 public partial class phy_zenvano_002 : MonoBehaviour {
 

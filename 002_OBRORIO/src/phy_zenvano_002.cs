@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using BaseDataMgr;
 using DG.Tweening;
 
 public partial class phy_zenvano_002 : MonoBehaviour

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using PathCreation;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.EventSystems;
-using Scene.Voyage;
 
 /// <summary>
 /// 和控件交互的类

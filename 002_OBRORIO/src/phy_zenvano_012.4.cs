@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using zSpace.Extras.ZGizmo;
 
 public partial class phy_zenvano_012 : MonoBehaviour
 {

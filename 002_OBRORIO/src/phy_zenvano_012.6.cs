@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using Careful_Assembly_CSharp_Merged;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using zuoyong_tongyong_q;
 using System.Collections.Generic;
 using System;
 using System.Runtime.CompilerServices;

@@ -1,5 +1,3 @@
-using CommonBase;
-using SimpleJSON;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

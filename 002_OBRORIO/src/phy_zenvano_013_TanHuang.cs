@@ -1,5 +1,4 @@
 using UnityEngine;
-using zSpace.Tool.Samples;
 using JLSGUbWRWlHBPFk832;
 
 public partial class phy_zenvano_013_TanHuang : MonoBehaviour {

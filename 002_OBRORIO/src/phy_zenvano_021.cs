@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using zSpace.Core;
 using UnityEngine.EventSystems;
-using TORNELORCommon;
 
 public partial class phy_zenvano_021 : MonoBehaviour
 {

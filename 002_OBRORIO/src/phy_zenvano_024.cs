@@ -1,7 +1,4 @@
-using Common;
-using ECSpace;
 using Newtonsoft.Json;
-using protocol.data;
 using System.Runtime.ConstrainedExecution;
 using UnityEngine;
 using UnityEngine.EventSystems;

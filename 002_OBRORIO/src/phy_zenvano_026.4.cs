@@ -5,10 +5,8 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
-using FSpace;
 using VDataStorage;
 using Newtonsoft.Json;
-using KXNet;
 
 public partial class phy_zenvano_026 : MonoBehaviour
 {

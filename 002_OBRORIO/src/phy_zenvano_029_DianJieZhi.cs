@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.UI;
 using zSpace.Core;
-using zSpace.UI;
 
 /// <summary>
 /// Draggable dielectric slab. Each frame it picks the x range allowed to TCControler from which gap

@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.UI;
 using zSpace.Core;
-using zSpace.UI;
 
 /// <summary>
 /// Movable left plate. It takes a charge when line2 is down, the right plate is charged and the gap

@@ -1,4 +1,3 @@
-using dotnetCSharp;
 using UnityEngine;
 using UnityEngine.UI;
 public class phy_zenvano_033_MoveImage : MonoBehaviour

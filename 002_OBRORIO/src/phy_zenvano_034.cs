@@ -2,11 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Valve.VR;
-using Valve.VR.InteractionSystem;
 using zSpace.Core;
 using DG.Tweening;
-using HTC.UnityPlugin.Vive;
-using HTC.UnityPlugin.VRModuleManagement;
 
 public class phy_zenvano_034 : MonoBehaviour
 {

@@ -1,8 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using LanvoLio;
-using LanvoLio.ElectronicCircuit3DKit;
 
 public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极处插入点
 {

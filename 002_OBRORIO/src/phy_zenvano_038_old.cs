@@ -6,13 +6,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using PDollarGestureRecognizer;
-using zSpace.Tracker;
 using VDataStorage;
 using VNetwork;
-using CommonBase;
 using Sequence = DG.Tweening.Sequence;
-using zSpace.Vuforia;
 using HighlightingSystem;
 public partial class phy_zenvano_038_old : MonoBehaviour
 {

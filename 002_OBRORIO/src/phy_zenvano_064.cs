@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Lean.Touch;
 
 public partial class phy_zenvano_064 : MonoBehaviour
 {

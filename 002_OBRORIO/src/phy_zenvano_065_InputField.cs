@@ -1,4 +1,3 @@
-using cn.zSpace.SimpleTechSchool.CourseLogic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using System;
-using Lab3DToolKit;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;

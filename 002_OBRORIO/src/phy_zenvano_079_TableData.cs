@@ -1,5 +1,4 @@
 using DG.Tweening;
-using MovePhysics;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Sxx;
 
 public partial class phy_zenvano_081 : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Universe;
 
 /// <summary>
 /// Sets up the force-versus-distance graph on the attached panel when the scene starts;

@@ -1,5 +1,4 @@
 ///光的折射规律实验
-using DataDeal;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;

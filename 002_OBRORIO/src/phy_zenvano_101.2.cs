@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using DG.Tweening;
 using JLSGUbWRWlHBPFk832;
-using RO.Config;
 using UnityEngine;
 using UnityEngine.UI;
 

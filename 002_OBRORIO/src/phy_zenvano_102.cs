@@ -4,7 +4,6 @@ using UnityEngine. UI;
 using System. Collections. Generic;
 using UnityEngine. SceneManagement;
 using System. IO;
-using XExtension;
 
 public partial class phy_zenvano_102: MonoBehaviour
 {

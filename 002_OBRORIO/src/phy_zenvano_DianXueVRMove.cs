@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 using UnityEngine.Rendering;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using zSpace.Logging;
-using zSpace.Samples.Simple;
 
 namespace CALROZA
 {
@@ -9,6 +8,7 @@ namespace CALROZA
 		public Transform target;
 		public float speed;
 		public float distance;
+		private Vector3 velocity;
 
 		private void Update ()
 		{

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using zSpace.VNetwork;
 using Assets.NetService;
 using Data;
-using zSpace.Localization;
 using Assets.MessageLib;
 using OBRORIO.NetWork;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using Baidu.VR;
-using Baidu.VR.LitJson;
+using LitJson;
 using UnityEngine;
 
 namespace Baidu.VR

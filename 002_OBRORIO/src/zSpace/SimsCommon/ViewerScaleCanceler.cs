@@ -20,6 +20,7 @@ namespace zSpace.SimsCommon
         /// Gets or sets the z core.
         /// </summary>
         private zSpace.Core.ZCore _zCore;
+        private Vector3 _originalScale;
 
 
         // MonoBehaviour Messages

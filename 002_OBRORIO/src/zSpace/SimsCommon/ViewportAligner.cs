@@ -21,6 +21,7 @@ namespace zSpace.SimsCommon
         /// </summary>
         [Tooltip("Whether or not to ignore viewer scale.")]
         public bool IgnoreViewerScale = false;
+        public Vector3 Offset = Vector3.zero;
 
 
         // Instance Fields
