@@ -4,9 +4,9 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
-public static class LabProgram
+public static partial class LabProgram
 {
-    public class BL { public string name, strType, strNote, strValue, strInitValue, strYpName; }
+    public partial class BL { public string name, strType, strNote, strValue, strInitValue, strYpName; }
     public static List<BL> BLs = new List<BL>();
     private class CX { public int type, qjtype, qjbh; public List<string> cxs; }
     private static List<CX> CXs = new List<CX>();

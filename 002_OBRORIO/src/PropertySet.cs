@@ -5,7 +5,7 @@ using UnityEngine;
 /// Each value type has a current field and a matching Init field, so a property keeps its starting
 /// value alongside the edited one.
 /// </summary>
-public class PropertySet
+public partial class PropertySet
 {
     public string strName;
     public string strEnd;

@@ -49,7 +49,7 @@ public class _DianYuan_SanXiangSanJiao_S : ElectricsDevice
 
             for (int i = 0; i < Lab3D.labObjs.Count; i++)
             {
-                LabObj theObj = Lab3D.labObjs[i];
+                LabObject theObj = Lab3D.labObjs[i];
                 if (theObj == labObj)
                 {
                     continue;

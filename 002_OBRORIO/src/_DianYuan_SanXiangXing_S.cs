@@ -7,6 +7,9 @@ using Lab.Electrics.Kernel;
 /// </summary>
 public class _DianYuan_SanXiangXing_S : ElectricsDevice
 {
+    // Variables are named showName + "." + quantity; read-only ones have the type "Float".
+    private const string splitBLCode = ".";
+    private const string physicalQuantityBLCode = "Float";
     #region 私有字段
 
     private float time = 0;

@@ -11,6 +11,9 @@ using Lab.Electrics.Kernel;
 /// </summary>
 public class _QiTa_BaoXianSi_S : ElectricsDevice
 {
+  // Variable names are "showName NameHead quantity"; shown names have no prefix.
+  private const string NameHead = " ";
+  private const string ObjShowNameHead = "";
   private float resistance;       //电阻(欧姆)
   private float over_current;     //熔断电流(安培)                                  
   private bool isBurnout = false; //是否是熔断状态

@@ -4,6 +4,9 @@ using static LabProgram;
 
 public class _QiTa_WenDuKongZhiQi_S : ElectricsDevice
 {
+    // Type of the read-only program variables (current, voltage...) and of the name property.
+    const string dianYuan = "Float";
+    const string nameStr = "string";
     float resistance = 22;
     float fWendu, fTarget;
 

@@ -1,7 +1,5 @@
 using Lab.Electrics.Kernel;
 using UnityEngine;
-using RunElectrics = Lab.Electrics.ElectricsHandler;
-using Lab.PropertyPanel;
 
 public class _ShuChu_BaiZhiDeng_S : ElectricsDevice
 {
@@ -13,16 +11,16 @@ public class _ShuChu_BaiZhiDeng_S : ElectricsDevice
     Light PointLight;
     protected override void InitCircuit()
     {
-        PropertyPanelViewModel.Title = ISOSSHb84GZN.JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(39460);
-        PointLight = transform.Find(ISOSSHb84GZN.JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(39394)).GetComponent<Light>();
+        PropertyPanelViewModel.Title = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(39460);
+        PointLight = transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(39394)).GetComponent<Light>();
 
         resistance = rated_voltage * rated_voltage / rated_power;
         rated_current = rated_power / rated_voltage;
         var itemV = new ElecPropertyItemInputFloat(rated_voltage, 0f, true, 1000f, true);
-        itemV.Name = ISOSSHb84GZN.JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(39440);
+        itemV.Name = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(39440);
         itemV.Editable = true;
         var itemw = new ElecPropertyItemInputFloat(rated_power, 0f, true, 1000f, true);
-        itemw.Name = ISOSSHb84GZN.JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(39420);
+        itemw.Name = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(39420);
         itemw.Editable = true;
         PropertyPanelViewModel.AddPropertyItems(new ElecPropertyItem[] { itemV, itemw });
 
@@ -52,7 +50,7 @@ public class _ShuChu_BaiZhiDeng_S : ElectricsDevice
         // flow counts.
         if (Mathf.Abs(cells[0].i ) > 1.1* rated_current )
         {
-            SetMsgText(ISOSSHb84GZN.JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37160));
+            SetMsgText(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37160));
             SetShowMsg(true);
             SetTextColor(Color.yellow);
             RunElectrics.Circuit.RemoveCell(new CircuitCell[] { cells[0] });

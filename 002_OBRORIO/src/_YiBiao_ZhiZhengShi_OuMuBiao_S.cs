@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lab.Electrics.Kernel;
 using Lab;
-using Lab.Distributions;
 
 public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice {
     public enum OhmGear {

@@ -65,8 +65,35 @@ public static class _Global_Data
     }
 }
 
+public static class LabLanguage
+{
+    public static readonly NumberedStrings generalTxt = new NumberedStrings();
+}
+
+/// <summary>A string table read by number (table[n]); hands back "#n".</summary>
+public class NumberedStrings
+{
+    public string this[int n] { get { return "#" + n; } }
+}
+
+/// <summary>A string table read by key (table["key"]); hands back "#key".</summary>
+public class KeyedStrings
+{
+    public string this[string key] { get { return "#" + key; } }
+}
+
 public static class Str
 {
+    public static string BooleanString { get { return "#BooleanString"; } }
+    public static string MenuDelete { get { return "#MenuDelete"; } }
+    public static string Om { get { return "#Om"; } }
+    public static string OuMuBiao { get { return "#OuMuBiao"; } }
+    public static string PhysicString { get { return "#PhysicString"; } }
+    public static string StringString { get { return "#StringString"; } }
+    public static string V { get { return "#V"; } }
+    public static string YiBiao_ShuZiShi_OuMuBiao_S { get { return "#YiBiao_ShuZiShi_OuMuBiao_S"; } }
+    public static string mA { get { return "#mA"; } }
+    public static string 欧姆表指示灯过载 { get { return "#欧姆表指示灯过载"; } }
     public static string f8846 { get { return "#8846"; } }
     public static string f10038 { get { return "#10038"; } }
     public static string f12490 { get { return "#12490"; } }
