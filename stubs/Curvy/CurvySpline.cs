@@ -57,3 +57,11 @@ public class SplinePathMeshBuilder : MonoBehaviour
     {
     }
 }
+
+/// <summary>Clones objects along a spline path; nothing is cloned here.</summary>
+public class SplinePathCloneBuilder : MonoBehaviour
+{
+    public void Refresh(bool force)
+    {
+    }
+}
