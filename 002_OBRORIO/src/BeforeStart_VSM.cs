@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Newtonsoft.Json;
-using VDataStorage;
+using VPlayerData;
 
 
 public partial class BeforeStart

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 using FSpace;
-using VDataStorage;
+using VPlayerData;
 using Newtonsoft.Json;
 using KXNet;
 

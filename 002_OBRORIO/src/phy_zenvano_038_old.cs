@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using DG.Tweening;
 using PDollarGestureRecognizer;
 using zSpace.Tracker;
-using VDataStorage;
+using VPlayerData;
 using VNetwork;
 using CommonBase;
 using Sequence = DG.Tweening.Sequence;

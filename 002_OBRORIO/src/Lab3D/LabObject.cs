@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using System.Runtime.CompilerServices;
 
-namespace Lab3D
+public static partial class Lab3D
 {
     public partial class LabObject
     {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using VDataStorage;
+using VPlayerData;
 using VNetwork;
 using VRClient;
 
