@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using TextResources;
 using UnityEngine;
 
 public static class Phy_Zenvano_Labs
