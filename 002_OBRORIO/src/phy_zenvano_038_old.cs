@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using VDataStorage;
+using VPlayerData;
 using VNetwork;
 using Sequence = DG.Tweening.Sequence;
 using HighlightingSystem;
