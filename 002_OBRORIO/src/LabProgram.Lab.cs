@@ -26,6 +26,9 @@ public static partial class LabProgram
 
     public partial class BL
     {
+        /// <summary>Lab time at which an object last wrote the variable's value.</summary>
+        public double dLabTime;
+
         /// <summary>Type of a read-only variable: WriteBLToObj skips it.</summary>
         public const string CSCS_Float = "Float";
         public const string CSCS_注释_ = "注释";

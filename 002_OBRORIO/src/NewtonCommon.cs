@@ -8,7 +8,7 @@ using UnityEngine;
 /// <remarks>
 ///static class NewtonCommon：物体的统一管理类(各种数据，物体列表等)
 /// </remarks>
-public static class NewtonCommon
+public static partial class NewtonCommon
 {
     //物体的统一管理方法
     //物体列表
