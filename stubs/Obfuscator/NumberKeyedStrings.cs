@@ -65,6 +65,11 @@ public static class _Global_Data
     }
 }
 
+public static class RingUtils
+{
+    public static string Sun(int n) { return "#" + n; }
+}
+
 public static class LabLanguage
 {
     public static readonly NumberedStrings generalTxt = new NumberedStrings();

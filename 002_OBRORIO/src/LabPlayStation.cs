@@ -1,0 +1,38 @@
+/// <summary>
+/// The states of Lab3D.iPlayStation as RunNewton_S sets them: 0 stopped, 1 running, 2 paused,
+/// 3 pausing (running until the next fixed step pauses it).
+/// </summary>
+public static class LabNewton
+{
+    public static class PlayStation
+    {
+        public const int Stop = 0;
+        public const int Runing = 1;
+        public const int Pause = 2;
+    }
+}
+
+public static class LabPro3D
+{
+    public enum PlayStation
+    {
+        STOP = 0,
+        RUNING = 1,
+        PAUSE = 2,
+        STEP = 3,
+        RESET = 4,
+    }
+}
+
+/// <summary>LabObjectNewton.iNewtonType of a spring: to a fixed point (501) or between two bodies (502).</summary>
+public enum EClassType
+{
+    eTanHuangAndT = 501,
+    eTanHuangOAndO = 502,
+}
+
+/// <summary>LabObject.limit*Type: 0 puts no limit on the value.</summary>
+public enum EVariableLimitType
+{
+    none = 0,
+}
