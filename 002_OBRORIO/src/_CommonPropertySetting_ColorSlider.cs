@@ -9,7 +9,7 @@ public class _CommonPropertySetting_ColorSlider : MonoBehaviour
 {
     public GameObject gmeParentCPS;
     public Color color;
-    public double fZSLBS;
+    public float fZSLBS;
 
     public void OnSliderChanged()
     {
