@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public partial class _Arc_DianChang_S
+{
+    // Lookup tables from a variable's key to its slot, built on first use by the switch that reads them.
+    static Dictionary<string, int> ei;
+}
