@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 /// Geometry helpers on loose float components; vectors of any length are accepted unless a method
 /// says otherwise.
 /// </summary>
-public static class Math3D
+public static partial class Math3D
 {
     public static int intVar1 = 0;
 
