@@ -59,9 +59,9 @@ public static partial class Math3D
     public static double XYToRad_double(double x, double y)
     {
         double k;
-        if (Math.Abs(x) < 1e-12)
+        if (Math.Abs(x) < 1e-6)
         {
-            if (Math.Abs(y) < 1e-12)
+            if (Math.Abs(y) < 1e-6)
                 k = 0;
             else if (y > 0)
                 k = Math.PI / 2.0;
