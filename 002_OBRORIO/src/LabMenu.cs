@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //实验中的菜单处理
-public class LabMenu
+public partial class LabMenu
 {
     public bool isSettingEnable;
     //菜单是否显示

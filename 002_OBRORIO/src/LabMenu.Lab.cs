@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// What lab objects set on their menu beyond LabMenu.cs: where it shows, and the state of an item
+/// under the names some objects use for it (2 is the state every other object gives its items).
+/// </summary>
+public partial class LabMenu
+{
+    public Vector3 menuPosition;
+
+    public enum MenuState
+    {
+        MIDDLE = 2,
+    }
+
+    public enum MenusState
+    {
+        QUIT = 2,
+    }
+}
+
+public enum MenuState
+{
+    Size = 2,
+}
+
+public enum MenuState2
+{
+    WaitToRun = 2,
+}
+
+/// <summary>
+/// LabObject.limit*Type under the names some optics objects use: 0 leaves the value as it is, 2
+/// keeps it between the limits (Lab3D.FixPosition).
+/// </summary>
+public static class LimitType
+{
+    public const int EqualCurrent = 0;
+    public const int Try = 2;
+}
+
+public static partial class Lab3D
+{
+    public static class LimitType
+    {
+        public const int Free = 0;
+        public const int Limited = 2;
+    }
+}
