@@ -38,12 +38,3 @@ public static class LimitType
     public const int EqualCurrent = 0;
     public const int Try = 2;
 }
-
-public static partial class Lab3D
-{
-    public static class LimitType
-    {
-        public const int Free = 0;
-        public const int Limited = 2;
-    }
-}
