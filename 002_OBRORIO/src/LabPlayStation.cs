@@ -10,6 +10,12 @@ public static class LabNewton
         public const int Runing = 1;
         public const int Pause = 2;
     }
+
+    /// <summary>Lab3D.mouseState: 1 is the frame the button went down (an object is picked).</summary>
+    public static class MouseState
+    {
+        public const int Pick = 1;
+    }
 }
 
 public static class LabPro3D

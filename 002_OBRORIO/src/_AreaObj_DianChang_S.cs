@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 public class _AreaObj_DianChang_S : _CubeArea_S
 {
+    // Between showName and a variable's key: the mark every field region uses.
+    const string strSplitMark = NewtonCommon.bl_mark;
     public LabObjectNewton labObj;
 
 

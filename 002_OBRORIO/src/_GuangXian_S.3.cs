@@ -526,7 +526,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                         //反向延长线
                         if ((YCXInt == YCXNumber || YCXSetBool) && Angle_R > 2f)
                         {
-                            JiGuangFanXiang[YCXNumber] = GameObject.Find(gmeObjMain.name + FanXiangXian + YCXNumber);
+                            JiGuangFanXiang[YCXNumber] = GameObject.Find(gmeObjMain.name + FanXiang_Name + YCXNumber);
                             if (JiGuangFanXiang[YCXNumber] == null)
                             {
                                 if (IsFuSe)
@@ -537,7 +537,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                                 {
                                     JiGuangFanXiang[YCXNumber] = Instantiate(Resources.Load(res_FanXiangXian_H)) as GameObject;//折线物体
                                 }
-                                JiGuangFanXiang[YCXNumber].name = gmeObjMain.name + FanXiangXian + YCXNumber;
+                                JiGuangFanXiang[YCXNumber].name = gmeObjMain.name + FanXiang_Name + YCXNumber;
                                 JiGuangFanXiang[YCXNumber].transform.SetParent(ParentGamobj.transform);
                             }
 
@@ -886,7 +886,7 @@ public partial class _GuangXian_S : MonoBehaviour {
 
                         if (YCXInt == YCXNumber || YCXSetBool)
                         {
-                            JiGuangFanXiang[YCXNumber] = GameObject.Find(gmeObjMain.name + FanXiangXian + YCXNumber);
+                            JiGuangFanXiang[YCXNumber] = GameObject.Find(gmeObjMain.name + FanXiang_Name + YCXNumber);
                             if (JiGuangFanXiang[YCXNumber] == null)
                             {
                                 if (IsFuSe)
@@ -897,7 +897,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                                 {
                                     JiGuangFanXiang[YCXNumber] = Instantiate(Resources.Load(res_FanXiangXian_H)) as GameObject;//折线物体
                                 }
-                                JiGuangFanXiang[YCXNumber].name = gmeObjMain.name + FanXiangXian + YCXNumber;
+                                JiGuangFanXiang[YCXNumber].name = gmeObjMain.name + FanXiang_Name + YCXNumber;
                                 JiGuangFanXiang[YCXNumber].transform.SetParent(ParentGamobj.transform);
                             }
 
@@ -1074,7 +1074,7 @@ public partial class _GuangXian_S : MonoBehaviour {
 
                         if (YCXInt == YCXNumber || YCXSetBool)
                         {
-                            JiGuangFanXiang[YCXNumber] = GameObject.Find(gmeObjMain.name + FanXiangXian + YCXNumber);
+                            JiGuangFanXiang[YCXNumber] = GameObject.Find(gmeObjMain.name + FanXiang_Name + YCXNumber);
                             if (JiGuangFanXiang[YCXNumber] == null)
                             {
                                 if (IsFuSe)
@@ -1085,7 +1085,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                                 {
                                     JiGuangFanXiang[YCXNumber] = Instantiate(Resources.Load(res_FanXiangXian_H)) as GameObject;//折线物体
                                 }
-                                JiGuangFanXiang[YCXNumber].name = gmeObjMain.name + FanXiangXian + YCXNumber;
+                                JiGuangFanXiang[YCXNumber].name = gmeObjMain.name + FanXiang_Name + YCXNumber;
                                 JiGuangFanXiang[YCXNumber].transform.SetParent(ParentGamobj.transform);
                             }
 
@@ -1508,7 +1508,7 @@ public partial class _GuangXian_S : MonoBehaviour {
 
                         if ((YCXInt == YCXNumber || YCXSetBool) && nbAngle > 2f)
                         {
-                            JiGuangFanXiang[YCXNumber] = GameObject.Find(gmeObjMain.name + FanXiangXian + YCXNumber);
+                            JiGuangFanXiang[YCXNumber] = GameObject.Find(gmeObjMain.name + FanXiang_Name + YCXNumber);
                             if (JiGuangFanXiang[YCXNumber] == null)
                             {
                                 if (IsFuSe)
@@ -1519,7 +1519,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                                 {
                                     JiGuangFanXiang[YCXNumber] = Instantiate(Resources.Load(res_FanXiangXian_H)) as GameObject;//折线物体
                                 }
-                                JiGuangFanXiang[YCXNumber].name = gmeObjMain.name + FanXiangXian + YCXNumber;
+                                JiGuangFanXiang[YCXNumber].name = gmeObjMain.name + FanXiang_Name + YCXNumber;
                                 JiGuangFanXiang[YCXNumber].transform.SetParent(ParentGamobj.transform);
                             }
 
@@ -1860,7 +1860,7 @@ public partial class _GuangXian_S : MonoBehaviour {
 
                             if (YCXInt == YCXNumber || YCXSetBool)
                             {
-                                JiGuangFanXiang[YCXNumber] = GameObject.Find(gmeObjMain.name + FanXiangXian + YCXNumber);
+                                JiGuangFanXiang[YCXNumber] = GameObject.Find(gmeObjMain.name + FanXiang_Name + YCXNumber);
                                 if (JiGuangFanXiang[YCXNumber] == null)
                                 {
                                     if (IsFuSe)
@@ -1871,7 +1871,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                                     {
                                         JiGuangFanXiang[YCXNumber] = Instantiate(Resources.Load(res_FanXiangXian_H)) as GameObject;//折线物体
                                     }
-                                    JiGuangFanXiang[YCXNumber].name = gmeObjMain.name + FanXiangXian + YCXNumber;
+                                    JiGuangFanXiang[YCXNumber].name = gmeObjMain.name + FanXiang_Name + YCXNumber;
                                     JiGuangFanXiang[YCXNumber].transform.SetParent(ParentGamobj.transform);
                                 }
 

@@ -12,4 +12,8 @@ public partial class _GuangXian_S
     const string JiGuangClone_Name = "_LaZhu";
     const string JianTou_Name = "_JianTou";
     const string FanXiang_Name = "_JiGuangFanXiang_Transform";
+
+    // Prefabs of the reversed (extension) line of a dispersed beam and of a plain one.
+    const string res_FanXiangXian_P = "Prefab/Fan_LightLine_FuSe";
+    const string res_FanXiangXian_H = "Prefab/Fan_LightLine_Clone";
 }

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>Type names of the optics instruments (LabObject.type); only the concave lens (6) is read.</summary>
+public static class Globe
+{
+    public static readonly string[] m_strTypeOpticsInstrument = { "", "", "", "", "", "", "凹透镜" };
+    /// <summary>Property-panel row kind of the title rows these instruments write.</summary>
+    public const string strTypeEnum = PropertySet.TITLE;
+}
+
+/// <summary>Resources folder of the field-region prefabs.</summary>
+public static class _root
+{
+    public const string strModulePath = "B_3d_AreaObj/_AreaObjects";
+}
+
+/// <summary>LabObjectNewton.iNewtonType of the drag-medium region (_MovingObject's Force_Area reads 1001).</summary>
+public enum NewtonType
+{
+    树 = 1001,
+}
+
+/// <summary>LabObjectNewton.iNewtonType of a user-applied force (_MovingObject's Force_ManMade reads 200).</summary>
+public static class NewtonTypeNO
+{
+    public const int NO200_MovingObject = 200;
+}
+
+/// <summary>Lab3D.mouseState: 0 up, 1 just pressed, 2 held, 3 just released.</summary>
+public static class MouseState
+{
+    public const int NONE = 0;
+    public const int CLICK = 3;
+    public const int DOUBLECLICK = 4;
+}
+
+/// <summary>LabObject.limit*Type under the names the simple ray uses: 0 free, 2 between the limits.</summary>
+public static class AnimateType
+{
+    public const int 宿主 = 0;
+    public const int 循环循环 = 2;
+}
+
+/// <summary>LabObject.type of objects that are neither instruments nor devices.</summary>
+public static class LabObjectType
+{
+    public const string 杂物 = "杂物";
+}
+
+/// <summary>A screen side of the optical bench: the marker objects placed along it.</summary>
+public class S_1 : MonoBehaviour
+{
+    public GameObject[] S1_;
+}
