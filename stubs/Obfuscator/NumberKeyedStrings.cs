@@ -70,6 +70,53 @@ public static class RingUtils
     public static string Sun(int n) { return "#" + n; }
 }
 
+/// <summary>The lab's language table, read by key name; hands back "#name".</summary>
+public static class Lab3DLanguage
+{
+    public static string false_ { get { return "#false_"; } }
+    public static string iniBLAngleWJ { get { return "#iniBLAngleWJ"; } }
+    public static string iniBLAngleYJ { get { return "#iniBLAngleYJ"; } }
+    public static string iniBLAssistance0 { get { return "#iniBLAssistance0"; } }
+    public static string iniBLAssistance1 { get { return "#iniBLAssistance1"; } }
+    public static string iniBLAssistance2 { get { return "#iniBLAssistance2"; } }
+    public static string iniBLAttribute { get { return "#iniBLAttribute"; } }
+    public static string iniBLColor { get { return "#iniBLColor"; } }
+    public static string iniBLDatValue0 { get { return "#iniBLDatValue0"; } }
+    public static string iniBLDatValue1 { get { return "#iniBLDatValue1"; } }
+    public static string iniBLForce { get { return "#iniBLForce"; } }
+    public static string iniBLMenu { get { return "#iniBLMenu"; } }
+    public static string iniBLNtC { get { return "#iniBLNtC"; } }
+    public static string iniBLPosition { get { return "#iniBLPosition"; } }
+    public static string iniBLRefer { get { return "#iniBLRefer"; } }
+    public static string iniBLReferOne { get { return "#iniBLReferOne"; } }
+    public static string iniBLTmp0 { get { return "#iniBLTmp0"; } }
+    public static string iniBLTmp1 { get { return "#iniBLTmp1"; } }
+    public static string iniBLTmp3 { get { return "#iniBLTmp3"; } }
+    public static string iniBLTmp4 { get { return "#iniBLTmp4"; } }
+    public static string iniBLTmp5 { get { return "#iniBLTmp5"; } }
+    public static string iniBLVectorValue0 { get { return "#iniBLVectorValue0"; } }
+    public static string iniBLVectorValue1 { get { return "#iniBLVectorValue1"; } }
+    public static string iniBLVectorValue2 { get { return "#iniBLVectorValue2"; } }
+    public static string iniBLXDat { get { return "#iniBLXDat"; } }
+    public static string iniBLXV { get { return "#iniBLXV"; } }
+    public static string iniBLYV { get { return "#iniBLYV"; } }
+    public static string iniBLZV { get { return "#iniBLZV"; } }
+    public static string iniBool { get { return "#iniBool"; } }
+    public static string iniColor { get { return "#iniColor"; } }
+    public static string iniDotted { get { return "#iniDotted"; } }
+    public static string iniGARTERIADat { get { return "#iniGARTERIADat"; } }
+    public static string iniLength { get { return "#iniLength"; } }
+    public static string iniList { get { return "#iniList"; } }
+    public static string iniName { get { return "#iniName"; } }
+    public static string iniNewton { get { return "#iniNewton"; } }
+    public static string iniNumber { get { return "#iniNumber"; } }
+    public static string iniSecond { get { return "#iniSecond"; } }
+    public static string iniSpace { get { return "#iniSpace"; } }
+    public static string iniString { get { return "#iniString"; } }
+    public static string iniTitle { get { return "#iniTitle"; } }
+    public static string true_ { get { return "#true_"; } }
+}
+
 public static class LabLanguage
 {
     public static readonly NumberedStrings generalTxt = new NumberedStrings();
