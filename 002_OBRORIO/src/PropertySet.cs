@@ -29,7 +29,7 @@ public partial class PropertySet
     public Color colProperty;
     public Color colInitProperty;
 
-    public List<string> dropdownLists;
+    public List<string> dropdownLists = new List<string>();
 
     public bool isStrCannotEmpty;
 

@@ -1,0 +1,85 @@
+using UnityEngine;
+
+public partial class _TanHuang_S
+{
+    // The three choices of the spring's mode row (intDates[0] 0, 1, 2), as ApplyPropertyPanel reads them.
+    static readonly string[] strModes = { "気銀イ住買割制添ていせ", "気銀イ住買割制添におせ", "気銀イ住買割制添その" };
+
+    /// <summary>
+    /// Fills Lab3D.propertySets with the spring's rows in the order ApplyPropertyPanel reads them
+    /// back: type 1 (spring to a fixed point) and type 2 (spring between two bodies).
+    /// </summary>
+    static bool IsMovingObject(Lab3D.LabObject other)
+    {
+        return other.name.StartsWith("_MovingObject");
+    }
+
+    void SetPropertyPanel()
+    {
+        Lab3D.propertySets.Clear();
+        Lab3D.rectPropertyRect = new Rect(0, 0, 450, 281);
+        Lab3D.PropertyContentHeight = 225f;
+        Lab3D.isPropertySetsFormHasBLButton = true;
+        Lab3D.isPropertySetsFormHasEnable = true;
+        Lab3D.isPropertySetsFormHasVisible = true;
+        Lab3D.isPropertySetsFormHasLockPosition = true;
+
+        PropertyRows.AddTitle("物体");
+        PropertySet propertySet = new PropertySet();
+        propertySet.strName = "Name";
+        propertySet.strEnd = string.Empty;
+        propertySet.strType = "InputString";
+        propertySet.strPlaceholder = string.Empty;
+        propertySet.strProperty = labObj.showName;
+        propertySet.isStrCannotEmpty = true;
+        propertySet.isNameOrder = true;
+        Lab3D.propertySets.Add(propertySet);
+        PropertyRows.AddInput("K", "N/m", labObj.dNewtonDatas0[0]);
+        PropertyRows.AddInput("Length", "m", labObj.dNewtonDatas0[1]);
+
+        propertySet = new PropertySet();
+        propertySet.strName = "Mode";
+        propertySet.strEnd = string.Empty;
+        propertySet.strType = "Dropdown";
+        propertySet.strPlaceholder = string.Empty;
+        propertySet.dropdownLists.AddRange(strModes);
+        propertySet.strProperty = strModes[Mathf.Clamp(labObj.intDates[0], 0, strModes.Length - 1)];
+        Lab3D.propertySets.Add(propertySet);
+        PropertyRows.AddSlider("ZuNi", (float)labObj.dNewtonDatas0[3], 0, 1);
+
+        PropertyRows.AddTitle("外观");
+        if (iType == 1)
+        {
+            PropertyRows.AddColor("Color_1", labObj.colorDates[0]);
+        }
+        PropertyRows.AddColor("Color_2", labObj.colObject);
+        PropertyRows.AddSlider("R", labObj.floatDates[0], 0.001, 1);
+        PropertyRows.AddSlider("Width", labObj.floatDates[2], 0.001, 0.1);
+        PropertyRows.AddSlider("Pitch", 1f - labObj.floatDates[1], 0, 1);
+
+        PropertyRows.AddTitle("连接");
+        PropertyRows.AddObjectDropdown("Object_1", labObj.strDates[0], IsMovingObject);
+        PropertyRows.AddInput("X", "m", labObj.dNewtonVector0[0].x);
+        PropertyRows.AddInput("Y", "m", labObj.dNewtonVector0[0].y);
+        PropertyRows.AddInput("Z", "m", labObj.dNewtonVector0[0].z);
+        propertySet = new PropertySet();
+        propertySet.strType = "Line";
+        Lab3D.propertySets.Add(propertySet);
+
+        if (iType == 1)
+        {
+            PropertyRows.AddTitle("位置");
+            PropertyRows.AddInput("X", "m", double.Parse(labObj.x0.ToString(Lab3D.strNumberRule)));
+            PropertyRows.AddInput("Y", "m", double.Parse(labObj.y0.ToString(Lab3D.strNumberRule)));
+            PropertyRows.AddInput("Z", "m", double.Parse(labObj.z0.ToString(Lab3D.strNumberRule)));
+        }
+        else if (iType == 2)
+        {
+            PropertyRows.AddTitle("连接");
+            PropertyRows.AddObjectDropdown("Object_2", labObj.strDates[1], IsMovingObject);
+            PropertyRows.AddInput("X", "m", labObj.dNewtonVector0[1].x);
+            PropertyRows.AddInput("Y", "m", labObj.dNewtonVector0[1].y);
+            PropertyRows.AddInput("Z", "m", labObj.dNewtonVector0[1].z);
+        }
+    }
+}
