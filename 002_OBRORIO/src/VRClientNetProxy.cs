@@ -38,13 +38,13 @@ public partial class VRClientNetProxy
             mNatworkManager.RegisterConnectListeners(ConnectOverListener);
             mNatworkManager.Connect(ip, port);
 
-            mNatworkManager.RegisterNetMessage<RequestVideoStream>((uint)ServerMessageID.REQ_VIDEO_STREAM, null, RequestVideoStreamAck);
-            mNatworkManager.RegisterNetMessage<RequestVideoCameraRotAndPos>((uint)ServerMessageID.REQ_VIDEO_CAMERA_ROT_AND_POS, null, RequestVideoCameraRotAndPosAck);
+            mNatworkManager.RegisterNetMessage<RequestVideoStream>((uint)NetMessageId.RequestVideoStreamID, null, RequestVideoStreamAck);
+            mNatworkManager.RegisterNetMessage<RequestVideoCameraRotAndPos>((uint)NetMessageId.RequestVideoCameraRotAndPosID, null, RequestVideoCameraRotAndPosAck);
 
-            mNatworkManager.RegisterNetMessage<SdkCheckUserStateReq>((uint)ClientMessageID.SDK_CHECK_USER_STATE_REQ, null, null);
-            mNatworkManager.RegisterNetMessage<SdkCheckUserStateAck>((uint)ServerMessageID.SDK_CHECK_USER_STATE_ACK, null, SdkCheckUserStateAckListener);
+            mNatworkManager.RegisterNetMessage<SdkCheckUserStateReq>((uint)NetMessageId.SdkCheckUserStateReqID, null, null);
+            mNatworkManager.RegisterNetMessage<SdkCheckUserStateAck>((uint)NetMessageId.SdkCheckUserStateAckID, null, SdkCheckUserStateAckListener);
 
-            mNatworkManager.RegisterNetMessage<SdkCommonMsg>((uint)ServerMessageID.COMMON_MSG, null, SdkCommonMsgListener);
+            mNatworkManager.RegisterNetMessage<SdkCommonMsg>((uint)NetMessageId.SdkCommonMsgID, null, SdkCommonMsgListener);
 
             mDeviceId = deviceId;
 
@@ -52,8 +52,8 @@ public partial class VRClientNetProxy
             // fires.
             if(!hasLauncher)
             {
-                mNatworkManager.RegisterNetMessage<ClientLoginReq>((uint)ClientMessageID.CLIENT_LOGIN_REQ, null, null);
-                mNatworkManager.RegisterNetMessage<ServerLoginAck>((uint)ServerMessageID.SERVER_LOGIN_ACK, null, LoginAck);
+                mNatworkManager.RegisterNetMessage<ClientLoginReq>((uint)NetMessageId.ClientLoginReqID, null, null);
+                mNatworkManager.RegisterNetMessage<ServerLoginAck>((uint)NetMessageId.ServerLoginAckID, null, LoginAck);
             }
 
             //网络管理器创建前注册的消息需要缓存起来，创建后再注册
@@ -114,7 +114,7 @@ public partial class VRClientNetProxy
         Msg.ClientLoginReq req = new ClientLoginReq();
         req.DeviceId = mDeviceId;
         req.LocalToken = string.Empty;
-        req.UserType = (uint)UserType.UT_TEACHER;
+        req.UserType = (uint)NetUserType.Teacher;
 
 		// Wakeup must have run first, because mNatworkManager is null until then.
 		mNatworkManager.SendNetMessage(req);
@@ -125,6 +125,7 @@ public partial class VRClientNetProxy
     private Dictionary<uint, System.Action<object>> mCachedMsgIdToCallbackMap = new Dictionary<uint, System.Action<object>>();
 
     private System.Action<bool, int> VideoStreamCaptureListener;
+    private System.Action<Vector3, Vector3> VideoStreamRotAndPosListener;
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void RegisterVideoStreamCaptureListener(System.Action<bool, int> listener)
     {

@@ -20,6 +20,7 @@ namespace VRClient
         QuestionAnswerResult_S2T = 1003,
         ChangeVrContent_T2S = 2001,
         PickOffHeadSet_T2S = 99001,
+        PickOffHeadSet_S2T = 99002,
     }
 
     /// <summary>
