@@ -5,5 +5,7 @@ public static partial class Lab3D
     {
         public const int Free = 0;
         public const int Limited = 2;
+        public const int NONE = Free;
+        public const int LIMITED = Limited;
     }
 }

@@ -173,10 +173,7 @@ public static class Str
     public static string f40762 { get { return "#40762"; } }
 }
 
-namespace LanretiaLibTool
+public static class Base64ForNormalString
 {
-    public static class Base64ForNormalString
-    {
-        public static string DecodeBase64(string hidden) { return "#" + hidden; }
-    }
+    public static string DecodeBase64(string hidden) { return "#" + hidden; }
 }
