@@ -31,7 +31,7 @@ public static class CommonString
 {
     public const string Current = LabProgram.strCAP;
     public const string String = PropertySet.IS;
-    public const string Resistance = PropertySet.ID;
+    public const string Resistance = PropertySet.PT_INPUT;
     public const string Bool = PropertySet.IB;
 }
 
@@ -58,7 +58,7 @@ namespace Lab.GraphEditor
     public static class PropertySettingWindow
     {
         public const string PTString = PropertySet.IS;
-        public const string PTFloat = "float";
+        public const string PTFloat = PropertySet.PT_INPUT;
         public const string PTBool = PropertySet.IB;
     }
 }

@@ -11,7 +11,7 @@ public static class PropertyRows
         PropertySet propertySet = new PropertySet();
         propertySet.strName = string.Empty;
         propertySet.strCenter = strCenter;
-        propertySet.strType = "Title";
+        propertySet.strType = PropertySet.LABEL;
         Lab3D.propertySets.Add(propertySet);
     }
 
@@ -20,7 +20,7 @@ public static class PropertyRows
         PropertySet propertySet = new PropertySet();
         propertySet.strName = strName;
         propertySet.strEnd = strEnd;
-        propertySet.strType = "Input";
+        propertySet.strType = PropertySet.ID;
         propertySet.strPlaceholder = string.Empty;
         propertySet.dProperty = dValue;
         propertySet.isStrCannotEmpty = true;
@@ -32,7 +32,7 @@ public static class PropertyRows
         PropertySet propertySet = new PropertySet();
         propertySet.strName = strName;
         propertySet.strEnd = "y:False;x:True";
-        propertySet.strType = "Slider";
+        propertySet.strType = "FLT_Range";
         propertySet.fProperty = fValue;
         propertySet.dmin = dMin;
         propertySet.dmax = dMax;
@@ -44,7 +44,7 @@ public static class PropertyRows
         PropertySet propertySet = new PropertySet();
         propertySet.strName = strName;
         propertySet.strEnd = string.Empty;
-        propertySet.strType = "Color";
+        propertySet.strType = "COL";
         propertySet.colProperty = color;
         Lab3D.propertySets.Add(propertySet);
     }
@@ -55,7 +55,7 @@ public static class PropertyRows
         PropertySet propertySet = new PropertySet();
         propertySet.strName = strName;
         propertySet.strEnd = string.Empty;
-        propertySet.strType = "Dropdown";
+        propertySet.strType = PropertySet.PT_POPUPLIST;
         propertySet.strPlaceholder = string.Empty;
         propertySet.dropdownLists.Add("None");
         propertySet.strProperty = "None";

@@ -31,7 +31,7 @@ public partial class _ShengZi_S
         PropertySet propertySet = new PropertySet();
         propertySet.strName = "Name";
         propertySet.strEnd = string.Empty;
-        propertySet.strType = "InputString";
+        propertySet.strType = PropertySet.IS;
         propertySet.strPlaceholder = string.Empty;
         propertySet.strProperty = labObj.showName;
         propertySet.isStrCannotEmpty = true;

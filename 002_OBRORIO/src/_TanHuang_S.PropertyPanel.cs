@@ -28,7 +28,7 @@ public partial class _TanHuang_S
         PropertySet propertySet = new PropertySet();
         propertySet.strName = "Name";
         propertySet.strEnd = string.Empty;
-        propertySet.strType = "InputString";
+        propertySet.strType = PropertySet.IS;
         propertySet.strPlaceholder = string.Empty;
         propertySet.strProperty = labObj.showName;
         propertySet.isStrCannotEmpty = true;
@@ -40,7 +40,7 @@ public partial class _TanHuang_S
         propertySet = new PropertySet();
         propertySet.strName = "Mode";
         propertySet.strEnd = string.Empty;
-        propertySet.strType = "Dropdown";
+        propertySet.strType = PropertySet.PT_POPUPLIST;
         propertySet.strPlaceholder = string.Empty;
         propertySet.dropdownLists.AddRange(strModes);
         propertySet.strProperty = strModes[Mathf.Clamp(labObj.intDates[0], 0, strModes.Length - 1)];
@@ -63,7 +63,7 @@ public partial class _TanHuang_S
         PropertyRows.AddInput("Y", "m", labObj.dNewtonVector0[0].y);
         PropertyRows.AddInput("Z", "m", labObj.dNewtonVector0[0].z);
         propertySet = new PropertySet();
-        propertySet.strType = "Line";
+        propertySet.strType = "LINE";
         Lab3D.propertySets.Add(propertySet);
 
         if (iType == 1)
