@@ -170,14 +170,14 @@ public class _Wire_S : MonoBehaviour
         JieXianZhuFrom.iNumber = labObj.intDates[0];
         // The terminal child is found by name, so the device must have a child named with this
         // prefix plus the terminal number.
-        JieXianZhuFrom.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuFrom.DeviceObjcet, "接线柱" + JieXianZhuFrom.iNumber);
+        JieXianZhuFrom.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuFrom.DeviceObjcet, "jiexianzhu" + JieXianZhuFrom.iNumber);
         JieXianZhuFrom.Node = JieXianZhuFrom.DeviceObjcet.GetComponent<ElectricsDevice>().nodes[JieXianZhuFrom.iNumber];
         JieXianZhuFrom.Points.Add(labObj.vector3Dates[0]);
 
         JieXianZhuTo = new ElectricsDeviceJieXianZhuInfo();
         JieXianZhuTo.DeviceObjcet = Lab3D.FindLabObjectByName(labObj.strDates[1]).gmeObj;
         JieXianZhuTo.iNumber = labObj.intDates[1];
-        JieXianZhuTo.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuTo.DeviceObjcet, "接线柱" + JieXianZhuTo.iNumber);
+        JieXianZhuTo.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuTo.DeviceObjcet, "jiexianzhu" + JieXianZhuTo.iNumber);
         JieXianZhuTo.Node = JieXianZhuTo.DeviceObjcet.GetComponent<ElectricsDevice>().nodes[JieXianZhuTo.iNumber];
         JieXianZhuTo.Points.Add(labObj.vector3Dates[1]);
 
