@@ -6,16 +6,49 @@ using UnityEngine;
 
 public static class LabProgram
 {
-    public class BL { public string name, strType, strNote, strValue, strInitValue, strYpName; }
+    public class BL { public string name, strType, strNote, strValue, strInitValue, strYpName; public double dLabTime; public const string CSCS_Float = "float"; }
     public static List<BL> BLs = new List<BL>();
-    private class CX { public int type, qjtype, qjbh; public List<string> cxs; }
-    private static List<CX> CXs = new List<CX>();
-    private class caltree { public int son, father, cc, cal, value; public char[] s1; }
-    private class allcaltree { public int count, cccount; public caltree[] mycaltree; }
+    public class CX { public int type, qjtype, qjbh; public List<string> cxs = new List<string>(); }
+    public static List<CX> CXs = new List<CX>();
+    private struct caltree { public int son, father, cc, cal, value; public char[] s1; }
+    private class allcaltree { public int count, cccount; public caltree[] mycaltree = new caltree[1000]; }
     private class zx { public int type, blbh; public string s, s0, s1; }
-    private static int errortype, errorbh, errorhs;
+    public static int errortype, errorbh, errorhs;
     private static allcaltree myallcaltree = new allcaltree();
     private static zx myzx = new zx();
+    // The value being written into a lab object's variable, read by its WriteBLToObj / SetPropertyValue.
+    public static string strValue_tmp = string.Empty;
+    // Program lines on their way between the editor, CXs and the button programs.
+    public static List<string> strCXs_tmp = new List<string>();
+    // Set once the main program failed, so it is not run again until the editor applies a new one.
+    public static bool hasError;
+    public const string strDOUBLE = "double", strSTRING = "string", strBOOL = "bool", strCAP = "CAP";
+    public static class _RECORD_STATE { public const int STOPED = 0, RECODING = 1, PAUSED = 2; }
+    // Types ZhongZi (140) up to 144 are the pendulums.
+    public enum ObjectNewtonTypes { ZhongZi = 140 }
+    public class Lang { public Dictionary<string, string> xmlLang { get { return Lab3D.languagesDic; } } }
+    public static Lang cLang = new Lang();
+
+    public static void Init_BLs_dLabTime() { foreach (BL b in BLs) b.dLabTime = 0d; }
+
+    public static void Init_BLs_Value() { for (int i = 1; i < BLs.Count; i++) BLs[i].strValue = BLs[i].strInitValue; }
+
+    // Runs a button's program lines like the main program; 1 means they ran through.
+    public static int runcx_button(List<string> cxs) {
+        CX cx = new CX();
+        cx.cxs.AddRange(cxs);
+        CXs.Add(cx);
+        try { return runcx(CXs.Count - 1); }
+        finally { CXs.Remove(cx); }
+    }
+
+    // A variable name must not start with a digit and must hold none of the characters that end a
+    // name in an expression.
+    public static bool IsBL(string strName, UnityEngine.UI.InputField inputField) {
+        if (strName != string.Empty && !char.IsDigit(strName[0]) && strName.IndexOfAny("><=;.,+-*/() ".ToCharArray()) == -1) return true;
+        Lab3D.ShowMessageBox("标题", "变量" + strName + "的名称不合法。", 0, inputField);
+        return false;
+    }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static int NameToIndex(string name) {
