@@ -4,9 +4,9 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
-public static class LabProgram
+public static partial class LabProgram
 {
-    public class BL { public string name, strType, strNote, strValue, strInitValue, strYpName; public double dLabTime; public const string CSCS_Float = "float"; }
+    public partial class BL { public string name, strType, strNote, strValue, strInitValue, strYpName; }
     public static List<BL> BLs = new List<BL>();
     public class CX { public int type, qjtype, qjbh; public List<string> cxs = new List<string>(); }
     public static List<CX> CXs = new List<CX>();
@@ -16,18 +16,9 @@ public static class LabProgram
     public static int errortype, errorbh, errorhs;
     private static allcaltree myallcaltree = new allcaltree();
     private static zx myzx = new zx();
-    // The value being written into a lab object's variable, read by its WriteBLToObj / SetPropertyValue.
-    public static string strValue_tmp = string.Empty;
-    // Program lines on their way between the editor, CXs and the button programs.
-    public static List<string> strCXs_tmp = new List<string>();
-    // Set once the main program failed, so it is not run again until the editor applies a new one.
-    public static bool hasError;
-    public const string strDOUBLE = "double", strSTRING = "string", strBOOL = "bool", strCAP = "CAP";
     public static class _RECORD_STATE { public const int STOPED = 0, RECODING = 1, PAUSED = 2; }
     // Types ZhongZi (140) up to 144 are the pendulums.
     public enum ObjectNewtonTypes { ZhongZi = 140 }
-    public class Lang { public Dictionary<string, string> xmlLang { get { return Lab3D.languagesDic; } } }
-    public static Lang cLang = new Lang();
 
     public static void Init_BLs_dLabTime() { foreach (BL b in BLs) b.dLabTime = 0d; }
 
@@ -53,7 +44,7 @@ public static class LabProgram
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static int NameToIndex(string name) {
         for (int i = 0; i < BLs.Count; i++) {
-            if (BLs[i].name == string.Empty) { Debug.LogError("变量不存在参照实验文件使用"); return -1; }
+            if (name == string.Empty) { Debug.LogError("变量不存在参照实验文件使用"); return -1; }
             if (BLs[i].name == name) { return i; }
         }
         return -1;
