@@ -14,6 +14,7 @@ namespace UnityEngine
             string text = message == null ? "Null" : message.ToString();
             Console.WriteLine(type == LogType.Log ? text : type + ": " + text);
             Logged?.Invoke(text, type);
+            Application.RaiseLog(text, "", type);
         }
 
         public static void Log(object message) => Write(LogType.Log, message);
@@ -26,5 +27,50 @@ namespace UnityEngine
         public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
         public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
+        public static void LogException(Exception exception, Object context) => Write(LogType.Exception, exception);
+        public static void LogFormat(Object context, string format, params object[] args) => LogFormat(format, args);
+        public static void LogWarningFormat(Object context, string format, params object[] args) => LogWarningFormat(format, args);
+        public static void LogErrorFormat(Object context, string format, params object[] args) => LogErrorFormat(format, args);
+        public static void LogAssertion(object message) => Write(LogType.Assert, message);
+        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
+        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
+        public static void Assert(bool condition, string message) { if (!condition) Write(LogType.Assert, message); }
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
+        public static void Break() { }
+        public static bool isDebugBuild => true;
+        public static bool developerConsoleVisible { get; set; }
+        public static ILogger unityLogger { get; } = new Logger();
+        public static ILogger logger => unityLogger;
+    }
+
+    public interface ILogger
+    {
+        bool logEnabled { get; set; }
+        LogType filterLogType { get; set; }
+        void Log(object message);
+        void Log(LogType logType, object message);
+        void Log(string tag, object message);
+        void LogError(string tag, object message);
+        void LogWarning(string tag, object message);
+        void LogException(Exception exception);
+    }
+
+    public class Logger : ILogger
+    {
+        public bool logEnabled { get; set; } = true;
+        public LogType filterLogType { get; set; } = LogType.Log;
+        public void Log(object message) { if (logEnabled) Debug.Log(message); }
+        public void Log(LogType logType, object message) { if (!logEnabled) return; if (logType == LogType.Log) Debug.Log(message); else if (logType == LogType.Warning) Debug.LogWarning(message); else Debug.LogError(message); }
+        public void Log(string tag, object message) => Log(tag + ": " + message);
+        public void LogError(string tag, object message) { if (logEnabled) Debug.LogError(tag + ": " + message); }
+        public void LogWarning(string tag, object message) { if (logEnabled) Debug.LogWarning(tag + ": " + message); }
+        public void LogException(Exception exception) { if (logEnabled) Debug.LogException(exception); }
     }
 }

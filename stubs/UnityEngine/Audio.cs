@@ -1,0 +1,109 @@
+// Stand-in for Unity's audio (AudioSource, AudioClip, AudioListener): there is no sound card; a
+// source "plays" its clip against the frame clock, so isPlaying and time follow the clip's length.
+using System;
+
+namespace UnityEngine
+{
+    public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, IT = 10, MOD = 12, MPEG = 13, OGGVORBIS = 14, S3M = 17, WAV = 20, XM = 21, XMA = 22, VAG = 23, AUDIOQUEUE = 24 }
+    public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
+    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+    public enum AudioVelocityUpdateMode { Auto, Fixed, Dynamic }
+    public enum FFTWindow { Rectangular, Triangle, Hamming, Hanning, Blackman, BlackmanHarris }
+
+    public sealed class AudioClip : Object
+    {
+        float[] m_Data;
+        public int samples { get; private set; }
+        public int channels { get; private set; } = 1;
+        public int frequency { get; private set; } = 44100;
+        public float length => frequency == 0 ? 0f : (float)samples / frequency;
+        public bool preloadAudioData => true;
+        public bool loadInBackground => false;
+        public AudioDataLoadState loadState => AudioDataLoadState.Loaded;
+        public delegate void PCMReaderCallback(float[] data);
+        public delegate void PCMSetPositionCallback(int position);
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
+            new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, m_Data = new float[lengthSamples * channels] };
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback) => Create(name, lengthSamples, channels, frequency, stream);
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback, PCMSetPositionCallback pcmsetpositioncallback) => Create(name, lengthSamples, channels, frequency, stream);
+        public bool SetData(float[] data, int offsetSamples)
+        {
+            if (m_Data == null) return false;
+            Array.Copy(data, 0, m_Data, offsetSamples * channels, Math.Min(data.Length, m_Data.Length - offsetSamples * channels));
+            return true;
+        }
+        public bool GetData(float[] data, int offsetSamples)
+        {
+            if (m_Data == null) return false;
+            Array.Copy(m_Data, offsetSamples * channels, data, 0, Math.Min(data.Length, m_Data.Length - offsetSamples * channels));
+            return true;
+        }
+        public bool LoadAudioData() => true;
+        public bool UnloadAudioData() => true;
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume { get; set; } = 1f;
+        public static bool pause { get; set; }
+        public static void GetOutputData(float[] samples, int channel) => Array.Clear(samples, 0, samples.Length);
+        public static void GetSpectrumData(float[] samples, int channel, FFTWindow window) => Array.Clear(samples, 0, samples.Length);
+    }
+
+    public class AudioSource : Behaviour
+    {
+        float m_Start = float.NaN, m_PausedAt = float.NaN, m_OneShotEnd = float.NegativeInfinity;
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public bool playOnAwake { get; set; } = true;
+        public float spatialBlend { get; set; }
+        public float panStereo { get; set; }
+        public int priority { get; set; } = 128;
+        public float dopplerLevel { get; set; } = 1f;
+        public float minDistance { get; set; } = 1f;
+        public float maxDistance { get; set; } = 500f;
+        public float spread { get; set; }
+        public AudioRolloffMode rolloffMode { get; set; }
+        public bool bypassEffects { get; set; }
+        public bool ignoreListenerVolume { get; set; }
+        public bool ignoreListenerPause { get; set; }
+        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
+        float Elapsed => (float.IsNaN(m_PausedAt) ? Time.time : m_PausedAt) - m_Start;
+        float Length => clip == null ? 0f : clip.length / Math.Max(Math.Abs(pitch), 1E-6f);
+        public bool isPlaying =>
+            (!float.IsNaN(m_Start) && float.IsNaN(m_PausedAt) && clip != null && (loop || Elapsed < Length)) || Time.time < m_OneShotEnd;
+        public float time
+        {
+            get { if (float.IsNaN(m_Start) || clip == null) return 0f; float t = Elapsed * pitch; return loop && clip.length > 0f ? t % clip.length : Math.Min(t, clip.length); }
+            set { if (float.IsNaN(m_Start)) m_Start = Time.time; m_Start = (float.IsNaN(m_PausedAt) ? Time.time : m_PausedAt) - value / Math.Max(Math.Abs(pitch), 1E-6f); }
+        }
+        public int timeSamples { get => clip == null ? 0 : (int)(time * clip.frequency); set { if (clip != null) time = (float)value / clip.frequency; } }
+        public void Play() { m_Start = Time.time; m_PausedAt = float.NaN; }
+        public void Play(ulong delay) => Play();
+        public void PlayDelayed(float delay) { m_Start = Time.time + delay; m_PausedAt = float.NaN; }
+        public void PlayScheduled(double time) => Play();
+        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
+        public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) m_OneShotEnd = Math.Max(m_OneShotEnd, Time.time + clip.length); }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
+        public void Stop() { m_Start = float.NaN; m_PausedAt = float.NaN; m_OneShotEnd = float.NegativeInfinity; }
+        public void Pause() { if (!float.IsNaN(m_Start) && float.IsNaN(m_PausedAt)) m_PausedAt = Time.time; }
+        public void UnPause() { if (!float.IsNaN(m_PausedAt)) { m_Start += Time.time - m_PausedAt; m_PausedAt = float.NaN; } }
+        public void GetOutputData(float[] samples, int channel) => Array.Clear(samples, 0, samples.Length);
+        public void GetSpectrumData(float[] samples, int channel, FFTWindow window) => Array.Clear(samples, 0, samples.Length);
+    }
+}
+
+namespace UnityEngine.Audio
+{
+    public class AudioMixerGroup : Object { }
+    public class AudioMixer : Object
+    {
+        readonly System.Collections.Generic.Dictionary<string, float> values = new System.Collections.Generic.Dictionary<string, float>();
+        public bool SetFloat(string name, float value) { values[name] = value; return true; }
+        public bool GetFloat(string name, out float value) => values.TryGetValue(name, out value);
+    }
+}

@@ -1,0 +1,116 @@
+// Stand-in for Unity's UnityEngine.Resources, TextAsset, JsonUtility, SystemInfo: no asset of the
+// game ships with the scripts, so Resources.Load gives null unless a test or the start has put an
+// object under that path with StandIn.Assets.Add. JsonUtility goes through Newtonsoft.Json over
+// the public and [SerializeField] fields, as Unity's serializer does.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+
+namespace UnityEngine.StandIn
+{
+    public static class Assets
+    {
+        internal static readonly Dictionary<string, Object> byPath = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        public static void Add(string path, Object asset) => byPath[path] = asset;
+        public static void Clear() => byPath.Clear();
+    }
+}
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static Object Load(string path, Type systemTypeInstance) =>
+            StandIn.Assets.byPath.TryGetValue(path, out Object o) && o && systemTypeInstance.IsInstanceOfType(o) ? o : null;
+        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
+        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
+        public static Object[] LoadAll(string path, Type systemTypeInstance) =>
+            StandIn.Assets.byPath.Where(p => (p.Key == path || p.Key.StartsWith(path.TrimEnd('/') + "/") || path == "") && p.Value && systemTypeInstance.IsInstanceOfType(p.Value)).Select(p => p.Value).ToArray();
+        public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
+        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
+        public static ResourceRequest LoadAsync(string path, Type type) { var r = new ResourceRequest { asset = Load(path, type) }; r.Finish(); return r; }
+        public static T GetBuiltinResource<T>(string path) where T : Object => (T)GetBuiltinResource(typeof(T), path);
+        public static Object GetBuiltinResource(Type type, string path) => type == typeof(Font) ? new Font(Path.GetFileNameWithoutExtension(path)) : null;
+        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static Object[] FindObjectsOfTypeAll(Type type) => Object.FindObjectsOfTypeAll(type);
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.FindObjectsOfTypeAll(typeof(T)).Cast<T>().ToArray();
+    }
+
+    public class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
+
+    public class TextAsset : Object
+    {
+        readonly byte[] m_Bytes;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+        public TextAsset(byte[] bytes) { m_Bytes = bytes ?? new byte[0]; }
+        public string text => Encoding.UTF8.GetString(m_Bytes);
+        public byte[] bytes => (byte[])m_Bytes.Clone();
+        public override string ToString() => text;
+    }
+
+    public static class JsonUtility
+    {
+        class UnityFields : DefaultContractResolver
+        {
+            protected override List<MemberInfo> GetSerializableMembers(Type objectType) =>
+                objectType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .Where(f => !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                    .Cast<MemberInfo>().ToList();
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+            {
+                JsonProperty p = base.CreateProperty(member, memberSerialization);
+                p.Readable = p.Writable = true;
+                return p;
+            }
+        }
+        static readonly JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new UnityFields(), ReferenceLoopHandling = ReferenceLoopHandling.Ignore };
+        public static string ToJson(object obj) => obj == null ? "" : JsonConvert.SerializeObject(obj, settings);
+        public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
+        public static T FromJson<T>(string json) => string.IsNullOrEmpty(json) ? default(T) : JsonConvert.DeserializeObject<T>(json, settings);
+        public static object FromJson(string json, Type type) => string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, type, settings);
+        public static void FromJsonOverwrite(string json, object objectToOverwrite) => JsonConvert.PopulateObject(json, objectToOverwrite, settings);
+    }
+
+    public enum DeviceType { Unknown, Handheld, Console, Desktop }
+    public enum OperatingSystemFamily { Other, MacOSX, Windows, Linux }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                using (var sha = System.Security.Cryptography.SHA1.Create())
+                    return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName))).Replace("-", "").ToLowerInvariant();
+            }
+        }
+        public static string deviceName => Environment.MachineName;
+        public static string deviceModel => "PC";
+        public static DeviceType deviceType => DeviceType.Desktop;
+        public static string operatingSystem => Environment.OSVersion.ToString();
+        public static OperatingSystemFamily operatingSystemFamily => Environment.OSVersion.Platform == PlatformID.Unix ? OperatingSystemFamily.Linux : OperatingSystemFamily.Windows;
+        public static string processorType => "CPU";
+        public static int processorCount => Environment.ProcessorCount;
+        public static int systemMemorySize => 8192;
+        public static string graphicsDeviceName => "Null Device";
+        public static string graphicsDeviceVendor => "";
+        public static string graphicsDeviceVersion => "";
+        public static int graphicsMemorySize => 0;
+        public static int graphicsShaderLevel => 50;
+        public static bool supportsGyroscope => false;
+        public static bool supportsAccelerometer => false;
+        public static bool supportsVibration => false;
+        public static int maxTextureSize => 16384;
+        public static bool SupportsRenderTextureFormat(RenderTextureFormat format) => true;
+        public static bool SupportsTextureFormat(TextureFormat format) => true;
+    }
+}
