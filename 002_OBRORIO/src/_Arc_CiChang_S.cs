@@ -1,12 +1,10 @@
 using System.Collections.Generic;
-using NewtonVR;
 using UnityEngine;
-using LabStrings;
 /// <summary>
 /// Lab object for an arc-shaped field around a current; Awake registers its defaults and joins
 /// Lab3D.labObjs so the lab lists it.
 /// </summary>
-public class _Arc_CiChang_S : MonoBehaviour
+public partial class _Arc_CiChang_S : MonoBehaviour
 {
 	public LabObjectNewton labObj;
 
