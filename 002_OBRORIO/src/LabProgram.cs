@@ -4,23 +4,47 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
-public static class LabProgram
+public static partial class LabProgram
 {
-    public class BL { public string name, strType, strNote, strValue, strInitValue, strYpName; }
+    public partial class BL { public string name, strType, strNote, strValue, strInitValue, strYpName; }
     public static List<BL> BLs = new List<BL>();
-    private class CX { public int type, qjtype, qjbh; public List<string> cxs; }
-    private static List<CX> CXs = new List<CX>();
-    private class caltree { public int son, father, cc, cal, value; public char[] s1; }
-    private class allcaltree { public int count, cccount; public caltree[] mycaltree; }
+    public class CX { public int type, qjtype, qjbh; public List<string> cxs = new List<string>(); }
+    public static List<CX> CXs = new List<CX>();
+    private struct caltree { public int son, father, cc, cal, value; public char[] s1; }
+    private class allcaltree { public int count, cccount; public caltree[] mycaltree = new caltree[1000]; }
     private class zx { public int type, blbh; public string s, s0, s1; }
-    private static int errortype, errorbh, errorhs;
+    public static int errortype, errorbh, errorhs;
     private static allcaltree myallcaltree = new allcaltree();
     private static zx myzx = new zx();
+    public static class _RECORD_STATE { public const int STOPED = 0, RECODING = 1, PAUSED = 2; }
+    // Types ZhongZi (140) up to 144 are the pendulums.
+    public enum ObjectNewtonTypes { ZhongZi = 140 }
+
+    public static void Init_BLs_dLabTime() { foreach (BL b in BLs) b.dLabTime = 0d; }
+
+    public static void Init_BLs_Value() { for (int i = 1; i < BLs.Count; i++) BLs[i].strValue = BLs[i].strInitValue; }
+
+    // Runs a button's program lines like the main program; 1 means they ran through.
+    public static int runcx_button(List<string> cxs) {
+        CX cx = new CX();
+        cx.cxs.AddRange(cxs);
+        CXs.Add(cx);
+        try { return runcx(CXs.Count - 1); }
+        finally { CXs.Remove(cx); }
+    }
+
+    // A variable name must not start with a digit and must hold none of the characters that end a
+    // name in an expression.
+    public static bool IsBL(string strName, UnityEngine.UI.InputField inputField) {
+        if (strName != string.Empty && !char.IsDigit(strName[0]) && strName.IndexOfAny("><=;.,+-*/() ".ToCharArray()) == -1) return true;
+        Lab3D.ShowMessageBox("标题", "变量" + strName + "的名称不合法。", 0, inputField);
+        return false;
+    }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static int NameToIndex(string name) {
         for (int i = 0; i < BLs.Count; i++) {
-            if (BLs[i].name == string.Empty) { Debug.LogError("变量不存在参照实验文件使用"); return -1; }
+            if (name == string.Empty) { Debug.LogError("变量不存在参照实验文件使用"); return -1; }
             if (BLs[i].name == name) { return i; }
         }
         return -1;
