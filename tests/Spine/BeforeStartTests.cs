@@ -72,7 +72,7 @@ namespace Tests.Spine
             beforeStart.Partial_LoadLabScene("phy_zenvano_027");
             Engine.Run(1);
 
-            Lab3D.labObjs.Add(new LabObject { name = "kept" });
+            Lab3D.labObjs.Add(new Lab3D.LabObject { name = "kept" });
             beforeStart.Partial_LoadLabScene("phy_zenvano_027");
             Engine.Run(1);
             Assert.Single(Lab3D.labObjs);
