@@ -31,6 +31,21 @@ namespace Lab.Electrics.Kernel
         private double[,] A;
         private double[] B, x;
 
+        /// <summary>
+        /// An empty circuit; A, B and x have room for MAX unknowns, which ClearCircuit and
+        /// Calculate rely on.
+        /// </summary>
+        public ElectricsCircuit()
+        {
+            cells = new List<CircuitCell>();
+            nodes = new List<CircuitNode>();
+            A = new double[MAX, MAX];
+            B = new double[MAX];
+            x = new double[MAX];
+            isStable = true;
+            needRebuild = true;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddCell(params CircuitCell[] cs)
         {
