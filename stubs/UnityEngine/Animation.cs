@@ -117,6 +117,10 @@ namespace UnityEngine
         public void CrossFade(string stateName, float transitionDuration, int layer) => Play(stateName, layer);
         public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) => Play(stateName, layer, normalizedTime);
         public void CrossFadeInFixedTime(string stateName, float transitionDuration) => Play(stateName);
+        public void CrossFadeInFixedTime(int stateHashName, float transitionDuration) => Play(stateHashName);
+        public void CrossFade(int stateHashName, float transitionDuration) => Play(stateHashName);
+        public void CrossFade(int stateHashName, float transitionDuration, int layer) => Play(stateHashName, layer);
+        public void CrossFade(int stateHashName, float transitionDuration, int layer, float normalizedTime) => Play(stateHashName, layer, normalizedTime);
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             m_States.TryGetValue(layerIndex, out var s);

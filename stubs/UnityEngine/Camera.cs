@@ -8,6 +8,7 @@ namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
+    [Flags] public enum StereoTargetEyeMask { None = 0, Left = 1, Right = 2, Both = 3 }
     public enum RenderingPath { UsePlayerSettings = -1, VertexLit, Forward, DeferredLighting, DeferredShading }
 
     public class Camera : Behaviour
@@ -39,6 +40,7 @@ namespace UnityEngine
         public bool useOcclusionCulling { get; set; } = true;
         public float stereoSeparation { get; set; } = 0.022f;
         public bool stereoEnabled => false;
+        public StereoTargetEyeMask stereoTargetEye { get; set; } = StereoTargetEyeMask.Both;
         float? m_Aspect;
         public float aspect { get => m_Aspect ?? (pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight); set => m_Aspect = value; }
         public void ResetAspect() => m_Aspect = null;

@@ -291,6 +291,7 @@ namespace UnityEngine
         public string text => m_Request.isDone ? m_Request.downloadHandler.text : "";
         public byte[] bytes => m_Request.isDone ? m_Request.downloadHandler.data ?? new byte[0] : new byte[0];
         public int bytesDownloaded => bytes.Length;
+        public int size => bytes.Length;
         public float progress => m_Request.isDone ? 1f : 0f;
         public Dictionary<string, string> responseHeaders => m_Request.GetResponseHeaders();
         public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }

@@ -122,6 +122,7 @@ namespace UnityEngine
         public void Simulate(float t, bool withChildren, bool restart) { }
         public void Emit(int count) { }
         public int GetParticles(Particle[] particles) => 0;
+        public int GetCollisionEvents(GameObject go, System.Collections.Generic.List<ParticleCollisionEvent> collisionEvents) { collisionEvents.Clear(); return 0; }
         public void SetParticles(Particle[] particles, int size) { }
     }
 

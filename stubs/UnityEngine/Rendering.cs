@@ -543,6 +543,8 @@ namespace UnityEngine
         public static Color fogColor { get; set; } = Color.gray;
         public static float fogDensity { get; set; } = 0.01f;
         public static float ambientIntensity { get; set; } = 1f;
+        public static float reflectionIntensity { get; set; } = 1f;
+        public static int reflectionBounces { get; set; } = 1;
     }
 
     [Serializable]
