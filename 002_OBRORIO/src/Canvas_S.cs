@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 using StringDefs;
 
-public class Canvas_S : MonoBehaviour {
+public partial class Canvas_S : MonoBehaviour {
     public GameObject gmeButtonTime;
     public Text textTime;//时间
     public float fMaxWidthTextTime;

@@ -14,7 +14,7 @@ public abstract class ElecPropertyItem
     }
 }
 
-public class ElecPropertyItemInputFloat : ElecPropertyItem
+public partial class ElecPropertyItemInputFloat : ElecPropertyItem
 {
     private float _mix;
     private float _max;
@@ -50,7 +50,7 @@ public class ElecPropertyItemInputFloat : ElecPropertyItem
 /// <summary>
 /// Listeners are notified on every set, even when the value does not change.
 /// </summary>
-public class ElecPropertyItemToggle : ElecPropertyItem
+public partial class ElecPropertyItemToggle : ElecPropertyItem
 {
     private bool _value;
     public bool Value
@@ -99,7 +99,7 @@ public class ElecPropertyItemSliderFloat : ElecPropertyItem
     public bool WholeNumbers { get; private set; }
 }
 
-public class ElecPropertyItemDropdown : ElecPropertyItem
+public partial class ElecPropertyItemDropdown : ElecPropertyItem
 {
     private string _value;
     private string[] _options;

@@ -82,7 +82,7 @@ public class ElectricsDevice_DianZuXian_XuanNiu_S : MonoBehaviour
 		UpdateGearModel();
 		if (device != null)
 		{
-			device.TrunXuanNiu(base.name, Gear, trunLeft: true);
+			device.TrunXuanNiu(base.name, Gear, isLow: true);
 		}
 		return true;
 	}
@@ -102,7 +102,7 @@ public class ElectricsDevice_DianZuXian_XuanNiu_S : MonoBehaviour
 		UpdateGearModel();
 		if (device != null)
 		{
-			device.TrunXuanNiu(base.name, Gear, trunLeft: false);
+			device.TrunXuanNiu(base.name, Gear, isLow: false);
 		}
 		return true;
 	}

@@ -170,8 +170,8 @@ public static partial class Lab3D
     public static int iMonth;
 
     // 当前物理环境标准大气压，温度
-    public const float standardAP = 101325f;    // 标准大气压
-    public const float standardT = 273.15f;     // 标准温度
+    public static float standardAP = 101325f;    // 标准大气压
+    public static float standardT = 273.15f;     // 标准温度
     /// <summary>
     /// This is 20 °C above the standard temperature of 273.15 K, which is 293.15 K.
     /// </summary>

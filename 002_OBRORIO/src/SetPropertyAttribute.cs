@@ -1,11 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Name has a private setter and no constructor sets it, so it stays null.
+/// The name shown for the field the attribute marks (e.g. [SetPropertyAttribute("姿态")]).
 /// </summary>
 public class SetPropertyAttribute : PropertyAttribute
 {
 	public string Name { get; private set; }
+
+	public SetPropertyAttribute(string name)
+	{
+		Name = name;
+	}
 
 	public bool IsDirty { get; set; }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UnityEngine.Profiling;
 
 public partial class _MovingObject : MonoBehaviour
 {

@@ -84,7 +84,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
 
         canvas3Script = cameraMain_S.gmePanelPopMenu_nor.GetComponent<Canvas3Script>();
         canvas3Script.labObj = labObjDianLuTu;
-        canvas3Script.ReRect();
+        canvas3Script.Rerect();
 
         Lab3D.menuLabObject = labObjDianLuTu; 
         // The menu opens 15 pixels to the right of the cursor.

@@ -128,6 +128,12 @@ public class NumberedStrings
     public string this[int n] { get { return "#" + n; } }
 }
 
+/// <summary>A string table read by two numbers (table[row, column]); hands back "#row,column".</summary>
+public class NumberedStrings2D
+{
+    public string this[int row, int column] { get { return "#" + row + "," + column; } }
+}
+
 /// <summary>A string table read by key (table["key"]); hands back "#key".</summary>
 public class KeyedStrings
 {
@@ -176,4 +182,12 @@ public static class Str
 public static class Base64ForNormalString
 {
     public static string DecodeBase64(string hidden) { return "#" + hidden; }
+}
+
+namespace StringDefs
+{
+    public static class StringDefSetA
+    {
+        public static string ReadLine(int n) { return "#" + n; }
+    }
 }

@@ -392,6 +392,7 @@ namespace UnityEngine
         public Rendering.IndexFormat indexFormat { get; set; }
         public void MarkDynamic() { }
         public void Clear() => Clear(true);
+        public void ClearBlendShapes() { }
         public void Clear(bool keepVertexLayout) { m_Vertices = new Vector3[0]; m_Triangles = new[] { new int[0] }; normals = new Vector3[0]; uv = new Vector2[0]; uv2 = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0]; tangents = new Vector4[0]; }
         public void SetVertices(List<Vector3> inVertices) => vertices = inVertices.ToArray();
         public void GetVertices(List<Vector3> outVertices) { outVertices.Clear(); outVertices.AddRange(m_Vertices); }

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// The camera values of a scene that the electrics scene's load applies and its 3D switch copies
+/// (RunElectrics_S), which no file declares.
+/// </summary>
+public partial class LabScene
+{
+    public bool orthographic1;
+    public Vector3 cameraPosition1;
+    public float fFieldOfView1;
+    public float fSize;
+    public Vector3 operatePosition1Value;
+    public Vector3 operateLookAtPosition1Value;
+    public float operateFieldOfView1Value;
+}
