@@ -9,7 +9,6 @@ namespace UnityEngine
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Icelandic = 19, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
     public enum UserAuthorization { WebCam = 1, Microphone = 2 }
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
     public static class Application
     {
@@ -62,7 +61,6 @@ namespace UnityEngine
         public static string unityVersion => "2019.4.0f1";
         public static string absoluteURL => "";
         public static string[] GetCommandLineArgs() => Environment.GetCommandLineArgs();
-        public static ThreadPriority backgroundLoadingPriority { get; set; }
 
         /// <summary>Asks the frame loop to stop (StandIn.Engine.QuitRequested); OnApplicationQuit is sent at the end of the frame.</summary>
         public static void Quit() { if (wantsToQuit != null && !wantsToQuit()) return; quitting?.Invoke(); StandIn.Engine.QuitRequested = true; }

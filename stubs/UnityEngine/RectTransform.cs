@@ -192,8 +192,11 @@ namespace UnityEngine
         public float GetAlpha() => m_Alpha;
         public void SetColor(Color color) => m_Color = color;
         public Color GetColor() => m_Color;
-        public void SetMaterial(Material material, int index) { }
-        public void SetMaterial(Material material, Texture texture) { }
+        Material m_Material;
+        public void SetMaterial(Material material, int index) => m_Material = material;
+        public void SetMaterial(Material material, Texture texture) => m_Material = material;
+        public Material GetMaterial() => m_Material;
+        public Material GetMaterial(int index) => m_Material;
         public void SetTexture(Texture texture) { }
         public void SetMesh(Mesh mesh) { }
         public void Clear() { }

@@ -246,9 +246,33 @@ namespace UnityEngine
         public static Font CreateDynamicFontFromOSFont(string[] fontnames, int size) => new Font(fontnames.FirstOrDefault()) { fontSize = size, fontNames = fontnames };
         public static string[] GetOSInstalledFontNames() => new[] { "Arial" };
         public bool HasCharacter(char c) => true;
+        /// <summary>Glyph metrics in the plain widths the Text stand-in lays out with: half the size for a narrow character, the full size for a wide one.</summary>
+        public bool GetCharacterInfo(char ch, out CharacterInfo info) => GetCharacterInfo(ch, out info, fontSize, FontStyle.Normal);
+        public bool GetCharacterInfo(char ch, out CharacterInfo info, int size) => GetCharacterInfo(ch, out info, size, FontStyle.Normal);
+        public bool GetCharacterInfo(char ch, out CharacterInfo info, int size, FontStyle style)
+        {
+            if (size <= 0) size = fontSize;
+            int w = ch < 0x2E80 ? (size + 1) / 2 : size;
+            info = new CharacterInfo { index = ch, size = size, style = style, advance = w, glyphWidth = w, glyphHeight = size, maxX = w, maxY = size };
+            return true;
+        }
         public void RequestCharactersInTexture(string characters) { }
         public void RequestCharactersInTexture(string characters, int size) { }
         public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
+    }
+
+    public struct CharacterInfo
+    {
+        public int index, size;
+        public FontStyle style;
+        public int advance { get; set; }
+        public int glyphWidth { get; set; }
+        public int glyphHeight { get; set; }
+        public int bearing { get; set; }
+        public int minX { get; set; }
+        public int maxX { get; set; }
+        public int minY { get; set; }
+        public int maxY { get; set; }
     }
 
     public class Texture : Object

@@ -133,16 +133,70 @@ namespace UnityEngine.UI
         public float lineSpacing { get; set; } = 1f;
     }
 
+    /// <summary>Lays text out in lines with the plain glyph widths of Text.Measure (no font is rasterized).</summary>
     public class TextGenerator
     {
-        internal string m_Text = "";
-        public int lineCount => m_Text.Split('\n').Length;
+        readonly List<UIVertex> m_Verts = new List<UIVertex>();
+        readonly List<UILineInfo> m_Lines = new List<UILineInfo>();
+        string m_Text = "";
+        public TextGenerator() { }
+        public TextGenerator(int initialCapacity) { }
+        public IList<UIVertex> verts => m_Verts;
+        public IList<UILineInfo> lines => m_Lines;
+        public int lineCount => m_Lines.Count;
         public int characterCount => m_Text.Length + 1;
         public int characterCountVisible => m_Text.Length;
+        public int vertexCount => m_Verts.Count;
+        public Rect rectExtents { get; private set; }
         public float GetPreferredWidth(string str, TextGenerationSettings settings) => Text.Measure(str, settings.fontSize).x;
-        public float GetPreferredHeight(string str, TextGenerationSettings settings) => Text.Measure(str, settings.fontSize).y;
-        public bool Populate(string str, TextGenerationSettings settings) { m_Text = str ?? ""; return true; }
+        public float GetPreferredHeight(string str, TextGenerationSettings settings) { Populate(str, settings); return m_Lines.Count * settings.fontSize * 1.15f; }
+        public void Invalidate() { m_Verts.Clear(); m_Lines.Clear(); }
+        public bool PopulateWithErrors(string str, TextGenerationSettings settings, GameObject context) => Populate(str, settings);
+        public bool Populate(string str, TextGenerationSettings settings)
+        {
+            m_Text = str ?? ""; m_Verts.Clear(); m_Lines.Clear();
+            int size = settings.fontSize > 0 ? settings.fontSize : 14;
+            float lineHeight = size * 1.15f * (settings.lineSpacing > 0 ? settings.lineSpacing : 1f);
+            Vector2 ext = settings.generationExtents;
+            float left = -settings.pivot.x * ext.x, top = (1f - settings.pivot.y) * ext.y;
+            bool wrap = settings.horizontalOverflow == HorizontalWrapMode.Wrap && ext.x > 0f;
+            var rows = new List<(int start, int end)>();
+            int rowStart = 0; float x = 0f;
+            for (int i = 0; i < m_Text.Length; i++)
+            {
+                char c = m_Text[i];
+                if (c == '\n') { rows.Add((rowStart, i + 1)); rowStart = i + 1; x = 0f; continue; }
+                float w = Text.Measure(c.ToString(), size).x;
+                if (wrap && x + w > ext.x && i > rowStart) { rows.Add((rowStart, i)); rowStart = i; x = 0f; }
+                x += w;
+            }
+            rows.Add((rowStart, m_Text.Length));
+            int anchor = (int)settings.textAnchor;
+            float block = rows.Count * lineHeight;
+            float y0 = anchor / 3 == 0 ? top : anchor / 3 == 1 ? top - (ext.y - block) / 2f : top - (ext.y - block);
+            for (int r = 0; r < rows.Count; r++)
+            {
+                float y = y0 - r * lineHeight;
+                m_Lines.Add(new UILineInfo { startCharIdx = rows[r].start, height = lineHeight, topY = y });
+                string row = m_Text.Substring(rows[r].start, rows[r].end - rows[r].start).TrimEnd('\n');
+                float width = Text.Measure(row, size).x;
+                float cx = left + (anchor % 3 == 0 ? 0f : anchor % 3 == 1 ? (ext.x - width) / 2f : ext.x - width);
+                for (int i = rows[r].start; i < rows[r].end; i++)
+                {
+                    float w = m_Text[i] == '\n' ? 0f : Text.Measure(m_Text[i].ToString(), size).x;
+                    Color32 col = settings.color;
+                    m_Verts.Add(new UIVertex { position = new Vector3(cx, y), color = col });
+                    m_Verts.Add(new UIVertex { position = new Vector3(cx + w, y), color = col });
+                    m_Verts.Add(new UIVertex { position = new Vector3(cx + w, y - size), color = col });
+                    m_Verts.Add(new UIVertex { position = new Vector3(cx, y - size), color = col });
+                    cx += w;
+                }
+            }
+            rectExtents = new Rect(left, top - ext.y, ext.x, ext.y);
+            return true;
+        }
     }
+    public struct UILineInfo { public int startCharIdx; public float height; public float topY; public float leading; }
     public struct TextGenerationSettings { public Font font; public int fontSize; public Color color; public float lineSpacing; public bool richText; public float scaleFactor; public FontStyle fontStyle; public TextAnchor textAnchor; public Vector2 generationExtents; public Vector2 pivot; public HorizontalWrapMode horizontalOverflow; public VerticalWrapMode verticalOverflow; public bool resizeTextForBestFit; public bool updateBounds; }
 
     public class Text : MaskableGraphic, ILayoutElement
@@ -165,9 +219,9 @@ namespace UnityEngine.UI
         public float lineSpacing { get => m_FontData.lineSpacing; set => m_FontData.lineSpacing = value; }
         public float pixelsPerUnit => 1f;
         public override Texture mainTexture => font?.material?.mainTexture;
-        public TextGenerator cachedTextGenerator { get { if (m_Generator == null) m_Generator = new TextGenerator(); m_Generator.m_Text = m_Text; return m_Generator; } }
+        public TextGenerator cachedTextGenerator { get { if (m_Generator == null) m_Generator = new TextGenerator(); m_Generator.Populate(m_Text, GetGenerationSettings(rectTransform != null ? rectTransform.rect.size : Vector2.zero)); return m_Generator; } }
         public TextGenerator cachedTextGeneratorForLayout => cachedTextGenerator;
-        public TextGenerationSettings GetGenerationSettings(Vector2 extents) => new TextGenerationSettings { font = font, fontSize = fontSize, color = color, lineSpacing = lineSpacing, richText = supportRichText, generationExtents = extents, textAnchor = alignment, fontStyle = fontStyle };
+        public TextGenerationSettings GetGenerationSettings(Vector2 extents) => new TextGenerationSettings { font = font, fontSize = fontSize, color = color, lineSpacing = lineSpacing, richText = supportRichText, generationExtents = extents, pivot = rectTransform != null ? rectTransform.pivot : new Vector2(0.5f, 0.5f), textAnchor = alignment, fontStyle = fontStyle, horizontalOverflow = horizontalOverflow, verticalOverflow = verticalOverflow, scaleFactor = 1f };
         public void FontTextureChanged() { }
 
         /// <summary>A plain estimate of the text's size: half the font size per narrow character, the full size per wide one.</summary>
