@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.Spine
+{
+    [Collection("Unity")]
+    public class DialogInputTests
+    {
+        [Theory]
+        [InlineData(InputField.ContentType.IntegerNumber, InputFieldMagnger.KeyBoardType.NumberKeyBoard)]
+        [InlineData(InputField.ContentType.DecimalNumber, InputFieldMagnger.KeyBoardType.NumberKeyBoard)]
+        [InlineData(InputField.ContentType.Standard, InputFieldMagnger.KeyBoardType.TotalKeyBoard)]
+        public void AFieldLeftToOtherGetsTheKeyboardOfItsContent(InputField.ContentType content, InputFieldMagnger.KeyBoardType expected)
+        {
+            Engine.Reset();
+            var go = new GameObject("Field", typeof(RectTransform));
+            go.AddComponent<InputField>().contentType = content;
+            var magnger = go.AddComponent<InputFieldMagnger>();
+
+            Engine.Run(1);
+
+            Assert.Equal(expected, magnger.keyType);
+            Assert.Same(go.GetComponent<InputField>(), magnger.NeiRong);
+        }
+
+        [Fact]
+        public void ClosingAMessageBoxGivesTheFocusBackToItsField()
+        {
+            Engine.Reset();
+            var field = new GameObject("Field", typeof(RectTransform)).AddComponent<InputField>();
+            var box = new GameObject("_MessageBox").AddComponent<_MessageBox_S>();
+            box.inputField = field;
+
+            box.ExitTiShi();
+            Assert.False(field.isFocused);
+            Engine.Run(1);
+
+            Assert.True(box == null);
+            Assert.True(field.isFocused);
+        }
+    }
+}
