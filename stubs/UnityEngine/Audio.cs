@@ -1,5 +1,6 @@
 // Stand-in for Unity's audio (AudioSource, AudioClip, AudioListener): there is no sound card; a
-// source "plays" its clip against the frame clock, so isPlaying and time follow the clip's length.
+// source "plays" its clip against the frame clock (unscaled time: timeScale does not slow sound), so
+// isPlaying and time follow the clip's length.
 using System;
 
 namespace UnityEngine
@@ -53,8 +54,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         float m_Start = float.NaN, m_PausedAt = float.NaN, m_OneShotEnd = float.NegativeInfinity;
-        public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
+        AudioClip m_Clip;
+        float m_Volume = 1f;
+        public AudioClip clip { get => m_Clip; set { if (!ReferenceEquals(m_Clip, value)) { Stop(); m_Clip = value; } } }
+        public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
@@ -71,27 +74,27 @@ namespace UnityEngine
         public bool ignoreListenerVolume { get; set; }
         public bool ignoreListenerPause { get; set; }
         public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
-        float Elapsed => (float.IsNaN(m_PausedAt) ? Time.time : m_PausedAt) - m_Start;
+        float Elapsed => (float.IsNaN(m_PausedAt) ? Time.unscaledTime : m_PausedAt) - m_Start;
         float Length => clip == null ? 0f : clip.length / Math.Max(Math.Abs(pitch), 1E-6f);
         public bool isPlaying =>
-            (!float.IsNaN(m_Start) && float.IsNaN(m_PausedAt) && clip != null && (loop || Elapsed < Length)) || Time.time < m_OneShotEnd;
+            (!float.IsNaN(m_Start) && float.IsNaN(m_PausedAt) && clip != null && (loop || Elapsed < Length)) || Time.unscaledTime < m_OneShotEnd;
         public float time
         {
             get { if (float.IsNaN(m_Start) || clip == null) return 0f; float t = Elapsed * pitch; return loop && clip.length > 0f ? t % clip.length : Math.Min(t, clip.length); }
-            set { if (float.IsNaN(m_Start)) m_Start = Time.time; m_Start = (float.IsNaN(m_PausedAt) ? Time.time : m_PausedAt) - value / Math.Max(Math.Abs(pitch), 1E-6f); }
+            set { if (float.IsNaN(m_Start)) m_Start = Time.unscaledTime; m_Start = (float.IsNaN(m_PausedAt) ? Time.unscaledTime : m_PausedAt) - value / Math.Max(Math.Abs(pitch), 1E-6f); }
         }
         public int timeSamples { get => clip == null ? 0 : (int)(time * clip.frequency); set { if (clip != null) time = (float)value / clip.frequency; } }
-        public void Play() { m_Start = Time.time; m_PausedAt = float.NaN; }
+        public void Play() { m_Start = Time.unscaledTime; m_PausedAt = float.NaN; }
         public void Play(ulong delay) => Play();
-        public void PlayDelayed(float delay) { m_Start = Time.time + delay; m_PausedAt = float.NaN; }
+        public void PlayDelayed(float delay) { m_Start = Time.unscaledTime + delay; m_PausedAt = float.NaN; }
         public void PlayScheduled(double time) => Play();
         public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
-        public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) m_OneShotEnd = Math.Max(m_OneShotEnd, Time.time + clip.length); }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) m_OneShotEnd = Math.Max(m_OneShotEnd, Time.unscaledTime + clip.length); }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
         public void Stop() { m_Start = float.NaN; m_PausedAt = float.NaN; m_OneShotEnd = float.NegativeInfinity; }
-        public void Pause() { if (!float.IsNaN(m_Start) && float.IsNaN(m_PausedAt)) m_PausedAt = Time.time; }
-        public void UnPause() { if (!float.IsNaN(m_PausedAt)) { m_Start += Time.time - m_PausedAt; m_PausedAt = float.NaN; } }
+        public void Pause() { if (!float.IsNaN(m_Start) && float.IsNaN(m_PausedAt)) m_PausedAt = Time.unscaledTime; }
+        public void UnPause() { if (!float.IsNaN(m_PausedAt)) { m_Start += Time.unscaledTime - m_PausedAt; m_PausedAt = float.NaN; } }
         public void GetOutputData(float[] samples, int channel) => Array.Clear(samples, 0, samples.Length);
         public void GetSpectrumData(float[] samples, int channel, FFTWindow window) => Array.Clear(samples, 0, samples.Length);
     }

@@ -1,13 +1,49 @@
 // Stand-in for Unity's UnityEngine.Networking (UnityWebRequest, download/upload handlers,
 // UnityWebRequestMultimedia) and WWW/WWWForm: real HTTP (and file://) through the .NET framework,
 // run on a worker thread; the request's operation is done once the answer is in. AudioClips are
-// made from WAV data (with their real length).
+// made from WAV data (with their real length). UnityEngine.StandIn.WebHosts points a host name at
+// another address (a setting: the environment variable UNITY_STANDIN_WEBHOSTS=
+// "host=127.0.0.1:port,..." or WebHosts.Map).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
+
+namespace UnityEngine.StandIn
+{
+    public static class WebHosts
+    {
+        static readonly Dictionary<string, string> map = Load();
+
+        static Dictionary<string, string> Load()
+        {
+            var m = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            var setting = Environment.GetEnvironmentVariable("UNITY_STANDIN_WEBHOSTS");
+            if (!string.IsNullOrEmpty(setting))
+                foreach (var pair in setting.Split(','))
+                {
+                    int eq = pair.IndexOf('=');
+                    if (eq > 0) m[pair.Substring(0, eq).Trim()] = pair.Substring(eq + 1).Trim();
+                }
+            return m;
+        }
+
+        /// <summary>Requests to host go to address ("127.0.0.1:port") instead.</summary>
+        public static void Map(string host, string address) { lock (map) map[host] = address; }
+        public static void Unmap(string host) { lock (map) map.Remove(host); }
+
+        internal static string Resolve(string url)
+        {
+            Uri uri;
+            if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || (uri.Scheme != "http" && uri.Scheme != "https")) return url;
+            string address;
+            lock (map) if (!map.TryGetValue(uri.Host, out address)) return url;
+            return uri.Scheme + "://" + address + uri.PathAndQuery;
+        }
+    }
+}
 
 namespace UnityEngine.Networking
 {
@@ -79,7 +115,7 @@ namespace UnityEngine.Networking
                     responseCode = 200; result = Result.Success;
                     return;
                 }
-                var req = (HttpWebRequest)WebRequest.Create(url);
+                var req = (HttpWebRequest)WebRequest.Create(StandIn.WebHosts.Resolve(url));
                 req.Method = method;
                 if (timeout > 0) req.Timeout = timeout * 1000;
                 foreach (var h in m_Headers)
@@ -109,6 +145,7 @@ namespace UnityEngine.Networking
                     else result = Result.Success;
                 }
             }
+            catch (WebException e) { error = e.Status == WebExceptionStatus.NameResolutionFailure ? "Cannot resolve destination host" : "Cannot connect to destination host"; result = Result.ConnectionError; }
             catch (Exception e) { error = e.Message; result = Result.ConnectionError; }
             finally { m_Done = true; }
         }
@@ -210,12 +247,12 @@ namespace UnityEngine.StandIn
         {
             if (d.Length >= 44 && Encoding.ASCII.GetString(d, 0, 4) == "RIFF" && Encoding.ASCII.GetString(d, 8, 4) == "WAVE")
             {
-                int channels = 1, rate = 44100, bits = 16, pos = 12;
+                int format = 1, channels = 1, rate = 44100, bits = 16, pos = 12;
                 while (pos + 8 <= d.Length)
                 {
                     string id = Encoding.ASCII.GetString(d, pos, 4);
                     int size = BitConverter.ToInt32(d, pos + 4);
-                    if (id == "fmt ") { channels = BitConverter.ToInt16(d, pos + 10); rate = BitConverter.ToInt32(d, pos + 12); bits = BitConverter.ToInt16(d, pos + 22); }
+                    if (id == "fmt ") { format = BitConverter.ToInt16(d, pos + 8); channels = BitConverter.ToInt16(d, pos + 10); rate = BitConverter.ToInt32(d, pos + 12); bits = BitConverter.ToInt16(d, pos + 22); }
                     else if (id == "data")
                     {
                         size = Math.Min(size < 0 ? int.MaxValue : size, d.Length - pos - 8);
@@ -226,7 +263,13 @@ namespace UnityEngine.StandIn
                         for (int i = 0; i < samples.Length; i++)
                         {
                             int at = pos + 8 + i * bytesPer;
-                            samples[i] = bytesPer == 2 ? BitConverter.ToInt16(d, at) / 32768f : bytesPer == 1 ? (d[at] - 128) / 128f : bytesPer == 4 ? BitConverter.ToInt32(d, at) / 2147483648f : 0f;
+                            switch (bytesPer)
+                            {
+                                case 1: samples[i] = (d[at] - 128) / 128f; break;
+                                case 2: samples[i] = BitConverter.ToInt16(d, at) / 32768f; break;
+                                case 3: samples[i] = ((d[at] << 8 | d[at + 1] << 16 | d[at + 2] << 24) >> 8) / 8388608f; break;
+                                case 4: samples[i] = format == 3 ? BitConverter.ToSingle(d, at) : BitConverter.ToInt32(d, at) / 2147483648f; break;
+                            }
                         }
                         clip.SetData(samples, 0);
                         return clip;

@@ -1,15 +1,12 @@
-// Stand-in for Unity's UnityEngine.Resources, TextAsset, JsonUtility, SystemInfo: no asset of the
+// Stand-in for Unity's UnityEngine.Resources, TextAsset, SystemInfo: no asset of the
 // game ships with the scripts, so Resources.Load gives null unless a test or the start has put an
-// object under that path with StandIn.Assets.Add. JsonUtility goes through Newtonsoft.Json over
-// the public and [SerializeField] fields, as Unity's serializer does.
+// object under that path with StandIn.Assets.Add.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine.StandIn
 {
@@ -55,29 +52,6 @@ namespace UnityEngine
         public string text => Encoding.UTF8.GetString(m_Bytes);
         public byte[] bytes => (byte[])m_Bytes.Clone();
         public override string ToString() => text;
-    }
-
-    public static class JsonUtility
-    {
-        class UnityFields : DefaultContractResolver
-        {
-            protected override List<MemberInfo> GetSerializableMembers(Type objectType) =>
-                objectType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    .Where(f => !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
-                    .Cast<MemberInfo>().ToList();
-            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
-            {
-                JsonProperty p = base.CreateProperty(member, memberSerialization);
-                p.Readable = p.Writable = true;
-                return p;
-            }
-        }
-        static readonly JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new UnityFields(), ReferenceLoopHandling = ReferenceLoopHandling.Ignore };
-        public static string ToJson(object obj) => obj == null ? "" : JsonConvert.SerializeObject(obj, settings);
-        public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
-        public static T FromJson<T>(string json) => string.IsNullOrEmpty(json) ? default(T) : JsonConvert.DeserializeObject<T>(json, settings);
-        public static object FromJson(string json, Type type) => string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, type, settings);
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) => JsonConvert.PopulateObject(json, objectToOverwrite, settings);
     }
 
     public enum DeviceType { Unknown, Handheld, Console, Desktop }
