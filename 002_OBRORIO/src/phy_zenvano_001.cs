@@ -8,6 +8,12 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_001 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 gangchiResetLocalScale;
+    Vector3 gangchiResetPos;
+    Vector3 resetGangChiPos;
+    Vector3 resetZhiDaiPos;
+    Vector3 targetPos;
     public static phy_zenvano_001 instance;
     private Button againButton;
     private Button vragainButton;

@@ -3,6 +3,19 @@ using System.Collections;
 
 public partial class phy_zenvano_002 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 initCameraPosition1;
+    Vector3 initLookAtPosition1;
+    Vector3 initPos_HuaKuai;
+    Vector3 posLocal_PushEnd;
+    Vector3 posLocal_PushStart;
+    Vector3 startPos_Fama;
+    Vector3 startPos_HuaKuai;
+    Vector3 targetPosJSQ;
+    Vector3 targetPosYSQ;
+    float[] value_HuaKuaiDeg_JiaSu;
+    float[] value_HuaKuaiDeg_YunSu;
+    Vector3 waitPos_HuaKuai;
     #region 滑块复位
     //滑块复位：先抬起，再放回起始位置
     IEnumerator IE_HuaKuai_FuWei()

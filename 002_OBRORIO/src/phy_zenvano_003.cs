@@ -9,6 +9,9 @@ using UnityEngine.EventSystems;
 
 public partial class phy_zenvano_003 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    GameObject label;
+    Vector3 targetPos;
     /// <summary>
     /// Set in Start, so it stays null until this scene's Start has run; other code reading it
     /// earlier gets null, and a reloaded scene overwrites it with the new component.

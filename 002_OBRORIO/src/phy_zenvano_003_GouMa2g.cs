@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public partial class phy_zenvano_003_GouMa2g : MonoBehaviour {
+    // Declarations the scripts use and no file held.
+    Vector3 resetPos;
 
     public Transform gouMaTra;
     public static int gouMaNum;

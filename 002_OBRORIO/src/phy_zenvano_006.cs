@@ -4,6 +4,10 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 public partial class phy_zenvano_006 : MonoBehaviour {
+    // Declarations the scripts use and no file held.
+    public Vector3 dropPosition;
+    Vector3 lastDropPosition;
+    Vector3 yanShiQiResetPos;
 
     public static phy_zenvano_006 instance;
     public Transform helpLine;

@@ -7,6 +7,9 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_006_BallCtrl : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    public Vector3 originalPosition;
+    public Vector3 resetPosition;
     public GameObject virtualYellowBall;
     public static phy_zenvano_006_BallCtrl instance;
     public Rigidbody ballRigid;

@@ -6,6 +6,8 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_007 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
 
     //静态引用
     public static phy_zenvano_007 instance;

@@ -7,6 +7,14 @@ using Scene.Voyage;
 /// 和控件交互的类
 /// </summary>
 public partial class phy_zenvano_007_Board : MonoBehaviour {
+    // Declarations the scripts use and no file held.
+    Vector3 originalPosition;
+    Vector3 pointerDown;
+    Vector3 pointerDownLeft;
+    Vector3 pointerDownRight;
+    Vector3 pointerStay;
+    Vector3 pointerStayLeft;
+    Vector3 pointerStayRight;
 
     public static phy_zenvano_007_Board instance;
 

@@ -5,6 +5,8 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_007_Kong : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 offset;
     public HingeJoint hingeJoint;
     public Transform boardTra;
     Rigidbody rigid;

@@ -2,6 +2,13 @@ using UnityEngine;
 
 public partial class phy_zenvano_007_Line : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 centerLocalPos;
+    Vector3 centerPos;
+    Vector3 finalPos;
+    Vector3 kongLocalPos;
+    Vector3 kongcenterLocalPos;
+    Vector3 zhuanHuanPos;
     private JointMotor hingeJointMotor;
     private HingeJoint hingeJoint;
     private float motorTime;

@@ -1,6 +1,9 @@
 using UnityEngine;
 
 public partial class phy_zenvano_008_Pen : MonoBehaviour {
+    // Declarations the scripts use and no file held.
+    Vector3 dirFirst;
+    Vector3 dirSecond;
     public Transform dir;
     public Transform mirrorLeft;
     public Transform lightFather;

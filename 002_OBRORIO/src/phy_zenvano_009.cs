@@ -5,6 +5,9 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_009 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 startLocalPosition;
+    Vector3 targetPos;
     /// <summary>
     /// 静态实例，用于访问单例对象
     /// </summary>

@@ -7,6 +7,11 @@ using UnityEngine.UI;
 /// </summary>
 public partial class phy_zenvano_009_GangChi : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 downPos;
+    Vector3 oldPos;
+    Vector3 resetPosition;
+    Vector3 upPos;
     #region 成员
     /// <summary>
     /// 杠杆的初始位置

@@ -4,6 +4,11 @@ using UnityEngine;
 
 public partial class phy_zenvano_009_GouMa : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 downPos;
+    Vector3 offset;
+    Vector3 resetPosition;
+    Vector3 upPos;
     //记录转动状态的初始四元数
     public Quaternion resetRotation;
     public bool isHang;     //是否正在勾

@@ -1,6 +1,9 @@
 using UnityEngine;
 
 public partial class phy_zenvano_009_PanelShow_S : MonoBehaviour {
+    // Declarations the scripts use and no file held.
+    Vector3 v3MouseWhenDown;
+    Vector3 v3OldPosition;
 
 
     public GameObject gmePanelTitle;

@@ -3,6 +3,10 @@ using UnityEngine;
 
 public partial class phy_zenvano_009_TanHuang : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 downPos;
+    Vector3 resetPosition;
+    Vector3 upPos;
     public float posX;
     public float posY;
 

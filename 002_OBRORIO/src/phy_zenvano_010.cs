@@ -8,6 +8,9 @@ using UnityEngine.EventSystems;
 //高中声明 - 摩擦力和摩擦因数
 public partial class phy_zenvano_010 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 startLocalPosition;
+    Vector3 targetPos;
     public static phy_zenvano_010 instance;
     #region 组件变量
     private Button againButton;//从新开始按钮

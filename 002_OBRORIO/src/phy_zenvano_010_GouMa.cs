@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class phy_zenvano_010_GouMa : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 offset;
+    Vector3 resetPos;
     public bool onTheCar = false;
     public static int gouMaNum;
 

@@ -3,6 +3,9 @@ using UnityEngine.Video;
 using UnityEngine.UI;
 public partial class phy_zenvano_010_PanelShow_S : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 v3MouseWhenDown;
+    Vector3 v3OldPosition;
     public GameObject gmePanelTitle;
     public GameObject gmeParent;
     public bool isCanFixedUpdate;

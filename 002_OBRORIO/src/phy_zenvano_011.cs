@@ -7,6 +7,20 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public partial class phy_zenvano_011 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 LLTop;
+    Vector3 LRDown;
+    public Vector3 LeftMoveDirOldPos;
+    Vector3 RLTop;
+    Vector3 RRDown;
+    public Vector3 RightMoveDirOldPos;
+    Vector3 TopMoveDirOldPos;
+    Vector3 leftLineOriginalLocalPos;
+    Vector3 oldTotalFV;
+    Vector3 oldYanShiQiPos;
+    Vector3 rightLineOriginalLoaclPos;
+    Vector3 targetPos;
+    Vector3 totalFV;
     /// <summary>
     /// Set in Start; other scripts reach this scene through it, so only one instance may exist.
     /// </summary>

@@ -2,6 +2,10 @@ using UnityEngine;
 
 public partial class phy_zenvano_011_GouMa : MonoBehaviour
 {
+	// Declarations the scripts use and no file held.
+	Vector3 nowEuler;
+	Vector3 offset;
+	Vector3 resetPosition;
 	//钩码绑定 直接获取钩码连接点下的交给类 2021-8-13
 	//钩码同步旋转控制
 	//钩码同步旋转控制

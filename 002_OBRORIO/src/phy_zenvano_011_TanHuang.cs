@@ -4,6 +4,9 @@ using DG.Tweening;
 
 public partial class phy_zenvano_011_TanHuang : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    public Vector3 ResetPos;
+    Vector3[] controlPoints;
     public static phy_zenvano_011_TanHuang instance;
 
     public Transform tanHuangDir, tanHuangL;

@@ -8,6 +8,31 @@ using static JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ;
 
 public partial class phy_zenvano_012 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 carResetLocalPos;
+    Vector3 gangchiResetLocalScale;
+    Vector3 gangchiResetPos;
+    Vector3 gouma20ResetPos;
+    Vector3 gouma21ResetPos;
+    Vector3 gouma22ResetPos;
+    Vector3 gouma23ResetPos;
+    Vector3 gouma24ResetPos;
+    Vector3 gouma25ResetPos;
+    public Vector3 gouma501ResetPos;
+    public Vector3 gouma502ResetPos;
+    public Vector3 gouma503ResetPos;
+    public Vector3 gouma504ResetPos;
+    public Vector3 gouma505ResetPos;
+    public Vector3 gouma506ResetPos;
+    Vector3 handDestPostion;
+    Vector3 handResetPostion;
+    public Vector3 offset501;
+    public Vector3 offset502;
+    public Vector3 offset503;
+    public Vector3 offset504;
+    public Vector3 offset505;
+    public Vector3 offset506;
+    Vector3 zhiDaiResetLocalPos;
     public static phy_zenvano_012 instance;
     Button againButton;
     Button vragainButton;

@@ -3,6 +3,8 @@ using System.Collections;
 
 public partial class phy_zenvano_012_GouMa : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 resetPos;
     public bool isOnTheCar;
     public bool isOnTheCiShi;
     public static bool canXiFu;

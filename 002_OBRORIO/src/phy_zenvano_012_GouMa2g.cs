@@ -4,6 +4,8 @@ using UnityEngine;
 
 public partial class phy_zenvano_012_GouMa2g : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 resetPos;
     /// <summary>
     /// Tray transform each weight is re-parented to; ChangeGouMaPos lays weights out in this
     /// transform's local space.

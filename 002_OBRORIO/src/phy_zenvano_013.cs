@@ -7,6 +7,16 @@ using DG.Tweening;
 
 public partial class phy_zenvano_013 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 leftHandToLTan;
+    Vector3 offsetLRL;
+    Vector3 offsetTanHuangLToLL;
+    Vector3 offsetTanHuangRToRL;
+    Vector3 oldTanHuangLPos;
+    Vector3 oldTanHuangRPos;
+    Vector3 rightHandToRTan;
+    Vector3 tanHuangLLStartLocalPos;
+    Vector3 tanHuangRLStartLocalPos;
     public static phy_zenvano_013 instance;
     Button againButton;
     Button vragainButton;

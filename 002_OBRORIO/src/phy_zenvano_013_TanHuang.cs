@@ -3,6 +3,9 @@ using zSpace.Tool.Samples;
 using JLSGUbWRWlHBPFk832;
 
 public partial class phy_zenvano_013_TanHuang : MonoBehaviour {
+	// Declarations the scripts use and no file held.
+	Vector3 downPos;
+	Vector3 upPos;
 	public float time;
 	/// <summary>
 	/// Static, so it is shared by every instance and Rectangle112 can clear it.

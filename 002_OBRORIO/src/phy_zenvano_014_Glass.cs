@@ -2,6 +2,8 @@ using DG.Tweening;
 using UnityEngine;
 
 public partial class phy_zenvano_014_Glass : MonoBehaviour {
+    // Declarations the scripts use and no file held.
+    Vector3 oldPos;
     public static phy_zenvano_014_Glass instance;
     public float inversionTime;
     public float moveTime;

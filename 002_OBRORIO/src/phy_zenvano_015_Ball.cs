@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class phy_zenvano_015_Ball : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     public static phy_zenvano_015_Ball instance;
     public float speedNum;
     public float offset;

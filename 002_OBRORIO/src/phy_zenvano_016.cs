@@ -3,6 +3,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 public partial class phy_zenvano_016 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     public static phy_zenvano_016 instance;
     public Transform chui;
     public Transform chuiDir;

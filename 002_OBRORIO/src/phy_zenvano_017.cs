@@ -7,6 +7,15 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_017 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 LeftBackButtomDirOldPos;
+    Vector3 LeftForwardButtomDirOldPos;
+    Vector3 RightBackButtomDirOldPos;
+    Vector3 RightForwardButtomDirOldPos;
+    Vector3 ballResetPos;
+    Vector3 ciTieDropPos;
+    Vector3 ciTieFirstPos;
+    Vector3 offsetBallToCiTie;
     public static phy_zenvano_017 instance;
     Button againButton;
     Button vragainButton;

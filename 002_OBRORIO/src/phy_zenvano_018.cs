@@ -6,6 +6,13 @@ using DG.Tweening;
 
 public partial class phy_zenvano_018 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 Pos0_θ;
+    Vector3 Pos1_θ;
+    Vector3 Pos2_θ;
+    Vector3 RecordClickRulePos;
+    Vector3 SphereStartPos;
+    Vector3 ray1_Direction;
     public GameObject JinShuSphere,JinShuSphereV;
     public GameObject UpSphere, LineCylinder;
     public GameObject CubeB;

@@ -3,6 +3,8 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 public partial class phy_zenvano_020 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     public static phy_zenvano_020 instance;
     private Button againButton;
     private Button vragainButton;

@@ -3,6 +3,14 @@ using UnityEngine;
 using UnityEngine.UI;
 public partial class phy_zenvano_021 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    GameObject CarOBJ;
+    GameObject CarPP;
+    Vector3 PaperTapeLocal;
+    Vector3 carResetLocalPos;
+    Vector3 handDestPostion;
+    Vector3 handMoveStartPostion;
+    Vector3 handResetPostion;
     // Use this for initialization
     void Start()
     {

@@ -3,6 +3,8 @@ using UnityEngine;
 
 public partial class phy_zenvano_021_GouMa2g : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 resetPos;
     public Transform gouMaTra;
     public static int gouMaNum;
     /// <summary>

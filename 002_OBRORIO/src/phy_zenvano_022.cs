@@ -6,6 +6,8 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_022 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 vecHandobj;
     Ray ray;
     RaycastHit hit;
 

@@ -4,6 +4,9 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_025_PanelShow_S : MonoBehaviour {
+    // Declarations the scripts use and no file held.
+    Vector3 v3MouseWhenDown;
+    Vector3 v3OldPosition;
 
     public GameObject gmePanelTitle;
     public GameObject gmeParent;

@@ -4,6 +4,10 @@ using UnityEngine;
 
 public partial class phy_zenvano_025_SupportLine : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3[] controlPoints;
+    List<Vector3> daqiuPositions = new List<Vector3>();
+    List<Vector3> tiejiataiPositions = new List<Vector3>();
     [HideInInspector]
     public phy_zenvano_025_Xiaoqiu xiaoqiu;//小球
     public GameObject LabCtrl;//控制系统 

@@ -19,6 +19,10 @@ public enum QuDianBangState
 
 public partial class phy_zenvano_025_Xiaoqiu : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 bigBall;
+    Vector3 qudianqiDis;
+    Vector3 smallBall;
     public float current_daidian;   //当前带电量
     [HideInInspector]
     public const float max_dianliang = 30;  //最大带电量

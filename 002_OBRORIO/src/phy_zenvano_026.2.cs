@@ -6,6 +6,25 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_026 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 diCp004LocalPos;
+    Vector3 diCp005LocalPos;
+    Vector3 fuCp003LocalPos;
+    Vector3 fuCp004LocalPos;
+    Vector3 fuCp005LocalPos;
+    Vector3 fuCp006LocalPos;
+    Vector3 jiaZiDiResetPos;
+    Vector3 jiaZiFuResetPos;
+    Vector3 jiaZiZhengResetPos;
+    Vector3 leftLocalPos;
+    Transform page2_1;
+    Vector3 rightLocalPos;
+    Vector3 tongZhongDianHePos;
+    Vector3 yiZhongDianHePos;
+    Vector3 zhengCp003LocalPos;
+    Vector3 zhengCp004LocalPos;
+    Vector3 zhengCp005LocalPos;
+    Vector3 zhengCp006LocalPos;
     private IEnumerator WaitResetMoveCube()
     {
         // Waits 1.5 s on real time, so the wait still runs when timeScale is 0. The image is made

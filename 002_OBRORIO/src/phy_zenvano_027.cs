@@ -6,6 +6,18 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_027 : MonoBehaviour
 {
+ // Declarations the scripts use and no file held.
+ Vector3 faLaDiBallLocalPos;
+ Vector3 handTarget;
+ public bool isFalaquXiahou;
+ public bool isJinduqiTuotuche;
+ public bool isQuDianDaYan;
+ public bool isQuDianYisheng;
+ public bool isYandianquDalaqu;
+ public bool isYandiquFalaqu;
+ Vector3 leftLocalPos;
+ Vector3 rightLocalPos;
+ Vector3 yanDianQiBallLocalPos;
  public static phy_zenvano_027 instance = null;
 
  private Button againButton;

@@ -9,6 +9,10 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public partial class phy_zenvano_028 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 handTarget;
+    Vector3 leftLocalPos;
+    Vector3 rightLocalPos;
     //-----------单例----------------------
     public static phy_zenvano_028 instance;
     //--------按钮---------

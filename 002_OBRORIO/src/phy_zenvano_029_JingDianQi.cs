@@ -6,6 +6,11 @@ using DG.Tweening;
 /// </summary>
 public class phy_zenvano_029_JingDianQi : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    public Vector3 posFu;
+    public Vector3 posZheng;
+    public Vector3 rotFu;
+    public Vector3 rotZheng;
     /// <summary>
     /// 电荷与线路的触发状态
     /// </summary>

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class phy_zenvano_029_LineMgr1 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 rightOffset;
     public Transform leftJiaZi;
     public Transform rightJiaZi;
     public Transform[] leftPoints;

@@ -4,6 +4,15 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_030 : MonoBehaviour
 {
+	// Declarations the scripts use and no file held.
+	List<Vector3> vecDianHeDown = new List<Vector3>();
+	List<Vector3> vecDianHeDownX = new List<Vector3>();
+	List<Vector3> vecDianHeLeft = new List<Vector3>();
+	List<Vector3> vecDianHeLeftX = new List<Vector3>();
+	List<Vector3> vecDianHeRight = new List<Vector3>();
+	List<Vector3> vecDianHeRightX = new List<Vector3>();
+	List<Vector3> vecDianHeUp = new List<Vector3>();
+	List<Vector3> vecDianHeUpX = new List<Vector3>();
 	public GameObject Obj_ShiBoQi;
     //粒子出现的位置
     GameObject PsSphereAwakePos;

@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class phy_zenvano_033_PanelShow_S : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 v3MouseWhenDown;
+    Vector3 v3OldPosition;
     public GameObject gmePanelTitle;
 
     public GameObject gmeParent;

@@ -6,6 +6,13 @@ using LanvoLio.ElectronicCircuit3DKit;
 
 public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极处插入点
 {
+	// Declarations the scripts use and no file held.
+	Vector3 targetAngelLeft;
+	Vector3 targetAngelMid;
+	Vector3 targetAngelRight;
+	Vector3 vecEndPosLeft;
+	Vector3 vecEndPosMid;
+	Vector3 vecEndPosRight;
 	private Ray ray;
 
 	private RaycastHit hit;

@@ -16,6 +16,12 @@ using zSpace.Vuforia;
 using HighlightingSystem;
 public partial class phy_zenvano_038_old : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    List<Vector3> ResetList = new List<Vector3>();
+    Vector3 handDown;
+    Vector3 handUp;
+    Vector3 leftCiTieOffset;
+    Vector3 rightCiTieOffset;
     /// <summary>
     /// Last instance whose Start ran; other scripts reach the scene through this static, so it is
     /// overwritten on each scene load.

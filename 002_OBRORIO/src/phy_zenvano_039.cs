@@ -6,6 +6,11 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 public partial class phy_zenvano_039 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3[] fuPos;
+    Vector3 startPos_ShiYiTu;
+    Vector3 startRot_ShiYiTu;
+    Vector3[] zhengPos;
     public static phy_zenvano_039 instance;
 
 

@@ -6,6 +6,10 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_041 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 pressStartButtonPos;
+    Vector3 resetStartButtonPos;
+    Vector3 targetPos;
     //2-0-1-04
     //磁场对通电导线的作用 右手
 

@@ -6,6 +6,17 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_042 : MonoBehaviour
 {
+  // Declarations the scripts use and no file held.
+  Vector3 ciTieDownPos;
+  Vector3 ciTieUpPos;
+  Vector3 resetCiTiePos;
+  public Vector3 resetDaoXianPos;
+  Vector3 resetForward;
+  public Vector3 resetJiXuePos;
+  public Vector3 resetRuanTiePos;
+  public Vector3 resetTanHuangPos;
+  public Vector3 resetXianQuanPos;
+  Vector3 resetZhiZhenPos;
   public static phy_zenvano_042 instance;
   private Button againButton;
   private Button vragainButton;

@@ -5,6 +5,10 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public partial class phy_zenvano_043 : MonoBehaviour {
+	// Declarations the scripts use and no file held.
+	Vector3 leftCp002ResetPos;
+	Vector3 leftCp004003Offset;
+	Vector3 targetPosCiTie;
 
 	public static phy_zenvano_043 instance;
 

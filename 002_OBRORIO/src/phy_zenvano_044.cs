@@ -7,6 +7,10 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_044 : MonoBehaviour
 {
+	// Declarations the scripts use and no file held.
+	Vector3 ciTieOldPos;
+	Vector3 targetPos;
+	Vector3 xuanNiuOldPos;
 	public static phy_zenvano_044 instance;
 
 	private Button againButton;

@@ -5,6 +5,19 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_045 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 centerLight;
+    Vector3 centerLine;
+    Vector3 lastPos;
+    Vector3 offsetPos;
+    Vector3 offset_LineFollowPos12;
+    Vector3[] points;
+    Vector3 startPos_DianYuan;
+    Vector3 startPos_FangXiang;
+    Vector3 startPos_JiaSu;
+    Vector3 startPos_QiangDu;
+    Vector3 startPos_XuanZhuan;
+    Vector3 startPos_YiQiXiang;
     #region Field Non Functional
     public static phy_zenvano_045 instance;
 

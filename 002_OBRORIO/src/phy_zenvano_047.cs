@@ -3,6 +3,8 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_047 : MonoBehaviour
 {
+	// Declarations the scripts use and no file held.
+	Vector3 DownPosition;
 	RaycastHit hit;
 	Ray ray;
 

@@ -5,6 +5,8 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 public partial class phy_zenvano_048 : MonoBehaviour {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
 
     public static phy_zenvano_048 instance;
 

@@ -7,6 +7,8 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_049 : MonoBehaviour {	
+	// Declarations the scripts use and no file held.
+	Vector3 targetPos;
 	public static phy_zenvano_049 instance;//单例对象
 	
 	Button againButton;

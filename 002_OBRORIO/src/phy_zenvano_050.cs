@@ -4,6 +4,8 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_050 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     // 定义一个静态变量来保存当前脚本的实例
     public static phy_zenvano_050 instance;
     /// <summary>

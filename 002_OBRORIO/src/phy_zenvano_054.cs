@@ -3,6 +3,8 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_054 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     public static phy_zenvano_054 instance;
 
     Button againButton;

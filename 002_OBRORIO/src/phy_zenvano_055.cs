@@ -4,6 +4,11 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_055 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 ciTieLeftResetPos;
+    Vector3 ciTieRightResetPos;
+    Vector3 targetPosBi;
+    Vector3 targetPosKai;
     public static phy_zenvano_055 instance;
 
     private Button againButton;//重新开始按钮  --  PC

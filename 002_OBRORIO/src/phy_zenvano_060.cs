@@ -7,6 +7,8 @@ using System;
 
 public partial class phy_zenvano_060 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     public static phy_zenvano_060 instance;
     private Button againButton;
     private Button vragainButton;

@@ -4,6 +4,8 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_061 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 resetPos;
     public static phy_zenvano_061 instance;
 
     public GameObject jiqiping;

@@ -6,6 +6,8 @@ using System.Collections.Generic;
 
 public partial class phy_zenvano_062 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     public static phy_zenvano_062 instance;
 
     private Button againButton;

@@ -1,6 +1,12 @@
 using UnityEngine;
 
 public partial class phy_zenvano_063_Ball : MonoBehaviour {
+	// Declarations the scripts use and no file held.
+	Vector3 euler;
+	Vector3 offset;
+	Vector3 pos;
+	Vector3 rotate;
+	Vector3 targetDir;
 
 	public bool isMoving = false;
 	public static float offsetLength = 2.5f;

@@ -1,6 +1,10 @@
 using UnityEngine;
 
 public partial class phy_zenvano_063_LineRenderer : MonoBehaviour {
+	// Declarations the scripts use and no file held.
+	Vector3[] hidePos;
+	Vector3 pos;
+	System.Collections.Generic.List<Vector3> positions = new System.Collections.Generic.List<Vector3>();
 
 	public GameObject go_Following;
 	private Color color;

@@ -5,6 +5,9 @@ using Lean.Touch;
 
 public partial class phy_zenvano_064 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 camera_TargetPos;
+    Vector3 targetPos;
     public static phy_zenvano_064 instance;
 
     private Button againButton;

@@ -4,6 +4,11 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_066 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos1;
+    Vector3 targetPos2;
+    Vector3 targetPos3;
+    Vector3 targetPos4;
     public static phy_zenvano_066 instance;
 
     private Button againButton;

@@ -6,6 +6,10 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_067 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 maxSpeed;
+    Vector3 targetPos;
+    public Vector3 yuanTongResetPos;
     public static phy_zenvano_067 instance;
 
     Button againButton;

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class phy_zenvano_067_Dot : MonoBehaviour
 {
+	// Declarations the scripts use and no file held.
+	Vector3 resetPos;
 	public TCControler tc;
 
 	private Rigidbody rigid;

@@ -3,6 +3,8 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_067_DotBox : MonoBehaviour
 {
+	// Declarations the scripts use and no file held.
+	Vector3 resetPos;
 
 	private Rigidbody rigid;
 	private SphereCollider collider;

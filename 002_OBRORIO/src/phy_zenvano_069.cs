@@ -10,6 +10,9 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_069 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 ShapeCloesPos;
+    Vector3 ShapeOpenPos;
     /// <summary>
     /// The wire loop is dragged onto Shape and dipped; its layer also starts the scene once, see
     /// Update.

@@ -10,6 +10,9 @@ using zSpace.Logging;
 
 public partial class phy_zenvano_070 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPosLeft;
+    Vector3 targetPosRight;
     public static phy_zenvano_070 instance;
 
     Button againButton;

@@ -4,6 +4,8 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_071 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     public static phy_zenvano_071 instance;
     Button againButton;
     Button vragainButton;

@@ -7,6 +7,10 @@ using UnityEngine.SceneManagement;
 using DG.Tweening;
 
 public partial class phy_zenvano_073 : MonoBehaviour {
+    // Declarations the scripts use and no file held.
+    Vector3 centerPos;
+    Vector3 startPos_HuoSai;
+    Vector3 targetPos;
 
     public static phy_zenvano_073 instance;
 

@@ -5,6 +5,8 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_077 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     public static phy_zenvano_077 instance;
     private Button againButton;
     private Button vragainButton;

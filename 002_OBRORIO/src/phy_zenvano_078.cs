@@ -5,6 +5,8 @@ using DG.Tweening;
 
 public partial class phy_zenvano_078 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     public static phy_zenvano_078 instance;
 
     private Button againButton;

@@ -9,6 +9,8 @@ using Random = UnityEngine.Random;
 using Type = System.Type;
 
 public partial class phy_zenvano_079 : MonoBehaviour {
+   // Declarations the scripts use and no file held.
+   Vector3 targetPos;
    public static phy_zenvano_079 instance;
     Button againButton;
     Button vragainButton;

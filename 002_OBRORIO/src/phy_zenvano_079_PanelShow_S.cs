@@ -4,6 +4,9 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_079_PanelShow_S : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 v3MouseWhenDown;
+    Vector3 v3OldPosition;
     public GameObject gmePanelTitle;    // 标题栏
     public GameObject gmeParent;    //  父节点
 

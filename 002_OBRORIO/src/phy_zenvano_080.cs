@@ -6,6 +6,8 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_080 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     /// <summary>
     /// Assigned in Start rather than Awake, so other scripts that read this during their own Awake
     /// will see null.

@@ -5,6 +5,8 @@ using Sxx;
 
 public partial class phy_zenvano_081 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     public static phy_zenvano_081 instance;
     Button againButton;
     Button vragainButton;

@@ -5,6 +5,11 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_082 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 autoHeight;
+    Vector3 endPos;
+    Vector3[] points;
+    Vector3 startPos;
     public static phy_zenvano_082 instance;
     private Button againButton;
     private Button vragainButton;

@@ -6,6 +6,12 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_083 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 lastPos;
+    Vector3 offsetPos;
+    Vector3 startPos_XuanNiu;
+    Vector3 targetPos;
+    Vector3[] vertexes;
     /// <summary>
     /// Set in Start; it refers to the last loaded lab scene instance.
     /// </summary>

@@ -11,6 +11,12 @@ using UnityEngine.UI;
 /// </summary>
 public partial class phy_zenvano_085 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 lastPos;
+    Vector3 offsetPos;
+    Vector3 startPos_XuanNiu;
+    Vector3 targetPos;
+    Vector3[] vertexes;
     /// <summary>
     /// Set in Start, so it points at the copy in the most recently loaded scene.
     /// </summary>

@@ -5,6 +5,12 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_086 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 cameraV;
+    Vector3 fengMingQiResetPos;
+    Vector3 oldCameraPos;
+    Vector3 oldSourcePos;
+    Vector3 sourceV;
     public static phy_zenvano_086 instance;
     Button againButton;
     Button vragainButton;

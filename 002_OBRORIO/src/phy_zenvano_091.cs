@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 
 public partial class phy_zenvano_091 : MonoBehaviour {
+    // Declarations the scripts use and no file held.
+    Vector3 DownPosZ;
+    List<Vector3> RecordLeft = new List<Vector3>();
+    List<Vector3> RecordRight = new List<Vector3>();
  
     GameObject GuangXueYanShiYi; 
     GameObject SwicthObj;

@@ -6,6 +6,11 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_092 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 DownPosition;
+    Vector3 LuoSiMoveEndPos;
+    Vector3 LuoSiMoveLastEndPos;
+    Vector3 XiaoLuoSiMoveEndPos;
     private GameObject Obj_ShuangFengGanSheShiYanQi;
     private GameObject Obj_DengPao;
     private GameObject Obj_ZheGuangTong;

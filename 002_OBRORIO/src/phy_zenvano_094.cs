@@ -5,6 +5,8 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_094 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     /// <summary>
     /// Set in Start, so other scripts can reach this component only after its first frame has
     /// begun.

@@ -6,6 +6,9 @@ using DG.Tweening;
 
 public partial class phy_zenvano_095 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 ShapeCloesPos;
+    Vector3 ShapeOpenPos;
     public GameObject Shape;//瓶子
 
     public TCControler ShapeTC;

@@ -3,6 +3,8 @@ using UnityEngine;
 
 public partial class phy_zenvano_096 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 CubeLocalScale;
     public List<GameObject> ListCube;
     public GameObject CubePerfab;
     public GameObject CubeParent;

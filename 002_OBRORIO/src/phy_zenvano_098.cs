@@ -4,6 +4,9 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_098 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 dropPos;
+    Vector3 targetPos;
     //单例
     public static phy_zenvano_098 instance;
 

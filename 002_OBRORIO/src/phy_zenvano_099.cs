@@ -3,6 +3,10 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_099 : MonoBehaviour
 {
+	// Declarations the scripts use and no file held.
+	Vector3 tanHuangLocalPos;
+	Vector3 targetPosJSQ;
+	Vector3 targetPosYSQ;
 	//静态变量，关卡脚本，关卡入口
 	public static phy_zenvano_099 instance;
 	//再来一次

@@ -5,6 +5,9 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_100 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPosJSQ;
+    Vector3 targetPosYSQ;
     public static phy_zenvano_100 instance;
     Button againButton;//实验初始化按钮
     Button vragainButton;//实验初始化按钮

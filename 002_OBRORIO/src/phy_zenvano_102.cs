@@ -8,6 +8,9 @@ using XExtension;
 
 public partial class phy_zenvano_102: MonoBehaviour
 {
+	// Declarations the scripts use and no file held.
+	Vector3 resetPos;
+	Vector3 targetPos;
 	public static phy_zenvano_102 instance;
 
 	Button againButton;

@@ -4,6 +4,9 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_104 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    public GameObject dianzhua2;
+    Vector3[] points_LineRenderer;
     // 实例化
     public static phy_zenvano_104 instance;
 

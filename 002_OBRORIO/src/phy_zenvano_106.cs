@@ -4,6 +4,8 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_106 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPos;
     private const string RestartTextKey = "<restart-text-key>";
     private const string CanvasName = "<canvas-name>";
     private const string VRCanvasName = "<vr-canvas-name>";

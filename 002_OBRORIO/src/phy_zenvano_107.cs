@@ -6,6 +6,15 @@ using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_107 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 DownXiFuPos;
+    Vector3 LeftCiTieToBall;
+    Vector3 RightCiTieToBall;
+    Vector3 RightXiFuPos;
+    Vector3 UpXiFuPos;
+    Vector3 downCiTieFirstPos;
+    Vector3 oldDropPosition;
+    Vector3 upCiTieFirstPos;
     public static phy_zenvano_107 instance;
 
     Button againButton;

@@ -3,6 +3,9 @@ using UnityEngine;
 
 public partial class phy_zenvano_107_Ball : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 LeftCiTieToBall;
+    Vector3 RightCiTieToBall;
     public Transform xiFuTra;
     public Transform upCiTieTra;
     public Transform downCiTieTra;

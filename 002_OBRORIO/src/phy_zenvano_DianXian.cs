@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class phy_zenvano_DianXian : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 startPos;
     public bool isLianXian;
     public GameObject baseLine;
     private GameObject curLine;

@@ -6,6 +6,8 @@ using UnityEngine.Rendering;
 
 public partial class phy_zenvano_DianXueVRMove : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    public List<Vector3> resetPosList;
     [Header("需要移动的所有器件")] public MoveObjects[] moveObjs;
     public List<Quaternion> resetRotList;
 

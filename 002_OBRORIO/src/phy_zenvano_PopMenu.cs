@@ -5,6 +5,9 @@ using UnityEngine.EventSystems;
 
 public partial class phy_zenvano_PopMenu : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 handEndPos;
+    Vector3 handStartPos;
     [Header("WorldCanvas父节点")]
     public ObjectOfCanvas[] objectOfCanvas;
 
@@ -507,6 +510,9 @@ public partial class phy_zenvano_PopMenu : MonoBehaviour
     [System.Serializable]
     public partial class UI_Event
     {
+        // Declarations the scripts use and no file held.
+        public Vector3 endPos;
+        public Vector3 startPos;
         [Tooltip("是否有手的移动")]
         public bool doesHandMove;
         [Tooltip("执行方法函数后WorldCanvas是否消失")]

@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public partial class phy_zenvano_TestMeshEdior : MonoBehaviour {
+    // Declarations the scripts use and no file held.
+    Vector3[] vertexes;
 
     private GameObject go_Mesh;
     private Mesh mesh;
