@@ -1,4 +1,3 @@
-using FSpace;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -584,7 +584,7 @@ public partial class phy_zenvano_002 : MonoBehaviour
         go_HuaKuai.transform.position = pos_MenLeft.position;
         SetButtonText_HuaKuai(s_ShiFang);
         //滑块数据归零
-        if (phy_zenvano_001.transform.localPosition.x > 0)
+        if (phy_zenvano_001.instance.transform.localPosition.x > 0)
         {
             ComTools.SetActive_Batch(false, go_HuaKuai.transform.GetChild(1));
         }

@@ -241,8 +241,8 @@ public partial class phy_zenvano_002 : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     IEnumerator FenBu_MoveDown()
     {
-        // The other panel finishes moving before this list starts to slide.
-        yield return Move_YiTu();
+        // The step panel finishes folding up before this list starts to slide.
+        yield return FenBuPanel_Up();
 
         GameObject Go = content_PC.transform.parent.parent.gameObject;
         // Moves at 500 units per second until y reaches 125. It then snaps to exactly 125, because
@@ -264,7 +264,7 @@ public partial class phy_zenvano_002 : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     IEnumerator FenBu_MoveUp()
     {
-        yield return Move_FenBu();
+        yield return FenBuPanel_Down();
 
         GameObject Go = content_PC.transform.parent.parent.gameObject;
         // Moves down at 500 units per second until y reaches 450, then snaps to exactly 450.

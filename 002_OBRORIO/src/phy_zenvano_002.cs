@@ -216,27 +216,27 @@ public partial class phy_zenvano_002 : MonoBehaviour
     public void ChangeLanguage()
     {
         //SliderText
-        kaiGuanSliderText.text = TelroDex.languagesDic["开关"];
-        vrkaiGuanSliderText.text = TelroDex.languagesDic["开关"];
+        kaiGuanSliderText.text = Lab3D.languagesDic["开关"];
+        vrkaiGuanSliderText.text = Lab3D.languagesDic["开关"];
 
-        fenbu1Text.text = TelroDex.languagesDic["校正水平"];
-        fenbu2Text.text = TelroDex.languagesDic["滑块到达起点"];
-        fenbu3Text.text = TelroDex.languagesDic["滑块使之运动"];
-        fenbu4Text.text = TelroDex.languagesDic["数据计算"];
-        vrfenbu1Text.text = TelroDex.languagesDic["校正水平"];
-        vrfenbu2Text.text = TelroDex.languagesDic["滑块到达起点"];
-        vrfenbu3Text.text = TelroDex.languagesDic["滑块使之运动"];
-        vrfenbu4Text.text = TelroDex.languagesDic["数据计算"];
+        fenbu1Text.text = Lab3D.languagesDic["校正水平"];
+        fenbu2Text.text = Lab3D.languagesDic["滑块到达起点"];
+        fenbu3Text.text = Lab3D.languagesDic["滑块使之运动"];
+        fenbu4Text.text = Lab3D.languagesDic["数据计算"];
+        vrfenbu1Text.text = Lab3D.languagesDic["校正水平"];
+        vrfenbu2Text.text = Lab3D.languagesDic["滑块到达起点"];
+        vrfenbu3Text.text = Lab3D.languagesDic["滑块使之运动"];
+        vrfenbu4Text.text = Lab3D.languagesDic["数据计算"];
 
-        dongTaiButtonText.text = TelroDex.languagesDic["动态"];
-        vrdongTaiButtonText.text = TelroDex.languagesDic["动态"];
-        guangYuanText.text = TelroDex.languagesDic["光源"];
-        guangMinGuanText.text = TelroDex.languagesDic["光敏管"];
-        zheGuangPianText.text = TelroDex.languagesDic["遮光片"];
+        dongTaiButtonText.text = Lab3D.languagesDic["动态"];
+        vrdongTaiButtonText.text = Lab3D.languagesDic["动态"];
+        guangYuanText.text = Lab3D.languagesDic["光源"];
+        guangMinGuanText.text = Lab3D.languagesDic["光敏管"];
+        zheGuangPianText.text = Lab3D.languagesDic["遮光片"];
 
-        guangDianMenAText.text = TelroDex.languagesDic["光电门A"];
-        guangDianMenBText.text = TelroDex.languagesDic["光电门B"];
-        changJingZheGuangText.text = TelroDex.languagesDic["遮光片"];
+        guangDianMenAText.text = Lab3D.languagesDic["光电门A"];
+        guangDianMenBText.text = Lab3D.languagesDic["光电门B"];
+        changJingZheGuangText.text = Lab3D.languagesDic["遮光片"];
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     void Start()//游戏初始化
@@ -247,9 +247,9 @@ public partial class phy_zenvano_002 : MonoBehaviour
 
         // The slider button labels are read once here, so a later language change does not update
         // these three strings.
-        s_ShiFang = TelroDex.languagesDic["释放"];
-        s_TuiDong = TelroDex.languagesDic["推动"];
-        s_FuWei = TelroDex.languagesDic["复位"];
+        s_ShiFang = Lab3D.languagesDic["释放"];
+        s_TuiDong = Lab3D.languagesDic["推动"];
+        s_FuWei = Lab3D.languagesDic["复位"];
 
         // The starting positions of the two devices are stored as move targets, so they hold still
         // until a new target is set.
@@ -272,15 +272,15 @@ public partial class phy_zenvano_002 : MonoBehaviour
         vragainButton.onClick.AddListener(RestartScene);
 
         //修改摄像机视角
-        TelroDex.labScene.initCameraPosition1 = initCameraPosition1;
-        TelroDex.labScene.initLookAtPosition1 = initLookAtPosition1;
+        Lab3D.labScene.initCameraPosition1 = initCameraPosition1;
+        Lab3D.labScene.initLookAtPosition1 = initLookAtPosition1;
 
         // These names tell the shared framework which scene is loaded and which guide and notes to
         // show. They are plain keys and are not translated.
-        TelroDex.currentSceneName = "phy_zenvano_002";
-        TelroDex.currentSceneTitleName = "气垫导轨-实验指导";
-        TelroDex.currentSceneNotesName = "气垫导轨-使用须知";
-        TelroDex.titleNamePY = "gaojian";
+        Lab3D.currentSceneName = "phy_zenvano_002";
+        Lab3D.currentSceneTitleName = "气垫导轨-实验指导";
+        Lab3D.currentSceneNotesName = "气垫导轨-使用须知";
+        Lab3D.titleNamePY = "gaojian";
 
         isClick_KaiGuan = false;
         isClick_HuaKuai = false;

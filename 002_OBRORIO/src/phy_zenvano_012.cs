@@ -1,4 +1,3 @@
-using FSpace;
 using IEM;
 using System;
 using System.Collections.Generic;

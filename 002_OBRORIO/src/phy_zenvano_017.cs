@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using FSpace;
 using UnityEngine.SceneManagement;
 
 public partial class phy_zenvano_017 : MonoBehaviour

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
-using FSpace;
 using VDataStorage;
 using Newtonsoft.Json;
 using KXNet;

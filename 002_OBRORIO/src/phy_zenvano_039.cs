@@ -1,5 +1,4 @@
 using DG.Tweening;
-using FSpace;
 using IEM;
 using UnityEngine;
 using UnityEngine.SceneManagement;

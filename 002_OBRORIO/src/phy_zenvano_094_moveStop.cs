@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DG.Tweening;
-using FSpace.UI;
 
 public class phy_zenvano_094_moveStop : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using FSpace.TrainingSimulator;
 using UnityEngine;
 
 public partial class phy_zenvano_100 : MonoBehaviour

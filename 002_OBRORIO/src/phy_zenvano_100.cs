@@ -490,4 +490,111 @@ public partial class phy_zenvano_100 : MonoBehaviour
         // its current value.
         vrm1Slider.value = f;
     }
+
+    // The other six slider handlers that Start registers, written like M1SliderChange above and
+    // like phy_zenvano_101's: a mass slider sets its text, the table's mass cells and the cart's
+    // mass, a speed slider rounds to two decimals; each mirrors its value to its twin, and while
+    // a run is in progress each snaps back to its twin's value and shows the stop prompt.
+    void VRM1SliderChange(float f)
+    {
+        if (isStart)
+        {
+            vrm1Slider.value = m1Slider.value;
+            TiShiStop();
+            return;
+        }
+        vrm1Text.text = string.Format("{0}", f);
+        leftMNum.text = string.Format("{0}", f);
+        SetMassCells();
+        leftRigid.mass = f;
+        m1Slider.value = f;
+    }
+
+    void M2SliderChange(float f)
+    {
+        if (isStart)
+        {
+            m2Slider.value = vrm2Slider.value;
+            TiShiStop();
+            return;
+        }
+        m2Text.text = string.Format("{0}", f);
+        rightMNum.text = string.Format("{0}", f);
+        SetMassCells();
+        rightRigid.mass = f;
+        vrm2Slider.value = f;
+    }
+
+    void VRM2SliderChange(float f)
+    {
+        if (isStart)
+        {
+            vrm2Slider.value = m2Slider.value;
+            TiShiStop();
+            return;
+        }
+        vrm2Text.text = string.Format("{0}", f);
+        rightMNum.text = string.Format("{0}", f);
+        SetMassCells();
+        rightRigid.mass = f;
+        m2Slider.value = f;
+    }
+
+    void V1SliderChange(float f)
+    {
+        if (isStart)
+        {
+            v1Slider.value = vrv1Slider.value;
+            TiShiStop();
+            return;
+        }
+        v1Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
+        vrv1Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
+    }
+
+    void VRV1SliderChange(float f)
+    {
+        if (isStart)
+        {
+            vrv1Slider.value = v1Slider.value;
+            TiShiStop();
+            return;
+        }
+        vrv1Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
+        v1Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
+    }
+
+    void V2SliderChange(float f)
+    {
+        if (isStart)
+        {
+            v2Slider.value = vrv2Slider.value;
+            TiShiStop();
+            return;
+        }
+        v2Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
+        vrv2Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
+    }
+
+    void VRV2SliderChange(float f)
+    {
+        if (isStart)
+        {
+            vrv2Slider.value = v2Slider.value;
+            TiShiStop();
+            return;
+        }
+        vrv2Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
+        v2Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
+    }
+
+    // Table rows 1 to 4 of the fourth child alternate: odd rows show m1, even rows show m2.
+    void SetMassCells()
+    {
+        for (int i = 1; i < 5; i++)
+        {
+            Text cellText = panelBody.GetChild(3).GetChild(i).GetChild(0).GetChild(1).GetComponent<Text>();
+            cellText.text = (i % 2 == 1 ? m1Slider : m2Slider).value.ToString("0.00");
+        }
+    }
 }

@@ -1,4 +1,3 @@
-using FSpace;
 using UnityEngine;
 
 public class phy_zenvano_Test : MonoBehaviour

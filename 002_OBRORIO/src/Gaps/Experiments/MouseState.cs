@@ -1,0 +1,33 @@
+// Written for the build: the experiments compare Lab3D.mouseState (0: up, 1: just pressed,
+// 2: held, 3: just released, as Lab3D.cs says) with these named states, which no file held.
+public static class MouseState
+{
+    public const int None = 0;
+    public const int Down = 1;
+    public const int pressed = 1;
+    public const int Up = 3;
+}
+
+public static class RotationTouchType
+{
+    public const int none = 0;
+    public const int left = 1;
+}
+
+// phy_zenvano_077 starts its motion on Mouse_Also where phy_zenvano_081, the same rule, reads 0.
+public static class LabState
+{
+    public const int Mouse_Also = 0;
+    public const int Mouse_Left = 1;
+}
+
+public static class LabInput
+{
+    public const int mouseDown = 1;
+    public const int mouseUp = 3;
+}
+
+public static class MouseFSM
+{
+    public const int MOUSE_STATE_ENTER = 1;
+}
