@@ -1,4 +1,3 @@
-using IEM;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
