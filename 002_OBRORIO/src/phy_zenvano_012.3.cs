@@ -7,51 +7,6 @@ using Image = UnityEngine.UI.Image;
 
 
 public partial class phy_zenvano_012 : MonoBehaviour {
-    public Transform car;
-    public Transform hand;
-    public Transform leftDir;
-    public Transform lineTra;
-    public Transform deskLine;
-    public Transform blackLine;
-    public Transform zhiDai;
-    public Transform jiShiQiButton;
-    public Transform gangChi;
-    public Transform yanShiQi;
-    public Transform chaZuo;
-
-    public Transform dotTra;
-    public Transform blackDot;
-    public Transform jiShiQi;
-
-    public Transform biao2;
-    public Transform biao3;
-
-    public Transform gouMa20;
-    public Transform gouMa21;
-    public Transform gouMa22;
-    public Transform gouMa23;
-    public Transform gouMa24;
-    public Transform gouMa25;
-    public Transform gouMa501;
-    public Transform gouMa502;
-    public Transform gouMa503;
-    public Transform gouMa504;
-    public Transform gouMa505;
-    public Transform gouMa506;
-    public Slider startSlider;
-    public Slider vrstartSlider;
-    public Material lightMat;
-
-    public Rigidbody carRigid;
-
-    public bool isAandF;
-    public bool isClickHand;
-
-    public bool isBalance;
-    public bool isJiShiQiStart;
-
-    public float carASpeed;
-    public GameObject text2g;
 
     /// <summary>
     /// Placeholder coroutine; it only waits one frame.

@@ -17,7 +17,6 @@ public partial class phy_zenvano_026 : MonoBehaviour
     Vector3 jiaZiFuResetPos;
     Vector3 jiaZiZhengResetPos;
     Vector3 leftLocalPos;
-    Transform page2_1;
     Vector3 rightLocalPos;
     Vector3 tongZhongDianHePos;
     Vector3 yiZhongDianHePos;

@@ -227,7 +227,7 @@ public partial class phy_zenvano_101 : MonoBehaviour
 
 
                     //碰撞切换
-                    if (v1Slider.value < v1ZeroOffset)
+                    if (v1Slider.value < vZeroOffset)
                     {
                         if (left.position.x - rightPengZhuangBackPosX < 0.5f * zheGuangPian)
                         {

@@ -1,52 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class phy_zenvano_101 : MonoBehaviour {
+public partial class phy_zenvano_101 : MonoBehaviour {
 
-    #region 公用变量
-    public Slider v1Slider;
-    public Slider v2Slider;
-    public Transform left;
-    public Transform right;
-    public Transform leftJiGuang;
-    public Transform rightJiGuang;
-    public TextMesh leftText1;
-    public TextMesh leftText2;
-    public TextMesh rightText1;
-    public TextMesh rightText2;
-    public bool isStart;
-    public bool isPengZhuang;
-    public bool isRecordT11;
-    public bool isRecordT12;
-    public bool isRecordT21;
-    public bool isRecordT22;
-    /// <summary>
-    /// The speed after the collision, used for t12. Zero means the cart is at rest.
-    /// </summary>
-    public float v1Late;
-    public float v2Late;
-    /// <summary>
-    /// The shutter width is in the same units as the carts' x positions. It sets both the gate
-    /// window and the exact times.
-    /// </summary>
-    public float zheGuangPian;  //照光片宽度
-
-    public float t11;
-    public float t12;
-    public float t21;
-    public float t22;
-
-    [Header("GameObject_数字计时器")]
-    public GameObject go_Num_JiShi;
-    public Transform point1;
-    public Transform point2;
-    public Transform point3;
-    /// <summary>
-    /// A lookup table indexed [digit 0-9, segment 0-6]. It must be filled before SetNumber first
-    /// runs.
-    /// </summary>
-    public bool[,] record_Numbers;
-    #endregion
     #region FixedUpdate函数
     void FixedUpdate()
     {

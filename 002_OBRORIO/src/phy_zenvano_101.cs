@@ -5,6 +5,17 @@ using UnityEngine.Events;
 
 public partial class phy_zenvano_101 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 targetPosJSQ;
+    Vector3 targetPosYSQ;
+    Vector3 resetLocalEulerAngel;
+    float rightUpPosY;
+    float leftRecordT22;
+    float rightRecordT12;
+    bool leftPengZhuangForwardCheck;
+    bool leftPengZhuangBackCheck;
+    bool rightPengZhuangForwardCheck;
+    bool rightPengZhuangBackCheck;
     public static phy_zenvano_101 instance;
 
     private Button againButton;
