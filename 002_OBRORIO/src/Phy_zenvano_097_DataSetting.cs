@@ -31,7 +31,7 @@ public class phy_zenvano_097_DataSetting : MonoBehaviour
 	{
 	}
 
-	public phy_zenvano_097_PanelCurveObject_S panelSetting;
+	public _PanelCurveObject_S panelSetting;
 
 	public static phy_zenvano_097_DataSetting instance;
 

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class phy_zenvano_009_QuXianSetting : MonoBehaviour
 {
-    public phy_zenvano_009_PanelCurveObject_S panelSetting;
+    public _PanelCurveObject_S panelSetting;
     public static phy_zenvano_009_QuXianSetting instance;
 
     public Transform panelBody;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class phy_zenvano_020_DataSetting : MonoBehaviour
 {
     public static phy_zenvano_020_DataSetting instance;
-    public phy_zenvano_020_PanelCurveObject_S panelSetting;
+    public _PanelCurveObject_S panelSetting;
     void Start()
     {
         instance = this;

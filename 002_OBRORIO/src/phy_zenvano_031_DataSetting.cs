@@ -4,7 +4,7 @@ public class phy_zenvano_031_DataSetting : MonoBehaviour
 {
 	public static phy_zenvano_031_DataSetting instance;//单例对象
 
-	public phy_zenvano_031_PanelCurveObject_S panelSetting;
+	public _PanelCurveObject_S panelSetting;
 
 	void Start()
 	{

@@ -6,7 +6,7 @@ public class phy_zenvano_036_DataSetting : MonoBehaviour {
 	public static phy_zenvano_036_DataSetting instance;
 
 	
-	public  phy_zenvano_036_PanelCurveObject_S panelSetting;
+	public  _PanelCurveObject_S panelSetting;
 
 	// Use this for initialization
 	void Start () {

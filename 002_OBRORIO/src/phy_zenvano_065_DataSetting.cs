@@ -11,7 +11,7 @@ public class phy_zenvano_065_DataSetting : MonoBehaviour {
 
     public static phy_zenvano_065_DataSetting instance;
 
-    public phy_zenvano_065_PanelCurveObject_S panelSetting;
+    public _PanelCurveObject_S panelSetting;
 
     // Use this for initialization
     void Start () {

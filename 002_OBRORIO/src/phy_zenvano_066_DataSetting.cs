@@ -5,7 +5,7 @@ using LitJson;
 public class phy_zenvano_066_DataSetting : MonoBehaviour
 {
     public static phy_zenvano_066_DataSetting instance;
-    public phy_zenvano_066_PanelCurveObject_S panelSetting;
+    public _PanelCurveObject_S panelSetting;
 
 
     void Start()

@@ -20,7 +20,7 @@ public class phy_zenvano_076 : MonoBehaviour
 
     public float DataTime;
     int DataNum;
-    public phy_zenvano_076_PanelCurveObject_S panelSetting;
+    public _PanelCurveObject_S panelSetting;
     public bool IsRecordTB;
     public Text RecordBtnText;
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class phy_zenvano_076_Data : MonoBehaviour
 {
-    public phy_zenvano_076_PanelCurveObject_S panelSetting;
+    public _PanelCurveObject_S panelSetting;
 
     void Start()
     {
