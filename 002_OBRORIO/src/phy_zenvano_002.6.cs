@@ -507,7 +507,7 @@ public partial class phy_zenvano_002 : MonoBehaviour
             tr_TiaoPing.GetComponent<TCControler>().localPosition = new Vector3(0.666f, 0.057f + tempY, 0);
         }
         // The cart state is adjusted after the rail moves, so it follows the new angle.
-        if (state_FenBu is FunBuState.FuWei)
+        if (state_FenBu is FunBuState.CuTiao)
         {
             FuWei_CuTiao();
         }

@@ -95,29 +95,29 @@ public class phy_zenvano_033 : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ChangeLanguage()
     {
-        restartText.text = Lab3D.languagesDic[(int)XZW.FIELD.Field7];
-        vrrestartText.text = Lab3D.languagesDic[(int)XZW.FIELD.Field7];
-        biaoRecordBtnTx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field9];
-        biaoDeleteBtnTx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field10];
-        biaoClearBtnTx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field11];
-        biaoAddBtnTx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field12];
-        biaoChangeBtnTx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field28];
-        tuTitle.text = Lab3D.languagesDic[(int)XZW.FIELD.Field28];
-        tuBtnTx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field13];
+        restartText.text = Lab3D.languagesDic[XZW.FIELD.Field7];
+        vrrestartText.text = Lab3D.languagesDic[XZW.FIELD.Field7];
+        biaoRecordBtnTx.text = Lab3D.languagesDic[XZW.FIELD.Field9];
+        biaoDeleteBtnTx.text = Lab3D.languagesDic[XZW.FIELD.Field10];
+        biaoClearBtnTx.text = Lab3D.languagesDic[XZW.FIELD.Field11];
+        biaoAddBtnTx.text = Lab3D.languagesDic[XZW.FIELD.Field12];
+        biaoChangeBtnTx.text = Lab3D.languagesDic[XZW.FIELD.Field28];
+        tuTitle.text = Lab3D.languagesDic[XZW.FIELD.Field28];
+        tuBtnTx.text = Lab3D.languagesDic[XZW.FIELD.Field13];
         Lab3D.ChangePanelControlButton(vrrestartText);
-        dianZuDingLvTx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field15];
-        N2Tx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field16];
-        N3Tx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field17];
-        NCu2Tx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field18];
-        NCu5Tx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field19];
-        Cu1Tx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field20];
-        Cu2Tx.text = Lab3D.languagesDic[(int)XZW.FIELD.Field21];
-        biaoTitle.text = Lab3D.languagesDic[(int)XZW.FIELD.Field22];
-        biaoLeft1.text = Lab3D.languagesDic[(int)XZW.FIELD.Field23];
-        biaoLeft2.text = Lab3D.languagesDic[(int)XZW.FIELD.Field24];
-        biaoLeft3.text = Lab3D.languagesDic[(int)XZW.FIELD.Field25];
-        biaoLeft4.text = Lab3D.languagesDic[(int)XZW.FIELD.Field26];
-        biaoLeft6.text = Lab3D.languagesDic[(int)XZW.FIELD.Field27];
+        dianZuDingLvTx.text = Lab3D.languagesDic[XZW.FIELD.Field15];
+        N2Tx.text = Lab3D.languagesDic[XZW.FIELD.Field16];
+        N3Tx.text = Lab3D.languagesDic[XZW.FIELD.Field17];
+        NCu2Tx.text = Lab3D.languagesDic[XZW.FIELD.Field18];
+        NCu5Tx.text = Lab3D.languagesDic[XZW.FIELD.Field19];
+        Cu1Tx.text = Lab3D.languagesDic[XZW.FIELD.Field20];
+        Cu2Tx.text = Lab3D.languagesDic[XZW.FIELD.Field21];
+        biaoTitle.text = Lab3D.languagesDic[XZW.FIELD.Field22];
+        biaoLeft1.text = Lab3D.languagesDic[XZW.FIELD.Field23];
+        biaoLeft2.text = Lab3D.languagesDic[XZW.FIELD.Field24];
+        biaoLeft3.text = Lab3D.languagesDic[XZW.FIELD.Field25];
+        biaoLeft4.text = Lab3D.languagesDic[XZW.FIELD.Field26];
+        biaoLeft6.text = Lab3D.languagesDic[XZW.FIELD.Field27];
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -128,13 +128,13 @@ public class phy_zenvano_033 : MonoBehaviour
         ChangeLanguage();
 
         instance = this;
-        Lab3D.currentSceneNotesName = Lab3D.languagesDic[(int)XZW.FIELD.Field0];
+        Lab3D.currentSceneNotesName = Lab3D.languagesDic[XZW.FIELD.Field0];
         Lab3D.labScene.initCameraPosition1 = new Vector3(0, 0.82f, -1.34f);
         Lab3D.labScene.initLookAtPosition1 = new Vector3(0, 0.5f, 0);
 
         Lab3D.currentSceneName = "phy_zenvano_033";
 
-        Lab3D.currentSceneTitleName = Lab3D.languagesDic[(int)XZW.FIELD.Field30];
+        Lab3D.currentSceneTitleName = Lab3D.languagesDic[XZW.FIELD.Field30];
 
         choseLine = true;
 
@@ -627,31 +627,31 @@ public class phy_zenvano_033 : MonoBehaviour
     public void StepOne()
     {
         // Repeated every frame while this step is active.
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[(int)XZW.FIELD.Field31], Lab3D.languagesDic[(int)XZW.FIELD.Field32]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[XZW.FIELD.Field31], Lab3D.languagesDic[XZW.FIELD.Field32]);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void StepTwo()
     {
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[(int)XZW.FIELD.Field33], Lab3D.languagesDic[(int)XZW.FIELD.Field34]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[XZW.FIELD.Field33], Lab3D.languagesDic[XZW.FIELD.Field34]);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void StepThree()
     {
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[(int)XZW.FIELD.Field35], Lab3D.languagesDic[(int)XZW.FIELD.Field36]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[XZW.FIELD.Field35], Lab3D.languagesDic[XZW.FIELD.Field36]);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void StepFour()
     {
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[(int)XZW.FIELD.Field37], Lab3D.languagesDic[(int)XZW.FIELD.Field38]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[XZW.FIELD.Field37], Lab3D.languagesDic[XZW.FIELD.Field38]);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void StepFive()
     {
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[(int)XZW.FIELD.Field39], Lab3D.languagesDic[(int)XZW.FIELD.Field40]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[XZW.FIELD.Field39], Lab3D.languagesDic[XZW.FIELD.Field40]);
     }
 
     //数据表格提示语句
@@ -659,63 +659,63 @@ public class phy_zenvano_033 : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void TiShiXianCeShuJu()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)XZW.FIELD.Field41], 3);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[XZW.FIELD.Field41], 3);
     }
 
     //数据出现问题
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void TiShiShuJuWeiZhiCuoWu()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)XZW.FIELD.Field42], 4);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[XZW.FIELD.Field42], 4);
     }
 
     //正确数据
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void TiShiZhengQueShuZhi()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)XZW.FIELD.Field43], 3);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[XZW.FIELD.Field43], 3);
     }
 
     //导线未接入电路
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void TiShiJieTongDianLu()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)XZW.FIELD.Field44], 3);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[XZW.FIELD.Field44], 3);
     }
 
     //材料不同数据无法拟合
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void TiShiXiangTongShuJu()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)XZW.FIELD.Field45], 3);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[XZW.FIELD.Field45], 3);
     }
 
     //请选择删除数据点
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void TiShiXuanZeShanChuShuJu()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)XZW.FIELD.Field46], 3);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[XZW.FIELD.Field46], 3);
     }
 
     //无需清除
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void TiShiWuXuQingChu()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)XZW.FIELD.Field47], 3);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[XZW.FIELD.Field47], 3);
     }
 
     //至少三个数据点
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void TiShiSanGeShuJuDian()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)XZW.FIELD.Field48], 3);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[XZW.FIELD.Field48], 3);
     }
 
     //数据点不足
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void TiShiShuJuDianBuZu()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)XZW.FIELD.Field50], 3);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[XZW.FIELD.Field50], 3);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

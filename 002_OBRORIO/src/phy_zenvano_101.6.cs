@@ -63,24 +63,24 @@ public partial class phy_zenvano_101 : MonoBehaviour {
     }
     //开关打开和有激光接受
     public void KaiGuanTurnOnTiShi() {
-       TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)LanguageDic.LanguageId._21012], 5f);
+       TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[LanguageDic.LanguageId._21012], 5f);
     }
     //丢失数据所提示
     public void MissDataTiShi() {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)LanguageDic.LanguageId._21013], 5f);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[LanguageDic.LanguageId._21013], 5f);
     }
     //停止所提示
     public void TiShiStop() {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[(int)LanguageDic.LanguageId._21014], 4f);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[LanguageDic.LanguageId._21014], 4f);
 
     }
     public void BuZhouYi() {
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[(int)LanguageDic.LanguageId._21015], Lab3D.languagesDic[(int)LanguageDic.LanguageId._21009]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[LanguageDic.LanguageId._21015], Lab3D.languagesDic[LanguageDic.LanguageId._21009]);
         // buZhouNum records which step hint is showing. BuZhouEr sets it to 2.
         buZhouNum = 1;
     }
     public void BuZhouEr() {
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[(int)LanguageDic.LanguageId._21016], Lab3D.languagesDic[(int)LanguageDic.LanguageId._21010]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[LanguageDic.LanguageId._21016], Lab3D.languagesDic[LanguageDic.LanguageId._21010]);
         buZhouNum = 2;
     }
     public void OnApplicationQuit () {
