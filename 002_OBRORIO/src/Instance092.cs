@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public class Instance092 : MonoBehaviour
+public partial class Instance092 : MonoBehaviour
 {
     public static Instance092 instance;
 

@@ -32,6 +32,11 @@ public static class MouseState
     public const int NONE = 0;
     public const int CLICK = 3;
     public const int DOUBLECLICK = 4;
+    // The names the experiments use.
+    public const int None = 0;
+    public const int Down = 1;
+    public const int pressed = 1;
+    public const int Up = 3;
 }
 
 /// <summary>LabObject.limit*Type under the names the simple ray uses: 0 free, 2 between the limits.</summary>

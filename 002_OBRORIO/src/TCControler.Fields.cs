@@ -12,5 +12,5 @@ public partial class TCControler
     public Vector3 lineEnd;
     public Vector3 min;
     public Vector3 max;
-    private Vector3 localPosition;
+    public Vector3 localPosition;
 }

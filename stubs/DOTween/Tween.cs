@@ -124,8 +124,8 @@ namespace DG.Tweening
 
         internal static void Add(Tween t)
         {
+            if (DOTweenComponent.Ensure()) tweens.Clear();
             tweens.Add(t);
-            DOTweenComponent.Ensure();
         }
 
         internal static void Kill(Tween t)

@@ -1,12 +1,6 @@
 // Written for the build: the experiments compare Lab3D.mouseState (0: up, 1: just pressed,
 // 2: held, 3: just released, as Lab3D.cs says) with these named states, which no file held.
-public static class MouseState
-{
-    public const int None = 0;
-    public const int Down = 1;
-    public const int pressed = 1;
-    public const int Up = 3;
-}
+// (MouseState itself is in LabObjectNames.cs, with the lab objects' names of the same states.)
 
 public static class RotationTouchType
 {
