@@ -36,7 +36,9 @@ public static class MouseState
     public const int None = 0;
     public const int Down = 1;
     public const int pressed = 1;
+    public const int press = 1;
     public const int Up = 3;
+    public const int release = 3;
 }
 
 /// <summary>LabObject.limit*Type under the names the simple ray uses: 0 free, 2 between the limits.</summary>

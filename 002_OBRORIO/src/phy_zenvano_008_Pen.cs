@@ -36,13 +36,13 @@ public partial class phy_zenvano_008_Pen : MonoBehaviour {
         dir.position = new Vector3(dirX, dir.position.y, -0.03f);
         // The pen only turns toward the handle while the handle is on layer 8 and the mouse is
         // released.
-        if (dir.gameObject.layer == 8 && Lab3D.mouseState == Lab3D.MouseState.release)
+        if (dir.gameObject.layer == 8 && Lab3D.mouseState == MouseState.release)
         {
             transform.LookAt(dir, Vector3.back);
         }
         // While pressed, the handle is snapped back to dirOffset in front of the pen, facing it,
         // so it trails the pen's current aim.
-        if (Lab3D.mouseState == Lab3D.MouseState.press)
+        if (Lab3D.mouseState == MouseState.press)
         {
             dir.position = transform.position + transform.forward * dirOffset;
             dir.transform.LookAt(transform.position);

@@ -83,35 +83,35 @@ public partial class phy_zenvano_022 : MonoBehaviour
    public void ChangeLanguage()
     {
         //更改文字资源
-        daDianBtnTx.text = Lab3D.languagesDic[228938];
+        daDianBtnTx.text = Lab3D.languagesDic["228938"];
 
-        releaseBtnTx.text = Lab3D.languagesDic[244008];
-        restartText.text = Lab3D.languagesDic[226022];
+        releaseBtnTx.text = Lab3D.languagesDic["244008"];
+        restartText.text = Lab3D.languagesDic["226022"];
 
-        kaiGuanSdTx.text = Lab3D.languagesDic[234122];
-        biaoLeft6Tx.text = Lab3D.languagesDic[244036];
+        kaiGuanSdTx.text = Lab3D.languagesDic["234122"];
+        biaoLeft6Tx.text = Lab3D.languagesDic["244036"];
 
-        biaoLeft1Tx.text = Lab3D.languagesDic[241530];
+        biaoLeft1Tx.text = Lab3D.languagesDic["241530"];
 
-        biaoLeft2Tx.text = Lab3D.languagesDic[241542];
-        biaoLeft3Tx.text = Lab3D.languagesDic[241554];
-        biaoTitleTx.text = Lab3D.languagesDic[234172];
+        biaoLeft2Tx.text = Lab3D.languagesDic["241542"];
+        biaoLeft3Tx.text = Lab3D.languagesDic["241554"];
+        biaoTitleTx.text = Lab3D.languagesDic["234172"];
 
-        biaoLeft5Tx.text = Lab3D.languagesDic[244024];
+        biaoLeft5Tx.text = Lab3D.languagesDic["244024"];
 
-        biaoRecordBtnTx.text = Lab3D.languagesDic[226054]; 
-        biaoClearBtnTx.text = Lab3D.languagesDic[226066];
-        biaoAddBtnTx.text = Lab3D.languagesDic[238842];
-        ShowBtnText.text = Lab3D.languagesDic[228970];
+        biaoRecordBtnTx.text = Lab3D.languagesDic["226054"]; 
+        biaoClearBtnTx.text = Lab3D.languagesDic["226066"];
+        biaoAddBtnTx.text = Lab3D.languagesDic["238842"];
+        ShowBtnText.text = Lab3D.languagesDic["228970"];
 
         //VR
-        vrdaDianBtnTx.text = Lab3D.languagesDic[228938];
+        vrdaDianBtnTx.text = Lab3D.languagesDic["228938"];
 
-        vrreleaseBtnTx.text = Lab3D.languagesDic[244008];
-        vrrestartText.text = Lab3D.languagesDic[226022];
+        vrreleaseBtnTx.text = Lab3D.languagesDic["244008"];
+        vrrestartText.text = Lab3D.languagesDic["226022"];
 
-        vrkaiGuanSdTx.text = Lab3D.languagesDic[234122];
-        ShowBtnTextVR.text = Lab3D.languagesDic[228970];
+        vrkaiGuanSdTx.text = Lab3D.languagesDic["234122"];
+        ShowBtnTextVR.text = Lab3D.languagesDic["228970"];
     }
 
     void Start()
@@ -1012,8 +1012,8 @@ public partial class phy_zenvano_022 : MonoBehaviour
 
             ShowText = false;
 
-            ShowBtnText.text = Lab3D.languagesDic[230072];
-            ShowBtnTextVR.text = Lab3D.languagesDic[230072];
+            ShowBtnText.text = Lab3D.languagesDic["230072"];
+            ShowBtnTextVR.text = Lab3D.languagesDic["230072"];
         }
         else
         {
@@ -1028,8 +1028,8 @@ public partial class phy_zenvano_022 : MonoBehaviour
 
             ShowText = true;
 
-            ShowBtnText.text = Lab3D.languagesDic[228970];
-            ShowBtnTextVR.text = Lab3D.languagesDic[228970];
+            ShowBtnText.text = Lab3D.languagesDic["228970"];
+            ShowBtnTextVR.text = Lab3D.languagesDic["228970"];
         }
 
     }
@@ -1199,7 +1199,7 @@ public partial class phy_zenvano_022 : MonoBehaviour
     #region 分步骤提示栏
     static void BuZhouYi()
     {
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[226604], Lab3D.languagesDic[226614]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic["226604"], Lab3D.languagesDic["226614"]);
     }
 
     /// <summary>
@@ -1207,7 +1207,7 @@ public partial class phy_zenvano_022 : MonoBehaviour
     /// </summary>
     public static void BuZhouEr()
     {
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[226628], Lab3D.languagesDic[226638]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic["226628"], Lab3D.languagesDic["226638"]);
     }
 
     /// <summary>
@@ -1215,7 +1215,7 @@ public partial class phy_zenvano_022 : MonoBehaviour
     /// </summary>
     static void BuZhouSan()
     {
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[226652], Lab3D.languagesDic[226662]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic["226652"], Lab3D.languagesDic["226662"]);
     }
 
     /// <summary>
@@ -1223,7 +1223,7 @@ public partial class phy_zenvano_022 : MonoBehaviour
     /// </summary>
     static void BuZhouSi()
     {
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[226676], Lab3D.languagesDic[226686]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic["226676"], Lab3D.languagesDic["226686"]);
     }
 
     /// <summary>
@@ -1231,7 +1231,7 @@ public partial class phy_zenvano_022 : MonoBehaviour
     /// </summary>
     public static void BuZhouWu()
     {
-        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic[226700], Lab3D.languagesDic[226710]);
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic["226700"], Lab3D.languagesDic["226710"]);
     }
 
 
@@ -1241,50 +1241,50 @@ public partial class phy_zenvano_022 : MonoBehaviour
     #region 错误提示
     public static void TiShiBuNengCaiJi()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[242930], 3);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic["242930"], 3);
     }
 
     public static void TiShiXuanZhongQingChuShuJu()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[244600], 4);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic["244600"], 4);
     }
 
 
     static void TiShiGuanBiDaDianJiShiQi()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[226772],5);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic["226772"],5);
     }
 
 
     static void TiShiBuXuanQianDuanMiJi()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[244614], 5);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic["244614"], 5);
     }
 
     static void TiShiBiaoJiDianTaiShao()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[242998], 5);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic["242998"], 5);
     }
 
     static void TiShiJianGeXiangTong()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[243016], 6);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic["243016"], 6);
     }
 
 
     static void TiShiZhiDaiBuZai()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[244636], 7);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic["244636"], 7);
     }
 
 
     static void TiShiHeShiWeiZhi()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[244652], 7);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic["244652"], 7);
     }
     static void TiShiMeiYouDaDian()
     {
-        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic[244668], 7);
+        TiShiCtrl.instance.TiShiMess(Lab3D.languagesDic["244668"], 7);
     }
    
     #endregion

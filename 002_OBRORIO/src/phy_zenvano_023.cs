@@ -177,16 +177,16 @@ public partial class phy_zenvano_023 : MonoBehaviour
     /// </summary>
     public void ChangeLanguage()
     {
-        restartText.text = Lab3D.languagesDic[12];
-        vrrestartText.text = Lab3D.languagesDic[12];
+        restartText.text = Lab3D.languagesDic["12"];
+        vrrestartText.text = Lab3D.languagesDic["12"];
 
         // The show button's label is taken as its first child, so a Text must stay at child index
         // 0 of both show buttons.
-        showButton.transform.GetChild(0).GetComponent<Text>().text = Lab3D.languagesDic[29];
-        vr_showButton.transform.GetChild(0).GetComponent<Text>().text = Lab3D.languagesDic[29];
+        showButton.transform.GetChild(0).GetComponent<Text>().text = Lab3D.languagesDic["29"];
+        vr_showButton.transform.GetChild(0).GetComponent<Text>().text = Lab3D.languagesDic["29"];
 
-        kaiGuanSdTx.text = Lab3D.languagesDic[25];
-        vrkaiGuanSdTx.text = Lab3D.languagesDic[25];
+        kaiGuanSdTx.text = Lab3D.languagesDic["25"];
+        vrkaiGuanSdTx.text = Lab3D.languagesDic["25"];
     }
     #endregion
 

@@ -78,7 +78,7 @@ public partial class phy_zenvano_026 : MonoBehaviour
 		DOVirtual.DelayedCall(4.0f, () => 
 		{
 			moveCube.position = new Vector3(0, 1.5f, 0);
-			if (Lab3D.isVR == true)
+			if (CameraMain_S.IsVR == true)
 			{
 				huanXingQietu.gameObject.SetActive(true);
 			}
@@ -94,24 +94,24 @@ public partial class phy_zenvano_026 : MonoBehaviour
 			{
 				// VR and desktop use different base rotations, 270 on X versus 0, for the same
 				// parts.
-				if (Lab3D.isVR == true)
+				if (CameraMain_S.IsVR == true)
 				{
 					daoTiRotateA.localEulerAngles = new Vector3(270, 0, 0);
 					daoTiRotateB.localEulerAngles = new Vector3(270, 0, 0);
 				}
-				if (Lab3D.isVR == false)
+				if (CameraMain_S.IsVR == false)
 				{
 					daoTiRotateA.localEulerAngles = new Vector3(0, 0, 0);
 					daoTiRotateB.localEulerAngles = new Vector3(0, 0, 0);
 				}
 				DOVirtual.DelayedCall(0.05f, () =>
 				{
-					if (Lab3D.isVR == true)
+					if (CameraMain_S.IsVR == true)
 					{
 						huanXingDaoTiLineBnew.localEulerAngles = new Vector3(270, 0, 0);
 						huanXingDaoTiLinezn.localEulerAngles = new Vector3(270, 0, 0);
 					}
-					if (Lab3D.isVR == false)
+					if (CameraMain_S.IsVR == false)
 					{
 						huanXingDaoTiLineBnew.localEulerAngles = new Vector3(0, 0, 0);
 						huanXingDaoTiLinezn.localEulerAngles = new Vector3(0, 0, 0);

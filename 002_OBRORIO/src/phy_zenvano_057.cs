@@ -257,7 +257,7 @@ public class phy_zenvano_057 : MonoBehaviour
         }
 
         //按下鼠标左键
-        if (Lab3D.mouseState == Lab3D.MouseState.Down && trigger_DianYuan.gameObject.layer == 8)
+        if (Lab3D.mouseState == MouseState.Down && trigger_DianYuan.gameObject.layer == 8)
         {
             // isTouchingDianYuan makes one held press toggle the supply once, not once per frame.
             if (!isTouchingDianYuan)
@@ -393,7 +393,7 @@ public class phy_zenvano_057 : MonoBehaviour
         if (!isChanging)
         {
             //按下鼠标左键
-            if (Lab3D.mouseState == Lab3D.MouseState.Down && moveKaiGuan.gameObject.layer == 8)
+            if (Lab3D.mouseState == MouseState.Down && moveKaiGuan.gameObject.layer == 8)
             {
                 if (!isMovingKaiGuan)
                 {
@@ -567,7 +567,7 @@ public class phy_zenvano_057 : MonoBehaviour
     private void CheckDuanLu()
     {
         //按下鼠标左键
-        if (Lab3D.mouseState == Lab3D.MouseState.Down && moveDuanLu.gameObject.layer == 8)
+        if (Lab3D.mouseState == MouseState.Down && moveDuanLu.gameObject.layer == 8)
         {
             if (!isMovingDuan)
             {

@@ -443,7 +443,7 @@ public partial class phy_zenvano_102: MonoBehaviour
 		Lab3D.currentSceneChapterName = null;
 		Lab3D.currentSceneNotesName = null;
 		Lab3D.titleNamePY = null;
-		Lab3D.ttitleNamePY = null;
+		Lab3D.titleNamePY = null;
 	}
 
 }
