@@ -36,4 +36,9 @@ public class OBRORIO_ID {
     public static string Error_1004 = "未指定水平位预设" + "人转动一定角度能看到的Menu以外的其它模型";
     public static string Error_1005 = "系统类型不是VR";
     public static string Error_1006 = "不支持的VR系统类型";
+
+    /// <summary>The teacher's periodic sync: its protocol, the teacher's state in it, the app's own data in it.</summary>
+    public static readonly string LoadData_Sync = "OBRORIO_C_Sync";
+    public static readonly string LoadData_Sync_Info = "Sync_Info";
+    public static readonly string SD_OBRORIO = "SD_OBRORIO";
 }

@@ -7,6 +7,7 @@ namespace OBRORIO
     [System.Flags]
     public enum InputEventType
     {
+        None = 0,
         OnClick = 1,
         OnDown = 2,
         OnDownStay = 4,

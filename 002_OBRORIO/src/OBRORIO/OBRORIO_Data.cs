@@ -8,6 +8,11 @@ namespace OBRORIO
     {
         JSONObject Data;
 
+        public OBRORIO_Data() { Data = new JSONObject(JSONObject.Type.OBJECT); }
+        public OBRORIO_Data(JSONObject _data) { Data = _data; }
+        public OBRORIO_Data(string _name, OBRORIO_Data _data) : this() { SetData(_name, _data); }
+        public T GetData<T>(string _name) where T : OBRORIO_Data { return (T)GetData(_name); }
+
         /// <summary>
         /// This returns -1 when no JSONObject is assigned and 0 when one is assigned but empty, so
         /// the two states can be told apart.

@@ -54,6 +54,10 @@ namespace OBRORIO.NetWork
 
         InputEventType CurrentInputData;
 
+        // The camera pose saved when the sensor reports far.
+        Vector3 SaveEule;
+        Vector3 SavePos;
+
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void Start()
@@ -189,6 +193,7 @@ namespace OBRORIO.NetWork
                     {
                         data2.SetData(OBRORIO_Protocol.Input, DefaultSendData());
                     }
+                    OBRORIO_Client.SendToServer("OBRORIO_S_Monitor", data2);
                 }
             }
         }

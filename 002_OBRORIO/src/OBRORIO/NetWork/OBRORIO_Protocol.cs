@@ -45,6 +45,26 @@ namespace OBRORIO.NetWork
         public static string NW_IP = "NW_IP";
         public static string NW_Input = "NW_Input";
         #endregion
+        #region Monitor
+        // A student's monitor update: the app's data and the pose/input block both travel as the
+        // "Sender" block that OBRORIO_S_Monitor reads (the pose block, when sent, replaces the other).
+        public static string NW_Body = "Sender";
+        public static string Input = "Sender";
+        public static string NW_Move = "NW_Move";
+        public static string NW_State = "NW_State";
+        public static string NW_VRMainPx = "L_VRMainPX";
+        public static string NW_VRMainPy = "L_VRMainPY";
+        public static string NW_VRMainPz = "L_VRMainPZ";
+        public static string NW_VRMainRx = "L_VRMainRX";
+        public static string NW_VRMainRy = "L_VRMainRY";
+        public static string NW_VRMainRz = "L_VRMainRZ";
+        public static string NW_MainCameraPx = "L_MainCameraPX";
+        public static string NW_MainCameraPy = "L_MainCameraPY";
+        public static string NW_MainCameraPz = "L_MainCameraPZ";
+        public static string NW_MainCameraRx = "L_MainCameraRX";
+        public static string NW_MainCameraRy = "L_MainCameraRY";
+        public static string NW_MainCameraRz = "L_MainCameraRZ";
+        #endregion
         #region Oxs
         /// <summary>
         /// These values drop the underscore used in the field names, for example "OxSync" for

@@ -81,13 +81,13 @@ namespace OBRORIO.NetWork
             {
                 OBRORIO_Server.OnClientLogin(client);
             }
-            OBRORIO_Data data = new OBRORIO_Data("ServerInfo", client.Data);
+            OBRORIO_Data data = new OBRORIO_Data(OBRORIO_Protocol.NW_LoginSync, client.Data);
             // The scene is refreshed before ServerInfo.Data is read, so the reply carries current
             // scene data.
             OBRORIO_Server.ServerInfo.UpdateScene();
-            data.SetData("ServerInfo", OBRORIO_Server.ServerInfo.Data);
+            data.SetData(OBRORIO_Protocol.NW_Server, OBRORIO_Server.ServerInfo.Data);
             Debug.Log("OBRORIO_S_Login-OnClientLogin: Data:" + client.Data.GetData());
-            OBRORIO_Server.SendToTargetClient("OBRORIO_C_Login", client, data);
+            OBRORIO_Server.SendToTargetClient(OBRORIO_Protocol.NW_Call_Login, client, data);
         }
         /**
          * On_ClientOffLine.

@@ -8,6 +8,10 @@ namespace OBRORIO.NetWork
     /// </summary>
     public class OBRORIO_ServerInfo : OBRORIO_CSInfo
     {
+        public OBRORIO_ServerInfo() { }
+        /// <summary>The teacher's state as a student receives it; null leaves the defaults.</summary>
+        public OBRORIO_ServerInfo(OBRORIO_Data _data) { if (_data != null) Data = _data; }
+
         private string className;
         private string gradeName;
         private string teacherName;
