@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
-using VDataStorage;
+using VPlayerData;
 using Newtonsoft.Json;
 
 public partial class phy_zenvano_026 : MonoBehaviour
