@@ -13,7 +13,7 @@ public class ClientState : OBRORIO_SDKClient
 {
     static bool IsLogin = false;
     public static string[] TempScenes;
-    public static Mode CurrentMode;
+    public static SceneMode CurrentMode;
     public static string CurrentString = string.Empty;
     public static GameObject ClientUIPanel;
 
@@ -77,8 +77,8 @@ public class ClientState : OBRORIO_SDKClient
         if (_getData.CheckData("Mode") == true)
         {
             Debug.Log(_getData.GetInt("Mode"));
-            CurrentMode = (Mode)_getData.GetInt("Mode");
-            ClientStateManager.Instance.ModeEvent((Mode)_getData.GetInt("Mode"));
+            CurrentMode = (SceneMode)_getData.GetInt("Mode");
+            ClientStateManager.Instance.ModeEvent((SceneMode)_getData.GetInt("Mode"));
         }
         if (_getData.CheckData("TargetMessage") == true)
         {
@@ -89,7 +89,7 @@ public class ClientState : OBRORIO_SDKClient
         {
             if ((int)CurrentMode != _getData.GetInt("CurrentMode"))
             {
-                CurrentMode = (Mode)_getData.GetInt("CurrentMode");
+                CurrentMode = (SceneMode)_getData.GetInt("CurrentMode");
                 ClientStateManager.Instance.ModeEvent(CurrentMode);
             }
         }

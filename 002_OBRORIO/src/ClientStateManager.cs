@@ -4,7 +4,7 @@ public class ClientStateManager
 {
     private static ClientStateManager instance;
 
-    public System.Action<Mode> ModeEvent;
+    public System.Action<OBRORIO.SceneMode> ModeEvent;
     public System.Action<string> SceneEvent;
 
     public ClientStateManager()
@@ -36,7 +36,7 @@ public class ClientStateManager
         get { return ClientState.ClientUIPanel; }
     }
 
-    public Mode GetCurrentMode()
+    public OBRORIO.SceneMode GetCurrentMode()
     {
         return ClientState.CurrentMode;
     }

@@ -1,6 +1,5 @@
 using OBRORIO;
 using OBRORIO.NetWork;
-using Network;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;

@@ -1,5 +1,5 @@
 using OBRORIO;
-using Network;
+using OBRORIO.NetWork;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

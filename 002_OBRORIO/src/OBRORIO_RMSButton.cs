@@ -1,7 +1,5 @@
-using _11_19dome3.IELUI;
 using System.Runtime.CompilerServices;
 using OBRORIO;
-using OBRORIO.E;
 using OBRORIO.UI;
 using UnityEngine;
 using UnityEngine.UI;

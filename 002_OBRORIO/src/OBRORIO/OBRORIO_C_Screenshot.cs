@@ -1,4 +1,3 @@
-using OBRORIO.M;
 using OBRORIO.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;

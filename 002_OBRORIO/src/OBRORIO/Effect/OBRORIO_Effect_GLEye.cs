@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using OBRORIO.Base;
 using OBRORIO.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,5 +1,4 @@
 using OBRORIO;
-using OBRORIO.Utilitys;
 using UnityEngine;
 
 namespace OBRORIO.NetWork

@@ -1,8 +1,6 @@
 using System.Runtime.CompilerServices;
 
 using UnityEngine;
-using OBRORIO.Variable;
-using OBRORIO.cn;
 
 namespace OBRORIO.NetWork
 {

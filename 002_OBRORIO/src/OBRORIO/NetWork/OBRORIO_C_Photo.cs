@@ -1,15 +1,9 @@
 using OBRORIO.UI;
-using OBRORIO.Data;
 using OBRORIO.NetWork;
-using OBRORIO.VR;
 using OBRORIO;
-using OBRORIO.E;
-using OBRORIO.M;
-using OBRORIO.V;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
-using _11_19dome3.IELUI;
 
 namespace OBRORIO.NetWork
 {

@@ -2,7 +2,6 @@ using Assets.MessageLib;
 using Assets.NetService;
 using OBRORIO;
 using OBRORIO.Attribute;
-using OBRORIO.Utilitys;
 using DALMEVIA.Jurisdiction;
 using UnityEngine;
 

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using OBRORIO.WD.Jurisdiction;
+using DALMEVIA.Jurisdiction;
 namespace OBRORIO.UI
 {
 	public class OBRORIO_UIMain : OBRORIO_UIPanel

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using OBRORIO.CSVTool.zSpace;
 
 namespace OBRORIO.UI
 {

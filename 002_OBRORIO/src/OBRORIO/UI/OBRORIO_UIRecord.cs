@@ -1,9 +1,7 @@
 using UnityEngine;
 using OBRORIO;
-using OBRORIO.Files;
 using OBRORIO.UI;
 using DALMEVIA.Jurisdiction;
-using OBRORIO.Utility;
 using DALMEVIA.Files;
 namespace OBRORIO.UI
 {

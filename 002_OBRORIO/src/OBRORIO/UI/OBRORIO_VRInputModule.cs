@@ -1,8 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using VR.UI;
-using static OBRORIO.OBRORIO_Core.OBRORIO_Col;
+using static OBRORIO.OBRORIO_Col;
 
 namespace OBRORIO.UI
 {

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using OBRORIO.NetWork;
+using UnityEngine;
+
+namespace OBRORIO.OX
+{
+    /// <summary>
+    /// The synced objects (OBRORIO_OX) of the scene, each under its path in the hierarchy: their
+    /// data is packed together for sending and unpacked onto the same objects on the other side.
+    /// </summary>
+    public static class OBRORIO_OXManager
+    {
+        private static readonly Dictionary<string, OBRORIO_OX> items = new Dictionary<string, OBRORIO_OX>();
+
+        public static void Register(OBRORIO_OX _ox)
+        {
+            items[PathOf(_ox.transform)] = _ox;
+        }
+
+        /// <summary>
+        /// OnMonitor: this machine takes part in a monitor session (the teacher watching, the
+        /// student watched); OnSync: it does not, so the teacher's scene leads.
+        /// </summary>
+        public static bool CheckPower(FuncRange _range)
+        {
+            bool _monitor = OBRORIO_Utility.L_UseType == OBRORIO_Utility.UserType.Server
+                ? OBRORIO_Server.ServerInfo.IsMonitor
+                : OBRORIO_Client.ClientInfo.IsMonitor;
+            return _range == FuncRange.OnMonitor ? _monitor : !_monitor;
+        }
+
+        public static OBRORIO_Data GetData()
+        {
+            OBRORIO_Data _data = new OBRORIO_Data();
+            foreach (var _item in items)
+            {
+                if (_item.Value) _data.SetData(_item.Key, _item.Value.data);
+            }
+            return _data;
+        }
+
+        public static void SetData(OBRORIO_Data _data)
+        {
+            foreach (var _item in items)
+            {
+                if (_item.Value && _data.CheckData(_item.Key)) _item.Value.data = _data.GetData(_item.Key);
+            }
+        }
+
+        private static string PathOf(Transform _t)
+        {
+            return _t.parent == null ? _t.name : PathOf(_t.parent) + "/" + _t.name;
+        }
+    }
+}
