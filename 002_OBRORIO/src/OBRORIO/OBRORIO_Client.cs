@@ -4,8 +4,8 @@ using OBRORIO.NetWork;
 namespace OBRORIO
 {
     /// <summary>
-    /// Student-side endpoint. It registers under "OBRORIO_Client" so that teacher data reaches
-    /// OBRORIO_access, and the reply it returns is sent back.
+    /// Student-side endpoint. It registers under "SendStudent", the teacher's default channel, so
+    /// that teacher data reaches OBRORIO_access, and the reply it returns is sent back.
     /// </summary>
     public class OBRORIO_Client : OBRORIO_CSBase
     {
@@ -62,7 +62,7 @@ namespace OBRORIO
 
         void Awake()
         {
-            OBRORIO_Register("OBRORIO_Client", this);
+            OBRORIO_Register("SendStudent", this);
             // This runs on Awake, so any SendRate assigned before this object wakes is replaced by
             // the inspector value (default 0).
             OBRORIO_C_Monitor.SendRate = sendRate;

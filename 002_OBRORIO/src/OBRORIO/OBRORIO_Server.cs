@@ -149,9 +149,9 @@ namespace OBRORIO
 
         private void Awake()
         {
-            // Registers this component under its service name. Registration happens in Awake so it
-            // runs before any Start that might send.
-            base.OBRORIO_Register("目标服务器对客户端服务端", this);
+            // Registers this component under the students' default channel. Registration happens
+            // in Awake so it runs before any Start that might send.
+            base.OBRORIO_Register("OBRORIO_Protocol", this);
         }
 
         /// <summary>
