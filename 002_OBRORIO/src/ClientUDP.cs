@@ -10,7 +10,11 @@ public class ClientUDP : MonoBehaviour
     public static bool IsRecBroadcast = true;
 
     private UdpClient myUDP;//这里是客户端的UDP，用来发送数据给服务器端
-    private int helloPort;//这里是服务端的端口号
+    private int helloPort = HelloPort;//这里是服务端的端口号
+    // Setting: the port the teacher announces to (ServerUDP.BroadcastPort).
+    public static int HelloPort = 15000;
+    // Setting: the teacher's address used without an announcement; the code named 192.168.31.102.
+    public static string DefaultServerIP = Environment.GetEnvironmentVariable("OBRORIO_SERVER_IP") ?? "127.0.0.1";
     private System.Net.IPEndPoint theServer;
     private Thread rcvThread;
     private byte[] receivedBytes;//接收的字节
@@ -57,7 +61,7 @@ public class ClientUDP : MonoBehaviour
     }
     void StartClient()//成功获取Ip 自动登入
     {
-        this.ServerIP = "192.168.31.102";
+        this.ServerIP = DefaultServerIP;
         if (MyEvent!=null)
         {
             MyEvent(this.ServerIP);
@@ -135,7 +139,7 @@ public class ClientUDP : MonoBehaviour
                 Debug.Log(receivedString);
                 if (receivedString.Length >= 8)
                 {
-                    string[] arry = receivedString.Split(',');
+                    string[] arry = receivedString.Split(':');
                     if (arry.Length==2)
                     {
                         ServerIP = arry[1];

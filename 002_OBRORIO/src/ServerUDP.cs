@@ -15,6 +15,13 @@ public class ServerUDP : MonoBehaviour
     private IPEndPoint myIPEndPoint;
     private System.Timers.Timer timer1;
     public static string myNetwordID = "WPTD_Network";
+    // Settings: the address announced and the address and port announced to. Every run points them
+    // at this machine (127.0.0.1) unless OBRORIO_ANNOUNCE_IP / OBRORIO_BROADCAST_IP name others; the
+    // code named 203.0.113.1 and the broadcast 255.255.255.255. LocalPort 0 takes a free port.
+    public static string AnnouncedIP = Environment.GetEnvironmentVariable("OBRORIO_ANNOUNCE_IP") ?? "127.0.0.1";
+    public static string BroadcastIP = Environment.GetEnvironmentVariable("OBRORIO_BROADCAST_IP") ?? "127.0.0.1";
+    public static int LocalPort = 15000;
+    public static int BroadcastPort = 15000;
 
     void Start()
     {
@@ -37,7 +44,7 @@ public class ServerUDP : MonoBehaviour
         {
             // Binding port 15000 throws if the port is taken; returning false then skips
             // broadcasting and the timer entirely.
-            if (myUDP == null) myUDP = new UdpClient(15000);
+            if (myUDP == null) myUDP = new UdpClient(LocalPort);
             return true;
         }
         catch (Exception)
@@ -49,14 +56,14 @@ public class ServerUDP : MonoBehaviour
     private void StartUDP()
     {
         string[] strTemp;
-        myIPString = "203.0.113.1";
+        myIPString = AnnouncedIP;
         strTemp = myIPString.Split('.');
 
-        myIPEndPoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 15000);
+        myIPEndPoint = new IPEndPoint(IPAddress.Parse(BroadcastIP), BroadcastPort);
         try
         {
-            if (myUDP == null) myUDP = new UdpClient(15000);
-            if (myIPEndPoint == null) myIPEndPoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 15000);
+            if (myUDP == null) myUDP = new UdpClient(LocalPort);
+            if (myIPEndPoint == null) myIPEndPoint = new IPEndPoint(IPAddress.Parse(BroadcastIP), BroadcastPort);
             if (myUDP != null)
             {
                 myBroadcastBytes = Encoding.Default.GetBytes(myNetwordID + ":" + myIPString);
@@ -88,8 +95,8 @@ public class ServerUDP : MonoBehaviour
     {
         try
         {
-            if (myUDP == null) myUDP = new UdpClient(15000);
-            if (myIPEndPoint == null) myIPEndPoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 15000);
+            if (myUDP == null) myUDP = new UdpClient(LocalPort);
+            if (myIPEndPoint == null) myIPEndPoint = new IPEndPoint(IPAddress.Parse(BroadcastIP), BroadcastPort);
             if (myUDP != null)
             {
                 myBroadcastBytes = Encoding.Default.GetBytes(myNetwordID + ":" + myIPString);
