@@ -27,6 +27,9 @@ namespace OBRORIO
         public static System.Action<OBRORIO_Data> OnLoginSync;
         #endregion
 
+        // The obfuscator's label helper (hidden strings; see stubs/Obfuscator).
+        public static readonly JLSGUbWRWlHBPFk832.LabelTypeHelper instance = new JLSGUbWRWlHBPFk832.LabelTypeHelper();
+
         [UnityEngine.Header("发送数据的频率<默认0.0f/秒>:")]
         public float sendRate;
 
