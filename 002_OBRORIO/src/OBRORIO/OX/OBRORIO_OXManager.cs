@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OBRORIO.NetWork;
+using OBRORIO.OX.NetWork;
 using UnityEngine;
 
 namespace OBRORIO.OX
