@@ -5,7 +5,7 @@ using UnityEngine;
 /// Each value type has a current field and a matching Init field, so a property keeps its starting
 /// value alongside the edited one.
 /// </summary>
-public class PropertySet
+public partial class PropertySet
 {
     public string strName;
     public string strEnd;
@@ -29,7 +29,7 @@ public class PropertySet
     public Color colProperty;
     public Color colInitProperty;
 
-    public List<string> dropdownLists;
+    public List<string> dropdownLists = new List<string>();
 
     public bool isStrCannotEmpty;
 
