@@ -155,9 +155,8 @@ namespace OBRORIO
         }
 
         /// <summary>
-        /// Reply pipeline: the legacy OnClientData handler runs first, then OnReceiveData. Because
-        /// OnReceiveData writes sendData through an out parameter, any reply built by the legacy
-        /// handler is replaced whenever OnReceiveData is subscribed. A reply that CheckIsNull
+        /// Reply pipeline: the legacy OnClientData handler runs first, then OnReceiveData, which
+        /// gets the reply built so far by ref and may fill or replace it. A reply that CheckIsNull
         /// reports as empty goes back as null, so empty payloads are never returned to the client.
         /// </summary>
         protected override OBRORIO_Data OBRORIO_access(OBRORIO_Data _data)
@@ -173,10 +172,10 @@ namespace OBRORIO
             {
                 sendData = new OBRORIO_Data();
             }
-            // With more than one subscriber, only the last handler's out value survives.
+            // Each subscriber gets the reply built so far by ref.
             if (OnReceiveData != null)
             {
-                OnReceiveData(_data, out sendData);
+                OnReceiveData(_data, ref sendData);
             }
             if (sendData.CheckIsNull())
             {

@@ -1,0 +1,121 @@
+// The classroom as the program's scenes lay it out: the IEM object (OBRORIO_StartIEM and the login
+// children at the paths the scripts look up), the teacher's UI (OBRORIO_UIManager with its State
+// panel) and the frame loop, run until a condition holds (bounded in time).
+using System;
+using System.Diagnostics;
+using System.Threading;
+using Assets.NetService;
+using OBRORIO;
+using OBRORIO.NetWork;
+using OBRORIO.UI;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+
+namespace Tests.Network
+{
+    static class ClassroomRig
+    {
+        /// <summary>A fresh engine and a teacher port of the system's choosing.</summary>
+        public static void Reset()
+        {
+            NetSDKManager.destroyNetworkThread();
+            Engine.Reset();
+            Time.timeScale = 1f;
+            NetSDKManager.port = 0;
+            NetSDKManager.ip = "127.0.0.1";
+            NetSDKManager.bindIp = "127.0.0.1";
+            OBRORIO_StartIEM.IsInit = false;
+            OBRORIO_Utility.L_IsTest = false;
+        }
+
+        /// <summary>Runs frames until the condition holds or five seconds pass.</summary>
+        public static bool RunUntil(Func<bool> done, int milliseconds = 5000)
+        {
+            var clock = Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < milliseconds)
+            {
+                Engine.Frame();
+                if (done()) return true;
+                Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        /// <summary>The object at the path below the root, made when missing.</summary>
+        public static GameObject At(GameObject root, string path)
+        {
+            GameObject go = root;
+            foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                Transform child = go.transform.Find(part);
+                if (child == null)
+                {
+                    var made = new GameObject(part);
+                    made.transform.SetParent(go.transform, false);
+                    child = made.transform;
+                }
+                go = child.gameObject;
+            }
+            return go;
+        }
+
+        public static T Add<T>(GameObject root, string path) where T : Component
+        {
+            return At(root, path).AddComponent<T>();
+        }
+
+        /// <summary>
+        /// The IEM object of the given role, started as its scene starts it: OBRORIO_StartIEM
+        /// wakes with IsLoadScene set, picks the role and logs in.
+        /// </summary>
+        public static GameObject StartIEM(OBRORIO_Utility.UserType role)
+        {
+            OBRORIO_Utility.L_UseType = role;
+            OBRORIO_StartIEM.IsInit = false;
+            var iem = new GameObject("IEM");
+            iem.tag = OBRORIO_ID.Tag_IEM;
+            iem.SetActive(false);
+            if (role == OBRORIO_Utility.UserType.Server)
+            {
+                iem.AddComponent<OBRORIO_Server>();
+                Add<OBRORIO_S_Login>(iem, OBRORIO_Path.Server_LoginCS);
+            }
+            else
+            {
+                iem.AddComponent<OBRORIO_Client>();
+                Add<OBRORIO_C_Login>(iem, OBRORIO_Path.Client_LoginCS).ServerIP = "127.0.0.1";
+            }
+            iem.AddComponent<OBRORIO_StartIEM>().IsLoadScene = true;
+            iem.SetActive(true);
+            return iem;
+        }
+
+        /// <summary>The teacher's UI: the manager and its State panel with the class list.</summary>
+        public static OBRORIO_UIState TeacherUI()
+        {
+            var prefab = new GameObject("ClientPrefab");
+            prefab.AddComponent<RectTransform>();
+            prefab.AddComponent<OBRORIO_ClientData>();
+            Add<Text>(prefab, "Text_ID");
+            Add<Text>(prefab, "Text_Name");
+            prefab.SetActive(false);
+
+            var ui = new GameObject("UI");
+            ui.SetActive(false);
+            ui.AddComponent<OBRORIO_UIManager>();
+            var state = Add<OBRORIO_UIState>(ui, OBRORIO_UIScript.UI_State);
+            state.ClientPrefab = prefab;
+            At(state.gameObject, OBRORIO_Path.UI_Clients);
+            var info = Add<OBRORIO_UIStateText>(state.gameObject, OBRORIO_Path.UI_StateInfo);
+            foreach (string text in new[] { OBRORIO_Path.UI_State_ClassName, OBRORIO_Path.UI_State_OnLineCount,
+                OBRORIO_Path.UI_State_OffLineCount, OBRORIO_Path.UI_State_ClientIDAndName, OBRORIO_Path.UI_State_StudentNo,
+                OBRORIO_Path.UI_State_IsOnline })
+                Add<Text>(info.gameObject, text);
+            Add<OBRORIO_MonitorToggle>(state.gameObject, OBRORIO_Path.UI_MonitorToggle);
+            Add<OBRORIO_UIThumb>(state.gameObject, OBRORIO_Path.UI_State_ThumbsRoot);
+            ui.SetActive(true);
+            return state;
+        }
+    }
+}
