@@ -27,6 +27,24 @@ namespace Tests.Network
             NetSDKManager.bindIp = "127.0.0.1";
             OBRORIO_StartIEM.IsInit = false;
             OBRORIO_Utility.L_IsTest = false;
+            OBRORIO_Client.ClientInfo = null;
+            // The scripts' static events outlive the objects of an earlier test.
+            OBRORIO_Server.OnClientLogin = null;
+            OBRORIO_Server.OnClientOffLine = null;
+            OBRORIO_Server.OnPromptlySync = null;
+            OBRORIO_Server.OnUpdate_Monitor = null;
+            OBRORIO_Client.OnClientLogin = null;
+            OBRORIO_Client.OnClientOffLine = null;
+            OBRORIO_CSBase.OnOpen_BlankScreen = null;
+            OBRORIO_CSBase.OnClose_BlankScreen = null;
+            OBRORIO_CSBase.OnOpen_Screenshot = null;
+            OBRORIO_CSBase.OnClose_Screenshot = null;
+            OBRORIO_CSBase.OnOpen_Monitor = null;
+            OBRORIO_CSBase.OnClose_Monitor = null;
+            OBRORIO_CSBase.OnLoadScene = null;
+            OBRORIO_CSBase.OnChangeSceneMode = null;
+            OBRORIO_CSBase.OnReceiveData = null;
+            OBRORIO_CSBase.OnSyncData = null;
         }
 
         /// <summary>Runs frames until the condition holds or five seconds pass.</summary>
@@ -74,7 +92,8 @@ namespace Tests.Network
             OBRORIO_Utility.L_UseType = role;
             OBRORIO_StartIEM.IsInit = false;
             var iem = new GameObject("IEM");
-            iem.tag = OBRORIO_ID.Tag_IEM;
+            // One IEM object carries the tag (StartIEM keeps only the first one tagged).
+            if (role == OBRORIO_Utility.UserType.Server) iem.tag = OBRORIO_ID.Tag_IEM;
             iem.SetActive(false);
             if (role == OBRORIO_Utility.UserType.Server)
             {

@@ -101,6 +101,11 @@ namespace OBRORIO.NetWork
                 // range check.
                 OBRORIO_Client.ClientInfo.CurrentSceneMode = (SceneMode)serverInfo.GetInt(OBRORIO_Protocol.Sync_SceneMode);
             }
+            // The teacher's scene is followed here.
+            if (serverInfo.CheckData(OBRORIO_Protocol.Sync_Scene))
+            {
+                ClientLoadScene(serverInfo.GetString(OBRORIO_Protocol.Sync_Scene, false), serverInfo.GetInt(OBRORIO_Protocol.Sync_SameSceneLoadCount));
+            }
 
 
         }
