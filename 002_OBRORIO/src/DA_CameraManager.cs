@@ -1,10 +1,8 @@
 using System;
 using DeviceAdaption;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Valve.VR;
-using Send = VirtualNetwork.Send;
 
 public class DA_CameraManager : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DeviceAdaption;
-using DG.Tweening;
 using UnityEngine;
 
 public class DA_GLEye : MonoBehaviour

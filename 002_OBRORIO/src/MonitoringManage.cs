@@ -142,7 +142,7 @@ public class MonitoringManage : MonoBehaviour
         {
             net = new UdpClient(15010);
             thread = new Thread(new ThreadStart(ReceiveData));
-            thread.Priority = ThreadPriority.Highest;
+            thread.Priority = System.Threading.ThreadPriority.Highest;
             thread.IsBackground = false;
             thread.Start();
         } catch (System.Exception ex)

@@ -3,6 +3,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using OBRORIO;
 
 /// <summary>
 /// Static bootstrap for the interaction layer; all state is static, so one run serves every caller

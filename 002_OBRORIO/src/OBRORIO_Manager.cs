@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Scene singleton holding runtime interaction settings; the static accessors read and write the

@@ -19,7 +19,7 @@ public class OBRORIO_SDKServer : OBRORIO.SDK.OBRORIO_SDK
     protected override void Awake()
     {
         //判断当前是否为服务端
-        if (OBRORIO_Utility.L_UseType != NetType.Server)
+        if (OBRORIO_Utility.L_UseType != OBRORIO_Utility.UserType.Server)
         {
             // Destroy is deferred to the end of the frame, so Awake keeps going on a non-server
             // too: base.Awake runs and the handlers below are attached until OnDestroy detaches

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using OBRORIO;
 
 public class OBRORIO_UITitleAnim : MonoBehaviour
 {

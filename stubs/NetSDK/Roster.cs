@@ -1,5 +1,5 @@
 // Stand-in for the classroom network SDK's roster (XMLInterface, Data.DataManager,
-// Data.StudentBean), which no registry serves. The class, its students, the machines (MAC
+// Assets.NetService.StudentBean), which no registry serves. The class, its students, the machines (MAC
 // address -> student number) and the saved feature permissions are read from a plain XML file,
 // NetSDK/ClassRoster.xml beside this assembly (shipped in stubs/NetSDK/), or the file that the
 // environment variable OBRORIO_ROSTER names; XMLInterface.path moves it too.
@@ -73,7 +73,7 @@ public class XMLInterface
     }
 }
 
-namespace Data
+namespace Assets.NetService
 {
     public class StudentBean
     {
@@ -93,6 +93,11 @@ namespace Data
         public string getGradeName() { return gradeName; }
         public string getClassName() { return className; }
     }
+}
+
+namespace Data
+{
+    using Assets.NetService;
 
     /// <summary>A classroom machine: its MAC address and the number of the student seated there.</summary>
     public class StudentMacBean

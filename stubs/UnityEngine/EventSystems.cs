@@ -282,6 +282,15 @@ namespace UnityEngine.EventSystems
         public virtual void UpdateModule() { }
         public virtual bool IsModuleSupported() => true;
         protected static RaycastResult FindFirstRaycast(List<RaycastResult> candidates) => candidates.FirstOrDefault(r => r.gameObject != null);
+        protected virtual BaseEventData GetBaseEventData() => new BaseEventData(eventSystem);
+        /// <summary>Sends exit to the object the pointer leaves and enter to the one it reaches.</summary>
+        protected void HandlePointerExitAndEnter(PointerEventData currentPointerData, GameObject newEnterTarget)
+        {
+            if (currentPointerData.pointerEnter == newEnterTarget) return;
+            if (currentPointerData.pointerEnter != null) ExecuteEvents.ExecuteHierarchy(currentPointerData.pointerEnter, currentPointerData, ExecuteEvents.pointerExitHandler);
+            currentPointerData.pointerEnter = newEnterTarget;
+            if (newEnterTarget != null) ExecuteEvents.ExecuteHierarchy(newEnterTarget, currentPointerData, ExecuteEvents.pointerEnterHandler);
+        }
     }
 
     public abstract class PointerInputModule : BaseInputModule
@@ -294,6 +303,7 @@ namespace UnityEngine.EventSystems
             return false;
         }
         protected PointerEventData GetLastPointerEventData(int id) { m_PointerData.TryGetValue(id, out PointerEventData d); return d; }
+        protected virtual void ProcessMove(PointerEventData pointerEvent) => HandlePointerExitAndEnter(pointerEvent, pointerEvent.pointerCurrentRaycast.gameObject);
         public override bool IsPointerOverGameObject(int pointerId) => GetLastPointerEventData(pointerId)?.pointerEnter != null;
     }
 

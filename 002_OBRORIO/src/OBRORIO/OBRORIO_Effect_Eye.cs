@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using DG.Tweening;
 
 using OBRORIO.Effect.Eye;
 
@@ -26,7 +25,7 @@ namespace OBRORIO
             // camera's child.
             if (Effect_Eye == null)
             {
-                Effect_Eye = OBRORIO_OBRORIO.L_MainCamera.transform.Find(OBRORIO_ID.EffectEye).GetComponent<OBRORIO_Eye>();
+                Effect_Eye = OBRORIO_OBRORIO.L_MainCamera.transform.Find(OBRORIO_ID._EffectEye).GetComponent<OBRORIO_Eye>();
             }
         }
 
@@ -39,7 +38,7 @@ namespace OBRORIO
         {
             // Fetched again after every scene load, so the reference points at the eye under the
             // main camera of the newly loaded scene.
-            Effect_Eye = OBRORIO_OBRORIO.L_MainCamera.transform.Find(OBRORIO_ID.EffectEye).GetComponent<OBRORIO_Eye>();
+            Effect_Eye = OBRORIO_OBRORIO.L_MainCamera.transform.Find(OBRORIO_ID._EffectEye).GetComponent<OBRORIO_Eye>();
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace OBRORIO
     /// Static accessors that cache scene objects taken from DA_CameraManager after making sure
     /// initialisation has been requested.
     /// </summary>
-    public class OBRORIO_OBRORIO : MonoBehaviour
+    public class OBRORIO_OBRORIO : OBRORIO_Utility
     {
         private static GameObject L_gearVRMain;
         private static GameObject L_mainCamera;

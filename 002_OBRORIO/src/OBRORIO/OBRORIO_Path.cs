@@ -54,6 +54,7 @@ namespace OBRORIO
         public static string UI_Main_Menu_Main_ClientState =       Menu_MainChildPath + "ClientState";
         public static string UI_Main_Scene =                    UI_Main_Menu +     "/SceneMenu";
         public static string UI_Plane_Label =                   UI_Base +          "PlaneLabel";
+        public static string UI_Main_Title_SceneMode_Buttons =  "Buttons";                                         //场景模式按钮
         public static string UI_Main_Title_Prompt_Info =        UI_Base +          "TitlePrompt/Info";               //主页面信息提示
         public static string UI_SceneMode =                     UI_Base +          "SceneModeSwitch";
         public static string UI_SceneMode_Freedom =             UI_SceneMode +     "/Freedom";                          //自由模式

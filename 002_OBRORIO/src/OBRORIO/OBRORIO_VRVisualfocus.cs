@@ -31,6 +31,7 @@ namespace OBRORIO
         private StateType currentState;
 
         private Quaternion originalRotation;
+        private Vector3 originalScale;
 
         [SerializeField]
         public float DefaultDistance; //默认距离
