@@ -1,7 +1,7 @@
 // Stand-in for the classroom network SDK's roster (XMLInterface, Data.DataManager,
 // Assets.NetService.StudentBean), which no registry serves. The class, its students, the machines (MAC
 // address -> student number) and the saved feature permissions are read from a plain XML file,
-// NetSDK/ClassRoster.xml beside this assembly (shipped in stubs/NetSDK/), or the file that the
+// NetSDK/ClassRoster.xml in the program's folder (shipped in stubs/NetSDK/), or the file that the
 // environment variable OBRORIO_ROSTER names; XMLInterface.path moves it too.
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,7 @@ public class XMLInterface
     static XMLInterface instance;
     /// <summary>The roster file; set before the first ins() to read another one.</summary>
     public static string path = Environment.GetEnvironmentVariable("OBRORIO_ROSTER")
-        ?? Path.Combine(Path.GetDirectoryName(typeof(XMLInterface).Assembly.Location), "NetSDK", "ClassRoster.xml");
+        ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NetSDK", "ClassRoster.xml");
 
     internal readonly XmlDocument doc = new XmlDocument();
 

@@ -214,7 +214,7 @@ namespace UnityEngine.StandIn
         {
             GameObject save = constructingFor;
             constructingFor = go;
-            try { var c = (Component)Activator.CreateInstance(type, true); c.m_GameObject = go; return c; }
+            try { var c = (Component)Activator.CreateInstance(type, true); c.m_GameObject = go; if (c is MonoBehaviour) SerializedDefaults.Fill(c); return c; }
             catch (TargetInvocationException e) { throw e.InnerException ?? e; }
             finally { constructingFor = save; }
         }
