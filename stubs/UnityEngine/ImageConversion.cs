@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.ImageConversion: the PNG encoding of Texture2D.EncodeToPNG and
-// Texture2D.LoadImage.
+// the header reading of Texture2D.LoadImage.
 namespace UnityEngine
 {
     public static class ImageConversion
