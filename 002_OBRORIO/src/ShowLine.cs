@@ -1,12 +1,16 @@
-// The VR pointer's shared state: the controller's pose and ray, what the hand and the ray touch,
-// what is held, the trigger and touchpad state of this frame, and the keyboard. No file of the
+// The VR pointer: its shared state (static: the controller's pose and ray, what the hand and the
+// ray touch, what is held, the trigger and touchpad state of this frame, and the keyboard), and as
+// a component on a scene's pointer-line object, whether that line may point. No file of the
 // scripts declares it; its members and their types are those its callers (some 170 scripts) use.
-// The controller scripts (JD_VR_Ctr, Pico ...) write it each frame; the objects and menus read it.
+// The controller scripts (JD_VR_Ctr, Pico ...) write the state each frame; objects and menus read it.
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class ShowLine
+public class ShowLine : MonoBehaviour
 {
+    /// <summary>Whether this pointer line may point at things; scenes turn it off while nothing may be picked.</summary>
+    public bool isCanPointLine = true;
+
     #region 控制器
     public static string VRcontroller_name = "VRcontroller";
     public static GameObject VRcontroller_obj;
