@@ -1,8 +1,6 @@
 using System.Runtime.CompilerServices;
 
 using UnityEngine;
-using OBRORIO.Variable;
-using OBRORIO.cn;
 
 namespace OBRORIO.NetWork
 {
@@ -53,6 +51,10 @@ namespace OBRORIO.NetWork
         bool IsSensorFar = false;
 
         InputEventType CurrentInputData;
+
+        // The camera pose saved when the sensor reports far.
+        Vector3 SaveEule;
+        Vector3 SavePos;
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -189,6 +191,7 @@ namespace OBRORIO.NetWork
                     {
                         data2.SetData(OBRORIO_Protocol.Input, DefaultSendData());
                     }
+                    OBRORIO_Client.SendToServer("OBRORIO_S_Monitor", data2);
                 }
             }
         }
