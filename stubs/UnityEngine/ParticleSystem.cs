@@ -123,6 +123,7 @@ namespace UnityEngine
         public void Emit(int count) { }
         public int GetParticles(Particle[] particles) => 0;
         public int GetCollisionEvents(GameObject go, System.Collections.Generic.List<ParticleCollisionEvent> collisionEvents) { collisionEvents.Clear(); return 0; }
+        public int GetCollisionEvents(GameObject go, ParticleCollisionEvent[] collisionEvents) => 0;
         public void SetParticles(Particle[] particles, int size) { }
     }
 

@@ -127,6 +127,8 @@ namespace UnityEngine
         public int sortingLayerID { get; set; }
         public int lightmapIndex { get; set; } = -1;
         public bool allowOcclusionWhenDynamic { get; set; } = true;
+        public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
+        public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
         public virtual Bounds bounds => new Bounds(transform.position, transform.lossyScale);
         public Material sharedMaterial
         {
@@ -447,6 +449,8 @@ namespace UnityEngine
             normals = n;
         }
         public void RecalculateTangents() { }
+        public int blendShapeCount => 0;
+        public void ClearBlendShapes() { }
         public void UploadMeshData(bool markNoLongerReadable) { }
         internal void CopyFrom(Mesh m) { vertices = m.vertices; m_Triangles = m.m_Triangles.Select(t => (int[])t.Clone()).ToArray(); normals = m.normals; uv = m.uv; colors = m.colors; bounds = m.bounds; }
         public void CombineMeshes(CombineInstance[] combine) => CombineMeshes(combine, true, true);
@@ -601,6 +605,8 @@ namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
     public enum IndexFormat { UInt16, UInt32 }
+    public enum LightProbeUsage { Off = 0, BlendProbes = 1, UseProxyVolume = 2, CustomProvided = 4 }
+    public enum ReflectionProbeUsage { Off, BlendProbes, BlendProbesAndSkybox, Simple }
     public enum BlendMode { Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha }
     public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
     public enum CullMode { Off, Front, Back }
