@@ -533,7 +533,7 @@ public static partial class LabProgram
     private static int jdpd(object pds) {
         char[] s, t = new char[100], s0 = new char[100];
         double s2 = 0d, s3 = 0d; int i = 0, j, l = 0, zxt = 0, r;
-        s = NewString((char[])pds).ToCharArray();
+        s = (NewString((char[])pds) + "\0").ToCharArray();
         j = NewString(s).Length;
         if (s[0] == '(' && s[j - 1] == ')') {
             l = 1;
