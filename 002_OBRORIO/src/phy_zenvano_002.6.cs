@@ -507,7 +507,7 @@ public partial class phy_zenvano_002 : MonoBehaviour
             tr_TiaoPing.GetComponent<TCControler>().localPosition = new Vector3(0.666f, 0.057f + tempY, 0);
         }
         // The cart state is adjusted after the rail moves, so it follows the new angle.
-        if (state_FenBu is FunBuState.FuWei)
+        if (state_FenBu is FunBuState.CuTiao)
         {
             FuWei_CuTiao();
         }
@@ -584,7 +584,7 @@ public partial class phy_zenvano_002 : MonoBehaviour
         go_HuaKuai.transform.position = pos_MenLeft.position;
         SetButtonText_HuaKuai(s_ShiFang);
         //滑块数据归零
-        if (phy_zenvano_001.transform.localPosition.x > 0)
+        if (phy_zenvano_001.instance.transform.localPosition.x > 0)
         {
             ComTools.SetActive_Batch(false, go_HuaKuai.transform.GetChild(1));
         }

@@ -5,6 +5,15 @@ using UnityEngine.UI;
 
 public partial class phy_zenvano_084 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 endPos;
+    Vector3 lastPos;
+    Vector3[] points;
+    Vector3[] points_Down;
+    Vector3[] points_LR;
+    Vector3[] points_Left;
+    Vector3[] points_Right;
+    Vector3 startPos;
     public static phy_zenvano_084 instance;
 
     Button againButton;
@@ -36,7 +45,6 @@ public partial class phy_zenvano_084 : MonoBehaviour
     bool isMoving_Left_Up, isMoving_Left_Left, isMoving_Left_Right;
     bool isMoving_Right_Up, isMoving_Right_Left, isMoving_Right_Right;
     public Transform trigger_Box;
-    public ShowLine right_ShowLine;//用于VR检测射线是否hit到物体
 
     public Transform delta0;//小球处，与wave_Left的相减值
     public Transform delta1;//B点处，与wave_Left的相减值
