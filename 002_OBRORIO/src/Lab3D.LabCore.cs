@@ -1,5 +1,6 @@
 // Members of Lab3D that the lab's files use and that no file of the scripts declares (issue 5,
 // the lab core), written from their callers.
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -58,4 +59,43 @@ public static partial class Lab3D
     {
         to = from;
     }
+
+    // Where the toolboxes' buttons and objects lie, beside ResPath_Objects and the chemistry
+    // paths in Lab3D.cs: callers add "/" (Newton, electrics buttons) or the name straight on
+    // (optics buttons, electrics objects).
+    public static string ResPath_NewtonButtons = "Assets/_Res/Textures/NewtonButtons";
+    public static string ResPath_NewtonObjects = "Assets/_Res/Prefabs/NewtonObjects";
+    public static string ResPath_ElectricsButtons = "Assets/_Res/Textures/ElectricsButtons";
+    public static string ResPath_ElectricsObjects = "Assets/_Res/Prefabs/ElectricsObjects/";
+    public static string ResPath_OpticsButtons = "Assets/_Res/Textures/OpticsButtons/";
+
+    // The main canvas's scale and size as a lab file saved them; a load rescales the 2D objects by
+    // the saved scale against the canvas's own.
+    public static Vector3 canvasMain_Scale = Vector3.one;
+    public static float canvasMain_Width;
+    public static float canvasMain_Height;
+
+    /// <summary>The lab's time scale, saved with the lab and handed to Time.timeScale on load.</summary>
+    public static float fTimeScale = 1f;
+    /// <summary>Time.time when the lab was last set running.</summary>
+    public static float fTimeWhenRun = 0f;
+    /// <summary>This frame's Time.deltaTime, set by the running lab's Update.</summary>
+    public static float fdeltaTime = 0f;
+
+    // Standard speed and distance units (saved with a Newton or electric lab beside standardAP,
+    // standardT).
+    public static float standardV = 1f;
+    public static float standardR = 1f;
+
+    /// <summary>The version of the lab file being saved or loaded (the objects' Load reads it).</summary>
+    public static string strNowFileVersion;
+    /// <summary>The lab file last saved or loaded; empty for a new lab.</summary>
+    public static string strCurrentFileName = string.Empty;
+    /// <summary>The lab file named at start (command line or chosen lab); empty for none.</summary>
+    public static string strParameter = string.Empty;
+    /// <summary>The toolbar's transform mode: "Move", "Rotate" or "Hand".</summary>
+    public static string strTransFormControlType = "Move";
+
+    /// <summary>The lab's world-wide property rows; cleared with the lab.</summary>
+    // psWorlds: PSWORLDS_PENDING
 }

@@ -22,6 +22,9 @@ public static class Phy_Zenvano_Labs
 
 	public static string currentScene;
 
+	// The synchronized course's scene (讲述页), which the home menu opens; no file declares it.
+	public static string JiangShuYe = "JiangShuYe";
+
 	public static float ScrollbarVerticalValue;
 
 	public static bool isPassNetFailed;

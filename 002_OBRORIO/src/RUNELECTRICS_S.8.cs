@@ -2,7 +2,7 @@ using UnityEngine;
 /**
  * 运行电力如电气面板等电子类的管理
  */
-public class RunElectrics_S : MonoBehaviour
+public partial class RunElectrics_S : MonoBehaviour
 {
     /// <summary>
     /// 增加电力如电气面板等

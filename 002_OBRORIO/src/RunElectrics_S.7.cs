@@ -1,4 +1,4 @@
-using Lab3D;
+using static Lab3D;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Fills Lab3D.labQJX.buttons with the spawnable-object buttons for the tool panel.
 /// </summary>
-public class RunNewton_S : MonoBehaviour
+public partial class RunNewton_S : MonoBehaviour
 {
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void LoadNewtonQJX(){

@@ -15,5 +15,6 @@ namespace mVjiDBJbRPt2wl7USA
     {
         public static void AJIMOCozol95Q() { }
         public static void akTd24UzdXQUS() { }
+        public static void cKfhfCkzdTWdq() { }
     }
 }
