@@ -7,6 +7,9 @@ using System. IO;
 
 public partial class phy_zenvano_102: MonoBehaviour
 {
+	// Declarations the scripts use and no file held.
+	Vector3 resetPos;
+	Vector3 targetPos;
 	public static phy_zenvano_102 instance;
 
 	Button againButton;
@@ -440,7 +443,7 @@ public partial class phy_zenvano_102: MonoBehaviour
 		Lab3D.currentSceneChapterName = null;
 		Lab3D.currentSceneNotesName = null;
 		Lab3D.titleNamePY = null;
-		Lab3D.ttitleNamePY = null;
+		Lab3D.titleNamePY = null;
 	}
 
 }
