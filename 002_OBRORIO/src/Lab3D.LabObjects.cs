@@ -17,20 +17,7 @@ public static partial class Lab3D
     public static string pixelStr = "(";
     /// <summary>Between a resource folder and a prefab name.</summary>
     public static string sStr = "/";
-    public static string ResPath_ElectricsObjects = "Assets/_Res/Prefabs/ElectricsObjects/";
-    public static string ResPath_ElectricsButtons = "Assets/_Res/Textures/ElectricsButtons";
 
-    /// <summary>Format version of the file being read or written (set by the savers and loaders).</summary>
-    public static string strNowFileVersion = "3.08";
-    public static string strCurrentFileName = string.Empty;
-    public static float fdeltaTime;
-    public static float fTimeWhenRun;
-    public static float fTimeScale = 1f;
-    public static float standardR;
-    public static float standardV;
-    public static float canvasMain_Width;
-    public static float canvasMain_Height;
-    public static Vector3 canvasMain_Scale = Vector3.one;
     public static List<GameObject> psWorlds = new List<GameObject>();
 
     /// <summary>Size of a field region's corner handles relative to the 2D camera's size.</summary>

@@ -183,11 +183,3 @@ public static class Base64ForNormalString
 {
     public static string DecodeBase64(string hidden) { return "#" + hidden; }
 }
-
-namespace StringDefs
-{
-    public static class StringDefSetA
-    {
-        public static string ReadLine(int n) { return "#" + n; }
-    }
-}

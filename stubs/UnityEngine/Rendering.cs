@@ -127,6 +127,8 @@ namespace UnityEngine
         public int sortingLayerID { get; set; }
         public int lightmapIndex { get; set; } = -1;
         public bool allowOcclusionWhenDynamic { get; set; } = true;
+        public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
+        public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
         public virtual Bounds bounds => new Bounds(transform.position, transform.lossyScale);
         public Material sharedMaterial
         {
@@ -246,9 +248,33 @@ namespace UnityEngine
         public static Font CreateDynamicFontFromOSFont(string[] fontnames, int size) => new Font(fontnames.FirstOrDefault()) { fontSize = size, fontNames = fontnames };
         public static string[] GetOSInstalledFontNames() => new[] { "Arial" };
         public bool HasCharacter(char c) => true;
+        /// <summary>Glyph metrics in the plain widths the Text stand-in lays out with: half the size for a narrow character, the full size for a wide one.</summary>
+        public bool GetCharacterInfo(char ch, out CharacterInfo info) => GetCharacterInfo(ch, out info, fontSize, FontStyle.Normal);
+        public bool GetCharacterInfo(char ch, out CharacterInfo info, int size) => GetCharacterInfo(ch, out info, size, FontStyle.Normal);
+        public bool GetCharacterInfo(char ch, out CharacterInfo info, int size, FontStyle style)
+        {
+            if (size <= 0) size = fontSize;
+            int w = ch < 0x2E80 ? (size + 1) / 2 : size;
+            info = new CharacterInfo { index = ch, size = size, style = style, advance = w, glyphWidth = w, glyphHeight = size, maxX = w, maxY = size };
+            return true;
+        }
         public void RequestCharactersInTexture(string characters) { }
         public void RequestCharactersInTexture(string characters, int size) { }
         public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
+    }
+
+    public struct CharacterInfo
+    {
+        public int index, size;
+        public FontStyle style;
+        public int advance { get; set; }
+        public int glyphWidth { get; set; }
+        public int glyphHeight { get; set; }
+        public int bearing { get; set; }
+        public int minX { get; set; }
+        public int maxX { get; set; }
+        public int minY { get; set; }
+        public int maxY { get; set; }
     }
 
     public class Texture : Object
@@ -424,6 +450,7 @@ namespace UnityEngine
             normals = n;
         }
         public void RecalculateTangents() { }
+        public int blendShapeCount => 0;
         public void UploadMeshData(bool markNoLongerReadable) { }
         internal void CopyFrom(Mesh m) { vertices = m.vertices; m_Triangles = m.m_Triangles.Select(t => (int[])t.Clone()).ToArray(); normals = m.normals; uv = m.uv; colors = m.colors; bounds = m.bounds; }
         public void CombineMeshes(CombineInstance[] combine) => CombineMeshes(combine, true, true);
@@ -578,6 +605,8 @@ namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
     public enum IndexFormat { UInt16, UInt32 }
+    public enum LightProbeUsage { Off = 0, BlendProbes = 1, UseProxyVolume = 2, CustomProvided = 4 }
+    public enum ReflectionProbeUsage { Off, BlendProbes, BlendProbesAndSkybox, Simple }
     public enum BlendMode { Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha }
     public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
     public enum CullMode { Off, Front, Back }

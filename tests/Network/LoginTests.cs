@@ -1,0 +1,78 @@
+// The teacher and a student over loopback TCP: the role is picked by OBRORIO_StartIEM, the
+// student's login is matched to the roster by its MAC address, and messages go both ways by
+// protocol name, "Call" with a reply and "Let" without.
+using Assets.NetService;
+using OBRORIO;
+using OBRORIO.NetWork;
+using Xunit;
+using static Tests.Network.ClassroomRig;
+
+namespace Tests.Network
+{
+    [Collection("Unity")]
+    public class LoginTests
+    {
+        const string StudentMac = "02-00-00-00-00-02";
+
+        /// <summary>A teacher with its class list and a logged-in student (the roster's Student 2).</summary>
+        internal static void LogIn()
+        {
+            Reset();
+            NetSDKManager.mac = StudentMac;
+            TeacherUI();
+            StartIEM(OBRORIO_Utility.UserType.Server);
+            Assert.True(RunUntil(() => OBRORIO_Server.ServerInfo.Cliens != null && OBRORIO_Server.ServerInfo.Cliens.Count == 3));
+            StartIEM(OBRORIO_Utility.UserType.Client);
+            Assert.True(RunUntil(() => OBRORIO_Client.ClientInfo.ClientName == "Student 2"));
+        }
+
+        [Fact]
+        public void StudentLogsInAndIsMatchedToTheRosterByMac()
+        {
+            LogIn();
+            OBRORIO_ClientInfo seen = OBRORIO_Server.ServerInfo.FindClient_Mac(StudentMac);
+            Assert.True(seen.IsOnLine);
+            Assert.Equal("127.0.0.1", seen.IP);
+            Assert.Equal(1, OBRORIO_Server.ServerInfo.OnLineCount);
+            Assert.Equal(2, OBRORIO_Client.ClientInfo.ID);
+            NetSDKManager.destroyNetworkThread();
+        }
+
+        [Fact]
+        public void CallGetsTheStudentsReplyAndLetArrivesWithout()
+        {
+            LogIn();
+            OBRORIO_Action answer = (OBRORIO_Data got, ref OBRORIO_Data reply) =>
+            {
+                if (got.CheckData("Question")) reply.SetString("Answer", got.GetString("Question") + "!");
+            };
+            OBRORIO_Data fromStudent = null, letAtTeacher = null;
+            OBRORIO_Action atTeacher = (OBRORIO_Data got, ref OBRORIO_Data reply) => { letAtTeacher = got; };
+            OBRORIO_CSBase.OnReceiveData += answer;
+            try
+            {
+                var ask = new OBRORIO_Data();
+                ask.SetString("Question", "ready");
+                OBRORIO_Server.SendToClients(ask, reply => fromStudent = reply);
+                Assert.True(RunUntil(() => fromStudent != null));
+                Assert.Equal("ready!", fromStudent.GetString("Answer"));
+                Assert.Equal("Student 2", fromStudent.GetString(OBRORIO_Protocol.NW_Name));
+
+                OBRORIO_CSBase.OnReceiveData -= answer;
+                OBRORIO_CSBase.OnReceiveData += atTeacher;
+                var note = new OBRORIO_Data();
+                note.SetString("Note", "done");
+                OBRORIO_Client.SendToServer(note);
+                Assert.True(RunUntil(() => letAtTeacher != null));
+                Assert.Equal("done", letAtTeacher.GetString("Note"));
+                Assert.Equal(2, letAtTeacher.GetInt(OBRORIO_Protocol.NW_ID));
+            }
+            finally
+            {
+                OBRORIO_CSBase.OnReceiveData -= answer;
+                OBRORIO_CSBase.OnReceiveData -= atTeacher;
+                NetSDKManager.destroyNetworkThread();
+            }
+        }
+    }
+}
