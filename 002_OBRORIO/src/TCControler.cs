@@ -6,6 +6,8 @@ public partial class TCControler : MonoBehaviour
     public int tcType; //轴类型
     public bool isLocal;
     public bool isCheckMinMax;
+    public Vector3 tcPosition, tcRotate, lineBegin, lineEnd, min, max; // handed to its Lab3D.TranslateControl
+    public Vector3 localPosition; // the position it keeps
     /// <summary>
     /// Registers in Awake so the entry exists before any Start or Refresh looks it up. Later field
     /// changes reach the shared entry only through Refresh.
