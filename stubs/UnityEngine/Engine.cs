@@ -342,7 +342,7 @@ namespace UnityEngine.StandIn
                 if (g.m_Destroyed || (!includeInactive && !g.activeInHierarchy)) continue;
                 if (type.IsInstanceOfType(g)) yield return g;
                 foreach (Component c in g.m_Components.ToList())
-                    if (type.IsInstanceOfType(c) && !c.m_Destroyed && (includeInactive || !(c is Behaviour bh) || bh.enabled || !(c is MonoBehaviour))) yield return c;
+                    if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
             }
         }
 
@@ -472,7 +472,7 @@ namespace UnityEngine.StandIn
 
         static bool Resumable(Coroutine c)
         {
-            if (c.m_YieldFrame >= frameCount && !(c.m_Wait is CustomYieldInstruction)) return false;
+            if (c.m_YieldFrame >= frameCount) return false;
             switch (c.m_Wait)
             {
                 case null: return true;
@@ -509,7 +509,6 @@ namespace UnityEngine.StandIn
                 c.m_Wait = y;
                 c.m_YieldFrame = frameCount;
                 if (y is WaitForSeconds w) c.m_WaitUntil = time + w.m_Seconds;
-                if (y is CustomYieldInstruction cy && !cy.keepWaiting) { c.m_YieldFrame = frameCount; c.m_Wait = null; }
                 return;
             }
         }
