@@ -62,7 +62,7 @@ public partial class CameraMain_S : MonoBehaviour
                         curState_Frame = 1;
                         QualitySettings.SetQualityLevel(2);
                         QualitySettings.antiAliasing = 2;
-                        if (bsx != null) bsx(curState_Frame);
+                        if (OnQualityChanged != null) OnQualityChanged(curState_Frame);
                         StartCoroutine(WaitForSeconds(5, () =>
                         {
                             isCheck_Frame = true;
@@ -76,7 +76,7 @@ public partial class CameraMain_S : MonoBehaviour
                     {
                         isCheck_Frame = false;
                         curState_Frame = 2;
-                        if (bsx != null) bsx(curState_Frame);
+                        if (OnQualityChanged != null) OnQualityChanged(curState_Frame);
                     }
                     break;
             }
