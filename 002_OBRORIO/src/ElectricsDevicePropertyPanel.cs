@@ -12,6 +12,12 @@ public class ElectricsDevicePropertyPanel
 	
 	public List<ElecOperationItem> OperationItems { get; private set; }
 
+    public ElectricsDevicePropertyPanel()
+    {
+        PropertyItems = new List<ElecPropertyItem>();
+        OperationItems = new List<ElecOperationItem>();
+    }
+
     public void AddPropertyItems(params ElecPropertyItem[] items)
     {
         // A null array is ignored. Items are appended in order, and duplicates are kept.

@@ -14,7 +14,7 @@ public class LabQJX
 	public float width;
 	public Vector2 AnchoredPosition0;
 	public Vector2 AnchoredPosition;
-	public List<QJXButton> buttons;
+	public List<QJXButton> buttons = new List<QJXButton>();
 
 	public string currentSubPanelQJX;
 	public class QJXButton

@@ -248,8 +248,7 @@ public partial class RunElectrics_S : MonoBehaviour
             isFirstLateUpdate = false;
 
             // Loading waits until the first LateUpdate so every object's Awake and Start have
-            // already run. A null name also passes this check, because null is not equal to
-            // string.Empty.
+            // already run; with no start file (LoadLabScene not called) nothing is loaded.
             if (strFileNameForStart != string.Empty)
             {
                 // 在LateUpdate时才载入指定文件
@@ -333,5 +332,5 @@ public partial class RunElectrics_S : MonoBehaviour
     private float fDianLuTu_Offset = 0.3f;
     private bool savedFreeze = false;
 
-    private string strFileNameForStart;
+    private string strFileNameForStart = string.Empty;
 }

@@ -1,0 +1,89 @@
+using System;
+using System.Linq;
+using Lab.Electrics.Kernel;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using static Tests.LabObjects.ElectricsRig;
+
+namespace Tests.LabObjects
+{
+    /// <summary>
+    /// Electric devices in small circuits: each device's InitCircuit puts its cells in the scene's
+    /// circuit, the frame loop solves it (RunElectrics_S.LateUpdate), and AfterCircuitUpdate reads
+    /// the solved currents and voltages back into what the device shows.
+    /// </summary>
+    [Collection("Unity")]
+    public class ElectricDeviceTests
+    {
+        static _DianYuan_GanDianChi_1D5V_1_S Cell(float volts, float internalOhms)
+        {
+            var cell = Device<_DianYuan_GanDianChi_1D5V_1_S>("DianYuan_GanDianChi_1D5V_1_S", 2);
+            // resistance, voltage, over-current, as a saved scene holds them
+            Saved(cell, internalOhms, volts, 100f);
+            return cell;
+        }
+
+        static _DianZu_DingZhi_S Resistor(float ohms)
+        {
+            var resistor = Device<_DianZu_DingZhi_S>("DianZu_DingZhi_S", 2);
+            Saved(resistor, ohms, 100f);
+            return resistor;
+        }
+
+        static _YiBiao_ShuZiShi_DianLiuBiao_S Ammeter()
+        {
+            var meter = Device<_YiBiao_ShuZiShi_DianLiuBiao_S>("YiBiao_ShuZiShi_DianLiuBiao_S", 2, (go, m) =>
+            {
+                DigitDisplay(go, "电路/ShuZhi_Xianshi_318123_v_2");
+                MeshChild(go, "电路/指示灯_过载");
+                m.gmePointLight = Child(go, "PointLight");
+                m.gmePointLight.AddComponent<Light>();
+            });
+            Saved(meter, 0f, 10f);
+            return meter;
+        }
+
+        static float Reading(_YiBiao_ShuZiShi_DianLiuBiao_S meter)
+        {
+            return meter.transform.Find("电路/ShuZhi_Xianshi_318123_v_2").GetComponent<Common_Digit_4_S>().Value;
+        }
+
+        [Fact]
+        public void AmmeterInASeriesLoopReadsTheCellsVoltageOverTheLoopsResistance()
+        {
+            RunElectrics_S run = NewScene();
+            var cell = Cell(1.5f, 0.5f);
+            var resistor = Resistor(2.5f);
+            var meter = Ammeter();
+            Wire(cell, 0, resistor, 0);
+            Wire(resistor, 1, meter, 0);
+            Wire(meter, 1, cell, 1);
+            Engine.Run(5);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.5f, Math.Abs(Reading(meter)), 3);
+            Assert.Equal(1.25f, Math.Abs(resistor.cells[0].u), 3);
+        }
+
+        [Fact]
+        public void OpeningTheSwitchTakesItsCellOutAndTheCurrentStops()
+        {
+            RunElectrics_S run = NewScene();
+            var cell = Cell(1.5f, 0f);
+            var resistor = Resistor(3f);
+            var knife = Device<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ_S", 2, (go, k) => k.gmeHandle = Child(go, "Handle"));
+            Wire(cell, 0, resistor, 0);
+            Wire(resistor, 1, knife, 0);
+            Wire(knife, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Equal(0.5f, Math.Abs(resistor.cells[0].i), 3);
+
+            knife.TrunLaGan("LaGan", 1f);
+            Engine.Run(3);
+
+            Assert.Equal(0f, resistor.cells[0].i, 5);
+            Assert.Equal(1, knife.labObj.intDates[0]);
+        }
+    }
+}
