@@ -3,6 +3,10 @@ using UnityEngine;
 //这个脚本就是用来创造立方体并生成的
 public partial class CreateCubeCtrl : MonoBehaviour
 {
+    // Declarations the script uses and no file held.
+    public Vector3 MoveStartPos;
+    public Vector3 MoveEndPos;
+    public Vector3 CubeLocalScale;
     //用来提供方块生成过程中RGB的渐变
     float r; float g; float b; float a;
 

@@ -22,6 +22,9 @@ public class LabObjectCurve : LabObject
 
     public class Curve
     {
+        // The draw type and data source that phy_zenvano_079's panel reads: "Line" draws lines, a
+        // "PhysObject" curve is drawn from the points the experiment writes into it.
+        public const string DRAW_LINES = "Line", DATA_UPDATE = "PhysObject";
         public string strShowName;
         public string strDataSourceType;
         public string strNameX;

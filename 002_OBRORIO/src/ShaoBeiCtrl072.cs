@@ -19,6 +19,8 @@ public partial class ShaoBeiCtrl072 : MonoBehaviour
 
 	private bool IsFirstFrameUp;
 
+	private Vector3 CurrPos;
+
 	private void Start()
 	{
 		_phy_zenvano_072 = GameObject.Find("phy_zenvano_072").GetComponent<phy_zenvano_072>();

@@ -445,7 +445,7 @@ public class _PanelCurveObject_S : MonoBehaviour
     /// <summary>
     /// 刷新曲线绘图
     /// </summary>
-    private void ReFreshCurveTable()
+    public void ReFreshCurveTable()
     {
         // DestroyImmediate removes the child at once, so the index is stepped back to re-check the
         // child that shifted into slot i. Plain Destroy would leave the children in place until

@@ -189,12 +189,12 @@ public class phy_zenvano_063 : MonoBehaviour
         isVR = CameraMain_S.IsChange;
         if (isVR)
         {
-            ((canvas_UI.GetComponent<GraphicRaycaster>()).enabled = false);
+            (canvas_UI.GetComponent<GraphicRaycaster>()).enabled = false;
             (canvas_UI.GetComponent<WorldCanvasRaycast>()).enabled = true;
         }
         else
         {
-            ((canvas_UI.GetComponent<GraphicRaycaster>()).enabled = true);
+            (canvas_UI.GetComponent<GraphicRaycaster>()).enabled = true;
             (canvas_UI.GetComponent<WorldCanvasRaycast>()).enabled = false;
         }
         Cursor.visible = true;
@@ -302,7 +302,7 @@ public class phy_zenvano_063 : MonoBehaviour
                 if (!isVR)
                 {
                     isVR = true;
-                    ((canvas_UI.GetComponent<GraphicRaycaster>()).enabled = false);
+                    (canvas_UI.GetComponent<GraphicRaycaster>()).enabled = false;
                     (canvas_UI.GetComponent<WorldCanvasRaycast>()).enabled = true;
                 }
                 (vrcanvas.GetComponent<WorldCanvasRaycast>()).enabled = true;
@@ -312,7 +312,7 @@ public class phy_zenvano_063 : MonoBehaviour
                 if (isVR)
                 {
                     isVR = false;
-                    ((canvas_UI.GetComponent<GraphicRaycaster>()).enabled = true);
+                    (canvas_UI.GetComponent<GraphicRaycaster>()).enabled = true;
                     (canvas_UI.GetComponent<WorldCanvasRaycast>()).enabled = false;
                 }
                 (vrcanvas.GetComponent<WorldCanvasRaycast>()).enabled = false;

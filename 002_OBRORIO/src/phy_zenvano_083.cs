@@ -319,8 +319,6 @@ public partial class phy_zenvano_083 : MonoBehaviour
             indexA[i] = -1;
         yield return new WaitForEndOfFrame();
 
-        // Obstruction has no constructor taking these arguments in this file, so its meaning rests
-        // on the other part of the partial class.
         obsA = new Obstruction(20, 30, 150);
         obsA.SetCurDeg(83, 97);
         yield return new WaitForEndOfFrame();
@@ -1449,6 +1447,17 @@ public partial class phy_zenvano_083 : MonoBehaviour
         public int maxIndex;
 
         public float[] dis;
+
+        // A horizontal obstruction length_Center away, seen over the degrees minDeg..maxDeg: one
+        // distance a degree is worked out once here.
+        public Obstruction(float length_Center, int minDeg, int maxDeg)
+        {
+            this.length_Center = length_Center;
+            this.minDeg = minDeg;
+            this.maxDeg = maxDeg;
+            dis = new float[maxDeg - minDeg + 1];
+            RecordDis();
+        }
 
         public void SetCurDeg(int minDeg, int maxDeg)
         {

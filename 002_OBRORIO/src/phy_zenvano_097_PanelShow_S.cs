@@ -43,7 +43,7 @@ public partial class phy_zenvano_097_PanelShow_S : MonoBehaviour
     {
         // The title bar child is found by name prefix, so renaming that child in the prefab breaks
         // this lookup.
-        gmePanelTitle = gameObject.GetChildGameObjectStartsWith("ImagePanelTitle");
+        gmePanelTitle = Lab3D.GetChildGameObjectStartsWith(gameObject, "ImagePanelTitle");
         // Panels form a chain: each one remembers the panel that was active before it and then
         // becomes the active one. OnDisable hands the active slot back to the remembered panel.
         gmeParent = Lab3D.gmePanelControlDown;

@@ -46,8 +46,8 @@ public partial class phy_zenvano_101 : MonoBehaviour
     public Transform rightTiePian1, rightTiePian2, rightTiePian3, rightTiePian4;
     public Transform leftDown, rightDown;
     public Transform leftUp, rightUp;
-    public Transform leftMoveText, leftAddText;
-    public Transform rightMoveText, rightAddText;
+    public GameObject leftMoveText, leftAddText;
+    public GameObject rightMoveText, rightAddText;
     public BoxCollider leftBoxCollider, rightBoxCollider;
     public Material black;
     public Material blackYellow, blackRed;

@@ -184,6 +184,7 @@ namespace UnityEngine
         public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
         public void AddForce(Vector3 force, ForceMode mode) { }
         public void AddForce(float x, float y, float z) { }
+        public void AddForce(float x, float y, float z, ForceMode mode) { }
         public void AddRelativeForce(Vector3 force) { }
         public void AddRelativeForce(Vector3 force, ForceMode mode) { }
         public void AddTorque(Vector3 torque) { }
