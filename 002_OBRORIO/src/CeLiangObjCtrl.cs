@@ -2,6 +2,11 @@ using UnityEngine;
 
 public partial class CeLiangObjCtrl : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 DownMousePos;
+    public Vector3 RecordMoveObjPos;
+    public Vector3 RecordMoveObjRot;
+    public Vector3 RecordObjCanvasPos;
     public GameObject MetalObj;
     public GameObject MetalObjCL;
     public GameObject CardObj;

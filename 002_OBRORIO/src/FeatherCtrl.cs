@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 
 public partial class FeatherCtrl : MonoBehaviour {
+  // Declarations the scripts use and no file held.
+  Vector3 scale;
 
   public static FeatherCtrl instance;
 

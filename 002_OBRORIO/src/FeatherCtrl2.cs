@@ -4,6 +4,8 @@ using UnityEngine.UI;
 
 public partial class FeatherCtrl2 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 scale;
     public static FeatherCtrl2 instance;
     public float featherSpeed;
     public float v0;

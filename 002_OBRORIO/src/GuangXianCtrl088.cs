@@ -5,6 +5,16 @@ using System.Runtime.CompilerServices;
 
 public partial class GuangXianCtrl088 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 AngleRay_F;
+    Vector3 AngleRay_R;
+    Vector3 Hit_Point;
+    Vector3 OldNormal;
+    Vector3 Ray_star;
+    public Vector3[] controlPoints_F;
+    public Vector3[] controlPoints_R;
+    Vector3 inDirection;
+    Vector3 indirection;
     private GameObject ParentGamobj;
     public float scale;
     ZheSheLv_S ObjZheSheLv_S;

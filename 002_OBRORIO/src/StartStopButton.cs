@@ -32,14 +32,14 @@ public class StartStopButton : MonoBehaviour
     {
         if (isStart)
         {
-            startStopButtonText.text = Lab3D.languagesDic[230324];
-			vrstartStopButtonText.text = Lab3D.languagesDic[230324];
+            startStopButtonText.text = Lab3D.languagesDic["230324"];
+			vrstartStopButtonText.text = Lab3D.languagesDic["230324"];
 			isStart = false;
         }
         else
         {
-            startStopButtonText.text = Lab3D.languagesDic[230902];
-			vrstartStopButtonText.text = Lab3D.languagesDic[230902];
+            startStopButtonText.text = Lab3D.languagesDic["230902"];
+			vrstartStopButtonText.text = Lab3D.languagesDic["230902"];
 			isStart = true;
         }
     }

@@ -45,6 +45,7 @@ public partial class phy_zenvano_084 : MonoBehaviour
     bool isMoving_Left_Up, isMoving_Left_Left, isMoving_Left_Right;
     bool isMoving_Right_Up, isMoving_Right_Left, isMoving_Right_Right;
     public Transform trigger_Box;
+    public ShowLine right_ShowLine;//用于VR检测射线是否hit到物体
 
     public Transform delta0;//小球处，与wave_Left的相减值
     public Transform delta1;//B点处，与wave_Left的相减值

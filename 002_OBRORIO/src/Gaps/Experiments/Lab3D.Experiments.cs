@@ -19,6 +19,12 @@ public static partial class Lab3D
     public static string strPause = "暂停";
     public static string strContinue = "继续记录";
 
+    // The curve settings panel (_PanelCurveObjectSetting_S): the first, empty choice of its link
+    // lists (as the other settings panels name it), and the mark between a table's name and its
+    // column's name.
+    public static string strNothing = "None";
+    public static string strID_Colon_Sign = ":";
+
     // 0 for a screen narrower than 16:9, 1 otherwise (the layouts differ, as RunNewton_S reads it).
     public static int ScreenRatioMode()
     {
