@@ -1,0 +1,33 @@
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Experiments
+{
+    [Collection("Unity")]
+    public class OpticsTests
+    {
+        // phy_zenvano_092, double-slit interference: the fringe spacing is the colour's wavelength
+        // times a constant of the slit in place (the first slit and filter found), 0 without one;
+        // the rail's scale is the wavelength over the slit distance.
+        [Fact]
+        public void FringeSpacingAndScaleFollowTheSlitAndTheFilter()
+        {
+            phy_zenvano_092 lab = Rig.Controller<phy_zenvano_092>();
+            GameObject Off(string name) { GameObject g = new GameObject(name); g.SetActive(false); return g; }
+            lab.Obj_ShuangFeng20mm = Off("s20"); lab.Obj_ShuangFeng25mm = Off("s25"); lab.Obj_ShuangFeng30mm = Off("s30");
+            lab.Obj_LvSePianHong = Off("red"); lab.Obj_LvSePianLv = Off("green"); lab.Obj_LvSePianLan = Off("blue");
+            Rig.Set(lab, "BoChangRed", 0.7f);
+            Rig.Set(lab, "BoChangGreen", 0.55f);
+
+            Assert.Equal(0f, (float)Rig.Call(lab, "ReturnJianJu"));
+
+            lab.Obj_ShuangFeng25mm.SetActive(true);
+            lab.Obj_LvSePianLv.SetActive(true);
+            Assert.Equal(2828f * 0.55f, (float)Rig.Call(lab, "ReturnJianJu"), 3);
+            Assert.Equal(0.55f / 0.25f, (float)Rig.Call(lab, "ReturnScaleX"), 5);
+
+            lab.Obj_LvSePianHong.SetActive(true);
+            Assert.Equal(2828f * 0.7f, (float)Rig.Call(lab, "ReturnJianJu"), 3);
+        }
+    }
+}
