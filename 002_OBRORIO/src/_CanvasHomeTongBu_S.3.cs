@@ -7,7 +7,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnZhiXianYunDongDown()
     {
-        Phy_Zenvano_Labs.currentNode = 7;
+        Phy_Zenvano_Labs.currentNode = "7";
         // Reset every chapter button first, then paint this one orange. In the reverse order the
         // reset would undo the orange.
         AllZhiShiDianInitColor();
@@ -51,7 +51,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
 
         // The selected button keeps its white label when the pointer leaves. Only unselected
         // buttons go back to grey.
-        if (Phy_Zenvano_Labs.currentNode != 7)
+        if (Phy_Zenvano_Labs.currentNode != "7")
         {
             // 154/255 is about 0.604 for each channel, a mid grey.
             o.GetComponent<Text>().color = new Color(154 / 255f, 154 / 255f, 154 / 255f);
@@ -63,7 +63,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
     {
         // Each Down handler sets its own node number, and its Exit handler compares against that
         // same number. Change both together.
-        Phy_Zenvano_Labs.currentNode = 19;
+        Phy_Zenvano_Labs.currentNode = "19";
         AllZhiShiDianInitColor();
         ColorBlock c = gmeButtonQuXianYunDong.GetComponent<Button>().colors;
         c.normalColor = Lab3D.colorOrange;
@@ -97,7 +97,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
 
         // This must stay equal to the node set in OnQuXianYunDongDown, or the selected label greys
         // on exit.
-        if (Phy_Zenvano_Labs.currentNode != 19)
+        if (Phy_Zenvano_Labs.currentNode != "19")
         {
             o.GetComponent<Text>().color = new Color(154 / 255f, 154 / 255f, 154 / 255f);
         }
@@ -108,7 +108,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
     {
         // The node set here is what OnNiuDunYunDongDingLvExit checks, so the two numbers must
         // match.
-        Phy_Zenvano_Labs.currentNode = 31;
+        Phy_Zenvano_Labs.currentNode = "31";
         AllZhiShiDianInitColor();
         ColorBlock c = gmeButtonNiuDunYunDongDingLv.GetComponent<Button>().colors;
         c.normalColor = Lab3D.colorOrange;
@@ -138,7 +138,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
     {
         GameObject o = Lab3D.GetChildGameObjectStartsWith(gmeButtonNiuDunYunDongDingLv, "Text");
 
-        if (Phy_Zenvano_Labs.currentNode != 31)
+        if (Phy_Zenvano_Labs.currentNode != "31")
         {
             o.GetComponent<Text>().color = new Color(154 / 255f, 154 / 255f, 154 / 255f);
         }
@@ -148,7 +148,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
     public void OnGongHeJiXieNengDown()
     {
         // This pairs with the check in OnGongHeJiXieNengExit.
-        Phy_Zenvano_Labs.currentNode = 43;
+        Phy_Zenvano_Labs.currentNode = "43";
         AllZhiShiDianInitColor();
         ColorBlock c = gmeButtonGongHeJiXieNeng.GetComponent<Button>().colors;
         c.normalColor = Lab3D.colorOrange;
@@ -178,7 +178,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
     {
         GameObject o = Lab3D.GetChildGameObjectStartsWith(gmeButtonGongHeJiXieNeng, "Text");
 
-        if (Phy_Zenvano_Labs.currentNode != 43)
+        if (Phy_Zenvano_Labs.currentNode != "43")
         {
             o.GetComponent<Text>().color = new Color(154 / 255f, 154 / 255f, 154 / 255f);
         }
@@ -188,7 +188,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
     public void OnJiXieZhenDongJiXieBoDown()
     {
         // This pairs with the check in OnJiXieZhenDongJiXieBoExit.
-        Phy_Zenvano_Labs.currentNode = 55;
+        Phy_Zenvano_Labs.currentNode = "55";
         AllZhiShiDianInitColor();
         ColorBlock c = gmeButtonJiXieZhenDongJiXieBo.GetComponent<Button>().colors;
         c.normalColor = Lab3D.colorOrange;
@@ -218,7 +218,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
     {
         GameObject o = Lab3D.GetChildGameObjectStartsWith(gmeButtonJiXieZhenDongJiXieBo, "Text");
 
-        if (Phy_Zenvano_Labs.currentNode != 55)
+        if (Phy_Zenvano_Labs.currentNode != "55")
         {
             o.GetComponent<Text>().color = new Color(154 / 255f, 154 / 255f, 154 / 255f);
         }
@@ -228,7 +228,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
     public void OnYuanZiWuLiDown()
     {
         // The node number is chosen here, and LastBtn is set to 11 below.
-        Phy_Zenvano_Labs.currentNode = 67;
+        Phy_Zenvano_Labs.currentNode = "67";
         AllZhiShiDianInitColor();
         ColorBlock c = gmeButtonYuanZiWuLi.GetComponent<Button>().colors;
         c.normalColor = Lab3D.colorOrange;
@@ -258,7 +258,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
     {
         // This button's node number does not follow the step of 12 used by the other chapters. The
         // check in OnDianCiXueExit uses the same value.
-        Phy_Zenvano_Labs.currentNode = 1938;
+        Phy_Zenvano_Labs.currentNode = "1938";
         AllZhiShiDianInitColor();
         ColorBlock c = gmeButtonDianCiXue.GetComponent<Button>().colors;
         c.normalColor = Lab3D.colorOrange;
@@ -291,7 +291,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
         GameObject o = Lab3D.GetChildGameObjectStartsWith(gmeButtonDianCiXue, "Text");
 
         // This must match the node set in OnDianCiXueDown.
-        if (Phy_Zenvano_Labs.currentNode != 1938)
+        if (Phy_Zenvano_Labs.currentNode != "1938")
         {
             o.GetComponent<Text>().color = new Color(154 / 255f, 154 / 255f, 154 / 255f);
         }
