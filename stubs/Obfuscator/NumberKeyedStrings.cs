@@ -128,6 +128,12 @@ public class NumberedStrings
     public string this[int n] { get { return "#" + n; } }
 }
 
+/// <summary>A string table read by two numbers (table[row, column]); hands back "#row,column".</summary>
+public class NumberedStrings2D
+{
+    public string this[int row, int column] { get { return "#" + row + "," + column; } }
+}
+
 /// <summary>A string table read by key (table["key"]); hands back "#key".</summary>
 public class KeyedStrings
 {
@@ -173,10 +179,7 @@ public static class Str
     public static string f40762 { get { return "#40762"; } }
 }
 
-namespace LanretiaLibTool
+public static class Base64ForNormalString
 {
-    public static class Base64ForNormalString
-    {
-        public static string DecodeBase64(string hidden) { return "#" + hidden; }
-    }
+    public static string DecodeBase64(string hidden) { return "#" + hidden; }
 }
