@@ -159,6 +159,12 @@ namespace UnityEngine.EventSystems
             foreach (BaseRaycaster r in FindObjectsOfType<BaseRaycaster>()) if (r.IsActive()) r.Raycast(eventData, raycastResults);
         }
         public void UpdateModules() { }
+        // As in Unity, the current event system has its input module process the pointers each frame.
+        protected virtual void Update()
+        {
+            BaseInputModule module = currentInputModule;
+            if (current == this && module != null && module.ShouldActivateModule()) module.Process();
+        }
         internal static void ResetAll() => systems.Clear();
     }
 

@@ -70,7 +70,8 @@ namespace UnityEngine.UI
         public RectTransform rectTransform => transform as RectTransform;
         public Canvas canvas => GetComponentInParent<Canvas>();
         public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
-        public int depth => -1;
+        // Draw order within its canvas (parents before children, siblings in order); -1 when not drawn.
+        public int depth => GraphicRegistry.GetGraphicsForCanvas(canvas).IndexOf(this);
         public Vector4 raycastPadding { get; set; }
         public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
         public virtual void SetLayoutDirty() { }

@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.Misc
+{
+    [Collection("Unity")]
+    public class VRPointingTests
+    {
+        [Fact]
+        public void TheControllerRayAndTriggerClickTheButtonOnAWorldCanvas()
+        {
+            Engine.Reset();
+            var head = new GameObject("Head");
+            head.AddComponent<Camera>();
+            var hand = new GameObject("RayOrigin");
+            hand.transform.position = new Vector3(0f, 0f, 0f);
+
+            var canvas = new GameObject("VRCanvas", typeof(RectTransform));
+            canvas.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+            canvas.AddComponent<WorldCanvasRaycast>();
+            canvas.transform.position = new Vector3(0f, 0f, 2f);
+            canvas.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+            ((RectTransform)canvas.transform).sizeDelta = new Vector2(400f, 400f);
+            var buttonGo = new GameObject("Run", typeof(RectTransform));
+            buttonGo.transform.SetParent(canvas.transform, false);
+            ((RectTransform)buttonGo.transform).sizeDelta = new Vector2(100f, 100f);
+            buttonGo.AddComponent<Image>();
+            int clicks = 0;
+            buttonGo.AddComponent<Button>().onClick.AddListener(() => clicks++);
+
+            var events = new GameObject("EventSystem");
+            events.AddComponent<EventSystem>();
+            events.AddComponent<VRPointer>();
+            events.AddComponent<VRInputModule>();
+
+            ShowLine.VR_Head = head;
+            ShowLine.RayOrigin = hand;
+            ShowLine.UseObj = null;
+            ShowLine.Droping = false;
+            try
+            {
+                // Pointing beside the button: no hit.
+                ShowLine.VRcontroller_dir = new Vector3(0.5f, 0f, 1f).normalized;
+                Engine.Run(2);
+                Assert.False(ShowLine.IsVRUI);
+
+                // Pointing at it: the pointer is over the UI, at the button.
+                ShowLine.VRcontroller_dir = Vector3.forward;
+                Engine.Run(1);
+                Assert.True(ShowLine.IsVRUI);
+                Assert.Same(buttonGo, ShowLine.UIHitObj);
+                Assert.Equal(2f, ShowLine.UIPoint.z, 3);
+
+                ShowLine.isTriggerPressed = true;
+                Engine.Run(2);
+                Assert.Equal(0, clicks);
+                ShowLine.isTriggerPressed = false;
+                Engine.Run(2);
+                Assert.Equal(1, clicks);
+            }
+            finally
+            {
+                ShowLine.isTriggerPressed = false;
+                ShowLine.VR_Head = null;
+                ShowLine.RayOrigin = null;
+            }
+        }
+    }
+}
