@@ -2,15 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// UI的射线枚举类
-/// </summary>
-public enum _JDUICanvasRayCast
-{
-    Graphic,
-    World
-}
-
-/// <summary>
 /// 世界空间Canvas组件
 /// </summary>
 public partial class _JDUIWorldCanvas : MonoBehaviour {
