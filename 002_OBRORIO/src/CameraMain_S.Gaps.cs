@@ -12,6 +12,9 @@ public partial class CameraMain_S : MonoBehaviour
     /// <summary>The world-space canvas's bottom-left corner, set when the canvas turns 3D.</summary>
     public Vector3 LefeLow;
 
+    /// <summary>The VR pop-up menu of the selected object (its delete button hides it).</summary>
+    public GameObject gmePanelPopMenu_VR;
+
     // The mouse drag of an object on its control plane: the grabbed point, its offset from the
     // object, and the object's position after the last move.
     private Vector3 RayCastPoint;

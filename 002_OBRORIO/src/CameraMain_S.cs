@@ -70,7 +70,7 @@ public partial class CameraMain_S : MonoBehaviour
 
     private GameObject gmeScrollbarQJX;
 
-    private GameObject gmePanelQJXButtons;
+    public GameObject gmePanelQJXButtons;
 
     private GameObject gmeObjCreating;
 

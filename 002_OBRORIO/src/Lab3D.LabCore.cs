@@ -96,6 +96,6 @@ public static partial class Lab3D
     /// <summary>The toolbar's transform mode: "Move", "Rotate" or "Hand".</summary>
     public static string strTransFormControlType = "Move";
 
-    /// <summary>The lab's world-wide property rows; cleared with the lab.</summary>
-    // psWorlds: PSWORLDS_PENDING
+    /// <summary>Numbers the toolbox buttons as they are made, so their names stay unique.</summary>
+    public static int QJXBtnNO = 0;
 }

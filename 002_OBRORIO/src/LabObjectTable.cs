@@ -13,6 +13,8 @@ public class LabObjectTable : LabObject
     public bool isAutoRecord;
     public float fTimeStep;
     public bool isRecording;
+    // The time recorded since the last row; a run starts it again at 0 (RunNewton_S).
+    public double dRecordStepTime;
 
     public int iRowCount;
 

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public class _CanvasMain_S : MonoBehaviour
+public partial class _CanvasMain_S : MonoBehaviour
 {
 	private delegate void Fun();
 

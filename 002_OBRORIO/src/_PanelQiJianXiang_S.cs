@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Valve.VR;
 
 
-public class _PanelQiJianXiang_S : MonoBehaviour
+public partial class _PanelQiJianXiang_S : MonoBehaviour
 {
     GameObject gmePanelQJXButtons;      //板按钮
     GameObject gmeScrollbarQJX;         //滚动条
@@ -224,7 +224,7 @@ public class _PanelQiJianXiang_S : MonoBehaviour
         CameraMain_S sript;
         sript = gmeMainCamera.GetComponent<CameraMain_S>();
         // Forwards the press to the camera, passing this panel.
-        sript.OnPanelQJXButtonsMouseDown(this.gameObject);
+        sript.OnPanelQJXButtonsMouseDown();
     }
 
     public void OnScrollBarMouseDown()
