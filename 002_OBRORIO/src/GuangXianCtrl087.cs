@@ -3,6 +3,17 @@ using System;
 
 public partial class GuangXianCtrl087 : MonoBehaviour
 {
+    // Declarations the script uses and no file held (the three points of each curved angle mark).
+    Vector3 AngleRay_F;
+    Vector3 AngleRay_R;
+    Vector3 Hit_Point;
+    Vector3 OldNormal;
+    Vector3 Ray_star;
+    Vector3 inDirection;
+    Vector3 Pos0_R, Pos1_R, Pos2_R;
+    Vector3 Pos0_F, Pos1_F, Pos2_F;
+    Vector3[] controlPoints_R = new Vector3[3];
+    Vector3[] controlPoints_F = new Vector3[3];
     private static readonly string ObjName_1 = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(203812);
     private static readonly string ObjName_2 = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(203828);
     private static readonly string ObjName_3 = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(203844);

@@ -5,6 +5,10 @@ using System;
 
 public partial class LineCtrl : MonoBehaviour
 {
+    // Declarations the script uses and no file held: the beam's hit points and its two rays.
+    private List<Vector3> hitpointlist = new List<Vector3>();
+    private Vector3 vecA, vecB, indirection;
+    private Vector3 vecM, vecN, indirectionNew;
     public static LineCtrl Instance;
     public Transform jgb;
     public GameObject GuangXian;

@@ -4,6 +4,13 @@ using UnityEngine;
 
 public partial class YLscripts : MonoBehaviour
 {
+	// Declarations the script uses and no file held: the beam's hit points and its two rays.
+	private List<Vector3> hitpointlist = new List<Vector3>();
+
+	private Vector3 vecA, vecB, indirection;
+
+	private Vector3 vecM, vecN, indirectionNew;
+
 	public Transform jgb;
 
 	public GameObject lineperfab;
