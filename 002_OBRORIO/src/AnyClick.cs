@@ -22,6 +22,8 @@ public partial class AnyClick : MonoBehaviour
     private bool mTriggerReleasedThisFrame;
     private Quaternion mVRcontroller_rot;
     private Vector3 mVRcontroller_pos;
+    private Vector3 VRcontroller_dir;
+    private bool HasPointerHit;
 
     public Vector2 TouchPos
     {

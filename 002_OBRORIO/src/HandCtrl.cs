@@ -16,6 +16,7 @@ public partial class HandCtrl : MonoBehaviour {
 	private Quaternion finger1ClickRotation;
 	private Quaternion finger11ClickRotation; 
     private Quaternion shouClickRotation;
+    private Vector3 HandlocalPosition;
 
     private Ray ray;
     private RaycastHit hit;

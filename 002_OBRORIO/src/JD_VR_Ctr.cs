@@ -102,6 +102,8 @@ public partial class JD_VR_Ctr : MonoBehaviour {
     private Transform _tip_view;
     private double _decisionInDebugTime = 0;
     private bool IsFirstUp = true;
+    private Vector3 localPosition; // the held object's position in the hand
+    private Vector3 arcSpeed; // launch velocity of the pointing arc
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     void Awake()

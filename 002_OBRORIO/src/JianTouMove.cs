@@ -5,6 +5,7 @@ public partial class JianTouMove : MonoBehaviour {
 
     Tweener T_tween;
     public float MoveZ;
+    Vector3 RecordPos;
     // Use this for initialization
     void Start () {
         // Restarts every second, matching the one-second tween, so each slide begins just as the

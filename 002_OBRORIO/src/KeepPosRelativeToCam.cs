@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public partial class KeepPosRelativeToCam : MonoBehaviour {
+    public Vector3 RelativePosition, RelativeRotation; // offset in the camera's space
 
     private void OnEnable(){
         // Runs for every camera before it culls, so the object follows whichever camera renders

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class KeepPosToMainCam : MonoBehaviour
 {
+    public Vector3 Position, Rotation; // offset in the camera's space
     /// <summary>
     /// Runs in LateUpdate so the object follows the camera after the camera has moved this frame.
     /// </summary>
