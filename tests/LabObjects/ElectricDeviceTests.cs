@@ -85,5 +85,69 @@ namespace Tests.LabObjects
             Assert.Equal(0f, resistor.cells[0].i, 5);
             Assert.Equal(1, knife.labObj.intDates[0]);
         }
+        static _ShuChu_XiaoDengPao_S Bulb()
+        {
+            // The small bulb "S": rated 2.5 V, 0.75 W (its name picks the rating).
+            return Device<_ShuChu_XiaoDengPao_S>("ShuChu_XiaoDengPao_S", 2, (go, b) =>
+            {
+                b.gmeObjGlass = MeshChild(go, "Glass");
+                b.gmeObjDengSi = MeshChild(go, "DengSi");
+                b.gmeObjDengSiBreak = MeshChild(go, "DengSiBreak");
+                b.gmeObjDengSiBreak.SetActive(false);
+                b.PointLight = Child(go, "PointLight").AddComponent<Light>();
+            });
+        }
+
+        [Fact]
+        public void BulbGlowsAtItsRatedVoltageAndBurnsOutAboveIt()
+        {
+            NewScene();
+            var rated = Cell(2.5f, 0f);
+            var bulb = Bulb();
+            Wire(rated, 0, bulb, 0);
+            Wire(bulb, 1, rated, 1);
+            Engine.Run(10);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.True(bulb.PointLight.enabled);
+            Assert.Equal(6f, bulb.PointLight.intensity, 3);       // full brightness at 0.75 W
+            Assert.Equal(0.3f, Math.Abs(bulb.cells[0].i), 2);      // P / U
+            Assert.False(bulb.gmeObjDengSiBreak.activeSelf);
+
+            NewScene();
+            var high = Cell(6f, 0f);
+            var burnt = Bulb();
+            Wire(high, 0, burnt, 0);
+            Wire(burnt, 1, high, 1);
+            Engine.Run(20);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.False(burnt.PointLight.enabled);
+            Assert.True(burnt.gmeObjDengSiBreak.activeSelf);
+            Assert.Equal(0f, burnt.cells[0].i);                   // out of the circuit
+        }
+
+        [Fact]
+        public void FuseMeltsWhenTheCurrentPassesItsRatingAndTheLoopOpens()
+        {
+            NewScene();
+            var cell = Cell(6f, 0f);
+            var resistor = Resistor(2f);
+            var fuse = Device<_QiTa_BaoXianSi_S>("QiTa_BaoXianSi_S", 2, (go, f) =>
+            {
+                f.trfSi1 = Child(go, "Si1").transform;
+                f.trfSi2 = Child(go, "Si2").transform;
+                f.gmeGlass = MeshChild(go, "Glass");
+            });
+            Saved(fuse, 0f, 1f);                                   // resistance, rated current
+            Wire(cell, 0, resistor, 0);
+            Wire(resistor, 1, fuse, 0);
+            Wire(fuse, 1, cell, 1);
+            Engine.Run(10);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.True(fuse.labObj.boolDates[0]);                 // melted, as saved
+            Assert.Equal(0f, resistor.cells[0].i, 5);
+        }
     }
 }
