@@ -27,6 +27,8 @@ public static partial class Lab3D
 
         public LabObject()
         {
+            // Links name the object they join by this id (Lab3D's links), so each object gets its own.
+            guid = System.Guid.NewGuid().ToString();
             linkByPropertys = new List<LinkByProperty>();
             linkToPropertys = new List<LinkToProperty>();
             linkedTos = new List<LinkedTo>();
