@@ -16,6 +16,26 @@ namespace Tests.Network
 {
     static class ClassroomRig
     {
+        public const string StudentMac = "02-00-00-00-00-02";
+
+        /// <summary>
+        /// A teacher with its class list and a logged-in student (the roster's Student 2); each
+        /// side's extra scripts are added to its IEM object as it starts.
+        /// </summary>
+        public static OBRORIO_UIState LogIn(Action<GameObject> teacherScripts = null, Action<GameObject> studentScripts = null)
+        {
+            Reset();
+            NetSDKManager.mac = StudentMac;
+            OBRORIO_UIState state = TeacherUI();
+            GameObject teacher = StartIEM(OBRORIO_Utility.UserType.Server);
+            teacherScripts?.Invoke(teacher);
+            Xunit.Assert.True(RunUntil(() => OBRORIO_Server.ServerInfo.Cliens != null && OBRORIO_Server.ServerInfo.Cliens.Count == 3));
+            GameObject student = StartIEM(OBRORIO_Utility.UserType.Client);
+            studentScripts?.Invoke(student);
+            Xunit.Assert.True(RunUntil(() => OBRORIO_Client.ClientInfo.ClientName == "Student 2"));
+            return state;
+        }
+
         /// <summary>A fresh engine and a teacher port of the system's choosing.</summary>
         public static void Reset()
         {
@@ -133,6 +153,7 @@ namespace Tests.Network
                 Add<Text>(info.gameObject, text);
             Add<OBRORIO_MonitorToggle>(state.gameObject, OBRORIO_Path.UI_MonitorToggle);
             Add<OBRORIO_UIThumb>(state.gameObject, OBRORIO_Path.UI_State_ThumbsRoot);
+            Add<OBRORIO_UIPhoto>(ui, OBRORIO_UIScript.UI_Photo);
             ui.SetActive(true);
             return state;
         }

@@ -12,25 +12,11 @@ namespace Tests.Network
     [Collection("Unity")]
     public class LoginTests
     {
-        const string StudentMac = "02-00-00-00-00-02";
-
-        /// <summary>A teacher with its class list and a logged-in student (the roster's Student 2).</summary>
-        internal static void LogIn()
-        {
-            Reset();
-            NetSDKManager.mac = StudentMac;
-            TeacherUI();
-            StartIEM(OBRORIO_Utility.UserType.Server);
-            Assert.True(RunUntil(() => OBRORIO_Server.ServerInfo.Cliens != null && OBRORIO_Server.ServerInfo.Cliens.Count == 3));
-            StartIEM(OBRORIO_Utility.UserType.Client);
-            Assert.True(RunUntil(() => OBRORIO_Client.ClientInfo.ClientName == "Student 2"));
-        }
-
         [Fact]
         public void StudentLogsInAndIsMatchedToTheRosterByMac()
         {
-            LogIn();
-            OBRORIO_ClientInfo seen = OBRORIO_Server.ServerInfo.FindClient_Mac(StudentMac);
+            ClassroomRig.LogIn();
+            OBRORIO_ClientInfo seen = OBRORIO_Server.ServerInfo.FindClient_Mac(ClassroomRig.StudentMac);
             Assert.True(seen.IsOnLine);
             Assert.Equal("127.0.0.1", seen.IP);
             Assert.Equal(1, OBRORIO_Server.ServerInfo.OnLineCount);
@@ -41,7 +27,7 @@ namespace Tests.Network
         [Fact]
         public void CallGetsTheStudentsReplyAndLetArrivesWithout()
         {
-            LogIn();
+            ClassroomRig.LogIn();
             OBRORIO_Action answer = (OBRORIO_Data got, ref OBRORIO_Data reply) =>
             {
                 if (got.CheckData("Question")) reply.SetString("Answer", got.GetString("Question") + "!");

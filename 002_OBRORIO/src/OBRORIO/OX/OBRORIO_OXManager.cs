@@ -7,15 +7,19 @@ namespace OBRORIO.OX
 {
     /// <summary>
     /// The synced objects (OBRORIO_OX) of the scene, each under its path in the hierarchy: their
-    /// data is packed together for sending and unpacked onto the same objects on the other side.
+    /// data is packed together for sending (one entry a path) and unpacked onto every object of
+    /// the same path on the other side.
     /// </summary>
     public static class OBRORIO_OXManager
     {
-        private static readonly Dictionary<string, OBRORIO_OX> items = new Dictionary<string, OBRORIO_OX>();
+        private static readonly Dictionary<string, List<OBRORIO_OX>> items = new Dictionary<string, List<OBRORIO_OX>>();
 
         public static void Register(OBRORIO_OX _ox)
         {
-            items[PathOf(_ox.transform)] = _ox;
+            string _path = PathOf(_ox.transform);
+            if (!items.ContainsKey(_path)) items[_path] = new List<OBRORIO_OX>();
+            items[_path].RemoveAll(_o => !_o);
+            items[_path].Add(_ox);
         }
 
         /// <summary>
@@ -35,7 +39,8 @@ namespace OBRORIO.OX
             OBRORIO_Data _data = new OBRORIO_Data();
             foreach (var _item in items)
             {
-                if (_item.Value) _data.SetData(_item.Key, _item.Value.data);
+                OBRORIO_OX _ox = _item.Value.Find(_o => _o);
+                if (_ox) _data.SetData(_item.Key, _ox.data);
             }
             return _data;
         }
@@ -44,7 +49,11 @@ namespace OBRORIO.OX
         {
             foreach (var _item in items)
             {
-                if (_item.Value && _data.CheckData(_item.Key)) _item.Value.data = _data.GetData(_item.Key);
+                if (!_data.CheckData(_item.Key)) continue;
+                foreach (OBRORIO_OX _ox in _item.Value)
+                {
+                    if (_ox) _ox.data = _data.GetData(_item.Key);
+                }
             }
         }
 

@@ -14,7 +14,7 @@ namespace OBRORIO.UI
     {
         private ButtonState currentState;
         private ButtonState tempState;
-        private bool interactable;
+        private bool interactable = true;
         /// <summary>
         /// 일반 상태 Object
         /// </summary>
