@@ -310,7 +310,7 @@ namespace OBRORIO
             // Entries added before StartSave are dropped without notice.
             if (DataList != null)
             {
-                DataList.Add(_key + "-" + _value);
+                DataList.Add(_key + ":" + _value);
             }
         }
         public void AddInfo(string _info)

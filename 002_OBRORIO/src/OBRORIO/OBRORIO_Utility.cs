@@ -42,7 +42,8 @@ namespace OBRORIO
         public static string L_ProjectName = "OBRORIO";
         public static string L_BuildPCMac = Assets.NetService.NetSDKManager.mac;
         public static string L_StartTime;
-        public static string L_PathConfig => Path.Combine(Application.persistentDataPath, "Config");
+        /// <summary>The folder of the classroom's saved settings (made when missing).</summary>
+        public static string L_PathConfig => Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Config")).FullName;
         public static string L_CurrentTime => DateTime.Now.ToString("yyyyMMddHHmmss");
 
         /// <summary>Reads the role and test settings and notes the start of the lesson.</summary>
