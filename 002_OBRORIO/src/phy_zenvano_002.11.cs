@@ -13,8 +13,8 @@ public partial class phy_zenvano_002 : MonoBehaviour
     Vector3 startPos_HuaKuai;
     Vector3 targetPosJSQ;
     Vector3 targetPosYSQ;
-    float[] value_HuaKuaiDeg_JiaSu;
-    float[] value_HuaKuaiDeg_YunSu;
+    public float[] value_HuaKuaiDeg_JiaSu;
+    public float[] value_HuaKuaiDeg_YunSu;
     Vector3 waitPos_HuaKuai;
     #region 滑块复位
     //滑块复位：先抬起，再放回起始位置

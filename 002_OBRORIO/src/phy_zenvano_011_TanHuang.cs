@@ -6,7 +6,7 @@ public partial class phy_zenvano_011_TanHuang : MonoBehaviour
 {
     // Declarations the scripts use and no file held.
     public Vector3 ResetPos;
-    Vector3[] controlPoints;
+    Vector3[] controlPoints = new Vector3[3];
     public static phy_zenvano_011_TanHuang instance;
 
     public Transform tanHuangDir, tanHuangL;

@@ -5,7 +5,7 @@ using UnityEngine;
 public partial class phy_zenvano_025_SupportLine : MonoBehaviour
 {
     // Declarations the scripts use and no file held.
-    Vector3[] controlPoints;
+    Vector3[] controlPoints = new Vector3[3];
     List<Vector3> daqiuPositions = new List<Vector3>();
     List<Vector3> tiejiataiPositions = new List<Vector3>();
     [HideInInspector]

@@ -5,10 +5,10 @@ using UnityEngine.UI;
 public partial class phy_zenvano_039 : MonoBehaviour
 {
     // Declarations the scripts use and no file held.
-    Vector3[] fuPos;
+    public Vector3[] fuPos;
     Vector3 startPos_ShiYiTu;
     Vector3 startRot_ShiYiTu;
-    Vector3[] zhengPos;
+    public Vector3[] zhengPos;
     public static phy_zenvano_039 instance;
 
 

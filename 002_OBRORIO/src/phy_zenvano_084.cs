@@ -8,11 +8,11 @@ public partial class phy_zenvano_084 : MonoBehaviour
     // Declarations the scripts use and no file held.
     Vector3 endPos;
     Vector3 lastPos;
-    Vector3[] points;
-    Vector3[] points_Down;
-    Vector3[] points_LR;
-    Vector3[] points_Left;
-    Vector3[] points_Right;
+    public Vector3[] points;
+    Vector3[] points_Down = new Vector3[2];
+    public Vector3[] points_LR;
+    public Vector3[] points_Left;
+    public Vector3[] points_Right;
     Vector3 startPos;
     public static phy_zenvano_084 instance;
 

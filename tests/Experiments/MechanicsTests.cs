@@ -66,5 +66,75 @@ namespace Tests.Experiments
 
             Assert.Equal(3, phy_zenvano_017_VirtualBall.gaoliangNum);
         }
+
+        // phy_zenvano_011, the force table: each force's guide line is the quadratic Bezier curve
+        // through the spring's three control points, drawn with 21 points.
+        [Fact]
+        public void SpringGuideLineIsTheBezierCurveOfItsControlPoints()
+        {
+            phy_zenvano_011_TanHuang spring = Rig.Controller<phy_zenvano_011_TanHuang>();
+            Vector3[] cp = Rig.Get<Vector3[]>(spring, "controlPoints");
+            cp[0] = Vector3.zero; cp[1] = new Vector3(1, 2, 0); cp[2] = new Vector3(2, 0, 0);
+            LineRenderer line = new GameObject("line").AddComponent<LineRenderer>();
+            line.positionCount = 21;
+
+            Rig.Call(spring, "Subline", line);
+
+            Assert.Equal(Vector3.zero, line.GetPosition(0));
+            Assert.Equal(new Vector3(1, 1, 0), line.GetPosition(10));   // (1-t)²p0 + 2t(1-t)p1 + t²p2 at t = ½
+            Assert.Equal(new Vector3(2, 0, 0), line.GetPosition(20));
+        }
+
+        // phy_zenvano_014, the block rising in a moving tube: while a run is on and the block may
+        // move, it gains 0.1 m/s each second for its first second, and the tube's collider is off.
+        [Fact]
+        public void RisingBlockGainsATenthPerSecondForItsFirstSecond()
+        {
+            phy_zenvano_014 lab = Rig.Controller<phy_zenvano_014>();
+            lab.enabled = false;                      // its Start reads the scene
+            phy_zenvano_014.instance = lab;
+            lab.CoordinateSystem = new GameObject("axes").transform;
+            lab.isStart = true;
+            lab.blockCanMove = true;
+            phy_zenvano_014_Glass glass = new GameObject("tube").AddComponent<phy_zenvano_014_Glass>();
+            glass.enabled = false;
+            phy_zenvano_014_Glass.instance = glass;
+            glass.rigid = glass.gameObject.AddComponent<Rigidbody>();
+            glass.boxCollider = glass.gameObject.AddComponent<BoxCollider>();
+            phy_zenvano_014_Block block = new GameObject("block").AddComponent<phy_zenvano_014_Block>();
+            block.gameObject.AddComponent<Rigidbody>();
+            block.jiantouV = new GameObject("v").transform;
+            block.jiantouF = new GameObject("f").transform;
+            block.black = new GameObject("mark").transform;
+            block.shiguan = new GameObject("tubeOrigin").transform;
+
+            UnityEngine.StandIn.Engine.Run(10);
+
+            Assert.Equal(0.02f, block.rigid.velocity.y, 4);
+            Assert.False(glass.boxCollider.enabled);
+
+            UnityEngine.StandIn.Engine.Run(50);
+            Assert.Equal(0.1f, block.rigid.velocity.y, 2);   // stops growing after about 1 s
+        }
+
+        // phy_zenvano_061, the dropping pipette's evaporation replay: once the drop has dried,
+        // the slider scrubs the stain texture from offset 1 down to -0.5 and the stain's radius
+        // shrinks with it; the VR slider follows.
+        [Fact]
+        public void EvaporationReplayScrubsTheStainWithTheSlider()
+        {
+            phy_zenvano_061 lab = Rig.Controller<phy_zenvano_061>();
+            lab.enabled = false;
+            lab.isHuiFaComplete = true;
+            lab.xiuMaterial = new Material(Shader.Find("Standard"));
+            lab.yuan = new GameObject("stain").transform;
+            lab.huiFaSlider = Rig.Slider(); lab.vrhuiFaSlider = Rig.Slider();
+
+            Rig.Call(lab, "HuiFaSliderChange", 0.5f);
+
+            Assert.Equal(0.25f, lab.xiuMaterial.mainTextureOffset.y, 5);
+            Assert.Equal(0.005f, lab.yuan.localScale.x, 5);   // 0.01·(0.25 + 0.5)/1.5
+            Assert.Equal(0.5f, lab.vrhuiFaSlider.value);
+        }
     }
 }

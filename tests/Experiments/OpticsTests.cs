@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.Experiments
@@ -28,6 +29,35 @@ namespace Tests.Experiments
 
             lab.Obj_LvSePianHong.SetActive(true);
             Assert.Equal(2828f * 0.7f, (float)Rig.Call(lab, "ReturnJianJu"), 3);
+        }
+
+        // phy_zenvano_088, refraction in a half-round glass block: the slider moves the block's
+        // refractive index by a hundredth of each change (the block and its inner part alike),
+        // and the VR slider follows.
+        [Fact]
+        public void RefractiveIndexMovesByAHundredthOfTheSliderChange()
+        {
+            phy_zenvano_088 lab = Rig.Controller<phy_zenvano_088>();
+            lab.enabled = false;
+            Lab3D.languagesDic["6"] = "n";
+            Lab3D.languagesDic["7"] = "=";
+            lab._BanYuanBoliZhuan = new GameObject("block");
+            lab._BanYuanBoliZhuan.AddComponent<ZheSheLv_S>().N = 1.5f;
+            Rig.Child(lab._BanYuanBoliZhuan.transform).gameObject.AddComponent<ZheSheLv_S>().N = 1.5f;
+            Slider slider = Rig.Slider(0, 100), vr = Rig.Slider(0, 100);
+            Rig.Set(lab, "ZSL_slider", slider);
+            Rig.Set(lab, "ZSL_sliderVR", vr);
+            Rig.Set(lab, "ZSL_text", Rig.Text());
+            Rig.Set(lab, "ZSL_textVR", Rig.Text());
+            Rig.Set(lab, "ZSL_Value", 20f);
+
+            slider.value = 50f;
+            lab.SliderValueChange();
+
+            Assert.Equal(1.8f, lab._BanYuanBoliZhuan.GetComponent<ZheSheLv_S>().N, 4);
+            Assert.Equal(1.8f, lab._BanYuanBoliZhuan.transform.GetChild(0).GetComponent<ZheSheLv_S>().N, 4);
+            Assert.Equal(50f, vr.value);
+            Assert.Equal("n=1.800", Rig.Get<Text>(lab, "ZSL_text").text);
         }
     }
 }
