@@ -29,7 +29,7 @@ public class TcpClientForXWAndroid_S : MonoBehaviour
     /// <summary>  
     /// 从服务器中接收的字节  
     /// </summary>  
-    byte[] recvData;
+    byte[] recvData = new byte[1024];
     /// <summary>  
     /// 发送到服务器中的字节  
     /// </summary>  

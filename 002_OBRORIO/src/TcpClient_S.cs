@@ -17,7 +17,7 @@ public class TcpClient_S : MonoBehaviour {
 
 	string recvStr;
 	string sendStr;
-	byte[] recvData;
+	byte[] recvData = new byte[1024];
 	byte[] sendData;
 
 	string strPW;

@@ -65,8 +65,7 @@ namespace VRClient
 
         static QuestionUtil()
         {
-            // This is the folder that loading and saving use. The bank file name is added
-            // separately when saving.
+            // This is the folder that loading and saving use; the bank file name is added to it.
             QuestionFilePath = Application.streamingAssetsPath;
             mQuestionSetList = new QuestionSetList();
             ReceivedQuestionList = new Queue<QuestionItem>();
@@ -104,10 +103,10 @@ namespace VRClient
             {
                 return mQuestionSetList;
             }
-            if (File.Exists(QuestionFilePath))
+            if (File.Exists(QuestionFilePath + "/" + QUESTION_FILE_NAME + ".json"))
             {
                 Debug.Log("开始读取这次的题库");
-                mQuestionSetList.QuestionSets = VPlayerData.DataStorage.LoadFromFile<Dictionary<int,QuestionSet>>(VPlayerData.StorageMethod.JSON, QuestionFilePath, string.Empty);
+                mQuestionSetList.QuestionSets = VPlayerData.DataStorage.LoadFromFile<Dictionary<int,QuestionSet>>(VPlayerData.StorageMethod.JSON, QUESTION_FILE_NAME, QuestionFilePath);
             }
             else
             {

@@ -77,6 +77,7 @@ namespace VideoUdp
                 _port = port;
                 // Connecting a UdpClient fixes the remote endpoint, so later sends need no address
                 // and datagrams from other senders are filtered out.
+                u.Client = new UdpClient();
                 u.Client.Connect(hostname, port);
                 Debug.Log("connect to host " + _hostName + " port " + _port);
                 return u;

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Baidu.VR;
+using BaiduVRHost;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Tests.Links
+{
+    [Collection("Unity")]
+    public class HostLinkTests : IDisposable
+    {
+        readonly HostProgram host = new HostProgram();
+        readonly string root = Path.Combine(Path.GetTempPath(), "links-host-" + Guid.NewGuid().ToString("N"));
+        readonly string savedRoot = Application.DataRoot;
+
+        public HostLinkTests()
+        {
+            Engine.Reset();
+            Application.DataRoot = root;
+            SocketClientSingleton.exitFlag = false;
+            // The setting that points the link at the host stand-in.
+            File.WriteAllText(Path.Combine(Application.streamingAssetsPath, ConfigLoader.FileName),
+                "{\"SocketIp\":\"127.0.0.1\",\"SocketPort\":" + host.Port + "}");
+        }
+
+        Client client;
+
+        Client StartClient()
+        {
+            new GameObject("Loom").AddComponent<Loom>();
+            client = new GameObject("SocketClient").AddComponent<Client>();
+            client.SocketConnectingTryTime = 3;
+            return client;
+        }
+
+        public void Dispose()
+        {
+            if (client != null) UnityEngine.Object.DestroyImmediate(client.gameObject);
+            SocketClientSingleton.Instance.closeSocket();
+            SocketClientSingleton.exitFlag = false;
+            host.Dispose();
+            Application.DataRoot = savedRoot;
+            Directory.Delete(root, true);
+        }
+
+        [Fact]
+        public void TheHostLinkSaysItIsConnectedPassesTheHostsActionsOnAndReportsBack()
+        {
+            StartClient();
+            var heard = new List<string[]>();
+            client.AddListener((action, json, data) => heard.Add(new[] { action, json, data }));
+
+            Assert.True(Loop.Until(() => host.Received.Count == 1));
+            Assert.Equal("connected", LitJson.JsonMapper.ToObject(host.Received[0])["command"].ToString());
+            Assert.Equal(VRXAction.SocketClientStarted, heard[0][0]);
+
+            host.Send("{\"action\":\"" + VRXAction.SetVolume + "\",\"data\":{\"volume\":0.5}}");
+            Assert.True(Loop.Until(() => heard.Count == 2));
+            Assert.Equal(VRXAction.SetVolume, heard[1][0]);
+            Assert.Equal(0.5, (double)LitJson.JsonMapper.ToObject(heard[1][2])["volume"]);
+
+            SocketClientSingleton.Instance.reportStatus("{\"type\":\"isPauseApp\",\"state\":2}");
+            Assert.True(Loop.Until(() => host.Received.Count == 2));
+            Assert.Equal("{\"type\":\"isPauseApp\",\"state\":2}", host.Received[1]);
+        }
+
+        [Fact]
+        public void TheHostsExitCommandClosesTheLinkAndQuitsTheApplication()
+        {
+            StartClient();
+            var heard = new List<string>();
+            client.AddListener((action, json, data) => heard.Add(action));
+            Assert.True(Loop.Until(() => host.Received.Count == 1));
+
+            host.Send("{\"command\":\"mesg\"}");
+            Assert.True(Loop.Until(() => Engine.QuitRequested));
+            Assert.Contains("exit", heard);
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Linq;
+using System.Text;
+using LicenceServer;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Tests.Links
+{
+    /// <summary>
+    /// The licence clients against a licence server that always refuses: none of them may set
+    /// Lab3D's unlock flags.
+    /// </summary>
+    [Collection("Unity")]
+    public class LicenceClientTests : IDisposable
+    {
+        readonly RefusingLicenceServer server = new RefusingLicenceServer();
+
+        public LicenceClientTests()
+        {
+            Engine.Reset();
+            Lab3D.isUnlocked = false;
+            Lab3D.isNetPassed = false;
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            Lab3D.isUnlocked = false;
+            Lab3D.isNetPassed = false;
+        }
+
+        void AssertLocked()
+        {
+            Assert.False(Lab3D.isUnlocked);
+            Assert.False(Lab3D.isNetPassed);
+        }
+
+        [Fact]
+        public void TcpClient_SIsRefused()
+        {
+            var go = new GameObject("TcpClient");
+            var client = go.AddComponent<TcpClient_S>();
+            client.strIP = "127.0.0.1";
+            client.strPort = server.Port.ToString();
+            client.InitSocket();
+            Assert.True(Loop.Until(() => client.iState == 1));
+            Assert.True(client.bSocketConnected);
+            Loop.Until(() => false, 300);
+            AssertLocked();
+            UnityEngine.Object.DestroyImmediate(go);
+        }
+
+        [Fact]
+        public void TcpClientForXWAndroid_SIsRefused()
+        {
+            var go = new GameObject("TcpClientForXWAndroid");
+            var client = go.AddComponent<TcpClientForXWAndroid_S>();
+            client.strIP = "127.0.0.1";
+            client.strPort = server.Port.ToString();
+            client.InitSocket();
+            Assert.True(Loop.Until(() => client.iState == 1));
+            AssertLocked();
+            Assert.False(client.isModuleOpened);
+            go.SendMessage("OnApplicationQuit");
+        }
+
+        [Fact]
+        public void TheSerialNumberDialogsActivationIsRefused()
+        {
+            var tcp = new GameObject("SNUserTCPClient");
+            tcp.SetActive(false);
+            var sn = tcp.AddComponent<_SN_TCPClient_S>();
+            sn.strIP = "127.0.0.1";
+            sn.strPort = server.Port.ToString();
+
+            var dialog = new GameObject("SNUserSetting").AddComponent<_SN_User_Setting_S>();
+            dialog.gmeSNUserTCPClient = tcp;
+            dialog.inputField_SN = new GameObject("SN").AddComponent<UnityEngine.UI.InputField>();
+            dialog.inputField_Email = new GameObject("Email").AddComponent<UnityEngine.UI.InputField>();
+            dialog.inputField_UserName = new GameObject("User").AddComponent<UnityEngine.UI.InputField>();
+            dialog.inputField_UnitName = new GameObject("Unit").AddComponent<UnityEngine.UI.InputField>();
+            dialog.inputField_SN.text = "ABCD1234EFGH5678";
+            dialog.inputField_Email.text = "teacher@school.example";
+            dialog.inputField_UserName.text = "Li";
+            dialog.inputField_UnitName.text = "No. 1 School";
+
+            dialog.OnButtonOKClick();
+            Assert.True(tcp.activeSelf);
+            Assert.True(Loop.Until(() => sn.iState == 2));
+            Assert.Equal(RefusingLicenceServer.Refusal, Lab3D.strDebug);
+            var sent = Encoding.UTF8.GetString(server.Received.SelectMany(b => b).ToArray());
+            Assert.Contains("ABCD1234EFGH5678;teacher@school.example;Li;No. 1 School", sent);
+            AssertLocked();
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using TextToSpeech;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using AudioEventType = AudioContent_internal.AudioEventType;
+
+namespace Tests.Links
+{
+    [Collection("Unity")]
+    public class SpeechTests : IDisposable
+    {
+        readonly SpeechServer service = new SpeechServer();
+        readonly string root = Path.Combine(Path.GetTempPath(), "links-speech-" + Guid.NewGuid().ToString("N"));
+        readonly string savedRoot = Application.DataRoot;
+        readonly List<AudioEventType> events = new List<AudioEventType>();
+
+        public SpeechTests()
+        {
+            Engine.Reset();
+            Application.DataRoot = root;
+            // The setting that points the speech service's host at the stand-in.
+            WebHosts.Map("tts.baidu.com", service.Address);
+            AudioManager.Instance.currentAudioContent = null;
+        }
+
+        public void Dispose()
+        {
+            WebHosts.Unmap("tts.baidu.com");
+            service.Dispose();
+            Application.DataRoot = savedRoot;
+            Directory.Delete(root, true);
+        }
+
+        AudioContent_internal Speaker()
+        {
+            var go = new GameObject("Speaker");
+            go.AddComponent<AudioSource>();
+            var speaker = go.AddComponent<AudioContent_internal>();
+            speaker.AudioEvent = e => events.Add(e);
+            return speaker;
+        }
+
+        [Fact]
+        public void SpokenTextComesBackAsAClipOfItsRealLengthAndPlaysToTheEnd()
+        {
+            var speaker = Speaker();
+            Assert.True(speaker.Play("你好，欢迎来到物理实验室"));
+            Assert.True(Loop.Until(() => events.Contains(AudioEventType.Play), 20000));
+            Assert.Equal(new[] { "你好，欢迎来到物理实验室" }, service.Spoken);
+            float length = speaker.AudioLength;
+            Assert.InRange(length, 1f, 10f);
+            float started = Time.time;
+
+            Assert.True(Loop.Until(() => events.Contains(AudioEventType.Complete), 20000));
+            Assert.InRange(Time.time - started, length - 0.05f, length + 0.2f);
+            Assert.Equal(new[] { AudioEventType.LoadStart, AudioEventType.LoadComplete, AudioEventType.Play, AudioEventType.Complete }, events);
+
+            // The clip was kept as a WAV file under StreamingAssets, and in the cache: a second play
+            // asks the service nothing.
+            string saved = Path.Combine(Application.streamingAssetsPath, speaker.AudioPathInStreamingAssets, speaker.GetFlag("你好，欢迎来到物理实验室") + ".wav");
+            Assert.True(File.Exists(saved));
+            events.Clear();
+            speaker.Play("你好，欢迎来到物理实验室");
+            Assert.True(Loop.Until(() => events.Contains(AudioEventType.Play), 20000));
+            Assert.Single(service.Spoken);
+        }
+    }
+}
