@@ -1,31 +1,49 @@
-/// <summary>
-/// The actions the VR classroom host names in its messages ({"action": ..., "data": ...}), as
-/// SocketClient passes them to its listeners.
-/// </summary>
-public static class VRXAction
+using System;
+using UnityEngine;
+public class VRXActionStartPlay : EventArgs
 {
-    public const string SocketClientStarted = "SocketClientStarted";
-    public const string LessonClose = "LessonClose";
-    public const string SetLimitList = "SetLimitList";
-    public const string StartPlay = "StartPlay";
-    public const string Pause = "Pause";
-    public const string Resume = "Resume";
-    public const string SetVolume = "SetVolume";
-    public const string SyncData = "SyncData";
-    public const string HighlightComponent = "HighlightComponent";
-    public const string ResetAngle = "ResetAngle";
-    public const string ExtraData = "ExtraData";
-    public const string ExecParam = "ExecParam";
-    public const string LoginInfo = "LoginInfo";
-    public const string Logout = "Logout";
-}
+    public string lessonName { get; set; }
 
-/// <summary>
-/// Usage states reported to the host as a status number: a lesson paused part way, or played on
-/// to the end.
-/// </summary>
-public static class UsageType
+    public string studentName { get; set; }
+
+    public int mode { get; set; }
+
+    public VRXTarget target { get; set; }
+
+    public VRXLimit[] limitList { get; set; }
+}
+public class VRXSyncData : EventArgs
 {
-    public const int PlayPartially = 1;
-    public const int PlayCompletely = 2;
+    public double[] quaternion { get; set; }
+}
+public class VRXHighlightComponent : EventArgs
+{
+    public VRXHighlightComponentType[] index { get; set; }
+}
+public class VRXTask
+{
+    /// <summary>
+    /// Each task is keyed by this id, and the same value is what action and actionFinish receive as
+    /// their argument.
+    /// </summary>
+    public uint id;
+    public VRXTaskType type;
+    public Action<uint> action;
+    public Action<uint> actionFinish;
+    /// <summary>
+    /// These flags record whether each callback has run, so a queue can invoke each one at most
+    /// once.
+    /// </summary>
+    public bool actionCalled;
+    public bool actionFinishCalled;
+    public bool finished;
+    /// <summary>
+    /// The unit of this timeout is not fixed by this type.
+    /// </summary>
+    public int timeout;
+}
+public class VRXLoginData
+{
+    public string studentNumber;
+    public string studentName;
 }
