@@ -1,4 +1,3 @@
-using DG.Tweening;
 using System;
 using UnityEngine;
 
@@ -8,4 +7,10 @@ using UnityEngine;
 public class TimeAction {
     public float Time;
     public Action Call;
+
+    public TimeAction(float _time, Action _call)
+    {
+        Time = _time;
+        Call = _call;
+    }
 }

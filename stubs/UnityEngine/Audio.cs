@@ -1,154 +1,112 @@
-// Stand-in for Unity's audio: AudioClip holds real sample data (read from WAV files by
-// DownloadHandlerAudioClip) and so has its real length; AudioSource plays a clip against the
-// frame loop's clock (unscaled time, as audio ignores timeScale). No sound card: nothing is heard.
+// Stand-in for Unity's audio (AudioSource, AudioClip, AudioListener): there is no sound card; a
+// source "plays" its clip against the frame clock (unscaled time: timeScale does not slow sound), so
+// isPlaying and time follow the clip's length.
 using System;
-using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
     public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, IT = 10, MOD = 12, MPEG = 13, OGGVORBIS = 14, S3M = 17, WAV = 20, XM = 21, XMA = 22, VAG = 23, AUDIOQUEUE = 24 }
+    public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
+    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+    public enum AudioVelocityUpdateMode { Auto, Fixed, Dynamic }
+    public enum FFTWindow { Rectangular, Triangle, Hamming, Hanning, Blackman, BlackmanHarris }
 
     public sealed class AudioClip : Object
     {
-        float[] data = new float[0];
-
-        public int channels { get; private set; }
-        public int frequency { get; private set; }
-        public int samples => channels == 0 ? 0 : data.Length / channels;
-        public float length => frequency == 0 ? 0f : samples / (float)frequency;
-
-        /// <summary>Copies interleaved samples from offsetSamples on (in sample frames).</summary>
-        public bool GetData(float[] target, int offsetSamples)
+        float[] m_Data;
+        public int samples { get; private set; }
+        public int channels { get; private set; } = 1;
+        public int frequency { get; private set; } = 44100;
+        public float length => frequency == 0 ? 0f : (float)samples / frequency;
+        public bool preloadAudioData => true;
+        public bool loadInBackground => false;
+        public AudioDataLoadState loadState => AudioDataLoadState.Loaded;
+        public delegate void PCMReaderCallback(float[] data);
+        public delegate void PCMSetPositionCallback(int position);
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
+            new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, m_Data = new float[lengthSamples * channels] };
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback) => Create(name, lengthSamples, channels, frequency, stream);
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback, PCMSetPositionCallback pcmsetpositioncallback) => Create(name, lengthSamples, channels, frequency, stream);
+        public bool SetData(float[] data, int offsetSamples)
         {
-            int from = offsetSamples * channels;
-            if (from < 0 || from > data.Length) return false;
-            Array.Copy(data, from, target, 0, Math.Min(target.Length, data.Length - from));
+            if (m_Data == null) return false;
+            Array.Copy(data, 0, m_Data, offsetSamples * channels, Math.Min(data.Length, m_Data.Length - offsetSamples * channels));
             return true;
         }
-
-        /// <summary>
-        /// Reads a RIFF/WAVE file: PCM of 8, 16, 24 or 32 bits, or 32-bit float. A data size
-        /// larger than the file (as written by streaming encoders) is cut to what is there.
-        /// Returns null for anything else.
-        /// </summary>
-        internal static AudioClip FromWav(byte[] wav, string name)
+        public bool GetData(float[] data, int offsetSamples)
         {
-            if (wav == null || wav.Length < 12 || Encoding.ASCII.GetString(wav, 0, 4) != "RIFF" || Encoding.ASCII.GetString(wav, 8, 4) != "WAVE") return null;
-            int format = 0, channels = 0, rate = 0, bits = 0;
-            for (int at = 12; at + 8 <= wav.Length;)
-            {
-                string id = Encoding.ASCII.GetString(wav, at, 4);
-                int size = BitConverter.ToInt32(wav, at + 4);
-                int body = at + 8;
-                if (id == "fmt " && body + 16 <= wav.Length)
-                {
-                    format = BitConverter.ToInt16(wav, body);
-                    channels = BitConverter.ToInt16(wav, body + 2);
-                    rate = BitConverter.ToInt32(wav, body + 4);
-                    bits = BitConverter.ToInt16(wav, body + 14);
-                }
-                else if (id == "data")
-                {
-                    if (channels <= 0 || rate <= 0 || (format != 1 && format != 3 && format != -2)) return null;
-                    int bytes = bits / 8;
-                    if (bytes == 0 || (format == 3 && bytes != 4)) return null;
-                    long available = wav.Length - body;
-                    if (size < 0 || size > available) size = (int)available;
-                    int count = size / bytes / channels * channels;
-                    var samples = new float[count];
-                    for (int i = 0; i < count; i++)
-                    {
-                        int p = body + i * bytes;
-                        switch (bytes)
-                        {
-                            case 1: samples[i] = (wav[p] - 128) / 128f; break;
-                            case 2: samples[i] = BitConverter.ToInt16(wav, p) / 32768f; break;
-                            case 3: samples[i] = ((wav[p] << 8 | wav[p + 1] << 16 | wav[p + 2] << 24) >> 8) / 8388608f; break;
-                            default: samples[i] = format == 3 ? BitConverter.ToSingle(wav, p) : BitConverter.ToInt32(wav, p) / 2147483648f; break;
-                        }
-                    }
-                    return new AudioClip { name = name ?? "", channels = channels, frequency = rate, data = samples };
-                }
-                if (size < 0) break;
-                at = body + size + (size & 1);
-            }
-            return null;
+            if (m_Data == null) return false;
+            Array.Copy(m_Data, offsetSamples * channels, data, 0, Math.Min(data.Length, m_Data.Length - offsetSamples * channels));
+            return true;
         }
+        public bool LoadAudioData() => true;
+        public bool UnloadAudioData() => true;
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume { get; set; } = 1f;
+        public static bool pause { get; set; }
+        public static void GetOutputData(float[] samples, int channel) => Array.Clear(samples, 0, samples.Length);
+        public static void GetSpectrumData(float[] samples, int channel, FFTWindow window) => Array.Clear(samples, 0, samples.Length);
     }
 
     public class AudioSource : Behaviour
     {
+        float m_Start = float.NaN, m_PausedAt = float.NaN, m_OneShotEnd = float.NegativeInfinity;
         AudioClip m_Clip;
-        bool m_Playing, m_Paused;
-        float m_StartedAt, m_Position;
         float m_Volume = 1f;
-
-        public bool playOnAwake { get; set; } = true;
+        public AudioClip clip { get => m_Clip; set { if (!ReferenceEquals(m_Clip, value)) { Stop(); m_Clip = value; } } }
+        public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
+        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public float pitch { get; set; } = 1f;
-        public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
-
-        public AudioClip clip
-        {
-            get => m_Clip;
-            set { if (!ReferenceEquals(m_Clip, value)) { Stop(); m_Clip = value; } }
-        }
-
-        float Length => m_Clip != null ? m_Clip.length : 0f;
-        float Elapsed => Time.unscaledTime - m_StartedAt;
-
-        /// <summary>Playing until the clip's length has passed on the clock (for ever when looping).</summary>
-        public bool isPlaying => m_Playing && m_Clip != null && (loop || Elapsed < Length);
-
-        /// <summary>Position in the clip, in seconds.</summary>
+        public bool playOnAwake { get; set; } = true;
+        public float spatialBlend { get; set; }
+        public float panStereo { get; set; }
+        public int priority { get; set; } = 128;
+        public float dopplerLevel { get; set; } = 1f;
+        public float minDistance { get; set; } = 1f;
+        public float maxDistance { get; set; } = 500f;
+        public float spread { get; set; }
+        public AudioRolloffMode rolloffMode { get; set; }
+        public bool bypassEffects { get; set; }
+        public bool ignoreListenerVolume { get; set; }
+        public bool ignoreListenerPause { get; set; }
+        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
+        float Elapsed => (float.IsNaN(m_PausedAt) ? Time.unscaledTime : m_PausedAt) - m_Start;
+        float Length => clip == null ? 0f : clip.length / Math.Max(Math.Abs(pitch), 1E-6f);
+        public bool isPlaying =>
+            (!float.IsNaN(m_Start) && float.IsNaN(m_PausedAt) && clip != null && (loop || Elapsed < Length)) || Time.unscaledTime < m_OneShotEnd;
         public float time
         {
-            get
-            {
-                if (!m_Playing) return m_Position;
-                if (m_Clip == null) return 0f;
-                float t = Elapsed;
-                if (loop && Length > 0f) return t % Length;
-                return t < Length ? t : 0f;
-            }
-            set
-            {
-                m_Position = Mathf.Clamp(value, 0f, Length);
-                if (m_Playing) m_StartedAt = Time.unscaledTime - m_Position;
-            }
+            get { if (float.IsNaN(m_Start) || clip == null) return 0f; float t = Elapsed * pitch; return loop && clip.length > 0f ? t % clip.length : Math.Min(t, clip.length); }
+            set { if (float.IsNaN(m_Start)) m_Start = Time.unscaledTime; m_Start = (float.IsNaN(m_PausedAt) ? Time.unscaledTime : m_PausedAt) - value / Math.Max(Math.Abs(pitch), 1E-6f); }
         }
+        public int timeSamples { get => clip == null ? 0 : (int)(time * clip.frequency); set { if (clip != null) time = (float)value / clip.frequency; } }
+        public void Play() { m_Start = Time.unscaledTime; m_PausedAt = float.NaN; }
+        public void Play(ulong delay) => Play();
+        public void PlayDelayed(float delay) { m_Start = Time.unscaledTime + delay; m_PausedAt = float.NaN; }
+        public void PlayScheduled(double time) => Play();
+        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
+        public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) m_OneShotEnd = Math.Max(m_OneShotEnd, Time.unscaledTime + clip.length); }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
+        public void Stop() { m_Start = float.NaN; m_PausedAt = float.NaN; m_OneShotEnd = float.NegativeInfinity; }
+        public void Pause() { if (!float.IsNaN(m_Start) && float.IsNaN(m_PausedAt)) m_PausedAt = Time.unscaledTime; }
+        public void UnPause() { if (!float.IsNaN(m_PausedAt)) { m_Start += Time.unscaledTime - m_PausedAt; m_PausedAt = float.NaN; } }
+        public void GetOutputData(float[] samples, int channel) => Array.Clear(samples, 0, samples.Length);
+        public void GetSpectrumData(float[] samples, int channel, FFTWindow window) => Array.Clear(samples, 0, samples.Length);
+    }
+}
 
-        public void Play()
-        {
-            m_Playing = true;
-            m_Paused = false;
-            m_Position = 0f;
-            m_StartedAt = Time.unscaledTime;
-        }
-
-        public void Pause()
-        {
-            if (!isPlaying) return;
-            m_Position = time;
-            m_Playing = false;
-            m_Paused = true;
-        }
-
-        public void UnPause()
-        {
-            if (!m_Paused) return;
-            m_Paused = false;
-            m_Playing = true;
-            m_StartedAt = Time.unscaledTime - m_Position;
-        }
-
-        public void Stop()
-        {
-            m_Playing = false;
-            m_Paused = false;
-            m_Position = 0f;
-        }
+namespace UnityEngine.Audio
+{
+    public class AudioMixerGroup : Object { }
+    public class AudioMixer : Object
+    {
+        readonly System.Collections.Generic.Dictionary<string, float> values = new System.Collections.Generic.Dictionary<string, float>();
+        public bool SetFloat(string name, float value) { values[name] = value; return true; }
+        public bool GetFloat(string name, out float value) => values.TryGetValue(name, out value);
     }
 }

@@ -4,8 +4,8 @@ using OBRORIO.NetWork;
 namespace OBRORIO
 {
     /// <summary>
-    /// Student-side endpoint. It registers under "OBRORIO_Client" so that teacher data reaches
-    /// OBRORIO_access, and the reply it returns is sent back.
+    /// Student-side endpoint. It registers under "SendStudent", the teacher's default channel, so
+    /// that teacher data reaches OBRORIO_access, and the reply it returns is sent back.
     /// </summary>
     public class OBRORIO_Client : OBRORIO_CSBase
     {
@@ -26,6 +26,9 @@ namespace OBRORIO
 
         public static System.Action<OBRORIO_Data> OnLoginSync;
         #endregion
+
+        // The obfuscator's label helper (hidden strings; see stubs/Obfuscator).
+        public static readonly JLSGUbWRWlHBPFk832.LabelTypeHelper instance = new JLSGUbWRWlHBPFk832.LabelTypeHelper();
 
         [UnityEngine.Header("发送数据的频率<默认0.0f/秒>:")]
         public float sendRate;
@@ -62,7 +65,7 @@ namespace OBRORIO
 
         void Awake()
         {
-            OBRORIO_Register("OBRORIO_Client", this);
+            OBRORIO_Register("SendStudent", this);
             // This runs on Awake, so any SendRate assigned before this object wakes is replaced by
             // the inspector value (default 0).
             OBRORIO_C_Monitor.SendRate = sendRate;
