@@ -1,3 +1,4 @@
+using Baidu.VR;
 using UnityEngine;
 
 public class BaiDu_SellaViaListener : MonoBehaviour

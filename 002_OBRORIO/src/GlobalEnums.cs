@@ -80,12 +80,16 @@ public enum VRXNotify
     ExecParam = 11,
     LessonClose = 12,
     LoginInfo = 13,
+    VRXNotifyOk = 14,
+    VRXNotifyStart = 15,
+    VRXNotifyLeave = 16,
 }
 
 public enum VRXTaskType
 {
     Immediate = 0,
     Queue = 1,
+    Parallel = 2,
 }
 
 public enum celiang

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Question entry for the quiz screen; selection goes through QuestionManagerS, which decides which
+/// Question entry for the quiz screen; selection goes through QuestionManager, which decides which
 /// entry is chosen.
 /// </summary>
 public class QuestionItemView : MonoBehaviour
@@ -48,7 +48,7 @@ public class QuestionItemView : MonoBehaviour
         {
             return;
         }
-        QuestionManagerS.Instance.OnChoseItem(this);
+        QuestionManager.Instance.OnChoseItem(this);
     }
 
 }

@@ -64,7 +64,7 @@ public class UIManager : MonoBehaviour
     public void ShowPauseView(bool beShow) 
     {
        
-        QuestionManagerS.Instance.OnPickoffOrOn(beShow);
+        QuestionManager.Instance.OnPickoffOrOn(beShow);
        if (beShow)
         {
             Time.timeScale = 0;

@@ -36,7 +36,6 @@ public partial class VRClientNetProxy
             // The listener is registered before Connect so that the connect result reaches
             // ConnectedCallback.
             mNatworkManager.RegisterConnectListeners(ConnectOverListener);
-            mNatworkManager.Connect(ip, port);
 
             mNatworkManager.RegisterNetMessage<RequestVideoStream>((uint)NetMessageId.RequestVideoStreamID, null, RequestVideoStreamAck);
             mNatworkManager.RegisterNetMessage<RequestVideoCameraRotAndPos>((uint)NetMessageId.RequestVideoCameraRotAndPosID, null, RequestVideoCameraRotAndPosAck);
@@ -70,6 +69,10 @@ public partial class VRClientNetProxy
             mCachedMsgIdToCallbackMap.Clear();
             mCachedMsgIdToParserMap.Clear();
             mCachedMsgIdToTypeMap.Clear();
+
+            // Connect only once every message is registered: the connect callback logs in at
+            // once, and a message of a type not yet registered would not be sent.
+            mNatworkManager.Connect(ip, port);
         }
         else
         {

@@ -50,7 +50,7 @@ public class _IP_Port_Setting_S : MonoBehaviour {
             catch (System.Exception)
             {
                 // Write errors only show a message; the reload below still happens.
-                Lab3D.ShowMessageBox("设置IP和端口时，写入文件发生了错误。", "Lab3D_Ip_Port.ini",0);
+                Lab3D.ShowMessageBox("设置IP和端口时，写入文件发生了错误。", "Lab3D_Ip_Port.ini",0, null);
 
             }
             finally

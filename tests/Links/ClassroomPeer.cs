@@ -11,7 +11,7 @@ namespace Tests.Links
     /// A second user of the classroom server in tests (the teacher's side): speaks the client's
     /// framing (2-byte id, 2-byte length, protobuf body) over its own websocket.
     /// </summary>
-    sealed class ClassroomPeer : IDisposable
+    public sealed class ClassroomPeer : IDisposable
     {
         readonly WebSocket socket;
         readonly List<KeyValuePair<ushort, byte[]>> frames = new List<KeyValuePair<ushort, byte[]>>();

@@ -129,8 +129,8 @@ namespace Tests.Links
             string folder = Path.Combine(Path.GetTempPath(), "links-quiz-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             QuestionUtil.QuestionFilePath = folder;
-            var bank = typeof(QuestionUtil).GetField("mQuestionSetList", Any).GetValue(null);
-            bank.GetType().GetField("QuestionSets").SetValue(bank, null);
+            var bank = (QuestionSetList)typeof(QuestionUtil).GetField("mQuestionSetList", Any).GetValue(null);
+            bank.QuestionSets = null;
 
             QuestionUtil.ReadOldQuestionSetList();
             Assert.True(QuestionUtil.AddQuestionSet("mechanics"));
@@ -140,7 +140,7 @@ namespace Tests.Links
             Assert.Contains("What is g?", File.ReadAllText(file));
 
             // A new run reads the bank back from that file.
-            bank.GetType().GetField("QuestionSets").SetValue(bank, null);
+            bank.QuestionSets = null;
             var read = QuestionUtil.ReadOldQuestionSetList();
             var set = read.QuestionSets["mechanics".GetHashCode()];
             Assert.Equal("9.8", set.QuestionItems["What is g?".GetHashCode()].OptionA);
@@ -153,6 +153,7 @@ namespace Tests.Links
             using (var receiver = new UdpClient(new IPEndPoint(IPAddress.Loopback, 32123)))
             {
                 proxy = new GameObject("VRClient").AddComponent<VRClientProxy>();
+                proxy.mClient = new ClientUnit();
                 typeof(VRClientProxy).GetProperty("ServerIp").SetValue(proxy, "127.0.0.1");
                 var frame = Enumerable.Range(0, 2000).Select(i => (byte)i).ToArray();
                 // The first call makes the UDP client, the next sends.

@@ -47,8 +47,12 @@ namespace Tests.Links
             Directory.Delete(root, true);
         }
 
+        /// <summary>
+        /// The link is started once a run (its config is read once, the socket client is one
+        /// object for the run), so one test walks it from start to the host's exit command.
+        /// </summary>
         [Fact]
-        public void TheHostLinkSaysItIsConnectedPassesTheHostsActionsOnAndReportsBack()
+        public void TheHostLinkSaysItIsConnectedPassesTheHostsActionsOnReportsBackAndQuitsOnExit()
         {
             StartClient();
             var heard = new List<string[]>();
@@ -66,19 +70,10 @@ namespace Tests.Links
             SocketClientSingleton.Instance.reportStatus("{\"type\":\"isPauseApp\",\"state\":2}");
             Assert.True(Loop.Until(() => host.Received.Count == 2));
             Assert.Equal("{\"type\":\"isPauseApp\",\"state\":2}", host.Received[1]);
-        }
-
-        [Fact]
-        public void TheHostsExitCommandClosesTheLinkAndQuitsTheApplication()
-        {
-            StartClient();
-            var heard = new List<string>();
-            client.AddListener((action, json, data) => heard.Add(action));
-            Assert.True(Loop.Until(() => host.Received.Count == 1));
 
             host.Send("{\"command\":\"mesg\"}");
             Assert.True(Loop.Until(() => Engine.QuitRequested));
-            Assert.Contains("exit", heard);
+            Assert.Equal("exit", heard[2][0]);
         }
     }
 }

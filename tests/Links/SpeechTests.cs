@@ -56,7 +56,7 @@ namespace Tests.Links
 
             Assert.True(Loop.Until(() => events.Contains(AudioEventType.Complete), 20000));
             Assert.InRange(Time.time - started, length - 0.05f, length + 0.2f);
-            Assert.Equal(new[] { AudioEventType.LoadStart, AudioEventType.LoadComplete, AudioEventType.Play, AudioEventType.Complete }, events);
+            Assert.Equal("LoadStart,LoadComplete,Play,Complete", string.Join(",", events));
 
             // The clip was kept as a WAV file under StreamingAssets, and in the cache: a second play
             // asks the service nothing.

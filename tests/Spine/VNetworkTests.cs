@@ -55,6 +55,7 @@ namespace Tests.Spine
         }
     }
 
+    [Collection("Unity")]
     public class WebsocketFramingTests
     {
         static void WaitFor(Func<bool> done)

@@ -7,7 +7,7 @@ namespace Baidu.VR {
     public partial class Brightness : Singleton2<Brightness> {
         public Material mMat;
 
-        private int _nextNodeId;
+        private int _nextNodeId = 1;
         private Dictionary<int, float> _brightnessNodes;
         private List<int> RemoveIndex;
 
@@ -98,7 +98,8 @@ namespace Baidu.VR {
             }
 
             // The counter stays on the last id it handed out, so the next call moves past it. For
-            // example, after ids 0 and 1 are used, the next call returns 2.
+            // example, after ids 1 and 2 are used, the next call returns 3. Ids start at 1: a
+            // controller takes an id of 0 or less for "no level".
             while(_brightnessNodes.ContainsKey(_nextNodeId)) {
                 _nextNodeId++;
             }
