@@ -69,8 +69,9 @@ namespace UnityEngine.StandIn
         static bool Serialized(FieldInfo f)
         {
             if (typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
+            if (f.IsNotSerialized) return false;
             if (f.DeclaringType.Assembly == StandIn) return true;
-            if (f.IsInitOnly || f.IsNotSerialized) return false;
+            if (f.IsInitOnly) return false;
             return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
         }
 
@@ -95,7 +96,13 @@ namespace UnityEngine.StandIn
                 foreach (object e in (IList)v) { object c = Copy(e, map, depth + 1, standIn); list.Add(c == Skip ? null : c); }
                 return list;
             }
-            if (t.IsDefined(typeof(SerializableAttribute), false) && !(v is IDictionary))
+            if (standIn && v is IDictionary d)
+            {
+                var dict = (IDictionary)Activator.CreateInstance(t);
+                foreach (DictionaryEntry e in d) dict[e.Key] = e.Value;
+                return dict;
+            }
+            if ((t.IsDefined(typeof(SerializableAttribute), false) || (standIn && t.Assembly == StandIn)) && !(v is IDictionary))
             {
                 object copy;
                 try { copy = Activator.CreateInstance(t, true); } catch (MissingMethodException) { copy = FormatterServices.GetUninitializedObject(t); }

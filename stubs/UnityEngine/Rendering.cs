@@ -116,7 +116,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material[] m_Materials = new Material[0];
-        bool m_Instanced;
+        [NonSerialized] bool m_Instanced;
         MaterialPropertyBlock m_Block;
         public bool enabled { get; set; } = true;
         public bool isVisible => enabled && gameObject.activeInHierarchy;
