@@ -312,6 +312,16 @@ public partial class BlackBoard_Discovery : MonoBehaviour
         private static Color color_Select = new Color(1f, 0.69019604f, 0.44705883f, 1);
         private static Color color_Normal = Color.white;
 
+        public Module(Button btn, int index)
+        {
+            this.btn = btn;
+            this.index = index;
+            text = btn.GetComponentInChildren<Text>(true);
+            // The underline is the image below the button other than its own.
+            foreach (Image image in btn.GetComponentsInChildren<Image>(true))
+                if (image.gameObject != btn.gameObject) { line = image; break; }
+        }
+
         public void Select()
         {
             text.color = color_Select;
