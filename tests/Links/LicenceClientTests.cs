@@ -1,0 +1,90 @@
+using System;
+using System.Linq;
+using System.Text;
+using LicenceServer;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Tests.Links
+{
+    /// <summary>
+    /// The licence clients against a licence server that always refuses: none of them may set
+    /// Lab3D's unlock flags.
+    /// </summary>
+    [Collection("Unity")]
+    public class LicenceClientTests : IDisposable
+    {
+        readonly RefusingLicenceServer server = new RefusingLicenceServer();
+
+        public LicenceClientTests()
+        {
+            Engine.Reset();
+            Lab3D.isUnlocked = false;
+            Lab3D.isNetPassed = false;
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            Lab3D.isUnlocked = false;
+            Lab3D.isNetPassed = false;
+        }
+
+        void AssertLocked()
+        {
+            Assert.False(Lab3D.isUnlocked);
+            Assert.False(Lab3D.isNetPassed);
+        }
+
+        [Fact]
+        public void TcpClient_SIsRefused()
+        {
+            var go = new GameObject("TcpClient");
+            var client = go.AddComponent<TcpClient_S>();
+            client.strIP = "127.0.0.1";
+            client.strPort = server.Port.ToString();
+            client.InitSocket();
+            Assert.True(Loop.Until(() => client.iState == 1));
+            Assert.True(client.bSocketConnected);
+            Loop.Until(() => false, 300);
+            AssertLocked();
+            UnityEngine.Object.DestroyImmediate(go);
+        }
+
+        [Fact]
+        public void TcpClientForXWAndroid_SIsRefused()
+        {
+            var go = new GameObject("TcpClientForXWAndroid");
+            var client = go.AddComponent<TcpClientForXWAndroid_S>();
+            client.strIP = "127.0.0.1";
+            client.strPort = server.Port.ToString();
+            client.InitSocket();
+            Assert.True(Loop.Until(() => client.iState == 1));
+            AssertLocked();
+            Assert.False(client.isModuleOpened);
+            go.SendMessage("OnApplicationQuit");
+        }
+
+        [Fact]
+        public void TheSerialNumberActivationIsRefused()
+        {
+            // What the registration dialog (_SN_User_Setting_S.OnButtonOKClick) stores and starts.
+            Lab3D.strUserSn = "ABCD1234EFGH5678";
+            Lab3D.strUserEmail = "teacher@school.example";
+            Lab3D.strUserName = "Li";
+            Lab3D.strUserUnitName = "No. 1 School";
+            var sn = new GameObject("SNUserTCPClient").AddComponent<_SN_TCPClient_S>();
+            sn.strIP = "127.0.0.1";
+            sn.strPort = server.Port.ToString();
+            sn.InitSocket();
+
+            Assert.True(Loop.Until(() => sn.iState == 2));
+            Assert.Equal(RefusingLicenceServer.Refusal, Lab3D.strDebug);
+            Assert.True(Loop.Until(() => server.Received.Count > 0));
+            var sent = Encoding.UTF8.GetString(server.Received.SelectMany(b => b).ToArray());
+            Assert.Contains("ABCD1234EFGH5678;teacher@school.example;Li;No. 1 School", sent);
+            AssertLocked();
+        }
+    }
+}
