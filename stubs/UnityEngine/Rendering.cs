@@ -116,7 +116,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material[] m_Materials = new Material[0];
-        bool m_Instanced;
+        [NonSerialized] bool m_Instanced;
         MaterialPropertyBlock m_Block;
         public bool enabled { get; set; } = true;
         public bool isVisible => enabled && gameObject.activeInHierarchy;
@@ -127,6 +127,8 @@ namespace UnityEngine
         public int sortingLayerID { get; set; }
         public int lightmapIndex { get; set; } = -1;
         public bool allowOcclusionWhenDynamic { get; set; } = true;
+        public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
+        public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
         public virtual Bounds bounds => new Bounds(transform.position, transform.lossyScale);
         public Material sharedMaterial
         {
@@ -416,6 +418,7 @@ namespace UnityEngine
         public Rendering.IndexFormat indexFormat { get; set; }
         public void MarkDynamic() { }
         public void Clear() => Clear(true);
+        public void ClearBlendShapes() { }
         public void Clear(bool keepVertexLayout) { m_Vertices = new Vector3[0]; m_Triangles = new[] { new int[0] }; normals = new Vector3[0]; uv = new Vector2[0]; uv2 = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0]; tangents = new Vector4[0]; }
         public void SetVertices(List<Vector3> inVertices) => vertices = inVertices.ToArray();
         public void GetVertices(List<Vector3> outVertices) { outVertices.Clear(); outVertices.AddRange(m_Vertices); }
@@ -447,6 +450,7 @@ namespace UnityEngine
             normals = n;
         }
         public void RecalculateTangents() { }
+        public int blendShapeCount => 0;
         public void UploadMeshData(bool markNoLongerReadable) { }
         internal void CopyFrom(Mesh m) { vertices = m.vertices; m_Triangles = m.m_Triangles.Select(t => (int[])t.Clone()).ToArray(); normals = m.normals; uv = m.uv; colors = m.colors; bounds = m.bounds; }
         public void CombineMeshes(CombineInstance[] combine) => CombineMeshes(combine, true, true);
@@ -601,6 +605,8 @@ namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
     public enum IndexFormat { UInt16, UInt32 }
+    public enum LightProbeUsage { Off = 0, BlendProbes = 1, UseProxyVolume = 2, CustomProvided = 4 }
+    public enum ReflectionProbeUsage { Off, BlendProbes, BlendProbesAndSkybox, Simple }
     public enum BlendMode { Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha }
     public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
     public enum CullMode { Off, Front, Back }
