@@ -651,8 +651,8 @@ public class LabObjectNewton : LabObject
     }
     public class TextNote
     {
-        public string strType;
-        public string strText;
+        public string strType = string.Empty;
+        public string strText = string.Empty;
         public Vector3 relatePosition;
         public Vector3 deg3;
         public float fScale;

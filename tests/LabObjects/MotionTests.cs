@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Tests.LabObjects
+{
+    /// <summary>
+    /// The motion a moving object computes: its engine (_MovingObject.EngineA) sums the forces on
+    /// it and steps its position and velocity, one fixed step at a time as RunNewton_S drives it.
+    /// </summary>
+    [Collection("Unity")]
+    public class MotionTests
+    {
+        static _MovingObject Ball()
+        {
+            Engine.Reset();
+            Lab3D.labObjs.Clear();
+            NewtonCommon.labObjNewtons.Clear();
+            NewtonCommon.isG = true;
+            NewtonCommon.vctG = new Vector3(0, -10, 0);
+            NewtonCommon.dFixedDeltaTime = 0.001;
+            NewtonCommon.dTimeScale = 1;
+            NewtonCommon.dScale = 1;
+
+            GameObject go = new GameObject("_MovingObject_Ball");
+            go.SetActive(false);
+            go.AddComponent<Rigidbody>();
+            _MovingObject ball = go.AddComponent<_MovingObject>();
+            ball.gmeBody = ElectricsRig.MeshChild(go, JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26696));
+            ElectricsRig.Child(go, JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(36106)).AddComponent<Light>();
+            ball.gme3DText = ElectricsRig.Child(go, "Text");
+            ball.gme3DText.AddComponent<TextMesh>();
+            go.SetActive(true);
+            LabObjectNewton labObj = ball.labObj;
+            labObj.name = go.name;
+            Engine.Run(1);
+            ElectricsRig.ThrowScriptErrors();
+
+            labObj.dMass = 1;
+            labObj.isEnableTranslation_X = labObj.isEnableTranslation_Y = labObj.isEnableTranslation_Z = true;
+            NewtonCommon.labObjNewtons.Add(labObj);
+            return ball;
+        }
+
+        /// <summary>One fixed step: RunNewton_S keeps the last state, then the object's engine runs.</summary>
+        static void Step(_MovingObject ball, int steps)
+        {
+            LabObjectNewton a = ball.labObj;
+            for (int i = 0; i < steps; i++)
+            {
+                a.x_old = a.x; a.y_old = a.y; a.z_old = a.z;
+                a.vx_old = a.vx; a.vy_old = a.vy; a.vz_old = a.vz;
+                ball.EngineA(0);
+            }
+        }
+
+        [Fact]
+        public void BallFallsUnderGravityAndHangsStillOnASpringStretchedByItsWeight()
+        {
+            _MovingObject ball = Ball();
+            Step(ball, 1000);                                   // one second
+            Assert.Equal(-10.0, ball.labObj.vy, 3);
+            Assert.Equal(-5.0, ball.labObj.y, 3);
+            Assert.Equal(0.0, ball.labObj.x, 6);
+
+            ball = Ball();
+            var spring = new LabObjectNewton();
+            spring.name = "_TanHuang_Spring";
+            spring.iNewtonType = 501;                          // from the ball to a fixed point
+            spring.y = 1;
+            spring.strDates.Add(ball.labObj.name);
+            spring.intDates.Add(0);
+            spring.dNewtonDatas.AddRange(new List<double> { 20, 0.5, 0, 0 });  // k, rest length, -, damping
+            spring.dNewtonVector.Add(Vector3.zero);
+            NewtonCommon.labObjNewtons.Add(spring);
+
+            Step(ball, 500);                                    // k·0.5 m = 10 N = m·g
+            Assert.Equal(0.0, ball.labObj.y, 4);
+            Assert.Equal(0.0, ball.labObj.vy, 4);
+
+            spring.dNewtonDatas[0] = 40;                        // twice as stiff: it pulls the ball up
+            Step(ball, 10);
+            Assert.True(ball.labObj.vy > 0);
+        }
+        [Fact]
+        public void ChargeInsideAnElectricFieldRegionIsPushedAlongTheFieldAndNotOutsideIt()
+        {
+            _MovingObject ball = Ball();
+            NewtonCommon.isG = false;
+            ball.labObj.dE = 0.5;                               // charge
+
+            GameObject region = new GameObject("Region");
+            region.SetActive(false);
+            foreach (string corner in new[] { "CornerMid", "Corner_LBB_XY", "Corner_RTB_XY", "Corner_RBB_YZ", "Corner_RTF_YZ",
+                "Corner_LTB_XZ", "Corner_RTF_XZ", "Corner_LBB_XY_OtherSide", "Corner_RTB_XY_OtherSide",
+                "Corner_RBB_YZ_OtherSide", "Corner_RTF_YZ_OtherSide", "Corner_LTB_XZ_OtherSide", "Corner_RTF_XZ_OtherSide" })
+            {
+                ElectricsRig.MeshChild(region, corner);
+            }
+            region.transform.Find("CornerMid").localScale = new Vector3(2, 2, 2);
+            _AreaObj_DianChang_S field = region.AddComponent<_AreaObj_DianChang_S>();
+            region.SetActive(true);
+            ElectricsRig.ThrowScriptErrors();
+            Assert.Equal(801, field.labObj.iNewtonType);
+            NewtonCommon.labObjNewtons.Add(field.labObj);       // as the run collects the scene's objects
+
+            Step(ball, 100);                                    // E = (10, 0, 0) in the 2 m box
+            Assert.Equal(0.5 * 10 * 0.1, ball.labObj.vx, 4);    // q·E·t / m
+            Assert.Equal(0.0, ball.labObj.vy, 6);
+
+            ball.labObj.x = 5;                                  // out of the box
+            ball.labObj.vx = 0;
+            Step(ball, 100);
+            Assert.Equal(0.0, ball.labObj.vx, 6);
+        }
+    }
+}
