@@ -48,7 +48,7 @@ public class VRXPauseBase : IVRXPause
             }
         }
     }
-    protected List<AudioSource> playingList;
+    protected List<AudioSource> playingList = new List<AudioSource>();
     protected AudioSource[] currAudios;
     protected override void OnPlayingEnter()
     {

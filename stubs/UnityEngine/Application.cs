@@ -66,7 +66,8 @@ namespace UnityEngine
         public static void Quit() { if (wantsToQuit != null && !wantsToQuit()) return; quitting?.Invoke(); StandIn.Engine.QuitRequested = true; }
         public static void Quit(int exitCode) => Quit();
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
-        public static void ExternalCall(string functionName, params object[] args) { }
+        /// <summary>The browser page the player would call: none here; the call goes to the log.</summary>
+        public static void ExternalCall(string functionName, params object[] args) => Debug.Log("Application.ExternalCall: " + functionName + "(" + string.Join(", ", args ?? new object[0]) + ")");
         public static void ExternalEval(string script) { }
         public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;
         public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;

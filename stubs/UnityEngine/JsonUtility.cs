@@ -71,8 +71,15 @@ namespace UnityEngine
         sealed class ByteArrayAsNumbers : JsonConverter
         {
             public override bool CanConvert(Type objectType) => objectType == typeof(byte[]);
-            public override bool CanRead => false;
-            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) => throw new NotSupportedException();
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                if (reader.TokenType == JsonToken.Null) return null;
+                if (reader.TokenType == JsonToken.String) return Convert.FromBase64String((string)reader.Value);
+                var bytes = new List<byte>();
+                while (reader.Read() && reader.TokenType != JsonToken.EndArray)
+                    bytes.Add(Convert.ToByte(reader.Value));
+                return bytes.ToArray();
+            }
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Baidu.VR;
 using BaiduVRHost;
 using UnityEngine;
@@ -19,7 +20,10 @@ namespace Tests.Links
 
         public HostLinkTests()
         {
-            Engine.Reset();
+            Loop.Clear();
+            // A new run: the link's config not read yet, no link object yet.
+            typeof(ConfigLoader).GetProperty("ConfigLoaded").SetValue(null, false);
+            typeof(Singleton<SocketClientSingleton>).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             Application.DataRoot = root;
             SocketClientSingleton.exitFlag = false;
             // The setting that points the link at the host stand-in.
