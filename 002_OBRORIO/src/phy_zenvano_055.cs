@@ -158,12 +158,10 @@ public partial class phy_zenvano_055 : MonoBehaviour
     private void VRStartSliderChange(float f)
     {
         startSlider.value = f;
-        // The format string holds no {0} placeholder, so f is not inserted and the label shows the
-        // fixed text "×0.00".
         startSliderText.text
-            = string.Format(Lab3D.languagesDic["text_play_speed"] + "：×0.00", f);
+            = string.Format(Lab3D.languagesDic["text_play_speed"] + "：×{0:0.00}", f);
         vrstartSliderText.text
-            = string.Format(Lab3D.languagesDic["text_play_speed"] + "：×0.00", f);
+            = string.Format(Lab3D.languagesDic["text_play_speed"] + "：×{0:0.00}", f);
     }
     #endregion
     #region 播放速度滑动条
@@ -175,9 +173,9 @@ public partial class phy_zenvano_055 : MonoBehaviour
     {
         vrstartSlider.value = f;
         startSliderText.text
-            = string.Format(Lab3D.languagesDic["text_play_speed"] + "：×0.00", f);
+            = string.Format(Lab3D.languagesDic["text_play_speed"] + "：×{0:0.00}", f);
         vrstartSliderText.text
-            = string.Format(Lab3D.languagesDic["text_play_speed"] + "：×0.00", f);
+            = string.Format(Lab3D.languagesDic["text_play_speed"] + "：×{0:0.00}", f);
     }
     #endregion
     /// <summary>

@@ -1,0 +1,80 @@
+using Tests.Experiments;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.Experiments2
+{
+    [Collection("Unity")]
+    public class SpeedAndPendulumTests
+    {
+        // phy_zenvano_055, the magnet falling through tubes: the play-speed slider sets the game's
+        // time scale each frame and its label shows the speed; both sliders follow.
+        [Fact]
+        public void PlaySpeedSliderShowsItsSpeedAndScalesTime()
+        {
+            phy_zenvano_055 tubes = Rig.Controller<phy_zenvano_055>();
+            tubes.startSlider = Rig.Slider(); tubes.vrstartSlider = Rig.Slider();
+            tubes.startSliderText = Rig.Text(); tubes.vrstartSliderText = Rig.Text();
+            Lab3D.languagesDic["text_play_speed"] = "speed";
+
+            Rig.Call(tubes, "StartSliderChange", 0.5f);
+
+            Assert.Equal(0.5f, tubes.vrstartSlider.value);
+            Assert.Equal("speed：×" + 0.5f.ToString("0.00"), tubes.startSliderText.text);
+            Assert.Equal(tubes.startSliderText.text, tubes.vrstartSliderText.text);
+        }
+
+        // phy_zenvano_073, the fire syringe: the play-speed slider 0..1 maps onto a time scale of
+        // 0.2..1, and both sliders and labels show it.
+        [Fact]
+        public void PlaySpeedSliderMapsOntoAFifthToFullTime()
+        {
+            phy_zenvano_073 syringe = Rig.Controller<phy_zenvano_073>();
+            syringe.slider_PlaySpeed = Rig.Slider(); syringe.slider_PlaySpeedVR = Rig.Slider();
+            Rig.Child(syringe.slider_PlaySpeed.transform, "label", true);
+            Rig.Child(syringe.slider_PlaySpeedVR.transform, "label", true);
+            Lab3D.languagesDic["playSpeed"] = "speed";
+
+            syringe.slider_PlaySpeed.value = 0.5f;
+            syringe.SetTimeScale();
+
+            Assert.Equal(0.6f, Time.timeScale, 5);
+            Assert.Equal(0.5f, syringe.slider_PlaySpeedVR.value, 5);
+            Assert.Equal(string.Format("speed：（{0}）", 0.6f), syringe.slider_PlaySpeedVR.transform.GetChild(0).GetComponent<Text>().text);
+            Time.timeScale = 1;
+        }
+
+        // phy_zenvano_078, two pendulums: the mass slider sizes the bob (0.02 a unit) and keeps
+        // its string's length; the length slider hangs the bob at 25 * length / mass and half the
+        // length below its pivot.
+        [Fact]
+        public void PendulumBobSizeAndHangingFollowTheMassAndLengthSliders()
+        {
+            phy_zenvano_078 pend = Rig.Controller<phy_zenvano_078>();
+            Transform hinge = new GameObject("hinge").transform;
+            HingeJoint joint = hinge.gameObject.AddComponent<HingeJoint>();
+            Transform arm = Rig.Child(hinge, "arm");
+            pend.ballIn = Rig.Child(arm, "bob");
+            pend.ballIn.gameObject.AddComponent<Rigidbody>();
+            Transform rope = Rig.Child(pend.ballIn, "string");
+            pend.ballOut = new GameObject("bob2").transform;
+            pend.ballOut.gameObject.AddComponent<Rigidbody>();
+            pend.mSlider = Rig.Slider(0.5f, 5); pend.vrmSlider = Rig.Slider(0.5f, 5);
+            pend.lSlider = Rig.Slider(0, 2); pend.vrlSlider = Rig.Slider(0, 2);
+
+            pend.lSlider.value = 0.4f;
+            pend.mSlider.value = 2;
+            Rig.Call(pend, "MSliderChange", 2f);
+            Assert.Equal(0.04f, pend.ballIn.localScale.x, 5);
+            Assert.Equal(0.2f, rope.localScale.y, 5);
+            Assert.Equal(2f, pend.vrmSlider.value);
+
+            Rig.Call(pend, "LSliderChange", 0.4f);
+            Assert.Equal(5f, joint.connectedAnchor.y, 4);
+            Assert.Equal(0.2f, pend.ballIn.localPosition.z, 5);
+            Assert.Equal(0.2f, rope.localScale.y, 5);
+            Assert.False(pend.ballOut.GetComponent<Rigidbody>().useGravity);
+        }
+    }
+}
