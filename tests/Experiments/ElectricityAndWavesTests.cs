@@ -98,5 +98,88 @@ namespace Tests.Experiments
             Assert.True(meter.isTiaoLing);
             Assert.False(meter.hadTiaoLing);
         }
+
+        // phy_zenvano_045, the electron beam in a magnetic field: the beam's radius is
+        // k·(speed/2 + 125)/(current/100), at most 10; a circle that fits in the bulb is drawn as
+        // 350 degrees of it, starting at the gun, and the glow sits at its end.
+        [Fact]
+        public void BeamRadiusFollowsSpeedOverCurrentAndTheCircleStartsAtTheGun()
+        {
+            phy_zenvano_045 tube = Rig.Controller<phy_zenvano_045>();
+            tube.enabled = false;
+            tube.doesDianYuan = true;
+            tube.curSpeed = 250f;
+            tube.curQiangDu = 50f;
+            tube.curFangXiang = 1;
+            tube.k = 0.001f;
+            tube.pointNum = 36;
+            Rig.Set(tube, "points", new Vector3[36]);
+            tube.line = new GameObject("beam").transform;
+            tube.lr = tube.line.gameObject.AddComponent<LineRenderer>();
+            tube.startPos = new GameObject("gun").transform;
+            tube.lightTop = new GameObject("top").transform;
+            tube.lightTop.localPosition = new Vector3(0, 10, 0);
+            tube.particle = new GameObject("glow").transform;
+            tube.particle.gameObject.AddComponent<ParticleSystem>();
+            tube.scale_Length = 1f;
+
+            Rig.Call(tube, "CheckPoints");
+
+            float r = Rig.Get<float>(tube, "ridusLine");
+            Assert.Equal(0.001f * 250f / 0.5f, r, 5);
+            Vector3 centre = new Vector3(0, r, 0);
+            Assert.Equal(Vector3.zero, tube.lr.GetPosition(0));
+            for (int i = 0; i < 36; i++)
+                Assert.Equal(r, (tube.lr.GetPosition(i) - centre).magnitude, 4);
+            Assert.Equal(tube.lr.GetPosition(35), tube.particle.localPosition);
+            Assert.Equal(2f * Mathf.PI * r, Rig.Get<float>(tube, "lengthLine"), 4);
+        }
+
+        // phy_zenvano_094, the arc apparatus: each tap on a shape's colour button
+        // steps through its first overlay, its second overlay, and neither.
+        [Fact]
+        public void ColourOverlaysCycleThroughThreeStates()
+        {
+            phy_zenvano_094 lab = Rig.Controller<phy_zenvano_094>();
+            lab.enabled = false;
+            lab.colorsMin = new GameObject("first");
+            lab.colorsMinNext = new GameObject("second");
+            lab.colorsMin.SetActive(false);
+            lab.colorsMinNext.SetActive(false);
+
+            lab.OnShowMin();
+            Assert.True(lab.colorsMin.activeSelf);
+            lab.OnShowMin();
+            Assert.False(lab.colorsMin.activeSelf);
+            Assert.True(lab.colorsMinNext.activeSelf);
+            lab.OnShowMin();
+            Assert.False(lab.colorsMinNext.activeSelf);
+            lab.OnShowMin();
+            Assert.True(lab.colorsMin.activeSelf);
+        }
+
+        // phy_zenvano_080: its data panel is flattened (z = 0) for the panel itself, its direct
+        // children and the children of the first two of them, unless the first group's last item
+        // already lies flat.
+        [Fact]
+        public void DataPanelIsFlattenedTwoLevelsDeepUnlessAlreadyFlat()
+        {
+            phy_zenvano_080 lab = Rig.Controller<phy_zenvano_080>();
+            lab.enabled = false;
+            lab.panelBody = new GameObject("panel").transform;
+            Transform first = Rig.Child(lab.panelBody), second = Rig.Child(lab.panelBody);
+            Transform a = Rig.Child(first), b = Rig.Child(second), deep = Rig.Child(a);
+            foreach (Transform t in new[] { first, second, a, b, deep }) t.localPosition = new Vector3(1, 2, 3);
+
+            lab.SetZZero();
+
+            Assert.Equal(new Vector3(1, 2, 0), first.localPosition);
+            Assert.Equal(new Vector3(1, 2, 0), b.localPosition);
+            Assert.Equal(new Vector3(1, 2, 3), deep.localPosition);
+
+            first.localPosition = new Vector3(1, 2, 5);
+            lab.SetZZero();                              // a is flat already: nothing changes
+            Assert.Equal(new Vector3(1, 2, 5), first.localPosition);
+        }
     }
 }

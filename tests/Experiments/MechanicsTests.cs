@@ -136,5 +136,42 @@ namespace Tests.Experiments
             Assert.Equal(0.005f, lab.yuan.localScale.x, 5);   // 0.01·(0.25 + 0.5)/1.5
             Assert.Equal(0.5f, lab.vrhuiFaSlider.value);
         }
+
+        // phy_zenvano_047, the micrometer: each slider unit turns the thimble by 0.007052023
+        // degrees and moves the spindle by 1e-8 along x (100000 units: 705.2 degrees, 1 mm of
+        // the model); the VR slider follows; with the data controller's ClzOrRight set, one change is
+        // swallowed and the flag cleared.
+        [Fact]
+        public void MicrometerTurnsAndAdvancesWithTheSlider()
+        {
+            phy_zenvano_047 gauge = Rig.Controller<phy_zenvano_047>();
+            gauge.enabled = false;
+            GameObject scene = new GameObject("scene");
+            scene.SetActive(false);                   // the scene objects' Awake finds what is not here
+            Instance047.instance = scene.AddComponent<Instance047>();
+            Instance047.instance._dataCtrl = scene.AddComponent<DataCtrl>();
+            CeLiangObjCtrl measured = Instance047.instance._ceLiangObjCtrl = scene.AddComponent<CeLiangObjCtrl>();
+            measured.MetalObjCL = new GameObject("metal"); measured.MetalObjCL.SetActive(false);
+            measured.CardObjCL = new GameObject("card"); measured.CardObjCL.SetActive(false);
+            gauge.MoveObj = new GameObject("thimble");
+            gauge.ObjCanvas = new GameObject("reading");
+            gauge.Slider_LXCWQ = Rig.Slider(0, 2000000);
+            gauge.Slider_LXCWQVR = Rig.Slider(0, 2000000);
+
+            gauge.Slider_LXCWQ.value = 100000f;
+            gauge.SliderValueChange();
+
+            Assert.Equal(705.2023f - 720f + 360f, gauge.MoveObj.transform.localEulerAngles.z, 2);
+            Assert.Equal(-0.001f, gauge.MoveObj.transform.localPosition.x, 6);
+            Assert.Equal(100000f, gauge.DownValue);
+            Assert.Equal(100000f, gauge.Slider_LXCWQVR.value);
+
+            Instance047.instance._dataCtrl.ClzOrRight = true;
+            Rig.Set(gauge, "BooSliderVRValueChange", false);
+            gauge.Slider_LXCWQ.value = 150000f;
+            gauge.SliderValueChange();
+            Assert.Equal(-0.001f, gauge.MoveObj.transform.localPosition.x, 6);
+            Assert.False(Instance047.instance._dataCtrl.ClzOrRight);
+        }
     }
 }
