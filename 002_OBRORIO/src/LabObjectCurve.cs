@@ -18,7 +18,7 @@ public class LabObjectCurve : LabObject
     public string strShowWhere;
     public Vector2 anchoredPosition;
 
-    public List<Curve> curves;
+    public List<Curve> curves = new List<Curve>();
 
     public class Curve
     {
@@ -32,7 +32,7 @@ public class LabObjectCurve : LabObject
         public string strDrawType;
         public Color colFront;
         public bool isShow;
-        public List<CurveData> curveDatas;
+        public List<CurveData> curveDatas = new List<CurveData>();
 
         public class CurveData
         {
