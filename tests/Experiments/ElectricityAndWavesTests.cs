@@ -181,5 +181,70 @@ namespace Tests.Experiments
             lab.SetZZero();                              // a is flat already: nothing changes
             Assert.Equal(new Vector3(1, 2, 5), first.localPosition);
         }
+
+        // phy_zenvano_030, charges on the deflecting plates: the up/down slider shows 5, 9 or 15
+        // charges (|f| up to 1, 2, 3) on the plates its sign picks, each at its recorded place,
+        // and parks every other charge away at (100, 100, 100).
+        [Fact]
+        public void PlateChargesShowInBandsOfFiveNineAndFifteen()
+        {
+            phy_zenvano_030 lab = Rig.Controller<phy_zenvano_030>();
+            lab.enabled = false;
+            lab.Bool_IsUpOrDown = true;
+            lab.SliderLeftOrRight = Rig.Slider(-3, 3);
+            lab.SliderUpOrDown = Rig.Slider(-3, 3);
+            System.Collections.Generic.List<GameObject> Charges(string list)
+            {
+                var l = new System.Collections.Generic.List<GameObject>();
+                var places = Rig.Get<System.Collections.Generic.List<Vector3>>(lab, "vec" + list);
+                for (int i = 0; i < 15; i++) { l.Add(new GameObject(list + i)); places.Add(new Vector3(i, 1, 0)); }
+                return l;
+            }
+            lab.ListDianHeDown = Charges("DianHeDown"); lab.ListDianHeUpX = Charges("DianHeUpX");
+            lab.ListDianHeDownX = Charges("DianHeDownX"); lab.ListDianHeUp = Charges("DianHeUp");
+            Vector3 away = Vector3.one * 100;
+
+            lab.SliderValueChangeDianHeUpOrDown(2f);
+            Assert.Equal(new Vector3(8, 1, 0), lab.ListDianHeDown[8].transform.localPosition);
+            Assert.Equal(new Vector3(8, 1, 0), lab.ListDianHeUpX[8].transform.localPosition);
+            Assert.Equal(away, lab.ListDianHeDown[9].transform.localPosition);
+            Assert.Equal(away, lab.ListDianHeUp[0].transform.localPosition);
+
+            lab.SliderValueChangeDianHeUpOrDown(-1f);
+            Assert.Equal(new Vector3(4, 1, 0), lab.ListDianHeUp[4].transform.localPosition);
+            Assert.Equal(away, lab.ListDianHeUp[5].transform.localPosition);
+            Assert.Equal(away, lab.ListDianHeDown[0].transform.localPosition);
+        }
+
+        // phy_zenvano_056: the record button starts and stops the curve's recording by its
+        // label, and a label that is neither does nothing.
+        [Fact]
+        public void RecordButtonTogglesTheCurveRecording()
+        {
+            phy_zenvano_056 lab = Rig.Controller<phy_zenvano_056>();
+            lab.enabled = false;
+            Lab3D.languagesDic["start_record_0"] = "start";
+            Lab3D.languagesDic["stop_record_0"] = "stop";
+            GameObject chart = new GameObject("chart");
+            chart.SetActive(false);
+            phy_zenvano_056_DataSetting.instance = chart.AddComponent<phy_zenvano_056_DataSetting>();
+            phy_zenvano_056_DataSetting.instance.panelSetting = chart.AddComponent<phy_zenvano_056_PanelCurveObject_S>();
+            LabObjectCurve curve = phy_zenvano_056_DataSetting.instance.panelSetting.labObjCurve = new LabObjectCurve();
+            lab.recordButtonText = Rig.Text();
+            lab.recordButtonText.text = "start";
+
+            lab.RecordButtonOnClick();
+            Assert.Equal(1, curve.iRecordState);
+            Assert.Equal("stop", lab.recordButtonText.text);
+
+            lab.RecordButtonOnClick();
+            Assert.Equal(2, curve.iRecordState);
+            Assert.Equal("start", lab.recordButtonText.text);
+
+            lab.recordButtonText.text = "other";
+            curve.iRecordState = 1;
+            lab.RecordButtonOnClick();
+            Assert.Equal(1, curve.iRecordState);
+        }
     }
 }
