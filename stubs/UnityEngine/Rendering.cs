@@ -26,7 +26,13 @@ namespace UnityEngine
     public class Shader : Object
     {
         static readonly List<string> ids = new List<string>();
-        public static Shader Find(string name) => new Shader { name = name };
+        static readonly Dictionary<string, Shader> byName = new Dictionary<string, Shader>();
+        public static Shader Find(string name)
+        {
+            if (name == null) return null;
+            if (!byName.TryGetValue(name, out Shader s)) byName[name] = s = new Shader { name = name };
+            return s;
+        }
         public static int PropertyToID(string name) { int i = ids.IndexOf(name); if (i < 0) { ids.Add(name); i = ids.Count - 1; } return i; }
         internal static string NameOf(int id) => id >= 0 && id < ids.Count ? ids[id] : "#" + id;
         public int renderQueue { get; set; } = 2000;
@@ -300,8 +306,9 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; this.format = format; m_Pixels = Fill(width * height, Color.white); }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height, format, mipChain) { }
         static Color[] Fill(int n, Color c) { var a = new Color[Math.Max(0, n)]; for (int i = 0; i < a.Length; i++) a[i] = c; return a; }
-        public static Texture2D whiteTexture => new Texture2D(4, 4);
-        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Fill(16, Color.black)); return t; } }
+        static Texture2D s_White, s_Black;
+        public static Texture2D whiteTexture => s_White ?? (s_White = new Texture2D(4, 4) { name = "UnityWhite" });
+        public static Texture2D blackTexture { get { if (s_Black == null) { s_Black = new Texture2D(4, 4) { name = "UnityBlack" }; s_Black.SetPixels(Fill(16, Color.black)); } return s_Black; } }
         public Color GetPixel(int x, int y) => m_Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
         public Color GetPixelBilinear(float u, float v) => GetPixel((int)(u * width), (int)(v * height));
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) m_Pixels[y * width + x] = c; }

@@ -635,7 +635,7 @@ namespace UnityEngine.UI
         public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public OnChangeEvent onValueChange { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public OnValidateInput onValidateInput { get; set; }
-        public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Math.Max(0, value); text = m_Text; } }
+        public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Math.Max(0, value); UpdateLabel(); } }
         public ContentType contentType
         {
             get => m_ContentType;
@@ -675,21 +675,25 @@ namespace UnityEngine.UI
 
         public string text { get => m_Text; set => SetText(value, true); }
         public void SetTextWithoutNotify(string input) => SetText(input, false);
+        // As Unity's: a single line loses its line breaks and tabs; a validator (or the content
+        // type's validation) filters the characters, and the character limit cuts the rest.
         protected virtual void SetText(string value, bool sendCallback)
         {
-            value = value ?? "";
+            if (m_Text == value) return;
+            value = (value ?? "").Replace("\0", string.Empty);
+            if (lineType == LineType.SingleLine) value = value.Replace("\n", "").Replace("\t", "");
             if (m_CharacterValidation != CharacterValidation.None || onValidateInput != null)
             {
                 var b = new System.Text.StringBuilder();
-                foreach (char c in value)
+                int n = m_CharacterLimit > 0 ? Math.Min(m_CharacterLimit, value.Length) : value.Length;
+                for (int i = 0; i < n; i++)
                 {
-                    char v = onValidateInput != null ? onValidateInput(b.ToString(), b.Length, c) : Validate(b.ToString(), b.Length, c);
+                    char v = onValidateInput != null ? onValidateInput(b.ToString(), b.Length, value[i]) : Validate(b.ToString(), b.Length, value[i]);
                     if (v != '\0') b.Append(v);
                 }
                 value = b.ToString();
             }
-            if (m_CharacterLimit > 0 && value.Length > m_CharacterLimit) value = value.Substring(0, m_CharacterLimit);
-            if (m_Text == value) { UpdateLabel(); return; }
+            else if (m_CharacterLimit > 0 && value.Length > m_CharacterLimit) value = value.Substring(0, m_CharacterLimit);
             m_Text = value;
             caretPosition = selectionAnchorPosition = selectionFocusPosition = Math.Min(caretPosition, value.Length);
             UpdateLabel();
