@@ -14,8 +14,8 @@ public partial class LabScene
 	//场景的序号
 	public int index;
 	//界面隐藏和显示
-	public PanelProperty panelTopProperty;
-	public PanelProperty panelBottomProperty;
+	public PanelProperty panelTopProperty = new PanelProperty();
+	public PanelProperty panelBottomProperty = new PanelProperty();
 
 	public class PanelProperty		//单个界面的状态属性
 	{

@@ -172,6 +172,7 @@ public static partial class Lab3D
             {
                 strDates.Add(item);
             }
+            SubCopy(from);
         }
 
         /// <summary>
@@ -294,6 +295,7 @@ public static partial class Lab3D
             {
                 bw.Write(item);
             }
+            SubSave(bw);
         }
 
         /// <summary>
@@ -422,6 +424,7 @@ public static partial class Lab3D
                 string item = br.ReadString();
                 strDates.Add(item);
             }
+            SubLoad(br);
         }
     }
 }

@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.LabCore
+{
+    /// <summary>Saving a lab to its file and loading it back (RunOptics_S, RunElectrics_S; LabObject.Save/Load).</summary>
+    [Collection("Unity")]
+    public class LabSaveLoadTests
+    {
+        static string TempFile(string name) => Path.Combine(Path.GetTempPath(), "lab-" + Guid.NewGuid().ToString("N") + name);
+
+        static void ResetLab()
+        {
+            Engine.Reset();
+            Lab3D.Init();
+            Lab3D.labQJX.buttons.Clear();
+            Lab3D.isLoading = false;
+            Lab3D.labScene.name = "scene";
+            Lab3D.labScene.instruction = string.Empty;
+            Lab3D.labScene.sType = string.Empty;
+            Lab3D.labScene.desktopName = "Desktop";
+            LabProgram.Init();
+            MessageBox();
+        }
+
+        /// <summary>The message box the labs report to (Lab3D.ShowMessageBox reuses "_MessageBox").</summary>
+        static _MessageBox_S MessageBox()
+        {
+            GameObject box = new GameObject("_MessageBox");
+            _MessageBox_S script = box.AddComponent<_MessageBox_S>();
+            script.gmeTitle = new GameObject("Title");
+            script.gmeTitle.AddComponent<Text>();
+            script.gmeMessage = new GameObject("Message");
+            script.gmeMessage.AddComponent<Text>();
+            return script;
+        }
+
+        static string Message() => GameObject.Find("_MessageBox").GetComponent<_MessageBox_S>().gmeMessage.GetComponent<Text>().text;
+
+        /// <summary>The optics scene's objects that RunOptics_S finds by name.</summary>
+        static RunOptics_S OpticsScene()
+        {
+            ResetLab();
+            new GameObject("gmeQJX");
+            GameObject canvas = new GameObject("_CanvasMain");
+            canvas.AddComponent<RectTransform>();
+            _CanvasMain_S main = canvas.AddComponent<_CanvasMain_S>();
+            main.gmeButtonLight = new GameObject("ButtonLight");
+            main.gmeButtonLight.AddComponent<Toggle>();
+            new GameObject("CamMain");
+            new GameObject("CAMERA_OBJECT_NAME").transform.position = new Vector3(4f, 1f, -2f);
+            RunOptics_S run = new GameObject("RunOptics").AddComponent<RunOptics_S>();
+            Engine.Run(1);
+            return run;
+        }
+
+        static LabObjectOptics Lens(string name, Vector3 at, double focus)
+        {
+            var lens = new LabObjectOptics();
+            lens.name = name;
+            lens.parentName = string.Empty;
+            lens.prefabName = string.Empty;
+            lens.type = "Lens";
+            lens.guid = Guid.NewGuid().ToString();
+            lens.gmeObj = new GameObject(name);
+            lens.gmeObj.transform.position = at;
+            lens.dLength0 = focus;
+            lens.optFloatDates.Add((float)focus * 2);
+            return lens;
+        }
+
+        [Fact]
+        public void OpticsLayoutSavedIsTheLayoutLoaded()
+        {
+            RunOptics_S run = OpticsScene();
+            Lab3D.currentSceneName = "optics";
+            Lab3D.currentSceneTitleName = "Two lenses";
+            Lab3D.labObjs.Add(Lens("Lens_1", new Vector3(1f, 2f, 3f), 0.25));
+            Lab3D.labObjs.Add(Lens("Lens_2", new Vector3(-1f, 0.5f, 0f), 0.1));
+            Lab3D.ObjNameNO = 9;
+            string file = TempFile(".xml");
+
+            Assert.True(run.SaveToFileKernel(file), Message());
+            Lab3D.currentSceneTitleName = "changed";
+            OpticCommon.CamMainPos_X = 0f;
+            Assert.True(run.LoadFromFileKernel(file), Message());
+
+            Assert.Equal("Two lenses", Lab3D.currentSceneTitleName);
+            Assert.Equal(9, Lab3D.ObjNameNO);
+            Assert.Equal(4f, OpticCommon.CamMainPos_X);          // the camera as saved
+            Assert.Equal(new Vector3(4f, 1f, -2f), GameObject.Find("CamMain").transform.position);
+            Assert.Equal(2, Lab3D.labObjs.Count);
+            var first = Assert.IsType<LabObjectOptics>(Lab3D.labObjs[0]);
+            var second = Assert.IsType<LabObjectOptics>(Lab3D.labObjs[1]);
+            Assert.Equal("Lens_1", first.name);
+            Assert.Equal(new Vector3(1f, 2f, 3f), first.position0);
+            Assert.Equal(0.25, first.dLength0);
+            Assert.Equal(new[] { 0.5f }, first.optFloatDates);
+            Assert.Equal("Lens_2", second.name);
+            Assert.Equal(0.1, second.dLength0);
+            Assert.Equal(file, RunOptics_S.strCurrentFileName);
+        }
+
+        [Fact]
+        public void OpticsFileOfAnotherKindIsRefusedAndTheLabKept()
+        {
+            RunOptics_S run = OpticsScene();
+            Lab3D.labObjs.Add(Lens("Lens_1", Vector3.zero, 0.25));
+            string file = TempFile(".lab");
+
+            Assert.False(run.SaveToFileKernel(file));
+            Assert.False(File.Exists(file));
+            Assert.Equal("请指定文件名!", Message());
+            File.WriteAllText(file, "x");
+            Assert.False(run.LoadFromFileKernel(file));
+            Assert.Single(Lab3D.labObjs);
+            Assert.False(run.LoadFromFileKernel(TempFile(".xml")));   // no such file
+            Assert.Single(Lab3D.labObjs);
+        }
+    }
+}
