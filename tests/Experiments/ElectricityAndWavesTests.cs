@@ -98,5 +98,153 @@ namespace Tests.Experiments
             Assert.True(meter.isTiaoLing);
             Assert.False(meter.hadTiaoLing);
         }
+
+        // phy_zenvano_045, the electron beam in a magnetic field: the beam's radius is
+        // k·(speed/2 + 125)/(current/100), at most 10; a circle that fits in the bulb is drawn as
+        // 350 degrees of it, starting at the gun, and the glow sits at its end.
+        [Fact]
+        public void BeamRadiusFollowsSpeedOverCurrentAndTheCircleStartsAtTheGun()
+        {
+            phy_zenvano_045 tube = Rig.Controller<phy_zenvano_045>();
+            tube.enabled = false;
+            tube.doesDianYuan = true;
+            tube.curSpeed = 250f;
+            tube.curQiangDu = 50f;
+            tube.curFangXiang = 1;
+            tube.k = 0.001f;
+            tube.pointNum = 36;
+            Rig.Set(tube, "points", new Vector3[36]);
+            tube.line = new GameObject("beam").transform;
+            tube.lr = tube.line.gameObject.AddComponent<LineRenderer>();
+            tube.startPos = new GameObject("gun").transform;
+            tube.lightTop = new GameObject("top").transform;
+            tube.lightTop.localPosition = new Vector3(0, 10, 0);
+            tube.particle = new GameObject("glow").transform;
+            tube.particle.gameObject.AddComponent<ParticleSystem>();
+            tube.scale_Length = 1f;
+
+            Rig.Call(tube, "CheckPoints");
+
+            float r = Rig.Get<float>(tube, "ridusLine");
+            Assert.Equal(0.001f * 250f / 0.5f, r, 5);
+            Vector3 centre = new Vector3(0, r, 0);
+            Assert.Equal(Vector3.zero, tube.lr.GetPosition(0));
+            for (int i = 0; i < 36; i++)
+                Assert.Equal(r, (tube.lr.GetPosition(i) - centre).magnitude, 4);
+            Assert.Equal(tube.lr.GetPosition(35), tube.particle.localPosition);
+            Assert.Equal(2f * Mathf.PI * r, Rig.Get<float>(tube, "lengthLine"), 4);
+        }
+
+        // phy_zenvano_094, the arc apparatus: each tap on a shape's colour button
+        // steps through its first overlay, its second overlay, and neither.
+        [Fact]
+        public void ColourOverlaysCycleThroughThreeStates()
+        {
+            phy_zenvano_094 lab = Rig.Controller<phy_zenvano_094>();
+            lab.enabled = false;
+            lab.colorsMin = new GameObject("first");
+            lab.colorsMinNext = new GameObject("second");
+            lab.colorsMin.SetActive(false);
+            lab.colorsMinNext.SetActive(false);
+
+            lab.OnShowMin();
+            Assert.True(lab.colorsMin.activeSelf);
+            lab.OnShowMin();
+            Assert.False(lab.colorsMin.activeSelf);
+            Assert.True(lab.colorsMinNext.activeSelf);
+            lab.OnShowMin();
+            Assert.False(lab.colorsMinNext.activeSelf);
+            lab.OnShowMin();
+            Assert.True(lab.colorsMin.activeSelf);
+        }
+
+        // phy_zenvano_080: its data panel is flattened (z = 0) for the panel itself, its direct
+        // children and the children of the first two of them, unless the first group's last item
+        // already lies flat.
+        [Fact]
+        public void DataPanelIsFlattenedTwoLevelsDeepUnlessAlreadyFlat()
+        {
+            phy_zenvano_080 lab = Rig.Controller<phy_zenvano_080>();
+            lab.enabled = false;
+            lab.panelBody = new GameObject("panel").transform;
+            Transform first = Rig.Child(lab.panelBody), second = Rig.Child(lab.panelBody);
+            Transform a = Rig.Child(first), b = Rig.Child(second), deep = Rig.Child(a);
+            foreach (Transform t in new[] { first, second, a, b, deep }) t.localPosition = new Vector3(1, 2, 3);
+
+            lab.SetZZero();
+
+            Assert.Equal(new Vector3(1, 2, 0), first.localPosition);
+            Assert.Equal(new Vector3(1, 2, 0), b.localPosition);
+            Assert.Equal(new Vector3(1, 2, 3), deep.localPosition);
+
+            first.localPosition = new Vector3(1, 2, 5);
+            lab.SetZZero();                              // a is flat already: nothing changes
+            Assert.Equal(new Vector3(1, 2, 5), first.localPosition);
+        }
+
+        // phy_zenvano_030, charges on the deflecting plates: the up/down slider shows 5, 9 or 15
+        // charges (|f| up to 1, 2, 3) on the plates its sign picks, each at its recorded place,
+        // and parks every other charge away at (100, 100, 100).
+        [Fact]
+        public void PlateChargesShowInBandsOfFiveNineAndFifteen()
+        {
+            phy_zenvano_030 lab = Rig.Controller<phy_zenvano_030>();
+            lab.enabled = false;
+            lab.Bool_IsUpOrDown = true;
+            lab.SliderLeftOrRight = Rig.Slider(-3, 3);
+            lab.SliderUpOrDown = Rig.Slider(-3, 3);
+            System.Collections.Generic.List<GameObject> Charges(string list)
+            {
+                var l = new System.Collections.Generic.List<GameObject>();
+                var places = Rig.Get<System.Collections.Generic.List<Vector3>>(lab, "vec" + list);
+                for (int i = 0; i < 15; i++) { l.Add(new GameObject(list + i)); places.Add(new Vector3(i, 1, 0)); }
+                return l;
+            }
+            lab.ListDianHeDown = Charges("DianHeDown"); lab.ListDianHeUpX = Charges("DianHeUpX");
+            lab.ListDianHeDownX = Charges("DianHeDownX"); lab.ListDianHeUp = Charges("DianHeUp");
+            Vector3 away = Vector3.one * 100;
+
+            lab.SliderValueChangeDianHeUpOrDown(2f);
+            Assert.Equal(new Vector3(8, 1, 0), lab.ListDianHeDown[8].transform.localPosition);
+            Assert.Equal(new Vector3(8, 1, 0), lab.ListDianHeUpX[8].transform.localPosition);
+            Assert.Equal(away, lab.ListDianHeDown[9].transform.localPosition);
+            Assert.Equal(away, lab.ListDianHeUp[0].transform.localPosition);
+
+            lab.SliderValueChangeDianHeUpOrDown(-1f);
+            Assert.Equal(new Vector3(4, 1, 0), lab.ListDianHeUp[4].transform.localPosition);
+            Assert.Equal(away, lab.ListDianHeUp[5].transform.localPosition);
+            Assert.Equal(away, lab.ListDianHeDown[0].transform.localPosition);
+        }
+
+        // phy_zenvano_056: the record button starts and stops the curve's recording by its
+        // label, and a label that is neither does nothing.
+        [Fact]
+        public void RecordButtonTogglesTheCurveRecording()
+        {
+            phy_zenvano_056 lab = Rig.Controller<phy_zenvano_056>();
+            lab.enabled = false;
+            Lab3D.languagesDic["start_record_0"] = "start";
+            Lab3D.languagesDic["stop_record_0"] = "stop";
+            GameObject chart = new GameObject("chart");
+            chart.SetActive(false);
+            phy_zenvano_056_DataSetting.instance = chart.AddComponent<phy_zenvano_056_DataSetting>();
+            phy_zenvano_056_DataSetting.instance.panelSetting = chart.AddComponent<phy_zenvano_056_PanelCurveObject_S>();
+            LabObjectCurve curve = phy_zenvano_056_DataSetting.instance.panelSetting.labObjCurve = new LabObjectCurve();
+            lab.recordButtonText = Rig.Text();
+            lab.recordButtonText.text = "start";
+
+            lab.RecordButtonOnClick();
+            Assert.Equal(1, curve.iRecordState);
+            Assert.Equal("stop", lab.recordButtonText.text);
+
+            lab.RecordButtonOnClick();
+            Assert.Equal(2, curve.iRecordState);
+            Assert.Equal("start", lab.recordButtonText.text);
+
+            lab.recordButtonText.text = "other";
+            curve.iRecordState = 1;
+            lab.RecordButtonOnClick();
+            Assert.Equal(1, curve.iRecordState);
+        }
     }
 }
