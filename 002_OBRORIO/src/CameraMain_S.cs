@@ -170,7 +170,7 @@ public partial class CameraMain_S : MonoBehaviour
 
     private bool isPanelBottomShowed;
 
-    private bool isGloabCreating;
+    public bool isGloabCreating;
 
     private bool isRaycastObject;
 

@@ -49,6 +49,22 @@ public static partial class Lab3D
     public static string ObjNamePrex = "Triangle_CiChang";
     public static string showNamePrex = "Triangle_CiChang";
     public static string labObjNl = "JinShuGan";
+    public static string ObjNameBase = "CaiSeQiu";
+    public static string ObjName = "ForceByUser";
+    public static string UINameOBJ_Name = "AoMianJing";
+    public const string strInputField = PropertySet.IS;
+    /// <summary>Type names of objects, by number (a table whose texts are lost: each reads as its key).</summary>
+    public static readonly NumberedStrings ObjectTypeInChinese = new NumberedStrings();
+
+    /// <summary>Puts an object and all its children on the named layer.</summary>
+    public static void SetChildLayer(GameObject gmeObj, string layerName)
+    {
+        int layer = LayerMask.NameToLayer(layerName);
+        foreach (Transform trans in gmeObj.GetComponentsInChildren<Transform>(true))
+        {
+            trans.gameObject.layer = layer;
+        }
+    }
 
     // Texts whose table is lost: each reads as its own key (as the hidden strings do).
     public static string BLNote_1 = "#BLNote_1";

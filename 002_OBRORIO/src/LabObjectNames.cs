@@ -52,10 +52,33 @@ public static class AnimateType
 public static class LabObjectType
 {
     public const string 杂物 = "杂物";
+    public const string 气体 = "气体";
+    public const string 烟雾 = "烟雾";
 }
 
-/// <summary>A screen side of the optical bench: the marker objects placed along it.</summary>
+/// <summary>
+/// A screen side of the optical bench: the marker objects placed along it, the object it is bound
+/// to and the point on it, which of its end cubes are in use, and how many rays it takes.
+/// </summary>
 public class S_1 : MonoBehaviour
 {
     public GameObject[] S1_;
+    public GameObject BangDingObj;
+    public GameObject BangDingPos;
+    public bool S1_Cub_1;
+    public bool S1_Cub_2;
+    public bool S2_Cub_1;
+    public bool S2_Cub_2;
+    public int iGuangXianShuLiang;
+
+    public void SetGuangXianShuLiang(int count)
+    {
+        iGuangXianShuLiang = count;
+    }
+}
+
+/// <summary>LabObject.type of the big props.</summary>
+public static class DALRATRALab
+{
+    public const string BigThing = "BigThing";
 }

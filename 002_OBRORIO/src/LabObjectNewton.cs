@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class LabObjectNewton : LabObject
+public partial class LabObjectNewton : LabObject
 {
     public GameObject gmeBody;
     public Rigidbody rigidbody;

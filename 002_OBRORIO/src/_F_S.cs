@@ -1,5 +1,4 @@
 using UnityEngine;
-using StringTable = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ;
 
 public class _F_S : MonoBehaviour
 {

@@ -3,9 +3,11 @@
 // its key as text ("#" + number, or "#" + the key it was given).
 using System.Globalization;
 
+/// <summary>The string table; _F_S named the obfuscator's helper by this name (AiVF0Wc6T).</summary>
 public static class StringTable
 {
     public static string Get(int n) { return "#" + n; }
+    public static string AiVF0Wc6T(int n) { return JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(n); }
 }
 
 public static class LanguageLoad
