@@ -12,8 +12,8 @@ public class MonitoringServerData : OBRORIO.OBRORIO_Server
     public List<Texture2D> lists;
 
     private RawImage ima;
-    private List<byte[]> bytesList;
-    private List<Texture2D> t2ds;
+    private List<byte[]> bytesList = new List<byte[]>();
+    private List<Texture2D> t2ds = new List<Texture2D>();
 
     void Start()
     {

@@ -130,6 +130,20 @@ namespace Tests.Network
             return iem;
         }
 
+        /// <summary>The headset rig of the scene: DA_CameraManager with its main object and two eye cameras.</summary>
+        public static DA_CameraManager CameraRig()
+        {
+            var ies = new GameObject("IES");
+            ies.SetActive(false);
+            var rig = ies.AddComponent<DA_CameraManager>();
+            rig.vrmain = At(ies, "VRMain");
+            rig.leftCamera = Add<Camera>(rig.vrmain, "Left");
+            rig.rightCamera = Add<Camera>(rig.vrmain, "Right");
+            ies.SetActive(true);
+            DA_CameraManager.Initiate(ies, null);
+            return rig;
+        }
+
         /// <summary>The teacher's UI: the manager and its State panel with the class list.</summary>
         public static OBRORIO_UIState TeacherUI()
         {
