@@ -145,7 +145,7 @@ namespace Tests.Network
         }
 
         /// <summary>The teacher's UI: the manager and its State panel with the class list.</summary>
-        public static OBRORIO_UIState TeacherUI()
+        public static OBRORIO_UIState TeacherUI(Action<GameObject> morePanels = null)
         {
             var prefab = new GameObject("ClientPrefab");
             prefab.AddComponent<RectTransform>();
@@ -168,6 +168,7 @@ namespace Tests.Network
             Add<OBRORIO_MonitorToggle>(state.gameObject, OBRORIO_Path.UI_MonitorToggle);
             Add<OBRORIO_UIThumb>(state.gameObject, OBRORIO_Path.UI_State_ThumbsRoot);
             Add<OBRORIO_UIPhoto>(ui, OBRORIO_UIScript.UI_Photo);
+            morePanels?.Invoke(ui);
             ui.SetActive(true);
             return state;
         }
