@@ -598,6 +598,7 @@ namespace UnityEngine.StandIn
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject clone = Cloner.CloneTree(source, map);
             clone.name = source.name + "(Clone)";
+            Cloner.CopyFields(map);
             Transform ct = clone.m_Transform, st = source.m_Transform;
             if (position.HasValue)
             {
@@ -607,10 +608,13 @@ namespace UnityEngine.StandIn
             else if (parent != null)
             {
                 if (worldSpace) { ct.m_LocalPosition = st.position; ct.m_LocalRotation = st.rotation; ct.m_LocalScale = st.lossyScale; ct.SetParent(parent, true); }
-                else ct.SetParent(parent, false);
+                else
+                {
+                    ct.SetParent(parent, false);
+                    if (ct is RectTransform crt && st is RectTransform srt) crt.anchoredPosition3D = srt.anchoredPosition3D;
+                }
             }
             else { ct.m_LocalPosition = st.position; ct.m_LocalRotation = st.rotation; ct.m_LocalScale = st.lossyScale; }
-            Cloner.CopyFields(map);
             foreach (GameObject g in Subtree(clone, false).ToList())
                 foreach (Component c in g.m_Components.ToList())
                     if (c is MonoBehaviour b && !b.m_Destroyed && g.activeInHierarchy) Wake(b);

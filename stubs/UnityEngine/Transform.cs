@@ -119,6 +119,7 @@ namespace UnityEngine
             if (p == this) return;
             for (Transform t = p; t != null; t = t.m_Parent) if (t == this) return;
             Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
+            Vector2 anchored = this is RectTransform rt ? rt.anchoredPosition : Vector2.zero;
             bool wasActive = gameObject.activeInHierarchy;
             if (m_Parent != null) m_Parent.m_Children.Remove(this);
             m_Parent = p;
@@ -129,6 +130,7 @@ namespace UnityEngine
                 if (p != null) { Vector3 ps = p.lossyScale; m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z)); }
                 else m_LocalScale = scale;
             }
+            else if (this is RectTransform rect) rect.anchoredPosition = anchored; // a RectTransform keeps its anchored position
             Changed();
             if (p != null && gameObject.m_Scene != p.gameObject.m_Scene) Engine.MoveToScene(gameObject, p.gameObject.m_Scene);
             Engine.ActiveChanged(gameObject, wasActive);
