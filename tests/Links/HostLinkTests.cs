@@ -79,5 +79,25 @@ namespace Tests.Links
             Assert.True(Loop.Until(() => Engine.QuitRequested));
             Assert.Equal("exit", heard[2][0]);
         }
+
+        [Fact]
+        public void MessagesLongerThanOneLengthByteOrOneReadBlockArriveWhole()
+        {
+            StartClient();
+            var heard = new List<string[]>();
+            client.AddListener((action, json, data) => heard.Add(new[] { action, json, data }));
+            Assert.True(Loop.Until(() => host.Received.Count == 1));
+
+            // 70,000 characters: a length over 65,535 and many 1,024-byte reads.
+            string text = new string('x', 70000);
+            host.Send("{\"action\":\"" + VRXAction.ExtraData + "\",\"data\":{\"text\":\"" + text + "\"}}");
+            Assert.True(Loop.Until(() => heard.Count == 2));
+            Assert.Equal(text, LitJson.JsonMapper.ToObject(heard[1][2])["text"].ToString());
+
+            string report = "{\"lesson\":\"" + new string('y', 300) + "\"}";
+            SocketClientSingleton.Instance.reportStatus(report);
+            Assert.True(Loop.Until(() => host.Received.Count == 2));
+            Assert.Equal(report, host.Received[1]);
+        }
     }
 }
