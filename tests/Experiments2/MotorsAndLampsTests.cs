@@ -84,5 +84,30 @@ namespace Tests.Experiments2
             Assert.Equal(0f, Rig.Get<float>(lamp, "tarIntensity"));
             Assert.False(lamp.dengPao.GetChild(1).gameObject.activeSelf);
         }
+            // phy_zenvano_058, the lamp behind a capacitor: with the bypass switch open, direct
+        // current lights nothing and alternating current lights it dimly; closed, it is bright.
+        [Fact]
+        public void CapacitorPassesOnlyAlternatingCurrentToTheLamp()
+        {
+            phy_zenvano_058 lamp = Rig.Controller<phy_zenvano_058>();
+            lamp.dengPao = new GameObject("lamp").transform;
+            Rig.Child(lamp.dengPao); Rig.Child(lamp.dengPao);
+            lamp.step = phy_zenvano_058.Step.step5;
+            lamp.doesDianYuan = true; lamp.doesTongDian = true;
+
+            lamp.isZhiLiu = true; lamp.doesDuanLu = false;
+            Rig.Call(lamp, "CheckState");
+            Assert.Equal(0f, Rig.Get<float>(lamp, "tarIntensity"));
+            Assert.False(lamp.dengPao.GetChild(0).gameObject.activeSelf);
+
+            lamp.isZhiLiu = false;
+            Rig.Call(lamp, "CheckState");
+            Assert.Equal(lamp.intensityAn, Rig.Get<float>(lamp, "tarIntensity"));
+            Assert.True(lamp.dengPao.GetChild(0).gameObject.activeSelf);
+
+            lamp.doesDuanLu = true;
+            Rig.Call(lamp, "CheckState");
+            Assert.Equal(lamp.intensityLiang, Rig.Get<float>(lamp, "tarIntensity"));
+        }
     }
 }

@@ -95,5 +95,30 @@ namespace Tests.Experiments2
             Rig.Call(pol, "DoAngle");
             Assert.Equal(50f, Rig.Get<float>(pol, "Angle"), 3);
         }
+            // phy_zenvano_096, white light through a prism: 26 strips along -z, one gap apart, whose
+        // colours change one channel at a time in fifths (green up, red down, blue up, green
+        // down, red up).
+        [Fact]
+        public void SpectrumStripsChangeOneChannelAtATime()
+        {
+            phy_zenvano_096 prism = Rig.Controller<phy_zenvano_096>();
+            prism.CubePerfab = new GameObject("strip");
+            prism.CubePerfab.AddComponent<MeshRenderer>();
+            prism.CubeParent = new GameObject("spectrum");
+            prism.ListCube = new System.Collections.Generic.List<GameObject>();
+            Rig.Set(prism, "CubePosZ", -0.1f);
+            Rig.Set(prism, "DelePerTime", 0.002f);
+
+            Rig.Call(prism, "CreateCube");
+
+            Assert.Equal(26, prism.ListCube.Count);
+            Color Strip(int i) => prism.ListCube[i].GetComponent<Renderer>().material.color;
+            Assert.Equal(new Color(0, 1, 0, 0), Strip(5));
+            Assert.Equal(new Color(0.8f, 1, 0, 0), Strip(6));
+            Assert.Equal(new Color(0, 1, 1, 0), Strip(15));
+            Assert.Equal(new Color(0, 0, 1, 0), Strip(20));
+            Assert.Equal(new Color(1, 0, 1, 0), Strip(25));
+            Assert.Equal(-0.1f - 25 * 0.002f, prism.ListCube[25].transform.position.z, 5);
+        }
     }
 }
