@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Baidu.VR;
 using BaiduVRHost;
 using UnityEngine;
@@ -19,7 +20,10 @@ namespace Tests.Links
 
         public HostLinkTests()
         {
-            Engine.Reset();
+            Loop.Clear();
+            // A new run: the link's config not read yet, no link object yet.
+            typeof(ConfigLoader).GetProperty("ConfigLoaded").SetValue(null, false);
+            typeof(Singleton<SocketClientSingleton>).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             Application.DataRoot = root;
             SocketClientSingleton.exitFlag = false;
             // The setting that points the link at the host stand-in.
@@ -74,6 +78,26 @@ namespace Tests.Links
             host.Send("{\"command\":\"mesg\"}");
             Assert.True(Loop.Until(() => Engine.QuitRequested));
             Assert.Equal("exit", heard[2][0]);
+        }
+
+        [Fact]
+        public void MessagesLongerThanOneLengthByteOrOneReadBlockArriveWhole()
+        {
+            StartClient();
+            var heard = new List<string[]>();
+            client.AddListener((action, json, data) => heard.Add(new[] { action, json, data }));
+            Assert.True(Loop.Until(() => host.Received.Count == 1));
+
+            // 70,000 characters: a length over 65,535 and many 1,024-byte reads.
+            string text = new string('x', 70000);
+            host.Send("{\"action\":\"" + VRXAction.ExtraData + "\",\"data\":{\"text\":\"" + text + "\"}}");
+            Assert.True(Loop.Until(() => heard.Count == 2));
+            Assert.Equal(text, LitJson.JsonMapper.ToObject(heard[1][2])["text"].ToString());
+
+            string report = "{\"lesson\":\"" + new string('y', 300) + "\"}";
+            SocketClientSingleton.Instance.reportStatus(report);
+            Assert.True(Loop.Until(() => host.Received.Count == 2));
+            Assert.Equal(report, host.Received[1]);
         }
     }
 }
