@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
+using LabObject = Lab3D.LabObject;
 
 namespace Tests.LabCore
 {
@@ -120,6 +121,82 @@ namespace Tests.LabCore
             Assert.Single(Lab3D.labObjs);
             Assert.False(run.LoadFromFileKernel(TempFile(".xml")));   // no such file
             Assert.Single(Lab3D.labObjs);
+        }
+
+        /// <summary>The electrics scene's objects that RunElectrics_S saves from and loads into.</summary>
+        static RunElectrics_S ElectricsScene()
+        {
+            ResetLab();
+            ElectricsCommon.discoveryNotes.Init();                 // as a cleared lab has them
+            new GameObject("GmeObjLayerForCreateElecWire");
+            new GameObject("GmeCanvasMain").AddComponent<RectTransform>();
+            new GameObject(GameDefine.gmeObjNameForAllObjs);
+            new GameObject("#3804");                               // the canvas the loader looks up (hidden name)
+            new GameObject("#32218").AddComponent<Canvas_S>();     // the time button's canvas (hidden name)
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            RunElectrics_S run = new GameObject(Lab3D.sceneInfoObjName).AddComponent<RunElectrics_S>();
+            Engine.Run(1);
+            return run;
+        }
+
+        static LabObject Record(string name, Vector3 at, float value)
+        {
+            var labObj = new LabObject();
+            labObj.name = name;
+            labObj.parentName = string.Empty;
+            labObj.prefabName = string.Empty;
+            labObj.type = "Resistor";
+            labObj.guid = Guid.NewGuid().ToString();
+            labObj.gmeObj = new GameObject(name);
+            labObj.gmeObj.transform.position = at;
+            labObj.floatDates.Add(value);
+            labObj.strDates.Add("R" + name);
+            return labObj;
+        }
+
+        [Fact]
+        public void ElectricsLayoutSavedIsTheLayoutLoaded()
+        {
+            RunElectrics_S run = ElectricsScene();
+            Lab3D.currentSceneTitleName = "Ohm's law";
+            ElectricsCommon.fWidthWire = 4f;
+            Lab3D.labObjs.Add(Record("R1", new Vector3(0.5f, 0f, 1f), 10f));
+            Lab3D.labObjs.Add(Record("R2", new Vector3(-0.5f, 0f, 1f), 20f));
+            Lab3D.ObjNameNO = 3;
+            string file = TempFile(".tle");
+
+            Assert.True(run.SaveToFileKernel(file), Message());
+            // The loader takes files whose name ends with its (hidden) extension string.
+            string loadable = file + "#10518";
+            File.Copy(file, loadable);
+            Lab3D.currentSceneTitleName = "changed";
+            ElectricsCommon.fWidthWire = 1f;
+            Assert.True(run.LoadFromFileKernel(loadable), Message());
+
+            Assert.Equal("Ohm's law", Lab3D.currentSceneTitleName);
+            Assert.Equal(4f, ElectricsCommon.fWidthWire);
+            Assert.Equal(3, Lab3D.ObjNameNO);
+            Assert.Equal(2, Lab3D.labObjs.Count);
+            Assert.Equal("R1", Lab3D.labObjs[0].name);
+            Assert.Equal(new Vector3(0.5f, 0f, 1f), Lab3D.labObjs[0].position0);
+            Assert.Equal(new[] { 10f }, Lab3D.labObjs[0].floatDates);
+            Assert.Equal(new[] { "RR2" }, Lab3D.labObjs[1].strDates);
+            Assert.Equal(loadable, Lab3D.strCurrentFileName);
+        }
+
+        [Fact]
+        public void ElectricsFileNamedWronglyIsRefused()
+        {
+            RunElectrics_S run = ElectricsScene();
+            string file = TempFile(".txt");
+            Assert.False(run.SaveToFileKernel(file));
+            Assert.False(File.Exists(file));
+            File.WriteAllText(file, "x");
+            Lab3D.labObjs.Add(Record("R1", Vector3.zero, 1f));
+            Assert.False(run.LoadFromFileKernel(file));
+            Assert.Single(Lab3D.labObjs);                           // the lab is kept
         }
     }
 }
