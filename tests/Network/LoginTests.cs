@@ -25,7 +25,7 @@ namespace Tests.Network
         }
 
         [Fact]
-        public void CallGetsTheStudentsReplyAndLetArrivesWithout()
+        public void CallGetsTheOtherSidesReplyAndLetArrivesWithout()
         {
             ClassroomRig.LogIn();
             OBRORIO_Action answer = (OBRORIO_Data got, ref OBRORIO_Data reply) =>
@@ -52,6 +52,14 @@ namespace Tests.Network
                 Assert.True(RunUntil(() => letAtTeacher != null));
                 Assert.Equal("done", letAtTeacher.GetString("Note"));
                 Assert.Equal(2, letAtTeacher.GetInt(OBRORIO_Protocol.NW_ID));
+
+                // A student's Call gets the teacher's reply.
+                OBRORIO_Data fromTeacher = null;
+                OBRORIO_CSBase.OnReceiveData -= atTeacher;
+                OBRORIO_CSBase.OnReceiveData += answer;
+                OBRORIO_Client.SendToServer(ask, reply => fromTeacher = reply);
+                Assert.True(RunUntil(() => fromTeacher != null));
+                Assert.Equal("ready!", fromTeacher.GetString("Answer"));
             }
             finally
             {

@@ -109,9 +109,8 @@ namespace OBRORIO
                 _data.SetString(OBRORIO_Protocol.NW_Name, ClientInfo.ClientName);
                 NetSDKManager.SendToTeacherCall(_Protocol, _data.GetData(), delegate(Assets.MessageLib.Message _msg)
                 {
-                    // The callback fires only when the reply parameter is a byte array. Any other
-                    // reply is dropped without notice.
-                    if (_callback != null && _msg.parameter is byte[])
+                    // The callback fires only when the teacher sent a reply (as OBRORIO_Server tests it).
+                    if (_callback != null && _msg.parameter)
                         _callback(new OBRORIO_Data(_msg.parameter));
                 });
             }
@@ -148,7 +147,7 @@ namespace OBRORIO
                 // Without a protocol argument, the fixed channel name "OBRORIO_Protocol" is used.
                 NetSDKManager.SendToTeacherCall("OBRORIO_Protocol", _data.GetData(), delegate(Assets.MessageLib.Message _msg)
                 {
-                    if (_callback != null && _msg.parameter is byte[])
+                    if (_callback != null && _msg.parameter)
                         _callback(new OBRORIO_Data(_msg.parameter));
                 });
             }
