@@ -65,6 +65,8 @@ namespace Tests.Network
             OBRORIO_CSBase.OnChangeSceneMode = null;
             OBRORIO_CSBase.OnReceiveData = null;
             OBRORIO_CSBase.OnSyncData = null;
+            // A test-mode login stays subscribed to ClientUDP's announcement event.
+            typeof(ClientUDP).GetField("MyEvent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         /// <summary>Runs frames until the condition holds or five seconds pass.</summary>

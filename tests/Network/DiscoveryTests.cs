@@ -1,7 +1,11 @@
-// Finding the teacher: ServerUDP announces itself over UDP, ClientUDP hears the announcement and
-// raises MyEvent with the teacher's address; everything on loopback, on a free port.
+// Finding the teacher in test mode: the teacher's ServerUDP announces itself over UDP, the
+// student's ClientUDP hears it and raises MyEvent with the teacher's address, and the student's
+// login connects there; everything on loopback, on a free port.
 using System.Net;
 using System.Net.Sockets;
+using Assets.NetService;
+using OBRORIO;
+using OBRORIO.NetWork;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -19,32 +23,42 @@ namespace Tests.Network
         }
 
         [Fact]
-        public void StudentHearsTheTeachersAnnouncement()
+        public void StudentFindsTheTeacherByItsAnnouncementAndLogsIn()
         {
             Reset();
             Engine.RealTime = true;
+            OBRORIO_Utility.L_IsTest = true;
             int port = FreeUdpPort();
             ServerUDP.LocalPort = 0;
             ServerUDP.BroadcastPort = port;
             ClientUDP.HelloPort = port;
+            NetSDKManager.mac = StudentMac;
             string heard = null;
             ClientUDP.MyDelegate onHeard = ip => heard = ip;
             ClientUDP.MyEvent += onHeard;
-            var student = new GameObject("Student").AddComponent<ClientUDP>();
-            Engine.Frame();
-            var teacher = new GameObject("Teacher").AddComponent<ServerUDP>();
             try
             {
-                Assert.True(RunUntil(() => heard != null));
+                TeacherUI();
+                GameObject teacher = StartIEM(OBRORIO_Utility.UserType.Server);
+                Assert.True(RunUntil(() => OBRORIO_Server.ServerInfo.Cliens != null && OBRORIO_Server.ServerInfo.Cliens.Count == 3));
+                StartIEM(OBRORIO_Utility.UserType.Client);
+                Object.FindObjectOfType<OBRORIO_C_Login>().gameObject.AddComponent<ClientUDP>();
+                Engine.Frame();
+                teacher.GetComponentInChildren<OBRORIO_S_Login>().gameObject.AddComponent<ServerUDP>();
+
+                Assert.True(RunUntil(() => OBRORIO_Client.ClientInfo.ClientName == "Student 2"));
                 Assert.Equal("127.0.0.1", heard);
+                Assert.Null(Object.FindObjectOfType<ClientUDP>());
             }
             finally
             {
                 ClientUDP.MyEvent -= onHeard;
-                Object.Destroy(student.gameObject);
-                Object.Destroy(teacher.gameObject);
+                foreach (ServerUDP s in Object.FindObjectsOfType<ServerUDP>()) Object.Destroy(s);
+                foreach (ClientUDP c in Object.FindObjectsOfType<ClientUDP>()) Object.Destroy(c);
                 Engine.Frame();
                 Engine.RealTime = false;
+                NetSDKManager.destroyNetworkThread();
+                Reset();
             }
         }
     }

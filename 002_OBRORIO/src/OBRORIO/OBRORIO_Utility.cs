@@ -51,7 +51,8 @@ namespace OBRORIO
         {
             string role = Environment.GetEnvironmentVariable("OBRORIO_USER_TYPE");
             if (!string.IsNullOrEmpty(role)) L_UseType = (UserType)Enum.Parse(typeof(UserType), role, true);
-            L_IsTest = Environment.GetEnvironmentVariable("OBRORIO_IS_TEST") == "1";
+            string test = Environment.GetEnvironmentVariable("OBRORIO_IS_TEST");
+            if (!string.IsNullOrEmpty(test)) L_IsTest = test == "1";
             L_StartTime = L_CurrentTime;
         }
 
