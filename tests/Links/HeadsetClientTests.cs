@@ -124,6 +124,35 @@ namespace Tests.Links
         }
 
         [Fact]
+        public void TheTeachersHeadsetOffWordPausesTheLessonAndOnResumesIt()
+        {
+            var quiz = new GameObject("Quiz").AddComponent<QuestionManager>();
+            var ui = new GameObject("UI", typeof(RectTransform), typeof(Canvas)).AddComponent<UIManager>();
+            ui.PauseView = new GameObject("PauseView");
+            ui.PauseView.SetActive(false);
+            using (var teacher = Teacher())
+            {
+                StartHeadset("headset-1");
+                Assert.True(Tick(() => proxy.mNetProxyStatus == VRClientProxy.NetProxyStatus.Connected));
+
+                // The payload says whether the headset is worn.
+                var off = new CommonMsg { type = (int)CommonMsgType.PickOffHeadSet_S2T, content = "false" };
+                teacher.Send(NetMessageId.SdkCommonMsgID, new SdkCommonMsg { msgType = (int)SdkCommonMsgType.SCMT_BROADCAST_TO_ALL, Content = JsonConvert.SerializeObject(off) });
+                Assert.True(Tick(() => ui.PauseView.activeSelf));
+                Assert.Equal(0f, Time.timeScale);
+
+                var on = new CommonMsg { type = (int)CommonMsgType.PickOffHeadSet_S2T, content = "true" };
+                teacher.Send(NetMessageId.SdkCommonMsgID, new SdkCommonMsg { msgType = (int)SdkCommonMsgType.SCMT_BROADCAST_TO_ALL, Content = JsonConvert.SerializeObject(on) });
+                Assert.True(Tick(() => !ui.PauseView.activeSelf));
+                Assert.Equal(1f, Time.timeScale);
+
+                VRContentUtil.SendPickOffHeadsetRequest("true");
+                var sent = JsonConvert.DeserializeObject<CommonMsg>(teacher.Receive<SdkCommonMsg>(NetMessageId.SdkCommonMsgID).Content);
+                Assert.Equal((int)CommonMsgType.PickOffHeadSet_T2S, sent.type);
+            }
+        }
+
+        [Fact]
         public void TheQuestionBankIsSavedThroughDataStorageAndReadBack()
         {
             string folder = Path.Combine(Path.GetTempPath(), "links-quiz-" + Guid.NewGuid().ToString("N"));

@@ -69,5 +69,31 @@ namespace Tests.Links
             Assert.Equal(1f, Time.timeScale);
             Assert.False(pause.TryResume());
         }
+
+        [Fact]
+        public void APauseObjectDimsTheViewAndStopsTimeWhileItIsEnabled()
+        {
+            var dim = new GameObject("Brightness").AddComponent<Brightness>();
+            var canvas = new GameObject("PauseCanvas").AddComponent<PauseCanvas>();
+            Engine.Run(2);
+            var go = new GameObject("Paused");
+            go.SetActive(false);
+            var pause = go.AddComponent<PauseOnEnable>();
+            pause.Brightness = 0.5f;
+            pause.Text = "Paused";
+
+            for (int round = 0; round < 2; round++)
+            {
+                go.SetActive(true);
+                Assert.True(dim.gameObject.activeSelf);
+                Assert.True(canvas.gameObject.activeSelf);
+                Assert.Equal(0f, Time.timeScale);
+
+                go.SetActive(false);
+                Assert.False(dim.gameObject.activeSelf);
+                Assert.False(canvas.gameObject.activeSelf);
+                Assert.Equal(1f, Time.timeScale);
+            }
+        }
     }
 }
