@@ -120,5 +120,32 @@ namespace Tests.Experiments2
             Assert.Equal(bar2.MoveStartPos, bar2.transform.localPosition);
             Assert.True(bar2.CurrRenderer.enabled);
         }
+            // phy_zenvano_090, the bottle drained through its hole: with the water at 1.92 or more
+        // the stopper comes out, and the drain time is the water above the hole (five scale units
+        // a metre above 0.23) over the level's speed.
+        [Fact]
+        public void DrainTimeIsTheWaterAboveTheHoleOverTheSpeed()
+        {
+            phy_zenvano_090 bottle = Rig.Controller<phy_zenvano_090>();
+            bottle.SLPwater = new GameObject("water");
+            bottle.SLPwater.transform.localScale = new Vector3(1, 2, 1);
+            bottle.WaterHole = new GameObject("hole");
+            bottle.WaterHole.transform.position = new Vector3(0, 0.33f, 0);
+            bottle.WaterHole.SetActive(false);
+            bottle.MuSai = new GameObject("stopper");
+            bottle.SCwater = new GameObject("jet");
+            bottle.SCwater.transform.localScale = new Vector3(1, 1, 0);
+            bottle.particleSystem = new GameObject("spray").AddComponent<ParticleSystem>();
+            bottle.particlesystem = new GameObject("drops").AddComponent<ParticleSystem>();
+            Rig.Set(bottle, "WaterChangeSpeed", 0.5f);
+
+            bottle.MuSaiCtrl();
+
+            Assert.Equal(3f, Rig.Get<float>(bottle, "NeedTime"), 4);
+            Assert.True(bottle.DrawOffWater);
+            Assert.False(bottle.MuSai.activeSelf);
+            Assert.True(bottle.WaterHole.activeSelf);
+            Assert.Equal(new Vector3(9, 2, 0), bottle.SCwater.transform.localScale);
+        }
     }
 }

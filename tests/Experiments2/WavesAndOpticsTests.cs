@@ -120,5 +120,23 @@ namespace Tests.Experiments2
             Assert.Equal(new Color(1, 0, 1, 0), Strip(25));
             Assert.Equal(-0.1f - 25 * 0.002f, prism.ListCube[25].transform.position.z, 5);
         }
+            // phy_zenvano_085, ring waves from two sources: a front of wave number 2π/length whose
+        // height at x is height * sin((pos - x) k), present only within one length behind its
+        // front, and gone once its tail is 100 out.
+        [Fact]
+        public void RingWaveFrontIsOneSineLengthBehindItsFront()
+        {
+            var wave = new phy_zenvano_085.Wave();
+            wave.Init(4, 0.5f);
+            wave.pos = 1;
+
+            Assert.Equal(0.5f, wave.Calculate_Height(0), 5);
+            Assert.Equal(-0.5f, wave.Calculate_Height(-2), 5);
+            Assert.True(wave.DoesNear(0.5f));
+            Assert.False(wave.DoesNear(2));
+            Assert.False(wave.DoesDisappear());
+            wave.pos = 104;
+            Assert.True(wave.DoesDisappear());
+        }
     }
 }
