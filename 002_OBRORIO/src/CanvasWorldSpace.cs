@@ -1,4 +1,5 @@
 using UnityEngine;
+using CanvasRayCast = _JDUICanvasRayCast;
 using System.Runtime.CompilerServices;
 
 public class CanvasWorldSpace : MonoBehaviour

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using UnityEngine;
 using wvr;
 
-public delegate void SetTexture2DByte(byte[] bytes);
 #region Common
 namespace wvr
 {
