@@ -58,7 +58,7 @@ public partial class CameraMain_S : MonoBehaviour
 
     private GameObject gmeCanvas;
 
-    private GameObject gme_CanvasMain;
+    public GameObject gme_CanvasMain;
 
     private GameObject gme_CanvasNotes;
 

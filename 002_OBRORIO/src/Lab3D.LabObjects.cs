@@ -56,6 +56,60 @@ public static partial class Lab3D
     /// <summary>Type names of objects, by number (a table whose texts are lost: each reads as its key).</summary>
     public static readonly NumberedStrings ObjectTypeInChinese = new NumberedStrings();
 
+    public static string strNameCameraMain = "Main Camera";
+    public static string CanvasMain = "_CanvasMain";
+    public static string strNameDiscoveryBlockBoard = "DiscoveryBlockBoard";
+    public static string strObjName3DTable = "3DTable";
+    public static string strObjName2DRawImage = "2DRawImage";
+    public static string labObjTextPrefix = "Text";
+    public static string labObjPointPrefix = "Point";
+    public static string labObjDataStatisticsPrefix = "DataStatistics";
+    public static string strFocus = "Focus";
+    public static string strBackgroundType0 = "天空盒子";
+    public static string strBackgroundType1 = "纯色";
+    public static string strBackgroundType2 = "图片";
+    // Message texts whose table is lost: each reads as its own key.
+    public static string strMessageTitle = "#strMessageTitle";
+    public static string strTitleHint0 = "#strTitleHint0";
+    public static string strMessageHintNumOfRule0 = "#strMessageHintNumOfRule0";
+    public static string strMessageHintDirectIMax0 = "#strMessageHintDirectIMax0";
+    public static string strMessageHintDirectIMin0 = "#strMessageHintDirectIMin0";
+    public static string strMessageHintDirectIMin2 = "#strMessageHintDirectIMin2";
+
+    /// <summary>
+    /// Whether a new shown name is allowed for labObj, by the property form's rule
+    /// (_CommonPropertySetting_S): not blank, not starting with a comment or code mark, no '.',
+    /// and not another object's shown name. A refused name is reported on the field.
+    /// </summary>
+    public static bool CheckRule_ShowName(LabObject labObj, string strName, string strLabel, UnityEngine.UI.InputField inputField)
+    {
+        string s = strName == null ? string.Empty : strName.Trim();
+        if (s == string.Empty)
+        {
+            ShowMessageBox("ERROR", strLabel + " cannot be blank.", 0, inputField);
+            return false;
+        }
+        if (s.StartsWith("/*") || s.StartsWith("//") || s.StartsWith("<<") || s.StartsWith("@(") || s.StartsWith("["))
+        {
+            ShowMessageBox("ERROR", strLabel + " cannot be given that names start with \"/*,//,<<,@(,[\".", 0, inputField);
+            return false;
+        }
+        if (s.Contains("."))
+        {
+            ShowMessageBox("ERROR", strLabel + " cannot be given period.", 0, inputField);
+            return false;
+        }
+        foreach (LabObject other in labObjs)
+        {
+            if (other != labObj && other.showName == s)
+            {
+                ShowMessageBox("ERROR", strLabel + " is already used by another object.", 0, inputField);
+                return false;
+            }
+        }
+        return true;
+    }
+
     /// <summary>Puts an object and all its children on the named layer.</summary>
     public static void SetChildLayer(GameObject gmeObj, string layerName)
     {

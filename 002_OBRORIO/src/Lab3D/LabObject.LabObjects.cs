@@ -15,5 +15,32 @@ public static partial class Lab3D
         public bool isEnable = true;
         public int iSelectOrder;
         public float fSwitch1;
+        public float fSwitch2;
+
+        /// <summary>LabObject.type of the 2D frame that draws the tunnel effect.</summary>
+        public const string TYPE_UGUIEffectTunnel = "UGUIEffectTunnel";
+
+        // The text a 2D panel object shows with it: its words and look, where it sits (in the
+        // panel's plane, or kept beside another object: labObjTextLink, by that object's shown
+        // name), and whether it has changed since it was last drawn.
+        public string textString;
+        public string textFont;
+        public string textFontStyle;
+        public float textSize;
+        public float textLineSpace;
+        public Color textColor;
+        public Color textBGColor;
+        public Color textShadowColor;
+        public float fShadowDeep;
+        public bool isTextShadow;
+        public bool isText3D;
+        public bool isTextActive;
+        public int iTextLookAtType;
+        public Vector3 textPosition;
+        public Vector3 textEulerAngles;
+        public bool isTextPositionLock;
+        public LabObject labObjTextLink;
+        public string strTextLinkOtherObjectShowName;
+        public bool isChanged;
     }
 }
