@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop: UnityEngine.StandIn.Engine holds the scene's objects
-// and runs frames (Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end of frame,
+// and runs frames (Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnRenderImage, end of frame,
 // destroys, scene loads) for the start and for tests. No drawing, physics or input.
 using System;
 using System.Collections;
@@ -103,6 +103,7 @@ namespace UnityEngine.StandIn
             RunInvokes();
             StepCoroutines(Resumable);
             ForEachRunning("LateUpdate");
+            RenderImages();
             StepCoroutines(c => c.m_Wait is WaitForEndOfFrame);
             RunDestroys();
             RunSceneOps();
@@ -111,6 +112,16 @@ namespace UnityEngine.StandIn
                 quitSent = true;
                 foreach (MonoBehaviour b in behaviours.ToList()) Send(b, "OnApplicationQuit");
             }
+        }
+
+        // Image effects: the scripts on each enabled camera get OnRenderImage(source, destination)
+        // once a frame, with stand-in render textures (nothing is drawn).
+        static void RenderImages()
+        {
+            foreach (Camera cam in Camera.allCameras)
+                foreach (MonoBehaviour b in cam.GetComponents<MonoBehaviour>())
+                    if (b.m_Started && !b.m_Destroyed && b.isActiveAndEnabled && FindMethod(b.GetType(), "OnRenderImage", 2) is MethodInfo m)
+                        Invoke(m, b, new object[] { new RenderTexture(Screen.width, Screen.height, 24), null });
         }
 
         static void RunStarts()

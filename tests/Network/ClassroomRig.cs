@@ -135,6 +135,10 @@ namespace Tests.Network
         /// <summary>The headset rig of the scene: DA_CameraManager with its main object and two eye cameras.</summary>
         public static DA_CameraManager CameraRig()
         {
+            // The overlay that the eye effect (DA_GLEye) shows, as the asset it loads.
+            var overlay = new GameObject("ShowTexture");
+            Add<SpriteRenderer>(overlay, "Sprite");
+            UnityEngine.StandIn.Assets.Add("drakeVRESC/Prefabs/ShowTexture", overlay);
             var ies = new GameObject("IES");
             ies.SetActive(false);
             var rig = ies.AddComponent<DA_CameraManager>();

@@ -42,8 +42,8 @@ namespace Tests.Network
                     state.IsUI_Monitor = true;
                     Assert.True(RunUntil(() => Object.FindObjectOfType<MonitoringData>() != null && Object.FindObjectOfType<MonitoringData>().isStart));
 
-                    // The camera renders a frame.
-                    Object.FindObjectOfType<MonitoringData>().OnRenderImage(new RenderTexture(MonitoringConfig.width, MonitoringConfig.height, 0), null);
+                    // The camera renders the next frame.
+                    RunUntil(() => teacherPort.Available > 0);
                     IPEndPoint from = null;
                     byte[] frame = teacherPort.Receive(ref from);
 

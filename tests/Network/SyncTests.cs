@@ -46,6 +46,41 @@ namespace Tests.Network
         }
 
         [Fact]
+        public void BlankScreenClosesTheStudentsEyesAndPausesItsTime()
+        {
+            LogIn(t =>
+            {
+                CameraRig();
+                t.AddComponent<OBRORIO_S_Sync>();
+                t.AddComponent<OBRORIO.Effect.OBRORIO_Effect_GLEye>();
+            }, s =>
+            {
+                s.AddComponent<OBRORIO_C_Sync>();
+                s.AddComponent<OBRORIO_C_BlankScreen>();
+            });
+            try
+            {
+                foreach (DA_GLEye eye in Object.FindObjectsOfType<DA_GLEye>()) eye.OpenEye();
+                Assert.True(RunUntil(() => DeviceAdaption.DA_GL.eyeType == EyeType.open));
+
+                OBRORIO_Server.ServerInfo.IsBlankScreen = true;
+                Assert.True(RunUntil(() => DeviceAdaption.DA_GL.eyeType == EyeType.close));
+                Assert.True(OBRORIO_Client.ClientInfo.IsBlankScreen);
+                Assert.Equal(0f, Time.timeScale);
+
+                OBRORIO_Server.ServerInfo.IsBlankScreen = false;
+                Assert.True(RunUntil(() => DeviceAdaption.DA_GL.eyeType == EyeType.open));
+                Assert.Equal(1f, Time.timeScale);
+            }
+            finally
+            {
+                OBRORIO_Server.ServerInfo.IsBlankScreen = false;
+                Time.timeScale = 1f;
+                NetSDKManager.destroyNetworkThread();
+            }
+        }
+
+        [Fact]
         public void LoginSyncSendsTheTeachersDataToTheNewStudent()
         {
             OBRORIO_Data received = null;
@@ -103,6 +138,7 @@ namespace Tests.Network
                 t.AddComponent<OBRORIO_S_Monitor>();
             }, s =>
             {
+                CameraRig();
                 s.AddComponent<OBRORIO_C_Sync>();
                 s.AddComponent<OBRORIO_C_Monitor>();
             });

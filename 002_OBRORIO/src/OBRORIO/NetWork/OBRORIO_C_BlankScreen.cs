@@ -64,7 +64,7 @@ namespace OBRORIO.NetWork
             if (OBRORIO_Client.ClientInfo.IsBlankScreen)
                 return;
             //设置退出黑幕动画
-            if (Effect_Eye && DA_GL.eyeType != EyeType.close)
+            if (Effect_Eye && DA_GL.eyeType != EyeType.open)
                 Effect_Eye.Eye_Open(null, 2f);
             // timeScale is restored even when there is no eye effect, so the client never stays
             // paused once the blank state clears.
