@@ -76,5 +76,23 @@ namespace Tests.Experiments2
             Assert.Equal(0.2f, rope.localScale.y, 5);
             Assert.False(pend.ballOut.GetComponent<Rigidbody>().useGravity);
         }
+            // phy_zenvano_098, balls on the adjustable track: the play slider is the time scale and
+        // its label shows it; both sliders follow.
+        [Fact]
+        public void PlaySliderIsTheTimeScale()
+        {
+            phy_zenvano_098 track = Rig.Controller<phy_zenvano_098>();
+            track.playSlider = Rig.Slider(); track.vrplaySlider = Rig.Slider();
+            track.playSliderText = Rig.Text(); track.vrplaySliderText = Rig.Text();
+            Lab3D.languagesDic["100013"] = "play";
+            try
+            {
+                Rig.Call(track, "VRPlayerChange", 0.25f);
+                Assert.Equal(0.25f, Time.timeScale);
+                Assert.Equal(0.25f, track.playSlider.value);
+                Assert.Equal(string.Format("play可调滑轮={0}", 0.25f), track.vrplaySliderText.text);
+            }
+            finally { Time.timeScale = 1; }
+        }
     }
 }
