@@ -5,6 +5,7 @@ public partial class MegaCharacterFollow : MonoBehaviour
 {
 	public MegaShape path;
 	public bool rot;
+	public Vector3 rotate; // extra rotation (Euler) after facing along the path
 
 	void Start()
 	{
