@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class Cylinder002Ctrl : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 MousePos;
     public phy_zenvano_046 phygao046;
     public Cylinder001Ctrl cylinder001ctrl;
 

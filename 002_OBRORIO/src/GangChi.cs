@@ -5,6 +5,9 @@ using UnityEngine.UI;
 
 public partial class GangChi : MonoBehaviour
 {
+	// Declarations the scripts use and no file held.
+	public Vector3 originalPosition;
+	public Vector3 resetPosition;
 	public static GangChi instance;
 	private float stayDeskTime = 0;
 	private float x, y;

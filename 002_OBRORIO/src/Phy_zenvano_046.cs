@@ -7,10 +7,10 @@ using UnityEngine.UI;
 public partial class phy_zenvano_046 : MonoBehaviour
 {
     // Declarations the scripts use and no file held.
-    Vector3 Cyl001_Pos;
-    Vector3 Cyl002_Pos;
+    public Vector3 Cyl001_Pos;
+    public Vector3 Cyl002_Pos;
     Vector3 DownPosition;
-    Vector3 Obj002_Pos;
+    public Vector3 Obj002_Pos;
 
     public bool IsMove;
 

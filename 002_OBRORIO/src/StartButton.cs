@@ -5,6 +5,8 @@ using UnityEngine.UI;
 
 public partial class StartButton : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    Vector3 startPosition;
     public static StartButton instance;
 
     public Transform gangchi;

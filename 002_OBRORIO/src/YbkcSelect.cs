@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class YbkcSelect : MonoBehaviour
 {
+	// Declarations the scripts use and no file held.
+	public Vector3 Obj002Pos;
+	public Vector3 Obj002partPos;
 	/// <summary>
 	/// Parent caliper shown by BothUV1 once a precision is picked; the three Ybkc0x0 objects are
 	/// the per-precision choices it hides.

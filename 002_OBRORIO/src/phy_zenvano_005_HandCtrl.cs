@@ -4,7 +4,7 @@ public partial class phy_zenvano_005_HandCtrl : MonoBehaviour
 {
 	// Declarations the scripts use and no file held.
 	Vector3 offset;
-	Vector3 resetOffset;
+	public Vector3 resetOffset;
 	public static phy_zenvano_005_HandCtrl instance;
 
 	public Transform finger0,finger1, finger11;

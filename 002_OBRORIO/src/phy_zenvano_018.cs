@@ -11,7 +11,7 @@ public partial class phy_zenvano_018 : MonoBehaviour
     Vector3 Pos1_θ;
     Vector3 Pos2_θ;
     Vector3 RecordClickRulePos;
-    Vector3 SphereStartPos;
+    public Vector3 SphereStartPos;
     Vector3 ray1_Direction;
     public GameObject JinShuSphere,JinShuSphereV;
     public GameObject UpSphere, LineCylinder;
@@ -828,7 +828,7 @@ public partial class phy_zenvano_018 : MonoBehaviour
         (CanvassAngle).position = ray_1.GetPoint(0.18f);
         if (IsShowHelp)
         {
-            ((CanvassAngle).gameObject.SetActive(true));
+            (CanvassAngle).gameObject.SetActive(true);
         }
         if (JinShuSphere.transform.position.x > 0)
         {

@@ -7,6 +7,9 @@ using System;
 
 public class phy_zenvano_031 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    // The marker image the table rows move, named as phy_zenvano_065_ShadowImage finds its own.
+    public static string shadowTag = "shadowImageobj";
     public static phy_zenvano_031 instance;
 
     Button againButton;

@@ -27,6 +27,11 @@ public class CurvySpline : MonoBehaviour
     }
 
     /// <summary>Adds a control point at the given world position, at the end of the spline.</summary>
+    /// <summary>Rebuilds the spline after its points moved; nothing is interpolated here.</summary>
+    public void Refresh()
+    {
+    }
+
     public CurvySplineSegment Add(Vector3 position)
     {
         GameObject go = new GameObject("CP" + controlPoints.Count);

@@ -24,6 +24,17 @@ namespace HighlightingSystem
             ConstantOn(color);
         }
 
+        // The overloads with a fade time (used by phy_zenvano_038_old): the change is immediate here.
+        public void ConstantOn(Color color, float time)
+        {
+            ConstantOn(color);
+        }
+
+        public void ConstantOff(float time)
+        {
+            ConstantOff();
+        }
+
         public void ConstantOff()
         {
             constant = false;

@@ -249,3 +249,8 @@ public static class CheckUsedTag
 {
     public static string AiVF0Wc6T(int n) => "#" + n;
 }
+
+public static class Instance
+{
+    public static string Get(int n) => "#" + n;
+}
