@@ -21,7 +21,6 @@ public class JSONObject
     public float f => (float)n;
     public int count => list == null ? -1 : list.Count;
     public int Count => count;
-    public bool IsNull => type == Type.NULL;
 
     public JSONObject() { }
     public JSONObject(Type t)
@@ -49,7 +48,6 @@ public class JSONObject
     public static implicit operator bool(JSONObject o) { return (object)o != null; }
 
     public JSONObject this[int index] => list != null && index >= 0 && index < list.Count ? list[index] : null;
-    public JSONObject this[string name] => GetField(name);
 
     public bool HasField(string name) { return keys != null && keys.Contains(name); }
 
@@ -73,11 +71,6 @@ public class JSONObject
         keys.Add(name);
         list.Add(obj);
     }
-    public void AddField(string name, string v) { AddField(name, CreateStringObject(v)); }
-    public void AddField(string name, float v) { AddField(name, new JSONObject(v)); }
-    public void AddField(string name, int v) { AddField(name, new JSONObject(v)); }
-    public void AddField(string name, long v) { AddField(name, new JSONObject(v)); }
-    public void AddField(string name, bool v) { AddField(name, new JSONObject(v)); }
 
     public void SetField(string name, JSONObject obj)
     {
@@ -92,7 +85,6 @@ public class JSONObject
     public void SetField(string name, string v) { SetField(name, CreateStringObject(v)); }
     public void SetField(string name, float v) { SetField(name, new JSONObject(v)); }
     public void SetField(string name, int v) { SetField(name, new JSONObject(v)); }
-    public void SetField(string name, long v) { SetField(name, new JSONObject(v)); }
     public void SetField(string name, bool v) { SetField(name, new JSONObject(v)); }
 
     public void Add(JSONObject obj)
@@ -107,12 +99,9 @@ public class JSONObject
     }
     public void Add(string v) { Add(CreateStringObject(v)); }
     public void Add(float v) { Add(new JSONObject(v)); }
-    public void Add(int v) { Add(new JSONObject(v)); }
-    public void Add(bool v) { Add(new JSONObject(v)); }
 
-    public override string ToString() { return Print(); }
-
-    public string Print(bool pretty = false)
+    /// <summary>The JSON text of this node.</summary>
+    public override string ToString()
     {
         var sb = new StringBuilder();
         Write(sb);
