@@ -45,5 +45,27 @@ namespace Tests.Experiments2
             panel.OnButtonPauseClick();
             Assert.Equal(LabProgram._RECORD_STATE.STOPED, panel.labObjCurve.iRecordState);
         }
+            // phy_zenvano_065, Boyle's law: of the table's six rows, every filled one (x above 0)
+        // counts as good data, while the next row to measure is the first empty one.
+        [Fact]
+        public void GoodRowsAreCountedAndTheNextRowIsTheFirstGap()
+        {
+            phy_zenvano_065 lab = Rig.Controller<phy_zenvano_065>();
+            GameObject chart = new GameObject("chart");
+            chart.SetActive(false);
+            phy_zenvano_065_DataSetting.instance = chart.AddComponent<phy_zenvano_065_DataSetting>();
+            phy_zenvano_065_DataSetting.instance.panelSetting = chart.AddComponent<_PanelCurveObject_S>();
+            LabObjectCurve table = phy_zenvano_065_DataSetting.instance.panelSetting.labObjCurve = new LabObjectCurve();
+            table.curves = new System.Collections.Generic.List<LabObjectCurve.Curve> { new LabObjectCurve.Curve() };
+            table.curves[0].curveDatas = new System.Collections.Generic.List<LabObjectCurve.Curve.CurveData>();
+            foreach (float x in new[] { 1.2f, 1.5f, -10000f, 2.0f, -10000f, -10000f })
+                table.curves[0].curveDatas.Add(new LabObjectCurve.Curve.CurveData { fDataX = x });
+
+            lab.UpdateGoodData();
+            lab.UpdateCeLiangNum();
+
+            Assert.Equal(3, lab.goodData);
+            Assert.Equal(2, lab.ceLiangNum);
+        }
     }
 }
