@@ -10,6 +10,11 @@ using Newtonsoft.Json;
 
 public partial class phy_zenvano_026 : MonoBehaviour
 {
+    // Declarations the scripts use and no file held.
+    public Transform huanXingQietu;
+    public Transform huanXingQiuA, huanXingQiuB;
+    public Transform daoTiRotateA, daoTiRotateB;
+    public Transform huanXingDaoTiLineBnew, huanXingDaoTiLinezn;
 
     //点击导体按钮
     public void OnClickDaoTiButton ()
