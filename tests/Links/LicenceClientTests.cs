@@ -67,18 +67,27 @@ namespace Tests.Links
         }
 
         [Fact]
-        public void TheSerialNumberActivationIsRefused()
+        public void TheSerialNumberDialogsActivationIsRefused()
         {
-            // What the registration dialog (_SN_User_Setting_S.OnButtonOKClick) stores and starts.
-            Lab3D.strUserSn = "ABCD1234EFGH5678";
-            Lab3D.strUserEmail = "teacher@school.example";
-            Lab3D.strUserName = "Li";
-            Lab3D.strUserUnitName = "No. 1 School";
-            var sn = new GameObject("SNUserTCPClient").AddComponent<_SN_TCPClient_S>();
+            var tcp = new GameObject("SNUserTCPClient");
+            tcp.SetActive(false);
+            var sn = tcp.AddComponent<_SN_TCPClient_S>();
             sn.strIP = "127.0.0.1";
             sn.strPort = server.Port.ToString();
-            sn.InitSocket();
 
+            var dialog = new GameObject("SNUserSetting").AddComponent<_SN_User_Setting_S>();
+            dialog.gmeSNUserTCPClient = tcp;
+            dialog.inputField_SN = new GameObject("SN", typeof(RectTransform)).AddComponent<UnityEngine.UI.InputField>();
+            dialog.inputField_Email = new GameObject("Email", typeof(RectTransform)).AddComponent<UnityEngine.UI.InputField>();
+            dialog.inputField_UserName = new GameObject("User", typeof(RectTransform)).AddComponent<UnityEngine.UI.InputField>();
+            dialog.inputField_UnitName = new GameObject("Unit", typeof(RectTransform)).AddComponent<UnityEngine.UI.InputField>();
+            dialog.inputField_SN.text = "ABCD1234EFGH5678";
+            dialog.inputField_Email.text = "teacher@school.example";
+            dialog.inputField_UserName.text = "Li";
+            dialog.inputField_UnitName.text = "No. 1 School";
+
+            dialog.OnButtonOKClick();
+            Assert.True(tcp.activeSelf);
             Assert.True(Loop.Until(() => sn.iState == 2));
             Assert.Equal(RefusingLicenceServer.Refusal, Lab3D.strDebug);
             Assert.True(Loop.Until(() => server.Received.Count > 0));
