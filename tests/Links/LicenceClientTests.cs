@@ -31,6 +31,13 @@ namespace Tests.Links
             Lab3D.isNetPassed = false;
         }
 
+        /// <summary>Waits until the client's receiving thread, told to stop, has ended.</summary>
+        static void Stopped(object client)
+        {
+            var thread = (System.Threading.Thread)client.GetType().GetField("connectThread", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(client);
+            Assert.True(thread.Join(5000));
+        }
+
         void AssertLocked()
         {
             Assert.False(Lab3D.isUnlocked);
@@ -50,6 +57,7 @@ namespace Tests.Links
             Loop.Until(() => false, 300);
             AssertLocked();
             UnityEngine.Object.DestroyImmediate(go);
+            Stopped(client);
         }
 
         [Fact]
@@ -64,6 +72,7 @@ namespace Tests.Links
             AssertLocked();
             Assert.False(client.isModuleOpened);
             go.SendMessage("OnApplicationQuit");
+            Stopped(client);
         }
 
         [Fact]
