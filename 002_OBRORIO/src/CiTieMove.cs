@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class CiTieMove : MonoBehaviour
 {
+    public Vector3 MoveAwakePos, MoveEndTrans; // its start and the end it moves to
     public bool IsMove;
     public int Index;
     public Transform MoveMidTrans;

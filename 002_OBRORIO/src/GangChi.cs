@@ -5,6 +5,7 @@ using UnityEngine.UI;
 
 public partial class GangChi : MonoBehaviour
 {
+	public Vector3 originalPosition, resetPosition; // where it was last put, and where it starts
 	public static GangChi instance;
 	private float stayDeskTime = 0;
 	private float x, y;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class GouMaMoveCtrl021 : MonoBehaviour
 {
+	public Vector3 MoveAwakePos, MoveStaPos; // its start
 	/// <summary>
 	/// Drag handler for one weight: on mouse release it snaps onto GouMaEndPos if within 0.1 units,
 	/// else returns to its start, then recalculates cart mass.

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class OnTriggerCtrl : MonoBehaviour
 {
+    Vector3 PianZhenPian001StartLocalPos, PianZhenPian002StartLocalPos; // the polarizers' starts
     public phy_zenvano_093 _phy_zenvano_093;
     public bool CanEnter001;
     public bool CanEnter002;

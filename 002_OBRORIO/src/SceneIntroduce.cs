@@ -4,6 +4,7 @@ using System;
 
 public partial class SceneIntroduce : MonoBehaviour
 {
+    Vector3 initPosition0, scale0; // the panel's start position and scale
     // Use this for initialization 
     void Start()
     {

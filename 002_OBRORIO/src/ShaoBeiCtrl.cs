@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public partial class ShaoBeiCtrl : MonoBehaviour {
+	Vector3 CurrPos; // where it stands
 
 	public phy_zenvano_090 phygao090;
 

@@ -4,6 +4,7 @@ using UnityEngine;
 
 public partial class SpringMoveObjCtrl : MonoBehaviour
 {
+    Vector3 MoveAwakePos, MoveStaPos, MoveEndPos; // spawn, start and end of the move
 
 
 

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 
 public partial class StartButton : MonoBehaviour
 {
+    Vector3 startPosition; // the ruler's position when the drop starts
     public static StartButton instance;
 
     public Transform gangchi;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class VReye : MonoBehaviour
 {
+    Vector3 Dir; // the view direction on the ground plane
     public GameObject Vrcamera;
     public GameObject BiaoDian;
     public GameObject TipText;

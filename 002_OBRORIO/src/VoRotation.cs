@@ -27,7 +27,7 @@ public class VoRotation : MonoBehaviour
     {
         // The echo-guard flags clear only once the mouse is idle, so a drag on one slider blocks
         // the other's handler.
-        if (Lab3D.mouseState == MOUSE_STATE.IDLE)
+        if (Lab3D.mouseState == MouseState.None)
         {
             IsSliderValueChange = false;
             IsSliderVRValueChange = false;
