@@ -5,13 +5,9 @@ using UnityEngine.UI;
 
 public partial class GangChi : MonoBehaviour
 {
-<<<<<<< HEAD
-	public Vector3 originalPosition, resetPosition; // where it was last put, and where it starts
-=======
 	// Declarations the scripts use and no file held.
 	public Vector3 originalPosition;
 	public Vector3 resetPosition;
->>>>>>> main
 	public static GangChi instance;
 	private float stayDeskTime = 0;
 	private float x, y;

@@ -5,12 +5,8 @@ using UnityEngine.UI;
 
 public partial class StartButton : MonoBehaviour
 {
-<<<<<<< HEAD
-    Vector3 startPosition; // the ruler's position when the drop starts
-=======
     // Declarations the scripts use and no file held.
     Vector3 startPosition;
->>>>>>> main
     public static StartButton instance;
 
     public Transform gangchi;
