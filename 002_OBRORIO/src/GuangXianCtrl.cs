@@ -2,6 +2,18 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public partial class GuangXianCtrl : MonoBehaviour {
+    // Declarations the script uses and no file held (the three points of each curved angle mark).
+    Vector3 AngleRay_F;
+    Vector3 AngleRay_R;
+    Vector3 Hit_Point;
+    Vector3 OldNormal;
+    Vector3 Ray_star;
+    Vector3 inDirection;
+    Vector3 indirection;
+    Vector3 Pos0_R, Pos1_R, Pos2_R;
+    Vector3 Pos0_F, Pos1_F, Pos2_F;
+    Vector3[] controlPoints_R = new Vector3[3];
+    Vector3[] controlPoints_F = new Vector3[3];
     private GameObject ParentGamobj;
     public float scale;//设置光的宽度;
     private ZheSheLv_S ObjZheSheLv_S;

@@ -11,6 +11,10 @@ public partial class huochaihe095 : MonoBehaviour
 
     private huochai095 _huoChai095;
 
+    // Declarations the script uses and no file held: the first match's place and size.
+    private Vector3 oldPos;
+    private Vector3 vecLocalScale;
+
     // Use this for initialization
     private void Awake()
     {
