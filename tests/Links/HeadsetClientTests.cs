@@ -153,6 +153,23 @@ namespace Tests.Links
         }
 
         [Fact]
+        public void AMessageRegisteredBeforeTheNetworkIsUpIsReceivedOnceItIs()
+        {
+            var heard = new List<BatteryInfo>();
+            VRClientNetProxy.Instance.RegisterNetMessage<BatteryInfo>((uint)NetMessageId.ServerSyncBatteryToTeacherID, null, m => heard.Add((BatteryInfo)m));
+            // A second registration of the id before the network is up is dropped.
+            VRClientNetProxy.Instance.RegisterNetMessage<BatteryInfo>((uint)NetMessageId.ServerSyncBatteryToTeacherID, null, m => heard.Add(null));
+            using (var teacher = Teacher())
+            {
+                StartHeadset("headset-1");
+                Assert.True(Tick(() => proxy.mNetProxyStatus == VRClientProxy.NetProxyStatus.Connected));
+                teacher.Send(NetMessageId.ServerSyncBatteryToTeacherID, new BatteryInfo { UserId = 9, Capacity = 80 });
+                Assert.True(Tick(() => heard.Count == 1));
+                Assert.Equal(80u, heard[0].Capacity);
+            }
+        }
+
+        [Fact]
         public void TheQuestionBankIsSavedThroughDataStorageAndReadBack()
         {
             string folder = Path.Combine(Path.GetTempPath(), "links-quiz-" + Guid.NewGuid().ToString("N"));

@@ -67,5 +67,19 @@ namespace Tests.Links
             Assert.True(Loop.Until(() => events.Contains(AudioEventType.Play), 20000));
             Assert.Single(service.Spoken);
         }
+
+        [Fact]
+        public void PreloadingSavesEachSpokenTextAndCountsEveryInput()
+        {
+            var speaker = Speaker();
+            int saved = -1, total = -1;
+            speaker.LoadAudio((ok, all) => { saved = ok; total = all; }, "第一句", "", "第二句");
+            Assert.True(Loop.Until(() => total >= 0, 30000));
+            Assert.Equal(2, saved);
+            Assert.Equal(3, total);
+            Assert.Equal(new[] { "第一句", "第二句" }, service.Spoken);
+            foreach (var text in service.Spoken)
+                Assert.True(File.Exists(Path.Combine(Application.streamingAssetsPath, speaker.AudioPathInStreamingAssets, speaker.GetFlag(text) + ".wav")));
+        }
     }
 }
