@@ -149,5 +149,25 @@ namespace Tests.LabObjects
             Assert.True(fuse.labObj.boolDates[0]);                 // melted, as saved
             Assert.Equal(0f, resistor.cells[0].i, 5);
         }
+        [Fact]
+        public void CapacitorChargesThroughAResistorWithItsTimeConstant()
+        {
+            NewScene();
+            var cell = Cell(2f, 0f);
+            var resistor = Resistor(100f);
+            var capacitor = Device<_DianRong_DingZhi_S>("DianRong_DingZhi_S", 2);
+            Saved(capacitor, 0.01f, 0f, 100f);                    // 0.01 F: RC = 1 s
+            Wire(cell, 0, resistor, 0);
+            Wire(resistor, 1, capacitor, 0);
+            Wire(capacitor, 1, cell, 1);
+            Engine.RunFor(1f);
+
+            Assert.Empty(Engine.Exceptions);
+            float charged = Math.Abs(capacitor.cells[0].u);
+            Assert.InRange(charged, 2f * 0.55f, 2f * 0.72f);      // 2 V (1 - e^-1) = 1.26 V
+            Engine.RunFor(6f);
+            Assert.Equal(2f, Math.Abs(capacitor.cells[0].u), 1);  // full
+            Assert.Equal(0f, resistor.cells[0].i, 3);             // no more current
+        }
     }
 }
