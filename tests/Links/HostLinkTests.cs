@@ -63,7 +63,10 @@ namespace Tests.Links
             client.AddListener((action, json, data) => heard.Add(new[] { action, json, data }));
 
             Assert.True(Loop.Until(() => host.Received.Count == 1));
-            Assert.Equal("connected", LitJson.JsonMapper.ToObject(host.Received[0])["command"].ToString());
+            var connected = LitJson.JsonMapper.ToObject(host.Received[0]);
+            Assert.Equal("connected", connected["command"].ToString());
+            // The lesson is named by the running program (Client's package name).
+            Assert.Equal(System.Diagnostics.Process.GetCurrentProcess().ProcessName, connected["productId"].ToString());
             Assert.Equal(VRXAction.SocketClientStarted, heard[0][0]);
 
             host.Send("{\"action\":\"" + VRXAction.SetVolume + "\",\"data\":{\"volume\":0.5}}");

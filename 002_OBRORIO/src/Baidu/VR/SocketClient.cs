@@ -17,13 +17,13 @@ namespace Baidu.VR
         public int SocketConnectingTryTime = 0;
         public int SocketConnectingTimeout_milliseconds = 2500;
 
-        string _lessonName;
+        string _lessonName = string.Empty;
         public string lessonName
         {
             get
             {
-                // Only an empty string triggers the lookup; a null field is returned as null, and
-                // a lookup that returns empty is repeated on every read.
+                // The name is looked up on the first read; a lookup that returns empty is
+                // repeated on every read.
                 if (_lessonName == string.Empty)
                 {
                     _lessonName = getPackageName();
