@@ -169,5 +169,25 @@ namespace Tests.LabObjects
             Assert.Equal(2f, Math.Abs(capacitor.cells[0].u), 1);  // full
             Assert.Equal(0f, resistor.cells[0].i, 3);             // no more current
         }
+        [Fact]
+        public void PointerVoltmeterOnItsHighRangeSettlesTheNeedleAtItsReading()
+        {
+            NewScene();
+            var cell = Cell(3f, 0f);
+            var meter = Device<_YiBiao_ZhiZhengShi_DianYaBiao_S>("YiBiao_ZhiZhengShi_DianYaBiao_S", 3,
+                (go, m) => Child(go, "BiaoPan/ZhiZhen"));
+            // coil resistance, full-scale current, low-range resistor, high-range resistor, ...
+            Saved(meter, 100f, 0.001f, 2900f, 12000f, 1f, 0f);
+            Wire(cell, 1, meter, 0);                              // + to the common terminal
+            Wire(meter, 2, cell, 0);                              // high range (15 V)
+            Engine.RunFor(6f);
+
+            Assert.Empty(Engine.Exceptions);
+            float current = meter.cells[0].i;
+            Assert.Equal(3f / 15000f, Math.Abs(current), 6);       // U / (rg + r1 + r2)
+            float needle = meter.transform.Find("BiaoPan/ZhiZhen").localEulerAngles.z;
+            float expected = 22.2f + current / 0.001f * 22.2f * 3f; // the meter's scale: 22.2 deg at zero
+            Assert.Equal((expected + 360f) % 360f, (needle + 360f) % 360f, 0);
+        }
     }
 }
