@@ -81,5 +81,32 @@ namespace Tests.Links
             foreach (var text in service.Spoken)
                 Assert.True(File.Exists(Path.Combine(Application.streamingAssetsPath, speaker.AudioPathInStreamingAssets, speaker.GetFlag(text) + ".wav")));
         }
+
+        [Fact]
+        public void OnlyOneContentSpeaksAtATimeAndPauseHoldsItsPlace()
+        {
+            var first = Speaker();
+            var secondEvents = new List<AudioEventType>();
+            var second = new GameObject("Second");
+            second.AddComponent<AudioSource>();
+            var other = second.AddComponent<AudioContent_internal>();
+            other.AudioEvent = e => secondEvents.Add(e);
+
+            first.Play("第一位同学请回答");
+            Assert.True(Loop.Until(() => events.Contains(AudioEventType.Play), 20000));
+            Engine.Run(10);
+            first.Pause();
+            float at = first.AudioTime;
+            Engine.Run(10);
+            Assert.Equal(at, first.AudioTime);
+            first.UnPause();
+            Engine.Run(5);
+            Assert.True(first.AudioTime > at);
+
+            other.Play("第二位");
+            Assert.True(Loop.Until(() => secondEvents.Contains(AudioEventType.Play), 20000));
+            Assert.Equal("LoadStart,LoadComplete,Play,Pause,UnPause,Stop", string.Join(",", events));
+            Assert.Same(other, AudioManager.Instance.currentAudioContent);
+        }
     }
 }
