@@ -170,6 +170,18 @@ namespace Tests.Links
         }
 
         [Fact]
+        public void TheHeadsetClientStaysOfflineWhileTheLabIsLocked()
+        {
+            Lab3D.isUnlocked = false;
+            Lab3D.isNetPassed = false;
+            proxy = new GameObject("VRClient").AddComponent<VRClientProxy>();
+            proxy.mClient = new ClientUnit();
+            Loop.Until(() => false, 300);
+            // Not even the first wake-up runs behind the gate.
+            Assert.Equal(VRClientProxy.NetProxyStatus.Init, proxy.mNetProxyStatus);
+        }
+
+        [Fact]
         public void TheQuestionBankIsSavedThroughDataStorageAndReadBack()
         {
             string folder = Path.Combine(Path.GetTempPath(), "links-quiz-" + Guid.NewGuid().ToString("N"));
