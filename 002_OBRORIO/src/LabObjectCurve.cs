@@ -31,7 +31,7 @@ public class LabObjectCurve : LabObject
         public string strNameY;
         public string strDrawType;
         public Color colFront;
-        public bool isShow;
+        public bool isShow = true;  // a new curve is shown; its legend toggle hides it
         public List<CurveData> curveDatas = new List<CurveData>();
 
         public class CurveData

@@ -8,6 +8,26 @@ namespace Tests.Experiments2
     [Collection("Unity")]
     public class CurvePanelTests
     {
+        // A curve panel as its prefab holds it: every object field a UI object (rect and image),
+        // every text field a text, the dot and line prototypes inactive under the panel.
+        static T Panel<T>(GameObject go) where T : MonoBehaviour
+        {
+            go.SetActive(false);
+            go.AddComponent<RectTransform>();
+            go.AddComponent<Image>();
+            T panel = go.AddComponent<T>();
+            foreach (var f in typeof(T).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+            {
+                if (f.FieldType != typeof(GameObject) && f.FieldType != typeof(Text)) continue;
+                GameObject part = new GameObject(f.Name, typeof(RectTransform));
+                part.transform.SetParent(go.transform);
+                if (f.FieldType == typeof(Text)) { f.SetValue(panel, part.AddComponent<Text>()); continue; }
+                part.AddComponent<Image>();
+                f.SetValue(panel, part);
+            }
+            return panel;
+        }
+
         static GameObject ButtonObject(string name)
         {
             GameObject go = new GameObject(name);
@@ -66,6 +86,40 @@ namespace Tests.Experiments2
 
             Assert.Equal(3, lab.goodData);
             Assert.Equal(2, lab.ceLiangNum);
+        }
+            // phy_zenvano_065's chart: 301 points of p = 2 / V from V = 1 to 4, drawn by its panel's
+        // table pass at data * pixels-per-unit / units-per-tick from the origin, and joined by
+        // lines from the second point on.
+        [Fact]
+        public void BoyleCurveIsDrawnAtItsScaledPoints()
+        {
+            Lab3D.languagesDic["密度符号"] = "ρ";
+            GameObject chart = new GameObject("chart");
+            var panel = Panel<_PanelCurveObject_S>(chart);
+            panel.gmePanelBaseDot.SetActive(false);
+            panel.gmePanelBaseLine.SetActive(false);
+            var setting = chart.AddComponent<phy_zenvano_065_DataSetting>();
+            setting.panelSetting = panel;
+            chart.SetActive(true);
+
+            Rig.Call(setting, "Start");
+            panel.Start();
+            panel.ReFreshCurveTable();
+
+            Transform body = panel.gmePanelBody.transform;
+            Transform dot = body.Find("曲线_ρ-_100");
+            Assert.NotNull(dot);
+            Vector2 at = dot.GetComponent<RectTransform>().anchoredPosition;
+            Assert.Equal(2 * 30f - 65f, at.x, 3);
+            Assert.Equal(1 * 20f / 0.5f - 40f, at.y, 3);
+            int dots = 0, lines = 0;
+            for (int i = 0; i < body.childCount; i++)
+            {
+                if (body.GetChild(i).name.StartsWith("曲线_")) dots++;
+                if (body.GetChild(i).name.StartsWith("节线_")) lines++;
+            }
+            Assert.Equal(301, dots);
+            Assert.Equal(300, lines);
         }
     }
 }
