@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class Instance021 : MonoBehaviour
+public partial class Instance021 : MonoBehaviour
 {
 
     public  static Instance021 instance;

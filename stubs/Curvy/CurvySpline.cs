@@ -70,3 +70,13 @@ public class SplinePathCloneBuilder : MonoBehaviour
     {
     }
 }
+
+// A follower that keeps its object on a spline: it only keeps whether its position changed.
+public class SplinePositionCurvy : MonoBehaviour
+{
+    public bool changed;
+
+    public void Refresh()
+    {
+    }
+}
