@@ -105,6 +105,7 @@ public partial class CameraMain_S : MonoBehaviour
     public static bool Is3D;
 
     public static bool IsVR;
+    public static string NowShowModel; // how the parts are shown: all at once or one by one
 
     public static bool IsReady;
 

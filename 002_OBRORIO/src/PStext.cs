@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class PStext : MonoBehaviour
 {
+    Vector3 LightSoptPos; // where the water last hit
     public ParticleSystem part;
 
     ParticleCollisionEvent[] collisionEvent;

@@ -8,6 +8,7 @@ namespace HighlightingSystem
     {
         public bool constant;
         public bool flashing;
+        public bool tween;
         public Color constantColor;
         public Color flashingColorMin;
         public Color flashingColorMax;

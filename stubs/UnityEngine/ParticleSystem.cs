@@ -128,6 +128,11 @@ namespace UnityEngine
     }
 
     public class ParticleSystemRenderer : Renderer { }
+    // No physics: a particle system never collides, so it has no collision events.
+    public static class ParticlePhysicsExtensions
+    {
+        public static int GetSafeCollisionEventSize(this ParticleSystem ps) => 0;
+    }
     public struct ParticleCollisionEvent { public Vector3 intersection { get; set; } public Vector3 normal { get; set; } public Vector3 velocity { get; set; } public Component colliderComponent { get; set; } }
 }
 
