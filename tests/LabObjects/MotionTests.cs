@@ -31,6 +31,10 @@ namespace Tests.LabObjects
             ElectricsRig.Child(go, JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(36106)).AddComponent<Light>();
             ball.gme3DText = ElectricsRig.Child(go, "Text");
             ball.gme3DText.AddComponent<TextMesh>();
+            // The rope and rod forces' display slots, sized in the prefab.
+            ball.vctF_SZGGL = new Vector3[10];
+            ball.iType_F_SZGGL = new int[10];
+            ball.strName_F_SZGGL = new string[10];
             go.SetActive(true);
             LabObjectNewton labObj = ball.labObj;
             labObj.name = go.name;
@@ -113,6 +117,25 @@ namespace Tests.LabObjects
             ball.labObj.vx = 0;
             Step(ball, 100);
             Assert.Equal(0.0, ball.labObj.vx, 6);
+        }
+        [Fact]
+        public void RopeCatchesTheFallingBallAtItsLength()
+        {
+            _MovingObject ball = Ball();
+            var rope = new LabObjectNewton();
+            rope.name = "_ShengZi_Rope";
+            rope.iNewtonType = 601;                            // a rope from the ball to a fixed point
+            rope.y = 1;
+            rope.strDates.Add(ball.labObj.name);
+            rope.dNewtonDatas.Add(1.5);                        // its length
+            NewtonCommon.labObjNewtons.Add(rope);
+
+            Step(ball, 200);                                    // slack: free fall
+            Assert.Equal(-2.0, ball.labObj.vy, 2);
+
+            Step(ball, 2000);                                   // taut after 0.5 m of fall
+            Assert.InRange(ball.labObj.y, -0.52, -0.48);        // hangs at the rope's length below the point
+            Assert.InRange(ball.labObj.vy, -0.1, 0.1);
         }
     }
 }
