@@ -351,7 +351,7 @@ public class _CommonPropertySetting_S : MonoBehaviour
             // The object is told to refresh only after every row has passed the checks. After
             // that, references in the BLs are renamed from the previous show name to the current
             // one.
-            labObj.gmeObj.SendMessage("ll2xip77NKuuK2s83bI");
+            labObj.gmeObj.SendMessage("ApplyPropertyPanel");
             LabProgram.Change_Name_In_BLs(strOldShowName, labObj.showName);
             // The stored old name moves forward, so a second Apply renames from the name just
             // applied.
@@ -705,7 +705,7 @@ public class _CommonPropertySetting_S : MonoBehaviour
     {
         if (OnApply())
         {
-            labObj.gmeObj.SendMessage("ll2xip77NKuuK2s83bI");
+            labObj.gmeObj.SendMessage("ApplyPropertyPanel");
             LabProgram.Change_Name_In_BLs(strOldShowName, labObj.showName);
             strOldShowName = labObj.showName;
             Destroy(this.gameObject);

@@ -69,9 +69,9 @@ public partial class _TanHuang_S
         if (iType == 1)
         {
             PropertyRows.AddTitle("位置");
-            PropertyRows.AddInput("X", "m", double.Parse(labObj.x0.ToString(Lab3D.strNumberRule)));
-            PropertyRows.AddInput("Y", "m", double.Parse(labObj.y0.ToString(Lab3D.strNumberRule)));
-            PropertyRows.AddInput("Z", "m", double.Parse(labObj.z0.ToString(Lab3D.strNumberRule)));
+            PropertyRows.AddInput("X", "m", labObj.x0);
+            PropertyRows.AddInput("Y", "m", labObj.y0);
+            PropertyRows.AddInput("Z", "m", labObj.z0);
         }
         else if (iType == 2)
         {

@@ -1,0 +1,55 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Tests.LabObjects
+{
+    /// <summary>
+    /// A lab object's property panel: SetPropertyPanel fills Lab3D.propertySets with its rows, the
+    /// property form lets them be edited, and ApplyPropertyPanel (the message the form sends on
+    /// Apply) writes the edited rows back into the object's data.
+    /// </summary>
+    [Collection("Unity")]
+    public class PropertyPanelTests
+    {
+        [Fact]
+        public void SpringPanelRowsGoBackIntoTheSpringOnApply()
+        {
+            Engine.Reset();
+            Lab3D.labObjs.Clear();
+            Lab3D.propertySets.Clear();
+            NewtonCommon.dScale = 1;
+            GameObject camera = new GameObject("TestCamera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.AddComponent<CameraMain_S>();
+
+            GameObject go = new GameObject("TanHuang");
+            go.SetActive(false);
+            var spring = go.AddComponent<_TanHuang_S>();
+            spring.gmeSpring = ElectricsRig.Child(go, "Spring");        // the coil, drawn as a line
+            spring.gmeSpring.AddComponent<LineRenderer>();
+            spring.gmeCube = ElectricsRig.MeshChild(go, "Cube");
+            spring.gmeCollider = ElectricsRig.Child(go, "Collider");
+            go.SetActive(true);
+            ElectricsRig.ThrowScriptErrors();
+            LabObjectNewton labObj = (LabObjectNewton)Lab3D.labObjs.Last();
+            Assert.Equal(501, labObj.iNewtonType);                 // a spring to a fixed point
+
+            go.SendMessage("SetPropertyPanel");
+            Assert.Equal(labObj.showName, Lab3D.propertySets[1].strProperty);
+            Assert.Equal(10.0, Lab3D.propertySets[2].dProperty);     // k
+            Lab3D.propertySets[2].dProperty = 25;                    // as the form writes an edit
+            Lab3D.propertySets[4].strProperty = Lab3D.propertySets[4].dropdownLists[2];
+            Lab3D.propertySets[11].fProperty = 0.25f;
+
+            go.SendMessage("ApplyPropertyPanel");
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(25.0, labObj.dNewtonDatas[0]);
+            Assert.Equal(2, labObj.intDates[0]);                     // the third mode
+            Assert.Equal(0.75f, labObj.floatDates[1], 5);            // the panel shows its complement
+        }
+    }
+}
