@@ -173,5 +173,38 @@ namespace Tests.Experiments
             Assert.Equal(-0.001f, gauge.MoveObj.transform.localPosition.x, 6);
             Assert.False(Instance047.instance._dataCtrl.ClzOrRight);
         }
+
+        // phy_zenvano_021, acceleration against force and mass: the car's mass is its base plus
+        // 0.05 for each hooked weight counted as in the car, set on its rigidbody and shown in
+        // grams.
+        [Fact]
+        public void CarMassCountsTheWeightsInTheCar()
+        {
+            phy_zenvano_021 lab = Rig.Controller<phy_zenvano_021>();
+            lab.enabled = false;
+            GameObject scene = new GameObject("scene");
+            scene.SetActive(false);                   // Instance021's Awake finds what is not here
+            Instance021.instance = scene.AddComponent<Instance021>();
+            Instance021.instance.ListGouMa = new System.Collections.Generic.List<GameObject>();
+            foreach (bool inCar in new[] { true, false, true })
+            {
+                GameObject weight = new GameObject("weight");
+                weight.SetActive(false);
+                weight.AddComponent<GouMaMoveCtrl021>().GouMaInTheCar = inCar;
+                Instance021.instance.ListGouMa.Add(weight);
+            }
+            Lab3D.languagesDic[Instance021.instance.TheCarMassText] = "m=";
+            lab.CarRigid = new GameObject("car").AddComponent<Rigidbody>();
+            Rig.Set(lab, "TheCarMassText", Rig.Text());
+            Rig.Set(lab, "MidTextTheCarMass", Rig.Text());
+            lab.TheCarMass = 0.25f;
+            lab.MethordIsChange = true;
+
+            lab.ForTheCarMessChange();
+
+            Assert.Equal(0.35f, lab.CarRigid.mass, 5);
+            Assert.Equal("350g", Rig.Get<Text>(lab, "TheCarMassText").text);
+            Assert.Equal("m=350g", Rig.Get<Text>(lab, "MidTextTheCarMass").text);
+        }
     }
 }
