@@ -58,5 +58,36 @@ namespace Tests.Experiments
             Assert.Equal((1.6f * 3).ToString(), Cell(5, 3));
             Assert.Equal(1.6f * 3, phy_zenvano_009_BiaoGeData.mydata[2][3].x);
         }
+
+        // phy_zenvano_022, the ticker tape: each dot can be hit within 0.004 either side, or half
+        // the gap to its neighbour where the first ten dots crowd (closer than 0.008 behind);
+        // past the tenth dot the width is fixed; the first dot reaches halfway to the second.
+        [Fact]
+        public void TapeDotsGetHitRangesThatDoNotOverlapWhereCrowded()
+        {
+            phy_zenvano_022 tape = Rig.Controller<phy_zenvano_022>();
+            tape.enabled = false;
+            float[] xs = { 0f, 0.01f, 0.016f, 0.03f, 0.04f, 0.05f, 0.06f, 0.07f, 0.08f, 0.09f, 0.10f, 0.11f };
+            tape.PointList = new System.Collections.Generic.List<GameObject>();
+            foreach (float x in xs)
+            {
+                GameObject dot = new GameObject("dot");
+                dot.transform.position = new Vector3(x, 0, 0);
+                dot.AddComponent<PointIndexCtrl>().enabled = false;
+                tape.PointList.Add(dot);
+            }
+            PointIndexCtrl Dot(int i) => tape.PointList[i].GetComponent<PointIndexCtrl>();
+
+            tape.RefreshPointMinAndMax(1f);
+
+            Assert.Equal(-0.004f, Dot(0).Min, 5);
+            Assert.Equal(0.005f, Dot(0).Max, 5);
+            Assert.Equal(0.006f, Dot(1).Min, 5);
+            Assert.Equal(0.014f, Dot(1).Max, 5);
+            Assert.Equal(0.013f, Dot(2).Min, 5);      // 0.006 behind: half the gap
+            Assert.Equal(0.020f, Dot(2).Max, 5);
+            Assert.Equal(0.106f, Dot(11).Min, 5);
+            Assert.Equal(0.114f, Dot(11).Max, 5);
+        }
     }
 }
