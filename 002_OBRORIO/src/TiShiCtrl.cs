@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
-public class TiShiCtrl : MonoBehaviour
+public partial class TiShiCtrl : MonoBehaviour
 {
     public static TiShiCtrl instance;
 

@@ -111,7 +111,7 @@ public partial class phy_zenvano_003 : MonoBehaviour
 	{
 		isMove = true;
 		carMove.transform.localPosition = new Vector3(carMove.transform.localPosition.x, 0.03f, carMove.transform.localPosition.z);
-		StartCoroutine(DelayTime());
+		StartCoroutine(ResetCarHeightAfterDelay());
 	}
 	#endregion
 
