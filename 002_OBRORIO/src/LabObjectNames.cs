@@ -35,6 +35,7 @@ public static class MouseState
     // The names the experiments use.
     public const int None = 0;
     public const int Down = 1;
+    public const int OneClick = 1;
     public const int pressed = 1;
     public const int press = 1;
     public const int Up = 3;

@@ -204,6 +204,13 @@ namespace UnityEngine.UI
     {
         [SerializeField] protected string m_Text = "";
         [SerializeField] FontData m_FontData = FontData.defaultFontData;
+        protected bool m_DisableFontTextureRebuiltCallback;
+        // The pivot of the text's alignment: (0,1) upper left ... (1,0) lower right.
+        public static Vector2 GetTextAnchorPivot(TextAnchor anchor)
+        {
+            int i = (int)anchor;
+            return new Vector2((i % 3) * 0.5f, 1f - (i / 3) * 0.5f);
+        }
         TextGenerator m_Generator;
         public virtual string text { get => m_Text; set { m_Text = value ?? ""; SetVerticesDirty(); } }
         public Font font { get => m_FontData.font; set => m_FontData.font = value; }
