@@ -47,6 +47,24 @@ namespace Tests.LabObjects
             return ball;
         }
 
+        /// <summary>A field region (a box of 2 m) with the corner handles its prefab has.</summary>
+        static T Region<T>() where T : _CubeArea_S
+        {
+            GameObject region = new GameObject("Region");
+            region.SetActive(false);
+            foreach (string corner in new[] { "CornerMid", "Corner_LBB_XY", "Corner_RTB_XY", "Corner_RBB_YZ", "Corner_RTF_YZ",
+                "Corner_LTB_XZ", "Corner_RTF_XZ", "Corner_LBB_XY_OtherSide", "Corner_RTB_XY_OtherSide",
+                "Corner_RBB_YZ_OtherSide", "Corner_RTF_YZ_OtherSide", "Corner_LTB_XZ_OtherSide", "Corner_RTF_XZ_OtherSide" })
+            {
+                ElectricsRig.MeshChild(region, corner);
+            }
+            region.transform.Find("CornerMid").localScale = new Vector3(2, 2, 2);
+            T field = region.AddComponent<T>();
+            region.SetActive(true);
+            ElectricsRig.ThrowScriptErrors();
+            return field;
+        }
+
         /// <summary>One fixed step: RunNewton_S keeps the last state, then the object's engine runs.</summary>
         static void Step(_MovingObject ball, int steps)
         {
@@ -94,18 +112,7 @@ namespace Tests.LabObjects
             NewtonCommon.isG = false;
             ball.labObj.dE = 0.5;                               // charge
 
-            GameObject region = new GameObject("Region");
-            region.SetActive(false);
-            foreach (string corner in new[] { "CornerMid", "Corner_LBB_XY", "Corner_RTB_XY", "Corner_RBB_YZ", "Corner_RTF_YZ",
-                "Corner_LTB_XZ", "Corner_RTF_XZ", "Corner_LBB_XY_OtherSide", "Corner_RTB_XY_OtherSide",
-                "Corner_RBB_YZ_OtherSide", "Corner_RTF_YZ_OtherSide", "Corner_LTB_XZ_OtherSide", "Corner_RTF_XZ_OtherSide" })
-            {
-                ElectricsRig.MeshChild(region, corner);
-            }
-            region.transform.Find("CornerMid").localScale = new Vector3(2, 2, 2);
-            _AreaObj_DianChang_S field = region.AddComponent<_AreaObj_DianChang_S>();
-            region.SetActive(true);
-            ElectricsRig.ThrowScriptErrors();
+            _AreaObj_DianChang_S field = Region<_AreaObj_DianChang_S>();
             Assert.Equal(801, field.labObj.iNewtonType);
             NewtonCommon.labObjNewtons.Add(field.labObj);       // as the run collects the scene's objects
 
@@ -136,6 +143,27 @@ namespace Tests.LabObjects
             Step(ball, 2000);                                   // taut after 0.5 m of fall
             Assert.InRange(ball.labObj.y, -0.52, -0.48);        // hangs at the rope's length below the point
             Assert.InRange(ball.labObj.vy, -0.1, 0.1);
+        }
+        [Fact]
+        public void MovingChargeInAMagneticFieldRegionTurnsOnACircle()
+        {
+            _MovingObject ball = Ball();
+            NewtonCommon.isG = false;
+            Lab3D.iPlayStation = LabNewton.PlayStation.Runing;
+            ball.labObj.dE = 0.5;
+            ball.labObj.vx = 1;                                 // B = (0, 0, 10): r = m v / (q B) = 0.2 m
+            var field = Region<_AreaObj_CiChang_S>();
+            Assert.Equal(901, field.labObj.iNewtonType);
+            NewtonCommon.labObjNewtons.Add(field.labObj);
+
+            Step(ball, 50);
+            Assert.True(ball.labObj.vy > 0);                    // q (B x v), as the lab's left-handed axes give it, points up
+            Step(ball, 578);                                    // half a turn: pi r / v = 0.628 s
+            Lab3D.iPlayStation = LabNewton.PlayStation.Stop;
+
+            Assert.Equal(-1.0, ball.labObj.vx, 1);              // going back the other way
+            Assert.Equal(1.0, System.Math.Sqrt(ball.labObj.vx * ball.labObj.vx + ball.labObj.vy * ball.labObj.vy), 1);
+            Assert.Equal(0.4, ball.labObj.y, 1);                // a diameter above where it started
         }
     }
 }
