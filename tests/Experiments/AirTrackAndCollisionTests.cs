@@ -75,5 +75,43 @@ namespace Tests.Experiments
             Assert.Equal("0.22", Cell(7, 1));   // 0.2·0.5 + 0.3·0.4
             Assert.Equal("0.06", Cell(7, 2));   // 0.3·0.2
         }
+
+        // phy_zenvano_100's slider handlers: a mass slider sets its label, the table's mass cells
+        // and its cart's mass and mirrors to its VR twin; a speed slider rounds to two decimals
+        // on both sliders.
+        [Fact]
+        public void CollisionSlidersSetMassesAndRoundSpeeds()
+        {
+            phy_zenvano_100 lab = Rig.Controller<phy_zenvano_100>();
+            lab.enabled = false;
+            lab.m1Slider = Rig.Slider(); lab.m2Slider = Rig.Slider(); lab.vrm2Slider = Rig.Slider();
+            lab.v1Slider = Rig.Slider(); lab.vrv1Slider = Rig.Slider();
+            lab.m2Text = Rig.Text();
+            lab.rightMNum = new GameObject("mass").AddComponent<TextMesh>();
+            lab.rightRigid = new GameObject("cart").AddComponent<Rigidbody>();
+            lab.panelBody = new GameObject("panelBody").transform;
+            for (int row = 0; row < 4; row++)
+            {
+                Transform r = Rig.Child(lab.panelBody);
+                for (int col = 0; col < 5; col++)
+                {
+                    Transform cell = Rig.Child(Rig.Child(r));
+                    Rig.Child(cell); Rig.Child(cell, text: true);
+                }
+            }
+            string Cell(int col) => lab.panelBody.GetChild(3).GetChild(col).GetChild(0).GetChild(1).GetComponent<Text>().text;
+            lab.m1Slider.value = 0.2f;
+
+            lab.m2Slider.value = 0.3f;
+            Rig.Call(lab, "M2SliderChange", 0.3f);
+            Assert.Equal(0.3f, lab.rightRigid.mass, 5);
+            Assert.Equal(0.3f, lab.vrm2Slider.value, 5);
+            Assert.Equal("0.20", Cell(1));
+            Assert.Equal("0.30", Cell(2));
+
+            Rig.Call(lab, "V1SliderChange", 0.456f);
+            Assert.Equal(0.46f, lab.v1Slider.value, 5);
+            Assert.Equal(0.46f, lab.vrv1Slider.value, 5);
+        }
     }
 }
