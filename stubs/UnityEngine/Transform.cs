@@ -139,7 +139,7 @@ namespace UnityEngine
 
         public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
         public int childCount => m_Children.Count;
-        public Transform GetChild(int index) => m_Children[index];
+        public Transform GetChild(int index) => index >= 0 && index < m_Children.Count ? m_Children[index] : throw new UnityException("Transform child out of bounds");
         public Transform Find(string n)
         {
             Transform t = this;
