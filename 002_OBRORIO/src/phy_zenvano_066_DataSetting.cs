@@ -5,7 +5,7 @@ using LitJson;
 public class phy_zenvano_066_DataSetting : MonoBehaviour
 {
     public static phy_zenvano_066_DataSetting instance;
-    public _PanelCurveObject_S panelSetting;
+    public phy_zenvano_079_PanelCurveObject_S panelSetting;
 
 
     void Start()

@@ -121,5 +121,41 @@ namespace Tests.Experiments2
             Assert.Equal(301, dots);
             Assert.Equal(300, lines);
         }
+            // phy_zenvano_066, the period against the hanging point: the y axis doubles its units a
+        // tick while a count lies above three ticks and halves them (not below 5) while all five
+        // lie below two (once an update); the five counts become the points, joined by its panel's lines.
+        [Fact]
+        public void CountsRescaleTheAxisAndBecomeThePoints()
+        {
+            Lab3D.languagesDic["挂点"] = "x";
+            Lab3D.languagesDic["周期"] = "T";
+            phy_zenvano_066 lab = Rig.Controller<phy_zenvano_066>();
+            GameObject chart = new GameObject("chart");
+            var panel = Panel<phy_zenvano_079_PanelCurveObject_S>(chart);
+            panel.gmePanelBaseDot.SetActive(false);
+            panel.gmePanelBaseLine.SetActive(false);
+            panel.gmePanelBody.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 300);
+            var setting = chart.AddComponent<phy_zenvano_066_DataSetting>();
+            setting.panelSetting = panel;
+            chart.SetActive(true);
+            Rig.Call(setting, "Start");
+            panel.Start();
+
+            lab.data = new[] { 3, 10, 40, 7, 1 };
+            lab.UpdateData();
+            Assert.Equal(5, lab.goodData);
+            Assert.Equal(20f, panel.labObjCurve.fScaleY);
+            Assert.Equal(40f, panel.labObjCurve.curves[0].curveDatas[2].fDataY);
+            Assert.Equal(4f, panel.labObjCurve.curves[0].curveDatas[4].fDataX);
+            Assert.NotNull(panel.gmePanelBody.transform.Find("DataMarkLineBL_T:_4"));
+
+            lab.data = new[] { 1, 2, 0, 3, 1 };
+            lab.UpdateData();
+            Assert.Equal(10f, panel.labObjCurve.fScaleY);
+            lab.UpdateData();
+            Assert.Equal(5f, panel.labObjCurve.fScaleY);
+            lab.UpdateData();
+            Assert.Equal(5f, panel.labObjCurve.fScaleY);
+        }
     }
 }
