@@ -1,0 +1,93 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.Experiments
+{
+    // The data tables of experiments outside the twenty that BeforeStart opens.
+    [Collection("Unity")]
+    public class TablesTests
+    {
+        // phy_zenvano_009, Hooke's law: recording n hung weights writes the force 0.5·n and the
+        // stretch of the hung spring (1 per weight for the original, 1.6 for the clone); the
+        // length cell (15 + n, or 10 + 1.6·n) is written only with the ruler at its exact height.
+        [Fact]
+        public void SpringTableRecordsForceAndStretchPerWeight()
+        {
+            phy_zenvano_009_BiaoGeData table = Rig.Controller<phy_zenvano_009_BiaoGeData>();
+            table.enabled = false;
+            table.panelBody = new GameObject("table").transform;
+            for (int row = 0; row < 6; row++)
+            {
+                Transform r = Rig.Child(table.panelBody, "row" + row);
+                for (int col = 0; col < 8; col++)
+                    Rig.Child(Rig.Child(r, "C" + col), "field").gameObject.AddComponent<InputField>();
+            }
+            phy_zenvano_009_BiaoGeData.l0Text = new GameObject("l0").AddComponent<InputField>().transform;
+            phy_zenvano_009_BiaoGeData.mydata = new phy_zenvano_009_BiaoGeData.myData[3][];
+            for (int s = 0; s < 3; s++)
+            {
+                phy_zenvano_009_BiaoGeData.mydata[s] = new phy_zenvano_009_BiaoGeData.myData[7];
+                for (int i = 0; i < 7; i++) phy_zenvano_009_BiaoGeData.mydata[s][i] = new phy_zenvano_009_BiaoGeData.myData();
+            }
+            phy_zenvano_009_BiaoGeData.dataNum = 2;   // the third series: no curve to redraw
+            phy_zenvano_009 lab = new GameObject("lab").AddComponent<phy_zenvano_009>();
+            lab.enabled = false;
+            phy_zenvano_009.instance = lab;
+            lab.gangchi = new GameObject("ruler").transform;
+            lab.gangchi.position = new Vector3(0, 0.3984f, 0);
+            phy_zenvano_009_HangUp hook = new GameObject("hook").AddComponent<phy_zenvano_009_HangUp>();
+            hook.enabled = false;
+            phy_zenvano_009_HangUp.instance = hook;
+            hook.hangTra = new GameObject("GouMa(2002)").transform;
+            string Cell(int row, int n) => table.panelBody.GetChild(row).GetChild(n + 1).GetChild(0).GetComponent<InputField>().text;
+
+            phy_zenvano_009_GouMa.hangGouMaNum = 2;
+            table.OnClickRecordButton();
+            Assert.Equal("1", Cell(3, 2));
+            Assert.Equal("17", Cell(4, 2));
+            Assert.Equal("2", Cell(5, 2));
+            Assert.Equal(1f, phy_zenvano_009_BiaoGeData.mydata[2][2].F);
+            Assert.Equal(2f, phy_zenvano_009_BiaoGeData.mydata[2][2].x);
+
+            hook.hangTra.name = "GouMa(2002)(Clone)";      // the clone's ruler height is not met
+            phy_zenvano_009_GouMa.hangGouMaNum = 3;
+            table.OnClickRecordButton();
+            Assert.Equal("1.5", Cell(3, 3));
+            Assert.Equal("", Cell(4, 3));
+            Assert.Equal((1.6f * 3).ToString(), Cell(5, 3));
+            Assert.Equal(1.6f * 3, phy_zenvano_009_BiaoGeData.mydata[2][3].x);
+        }
+
+        // phy_zenvano_022, the ticker tape: each dot can be hit within 0.004 either side, or half
+        // the gap to its neighbour where the first ten dots crowd (closer than 0.008 behind);
+        // past the tenth dot the width is fixed; the first dot reaches halfway to the second.
+        [Fact]
+        public void TapeDotsGetHitRangesThatDoNotOverlapWhereCrowded()
+        {
+            phy_zenvano_022 tape = Rig.Controller<phy_zenvano_022>();
+            tape.enabled = false;
+            float[] xs = { 0f, 0.01f, 0.016f, 0.03f, 0.04f, 0.05f, 0.06f, 0.07f, 0.08f, 0.09f, 0.10f, 0.11f };
+            tape.PointList = new System.Collections.Generic.List<GameObject>();
+            foreach (float x in xs)
+            {
+                GameObject dot = new GameObject("dot");
+                dot.transform.position = new Vector3(x, 0, 0);
+                dot.AddComponent<PointIndexCtrl>().enabled = false;
+                tape.PointList.Add(dot);
+            }
+            PointIndexCtrl Dot(int i) => tape.PointList[i].GetComponent<PointIndexCtrl>();
+
+            tape.RefreshPointMinAndMax(1f);
+
+            Assert.Equal(-0.004f, Dot(0).Min, 5);
+            Assert.Equal(0.005f, Dot(0).Max, 5);
+            Assert.Equal(0.006f, Dot(1).Min, 5);
+            Assert.Equal(0.014f, Dot(1).Max, 5);
+            Assert.Equal(0.013f, Dot(2).Min, 5);      // 0.006 behind: half the gap
+            Assert.Equal(0.020f, Dot(2).Max, 5);
+            Assert.Equal(0.106f, Dot(11).Min, 5);
+            Assert.Equal(0.114f, Dot(11).Max, 5);
+        }
+    }
+}
