@@ -198,5 +198,18 @@ namespace Tests.LabCore
             Assert.False(run.LoadFromFileKernel(file));
             Assert.Single(Lab3D.labObjs);                           // the lab is kept
         }
+
+        [Fact]
+        public void NewtonFileMustBeALabFile()
+        {
+            ResetLab();
+            RunNewton_S run = new GameObject("RunNewton").AddComponent<RunNewton_S>();
+            string file = TempFile(".txt");
+
+            Assert.False(run.SaveToFileKernel(file));
+            Assert.False(File.Exists(file));
+            Assert.Equal("保存失败![2833000] \n", Message());
+            Assert.False(run.SaveToFileKernel(string.Empty));
+        }
     }
 }
