@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests.Experiments
 {
-    // The data tables of experiments outside the twenty that BeforeStart opens.
+    // Experiments outside the twenty that BeforeStart opens: their tables and controls.
     [Collection("Unity")]
     public class TablesTests
     {
@@ -88,6 +88,39 @@ namespace Tests.Experiments
             Assert.Equal(0.020f, Dot(2).Max, 5);
             Assert.Equal(0.106f, Dot(11).Min, 5);
             Assert.Equal(0.114f, Dot(11).Max, 5);
+        }
+
+        // phy_zenvano_001, the ticker timer: its switch slider starts the timer (switch pushed to
+        // -0.11, lamp lit red) once a tape with dots is mounted, and a second move stops it
+        // (switch back to -0.084, lamp dark).
+        [Fact]
+        public void TimerSwitchStartsWithATapeAndStopsOnTheNextMove()
+        {
+            phy_zenvano_001 timer = Rig.Controller<phy_zenvano_001>();
+            timer.enabled = false;
+            timer.startSlider = Rig.Slider(); timer.vrstartSlider = Rig.Slider();
+            GameObject button = new GameObject("switch");
+            button.SetActive(false);                  // TCControler registers itself in Awake
+            timer.startButtonTCControl = button.AddComponent<TCControler>();
+            timer.startButton = button.transform;
+            timer.startLight = new GameObject("lamp").AddComponent<Light>();
+            timer.startLight.gameObject.SetActive(false);
+            timer.lightMat = new Material(Shader.Find("Standard"));
+            timer.dotTra = new GameObject("dots").transform;
+            Rig.Child(timer.dotTra, "dot");
+
+            timer.startSlider.value = 1f;
+            timer.StartSliderValueChange(1f);
+            Assert.True(timer.isStart);
+            Assert.Equal(-0.11f, timer.startButtonTCControl.localPosition.x, 5);
+            Assert.True(timer.startLight.gameObject.activeSelf);
+            Assert.Equal(new Color(1f, 0f, 0f), timer.lightMat.GetColor("_EmissionColor"));
+
+            timer.StartSliderValueChange(0f);
+            Assert.False(timer.isStart);
+            Assert.Equal(0f, timer.vrstartSlider.value);
+            Assert.Equal(-0.084f, timer.startButtonTCControl.localPosition.x, 5);
+            Assert.False(timer.startLight.gameObject.activeSelf);
         }
     }
 }
