@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using CydaLin.Paths;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Tests.Misc
+{
+    /// <summary>The device and vendor scripts on their stand-ins, with no device present.</summary>
+    [Collection("Unity")]
+    public class DeviceScriptTests
+    {
+        [Fact]
+        public void WithNoHeadsetBothControllersShowDisconnected()
+        {
+            Engine.Reset();
+            var status = new GameObject("Status").AddComponent<TextMesh>();
+            var buttons = new GameObject("Buttons").AddComponent<pelvomex.demo.ValnodexControllerButtonEvent>();
+            buttons.connectStatusMesh = status;
+            Engine.Run(2);
+
+            Assert.Equal("L:disconnected\nR:disconnected", status.text);
+        }
+
+        [Fact]
+        public void AnObjectKeepsItsSizeAgainstTheZSpaceViewerScaleAndStopsWithoutOne()
+        {
+            Engine.Reset();
+            var core = new GameObject("ZCore").AddComponent<zSpace.Core.ZCore>();
+            core.ViewerScale = 2f;
+            var held = new GameObject("Held");
+            held.transform.localScale = new Vector3(1f, 2f, 3f);
+            var canceler = held.AddComponent<zSpace.SimsCommon.ViewerScaleCanceler>();
+            Engine.Run(2);
+            Assert.Equal(new Vector3(2f, 4f, 6f), held.transform.localScale);
+
+            Engine.Reset();
+            var alone = new GameObject("Alone").AddComponent<zSpace.SimsCommon.ViewportAligner>();
+            Engine.Run(2);
+            Assert.False(alone.enabled);
+        }
+
+        [Fact]
+        public void AnObjectMovingAlongAPathFiresEachEventOnceAsItPassesItsDistance()
+        {
+            Engine.Reset();
+            var path = new GameObject("Path").AddComponent<Path>();
+            path.points = new List<Vector3> { Vector3.zero, new Vector3(10f, 0f, 0f) };
+            var mover = new GameObject("Car").AddComponent<MoveAlongPathEvent>();
+            mover.path = path;
+            mover.speed = 5f;
+            int passed = 0;
+            var atFour = new UnityEvent();
+            atFour.AddListener(() => passed++);
+            mover.eventDistance = new List<float> { 4f };
+            mover._events = new List<UnityEvent> { atFour };
+
+            Engine.RunFor(0.7f);          // 3.5 along the path
+            Assert.Equal(0, passed);
+            Assert.Equal(3.5f, mover.transform.position.x, 1);
+            Engine.RunFor(0.2f);          // past 4
+            Assert.Equal(1, passed);
+            Engine.RunFor(0.5f);
+            Assert.Equal(1, passed);
+        }
+    }
+}
