@@ -157,5 +157,44 @@ namespace Tests.Experiments2
             lab.UpdateData();
             Assert.Equal(5f, panel.labObjCurve.fScaleY);
         }
+            // phy_zenvano_079, the time down a slope against its length: each measured pair becomes a
+        // point (L + 1, t), and its panel fits y = k·√x with k the mean of t / √(L + 1) over the
+        // pairs, drawn as 1000 segments from the origin through the points.
+        [Fact]
+        public void SlopeTimesArePlottedAndFittedByTheSquareRootOfTheLength()
+        {
+            foreach (string key in new[] { "radicalidentifier", "time", "curvedevice" }) Lab3D.languagesDic[key] = key;
+            phy_zenvano_079 lab = Rig.Controller<phy_zenvano_079>();
+            phy_zenvano_079.instance = lab;
+            lab.lengths = new System.Collections.Generic.List<float> { 3, 8 };
+            lab.timeTs = new System.Collections.Generic.List<float> { 1, 1.5f };
+            lab.choseLine = true;
+            lab.isNihe = true;
+            lab.isRefushLine = true;
+            phy_zenvano_079_TableData.instance = new GameObject("table").AddComponent<phy_zenvano_079_TableData>();
+            phy_zenvano_079_TableData.instance.num = 2;
+            GameObject chart = new GameObject("chart");
+            var panel = Panel<phy_zenvano_079_PanelCurveObject_S>(chart);
+            panel.gmePanelBaseDot.SetActive(false);
+            panel.gmePanelBaseLine.SetActive(false);
+            var setting = chart.AddComponent<phy_zenvano_079_DataSetting>();
+            setting.panelSetting = panel;
+            chart.SetActive(true);
+            Rig.Call(setting, "Start");
+            panel.Start();
+
+            Rig.Call(setting, "Update");
+
+            Assert.False(lab.isRefushLine);
+            Transform body = panel.gmePanelBody.transform;
+            Vector2 Pixel(float x, float y) => new Vector2(x * 20 / 10f - 100, y * 20 / 0.5f - 60);
+            Assert.Equal(Pixel(4, 1), body.Find("DataMarkDot_curvedevice_0").GetComponent<RectTransform>().anchoredPosition);
+            Assert.Equal(Pixel(9, 1.5f), body.Find("DataMarkDot_curvedevice_1").GetComponent<RectTransform>().anchoredPosition);
+            Vector2 from = Pixel(8, 0.5f * Mathf.Sqrt(8)), to = Pixel(9, 0.5f * 3);
+            Vector2 mid = body.Find("DataMarkLine_curvedevice_8").GetComponent<RectTransform>().anchoredPosition;
+            Assert.Equal((from.x + to.x) / 2, mid.x, 3);
+            Assert.Equal((from.y + to.y) / 2, mid.y, 3);
+            Assert.NotNull(body.Find("DataMarkLine_curvedevice_999"));
+        }
     }
 }
