@@ -187,7 +187,8 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        readonly List<Vector3> m_Positions = new List<Vector3>();
+        // A new line renderer has two points, as in Unity.
+        readonly List<Vector3> m_Positions = new List<Vector3> { Vector3.zero, new Vector3(0f, 0f, 1f) };
         public int positionCount
         {
             get => m_Positions.Count;
