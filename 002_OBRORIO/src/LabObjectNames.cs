@@ -40,6 +40,10 @@ public static class MouseState
     public const int press = 1;
     public const int Up = 3;
     public const int release = 3;
+    // JieXianZhuColliderCtrl picks a clip up on RightDown and snaps it on the "first frame up"
+    // after it: the press and the release.
+    public const int RightDown = 1;
+    public const int LeftDown = 3;
 }
 
 /// <summary>LabObject.limit*Type under the names the simple ray uses: 0 free, 2 between the limits.</summary>

@@ -254,3 +254,10 @@ public static class Instance
 {
     public static string Get(int n) => "#" + n;
 }
+
+// The names of the two clips' objects that JieXianZhuColliderCtrl finds (hidden like the others).
+public static class Lab3DStatic
+{
+    public const string CP2child0 = "#CP2child0";
+    public const string CP1child0 = "#CP1child0";
+}
