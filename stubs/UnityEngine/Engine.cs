@@ -52,7 +52,7 @@ namespace UnityEngine.StandIn
         public static void Reset()
         {
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); pendingSceneOps.Clear();
-            Exceptions.Clear(); scenes.Clear(); watchers.Clear();
+            Exceptions.Clear(); scenes.Clear(); watchers.Clear(); Assets.Clear();
             time = unscaledTime = deltaTime = unscaledDeltaTime = fixedTime = realtime = timeSinceLevelLoad0 = 0f;
             timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; QuitRequested = false; quitSent = false;
             lastRealTime = clock.Elapsed.TotalSeconds;
