@@ -122,5 +122,29 @@ namespace Tests.Experiments
             Assert.Equal(-0.084f, timer.startButtonTCControl.localPosition.x, 5);
             Assert.False(timer.startLight.gameObject.activeSelf);
         }
+
+        // phy_zenvano_036: of the table's points, a deleted one (x below 0) is not counted, and
+        // a point whose x repeats an earlier one is counted as measured but not as good data.
+        [Fact]
+        public void GoodDataSkipsDeletedAndRepeatedPoints()
+        {
+            phy_zenvano_036 lab = Rig.Controller<phy_zenvano_036>();
+            lab.enabled = false;
+            GameObject chart = new GameObject("chart");
+            chart.SetActive(false);
+            phy_zenvano_036_DataSetting.instance = chart.AddComponent<phy_zenvano_036_DataSetting>();
+            phy_zenvano_036_DataSetting.instance.panelSetting = chart.AddComponent<_PanelCurveObject_S>();
+            LabObjectCurve curve = phy_zenvano_036_DataSetting.instance.panelSetting.labObjCurve = new LabObjectCurve();
+            curve.curves.Add(new LabObjectCurve.Curve());
+            foreach (float x in new[] { 0.1f, -10000f, 0.2f, 0.1f, 0f, -10000f })
+                curve.curves[0].curveDatas.Add(new LabObjectCurve.Curve.CurveData { fDataX = x });
+            lab.maxData = 6;
+
+            lab.UpdateGoodData();
+            lab.UpdateCeLiangNum();
+
+            Assert.Equal(3, lab.goodData);      // 0.1, 0.2 and 0
+            Assert.Equal(4, lab.ceLiangNum);    // every x of 0 or more
+        }
     }
 }
