@@ -246,5 +246,24 @@ namespace Tests.Experiments
             lab.RecordButtonOnClick();
             Assert.Equal(1, curve.iRecordState);
         }
+
+        // phy_zenvano_025, charges on conductors: the charge gauge lights one bar per 10 units
+        // (bar i above 10·i); a charge beyond the gauge leaves the bars as they were.
+        [Fact]
+        public void ChargeGaugeLightsABarPerTenUnits()
+        {
+            phy_zenvano_025 lab = Rig.Controller<phy_zenvano_025>();
+            lab.enabled = false;
+            GameObject[] bars = new GameObject[10];
+            for (int i = 0; i < bars.Length; i++) bars[i] = new GameObject("bar" + i);
+
+            Rig.Call(lab, "ShowKedu", bars, 25f);
+            Assert.Equal(new[] { true, true, true, false, false, false, false, false, false, false },
+                System.Array.ConvertAll(bars, b => b.activeSelf));
+
+            Rig.Call(lab, "ShowKedu", bars, 120f);
+            Assert.True(bars[2].activeSelf);
+            Assert.False(bars[3].activeSelf);
+        }
     }
 }
