@@ -12,9 +12,9 @@ public partial class RunNewton_S : MonoBehaviour
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public bool LoadFromFileKernel(string fileName)
     {
-        // A missing or empty name, or one that does not end with "Newton-S", is refused before
+        // A missing or empty name, or one that does not end with ".lab", is refused before
         // anything is cleared. The current scene stays intact.
-        if (!File.Exists(fileName) || fileName == string.Empty || !fileName.EndsWith("Newton-S"))
+        if (!File.Exists(fileName) || fileName == string.Empty || !fileName.EndsWith(".lab"))
         {
             Lab3D.ShowMessageBox("提示", "请勿重复进入或点击，否则可能出现错误。", 0, null);
 

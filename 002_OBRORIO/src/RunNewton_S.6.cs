@@ -143,7 +143,7 @@ public partial class RunNewton_S : MonoBehaviour {
             // the canvas values.
             bw.Write("1.0.0.3");
 
-            s = "1.0.0.2";
+            s = "3.04";
 
             Lab3D.strNowFileVersion = s; 
 

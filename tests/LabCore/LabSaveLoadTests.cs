@@ -199,6 +199,92 @@ namespace Tests.LabCore
             Assert.Single(Lab3D.labObjs);                           // the lab is kept
         }
 
+        /// <summary>The Newton scene's objects that RunNewton_S saves from and loads into; its canvas is
+        /// the one its first (unlocked) Update would find, set here as the scene holds it.</summary>
+        static RunNewton_S NewtonScene()
+        {
+            ResetLab();
+            NewtonCommon.Init();
+            NewtonCommon.discoveryNotes.Init();                    // as a cleared lab has them
+            GameObject canvas = new GameObject("Canvas Main Version1");
+            canvas.AddComponent<RectTransform>();
+            canvas.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+            new GameObject("Scietific Exps Canvas");
+            new GameObject("Canvas");
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            GameObject coordinate = new GameObject("Coordinate");
+            coordinate.SetActive(false);
+            _Coordinate_S grid = coordinate.AddComponent<_Coordinate_S>();
+            grid.gmeXZ = new GameObject("XZ");
+            grid.gmeXLine = new GameObject("XLine");
+            grid.gmeXLine.transform.SetParent(grid.gmeXZ.transform);
+            grid.gmeZLine = new GameObject("ZLine");
+            grid.gmeAxisX = new GameObject("AxisX");
+            grid.gmeAxisY = new GameObject("AxisY");
+            grid.gmeAxisZ = new GameObject("AxisZ");
+            grid.gmeCube = new GameObject("Cube");
+            coordinate.SetActive(true);
+            NewtonCommon.gmeCoordinate = coordinate;
+            RunNewton_S run = new GameObject("RunNewton").AddComponent<RunNewton_S>();
+            typeof(RunNewton_S).GetField("gmeCanvasMain", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(run, canvas);
+            return run;
+        }
+
+        static LabObjectNewton Ball(string name, double mass, double vx)
+        {
+            var ball = new LabObjectNewton();
+            ball.name = name;
+            ball.parentName = ball.prefabName = ball.type = string.Empty;
+            ball.strSubType = ball.strWeiYiType = ball.strSuDuType = ball.strTrackType = "Ball";
+            ball.strAlbedo = ball.strNormalMap = ball.strHeightMap = ball.strLink1 = ball.strLink2 = string.Empty;
+            ball.gmeObj = new GameObject(name);
+            ball.dMass0 = mass;
+            ball.vx0 = vx;
+            ball.isModifyCollision = true;
+            ball.dNewtonDatas0.Add(mass * 2);
+            return ball;
+        }
+
+        [Fact]
+        public void NewtonLayoutSavedIsTheLayoutLoaded()
+        {
+            RunNewton_S run = NewtonScene();
+            Lab3D.currentSceneTitleName = "Collision";
+            NewtonCommon.vctG = new Vector3(0f, -9.8f, 0f);
+            NewtonCommon.dVectorDataFMin = 0.5;
+            Lab3D.labObjs.Add(Ball("Ball_1", 2.0, 3.0));
+            Lab3D.labObjs.Add(Ball("Ball_2", 0.5, -1.0));
+            Lab3D.labObjs[1].gmeObj.transform.position = new Vector3(1f, 0f, 2f);
+            Lab3D.labObjs.Add(Record("Ruler", new Vector3(0f, 1f, 0f), 7f));
+            Lab3D.ObjNameNO = 4;
+            string file = TempFile(".lab");
+
+            Assert.True(run.SaveToFileKernel(file), Message());
+            Lab3D.currentSceneTitleName = "changed";
+            NewtonCommon.Init();
+            Assert.True(run.LoadFromFileKernel(file), Message());
+
+            Assert.Equal("Collision", Lab3D.currentSceneTitleName);
+            Assert.Equal(new Vector3(0f, -9.8f, 0f), NewtonCommon.vctG);
+            Assert.Equal(0.5, NewtonCommon.dVectorDataFMin);
+            Assert.Equal(4, Lab3D.ObjNameNO);
+            Assert.Equal(3, Lab3D.labObjs.Count);
+            var first = Assert.IsType<LabObjectNewton>(Lab3D.labObjs[0]);
+            var second = Assert.IsType<LabObjectNewton>(Lab3D.labObjs[1]);
+            Assert.Equal("Ball_1", first.name);
+            Assert.Equal(2.0, first.dMass0);
+            Assert.Equal(3.0, first.vx0);
+            Assert.True(first.isModifyCollision);
+            Assert.Equal(new[] { 4.0 }, first.dNewtonDatas0);
+            Assert.Equal(-1.0, second.vx0);
+            Assert.Equal(new Vector3(1f, 0f, 2f), second.position0);
+            Assert.Equal("Ruler", Lab3D.labObjs[2].name);
+            Assert.Equal(new[] { 7f }, Lab3D.labObjs[2].floatDates);
+            Assert.Equal(file, Lab3D.strCurrentFileName);
+        }
+
         [Fact]
         public void NewtonFileMustBeALabFile()
         {
