@@ -189,5 +189,71 @@ namespace Tests.LabObjects
             float expected = 22.2f + current / 0.001f * 22.2f * 3f; // the meter's scale: 22.2 deg at zero
             Assert.Equal((expected + 360f) % 360f, (needle + 360f) % 360f, 0);
         }
+
+        [Fact]
+        public void RheostatsSliderSetsTheResistanceBetweenACoilEndAndTheSlider()
+        {
+            NewScene();
+            var cell = Cell(2f, 0f);
+            var rheostat = Device<_DianZu_HuaDongBianZuQi_S>("DianZu_HuaDongBianZuQi_S", 4, (go, r) =>
+                Child(go, "Pirnt076").AddComponent<TranslateControler>());
+            Saved(rheostat, 20f, 10f, 0.5f);                       // 20 ohm coil, 10 A, slider half way
+            Wire(cell, 0, rheostat, 0);                            // a coil end
+            Wire(rheostat, 1, cell, 1);                            // the slider
+            Engine.Run(5);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.2f, Math.Abs(rheostat.cells[0].i), 3);  // 2 V over 10 ohm
+
+            Transform slider = rheostat.transform.Find("Pirnt076");
+            slider.gameObject.layer = LayerMask.NameToLayer("Withstand");  // picked up for dragging
+            Engine.Run(1);
+            slider.localPosition = new Vector3(0.0978f * 0.25f - 0.0489f, 0f, 0f);  // dragged to a quarter
+            Engine.Run(5);
+
+            Assert.Equal(0.25f, rheostat.labObj.floatDates[2], 3);
+            Assert.Equal(0.4f, Math.Abs(rheostat.cells[0].i), 3);  // 2 V over 5 ohm
+        }
+
+        static _ShuChu_FaGuangErJiGuan_S Diode()
+        {
+            var led = Device<_ShuChu_FaGuangErJiGuan_S>("ShuChu_FaGuangErJiGuan_DC_S", 2, (go, d) =>
+            {
+                d.gmeSphere = MeshChild(go, "Sphere");
+                d.lightDot = Child(go, "LightDot").AddComponent<Light>();
+                d.lightMain = Child(go, "LightMain").AddComponent<Light>();
+            });
+            // forward and reverse resistance, breakdown current, reverse breakdown voltage, lighting current
+            Saved(led, 100f, 100000f, 1f, -50f, 0.001f);
+            return led;
+        }
+
+        [Fact]
+        public void LightEmittingDiodeLightsOnlyTheWayItConducts()
+        {
+            var lit = new bool[2];
+            var current = new float[2];
+            for (int way = 0; way < 2; way++)
+            {
+                NewScene();
+                var cell = Cell(3f, 0f);
+                var led = Diode();
+                Wire(cell, way, led, 0);
+                Wire(led, 1, cell, 1 - way);
+                Engine.Run(10);
+                // The diode picks its forward or reverse resistance in FixedUpdate without marking
+                // the circuit changed, so the circuit takes it at its next change (any edit).
+                ElectricsCommon.hasChanged = true;
+                Engine.Run(3);
+                Assert.Empty(Engine.Exceptions);
+                lit[way] = led.lightMain.enabled;
+                current[way] = Math.Abs(led.cells[0].i);
+            }
+
+            Assert.NotEqual(lit[0], lit[1]);
+            int forward = lit[0] ? 0 : 1;
+            Assert.Equal(3f / 100f, current[forward], 3);          // through the forward resistance
+            Assert.Equal(3f / 100000f, current[1 - forward], 6);   // through the reverse resistance
+        }
     }
 }
