@@ -6,9 +6,69 @@ using Xunit;
 
 namespace Tests.Misc
 {
+    public class DragRecorder : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+    {
+        public int begins, drags, ends;
+        public void OnBeginDrag(PointerEventData eventData) { begins++; }
+        public void OnDrag(PointerEventData eventData) { drags++; }
+        public void OnEndDrag(PointerEventData eventData) { ends++; }
+    }
+
     [Collection("Unity")]
     public class VRPointingTests
     {
+        [Fact]
+        public void HoldingTheTriggerWhileTheRayMovesDragsTheUIUnderIt()
+        {
+            Engine.Reset();
+            var head = new GameObject("Head");
+            head.AddComponent<Camera>();
+            var hand = new GameObject("RayOrigin");
+            var canvas = new GameObject("VRCanvas", typeof(RectTransform));
+            canvas.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+            canvas.AddComponent<WorldCanvasRaycast>();
+            canvas.transform.position = new Vector3(0f, 0f, 2f);
+            canvas.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+            var handleGo = new GameObject("Handle", typeof(RectTransform));
+            handleGo.transform.SetParent(canvas.transform, false);
+            ((RectTransform)handleGo.transform).sizeDelta = new Vector2(100f, 100f);
+            handleGo.AddComponent<Image>();
+            var handle = handleGo.AddComponent<DragRecorder>();
+            var events = new GameObject("EventSystem");
+            events.AddComponent<EventSystem>();
+            events.AddComponent<VRPointer>();
+            events.AddComponent<VRInputModule>();
+            ShowLine.VR_Head = head;
+            ShowLine.RayOrigin = hand;
+            ShowLine.UseObj = null;
+            ShowLine.Droping = false;
+            try
+            {
+                ShowLine.VRcontroller_dir = Vector3.forward;
+                Engine.Run(1);
+                ShowLine.isTriggerPressed = true;
+                Engine.Run(2);
+                Assert.Equal(0, handle.begins);       // held still: no drag
+
+                ShowLine.VRcontroller_dir = new Vector3(0.1f, 0f, 1f).normalized;
+                Engine.Run(1);
+                ShowLine.VRcontroller_dir = new Vector3(0.2f, 0f, 1f).normalized;
+                Engine.Run(1);
+                Assert.Equal(1, handle.begins);
+                Assert.True(handle.drags >= 2);
+
+                ShowLine.isTriggerPressed = false;
+                Engine.Run(2);
+                Assert.Equal(1, handle.ends);
+            }
+            finally
+            {
+                ShowLine.isTriggerPressed = false;
+                ShowLine.VR_Head = null;
+                ShowLine.RayOrigin = null;
+            }
+        }
+
         [Fact]
         public void TheControllerRayAndTriggerClickTheButtonOnAWorldCanvas()
         {
