@@ -34,6 +34,9 @@ namespace Tests.Misc
             ctr.menu = new SteamVR_Action_Boolean();
             ctr.touchPos = new SteamVR_Action_Vector2();
             ShowLine.isTriggerPressed = false;
+            ShowLine.IsVRUI = false;
+            ShowLine.Droping = false;
+            ShowLine.UseObj = null;
             try
             {
                 rig.SetActive(true);
