@@ -318,7 +318,7 @@ public partial class phy_zenvano_010 : MonoBehaviour
                 tuVRNoClickButtom.gameObject.SetActive(true);
                 phy_zenvano_010_Car.instance.gameObject.layer = 0;
                 tanhuang.gameObject.layer = 0;
-                transform.Find("ShowLine/VRShowLine").GetComponent<VRShowLine>().isCanPointLine = false;
+                transform.Find("ShowLine/VRShowLine").GetComponent<ShowLine>().isCanPointLine = false;
                 transform.Find("ShowLine/ShowLine").GetComponent<ShowLine>().isCanPointLine = false;
 
             }
