@@ -255,5 +255,64 @@ namespace Tests.LabObjects
             Assert.Equal(3f / 100f, current[forward], 3);          // through the forward resistance
             Assert.Equal(3f / 100000f, current[1 - forward], 6);   // through the reverse resistance
         }
+
+        [Fact]
+        public void FanSpinsWithTheCurrentsDirectionOnceItReachesItsRatedCurrent()
+        {
+            var turned = new float[3];
+            float[] volts = { 3f, -3f, 1f };
+            for (int k = 0; k < 3; k++)
+            {
+                NewScene();
+                var cell = Cell(Math.Abs(volts[k]), 0f);
+                var fan = Device<_ShuChu_XiaoFengShan_S>("ShuChu_XiaoFengShan_S", 2, (go, f) => Child(go, "ShanYe"));
+                Saved(fan, 10f, 0.2f, 2f);                         // resistance, rated current, burn-out current
+                int plus = volts[k] > 0 ? 0 : 1;
+                Wire(cell, plus, fan, 0);
+                Wire(fan, 1, cell, 1 - plus);
+                Engine.Run(5);
+                Transform blades = fan.transform.Find("ShanYe");
+                float before = blades.localEulerAngles.z;
+                Engine.Run(2);
+                Assert.Empty(Engine.Exceptions);
+                turned[k] = Mathf.DeltaAngle(before, blades.localEulerAngles.z);
+            }
+
+            Assert.NotEqual(0f, turned[0]);                        // 0.3 A
+            Assert.Equal(-turned[0], turned[1], 3);                // the other way round
+            Assert.Equal(0f, turned[2]);                           // 0.1 A, under the rating
+        }
+
+        [Fact]
+        public void RelayClosesItsContactWhileItsCoilCarriesTheRatedCurrent()
+        {
+            NewScene();
+            // The coil's loop: a cell and a knife switch.
+            var coilCell = Cell(6f, 0f);
+            var knife = Device<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ_S", 2, (go, k) => k.gmeHandle = Child(go, "Handle"));
+            var relay = Device<_DianCi_JiDianQi_S>("DianCi_JiDianQi_S", 5, (go, r) => Child(go, "Xiantie"));
+            Saved(relay, 60f, 0.05f, 1f);                          // coil resistance, pull-in current, burn-out current
+            Wire(coilCell, 0, knife, 0);
+            Wire(knife, 1, relay, 0);
+            Wire(relay, 1, coilCell, 1);
+            // The load's loop, through the normally open contact (terminal 2) and the common one (4).
+            var loadCell = Cell(1.5f, 0f);
+            var load = Resistor(3f);
+            Wire(loadCell, 0, load, 0);
+            Wire(load, 1, relay, 2);
+            Wire(relay, 4, loadCell, 1);
+            Engine.Run(10);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.1f, Math.Abs(relay.cells[0].i), 3);     // 6 V over the 60 ohm coil
+            Assert.True(relay.labObj.boolDates[1]);                // pulled in
+            Assert.Equal(0.5f, Math.Abs(load.cells[0].i), 3);
+
+            knife.TrunLaGan("LaGan", 1f);
+            Engine.Run(10);
+
+            Assert.False(relay.labObj.boolDates[1]);               // released
+            Assert.Equal(0f, load.cells[0].i, 5);
+        }
     }
 }
