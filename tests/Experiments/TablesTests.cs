@@ -146,5 +146,48 @@ namespace Tests.Experiments
             Assert.Equal(3, lab.goodData);      // 0.1, 0.2 and 0
             Assert.Equal(4, lab.ceLiangNum);    // every x of 0 or more
         }
+
+        // phy_zenvano_001's curve panel: a table curve's points are placed at
+        // data·(pixels per unit)/scale + centre, a negative point is made but hidden, and a line
+        // joins consecutive good points (as many as the experiment counts), as long as the gap.
+        [Fact]
+        public void TablePointsArePlacedByScaleAndJoinedWhileGood()
+        {
+            phy_zenvano_001 lab = Rig.Controller<phy_zenvano_001>();
+            lab.enabled = false;
+            phy_zenvano_001.instance = lab;
+            lab.goodData = 2;
+            CameraMain_S.IsChange = false;           // the desktop view: no rescale from the settings
+            GameObject panelObject = new GameObject("panel");
+            panelObject.SetActive(false);             // its Awake and Start build the scene's panel
+            phy_zenvano_001_PanelCurveObject_S panel = panelObject.AddComponent<phy_zenvano_001_PanelCurveObject_S>();
+            panel.labObjCurve = new LabObjectCurve { fScalePixelX = 20, fScaleX = 0.5f, fScalePixelY = 10, fScaleY = 2 };
+            panel.centerX = -80; panel.centerY = -40;
+            panel.gmePanelBody = new GameObject("body", typeof(RectTransform));
+            GameObject Prefab(string name) { GameObject g = new GameObject(name, typeof(RectTransform)); g.AddComponent<Image>(); return g; }
+            panel.gmePanelBaseDot = Prefab("dot");
+            panel.gmePanelBaseLine = Prefab("line");
+            LabObjectCurve.Curve curve = new LabObjectCurve.Curve { strDataSourceType = "表格", strShowName = "v", isShow = true };
+            foreach (Vector2 p in new[] { new Vector2(1, 4), new Vector2(2, 10), new Vector2(-1, -1) })
+                curve.curveDatas.Add(new LabObjectCurve.Curve.CurveData { fDataX = p.x, fDataY = p.y });
+            panel.labObjCurve.curves.Add(curve);
+            GameObject setting = new GameObject("setting");
+            setting.SetActive(false);
+            phy_zenvano_001_QuXianSetting.instance = setting.AddComponent<phy_zenvano_001_QuXianSetting>();
+            phy_zenvano_001_QuXianSetting.instance.panelBody = new GameObject("table").transform;
+            Rig.Child(Rig.Child(phy_zenvano_001_QuXianSetting.instance.panelBody)); Rig.Child(phy_zenvano_001_QuXianSetting.instance.panelBody);
+
+            panel.ReFreshCurveTable();
+
+            Transform body = panel.gmePanelBody.transform;
+            RectTransform first = (RectTransform)body.GetChild(0);
+            Assert.Equal("_Table_v_0", first.name);
+            Assert.Equal(new Vector2(1 * 20 / 0.5f - 80, 4 * 10 / 2f - 40), first.anchoredPosition);
+            Assert.True(first.gameObject.activeSelf);
+            RectTransform line = (RectTransform)body.GetChild(2);
+            Assert.Equal(new Vector2(Mathf.Sqrt(40 * 40 + 30 * 30), 1.3f), line.sizeDelta);
+            Assert.False(body.GetChild(3).gameObject.activeSelf);   // the negative point
+            Assert.Equal(4, body.childCount);                         // no line to it
+        }
     }
 }
