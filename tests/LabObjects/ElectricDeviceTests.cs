@@ -314,5 +314,53 @@ namespace Tests.LabObjects
             Assert.False(relay.labObj.boolDates[1]);               // released
             Assert.Equal(0f, load.cells[0].i, 5);
         }
+
+        [Fact]
+        public void InductorsCurrentRisesWithItsTimeConstant()
+        {
+            NewScene();
+            var cell = Cell(2f, 0f);
+            var resistor = Resistor(10f);
+            var coil = Device<_DianGan_DingZhi_S>("DianGan_DingZhi_S", 2);
+            Saved(coil, 10f, 0f, 100f);                            // 10 H: L/R = 1 s
+            Wire(cell, 0, resistor, 0);
+            Wire(resistor, 1, coil, 0);
+            Wire(coil, 1, cell, 1);
+            Engine.RunFor(1f);
+
+            Assert.Empty(Engine.Exceptions);
+            float rising = Math.Abs(coil.cells[0].i);
+            Assert.InRange(rising, 0.2f * 0.55f, 0.2f * 0.72f);   // 0.2 A (1 - e^-1) = 0.126 A
+            Engine.RunFor(6f);
+            Assert.Equal(0.2f, Math.Abs(coil.cells[0].i), 2);      // U / R
+            Assert.Equal(0f, coil.cells[0].u, 2);                  // no more voltage across the coil
+        }
+
+        [Fact]
+        public void DigitalVoltmeterAcrossOneOfTwoResistorsReadsItsShareOfTheVoltage()
+        {
+            NewScene();
+            var cell = Cell(3f, 0f);
+            var one = Resistor(1f);
+            var two = Resistor(2f);
+            var meter = Device<_YiBiao_ShuZiShi_DianYaBiao_S>("YiBiao_ShuZiShi_DianYaBiao_S", 2, (go, m) =>
+            {
+                DigitDisplay(go, "Screen");
+                MeshChild(go, "GuoZai");
+                m.gmePointLight = Child(go, "PointLight");
+                m.gmePointLight.AddComponent<Light>();
+            });
+            Saved(meter, 1e7f, 1f);                                // its resistance, over-current
+            Wire(cell, 0, one, 0);
+            Wire(one, 1, two, 0);
+            Wire(two, 1, cell, 1);
+            Wire(two, 0, meter, 0);
+            Wire(meter, 1, two, 1);
+            Engine.Run(5);
+
+            Assert.Empty(Engine.Exceptions);
+            float reading = meter.transform.Find("Screen").GetComponent<Common_Digit_4_S>().Value;
+            Assert.Equal(2f, Math.Abs(reading), 3);
+        }
     }
 }
