@@ -362,5 +362,69 @@ namespace Tests.LabObjects
             float reading = meter.transform.Find("Screen").GetComponent<Common_Digit_4_S>().Value;
             Assert.Equal(2f, Math.Abs(reading), 3);
         }
+
+        [Fact]
+        public void MotorTurnsWithTheCurrentFromItsStartingCurrentAndBurnsOutAboveItsLimit()
+        {
+            var turned = new float[3];
+            float[] volts = { 3f, -3f, 0.5f };
+            for (int k = 0; k < 3; k++)
+            {
+                NewScene();
+                var cell = Cell(Math.Abs(volts[k]), 0f);
+                var motor = Device<_DianCi_ZhiLiuDianDongJi_S>("DianCi_ZhiLiuDianDongJi_S", 2, (go, m) => Child(go, "FengShanKuangXuanZhuan_A"));
+                // resistance, torque and turns factors, starting current, burn-out current
+                Saved(motor, 10f, 1f, 1f, 0.1f, 1f);
+                int plus = volts[k] > 0 ? 0 : 1;
+                Wire(cell, plus, motor, 0);
+                Wire(motor, 1, cell, 1 - plus);
+                Engine.Run(3);
+                Transform rotor = motor.transform.Find("FengShanKuangXuanZhuan_A");
+                float before = rotor.localEulerAngles.x;
+                Engine.Run(2);
+                Assert.Empty(Engine.Exceptions);
+                turned[k] = Mathf.DeltaAngle(before, rotor.localEulerAngles.x);
+            }
+            Assert.NotEqual(0f, turned[0]);                        // 0.3 A
+            Assert.Equal(-turned[0], turned[1], 3);                // the other way round
+            Assert.Equal(0f, turned[2]);                           // 0.05 A, under the starting current
+
+            NewScene();
+            var high = Cell(15f, 0f);
+            var burnt = Device<_DianCi_ZhiLiuDianDongJi_S>("DianCi_ZhiLiuDianDongJi_S", 2, (go, m) => Child(go, "FengShanKuangXuanZhuan_A"));
+            Saved(burnt, 10f, 1f, 1f, 0.1f, 1f);
+            Wire(high, 0, burnt, 0);
+            Wire(burnt, 1, high, 1);
+            Engine.Run(10);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0f, burnt.cells[0].i);                    // 1.5 A burnt it out of the circuit
+        }
+
+        [Fact]
+        public void PushButtonClosesTheLoopOnlyWhileItIsHeldDown()
+        {
+            NewScene();
+            var cell = Cell(1.5f, 0f);
+            var resistor = Resistor(3f);
+            var button = Device<_KaiGuan_FuWei_S>("KaiGuan_FuWei_S", 2, (go, b) => Child(go, "ButtonHandle"));
+            Wire(cell, 0, resistor, 0);
+            Wire(resistor, 1, button, 0);
+            Wire(button, 1, cell, 1);
+            Engine.Run(3);
+            Assert.Equal(0f, resistor.cells[0].i, 5);              // a button is open at rest
+
+            bool mouseCtrl = Lab3D.isMouseCtrlButton, freeze = Lab3D.isFreeze;
+            Lab3D.isMouseCtrlButton = false;
+            button.SendMessage("OnMouseDownHandle", "RightHand");  // the hand presses it
+            Engine.Run(3);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(1.5f / 3.1f, Math.Abs(resistor.cells[0].i), 3);  // through its 0.1 ohm contact
+
+            button.SendMessage("OnMouseUpHandle", "RightHand");
+            Engine.Run(3);
+            Lab3D.isMouseCtrlButton = mouseCtrl;
+            Lab3D.isFreeze = freeze;
+            Assert.Equal(0f, resistor.cells[0].i, 5);
+        }
     }
 }
