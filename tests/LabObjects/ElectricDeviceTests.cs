@@ -426,5 +426,62 @@ namespace Tests.LabObjects
             Lab3D.isFreeze = freeze;
             Assert.Equal(0f, resistor.cells[0].i, 5);
         }
+
+        [Fact]
+        public void DigitalOhmmeterAcrossAResistorReadsItsResistance()
+        {
+            NewScene();
+            var resistor = Resistor(150f);
+            var meter = Device<_YiBiao_ShuZiShi_OuMuBiao_S>("YiBiao_ShuZiShi_OuMuBiao_S", 2, (go, m) =>
+            {
+                // The display and the overload lamp go by hidden names.
+                DigitDisplay(go, Str.f40556);
+                MeshChild(go, Str.欧姆表指示灯过载);
+            });
+            Saved(meter, 10f, 3f, 1f);                             // its internal resistance, its battery, over-current
+            Wire(meter, 0, resistor, 0);
+            Wire(resistor, 1, meter, 1);
+            Engine.Run(5);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(3f / 160f, Math.Abs(resistor.cells[0].i), 4);   // its battery drives the resistor
+            float reading = meter.transform.Find(Str.f40556).GetComponent<Common_Digit_4_S>().Value;
+            Assert.Equal(150f, reading, 1);
+        }
+
+        [Fact]
+        public void ThermistorsResistanceFallsFromItsMaximumToItsMinimumAsAHeaterComesNear()
+        {
+            NewScene();
+            var cell = Cell(1f, 0f);
+            var thermistor = Device<_DianZu_ReMin_S>("DianZu_ReMin_S", 2, (go, t) =>
+            {
+                t.gmeQuad1 = MeshChild(go, "Quad1");
+                t.gmeQuad2 = MeshChild(go, "Quad2");
+            });
+            Saved(thermistor, 10f, 100f, 10f);                     // hot and cold resistance, over-current
+            Wire(cell, 0, thermistor, 0);
+            Wire(thermistor, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.01f, Math.Abs(thermistor.cells[0].i), 4);   // cold: 100 ohm
+
+            // A heater (full power) 12.8 cm behind it warms it half way: 80 R1 R2 / (80 R1 + 40 (R2 - R1)).
+            GameObject heaterObj = new GameObject("QiTa_ReYuan_S");
+            heaterObj.transform.position = new Vector3(0f, 0f, 0.128f);
+            heaterObj.SetActive(false);
+            var heater = heaterObj.AddComponent<_QiTa_ReYuan_S>();
+            heater.Spotlight = Child(heaterObj, "Spotlight").AddComponent<Light>();
+            heater.gmeDianReSi = MeshChild(heaterObj, "DianReSi");
+            heater.gmeFanSheJing = MeshChild(heaterObj, "FanSheJing");
+            heaterObj.SetActive(true);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(1f / (80000f / 4400f), Math.Abs(thermistor.cells[0].i), 3);  // 18.2 ohm
+
+            heaterObj.transform.position = new Vector3(0f, 0f, 0.05f);  // close: as hot as it gets
+            Engine.Run(5);
+            Assert.Equal(0.1f, Math.Abs(thermistor.cells[0].i), 3);    // 10 ohm
+        }
     }
 }
