@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
 
-public class LabObjectCurve : LabObject
+public partial class LabObjectCurve : LabObject
 {
     public bool isAuto;
     public float fTimeStep;
