@@ -483,5 +483,64 @@ namespace Tests.LabObjects
             Engine.Run(5);
             Assert.Equal(0.1f, Math.Abs(thermistor.cells[0].i), 3);    // 10 ohm
         }
+
+        [Fact]
+        public void BuzzerSoundsWhileItCarriesItsRatedCurrent()
+        {
+            NewScene();
+            var cell = Cell(3f, 0f);
+            var knife = Device<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ_S", 2, (go, k) => k.gmeHandle = Child(go, "Handle"));
+            var buzzer = Device<_ShuChu_FengMingQi_S>("ShuChu_FengMingQi_S", 2, (go, b) => go.AddComponent<AudioSource>().enabled = false);
+            Saved(buzzer, 20f, 0.05f, 1f);                         // resistance, rated current, over-current
+            Wire(cell, 0, knife, 0);
+            Wire(knife, 1, buzzer, 0);
+            Wire(buzzer, 1, cell, 1);
+            Engine.Run(5);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.15f, Math.Abs(buzzer.cells[0].i), 3);
+            Assert.True(buzzer.GetComponent<AudioSource>().enabled);
+
+            knife.TrunLaGan("LaGan", 1f);
+            Engine.Run(5);
+            Assert.False(buzzer.GetComponent<AudioSource>().enabled);
+        }
+
+        /// <summary>Smallest and largest current through the resistor a generator drives, over two seconds.</summary>
+        static (float min, float max) GeneratorCurrents(string name)
+        {
+            NewScene();
+            var generator = Device<_DianCi_ZhiLiuFaDianJi_S>(name, 2, (go, g) =>
+            {
+                Child(go, "Base/Agl/Ani/Zhuanlun");
+                Child(go, "Top/Ani/Zhuanzi");
+            });
+            Saved(generator, 1f, 100f, 2f, 1f);                    // resistance, over-current, flux, speed
+            var resistor = Resistor(3f);
+            Wire(generator, 0, resistor, 0);
+            Wire(resistor, 1, generator, 1);
+            float min = 0f, max = 0f;
+            for (int frame = 0; frame < 100; frame++)
+            {
+                Engine.Run(1);
+                min = Math.Min(min, resistor.cells[0].i);
+                max = Math.Max(max, resistor.cells[0].i);
+            }
+            Assert.Empty(Engine.Exceptions);
+            return (min, max);
+        }
+
+        [Fact]
+        public void GeneratorDrivesAnAlternatingCurrentOrWithItsCommutatorAOneWayCurrent()
+        {
+            // EMF = flux x speed x sin(rotor angle): 2 V at its peak, over 4 ohm in all.
+            var alternating = GeneratorCurrents("DianCi_FaDianJi_Fix_S");
+            Assert.Equal(-0.5f, alternating.min, 2);
+            Assert.Equal(0.5f, alternating.max, 2);
+
+            var direct = GeneratorCurrents("DianCi_FaDianJi_GV_S");
+            Assert.Equal(0.5f, Math.Max(-direct.min, direct.max), 2);
+            Assert.True(direct.min == 0f || direct.max == 0f);    // one way only
+        }
     }
 }
