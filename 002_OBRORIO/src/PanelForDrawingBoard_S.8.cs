@@ -205,8 +205,8 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
         public int iNumber;
         public string strText;
 
-        public List<Vector2> penDots;
-        public List<float> penLengths;
+        public List<Vector2> penDots = new List<Vector2>();
+        public List<float> penLengths = new List<float>();
         public float fLengthAll;
         public Vector2 vct2Start;
         public Vector2 vct2End;

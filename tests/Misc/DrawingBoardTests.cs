@@ -1,0 +1,93 @@
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.Misc
+{
+    [Collection("Unity")]
+    public class DrawingBoardTests
+    {
+        static GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        [Fact]
+        public void TheToolbarShowsTheChosenInkAndAPressOnTheBoardWithThePenIsClearedAway()
+        {
+            Engine.Reset();
+            var canvas = new GameObject("CanvasMain", typeof(RectTransform));
+            ((RectTransform)canvas.transform).sizeDelta = new Vector2(1920f, 1080f);
+            var boardGo = Child(canvas, "PanelForDrawingBoard");
+            foreach (var name in new[] { "ButtonSize1", "ButtonSize2", "ButtonSize3", "ButtonShiXian", "ButtonXuXian",
+                "ButtonZong", "ButtonHuang", "ButtonQing", "ButtonLv", "ButtonZi", "ButtonZhi", "ButtonHei", "ButtonBai",
+                "ButtonField", "ButtonPen", "ButtonRubber", "ButtonTextAdd", "ButtonDeleteText", "ButtonUndo", "ButtonSave" })
+                Child(boardGo, name).AddComponent<Button>();
+            var teal = new Color(0f, 0.6f, 0.6f);
+            Child(boardGo, "ImageColorButton3").AddComponent<Image>().color = teal;
+            Child(boardGo, "ImageQing").AddComponent<Image>().color = teal;
+            var paint = Child(boardGo, "PanelForDrawingBoard_Paint");
+            paint.AddComponent<Image>();
+            var sub = Child(boardGo, "PanelSubButtons");
+            Child(sub, "ButtonClear").AddComponent<Button>();
+            Child(sub, "ButtonDelete");
+            var pen = Child(paint, "ImagePen");
+            pen.SetActive(false);
+            var board = boardGo.AddComponent<PanelForDrawingBoard_S>();
+            board.gmePanelForDrawingBoard_Paint = paint;
+            board.gmePanellSubButtons = sub;
+            board.gmeImageArrow = Child(boardGo, "ImageArrow");
+            board.gmeBottom = Child(boardGo, "Bottom");
+            board.gmeImagePen = pen;
+            board.gmeImageRubber = Child(paint, "ImageRubber");
+            board.gmeImageText = Child(paint, "ImageText");
+            board.gmeForTrans = Child(paint, "ForTrans");
+            Color Normal(string name) => Lab3D.GetChildGameObjectByName(boardGo, name).GetComponent<Button>().colors.normalColor;
+            var grey = new Color(0.5f, 0.5f, 0.5f);
+
+            Engine.Run(1);                       // Start sets up the toolbars and hides the board
+            Assert.Same(board, PanelForDrawingBoard_S.Instance);
+            Assert.False(boardGo.activeSelf);
+            board.OnClick_CanvasMain();          // the main canvas's board button opens it
+            Assert.True(boardGo.activeSelf && paint.activeSelf);
+
+            board.OnButtonColor3Click();
+            board.OnButtonSize3Click();
+            board.OnButtonXuXianClick();
+            Assert.Equal(new Color(0.4f, 0.4f, 0.4f), Normal("ButtonQing"));
+            Assert.Equal(new Color(30 / 255f, 30 / 255f, 30 / 255f), Normal("ButtonZong"));
+            Assert.Equal(teal, Normal("ButtonSize3"));
+            Assert.Equal(grey, Normal("ButtonSize1"));
+            Assert.Equal(teal, Normal("ButtonXuXian"));
+            Assert.Equal(grey, Normal("ButtonShiXian"));
+
+            // The pen makes the paint layer take the pointer and shows the pen in place of the cursor.
+            board.OnButtonPenClick();
+            Assert.True(paint.GetComponent<Image>().raycastTarget);
+            board.OnPanelForDrawingBoard_Paint_Enter();
+            Assert.True(pen.activeSelf);
+            Assert.False(Cursor.visible);
+            board.OnPanelForDrawingBoard_Paint_Exit();
+            Assert.False(pen.activeSelf);
+            Assert.True(Cursor.visible);
+
+            Lab3D.mouseX = 900f; Lab3D.mouseY = 500f;
+            board.OnPanelForDrawingBoardMouseDown();
+            Assert.True(Lab3D.isMouseCtrlButton);
+            Engine.Run(2);
+            board.OnPanelForDrawingBoardMouseUp();
+            board.OnButtonDeleteClick();         // clearing walks every stroke on the board
+            board.OnButtonUndoClick();
+            Assert.Empty(Engine.Exceptions);
+            Assert.False(sub.activeSelf);
+
+            board.OnClick_CanvasMain();          // closing puts the mouse tool back and hides the board
+            Assert.False(paint.GetComponent<Image>().raycastTarget);
+            Assert.False(boardGo.activeSelf || paint.activeSelf);
+            Lab3D.isMouseCtrlButton = false; Lab3D.mouseX = Lab3D.mouseY = 0f;
+        }
+    }
+}
