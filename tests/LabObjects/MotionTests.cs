@@ -165,5 +165,33 @@ namespace Tests.LabObjects
             Assert.Equal(1.0, System.Math.Sqrt(ball.labObj.vx * ball.labObj.vx + ball.labObj.vy * ball.labObj.vy), 1);
             Assert.Equal(0.4, ball.labObj.y, 1);                // a diameter above where it started
         }
+
+        [Fact]
+        public void PointChargePushesALikeChargeAwayAndPullsAnOppositeOneByCoulombsLaw()
+        {
+            foreach (double sign in new[] { 1.0, -1.0 })
+            {
+                _MovingObject ball = Ball();
+                NewtonCommon.isG = false;
+                ball.labObj.dE = sign * 1e-5;
+
+                GameObject chargeObj = new GameObject("DianDianHe");
+                chargeObj.transform.position = new Vector3(1, 0, 0);
+                chargeObj.SetActive(false);
+                _DianDianHe_S charge = chargeObj.AddComponent<_DianDianHe_S>();
+                chargeObj.SetActive(true);
+                ElectricsRig.ThrowScriptErrors();
+                LabObjectNewton q = charge.labObj;
+                Assert.Equal(1100, q.iNewtonType);
+                Assert.Equal(1.0, q.x0, 6);
+                q.x = q.x0;                                     // as a run starts it
+                q.dNewtonDatas[0] = 1e-5;
+                NewtonCommon.labObjNewtons.Add(q);
+
+                Step(ball, 10);                                 // F = k q Q / r^2 = 0.9 N for 0.01 s
+                Assert.Equal(-sign * 0.9 * 0.01, ball.labObj.vx, 5);
+                Assert.Equal(0.0, ball.labObj.vy, 9);
+            }
+        }
     }
 }
