@@ -542,5 +542,45 @@ namespace Tests.LabObjects
             Assert.Equal(0.5f, Math.Max(-direct.min, direct.max), 2);
             Assert.True(direct.min == 0f || direct.max == 0f);    // one way only
         }
+
+        [Fact]
+        public void DoubleThrowSwitchSendsTheCurrentToOneSideOrTheOtherOrNeither()
+        {
+            NewScene();
+            var cell = Cell(1.5f, 0f);
+            var left = Resistor(3f);
+            var right = Resistor(3f);
+            var sw = Device<_KaiGuan_DDSZ_S>("KaiGuan_DDSZ_S", 3, (go, k) =>
+            {
+                k.gmeHandle = Child(go, "Handle");
+                k.gmeDao = Child(go, "Handle/Dao");
+            });
+            Wire(cell, 0, sw, 1);                                  // the common pole
+            Wire(sw, 0, left, 0);
+            Wire(left, 1, cell, 1);
+            Wire(sw, 2, right, 0);
+            Wire(right, 1, cell, 1);
+            Engine.Run(2);
+            Transform blade = sw.gmeDao.transform;
+
+            blade.position = sw.transform.TransformPoint(0.05f, 0f, 0f);   // thrown to the switch's +x side
+            sw.TrunLaGan("LaGan", 0f);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.True(Math.Abs(left.cells[0].i) > 0.45f);
+            Assert.Equal(0f, right.cells[0].i, 5);
+
+            blade.position = sw.transform.TransformPoint(-0.05f, 0f, 0f);  // thrown to the other side
+            sw.TrunLaGan("LaGan", 0f);
+            Engine.Run(5);
+            Assert.Equal(0f, left.cells[0].i, 5);
+            Assert.True(Math.Abs(right.cells[0].i) > 0.45f);
+
+            sw.TrunLaGan("LaGan", 1.5f);                           // lifted: open
+            Engine.Run(5);
+            Assert.Equal(0f, left.cells[0].i, 5);
+            Assert.Equal(0f, right.cells[0].i, 5);
+            Assert.Equal(1, sw.labObj.intDates[0]);
+        }
     }
 }
