@@ -11,7 +11,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
 {
     #region 自定义变量
     private GameObject ZhiZhen;//仪表指针
-    DampedVibrationMotion motion;
+    DampedVibrationMotion motion = new DampedVibrationMotion();
     float rg;           //内阻
     float fIMaxg;       //仪表线圈允许的最大电流，单位A
     float r1;           //分流电阻
