@@ -76,5 +76,40 @@ namespace Tests.LabObjects
             float expected = zeroAngle + coil / saved[1] * fullScaleTurn;
             Assert.Equal(0f, Mathf.DeltaAngle(expected, needle), 0);
         }
+
+        public static TheoryData<Type> Batteries => new TheoryData<Type>
+        {
+            typeof(_DianYuan_GanDianChi_1D5V_2_S),
+            typeof(_DianYuan_GanDianChi_1D5V_4_S),
+            typeof(_DianYuan_XuDianChi_1_S),
+            typeof(_DianYuan_XuDianChi_3_S),
+        };
+
+        [Theory]
+        [MemberData(nameof(Batteries))]
+        public void BatteryDrivesItsVoltageOverTheLoopAndBurnsOutAboveItsCurrentLimit(Type type)
+        {
+            NewScene();
+            var battery = AnyDevice(type, 2, go => { });
+            Saved(battery, 1f, 3f, 1f);                            // internal resistance, voltage, over-current
+            var load = Resistor(4f);
+            Wire(battery, 0, load, 0);
+            Wire(load, 1, battery, 1);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.6f, Math.Abs(load.cells[0].i), 3);      // 3 V over 5 ohm
+            Assert.False(battery.labObj.boolDates[1]);
+
+            NewScene();
+            var shorted = AnyDevice(type, 2, go => { });
+            Saved(shorted, 1f, 3f, 1f);
+            var wire = Resistor(0.5f);
+            Wire(shorted, 0, wire, 0);
+            Wire(wire, 1, shorted, 1);
+            Engine.Run(10);
+            Assert.Empty(Engine.Exceptions);
+            Assert.True(shorted.labObj.boolDates[1]);              // 2 A burnt it out
+            Assert.Equal(0f, wire.cells[0].i, 5);                  // and out of the circuit
+        }
     }
 }
