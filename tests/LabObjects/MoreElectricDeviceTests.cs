@@ -111,5 +111,44 @@ namespace Tests.LabObjects
             Assert.True(shorted.labObj.boolDates[1]);              // 2 A burnt it out
             Assert.Equal(0f, wire.cells[0].i, 5);                  // and out of the circuit
         }
+
+        [Fact]
+        public void LearningPowerSourceGivesItsKnobsVoltageWhileItIsSwitchedOn()
+        {
+            NewScene();
+            var source = Device<_DianYuan_XueSheng_S>("DianYuan_XueSheng_S", 4, (go, d) =>
+            {
+                // The lamps, button and knob go by hidden names.
+                MeshChild(go, StringTable.Get(35178));
+                MeshChild(go, StringTable.Get(35218));
+                Child(go, StringTable.Get(35254));
+                Child(go, StringTable.Get(35274)).AddComponent<ElectricsDeviceXuanNiu_S>();
+                d.gmePointLightGreen = Child(go, "PointLightGreen");
+                d.gmePointLightGreen.AddComponent<Light>();
+                d.gmePointLightRed = Child(go, "PointLightRed");
+                d.gmePointLightRed.AddComponent<Light>();
+            });
+            // DC: voltage, current limit, resistance, over-current; the same for AC
+            Saved(source, 2f, 3f, 0f, 5f, 2f, 3f, 0f, 5f);
+            var load = Resistor(10f);
+            Wire(source, 0, load, 0);
+            Wire(load, 1, source, 1);
+            Engine.Run(3);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0f, load.cells[0].i, 5);                  // off at rest
+
+            bool mouseCtrl = Lab3D.isMouseCtrlButton;
+            Lab3D.isMouseCtrlButton = false;
+            source.SendMessage("OnMouseDownHandle", StringTable.Get(35254));   // its on button
+            Lab3D.isMouseCtrlButton = mouseCtrl;
+            Engine.Run(3);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.2f, Math.Abs(load.cells[0].i), 3);      // the first gear: 2 V
+
+            source.TrunXuanNiu(StringTable.Get(35274), 2, false);  // the third gear: 6 V
+            Engine.Run(3);
+            Assert.Equal(0.6f, Math.Abs(load.cells[0].i), 3);
+            Assert.Equal(2, source.transform.Find(StringTable.Get(35274)).GetComponent<ElectricsDeviceXuanNiu_S>().Gear);
+        }
     }
 }
