@@ -80,7 +80,10 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             if (sceneName == null) return null;
-            var op = new AsyncOperation();
+            // Unity reads an async scene on a loading thread while the main thread runs on; an empty
+            // scene is read at once, so progress stands at 0.9 (loaded, awaiting activation) from
+            // the start, and activation (isDone, 1.0) comes between frames.
+            var op = new AsyncOperation { progress = 0.9f };
             Action load = null;
             load = () =>
             {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.LabCore
 {
-    /// <summary>The home menu's run button (_CanvasHomeTongBu_S.OnButtonRunDown): the demo opens only its labs.</summary>
+    /// <summary>The home menu's run button (_CanvasHomeTongBu_S.OnButtonRunDown): the demo opens only its labs, and loads them.</summary>
     [Collection("Unity")]
     public class HomeCanvasTests
     {
@@ -37,6 +37,25 @@ namespace Tests.LabCore
 
             Assert.False(home.slidrValue.gameObject.activeSelf);  // no loading started
             Assert.NotEqual("phy_zenvano_001", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void DemoLabLoadsItsSceneWithTheBarFull()
+        {
+            _CanvasHomeTongBu_S home = Home("phy_zenvano_002");   // a demo lab
+            GameObject bar = home.slidrValue.transform.parent.gameObject;
+            Object.DontDestroyOnLoad(bar);
+            bar.SetActive(false);
+            CasualCustomCameraController.enable = true;
+            home.OnButtonRunDown();
+            Engine.Run(30);
+
+            Assert.Equal("phy_zenvano_002", SceneManager.GetActiveScene().name);
+            Assert.True(home == null);                                // the menu's scene is gone
+            Assert.True(bar.activeSelf);                              // demo labs show the bar
+            Assert.True(bar.GetComponentInChildren<Slider>().value >= 1f);
+            Assert.False(CasualCustomCameraController.enable);       // and keep the free camera off
+            CasualCustomCameraController.enable = true;
         }
     }
 }
