@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text;
 using LicenceServer;
@@ -103,6 +104,59 @@ namespace Tests.Links
             var sent = Encoding.UTF8.GetString(server.Received.SelectMany(b => b).ToArray());
             Assert.Contains("ABCD1234EFGH5678;teacher@school.example;Li;No. 1 School", sent);
             AssertLocked();
+        }
+
+        [Fact]
+        public void SNClient_SLocksAsTheLicenceClientsUnlock()
+        {
+            var pw = Encoding.UTF8.GetBytes("pw");
+            var plain = Encoding.UTF8.GetBytes("ABCD1234EFGH5678;teacher@school.example");
+            var data = (byte[])plain.Clone();
+            SNClient_S.BytesLock(data, data.Length, pw, pw.Length);
+            Assert.NotEqual(plain, data);
+            TcpClient_S.BytesUNLock(data, data.Length, pw, pw.Length);
+            Assert.Equal(plain, data);
+            TcpClient_S.BytesLock(data, data.Length, pw, pw.Length);
+            SNClient_S.BytesUNLock(data, data.Length, pw, pw.Length);
+            Assert.Equal(plain, data);
+
+            string key = Convert.ToBase64String(Encoding.UTF8.GetBytes("0123456789abcdef"));
+            string sealedText = SNClient_S.DESEncrypt("ABCD1234EFGH5678", key);
+            Assert.NotEqual("ABCD1234EFGH5678", sealedText);
+            Assert.Equal("ABCD1234EFGH5678", SNClient_S.DESDecrypt(sealedText, key));
+            AssertLocked();
+        }
+
+        [Fact]
+        public void TheAddressPanelsNewPortIsRefused()
+        {
+            // Mono's My Documents is $HOME as the process began: Tests.runsettings points it into
+            // the temp folder, so the panel's save never reaches the real home.
+            string documents = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            Assert.StartsWith(Path.GetTempPath(), documents);
+            Directory.CreateDirectory(documents);
+
+            var tcp = new GameObject("TcpClient");
+            var client = tcp.AddComponent<TcpClient_S>();
+            client.strIP = "127.0.0.1";
+            client.strPort = "1";
+            var panel = new GameObject("IPPortSetting").AddComponent<_IP_Port_Setting_S>();
+            panel.gmeTcpClient = tcp;
+            panel.InputFieldIP = new GameObject("IP", typeof(RectTransform)).AddComponent<UnityEngine.UI.InputField>();
+            panel.InputFieldPort = new GameObject("Port", typeof(RectTransform)).AddComponent<UnityEngine.UI.InputField>();
+            Engine.Run(1);
+            Assert.Equal("127.0.0.1", panel.InputFieldIP.text);
+            Assert.Equal("1", panel.InputFieldPort.text);
+
+            panel.InputFieldPort.text = server.Port.ToString();
+            panel.OnButtonOKClick();
+            Assert.Equal(server.Port.ToString(), client.strPort);
+            Assert.True(Loop.Until(() => client.iState == 1));
+            Assert.Equal(1, server.Connections);
+            Loop.Until(() => false, 300);
+            AssertLocked();
+            UnityEngine.Object.DestroyImmediate(tcp);
+            Stopped(client);
         }
     }
 }
