@@ -150,5 +150,46 @@ namespace Tests.LabObjects
             Assert.Equal(0.6f, Math.Abs(load.cells[0].i), 3);
             Assert.Equal(2, source.transform.Find(StringTable.Get(35274)).GetComponent<ElectricsDeviceXuanNiu_S>().Gear);
         }
+
+        static _ShuChu_ZhiLiuDianLing_S Bell()
+        {
+            var bell = Device<_ShuChu_ZhiLiuDianLing_S>("ShuChu_ZhiLiuDianLing_S", 2, (go, b) =>
+            {
+                go.AddComponent<AudioSource>().enabled = false;
+                Child(go, "SM_Prop_Hammer_01");
+            });
+            Saved(bell, 20f, 0.1f, 1f);                            // resistance, rated current, over-current
+            return bell;
+        }
+
+        [Fact]
+        public void BellRingsWithItsHammerStrikingAtItsRatedCurrentAndBurnsOutAboveItsLimit()
+        {
+            NewScene();
+            var cell = Cell(3f, 0f);
+            var bell = Bell();
+            Wire(cell, 0, bell, 0);
+            Wire(bell, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.15f, Math.Abs(bell.cells[0].i), 3);
+            Assert.True(bell.GetComponent<AudioSource>().enabled);
+            Transform hammer = bell.transform.Find("SM_Prop_Hammer_01");
+            float struck = hammer.localEulerAngles.z;
+            Engine.Run(1);
+            Assert.NotEqual(0f, Mathf.DeltaAngle(struck, hammer.localEulerAngles.z), 2);
+
+            NewScene();
+            var high = Cell(30f, 0f);
+            var burnt = Bell();
+            Wire(high, 0, burnt, 0);
+            Wire(burnt, 1, high, 1);
+            Engine.Run(10);
+            Assert.Empty(Engine.Exceptions);
+            Assert.False(burnt.GetComponent<AudioSource>().enabled);
+            Engine.Run(1);
+            Assert.Equal(0f, burnt.transform.Find("SM_Prop_Hammer_01").localEulerAngles.z, 3);
+            Assert.Equal(2, burnt.labObj.labMenu.iMenuState[1]);   // burnt: only mending is left
+        }
     }
 }
