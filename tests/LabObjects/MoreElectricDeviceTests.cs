@@ -191,5 +191,73 @@ namespace Tests.LabObjects
             Assert.Equal(0f, burnt.transform.Find("SM_Prop_Hammer_01").localEulerAngles.z, 3);
             Assert.Equal(2, burnt.labObj.labMenu.iMenuState[1]);   // burnt: only mending is left
         }
+
+        /// <summary>
+        /// Charges a variable capacitor (0.005 to 0.015 F) through 100 ohm from 2 V for half a
+        /// second with its slider at the given share; its voltage then.
+        /// </summary>
+        static float VariableCapacitorAfterHalfASecond(float slider, out float knobAngle)
+        {
+            NewScene();
+            var capacitor = Device<_DianRong_KeBian_S>("DianRong_KeBian_S", 2, (go, c) => c.gmeZhuanZhou = Child(go, "ZhuanZhou"));
+            Saved(capacitor, 0.005f, 0.015f, 0f, 0f, 100f);        // min, max, slider, resistance, over-voltage
+            Engine.Run(1);
+            capacitor.labObj.fSwitch1 = slider;                    // as its slider panel sets it
+            var cell = Cell(2f, 0f);
+            var resistor = Resistor(100f);
+            Wire(cell, 0, resistor, 0);
+            Wire(resistor, 1, capacitor, 0);
+            Wire(capacitor, 1, cell, 1);
+            Engine.RunFor(0.5f);
+            Assert.Empty(Engine.Exceptions);
+            knobAngle = capacitor.gmeZhuanZhou.transform.eulerAngles.z;
+            return Math.Abs(capacitor.cells[0].u);
+        }
+
+        [Fact]
+        public void VariableCapacitorsSliderSetsItsCapacitanceAndSoItsChargingTime()
+        {
+            float quick = VariableCapacitorAfterHalfASecond(0f, out float knobAtMin);
+            Assert.InRange(quick, 2f * 0.55f, 2f * 0.72f);         // RC = 0.5 s: 2 V (1 - e^-1) = 1.26 V
+            Assert.Equal(90f, knobAtMin, 2);
+
+            float slow = VariableCapacitorAfterHalfASecond(1f, out float knobAtMax);
+            Assert.InRange(slow, 2f * 0.25f, 2f * 0.33f);          // RC = 1.5 s: 2 V (1 - e^-1/3) = 0.57 V
+            Assert.Equal(270f, knobAtMax, 2);
+        }
+
+        /// <summary>
+        /// A variable inductor (5 to 15 H) in series with 10 ohm across 2 V for half a second with
+        /// its slider at the given share; its current then.
+        /// </summary>
+        static float VariableInductorAfterHalfASecond(float slider, out float coreHeight)
+        {
+            NewScene();
+            var coil = Device<_DianGan_KeBian_S>("DianGan_KeBian_S", 2, (go, c) => c.gmeTieXin = Child(go, "TieXin"));
+            Saved(coil, 5f, 15f, 0f, 0f, 100f);                    // min, max, slider, resistance, over-current
+            Engine.Run(1);
+            coil.labObj.fSwitch1 = slider;
+            var cell = Cell(2f, 0f);
+            var resistor = Resistor(10f);
+            Wire(cell, 0, resistor, 0);
+            Wire(resistor, 1, coil, 0);
+            Wire(coil, 1, cell, 1);
+            Engine.RunFor(0.5f);
+            Assert.Empty(Engine.Exceptions);
+            coreHeight = coil.gmeTieXin.transform.localPosition.y;
+            return Math.Abs(coil.cells[0].i);
+        }
+
+        [Fact]
+        public void VariableInductorsSliderSetsItsInductanceAndSoHowFastItsCurrentRises()
+        {
+            float quick = VariableInductorAfterHalfASecond(0f, out float coreOut);
+            Assert.InRange(quick, 0.2f * 0.55f, 0.2f * 0.72f);     // L/R = 0.5 s: 0.2 A (1 - e^-1)
+            Assert.Equal(0.05f, coreOut, 4);
+
+            float slow = VariableInductorAfterHalfASecond(1f, out float coreIn);
+            Assert.InRange(slow, 0.2f * 0.25f, 0.2f * 0.33f);      // L/R = 1.5 s: 0.2 A (1 - e^-1/3)
+            Assert.Equal(0.031f, coreIn, 4);
+        }
     }
 }
