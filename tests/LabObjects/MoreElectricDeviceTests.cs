@@ -259,5 +259,56 @@ namespace Tests.LabObjects
             Assert.InRange(slow, 0.2f * 0.25f, 0.2f * 0.33f);      // L/R = 1.5 s: 0.2 A (1 - e^-1/3)
             Assert.Equal(0.031f, coreIn, 4);
         }
+
+        [Fact]
+        public void WaterLevelControllerJoinsTheCircuitOnlyWhileTheWaterIsUpToItsLevel()
+        {
+            NewScene();
+            var cell = Cell(2f, 0f);
+            var controller = Device<_QiTa_ShuiWeiKongZhiQi_S>("QiTa_ShuiWeiKongZhiQi_S", 2, (go, c) => c.gmeWaterPlane = Child(go, "WaterPlane"));
+            Saved(controller, 20f, -0.05f);                        // resistance, water height
+            Wire(cell, 0, controller, 0);
+            Wire(controller, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0f, controller.cells[0].i, 5);            // low water: open
+
+            controller.gmeWaterPlane.transform.localPosition = new Vector3(0f, 0.02f, 0f);   // the water rises
+            Engine.Run(5);
+            Assert.Equal(0.1f, Math.Abs(controller.cells[0].i), 3);
+            Assert.Equal(0.02f, controller.labObj.floatDates[1], 4);
+        }
+
+        [Fact]
+        public void TemperatureControllerWarmsNearAHeaterAndJoinsTheCircuitFrom41Degrees()
+        {
+            NewScene();
+            ElectricsCommon.QiTa_ReYuans.Clear();                  // no heaters left from other scenes
+            var cell = Cell(2.2f, 0f);
+            var controller = Device<_QiTa_WenDuKongZhiQi_S>("QiTa_WenDuKongZhiQi_S", 2, (go, c) => c.gmeShuiZhu = Child(go, "ShuiZhu"));
+            Saved(controller, 22f, 20f);                           // resistance, temperature
+            Wire(cell, 0, controller, 0);
+            Wire(controller, 1, cell, 1);
+            // A heater (full power) 5 cm in front of it: it warms towards 100 degrees by a third of
+            // the gap a second, passing 41 degrees after 0.91 s.
+            GameObject heaterObj = new GameObject("QiTa_ReYuan_S");
+            heaterObj.transform.position = new Vector3(0f, 0f, 0.05f);
+            heaterObj.SetActive(false);
+            var heater = heaterObj.AddComponent<_QiTa_ReYuan_S>();
+            heater.Spotlight = Child(heaterObj, "Spotlight").AddComponent<Light>();
+            heater.gmeDianReSi = MeshChild(heaterObj, "DianReSi");
+            heater.gmeFanSheJing = MeshChild(heaterObj, "FanSheJing");
+            heaterObj.SetActive(true);
+            Engine.RunFor(0.5f);
+            Assert.Empty(Engine.Exceptions);
+            float warming = controller.labObj.floatDates[1];
+            Assert.InRange(warming, 30f, 35f);                     // 100 - 80 e^-0.17 = 32 degrees
+            Assert.Equal(0f, controller.cells[0].i, 5);            // still open
+            Assert.Equal((warming + 10f) * 16.85f / 60f, controller.gmeShuiZhu.transform.localScale.y, 0);   // saved a frame behind
+
+            Engine.RunFor(1.5f);
+            Assert.InRange(controller.labObj.floatDates[1], 55f, 62f);   // 100 - 80 e^-0.67 = 59 degrees
+            Assert.Equal(0.1f, Math.Abs(controller.cells[0].i), 3);      // 2.2 V over its 22 ohm
+        }
     }
 }
