@@ -309,6 +309,7 @@ namespace Tests.LabObjects
             Engine.RunFor(1.5f);
             Assert.InRange(controller.labObj.floatDates[1], 55f, 62f);   // 100 - 80 e^-0.67 = 59 degrees
             Assert.Equal(0.1f, Math.Abs(controller.cells[0].i), 3);      // 2.2 V over its 22 ohm
+            ElectricsCommon.QiTa_ReYuans.Clear();                  // the static list outlives the scene
         }
     }
 }
