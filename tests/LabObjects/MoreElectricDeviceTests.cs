@@ -311,5 +311,55 @@ namespace Tests.LabObjects
             Assert.Equal(0.1f, Math.Abs(controller.cells[0].i), 3);      // 2.2 V over its 22 ohm
             ElectricsCommon.QiTa_ReYuans.Clear();                  // the static list outlives the scene
         }
+
+        /// <summary>
+        /// A metal rod on rails in a magnet's field (the magnet flipped or not), driven by a 1.5 V
+        /// cell, with both arrows shown.
+        /// </summary>
+        static _DianCi_JinShuGanYuCiChang_S RodInAField(int magnetFlipped)
+        {
+            NewScene();
+            var cell = Cell(1.5f, 0f);
+            var rod = Device<_DianCi_JinShuGanYuCiChang_S>("DianCi_JinShuGanYuCiChang_S", 2, (go, r) =>
+            {
+                Child(go, "CiTie");
+                GameObject bar = Child(go, "JinShuBang");
+                bar.AddComponent<TranslateControler>();
+                bar.AddComponent<Rigidbody>();
+                r.gmeArrowCurrent = Child(go, "ArrowCurrent");
+                r.gmeArrowForce = Child(go, "ArrowForce");
+            });
+            Saved(rod, 1f, 10f, 0.5f, 0.2f, 0.1f);                 // resistance, over-current, field, length, mass
+            rod.labObj.intDates[0] = magnetFlipped;
+            rod.labObj.boolDates[0] = true;                        // current arrow shown
+            rod.labObj.boolDates[1] = true;                        // force arrow shown
+            Wire(cell, 0, rod, 0);
+            Wire(rod, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            return rod;
+        }
+
+        [Fact]
+        public void RodInAMagneticFieldShowsTheForceAcrossTheCurrentAndDropsOutOffTheRails()
+        {
+            var rod = RodInAField(0);
+            float current = rod.cells[0].i;
+            Assert.Equal(1.5f, Math.Abs(current), 3);
+            Assert.True(rod.gmeArrowForce.activeSelf);
+            Assert.Equal(Math.Sign(current) * 0.35f, rod.gmeArrowCurrent.transform.localPosition.y, 3);
+            Assert.Equal(Math.Sign(current) * 2.12f, rod.gmeArrowForce.transform.localPosition.x, 3);
+
+            var flipped = RodInAField(1);
+            Assert.Equal(current, flipped.cells[0].i, 3);
+            Assert.Equal(-Math.Sign(current) * 2.12f, flipped.gmeArrowForce.transform.localPosition.x, 3);   // the field reversed
+
+            Transform bar = flipped.transform.Find("JinShuBang");
+            bar.localPosition = new Vector3(-0.095f, 0.0762f, 0f);  // pushed off the rails' end
+            Engine.Run(3);
+            Assert.Equal(0f, flipped.cells[0].i);
+            Assert.Equal(-0.1013f, bar.localPosition.x, 4);         // lying where it dropped
+            Assert.False(flipped.gmeArrowForce.activeSelf);
+        }
     }
 }
