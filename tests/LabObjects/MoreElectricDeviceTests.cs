@@ -361,5 +361,29 @@ namespace Tests.LabObjects
             Assert.Equal(-0.1013f, bar.localPosition.x, 4);         // lying where it dropped
             Assert.False(flipped.gmeArrowForce.activeSelf);
         }
+
+        [Theory]
+        [InlineData(15000f, 0f)]                                   // its own internal resistance: mid-scale
+        [InlineData(5000f, -25.7f)]                                // three quarters of full current
+        public void PointerOhmmeterOnItsX1kRangeTurnsItsNeedleByTheCurrentItsBatteryDrives(float ohms, float angle)
+        {
+            NewScene();
+            var meter = Device<_YiBiao_ZhiZhengShi_OuMuBiao_S>("YiBiao_ZhiZhengShi_OuMuBiao_S", 2, (go, m) =>
+            {
+                Child(go, "StaticObj/scale_ammeter_3/ZhiZhen");
+                Child(go, "XuanNiu");
+            });
+            meter.labObj.intDates[0] = 1000;                       // the x1k range: 1.5 V behind 15 kohm
+            Saved(meter, 1f);                                      // zero adjusted
+            var resistor = Resistor(ohms);
+            Wire(meter, 0, resistor, 0);
+            Wire(resistor, 1, meter, 1);
+            Engine.RunFor(6f);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(1.5f / (15000f + ohms), Math.Abs(resistor.cells[0].i), 7);
+            float needle = meter.transform.Find("StaticObj/scale_ammeter_3/ZhiZhen").localEulerAngles.z;
+            Assert.Equal(0f, Mathf.DeltaAngle(angle, needle), 0);
+        }
     }
 }
