@@ -385,5 +385,36 @@ namespace Tests.LabObjects
             float needle = meter.transform.Find("StaticObj/scale_ammeter_3/ZhiZhen").localEulerAngles.z;
             Assert.Equal(0f, Mathf.DeltaAngle(angle, needle), 0);
         }
+
+        [Fact]
+        public void MultimetersKnobStepsFromOffToTheDcVoltRangesAndItsNeedleReadsTheVoltage()
+        {
+            NewScene();
+            var meter = Device<_YiBiao_ZhiZhengShi_DuoYongDianBiao_S>("YiBiao_ZhiZhengShi_DuoYongDianBiao_S", 2, (go, m) =>
+            {
+                m.zhi_zhen = Child(go, "ZhiZhen");
+                m.xuan_niu = Child(go, "XuanNiu");
+            });
+            meter.labObj.intDates[0] = (int)_YiBiao_ZhiZhengShi_DuoYongDianBiao_S.XuanNiuGear.OFF;
+            Saved(meter, 0.1f, 100000f, 1f);                      // current-range and volt-range resistance, zero adjust
+            var cell = Cell(5f, 0f);
+            Wire(cell, 1, meter, 0);
+            Wire(meter, 1, cell, 0);
+            Engine.Run(3);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0f, meter.cells[0].i, 6);                 // off: 100 Mohm
+
+            for (int click = 0; click < 5; click++)                // OFF, 100 mA, 10 mA, 1 mA, 2.5 V, 10 V
+            {
+                meter.SendMessage("OnMouseDownDeviceHotArea", "XuanNiuXiao");
+            }
+            Engine.RunFor(6f);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal((int)_YiBiao_ZhiZhengShi_DuoYongDianBiao_S.XuanNiuGear.DV10, meter.labObj.intDates[0]);
+            Assert.Equal(300f, meter.xuan_niu.transform.localEulerAngles.y, 2);
+            Assert.Equal(5f / 100000f, Math.Abs(meter.cells[0].i), 7);
+            float needle = meter.zhi_zhen.transform.localEulerAngles.z;
+            Assert.Equal(0f, Mathf.DeltaAngle(0f, needle), 0);     // 5 V: half of the 10 V scale
+        }
     }
 }
