@@ -416,5 +416,61 @@ namespace Tests.LabObjects
             float needle = meter.zhi_zhen.transform.localEulerAngles.z;
             Assert.Equal(0f, Mathf.DeltaAngle(0f, needle), 0);     // 5 V: half of the 10 V scale
         }
+
+        [Fact]
+        public void DoublePoleSwitchOpensAndClosesItsTwoLoopsTogether()
+        {
+            NewScene();
+            var sw = Device<_KaiGuan_SDDZ_S>("KaiGuan_SDDZ_S", 4, (go, k) => k.gmeHandle = Child(go, "Handle"));
+            Saved(sw, 0.1f);                                       // each pole's resistance
+            var loads = new _DianZu_DingZhi_S[2];
+            for (int pole = 0; pole < 2; pole++)
+            {
+                var cell = Cell(1.5f, 0f);
+                loads[pole] = Resistor(2.9f);
+                Wire(cell, 0, loads[pole], 0);
+                Wire(loads[pole], 1, sw, 2 * pole);
+                Wire(sw, 2 * pole + 1, cell, 1);
+            }
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.5f, Math.Abs(loads[0].cells[0].i), 3);
+            Assert.Equal(0.5f, Math.Abs(loads[1].cells[0].i), 3);
+
+            sw.TrunLaGan("LaGan", 1f);                             // lifted
+            Engine.Run(5);
+            Assert.Equal(0f, loads[0].cells[0].i, 5);
+            Assert.Equal(0f, loads[1].cells[0].i, 5);
+            Assert.Equal(1, sw.labObj.intDates[0]);
+        }
+
+        [Fact]
+        public void BandSwitchJoinsItsCommonTerminalToTheTerminalOfTheChosenBand()
+        {
+            NewScene();
+            var sw = Device<_KaiGuan_BoDuan_S>("KaiGuan_BoDuan_S", 7, (go, k) => Child(go, "XuanNiu").AddComponent<ElectricsDeviceXuanNiu_S>());
+            Saved(sw, 0.1f);                                       // contact resistance
+            sw.labObj.intDates[0] = 1;                             // the first band
+            var cell = Cell(1.5f, 0f);
+            var first = Resistor(2.9f);
+            var third = Resistor(2.9f);
+            Wire(cell, 0, sw, 0);                                  // the common terminal
+            Wire(sw, 1, first, 0);
+            Wire(first, 1, cell, 1);
+            Wire(sw, 3, third, 0);
+            Wire(third, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.5f, Math.Abs(first.cells[0].i), 3);
+            Assert.Equal(0f, third.cells[0].i, 5);
+
+            sw.TrunXuanNiu("XuanNiu", 2, false);                   // turned to the third band
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0f, first.cells[0].i, 5);
+            Assert.Equal(0.5f, Math.Abs(third.cells[0].i), 3);
+            Assert.Equal(3, sw.labObj.intDates[0]);
+            Assert.Equal(72f, sw.transform.Find("XuanNiu").localEulerAngles.y, 2);
+        }
     }
 }
