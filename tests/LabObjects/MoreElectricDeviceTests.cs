@@ -472,5 +472,35 @@ namespace Tests.LabObjects
             Assert.Equal(3, sw.labObj.intDates[0]);
             Assert.Equal(72f, sw.transform.Find("XuanNiu").localEulerAngles.y, 2);
         }
+
+        [Fact]
+        public void PhotoresistorsResistanceFallsFromItsMaximumToItsMinimumAsALightComesNear()
+        {
+            NewScene();
+            ElectricsCommon.QiTa_GuangYuans.Clear();               // no lights left from other scenes
+            var cell = Cell(1f, 0f);
+            var photo = Device<_DianZu_GuangMin_S>("DianZu_GuangMin_S", 2);
+            Saved(photo, 10f, 100f, 10f);                          // lit and dark resistance, over-current
+            Wire(cell, 0, photo, 0);
+            Wire(photo, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.01f, Math.Abs(photo.cells[0].i), 4);    // dark: 100 ohm
+
+            // A light (full power) 2.5 cm away gives half the most light: 2.35 R1 R2 / (R2 - R1) / (L + 2.35 R1 / (R2 - R1)).
+            GameObject lightObj = new GameObject("QiTa_GuanYuan_S");
+            lightObj.transform.position = new Vector3(0.025f, 0f, 0f);
+            lightObj.SetActive(false);
+            lightObj.AddComponent<_QiTa_GuanYuan_S>().Spotlight = Child(lightObj, "Spotlight").AddComponent<Light>();
+            lightObj.SetActive(true);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(1f / (2350f / 90f / (1.175f + 23.5f / 90f)), Math.Abs(photo.cells[0].i), 3);   // 18.2 ohm
+
+            lightObj.transform.position = Vector3.zero;            // right on it: as lit as it gets
+            Engine.Run(5);
+            Assert.Equal(0.1f, Math.Abs(photo.cells[0].i), 3);     // 10 ohm
+            ElectricsCommon.QiTa_GuangYuans.Clear();               // the static list outlives the scene
+        }
     }
 }
