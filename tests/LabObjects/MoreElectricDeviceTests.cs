@@ -502,5 +502,51 @@ namespace Tests.LabObjects
             Assert.Equal(0.1f, Math.Abs(photo.cells[0].i), 3);     // 10 ohm
             ElectricsCommon.QiTa_GuangYuans.Clear();               // the static list outlives the scene
         }
+
+        /// <summary>The resistance box's five knobs, tenths to thousands, by their hidden names.</summary>
+        static readonly int[] BoxKnobs = { 35274, 37284, 37308, 37332, 37356 };
+
+        static _DianZu_DianZuXiang_S ResistanceBox(float ohms)
+        {
+            var box = Device<_DianZu_DianZuXiang_S>("DianZu_DianZuXiang_S", 2, (go, b) =>
+            {
+                foreach (int knob in BoxKnobs)
+                {
+                    var dial = Child(go, JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(knob)).AddComponent<ElectricsDevice_DianZuXian_XuanNiu_S>();
+                    dial.GearAngle = new float[10];                // one angle a digit
+                }
+            });
+            Saved(box, ohms, 0.5f);                                // resistance, over-current
+            return box;
+        }
+
+        [Fact]
+        public void ResistanceBoxSetsItsKnobsToItsDigitsAndBurnsOutAboveItsCurrentLimit()
+        {
+            NewScene();
+            var cell = Cell(2.468f, 0f);
+            var box = ResistanceBox(1234.5f);
+            Wire(cell, 0, box, 0);
+            Wire(box, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(2.468f / 1234.5f, Math.Abs(box.cells[0].i), 6);
+            int[] digits = { 5, 4, 3, 2, 1 };
+            for (int k = 0; k < BoxKnobs.Length; k++)
+            {
+                Transform knob = box.transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(BoxKnobs[k]));
+                Assert.Equal(digits[k], knob.GetComponent<ElectricsDevice_DianZuXian_XuanNiu_S>().Gear);
+            }
+
+            NewScene();
+            var high = Cell(20f, 0f);
+            var burnt = ResistanceBox(20f);
+            Wire(high, 0, burnt, 0);
+            Wire(burnt, 1, high, 1);
+            Engine.Run(10);
+            Assert.Empty(Engine.Exceptions);
+            Assert.True(burnt.labObj.boolDates[1]);                // 1 A burnt it out
+            Assert.Equal(0f, burnt.cells[0].i);
+        }
     }
 }
