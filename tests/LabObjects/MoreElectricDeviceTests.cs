@@ -548,5 +548,41 @@ namespace Tests.LabObjects
             Assert.True(burnt.labObj.boolDates[1]);                // 1 A burnt it out
             Assert.Equal(0f, burnt.cells[0].i);
         }
+
+        /// <summary>
+        /// Three-phase sources: their terminals, the coil part they turn, and the source resistance
+        /// a load across terminals 0 and 1 sees (a delta's other two windings lie in parallel).
+        /// </summary>
+        public static TheoryData<Type, int, string, float> ThreePhaseSources => new TheoryData<Type, int, string, float>
+        {
+            { typeof(_DianYuan_SanXiangJiaoLiu_S), 6, "CiTie", 0.3f },                          // three separate windings
+            { typeof(_DianYuan_SanXiangXing_S), 4, "Model/Transformer/Lamination_001", 0.3f },  // star: 0 is the neutral
+            { typeof(_DianYuan_SanXiangSanJiao_S), 3, "线圈框架", 0.2f },                        // delta: 0.3 || 0.6
+        };
+
+        [Theory]
+        [MemberData(nameof(ThreePhaseSources))]
+        public void ThreePhaseSourceWhileOnDrivesAnAlternatingCurrentWithItsRmsVoltage(Type type, int terminals, string coil, float sourceOhms)
+        {
+            NewScene();
+            var source = AnyDevice(type, terminals, go => Child(go, coil));
+            Saved(source, 0.3f, 5f, 1f);                           // winding resistance, rated (RMS) voltage, 1 Hz
+            source.labObj.boolDates[0] = true;                     // switched on
+            var load = Resistor(10f);
+            Wire(source, 0, load, 0);
+            Wire(load, 1, source, 1);
+            float min = 0f, max = 0f;
+            for (int frame = 0; frame < 60; frame++)               // 1.2 s: over a whole period
+            {
+                Engine.Run(1);
+                min = Math.Min(min, load.cells[0].i);
+                max = Math.Max(max, load.cells[0].i);
+            }
+
+            Assert.Empty(Engine.Exceptions);
+            float peak = 5f * (float)Math.Sqrt(2) / (10f + sourceOhms);
+            Assert.Equal(peak, max, 2);
+            Assert.Equal(-peak, min, 2);
+        }
     }
 }
