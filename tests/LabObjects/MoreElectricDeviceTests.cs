@@ -584,5 +584,24 @@ namespace Tests.LabObjects
             Assert.Equal(peak, max, 2);
             Assert.Equal(-peak, min, 2);
         }
+
+        [Fact]
+        public void IdealSourceKeepsItsFullVoltageAcrossAnyLoad()
+        {
+            float[] loads = { 8f, 2f };
+            foreach (float ohms in loads)
+            {
+                NewScene();
+                var source = Device<_DianYuan_LiXiang_S>("DianYuan_LiXiang_S", 2);
+                Saved(source, 0f, 4f);                             // no internal resistance, 4 V
+                var load = Resistor(ohms);
+                Wire(source, 0, load, 0);
+                Wire(load, 1, source, 1);
+                Engine.Run(5);
+                Assert.Empty(Engine.Exceptions);
+                Assert.Equal(4f / ohms, Math.Abs(load.cells[0].i), 3);
+                Assert.Equal(4f, Math.Abs(load.cells[0].u), 3);    // no drop inside it
+            }
+        }
     }
 }
