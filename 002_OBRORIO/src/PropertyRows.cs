@@ -6,6 +6,29 @@ using UnityEngine;
 /// </summary>
 public static class PropertyRows
 {
+    /// <summary>Starts a mechanics object's panel: its size and switches, the title, the name row.</summary>
+    public static void BeginObjectPanel(string showName)
+    {
+        Lab3D.propertySets.Clear();
+        Lab3D.rectPropertyRect = new Rect(0, 0, 450, 281);
+        Lab3D.PropertyContentHeight = 225f;
+        Lab3D.isPropertySetsFormHasBLButton = true;
+        Lab3D.isPropertySetsFormHasEnable = true;
+        Lab3D.isPropertySetsFormHasVisible = true;
+        Lab3D.isPropertySetsFormHasLockPosition = true;
+
+        AddTitle("物体");
+        PropertySet propertySet = new PropertySet();
+        propertySet.strName = "Name";
+        propertySet.strEnd = string.Empty;
+        propertySet.strType = PropertySet.IS;
+        propertySet.strPlaceholder = string.Empty;
+        propertySet.strProperty = showName;
+        propertySet.isStrCannotEmpty = true;
+        propertySet.isNameOrder = true;
+        Lab3D.propertySets.Add(propertySet);
+    }
+
     public static void AddTitle(string strCenter)
     {
         PropertySet propertySet = new PropertySet();

@@ -19,24 +19,7 @@ public partial class _ShengZi_S
     /// </summary>
     void SetPropertyPanel()
     {
-        Lab3D.propertySets.Clear();
-        Lab3D.rectPropertyRect = new Rect(0, 0, 450, 281);
-        Lab3D.PropertyContentHeight = 225f;
-        Lab3D.isPropertySetsFormHasBLButton = true;
-        Lab3D.isPropertySetsFormHasEnable = true;
-        Lab3D.isPropertySetsFormHasVisible = true;
-        Lab3D.isPropertySetsFormHasLockPosition = true;
-
-        PropertyRows.AddTitle("物体");
-        PropertySet propertySet = new PropertySet();
-        propertySet.strName = "Name";
-        propertySet.strEnd = string.Empty;
-        propertySet.strType = PropertySet.IS;
-        propertySet.strPlaceholder = string.Empty;
-        propertySet.strProperty = labObj.showName;
-        propertySet.isStrCannotEmpty = true;
-        propertySet.isNameOrder = true;
-        Lab3D.propertySets.Add(propertySet);
+        PropertyRows.BeginObjectPanel(labObj.showName);
 
         if (iType == 1)
         {

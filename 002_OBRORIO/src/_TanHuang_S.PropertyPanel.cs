@@ -5,39 +5,22 @@ public partial class _TanHuang_S
     // The three choices of the spring's mode row (intDates[0] 0, 1, 2), as ApplyPropertyPanel reads them.
     static readonly string[] strModes = { "気銀イ住買割制添ていせ", "気銀イ住買割制添におせ", "気銀イ住買割制添その" };
 
-    /// <summary>
-    /// Fills Lab3D.propertySets with the spring's rows in the order ApplyPropertyPanel reads them
-    /// back: type 1 (spring to a fixed point) and type 2 (spring between two bodies).
-    /// </summary>
     static bool IsMovingObject(Lab3D.LabObject other)
     {
         return other.name.StartsWith("_MovingObject");
     }
 
+    /// <summary>
+    /// Fills Lab3D.propertySets with the spring's rows in the order ApplyPropertyPanel reads them
+    /// back: type 1 (spring to a fixed point) and type 2 (spring between two bodies).
+    /// </summary>
     void SetPropertyPanel()
     {
-        Lab3D.propertySets.Clear();
-        Lab3D.rectPropertyRect = new Rect(0, 0, 450, 281);
-        Lab3D.PropertyContentHeight = 225f;
-        Lab3D.isPropertySetsFormHasBLButton = true;
-        Lab3D.isPropertySetsFormHasEnable = true;
-        Lab3D.isPropertySetsFormHasVisible = true;
-        Lab3D.isPropertySetsFormHasLockPosition = true;
-
-        PropertyRows.AddTitle("物体");
-        PropertySet propertySet = new PropertySet();
-        propertySet.strName = "Name";
-        propertySet.strEnd = string.Empty;
-        propertySet.strType = PropertySet.IS;
-        propertySet.strPlaceholder = string.Empty;
-        propertySet.strProperty = labObj.showName;
-        propertySet.isStrCannotEmpty = true;
-        propertySet.isNameOrder = true;
-        Lab3D.propertySets.Add(propertySet);
+        PropertyRows.BeginObjectPanel(labObj.showName);
         PropertyRows.AddInput("K", "N/m", labObj.dNewtonDatas0[0]);
         PropertyRows.AddInput("Length", "m", labObj.dNewtonDatas0[1]);
 
-        propertySet = new PropertySet();
+        PropertySet propertySet = new PropertySet();
         propertySet.strName = "Mode";
         propertySet.strEnd = string.Empty;
         propertySet.strType = PropertySet.PT_POPUPLIST;
