@@ -16,21 +16,6 @@ namespace Tests.LabObjects
     [Collection("Unity")]
     public class ElectricDeviceTests
     {
-        static _DianYuan_GanDianChi_1D5V_1_S Cell(float volts, float internalOhms)
-        {
-            var cell = Device<_DianYuan_GanDianChi_1D5V_1_S>("DianYuan_GanDianChi_1D5V_1_S", 2);
-            // resistance, voltage, over-current, as a saved scene holds them
-            Saved(cell, internalOhms, volts, 100f);
-            return cell;
-        }
-
-        static _DianZu_DingZhi_S Resistor(float ohms)
-        {
-            var resistor = Device<_DianZu_DingZhi_S>("DianZu_DingZhi_S", 2);
-            Saved(resistor, ohms, 100f);
-            return resistor;
-        }
-
         static _YiBiao_ShuZiShi_DianLiuBiao_S Ammeter()
         {
             var meter = Device<_YiBiao_ShuZiShi_DianLiuBiao_S>("YiBiao_ShuZiShi_DianLiuBiao_S", 2, (go, m) =>

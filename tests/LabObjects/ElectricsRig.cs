@@ -30,6 +30,22 @@ namespace Tests.LabObjects
             return run;
         }
 
+        /// <summary>A dry cell of the given voltage and internal resistance.</summary>
+        public static _DianYuan_GanDianChi_1D5V_1_S Cell(float volts, float internalOhms)
+        {
+            var cell = Device<_DianYuan_GanDianChi_1D5V_1_S>("DianYuan_GanDianChi_1D5V_1_S", 2);
+            // resistance, voltage, over-current, as a saved scene holds them
+            Saved(cell, internalOhms, volts, 100f);
+            return cell;
+        }
+
+        public static _DianZu_DingZhi_S Resistor(float ohms)
+        {
+            var resistor = Device<_DianZu_DingZhi_S>("DianZu_DingZhi_S", 2);
+            Saved(resistor, ohms, 100f);
+            return resistor;
+        }
+
         /// <summary>
         /// A device of type T named typeName with the given number of terminals; build adds the
         /// children and inspector fields its prefab has, before Awake runs.

@@ -14,20 +14,6 @@ namespace Tests.LabObjects
     [Collection("Unity")]
     public class MoreElectricDeviceTests
     {
-        static _DianYuan_GanDianChi_1D5V_1_S Cell(float volts, float internalOhms)
-        {
-            var cell = Device<_DianYuan_GanDianChi_1D5V_1_S>("DianYuan_GanDianChi_1D5V_1_S", 2);
-            Saved(cell, internalOhms, volts, 100f);                // resistance, voltage, over-current
-            return cell;
-        }
-
-        static _DianZu_DingZhi_S Resistor(float ohms)
-        {
-            var resistor = Device<_DianZu_DingZhi_S>("DianZu_DingZhi_S", 2);
-            Saved(resistor, ohms, 100f);
-            return resistor;
-        }
-
         /// <summary>A device of the given type, named as its type without the leading underscore.</summary>
         static ElectricsDevice AnyDevice(Type type, int terminals, Action<GameObject> build)
         {
