@@ -37,6 +37,7 @@ public class _DianChangXian_S : MonoBehaviour
     {
         //获取数组长度
         iCount = NewtonCommon.iDCX_Length;
+        vctLine = new Vector3[iCount];
         //设置位置个数
         lineRenderer.SetVertexCount(iCount);
         lineRenderer_1.SetVertexCount(iCount);
@@ -60,9 +61,9 @@ public class _DianChangXian_S : MonoBehaviour
         //检测计数是否变化
         if (iCount != NewtonCommon.iDCX_Length)
         {
-            // When the shared length changes, both renderers are resized to match. vctLine must
-            // hold at least iCount points for Refresh to index it.
+            // When the shared length changes, both renderers and vctLine are resized to match.
             iCount = NewtonCommon.iDCX_Length;
+            vctLine = new Vector3[iCount];
             //设置位置个数
             lineRenderer.SetVertexCount(iCount);
             lineRenderer_1.SetVertexCount(iCount);

@@ -106,6 +106,56 @@ namespace Tests.LabObjects
             Assert.True(ball.labObj.vy > 0);
         }
         [Fact]
+        public void RodHoldsTheBallAboveItsPivotWhereARopeWouldLetItFall()
+        {
+            _MovingObject ball = Ball();
+            var rod = new LabObjectNewton();
+            rod.name = "_GangXingGan_Rod";
+            rod.iNewtonType = 701;                             // a rod from the ball to a fixed point
+            rod.y = -1;                                        // the pivot, one metre below the ball
+            rod.strDates.Add(ball.labObj.name);
+            rod.dNewtonDatas.Add(1.0);                         // its length
+            NewtonCommon.labObjNewtons.Add(rod);
+
+            Step(ball, 1000);
+            Assert.InRange(ball.labObj.y, -0.01, 0.01);
+
+            rod.iNewtonType = 601;                             // the same as a rope
+            Step(ball, 300);
+            Assert.True(ball.labObj.y < -0.4);
+        }
+
+        [Fact]
+        public void ForceByUserPushesItsBodyOnlyWhileItsTimeWindowLasts()
+        {
+            _MovingObject ball = Ball();
+            NewtonCommon.isG = false;
+            GameObject camera = new GameObject("TestCamera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.AddComponent<CameraMain_S>();
+            var force = new GameObject("ForceByUser").AddComponent<_ForceByUser_S>();
+            ElectricsRig.ThrowScriptErrors();
+            LabObjectNewton user = force.labObj;
+            Assert.Equal(200, user.iNewtonType);
+            user.strDates[0] = ball.labObj.name;               // applied to the ball
+            user.dNewtonDatas[0] = 1;                          // from 1 s to 2 s
+            user.dNewtonDatas[1] = 2;
+            user.dNewtonVector[1] = new Vector3(2, 0, 0);      // 2 N along x
+            NewtonCommon.labObjNewtons.Add(user);
+
+            NewtonCommon.dNewtonTimeNow = 0.5;
+            Step(ball, 100);
+            Assert.Equal(0.0, ball.labObj.vx, 9);
+            NewtonCommon.dNewtonTimeNow = 1.5;
+            Step(ball, 100);                                   // F t / m = 2 N * 0.1 s / 1 kg
+            Assert.Equal(0.2, ball.labObj.vx, 4);
+            NewtonCommon.dNewtonTimeNow = 2;                   // the end is not in the window
+            Step(ball, 100);
+            Assert.Equal(0.2, ball.labObj.vx, 4);
+        }
+
+        [Fact]
         public void ChargeInsideAnElectricFieldRegionIsPushedAlongTheFieldAndNotOutsideIt()
         {
             _MovingObject ball = Ball();
