@@ -17,8 +17,10 @@ namespace Tests.LabObjects
         {
             GameObject go = new GameObject("DianDianHe");
             go.transform.position = at;
-            LabObjectNewton labObj = go.AddComponent<_DianDianHe_S>().labObj;
+            var charge = go.AddComponent<_DianDianHe_S>();
             ElectricsRig.ThrowScriptErrors();
+            charge.enabled = false;                               // its own drawing is not under test
+            LabObjectNewton labObj = charge.labObj;
             labObj.x = at.x; labObj.y = at.y; labObj.z = at.z;
             labObj.dNewtonDatas[0] = q;
             NewtonCommon.labObjNewtons.Add(labObj);
@@ -63,6 +65,38 @@ namespace Tests.LabObjects
             Vector3 back = line.lineRenderer_1.GetPosition(n - 1);                // traced against the field
             Assert.True(back.magnitude <= 0.05f);                                  // it stops at the charge
             Assert.False(line.gmeShapeArrow_1.activeSelf);                         // too short for an arrow
+        }
+    
+        [Fact]
+        public void EquipotentialPlaneIsBandedByThePotentialOfTheCharges()
+        {
+            NewScene();
+            Charge(Vector3.zero, 1e-9);                           // k q = 9 V m
+            GameObject camera = new GameObject("TestCamera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+
+            GameObject go = new GameObject("DengShiMian");
+            go.SetActive(false);
+            ElectricsRig.MeshChild(go, "Body").AddComponent<BoxCollider>();
+            foreach (string corner in new[] { "Corner_LBB_XY", "Corner_RTB_XY", "Corner_LBB_XY_OtherSide", "Corner_RTB_XY_OtherSide" })
+            {
+                ElectricsRig.MeshChild(go, corner);
+            }
+            var plane = go.AddComponent<_DengShiMian_S>();
+            plane.gmeQuad = ElectricsRig.MeshChild(go, "Quad");         // a unit square through the charge
+            plane.gmeQuadBack = ElectricsRig.MeshChild(go, "QuadBack");
+            go.SetActive(true);
+            Engine.Run(2);
+            ElectricsRig.ThrowScriptErrors();
+            Assert.Equal(1190, plane.labObj.iNewtonType);
+            var image = (Texture2D)plane.gmeQuad.GetComponent<MeshRenderer>().material.GetTexture("_UnlitColorMap");
+
+            // 512 texels a unit: 128 texels is 0.25 m, where V = 36 V; bands of 5 V leave 1 V, a fifth.
+            Assert.Equal(0.2f, image.GetPixel(384, 256).a, 3);
+            Assert.Equal(0.2f, image.GetPixel(256, 384).a, 3);     // the same distance the other way
+            Assert.Equal(0.2f, image.GetPixel(256, 384).r, 3);     // in the plane's (white) colour
+            Assert.Equal(0.4f, image.GetPixel(320, 256).a, 3);     // 0.125 m: 72 V
         }
     }
 }

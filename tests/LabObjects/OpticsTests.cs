@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -89,6 +90,40 @@ namespace Tests.LabObjects
         {
             Place(8f, 20f);
             Assert.False(ImageShown);
+        }
+    }
+
+    /// <summary>
+    /// The prism of the optical bench (_GuangJuZuo_S.CountZheSheLv) refracts the lamp's ray into the
+    /// glass by Snell's law, each colour by its own index, which spreads the spectrum. The stand-in's
+    /// Physics finds no second face, so the trace ends there and reports no screen point.
+    /// </summary>
+    [Collection("Unity")]
+    public class DispersionTests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        [Fact]
+        public void RayEntersThePrismBentTowardTheNormalByEachColoursIndex()
+        {
+            GameObject go = new GameObject("GuangJuZuo");
+            go.SetActive(false);                                   // the part set up here only
+            var bench = go.AddComponent<_GuangJuZuo_S>();
+            GameObject slit = new GameObject("ZhaiFenTou");         // the lamp's slit, 30 degrees off the face's normal
+            slit.transform.position = new Vector3(-Mathf.Cos(30 * Mathf.Deg2Rad), 0f, Mathf.Sin(30 * Mathf.Deg2Rad));
+            Vector3 normal = new Vector3(-1f, 0f, 0f);             // the prism face at the origin, facing the lamp
+            typeof(_GuangJuZuo_S).GetField("ZhaiFenTou", Any).SetValue(bench, slit);
+            typeof(_GuangJuZuo_S).GetField("Deng_ray", Any).SetValue(bench, new Ray(slit.transform.position, -slit.transform.position));
+            typeof(_GuangJuZuo_S).GetField("Deng_hit", Any).SetValue(bench, new RaycastHit { point = Vector3.zero, normal = normal });
+
+            foreach (float n in new[] { 1.28f, 1.34f })            // red, purple
+            {
+                Assert.Equal(new Vector3(1000, 1000, 1000), bench.CountZheSheLv(Vector3.zero, n));
+                Ray inGlass = (Ray)typeof(_GuangJuZuo_S).GetField("ray", Any).GetValue(bench);
+                Assert.Equal(Mathf.Asin(0.5f / n) * Mathf.Rad2Deg, Vector3.Angle(inGlass.direction, -normal), 2);
+                Assert.True(inGlass.direction.z < 0f);              // on across the normal, away from the lamp's side
+                Assert.True(Vector3.Distance(Vector3.zero, inGlass.origin) < 0.001f);
+            }
         }
     }
 }
