@@ -41,7 +41,7 @@ namespace Tests.LabObjects
             Engine.Run(1);
             ElectricsRig.ThrowScriptErrors();
 
-            labObj.dMass = 1;
+            labObj.dMass = labObj.dMass0 = 1;                 // (the stopped lab copies the start values on each frame)
             labObj.isEnableTranslation_X = labObj.isEnableTranslation_Y = labObj.isEnableTranslation_Z = true;
             NewtonCommon.labObjNewtons.Add(labObj);
             return ball;
@@ -61,6 +61,39 @@ namespace Tests.LabObjects
             region.transform.Find("CornerMid").localScale = new Vector3(2, 2, 2);
             T field = region.AddComponent<T>();
             region.SetActive(true);
+            ElectricsRig.ThrowScriptErrors();
+            return field;
+        }
+
+        /// <summary>
+        /// A shaped field region (triangle, arc): its prefab's edges (lines), test faces (meshes of
+        /// four-vertex panels) and other parts, one child each, set in its inspector fields.
+        /// </summary>
+        static T ShapedRegion<T>() where T : MonoBehaviour
+        {
+            GameObject region = new GameObject("Region");
+            region.SetActive(false);
+            T field = region.AddComponent<T>();
+            foreach (var slot in typeof(T).GetFields())
+            {
+                if (slot.GetValue(field) != null) continue;
+                if (slot.FieldType == typeof(GameObject))
+                {
+                    slot.SetValue(field, ElectricsRig.MeshChild(region, slot.Name));
+                }
+                else if (slot.FieldType == typeof(LineRenderer))
+                {
+                    slot.SetValue(field, ElectricsRig.Child(region, slot.Name).AddComponent<LineRenderer>());
+                }
+                else if (slot.FieldType == typeof(MeshFilter))
+                {
+                    var mesh = ElectricsRig.MeshChild(region, slot.Name).AddComponent<MeshFilter>();
+                    mesh.mesh.vertices = new Vector3[24];
+                    slot.SetValue(field, mesh);
+                }
+            }
+            region.SetActive(true);
+            Engine.Run(1);
             ElectricsRig.ThrowScriptErrors();
             return field;
         }
@@ -194,6 +227,46 @@ namespace Tests.LabObjects
             Assert.InRange(ball.labObj.y, -0.52, -0.48);        // hangs at the rope's length below the point
             Assert.InRange(ball.labObj.vy, -0.1, 0.1);
         }
+        [Fact]
+        public void ChargeIsPushedInsideATriangularFieldRegionButNotBesideItsSlantedSide()
+        {
+            _MovingObject ball = Ball();
+            NewtonCommon.isG = false;
+            ball.labObj.dE = 0.5;
+            var field = ShapedRegion<_Triangle_DianChang_S>();   // base 8 m, 45 degree base angles, E = (10, 0, 0)
+            Assert.Equal(802, field.labObj.iNewtonType);
+            NewtonCommon.labObjNewtons.Add(field.labObj);
+
+            Step(ball, 100);                                    // at its centroid
+            Assert.Equal(0.5, ball.labObj.vx, 4);
+
+            ball.labObj.x = 3; ball.labObj.y = 0.9;             // inside its box, above the right side
+            ball.labObj.vx = 0;
+            Step(ball, 100);
+            Assert.Equal(0.0, ball.labObj.vx, 6);
+        }
+
+        [Fact]
+        public void MovingChargeIsTurnedInsideAnArcFieldRegionOnlyWithinItsRadiiAndAngles()
+        {
+            _MovingObject ball = Ball();
+            NewtonCommon.isG = false;
+            Lab3D.iPlayStation = LabNewton.PlayStation.Runing;
+            ball.labObj.dE = 0.5;
+            var field = ShapedRegion<_Arc_CiChang_S>();          // radii 1 to 3 m, 30 to 150 degrees, B = (0, 0, 10)
+            Assert.Equal(903, field.labObj.iNewtonType);
+            NewtonCommon.labObjNewtons.Add(field.labObj);
+
+            foreach (var at in new[] { new Vector2(0, 2), new Vector2(0, -2), new Vector2(0, 0.5f), new Vector2(2.5f, 0.5f) })
+            {
+                ball.labObj.x = at.x; ball.labObj.y = at.y;
+                ball.labObj.vx = 1; ball.labObj.vy = 0;
+                Step(ball, 10);
+                Assert.Equal(at == new Vector2(0, 2) ? 0.05 : 0.0, ball.labObj.vy, 3);   // q v B t / m, inside only
+            }
+            Lab3D.iPlayStation = LabNewton.PlayStation.Stop;
+        }
+
         [Fact]
         public void MovingChargeInAMagneticFieldRegionTurnsOnACircle()
         {
