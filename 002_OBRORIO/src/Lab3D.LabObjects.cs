@@ -44,6 +44,10 @@ public static partial class Lab3D
     public static string LabMenuDel = "删除";
     public static string LabMenuSetting = "设置";
     public static string LabSettingDialog = "LabSettingDialog";
+    /// <summary>The repair button's message: the devices' repair handler, XiuFu (修复, "repair").</summary>
+    public static string LabRepairMethod = "XiuFu";
+    /// <summary>The small panel the repair button looks up (as its local names it).</summary>
+    public static string LabCubePanelSmallName = "LabCubePanelSmall";
     public static string LabPropertySetZenvanoMass = "质量";
     public static string LabPropertySetZenvanoBian = "边长";
     public static string ObjNamePrex = "Triangle_CiChang";

@@ -5,6 +5,7 @@ using DALMEVIA;
 public class Screenshot
 {
     static string thumbnailPath;
+    public static string ThumbnailPath { get { return thumbnailPath; } }
     static string imagePath;
     static Vector2 thumbnailSize;
     public static Vector2 ThumbnailSize { get { return thumbnailSize; } }

@@ -28,7 +28,7 @@ public class _ButtonSYQC_S : MonoBehaviour
         Image img = gameObject.GetComponent<Image>();
         text.text = path.Substring(path.IndexOf('.') + 1, path.Length - path.IndexOf('.') - 1);
 
-        string headPath = ScreenShotMng.localPath + "/" + path.Substring(0, path.IndexOf('.'));
+        string headPath = Screenshot.ThumbnailPath + "/" + path.Substring(0, path.IndexOf('.'));
 
         // The thumbnail is loaded through Resources, so headPath must lie under a Resources folder
         // and carry no extension.
