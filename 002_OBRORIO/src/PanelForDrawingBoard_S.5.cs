@@ -207,9 +207,10 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
 
     public void OnButtonPenClick()
     {
-        // The creation type codes are "0" pen, "1" arrow, "2" line, "3" rectangle and "4" ellipse.
-        // Only "cmdInput" is handled specially on mouse-down, where it creates a text box.
-        strCreatType = "0";
+        // The pen is "任意折线", the type that Update draws and the eraser removes. The other shape
+        // codes are "1" arrow, "2" line, "3" rectangle and "4" ellipse. Only "cmdInput" is handled
+        // specially on mouse-down, where it creates a text box.
+        strCreatType = "任意折线";
         // The paint layer must receive raycasts, or its mouse-down and mouse-up handlers never
         // fire while a drawing tool is active.
         gmePanelForDrawingBoard_Paint.GetComponent<Image>().raycastTarget = true;

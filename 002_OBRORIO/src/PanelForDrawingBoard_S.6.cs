@@ -33,7 +33,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
     /// </summary>
     public void OnButtonRubberClick()
     {
-        strCreatType = "R";
+        strCreatType = "橡皮擦";
         gmePanelForDrawingBoard_Paint.GetComponent<Image>().raycastTarget = true;
         gmePanellSubButtons.SetActive(false);
         gmeImageArrow.SetActive(false);
@@ -68,7 +68,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 strType = operateRecorders[operateRecorders.Count - 1].strType;
                 if (strType != null)
                 {
-                    if (strType == "S")
+                    if (strType == "isLButtonClicked")
                     {
                         //撤销绘制：删除对应编号的线条
                         foreach (DrawObject drawObj in drawObjs)

@@ -450,12 +450,12 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
 
     {
 
-        // strCreatType "0", "1" and "2" hide the system cursor and show the pen, eraser or text
+        // The pen and eraser types and "2" hide the system cursor and show the pen, eraser or text
         // pointer. Any other value leaves the cursor and pointers untouched. This method turns a
         // pointer on but never turns the other two off.
-        if (strCreatType == "0") { Cursor.visible = false; gmeImagePen.SetActive(true); }
+        if (strCreatType == "任意折线") { Cursor.visible = false; gmeImagePen.SetActive(true); }
 
-        else if (strCreatType == "1") { Cursor.visible = false; gmeImageRubber.SetActive(true); }
+        else if (strCreatType == "橡皮擦") { Cursor.visible = false; gmeImageRubber.SetActive(true); }
 
         else if (strCreatType == "2") { Cursor.visible = false; gmeImageText.SetActive(true); }
 

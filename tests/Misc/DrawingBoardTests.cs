@@ -15,8 +15,9 @@ namespace Tests.Misc
             return go;
         }
 
-        [Fact]
-        public void TheToolbarShowsTheChosenInkAndAPressOnTheBoardWithThePenIsClearedAway()
+        // The board under the main canvas with its toolbar, paint layer, pointer images and the
+        // dot and segment pieces that strokes are built from.
+        static PanelForDrawingBoard_S Board(out GameObject paint, out GameObject sub)
         {
             Engine.Reset();
             var canvas = new GameObject("CanvasMain", typeof(RectTransform));
@@ -29,9 +30,9 @@ namespace Tests.Misc
             var teal = new Color(0f, 0.6f, 0.6f);
             Child(boardGo, "ImageColorButton3").AddComponent<Image>().color = teal;
             Child(boardGo, "ImageQing").AddComponent<Image>().color = teal;
-            var paint = Child(boardGo, "PanelForDrawingBoard_Paint");
+            paint = Child(boardGo, "PanelForDrawingBoard_Paint");
             paint.AddComponent<Image>();
-            var sub = Child(boardGo, "PanelSubButtons");
+            sub = Child(boardGo, "PanelSubButtons");
             Child(sub, "ButtonClear").AddComponent<Button>();
             Child(sub, "ButtonDelete");
             var pen = Child(paint, "ImagePen");
@@ -45,6 +46,21 @@ namespace Tests.Misc
             board.gmeImageRubber = Child(paint, "ImageRubber");
             board.gmeImageText = Child(paint, "ImageText");
             board.gmeForTrans = Child(paint, "ForTrans");
+            board.gmeImageBaseDot = Child(boardGo, "ImageBaseDot");
+            board.gmeImageBaseFull = Child(boardGo, "ImageBaseFull");
+            board.gmeImageBaseDot.AddComponent<Image>();
+            board.gmeImageBaseFull.AddComponent<Image>();
+            board.gmeImageBaseDot.SetActive(false);
+            board.gmeImageBaseFull.SetActive(false);
+            return board;
+        }
+
+        [Fact]
+        public void TheToolbarShowsTheChosenInkAndAPressOnTheBoardWithThePenIsClearedAway()
+        {
+            var board = Board(out GameObject paint, out GameObject sub);
+            GameObject boardGo = board.gameObject, pen = board.gmeImagePen;
+            var teal = new Color(0f, 0.6f, 0.6f);
             Color Normal(string name) => Lab3D.GetChildGameObjectByName(boardGo, name).GetComponent<Button>().colors.normalColor;
             var grey = new Color(0.5f, 0.5f, 0.5f);
 
@@ -88,6 +104,50 @@ namespace Tests.Misc
             Assert.False(paint.GetComponent<Image>().raycastTarget);
             Assert.False(boardGo.activeSelf || paint.activeSelf);
             Lab3D.isMouseCtrlButton = false; Lab3D.mouseX = Lab3D.mouseY = 0f;
+        }
+
+        static void Stroke(PanelForDrawingBoard_S board)
+        {
+            Lab3D.mouseX = 900f; Lab3D.mouseY = 500f;
+            board.OnPanelForDrawingBoardMouseDown();
+            Engine.Run(1);
+            Lab3D.mouseX = 950f;
+            Engine.Run(1);
+            board.OnPanelForDrawingBoardMouseUp();
+        }
+
+        [Fact]
+        public void APenStrokeIsDrawnUndoneAndRubbedOut()
+        {
+            var board = Board(out GameObject paint, out GameObject sub);
+            try
+            {
+                Engine.Run(1);
+                board.OnClick_CanvasMain();
+                board.OnButtonShiXianClick();
+                board.OnButtonPenClick();
+                Stroke(board);
+                Transform line = paint.transform.Find("Line0");
+                Assert.NotNull(line);
+                Assert.Equal(3, line.childCount);    // start dot, segment, dot at the turn
+                board.OnButtonUndoClick();
+                Assert.Null(paint.transform.Find("Line0"));
+
+                Stroke(board);
+                Assert.NotNull(paint.transform.Find("Line1"));
+                board.OnButtonRubberClick();
+                board.OnPanelForDrawingBoard_Paint_Enter();
+                Assert.True(board.gmeImageRubber.activeSelf);
+                Lab3D.mouseX = 925f; Lab3D.mouseY = 503f; Lab3D.mouseState = 1;
+                Engine.Run(1);
+                Assert.Null(paint.transform.Find("Line1"));
+                Assert.Empty(Engine.Exceptions);
+            }
+            finally
+            {
+                Lab3D.isMouseCtrlButton = false; Lab3D.mouseX = Lab3D.mouseY = 0f; Lab3D.mouseState = 0;
+                Cursor.visible = true;
+            }
         }
     }
 }
