@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Reflection;
 using Baidu.VR;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -12,7 +14,7 @@ namespace Tests.Misc
         [Fact]
         public void TheHostsLimitListDecidesWhichStepsArePlayable()
         {
-            Engine.Reset();
+            Tests.Links.Loop.Clear();     // the singletons of an earlier test go with their objects
             // The link to the host, not started (no host here): only its notifications are used.
             var link = new GameObject("SocketClient").AddComponent<SocketClient>();
             link.enabled = false;
@@ -38,6 +40,49 @@ namespace Tests.Misc
             link.ActionNotify(VRXAction.Resume, "", "");
             Engine.Run(3);
             Assert.Equal(new[] { VRXNotify.SetLimitList, VRXNotify.Pause, VRXNotify.Resume }, heard.ToArray());
+        }
+
+        [Fact]
+        public void TheHostsStartPlayTakesTheLessonToItsTargetSceneAndStepBeforeTheNextMessage()
+        {
+            List<string> savedScenes = Engine.BuildScenes;
+            Engine.BuildScenes = new List<string> { "Home", "phy_zenvano_012", "phy_zenvano_030" };
+            FieldInfo cache = typeof(SceneSwitch).GetField("_sceneNameInBuildSetting", BindingFlags.Static | BindingFlags.NonPublic);
+            cache.SetValue(null, null);
+            try
+            {
+                Tests.Links.Loop.Clear();
+                var link = new GameObject("SocketClient").AddComponent<SocketClient>();
+                link.enabled = false;
+                var vrx = new GameObject("VRX").AddComponent<VRX>();
+                var switcher = new GameObject("SceneSwitch").AddComponent<SceneSwitch>();
+                foreach (Component c in new Component[] { link, vrx, switcher })
+                    Object.DontDestroyOnLoad(c.gameObject);
+                var heard = new List<VRXNotify>();
+                vrx.AddListener((type, id) => heard.Add(type));
+                Engine.Run(1);
+
+                link.ActionNotify(VRXAction.StartPlay, "", "{\"lessonName\":\"L1\",\"studentName\":\"S\",\"mode\":0,\"target\":{\"sceneName\":\"phy_zenvano_012\"}}");
+                link.ActionNotify(VRXAction.Pause, "", "");
+                Engine.Run(2);
+                Assert.True(switcher.Switching);
+                Assert.DoesNotContain(VRXNotify.Pause, heard);     // waits for the switch
+                Assert.True(Engine.RunUntil(() => heard.Contains(VRXNotify.Pause), 100));
+                Assert.Equal("phy_zenvano_012", SceneManager.GetActiveScene().name);
+
+                link.ActionNotify(VRXAction.StartPlay, "", "{\"lessonName\":\"L1\",\"mode\":0,\"target\":{\"sceneName\":\"phy_zenvano_030\",\"step\":{\"stepName\":\"b\",\"currentStep\":3,\"subStep\":2}}}");
+                Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "phy_zenvano_030", 100));
+                Assert.Equal(3, PlayerPrefs.GetInt("CurStep"));
+                Assert.Equal(2, PlayerPrefs.GetInt("CurSubStep"));
+            }
+            finally
+            {
+                Engine.BuildScenes = savedScenes;
+                cache.SetValue(null, null);
+                Tests.Links.Loop.Clear();
+                foreach (string key in new[] { "CurStep", "CurSubStep", "LockSceneId", "LockTaskMode" })
+                    PlayerPrefs.DeleteKey(key);
+            }
         }
     }
 }
