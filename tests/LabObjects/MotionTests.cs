@@ -12,11 +12,14 @@ namespace Tests.LabObjects
     [Collection("Unity")]
     public class MotionTests
     {
-        static _MovingObject Ball()
+        static _MovingObject Ball(bool newScene = true)
         {
-            Engine.Reset();
-            Lab3D.labObjs.Clear();
-            NewtonCommon.labObjNewtons.Clear();
+            if (newScene)
+            {
+                Engine.Reset();
+                Lab3D.labObjs.Clear();
+                NewtonCommon.labObjNewtons.Clear();
+            }
             NewtonCommon.isG = true;
             NewtonCommon.vctG = new Vector3(0, -10, 0);
             NewtonCommon.dFixedDeltaTime = 0.001;
@@ -186,6 +189,36 @@ namespace Tests.LabObjects
             NewtonCommon.dNewtonTimeNow = 2;                   // the end is not in the window
             Step(ball, 100);
             Assert.Equal(0.2, ball.labObj.vx, 4);
+        }
+
+        [Fact]
+        public void SpringBetweenTwoBallsPullsThemTogetherAlikeAndAPushOnlySpringDoesNot()
+        {
+            _MovingObject left = Ball();
+            _MovingObject right = Ball(newScene: false);
+            NewtonCommon.isG = false;
+            right.labObj.name = right.gameObject.name = "_MovingObject_Ball2";
+            right.labObj.x = 2;
+            var spring = new LabObjectNewton();
+            spring.name = "_TanHuang_Spring";
+            spring.iNewtonType = 502;                          // between two bodies
+            spring.strDates.AddRange(new[] { left.labObj.name, right.labObj.name });
+            spring.intDates.Add(0);
+            spring.dNewtonDatas.AddRange(new List<double> { 10, 1, 0, 0 });   // k, rest length: stretched by 1 m
+            spring.dNewtonVector.AddRange(new[] { Vector3.zero, Vector3.zero });
+            NewtonCommon.labObjNewtons.Add(spring);
+
+            for (int i = 0; i < 10; i++)
+            {
+                Step(left, 1);
+                Step(right, 1);
+            }
+            Assert.Equal(0.1, left.labObj.vx, 3);              // k x t / m = 10 N * 0.01 s / 1 kg
+            Assert.Equal(-left.labObj.vx, right.labObj.vx, 4);
+
+            spring.intDates[0] = 2;                            // pushes only
+            Step(left, 10);
+            Assert.Equal(0.1, left.labObj.vx, 3);
         }
 
         [Fact]
