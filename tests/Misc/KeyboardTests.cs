@@ -139,5 +139,34 @@ namespace Tests.Misc
             vr.Backspace();
             Assert.Equal("", field.text);
         }
+
+        [Fact]
+        public void TheVRKeyboardFacesTheHeadsetAndAKeyPressLightsItAndCountsAsAUIClick()
+        {
+            Engine.Reset();
+            var head = new GameObject("Head");
+            head.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+            ShowLine.VR_Head = head;
+            try
+            {
+                var keyboard = new GameObject("VirtualKeyBoard").AddComponent<VRKeyBoard>();
+                Button key = Key(keyboard.transform, "A");
+                Text label = key.GetComponentInChildren<Text>();
+                Engine.Run(1);
+                Assert.Equal(head.transform.rotation, keyboard.transform.rotation);
+
+                ShowLine.IsVRUI = false;
+                keyboard.KeyBoardBtnDown(key);
+                Assert.Equal(Color.white, label.color);
+                Assert.True(ShowLine.IsVRUI);
+                Assert.Same(keyboard.gameObject, ShowLine.UIHitObj);
+            }
+            finally
+            {
+                ShowLine.VR_Head = null;
+                ShowLine.UIHitObj = null;
+                ShowLine.IsVRUI = false;
+            }
+        }
     }
 }
