@@ -64,5 +64,49 @@ namespace Tests.Misc
             Engine.RunFor(0.5f);
             Assert.Equal(1, passed);
         }
+
+        [Fact]
+        public void OnThePicoRigTheHandModelsPoseIsTheControllersEveryFrame()
+        {
+            Engine.Reset();
+            var hand = new GameObject("HandModel");
+            var pico = new GameObject("Pico").AddComponent<Pico>();
+            pico.HandModel = hand;
+            try
+            {
+                Engine.Run(1);
+                Assert.Same(hand, ShowLine.VRcontroller_obj);
+                hand.transform.position = new Vector3(1f, 2f, 3f);
+                hand.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+                Engine.Run(1);
+                Assert.Equal(new Vector3(1f, 2f, 3f), ShowLine.VRcontroller_pos);
+                Assert.Equal(hand.transform.rotation, ShowLine.VRcontroller_rot);
+                Assert.True(Vector3.Distance(Vector3.right, ShowLine.VRcontroller_dir) < 1e-4f);
+            }
+            finally
+            {
+                ShowLine.VRcontroller_obj = null;
+                ShowLine.ProModel = 0;
+            }
+        }
+
+        [Fact]
+        public void APicoItemPassesThePointersEnterClickAndExitToItsEvents()
+        {
+            Engine.Reset();
+            var item = new GameObject("Item").AddComponent<Pvr_Item>();
+            var heard = new List<string>();
+            item.PointerEnter = new UnityEvent();
+            item.PointerClick = new UnityEvent();
+            item.PointerExit = new UnityEvent();
+            item.PointerEnter.AddListener(() => heard.Add("enter"));
+            item.PointerClick.AddListener(() => heard.Add("click"));
+            item.PointerExit.AddListener(() => heard.Add("exit"));
+            Engine.Run(1);
+            item.OnEnter();
+            item.OnClick();
+            item.OnExit();
+            Assert.Equal(new[] { "enter", "click", "exit" }, heard.ToArray());
+        }
     }
 }
