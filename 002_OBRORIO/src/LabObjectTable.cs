@@ -30,13 +30,13 @@ public class LabObjectTable : LabObject
 
     public Vector2 anchoredPosition;
 
-    public List<Column> columns;//列，这是表格的主体
+    public List<Column> columns = new List<Column>();//列，这是表格的主体
 
-    public List<int> intDates;
-    public List<float> floatDates;
-    public List<string> strDates;
-    public List<bool> boolDates;
-    public List<Color> colorDates;
+    public List<int> intDates = new List<int>();
+    public List<float> floatDates = new List<float>();
+    public List<string> strDates = new List<string>();
+    public List<bool> boolDates = new List<bool>();
+    public List<Color> colorDates = new List<Color>();
 
     public override void SubCopy(LabObject from)
     {
@@ -305,7 +305,7 @@ public class LabObjectTable : LabObject
         public Color ColBG;
         public Color ColFont;
 
-        public List<RecordData> recordDatas;//这一列的All数据
+        public List<RecordData> recordDatas = new List<RecordData>();//这一列的All数据
         /// <summary>
         /// One recorded cell: the value, the format string used to show it, and an on/off flag, all
         /// saved per cell.

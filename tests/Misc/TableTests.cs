@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -89,6 +90,31 @@ namespace Tests.Misc
             Assert.False(table.isChanged);
             Assert.Equal(1.5f, table.columns[0].recordDatas[0].fData);
             Assert.True(box == null);
+        }
+
+        [Fact]
+        public void ASavedTableLoadsBackWithItsColumnsAndRecords()
+        {
+            var table = new LabObjectTable { strType = "g", anchoredPosition = new Vector2(-98f, 133f) };
+            foreach (string name in new[] { "t", "v" })
+            {
+                var column = new LabObjectTable.Column { strShowName = name, strShowDW = "s", strBLName = name, ColFont = Color.red };
+                for (int row = 0; row < 3; row++)
+                    column.recordDatas.Add(new LabObjectTable.Column.RecordData { fData = row * (name == "t" ? 0.5f : 2f), strFormat = "F2", isOn = row != 1 });
+                table.columns.Add(column);
+            }
+            var stream = new MemoryStream();
+            table.SubSave(new BinaryWriter(stream));
+            stream.Position = 0;
+
+            var loaded = new LabObjectTable();
+            loaded.SubLoad(new BinaryReader(stream));
+            Assert.Equal(stream.Length, stream.Position);
+            Assert.Equal(new Vector2(-98f, 133f), loaded.anchoredPosition);
+            Assert.Equal(new[] { "t", "v" }, loaded.columns.ConvertAll(c => c.strShowName).ToArray());
+            Assert.Equal(Color.red, loaded.columns[1].ColFont);
+            Assert.Equal(4f, loaded.columns[1].recordDatas[2].fData);
+            Assert.False(loaded.columns[1].recordDatas[1].isOn);
         }
     }
 }
