@@ -18,9 +18,10 @@ namespace Tests.Misc
             typeof(SceneSwitch).GetField("_sceneNameInBuildSetting", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             try
             {
-                Engine.Reset();
+                Tests.Links.Loop.Clear();
                 var rig = new GameObject("SceneSwitch");
                 Object.DontDestroyOnLoad(rig);
+                rig.AddComponent<Baidu.VR.SocketClient>().enabled = false;   // the host link, not started (no host here)
                 var switcher = rig.AddComponent<SceneSwitch>();
                 var listener = rig.AddComponent<SceneSwitchListener>();
                 listener.SwitchTime = 0.2f;
