@@ -25,7 +25,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour {
                 {
                     // Every item is hidden first, so only matches stay visible after the loop.
                     gmeContentItems.transform.GetChild(i).gameObject.SetActive(false);
-                    childText = gmeContentItems.transform.GetChild(i).GetComponentInChildren<Text>().text.ToLower();
+                    childText = gmeContentItems.transform.GetChild(i).GetComponentInChildren<Text>(true).text.ToLower();
 
                     if (childText.IndexOf(searchText) != -1)
                     {
@@ -65,7 +65,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour {
                 for (int i = 0; i < gmeContentItems_Pic.transform.childCount; ++i)
                 {
                     gmeContentItems_Pic.transform.GetChild(i).gameObject.SetActive(false);
-                    childText = gmeContentItems_Pic.transform.GetChild(i).GetComponentInChildren<Text>().text.ToLower();
+                    childText = gmeContentItems_Pic.transform.GetChild(i).GetComponentInChildren<Text>(true).text.ToLower();
 
                     if (childText.IndexOf(seachInput_Pic.text.ToLower()) != -1)
                     {

@@ -115,11 +115,11 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour {
             gmeTextNote.GetComponent<Text>().text = strMuDi;
         else if (strCurrentNoteType == "qiCaiButton")
             gmeTextNote.GetComponent<Text>().text = strQiCai;
-        else if (strCurrentNoteType == "buZhouButton")
+        else if (strCurrentNoteType == "buzhou")
             gmeTextNote.GetComponent<Text>().text = strBuZhou;
-        else if (strCurrentNoteType == "jieLunButton")
+        else if (strCurrentNoteType == "jielun")
             gmeTextNote.GetComponent<Text>().text = strJieLun;
-        else if (strCurrentNoteType == "yuanLiButton")
+        else if (strCurrentNoteType == "yuanli")
             gmeTextNote.GetComponent<Text>().text = strYuanLi;
         // The content height follows the text: a preferredHeight of 400 gives 400 / 2 + 5 = 205. A
         // width of 0 leaves the width to the anchors.

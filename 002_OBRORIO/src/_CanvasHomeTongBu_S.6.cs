@@ -10,7 +10,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour {
     public void OnQiCaiExit()
     {
         // A selected tab keeps its white text; only unselected tabs go back to grey on exit.
-        if (strCurrentNoteType != "xinde")
+        if (strCurrentNoteType != "qiCaiButton")
         {
             GameObject gmeTextShuoMing = Lab3D.GetChildGameObjectStartsWith(gmeButtonQiCai, "Text_B");
             gmeTextShuoMing.GetComponent<Text>().color = new Color(0.6039216f, 0.6039216f, 0.6039216f);
