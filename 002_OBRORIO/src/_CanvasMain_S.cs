@@ -106,7 +106,9 @@ public partial class _CanvasMain_S : MonoBehaviour
 
 	private GameObject mysy;
 
-	private string[] hitText;
+	// Each hint's text, in the order Start gives them out: the names its Update shows them under
+	// (nothing else fills this private field, and Start reads all 13).
+	private string[] hitText = { "返回初始菜单", "初始化相机视觉", "隐藏/显示黑板说明", "相机锁定/解锁", "显示模型放大/缩小", "截屏", "录屏", "关于系统", "退出", "显示模型设置", "切换3D模型", "切换VR模型", "打开绘图板" };
 
 	[DllImport("user32.dll")]
 	private static extern IntPtr GetForegroundWindow();

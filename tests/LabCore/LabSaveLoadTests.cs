@@ -29,7 +29,7 @@ namespace Tests.LabCore
         }
 
         /// <summary>The message box the labs report to (Lab3D.ShowMessageBox reuses "_MessageBox").</summary>
-        static _MessageBox_S MessageBox()
+        internal static _MessageBox_S MessageBox()
         {
             GameObject box = new GameObject("_MessageBox");
             _MessageBox_S script = box.AddComponent<_MessageBox_S>();
@@ -40,7 +40,7 @@ namespace Tests.LabCore
             return script;
         }
 
-        static string Message() => GameObject.Find("_MessageBox").GetComponent<_MessageBox_S>().gmeMessage.GetComponent<Text>().text;
+        internal static string Message() => GameObject.Find("_MessageBox").GetComponent<_MessageBox_S>().gmeMessage.GetComponent<Text>().text;
 
         /// <summary>The optics scene's objects that RunOptics_S finds by name.</summary>
         static RunOptics_S OpticsScene()

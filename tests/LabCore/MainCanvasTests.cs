@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
@@ -6,7 +9,7 @@ using Xunit;
 
 namespace Tests.LabCore
 {
-    /// <summary>The lab's main menu (_CanvasMain_S): home, quit and the camera lock.</summary>
+    /// <summary>The lab's main menu (_CanvasMain_S): home, quit, the camera lock, its hints, the display modes and the screenshot.</summary>
     [Collection("Unity")]
     public class MainCanvasTests
     {
@@ -18,6 +21,46 @@ namespace Tests.LabCore
             GameObject canvas = new GameObject("CanvasMain");
             _CanvasMain_S main = canvas.AddComponent<_CanvasMain_S>();
             main.isModuleOpened = true;                  // as the end of its Start leaves it
+            return main;
+        }
+
+        /// <summary>The canvas as the lab scene holds it, started: its hints, logo, display-mode panel and the camera.</summary>
+        static _CanvasMain_S StartedCanvas()
+        {
+            Engine.Reset();
+            Lab3D.Init();
+            CameraMain_S.IsChange = false;
+            CameraMain_S.Is3D = false;
+            new GameObject("CameraMain_Portable", typeof(Camera)).AddComponent<CameraMain_S>();
+            GameObject canvas = new GameObject("CanvasMain", typeof(RectTransform));
+            canvas.SetActive(false);
+            _CanvasMain_S main = canvas.AddComponent<_CanvasMain_S>();
+            GameObject Hint(string name)
+            {
+                GameObject hint = new GameObject(name);
+                new GameObject("Text").AddComponent<Text>().transform.SetParent(hint.transform);
+                return hint;
+            }
+            main.gmeHintHome = Hint("HintHome");
+            main.gmeHintInitCamera = Hint("HintInitCamera");
+            main.gmeHintInitBlackboard = Hint("HintInitBlackboard");
+            main.gmeHintLockCamera = Hint("HintLockCamera");
+            main.gmeHint3D_VR = Hint("Hint3D_VR");
+            main.gmeHintScreenCapture = Hint("HintScreenCapture");
+            main.gmeHintScreenRecord = Hint("HintScreenRecord");
+            main.gmeHintAbout = Hint("HintAbout");
+            main.gmeHintQuit = Hint("HintQuit");
+            main.gmeHintMain = Hint("HintMain");
+            main.gmeHint3D = Hint("Hint3D");
+            main.gmeHintVR = Hint("HintVR");
+            main.gmeHintDrawingBoard = Hint("HintDrawingBoard");
+            main.gmeImageLogoDemo = new GameObject("LogoDemo", typeof(RectTransform));
+            main.gmeImageLogoDemo.AddComponent<Image>().sprite = Sprite.Create(new Texture2D(120, 40), new Rect(0, 0, 120, 40), Vector2.zero);
+            main.gmeImageLogoZenvoBex = new GameObject("LogoZenvoBex");
+            main.BiaoDian = new GameObject("BiaoDian");
+            new GameObject("模型设置窗口").transform.SetParent(canvas.transform);
+            canvas.SetActive(true);
+            Engine.Run(1);
             return main;
         }
 
@@ -80,6 +123,79 @@ namespace Tests.LabCore
             Assert.False(Lab3D.isCameraLocked);
             Assert.Same(unlocked.GetComponent<Image>().sprite, lockButton.GetComponent<Image>().sprite);
             Assert.False(Engine.QuitRequested);
+        }
+
+        [Fact]
+        public void StartGivesEachHintItsTextAndAPointerAtRestShowsIt()
+        {
+            _CanvasMain_S main = StartedCanvas();
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal("CanvasMain_S", main.name);
+            Assert.Equal(new Vector2(120, 40), main.gmeImageLogoDemo.GetComponent<RectTransform>().sizeDelta);
+            Assert.Equal("截屏", main.gmeHintScreenCapture.GetComponentInChildren<Text>(true).text);
+            Assert.Equal("打开绘图板", main.gmeHintDrawingBoard.GetComponentInChildren<Text>(true).text);
+
+            main.OnButtonHomeEnter();
+            Engine.RunFor(0.4f);
+            Assert.False(main.gmeHintHome.activeSelf);               // not yet half a second
+            Engine.RunFor(0.2f);
+            Assert.True(main.gmeHintHome.activeSelf);
+            Assert.Equal("返回初始菜单", main.gmeHintHome.GetComponentInChildren<Text>().text);
+            main.OnButtonHomeExit();
+            Assert.False(main.gmeHintHome.activeSelf);
+        }
+
+        [Fact]
+        public void DisplayModeButtonsSetTheModeAndCloseTheirPanel()
+        {
+            _CanvasMain_S main = StartedCanvas();
+            GameObject panel = main.gmePanelShowModels;
+            Assert.False(panel.activeSelf);
+
+            main.OnShowModelSettingClick();
+            Assert.True(panel.activeSelf);
+            main.SetShowModel_3D();
+            Assert.Equal("画钢笔", Lab3D.showModel);
+            Assert.False(panel.activeSelf);
+            main.SetShowModel_VR();
+            Assert.Equal("测量技术", Lab3D.showModel);
+            main.SetShowModel_Normal();
+            Assert.Equal("模型关", Lab3D.showModel);
+
+            LabSaveLoadTests.MessageBox();
+            Lab3D.isVREnabled = false;                                // the mixed mode needs 3D and VR
+            main.OnShowModelSettingClick();
+            main.SetShowModel_MixA();
+            Assert.Equal("模型关", Lab3D.showModel);
+            Assert.False(panel.activeSelf);
+            Assert.Equal("当前模式不支持4.3-3_5F状态下的模式切换", LabSaveLoadTests.Message());
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void ScreenCaptureSavesAPictureToTheChosenFile()
+        {
+            _CanvasMain_S main = StartedCanvas();
+            string file = Path.Combine(Path.GetTempPath(), "capture-" + Guid.NewGuid().ToString("N") + ".jpg");
+            try
+            {
+                main.OnScreenCaptureClick();                          // no file chosen: nothing saved
+                Engine.Run(2);
+                Assert.False(File.Exists(file));
+
+                Environment.SetEnvironmentVariable(WinDll.Setting, file);
+                main.OnScreenCaptureClick();
+                Engine.Run(2);
+                byte[] png = File.ReadAllBytes(file);
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png.Take(4));
+                Assert.Equal(-3000000f, Lab3D.mouseX);                // the pointer moved off so no hint is in the picture
+                Assert.Empty(Engine.Exceptions);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(WinDll.Setting, null);
+                File.Delete(file);
+            }
         }
     }
 }
