@@ -49,6 +49,7 @@ namespace Tests.Links
             host.Dispose();
             Application.DataRoot = savedRoot;
             Directory.Delete(root, true);
+            Loop.Clear();     // the singletons the host's actions reached (VRX's limit list) go with their objects
         }
 
         /// <summary>
