@@ -488,7 +488,7 @@ namespace DALMEVIA.Language
     public class LanData
     {
         
-        Dictionary<string, string> list;
+        Dictionary<string, string> list = new Dictionary<string, string>();
         public string name;
         private bool isInit;
         private bool isAlter;

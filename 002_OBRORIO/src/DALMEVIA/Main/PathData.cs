@@ -32,6 +32,8 @@ namespace DALMEVIA.Main
         public string ResPath = Application.dataPath + Bias + "Resources" + Bias;
         public string Path_ThisUIBase = "UIBase";
         public string Path_ThisUI = "UI";
+        /// <summary>Resource folder of the language tables (one folder per language, LanguageMain).</summary>
+        public string Path_ThisLanguage = "Language";
         public string Path_UIBase;
         public string Path_UI;
 
