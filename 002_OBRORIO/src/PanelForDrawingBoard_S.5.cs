@@ -228,7 +228,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
         // tool's button, and y stays at 15.46.
         gmeImageArrow.GetComponent<RectTransform>().anchoredPosition = new Vector2(-96, 15.46f);
 
-        strMainButton = "yscMainBtnPen";
+        strMainButton = "ButtonPen";
 
         //颜色重复设置
         SetMainButtonColor();

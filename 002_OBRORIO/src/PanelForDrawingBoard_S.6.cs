@@ -23,7 +23,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
         // The pen's sub-button row reuses the shared panel but hides ButtonClear and ButtonDelete.
         Lab3D.GetChildGameObjectByName(gmePanellSubButtons, "ButtonClear").SetActive(false);
         Lab3D.GetChildGameObjectByName(gmePanellSubButtons, "ButtonDelete").SetActive(false);
-        strMainButton = "S";
+        strMainButton = "ButtonTextAdd";
         SetMainButtonColor();
         //代表已经激活画板上的 除宽度以外的所有按钮
         Lab3D.isHasPanelShowSelected = true;
@@ -37,7 +37,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
         gmePanelForDrawingBoard_Paint.GetComponent<Image>().raycastTarget = true;
         gmePanellSubButtons.SetActive(false);
         gmeImageArrow.SetActive(false);
-        strMainButton = "R";
+        strMainButton = "ButtonRubber";
         SetMainButtonColor();
         // Re-parenting to null and back moves the rubber image to the last sibling, so it draws
         // above existing strokes.

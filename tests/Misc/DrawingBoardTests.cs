@@ -106,6 +106,11 @@ namespace Tests.Misc
             Lab3D.isMouseCtrlButton = false; Lab3D.mouseX = Lab3D.mouseY = 0f;
         }
 
+        static readonly Color Grey = new Color(0.5f, 0.5f, 0.5f, 1f);
+
+        static Color MainButton(PanelForDrawingBoard_S board, string name) =>
+            Lab3D.GetChildGameObjectByName(board.gameObject, name).GetComponent<Button>().colors.normalColor;
+
         static void Stroke(PanelForDrawingBoard_S board)
         {
             Lab3D.mouseX = 900f; Lab3D.mouseY = 500f;
@@ -117,7 +122,7 @@ namespace Tests.Misc
         }
 
         [Fact]
-        public void APenStrokeIsDrawnUndoneAndRubbedOut()
+        public void APenStrokeIsDrawnUndoneAndRubbedOutAndEachToolLightsItsButton()
         {
             var board = Board(out GameObject paint, out GameObject sub);
             try
@@ -126,6 +131,7 @@ namespace Tests.Misc
                 board.OnClick_CanvasMain();
                 board.OnButtonShiXianClick();
                 board.OnButtonPenClick();
+                Assert.NotEqual(Grey, MainButton(board, "ButtonPen"));   // the chosen tool's button lights
                 Stroke(board);
                 Transform line = paint.transform.Find("Line0");
                 Assert.NotNull(line);
@@ -138,9 +144,13 @@ namespace Tests.Misc
                 board.OnButtonRubberClick();
                 board.OnPanelForDrawingBoard_Paint_Enter();
                 Assert.True(board.gmeImageRubber.activeSelf);
+                Assert.NotEqual(Grey, MainButton(board, "ButtonRubber"));
+                Assert.Equal(Grey, MainButton(board, "ButtonPen"));
                 Lab3D.mouseX = 925f; Lab3D.mouseY = 503f; Lab3D.mouseState = 1;
                 Engine.Run(1);
                 Assert.Null(paint.transform.Find("Line1"));
+                board.OnButtonTextClick();
+                Assert.NotEqual(Grey, MainButton(board, "ButtonTextAdd"));
                 Assert.Empty(Engine.Exceptions);
             }
             finally
