@@ -192,6 +192,35 @@ namespace Tests.LabObjects
         }
 
         [Fact]
+        public void SpringObjectHangsTheBallAtItsRestLengthPlusItsWeightOverK()
+        {
+            _MovingObject ball = Ball();
+            GameObject camera = new GameObject("TestCamera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.AddComponent<CameraMain_S>();
+            GameObject go = new GameObject("TanHuang");                 // the spring from a fixed point, as its prefab
+            go.SetActive(false);
+            go.transform.position = new Vector3(0, 1, 0);
+            var spring = go.AddComponent<_TanHuang_S>();
+            spring.gmeSpring = ElectricsRig.Child(go, "Spring");
+            spring.gmeSpring.AddComponent<LineRenderer>();
+            spring.gmeCube = ElectricsRig.MeshChild(go, "Cube");
+            spring.gmeCollider = ElectricsRig.Child(go, "Collider");
+            go.SetActive(true);
+            spring.labObj.strDates[0] = ball.labObj.name;              // its end hooked on the ball, as its panel does it
+            spring.labObjOther1 = ball.labObj;
+            Engine.Run(2);
+            ElectricsRig.ThrowScriptErrors();
+            NewtonCommon.labObjNewtons.Add(spring.labObj);
+
+            ball.labObj.y = 1 - 2 - 1;                                  // k 10 N/m, rest length 2 m, m g = 10 N
+            Step(ball, 500);
+            Assert.Equal(-2.0, ball.labObj.y, 4);
+            Assert.Equal(0.0, ball.labObj.vy, 4);
+        }
+
+        [Fact]
         public void SpringBetweenTwoBallsPullsThemTogetherAlikeAndAPushOnlySpringDoesNot()
         {
             _MovingObject left = Ball();
