@@ -639,8 +639,9 @@ public static partial class Lab3D
 
             rectTransform.anchoredPosition = new Vector2(-rect.width / 2f, 0);
 
-            // The new instance is found by name again, so the prefab's root must be named
-            // "_MessageBox" once instantiated.
+            // The copy is named "_MessageBox" (not "_MessageBox(Clone)"), so it is found by name
+            // here and reused by the next message, as ShowMessageBoxForClose names its own.
+            gmeMsgBox.name = "_MessageBox";
             pshv = GameObject.Find("_MessageBox").GetComponent<_MessageBox_S>();
         }
 
