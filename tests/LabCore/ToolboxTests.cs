@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.LabCore
 {
-    /// <summary>The labs' toolboxes (LoadOpticsQJX, LoadElectricsQJX into Lab3D.labQJX) as the labs load them on waking.</summary>
+    /// <summary>The labs' toolboxes (LoadOpticsQJX, LoadElectricsQJX, LoadNewtonQJX into Lab3D.labQJX) as the labs load them.</summary>
     [Collection("Unity")]
     public class ToolboxTests
     {
@@ -49,6 +49,31 @@ namespace Tests.LabCore
             Lab3D.labQJX.buttons.RemoveAt(0);
             off.SetActive(true);
             Assert.Equal(66, Lab3D.labQJX.buttons.Count);
+        }
+
+        [Fact]
+        public void NewtonLabRebuildsItsToolboxOfTwoPanels()
+        {
+            Engine.Reset();
+            Lab3D.labQJX.buttons.Clear();
+            Lab3D.labQJX.buttons.Add(new LabQJX.QJXButton());
+            GameObject scene = new GameObject("Newton");
+            scene.SetActive(false);
+            RunNewton_S run = scene.AddComponent<RunNewton_S>();
+            // Its first Update loads the toolbox behind the trial date check: the load itself is called here.
+            typeof(RunNewton_S).GetMethod("LoadNewtonQJX", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(run, null);
+
+            Assert.Equal(38, Lab3D.labQJX.buttons.Count);                    // rebuilt, not appended
+            LabQJX.QJXButton first = Lab3D.labQJX.buttons[0];
+            Assert.Equal(Lab3D.ResPath_NewtonButtons + "/GenericMotor_HandleIsStraight_C145_P6_2BD1AAB9_QJX_Spec", first.prefabBtnName);
+            Assert.Equal(Lab3D.ResPath_NewtonObjects + "/Genetic Motor soldier_QJX", first.gmeObjPrefabName);
+            Assert.Equal("Torque_QJX", first.subPanelQJX);
+            Assert.Equal(1, first.type);
+            Assert.Equal(-1, Lab3D.labQJX.buttons[3].type);
+            LabQJX.QJXButton bench = Lab3D.labQJX.buttons.Single(b => b.gmeObjBtnName == "Bench_QJX");
+            Assert.Equal("Bench_QJX_Default", bench.gmeObjPrefabName);        // the second panel's objects keep their bare names
+            Assert.Equal("Key_QJX", bench.subPanelQJX);
+            Assert.Equal(10, Lab3D.labQJX.buttons.Count(b => b.subPanelQJX == "Key_QJX"));
         }
     }
 }
