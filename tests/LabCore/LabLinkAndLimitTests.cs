@@ -6,7 +6,7 @@ using LabObject = Lab3D.LabObject;
 
 namespace Tests.LabCore
 {
-    /// <summary>Links between lab objects (Lab3D.AddLinkTos/RemoveLinkTos/FixLinkTosPosition), limits (FixPosition, FixVelocity) and deleting an object.</summary>
+    /// <summary>Links between lab objects (Lab3D.AddLinkTos/RemoveLinkTos/FixLinkTosPosition), limits (FixPosition, FixVelocity), pushing overlapping objects apart (SeparateGmeObjXZ) and deleting an object.</summary>
     [Collection("Unity")]
     public class LabLinkAndLimitTests
     {
@@ -184,6 +184,27 @@ namespace Tests.LabCore
             Assert.Same(weight, Lab3D.labObjs[0]);
             Assert.Empty(weight.linkedTos);
             Assert.True(spring.gmeObj == null);
+        }
+
+        [Fact]
+        public void OverlappingObjectsArePushedApartAlongTheFloorOnly()
+        {
+            NewLab();
+            LabObject a = Obj("a", new Vector3(0f, 0f, 0f));
+            LabObject b = Obj("b", new Vector3(0.9f, 0.5f, 0f));          // overlapping a by 0.1 in x
+            LabObject c = Obj("c", new Vector3(0.5f, 0f, 0f));            // overlapping too, but not to be separated
+            foreach (LabObject o in new[] { a, b, c })
+                o.gmeObj.AddComponent<BoxCollider>();
+            a.isSeparateXZ = b.isSeparateXZ = true;
+
+            Lab3D.SeparateGmeObjXZ();
+
+            Assert.False(a.gmeObj.GetComponent<Collider>().bounds.Intersects(b.gmeObj.GetComponent<Collider>().bounds));
+            Assert.True(a.gmeObj.transform.position.x < 0f && b.gmeObj.transform.position.x > 0.9f);   // each moved half the way
+            Assert.InRange(b.gmeObj.transform.position.x - a.gmeObj.transform.position.x, 1f, 1.003f);
+            Assert.Equal(0.5f, b.gmeObj.transform.position.y);               // height kept
+            Assert.Equal(0f, a.gmeObj.transform.position.z, 5);
+            Assert.Equal(new Vector3(0.5f, 0f, 0f), c.gmeObj.transform.position);
         }
     }
 }
