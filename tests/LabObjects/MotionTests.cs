@@ -19,6 +19,7 @@ namespace Tests.LabObjects
                 Engine.Reset();
                 Lab3D.labObjs.Clear();
                 NewtonCommon.labObjNewtons.Clear();
+                Lab3D.iPlayStation = LabNewton.PlayStation.Stop;
             }
             NewtonCommon.isG = true;
             NewtonCommon.vctG = new Vector3(0, -10, 0);
