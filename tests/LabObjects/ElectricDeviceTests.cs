@@ -70,6 +70,26 @@ namespace Tests.LabObjects
             Assert.Equal(0f, resistor.cells[0].i, 5);
             Assert.Equal(1, knife.labObj.intDates[0]);
         }
+        [Fact]
+        public void WireJoinsTheTwoTerminalsItRecordsAndTakingItAwayOpensTheLoop()
+        {
+            RunElectrics_S run = NewScene();
+            var cell = Cell(1.5f, 0f);
+            var resistor = Resistor(3f);
+            Wire(cell, 0, resistor, 0);
+            _Wire_S wire = Wire(resistor, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Equal(0.5f, Math.Abs(resistor.cells[0].i), 3);
+            Lab3D.LabObject record = Lab3D.FindLabObjectByGameObject(wire.gameObject);
+            Assert.Equal(new[] { resistor.name, cell.name }, record.strDates);   // its two ends, as saved
+            Assert.Equal(new[] { 1, 1, 0 }, record.intDates);                   // their terminals, no bends
+
+            UnityEngine.Object.Destroy(wire.gameObject);
+            Engine.Run(3);
+
+            Assert.Equal(0f, resistor.cells[0].i, 5);
+        }
+
         static _ShuChu_XiaoDengPao_S Bulb()
         {
             // The small bulb "S": rated 2.5 V, 0.75 W (its name picks the rating).
