@@ -93,5 +93,50 @@ namespace Tests.LabCore
             Assert.False(field.isFocused);
             ShowLine.isTriggerPressed = false;
         }
+
+        /// <summary>A panel that notes the drag and scroll events it is sent.</summary>
+        public class Recorder : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler, IScrollHandler
+        {
+            public readonly List<string> events = new List<string>();
+            public void OnBeginDrag(PointerEventData e) => events.Add("begin");
+            public void OnDrag(PointerEventData e) => events.Add("drag");
+            public void OnEndDrag(PointerEventData e) => events.Add("end");
+            public void OnDrop(PointerEventData e) => events.Add("drop");
+            public void OnScroll(PointerEventData e) => events.Add("scroll " + e.scrollDelta.y);
+        }
+
+        [Fact]
+        public void HeldTriggerWithAMovingRayDragsThePanelAndReleaseDropsIt()
+        {
+            Engine.Reset();
+            var panel = new GameObject("Panel").AddComponent<Recorder>();
+            var label = new GameObject("Label");
+            label.transform.SetParent(panel.transform);
+            var data = new PointerEventData(null);
+            var drag = new UI_Drag();
+            ShowLine.isAxisPressed = false;
+
+            ShowLine.isTriggerPressed = true;
+            drag.Process(data, Hit(label));                   // held, but the ray has not moved
+            Assert.Null(data.pointerDrag);
+            data.delta = new Vector2(4f, 0f);
+            drag.Process(data, Hit(label));
+            Assert.Same(panel.gameObject, data.pointerDrag);
+            data.hovered.Add(label);
+            drag.Process(data, Hit(label));                   // still over the panel: the drag goes on
+            Assert.Equal(new[] { "begin", "drag", "drag" }, panel.events);
+
+            ShowLine.isTriggerPressed = false;
+            drag.Process(data, Hit(label));
+            Assert.Null(data.pointerDrag);
+            Assert.Equal(new[] { "begin", "drag", "drag", "end", "drop" }, panel.events);
+
+            panel.events.Clear();
+            var scroll = new UI_Scroll();
+            scroll.Process(data, Hit(label));                 // no wheel: nothing
+            data.scrollDelta = new Vector2(0f, 1f);
+            scroll.Process(data, Hit(label));
+            Assert.Equal(new[] { "scroll 1" }, panel.events);
+        }
     }
 }
