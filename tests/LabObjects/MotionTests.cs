@@ -19,6 +19,7 @@ namespace Tests.LabObjects
                 Engine.Reset();
                 Lab3D.labObjs.Clear();
                 NewtonCommon.labObjNewtons.Clear();
+                Lab3D.iPlayStation = LabNewton.PlayStation.Stop;
             }
             NewtonCommon.isG = true;
             NewtonCommon.vctG = new Vector3(0, -10, 0);
@@ -189,6 +190,35 @@ namespace Tests.LabObjects
             NewtonCommon.dNewtonTimeNow = 2;                   // the end is not in the window
             Step(ball, 100);
             Assert.Equal(0.2, ball.labObj.vx, 4);
+        }
+
+        [Fact]
+        public void SpringObjectHangsTheBallAtItsRestLengthPlusItsWeightOverK()
+        {
+            _MovingObject ball = Ball();
+            GameObject camera = new GameObject("TestCamera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.AddComponent<CameraMain_S>();
+            GameObject go = new GameObject("TanHuang");                 // the spring from a fixed point, as its prefab
+            go.SetActive(false);
+            go.transform.position = new Vector3(0, 1, 0);
+            var spring = go.AddComponent<_TanHuang_S>();
+            spring.gmeSpring = ElectricsRig.Child(go, "Spring");
+            spring.gmeSpring.AddComponent<LineRenderer>();
+            spring.gmeCube = ElectricsRig.MeshChild(go, "Cube");
+            spring.gmeCollider = ElectricsRig.Child(go, "Collider");
+            go.SetActive(true);
+            spring.labObj.strDates[0] = ball.labObj.name;              // its end hooked on the ball, as its panel does it
+            spring.labObjOther1 = ball.labObj;
+            Engine.Run(2);
+            ElectricsRig.ThrowScriptErrors();
+            NewtonCommon.labObjNewtons.Add(spring.labObj);
+
+            ball.labObj.y = 1 - 2 - 1;                                  // k 10 N/m, rest length 2 m, m g = 10 N
+            Step(ball, 500);
+            Assert.Equal(-2.0, ball.labObj.y, 4);
+            Assert.Equal(0.0, ball.labObj.vy, 4);
         }
 
         [Fact]
