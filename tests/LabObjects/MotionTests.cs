@@ -143,6 +143,50 @@ namespace Tests.LabObjects
             Assert.True(ball.labObj.vy > 0);
         }
         [Fact]
+        public void RopeObjectTiedWhileStoppedTakesItsLengthAndSwingsTheBallOnIt()
+        {
+            _MovingObject ball = Ball();
+            ball.transform.position = new Vector3(2, 1, 0);             // placed level with the rope's point, 2 m off
+            ball.labObj.x = ball.labObj.x0 = 2;
+            ball.labObj.y = ball.labObj.y0 = 1;
+            GameObject camera = new GameObject("TestCamera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.AddComponent<CameraMain_S>();
+            GameObject go = new GameObject("SHENGZI_TYPE1_PREFIX");       // a rope from a fixed point, as its prefab
+            go.SetActive(false);
+            go.transform.position = new Vector3(0, 1, 0);
+            var rope = go.AddComponent<_ShengZi_S>();
+            rope.gmeLine = ElectricsRig.Child(go, "Line");
+            rope.gmeLine.AddComponent<LineRenderer>();
+            for (int i = 0; i < 60; i++)
+            {
+                ElectricsRig.Child(rope.gmeLine, "Collider" + i);
+            }
+            rope.tFLineColliders = new Transform[60];
+            rope.gmeCube = ElectricsRig.MeshChild(go, "Cube");
+            rope.gmeCollider = ElectricsRig.Child(go, "Collider");
+            rope.gmeColliderB = ElectricsRig.Child(go, "ColliderB");
+            rope.gmeColliderC = ElectricsRig.Child(go, "ColliderC");
+            go.SetActive(true);
+            rope.labObj.strDates[0] = ball.labObj.name;                 // its end tied to the ball, as its panel does it
+            rope.labObjOther1 = ball.labObj;
+            Engine.Run(2);
+            ElectricsRig.ThrowScriptErrors();
+            Assert.Equal(601, rope.labObj.iNewtonType);
+            Assert.Equal(2.0, rope.labObj.dNewtonDatas[0], 4);         // tied taut
+            NewtonCommon.labObjNewtons.Add(rope.labObj);
+
+            for (int i = 0; i < 10; i++)
+            {
+                Step(ball, 50);
+                double x = ball.labObj.x, y = ball.labObj.y - 1;
+                Assert.InRange(System.Math.Sqrt(x * x + y * y), 1.98, 2.02);   // on the circle of the rope
+            }
+            Assert.True(ball.labObj.y < 0);                            // swung down
+        }
+
+        [Fact]
         public void RodHoldsTheBallAboveItsPivotWhereARopeWouldLetItFall()
         {
             _MovingObject ball = Ball();
