@@ -7,8 +7,8 @@ using Xunit;
 namespace Tests.LabCore
 {
     /// <summary>
-    /// The home menu (_CanvasHomeTongBu_S) in its text style: a chapter button lists its labs, the
-    /// search box filters the list, a note tab shows its part of the lab's notes. The lab table's
+    /// The home menu (_CanvasHomeTongBu_S): a chapter button lists its labs, the search box filters
+    /// the list, a note tab shows its part of the lab's notes, the picture style shows them as tiles. The lab table's
     /// names and chapters are hidden strings ("#n"); the test gives three labs chapters of its own.
     /// </summary>
     [Collection("Unity")]
@@ -57,6 +57,15 @@ namespace Tests.LabCore
             Ui<Text>(Lab3DString.strTextName, row.transform);
             UnityEngine.StandIn.Assets.Add("Prefab_Info/Item_Text/Item_Text", row.gameObject);
 
+            // The picture style's tile prefab.
+            Image tile = Ui<Image>("Prefab");
+            tile.gameObject.AddComponent<TextTongBuShiYanName_S>();
+            Ui<Text>("Tile_Title", tile.transform);
+            Ui<RawImage>("Tile_Icon", tile.transform);
+            Ui<Image>(Lab3DString.strIcon, tile.transform).gameObject.AddComponent<RawImage>();
+            Ui<Text>(Lab3DString.strTextName, tile.transform);
+            UnityEngine.StandIn.Assets.Add("Prefab_Info/Item/Prefab", tile.gameObject);
+
             Ui<Image>("Close").gameObject.AddComponent<Button>();
 
             GameObject canvas = new GameObject("CanvasHome", typeof(RectTransform));
@@ -72,6 +81,7 @@ namespace Tests.LabCore
             home.gmeContentItems = Ui<RectTransform>("ContentItems").gameObject;
             home.gmeScrollbarVertical = Ui<Scrollbar>("ScrollbarVertical").gameObject;
             home.gmeScrollbarVertical_Pic = Ui<Scrollbar>("ScrollbarVertical_Pic").gameObject;
+            home.gmeContentItems_Pic = Ui<RectTransform>("ContentItems_Pic").gameObject;
             home.gmeButtonQuanBu = LabelledButton("All", "Text", "Tile_Title");
             home.gmeButtonLiYuWuTiPingHeng = LabelledButton("Forces", "Text", "Tile_Title");
             home.gmeButtonDongLiang = LabelledButton("Momentum", "Text", "Tile_Title");
@@ -112,7 +122,9 @@ namespace Tests.LabCore
             return home;
         }
 
-        static string[] Rows(_CanvasHomeTongBu_S home) => home.gmeContentItems.transform.Cast<Transform>()
+        static string[] Rows(_CanvasHomeTongBu_S home) => Rows(home.gmeContentItems);
+
+        static string[] Rows(GameObject content) => content.transform.Cast<Transform>()
             .Where(t => t.gameObject.activeSelf)
             .Select(t => t.name + ": " + Lab3D.GetChildGameObjectStartsWith(t.gameObject, "Tile_Title").GetComponent<Text>().text).ToArray();
 
@@ -175,6 +187,34 @@ namespace Tests.LabCore
             Assert.Equal(Lab3D.colorOrange, home.gmeButtonJianJie.GetComponent<Button>().colors.normalColor);
             Assert.NotEqual(Lab3D.colorOrange, home.gmeButtonMuDi.GetComponent<Button>().colors.normalColor);
             Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void PictureStyleShowsTheLastChapterAsTilesAndKeepsTheSearch()
+        {
+            _CanvasHomeTongBu_S home = Home();
+            try
+            {
+                home.OnZhiXianYunDongDown();
+                home.seachInput_Text.text = "fall";
+                Engine.Run(1);
+
+                home.ChnageStyle(0);
+                Assert.True(home.PanelCenter[1].activeSelf);
+                Assert.False(home.PanelCenter[0].activeSelf);
+                Assert.False(home.gmePanelItems.activeSelf);
+                Assert.Equal("fall", home.seachInput_Pic.text);
+                Assert.Equal(new[] { "phy_zenvano_001: Cart on a slope", "phy_zenvano_002: Free fall" }, Rows(home.gmeContentItems_Pic));
+                Assert.Equal(149f, home.gmeContentItems_Pic.GetComponent<RectTransform>().sizeDelta.y);   // one part-filled row of tiles
+
+                Engine.Run(1);
+                Assert.Equal(new[] { "phy_zenvano_002: Free fall" }, Rows(home.gmeContentItems_Pic));
+                Assert.Empty(Engine.Exceptions);
+            }
+            finally
+            {
+                _CanvasHomeTongBu_S._style = 1;
+            }
         }
     }
 }
