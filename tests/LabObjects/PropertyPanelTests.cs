@@ -51,5 +51,28 @@ namespace Tests.LabObjects
             Assert.Equal(2, labObj.intDates[0]);                     // the third mode
             Assert.Equal(0.75f, labObj.floatDates[1], 5);            // the panel shows its complement
         }
+
+        [Fact]
+        public void ResistorPanelsNewResistanceGoesIntoTheCircuitOnApply()
+        {
+            ElectricsRig.NewScene();
+            Lab3D.propertySets.Clear();
+            var cell = ElectricsRig.Cell(3f, 0f);
+            var resistor = ElectricsRig.Resistor(3f);
+            ElectricsRig.Wire(cell, 0, resistor, 0);
+            ElectricsRig.Wire(resistor, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Equal(1f, System.Math.Abs(resistor.cells[0].i), 3);
+
+            resistor.SendMessage("SetPropertyPanel");
+            Assert.Equal(3f, Lab3D.propertySets[1].fProperty);        // its resistance
+            Lab3D.propertySets[1].fProperty = 6f;
+            resistor.SendMessage("ApplyPropertyPanel");
+            Engine.Run(5);
+
+            ElectricsRig.ThrowScriptErrors();
+            Assert.Equal(0.5f, System.Math.Abs(resistor.cells[0].i), 3);
+            Assert.Equal(6f, resistor.labObj.floatDates[0]);          // and into what is saved
+        }
     }
 }
