@@ -86,6 +86,27 @@ namespace Tests.LabObjects
         }
 
         [Fact]
+        public void PanelsPositionAndMarkerEditsMoveTheBenchOnApply()
+        {
+            Lab3D.propertySets.Clear();
+            string rule = Lab3D.strNumberRule;
+            Lab3D.strNumberRule = "#0.000";                         // the lab's number format, as a saved lab sets it
+            bench.SendMessage("SetPropertyPanel");
+            Lab3D.strNumberRule = rule;
+            Assert.False(Lab3D.propertySets[2].bProperty);           // the markers, hidden
+            Lab3D.propertySets[2].bProperty = true;
+            Lab3D.propertySets[9].dProperty = 0.4;                  // x
+            Lab3D.propertySets[14].dProperty = 90;                  // turned about y
+
+            bench.SendMessage("ApplyPropertyPanel");
+
+            ElectricsRig.ThrowScriptErrors();
+            Assert.Equal(0.4f, bench.transform.position.x, 4);
+            Assert.Equal(90f, bench.transform.eulerAngles.y, 3);
+            Assert.True(bench.transform.Find("S_1").gameObject.activeSelf);
+        }
+
+        [Fact]
         public void NoImageWithTheCandleInsideTheFocalLength()
         {
             Place(8f, 20f);
