@@ -223,7 +223,7 @@ public partial class _PanelQiJianXiang_S : MonoBehaviour
         gmeMainCamera = GameObject.Find("MainCamera");
         CameraMain_S sript;
         sript = gmeMainCamera.GetComponent<CameraMain_S>();
-        // Forwards the press to the camera, passing this panel.
+        // Forwards the press to the camera.
         sript.OnPanelQJXButtonsMouseDown();
     }
 
