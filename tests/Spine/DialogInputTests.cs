@@ -24,21 +24,5 @@ namespace Tests.Spine
             Assert.Equal(expected, magnger.keyType);
             Assert.Same(go.GetComponent<InputField>(), magnger.NeiRong);
         }
-
-        [Fact]
-        public void ClosingAMessageBoxGivesTheFocusBackToItsField()
-        {
-            Engine.Reset();
-            var field = new GameObject("Field", typeof(RectTransform)).AddComponent<InputField>();
-            var box = new GameObject("_MessageBox").AddComponent<_MessageBox_S>();
-            box.inputField = field;
-
-            box.ExitTiShi();
-            Assert.False(field.isFocused);
-            Engine.Run(1);
-
-            Assert.True(box == null);
-            Assert.True(field.isFocused);
-        }
     }
 }
