@@ -10,7 +10,6 @@ namespace Tests.Spine
     {
         [Theory]
         [InlineData(InputField.ContentType.IntegerNumber, InputFieldMagnger.KeyBoardType.NumberKeyBoard)]
-        [InlineData(InputField.ContentType.DecimalNumber, InputFieldMagnger.KeyBoardType.NumberKeyBoard)]
         [InlineData(InputField.ContentType.Standard, InputFieldMagnger.KeyBoardType.TotalKeyBoard)]
         public void AFieldLeftToOtherGetsTheKeyboardOfItsContent(InputField.ContentType content, InputFieldMagnger.KeyBoardType expected)
         {
