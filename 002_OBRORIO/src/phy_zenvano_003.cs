@@ -326,8 +326,7 @@ public partial class phy_zenvano_003 : MonoBehaviour
         Lab3D.labScene.initCameraPosition1 = new Vector3(0.8f, 0.5f, -1f);
         Lab3D.labScene.initLookAtPosition1 = new Vector3(0.8f, 0.35f, 0);
 
-        // The yanShiQi pose is stored at start. targetPos is not declared in this file, so it must
-        // come from another part of this partial class.
+        // The yanShiQi pose is stored at start.
         targetPos = yanShiQi.position;
         targetRot = yanShiQi.rotation;
     }

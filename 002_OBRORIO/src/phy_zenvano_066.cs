@@ -93,8 +93,7 @@ public partial class phy_zenvano_066 : MonoBehaviour
     {
         ChangeLanguage();
 
-        // The rest positions come from the scene placement at start. targetPos fields are declared
-        // in another part of this class.
+        // The rest positions come from the scene placement at start.
         targetPos1 = yingBi1.position;
         targetPos2 = yingBi2.position;
         targetPos3 = yingBi3.position;

@@ -70,8 +70,7 @@ public partial class phy_zenvano_070 : MonoBehaviour
     {
         ChangeLanguage();
 
-        // The resting pose is captured before anything can move the plates. targetPosLeft and
-        // targetPosRight are declared in another part of this partial class.
+        // The resting pose is captured before anything can move the plates.
         targetPosLeft = leftBoli.position;
         targetPosRight = rightBoli.position;
         targetRotLeft = leftBoli.rotation;

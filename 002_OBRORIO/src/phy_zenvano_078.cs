@@ -67,7 +67,6 @@ public partial class phy_zenvano_078 : MonoBehaviour
     {
         ChangeLanguage();
 
-        // targetPos is not declared in this file and belongs to another part of the partial class.
         // Both yanShiQi objects return to yanShiQi1's starting pose.
         targetPos = yanShiQi1.position;
         targetRot = yanShiQi1.rotation;
