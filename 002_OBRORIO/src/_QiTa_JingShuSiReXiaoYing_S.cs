@@ -16,6 +16,7 @@ public class _QiTa_JingShuSiReXiaoYing_S : ElectricsDevice
         this.cells = new CircuitCell[1];
         // Both numeric arguments start at 0; the cell joins the only two nodes.
         this.cells[0] = new CircuitCell(this.nodes[0], this.nodes[1], CircuitCellType.R, 0f, 0f);
+        RunElectrics.Circuit.AddCell(this.cells);
     }
 
     protected override void AfterCircuitUpdate()

@@ -15,7 +15,6 @@ public class _ShuChu_BaiZhiDeng_S : ElectricsDevice
         PointLight = transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(39394)).GetComponent<Light>();
 
         resistance = rated_voltage * rated_voltage / rated_power;
-        rated_current = rated_power / rated_voltage;
         var itemV = new ElecPropertyItemInputFloat(rated_voltage, 0f, true, 1000f, true);
         itemV.Name = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(39440);
         itemV.Editable = true;
@@ -48,6 +47,7 @@ public class _ShuChu_BaiZhiDeng_S : ElectricsDevice
         }
         // Burnout when the current magnitude passes 110% of rated current, so either direction of
         // flow counts.
+        rated_current = rated_power / rated_voltage;
         if (Mathf.Abs(cells[0].i ) > 1.1* rated_current )
         {
             SetMsgText(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37160));

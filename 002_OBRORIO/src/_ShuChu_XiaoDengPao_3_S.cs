@@ -19,10 +19,8 @@ public partial class _ShuChu_XiaoDengPao_3_S: ElectricsDevice
         PointLight = transform.Find(""+PointLightPath() + "").GetComponent<Light>();
         gmeObjDengSi = transform.Find(""+DengSiPath() + "").gameObject;
 
-        // Rated current is P/V and resistance is V²/P. For example, 6 V and 3 W give 0.5 A and 12
-        // Ω.
-        rated_current = rated_power / rated_voltage;
-
+        // Resistance is V²/P. For example, 6 V and 3 W give 12 Ω (and a rated current P/V of 0.5 A,
+        // taken in AfterCircuitUpdate once the panel has set the ratings).
         resistance = rated_voltage * rated_voltage / rated_power;
 
         nodes = new CircuitNode[2];
@@ -59,6 +57,7 @@ public partial class _ShuChu_XiaoDengPao_3_S: ElectricsDevice
             return;
         }
 
+        rated_current = rated_power / rated_voltage;
         float i1 = Mathf.Abs(cells[0].i);
 
         // The bulb burns out once its current exceeds 1.3 times the rated current. With 6 V and 3
