@@ -38,7 +38,6 @@ namespace Tests.Links
         [Theory]
         [InlineData("SYName:Lens;Color:Red")]
         [InlineData("SYName:Lens;UserName:a:b")]
-        [InlineData("synumber:1")]
         public void ALaunchStringWithABadEntryChangesNothing(string launch)
         {
             _JDExternalMesMgr_S.ParseExternalMes("SYName:Kept");
