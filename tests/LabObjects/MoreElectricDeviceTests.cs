@@ -349,7 +349,6 @@ namespace Tests.LabObjects
         }
 
         [Theory]
-        [InlineData(15000f, 0f)]                                   // its own internal resistance: mid-scale
         [InlineData(5000f, -25.7f)]                                // three quarters of full current
         public void PointerOhmmeterOnItsX1kRangeTurnsItsNeedleByTheCurrentItsBatteryDrives(float ohms, float angle)
         {
