@@ -79,7 +79,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
         cameraMain_S.gmePanelPopMenu_nor.SetActive( true);
 
         // The pop-up menu uses show type 2 for this object, and the menu target is set before
-        // ReRect so that it lays out for this object.
+        // Rerect so that it lays out for this object.
         labObjDianLuTu.labMenu.iShowType = 2;
 
         canvas3Script = cameraMain_S.gmePanelPopMenu_nor.GetComponent<Canvas3Script>();
