@@ -17,8 +17,11 @@ namespace Tests.Misc
     [Collection("Unity")]
     public class VRPointingTests
     {
-        [Fact]
-        public void HoldingTheTriggerWhileTheRayMovesDragsTheUIUnderIt()
+        /// <summary>
+        /// A headset and a controller at the origin, a world canvas 2 m ahead holding a 1 m square
+        /// image (the target, returned), and the event system with the VR pointer and input module.
+        /// </summary>
+        static GameObject PointingRig(string targetName)
         {
             Engine.Reset();
             var head = new GameObject("Head");
@@ -29,11 +32,10 @@ namespace Tests.Misc
             canvas.AddComponent<WorldCanvasRaycast>();
             canvas.transform.position = new Vector3(0f, 0f, 2f);
             canvas.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-            var handleGo = new GameObject("Handle", typeof(RectTransform));
-            handleGo.transform.SetParent(canvas.transform, false);
-            ((RectTransform)handleGo.transform).sizeDelta = new Vector2(100f, 100f);
-            handleGo.AddComponent<Image>();
-            var handle = handleGo.AddComponent<DragRecorder>();
+            var target = new GameObject(targetName, typeof(RectTransform));
+            target.transform.SetParent(canvas.transform, false);
+            ((RectTransform)target.transform).sizeDelta = new Vector2(100f, 100f);
+            target.AddComponent<Image>();
             var events = new GameObject("EventSystem");
             events.AddComponent<EventSystem>();
             events.AddComponent<VRPointer>();
@@ -42,6 +44,12 @@ namespace Tests.Misc
             ShowLine.RayOrigin = hand;
             ShowLine.UseObj = null;
             ShowLine.Droping = false;
+            return target;
+        }
+        [Fact]
+        public void HoldingTheTriggerWhileTheRayMovesDragsTheUIUnderIt()
+        {
+            var handle = PointingRig("Handle").AddComponent<DragRecorder>();
             try
             {
                 ShowLine.VRcontroller_dir = Vector3.forward;
@@ -72,34 +80,10 @@ namespace Tests.Misc
         [Fact]
         public void TheControllerRayAndTriggerClickTheButtonOnAWorldCanvas()
         {
-            Engine.Reset();
-            var head = new GameObject("Head");
-            head.AddComponent<Camera>();
-            var hand = new GameObject("RayOrigin");
-            hand.transform.position = new Vector3(0f, 0f, 0f);
-
-            var canvas = new GameObject("VRCanvas", typeof(RectTransform));
-            canvas.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
-            canvas.AddComponent<WorldCanvasRaycast>();
-            canvas.transform.position = new Vector3(0f, 0f, 2f);
-            canvas.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-            ((RectTransform)canvas.transform).sizeDelta = new Vector2(400f, 400f);
-            var buttonGo = new GameObject("Run", typeof(RectTransform));
-            buttonGo.transform.SetParent(canvas.transform, false);
-            ((RectTransform)buttonGo.transform).sizeDelta = new Vector2(100f, 100f);
-            buttonGo.AddComponent<Image>();
+            GameObject buttonGo = PointingRig("Run");
             int clicks = 0;
             buttonGo.AddComponent<Button>().onClick.AddListener(() => clicks++);
 
-            var events = new GameObject("EventSystem");
-            events.AddComponent<EventSystem>();
-            events.AddComponent<VRPointer>();
-            events.AddComponent<VRInputModule>();
-
-            ShowLine.VR_Head = head;
-            ShowLine.RayOrigin = hand;
-            ShowLine.UseObj = null;
-            ShowLine.Droping = false;
             try
             {
                 // Pointing beside the button: no hit.
