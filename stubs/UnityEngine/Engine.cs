@@ -48,9 +48,11 @@ namespace UnityEngine.StandIn
 
         public static IEnumerable<GameObject> Objects => objects.Where(g => !g.m_Destroyed).ToList();
 
-        /// <summary>Clears every object, coroutine, invoke and scene, and sets the clock back to zero.</summary>
+        /// <summary>Destroys every object (their scripts get OnDisable/OnDestroy, so singletons see them gone),
+        /// clears every coroutine, invoke and scene, and sets the clock back to zero.</summary>
         public static void Reset()
         {
+            foreach (GameObject g in objects.Where(g => g.m_Transform.m_Parent == null).ToList()) DestroyImmediate(g);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); pendingSceneOps.Clear();
             Exceptions.Clear(); scenes.Clear(); watchers.Clear(); Assets.Clear();
             time = unscaledTime = deltaTime = unscaledDeltaTime = fixedTime = realtime = timeSinceLevelLoad0 = 0f;
@@ -59,7 +61,6 @@ namespace UnityEngine.StandIn
             ddolScene = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1, loaded = true };
             activeScene = NewScene(FirstSceneName);
             SceneManager.ClearEvents();
-            EventSystems.EventSystem.ResetAll();
         }
 
         internal static SceneData NewScene(string name)

@@ -165,7 +165,6 @@ namespace UnityEngine.EventSystems
             BaseInputModule module = currentInputModule;
             if (current == this && module != null && module.ShouldActivateModule()) module.Process();
         }
-        internal static void ResetAll() => systems.Clear();
     }
 
     public static class ExecuteEvents

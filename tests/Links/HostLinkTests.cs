@@ -20,7 +20,7 @@ namespace Tests.Links
 
         public HostLinkTests()
         {
-            Loop.Clear();
+            Engine.Reset();
             // A new run: the link's config not read yet, no link object yet.
             typeof(ConfigLoader).GetProperty("ConfigLoaded").SetValue(null, false);
             typeof(Singleton<SocketClientSingleton>).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
@@ -49,7 +49,7 @@ namespace Tests.Links
             host.Dispose();
             Application.DataRoot = savedRoot;
             Directory.Delete(root, true);
-            Loop.Clear();     // the singletons the host's actions reached (VRX's limit list) go with their objects
+            Engine.Reset();     // the singletons the host's actions reached (VRX's limit list) go with their objects
         }
 
         /// <summary>

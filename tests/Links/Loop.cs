@@ -8,16 +8,6 @@ namespace Tests.Links
     static class Loop
     {
         /// <summary>
-        /// Destroys every object of the scene (so singletons that hold one see it gone) and
-        /// starts the engine afresh.
-        /// </summary>
-        public static void Clear()
-        {
-            foreach (var go in Engine.Objects) UnityEngine.Object.DestroyImmediate(go);
-            Engine.Reset();
-        }
-
-        /// <summary>
         /// Runs frames (with a short real pause each, so sockets and worker threads get their
         /// turn) until the condition holds or the real-time limit has passed.
         /// </summary>

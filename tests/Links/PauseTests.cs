@@ -12,12 +12,12 @@ namespace Tests.Links
     {
         public PauseTests()
         {
-            Loop.Clear();
+            Engine.Reset();
         }
 
         public void Dispose()
         {
-            Loop.Clear();
+            Engine.Reset();
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace Tests.Misc
             typeof(SceneSwitch).GetField("_sceneNameInBuildSetting", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             try
             {
-                Tests.Links.Loop.Clear();
+                Engine.Reset();
                 var rig = new GameObject("SceneSwitch");
                 Object.DontDestroyOnLoad(rig);
                 rig.AddComponent<Baidu.VR.SocketClient>().enabled = false;   // the host link, not started (no host here)

@@ -14,7 +14,7 @@ namespace Tests.Misc
         [Fact]
         public void TheHostsLimitListDecidesWhichStepsArePlayable()
         {
-            Tests.Links.Loop.Clear();     // the singletons of an earlier test go with their objects
+            Engine.Reset();     // the singletons of an earlier test go with their objects
             // The link to the host, not started (no host here): only its notifications are used.
             var link = new GameObject("SocketClient").AddComponent<SocketClient>();
             link.enabled = false;
@@ -51,7 +51,7 @@ namespace Tests.Misc
             cache.SetValue(null, null);
             try
             {
-                Tests.Links.Loop.Clear();
+                Engine.Reset();
                 var link = new GameObject("SocketClient").AddComponent<SocketClient>();
                 link.enabled = false;
                 var vrx = new GameObject("VRX").AddComponent<VRX>();
@@ -79,7 +79,7 @@ namespace Tests.Misc
             {
                 Engine.BuildScenes = savedScenes;
                 cache.SetValue(null, null);
-                Tests.Links.Loop.Clear();
+                Engine.Reset();
                 foreach (string key in new[] { "CurStep", "CurSubStep", "LockSceneId", "LockTaskMode" })
                     PlayerPrefs.DeleteKey(key);
             }
