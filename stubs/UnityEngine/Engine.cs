@@ -36,7 +36,7 @@ namespace UnityEngine.StandIn
         static double lastRealTime;
         static bool quitSent;
 
-        internal static float time, unscaledTime, deltaTime, unscaledDeltaTime, fixedTime, realtime, timeScale = 1f, fixedDeltaTime = 0.02f, timeSinceLevelLoad0;
+        internal static float time, unscaledTime, deltaTime, unscaledDeltaTime, fixedTime, timeScale = 1f, fixedDeltaTime = 0.02f, timeSinceLevelLoad0;
         internal static int frameCount;
         internal static SceneData activeScene, ddolScene;
         internal static readonly List<SceneData> scenes = new List<SceneData>();
@@ -55,7 +55,7 @@ namespace UnityEngine.StandIn
             foreach (GameObject g in objects.Where(g => g.m_Transform.m_Parent == null).ToList()) DestroyImmediate(g);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); pendingSceneOps.Clear();
             Exceptions.Clear(); scenes.Clear(); watchers.Clear(); Assets.Clear();
-            time = unscaledTime = deltaTime = unscaledDeltaTime = fixedTime = realtime = timeSinceLevelLoad0 = 0f;
+            time = unscaledTime = deltaTime = unscaledDeltaTime = fixedTime = timeSinceLevelLoad0 = 0f;
             timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; QuitRequested = false; quitSent = false;
             lastRealTime = clock.Elapsed.TotalSeconds;
             ddolScene = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1, loaded = true };
@@ -83,7 +83,6 @@ namespace UnityEngine.StandIn
             deltaTime = unscaledDeltaTime * timeScale;
             unscaledTime += unscaledDeltaTime;
             time += deltaTime;
-            realtime = RealTime ? (float)now : unscaledTime;
             frameCount++;
 
             RunWatchers();
