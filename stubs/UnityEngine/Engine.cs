@@ -142,11 +142,11 @@ namespace UnityEngine.StandIn
         }
 
         // ---- messages by reflection ----
-        static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static MethodInfo FindMethod(Type type, string name, int args = 0)
         {
-            var key = (type, name + "/" + args);
+            var key = (type, name, args);
             if (methodCache.TryGetValue(key, out MethodInfo m)) return m;
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
