@@ -115,13 +115,15 @@ namespace UnityEngine.StandIn
         }
 
         // Image effects: the scripts on each enabled camera get OnRenderImage(source, destination)
-        // once a frame, with stand-in render textures (nothing is drawn).
+        // once a frame (cameras in depth order), with stand-in render textures (nothing is drawn).
+        // Only the scripts that declare it are looked at, not every object of the scene.
         static void RenderImages()
         {
-            foreach (Camera cam in Camera.allCameras)
-                foreach (MonoBehaviour b in cam.GetComponents<MonoBehaviour>())
-                    if (b.m_Started && !b.m_Destroyed && b.isActiveAndEnabled && FindMethod(b.GetType(), "OnRenderImage", 2) is MethodInfo m)
-                        Invoke(m, b, new object[] { new RenderTexture(Screen.width, Screen.height, 24), null });
+            var effects = behaviours.Where(b => FindMethod(b.GetType(), "OnRenderImage", 2) != null)
+                .Select(b => (b, cam: b.GetComponent<Camera>())).Where(e => e.cam != null && e.cam.enabled).OrderBy(e => e.cam.depth).ToList();
+            foreach (var (b, _) in effects)
+                if (b.m_Started && !b.m_Destroyed && b.isActiveAndEnabled)
+                    Invoke(FindMethod(b.GetType(), "OnRenderImage", 2), b, new object[] { new RenderTexture(Screen.width, Screen.height, 24), null });
         }
 
         static void RunStarts()
