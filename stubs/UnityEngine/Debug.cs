@@ -7,13 +7,10 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static event Action<string, LogType> Logged;
-
         static void Write(LogType type, object message)
         {
             string text = message == null ? "Null" : message.ToString();
             Console.WriteLine(type == LogType.Log ? text : type + ": " + text);
-            Logged?.Invoke(text, type);
             Application.RaiseLog(text, "", type);
         }
 

@@ -26,17 +26,17 @@ namespace Tests.Links
         public HeadsetClientTests()
         {
             Engine.Reset();
-            Debug.Logged += OnLog;
+            Application.logMessageReceived += OnLog;
         }
 
-        void OnLog(string message, LogType type)
+        void OnLog(string message, string stackTrace, LogType type)
         {
             lock (log) log.Add(message);
         }
 
         public void Dispose()
         {
-            Debug.Logged -= OnLog;
+            Application.logMessageReceived -= OnLog;
             if (proxy != null) UnityEngine.Object.DestroyImmediate(proxy.gameObject);
             typeof(VRClientNetProxy).GetField("_instance", Any).SetValue(null, null);
             server.Dispose();

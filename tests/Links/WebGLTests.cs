@@ -24,14 +24,14 @@ namespace Tests.Links
             WebGL_Mgr.instance = null;
             Lab3D.isUnlocked = false;
             Lab3D.isDogFound = false;
-            Debug.Logged += OnLog;
+            Application.logMessageReceived += OnLog;
         }
 
-        void OnLog(string message, LogType type) => log.Add(message);
+        void OnLog(string message, string stackTrace, LogType type) => log.Add(message);
 
         public void Dispose()
         {
-            Debug.Logged -= OnLog;
+            Application.logMessageReceived -= OnLog;
             WebGL_Mgr.instance = null;
             Lab3D.isUnlocked = false;
             Lab3D.isDogFound = false;
