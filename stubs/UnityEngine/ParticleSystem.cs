@@ -109,7 +109,7 @@ namespace UnityEngine
         public bool IsAlive(bool withChildren) => IsAlive();
         public float time { get => float.IsNaN(m_PlayStart) ? 0f : loop ? Elapsed % duration : Math.Min(Elapsed, duration); set => m_PlayStart = Time.time - value / Math.Max(playbackSpeed, 1E-6f); }
         public void Play() => Play(true);
-        public void Play(bool withChildren) { if (float.IsNaN(m_PlayStart) || !float.IsNaN(m_PausedAt) && float.IsNaN(m_PlayStart)) m_PlayStart = Time.time; if (!float.IsNaN(m_PausedAt)) { m_PlayStart += Time.time - m_PausedAt; m_PausedAt = float.NaN; } if (withChildren) foreach (ParticleSystem c in GetComponentsInChildren<ParticleSystem>()) if (c != this) c.Play(false); }
+        public void Play(bool withChildren) { if (float.IsNaN(m_PlayStart)) m_PlayStart = Time.time; if (!float.IsNaN(m_PausedAt)) { m_PlayStart += Time.time - m_PausedAt; m_PausedAt = float.NaN; } if (withChildren) foreach (ParticleSystem c in GetComponentsInChildren<ParticleSystem>()) if (c != this) c.Play(false); }
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) { m_PlayStart = m_PausedAt = float.NaN; if (withChildren) foreach (ParticleSystem c in GetComponentsInChildren<ParticleSystem>()) if (c != this) c.Stop(false); }
         public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior) => Stop(withChildren);
