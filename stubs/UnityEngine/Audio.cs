@@ -81,7 +81,7 @@ namespace UnityEngine
         public float time
         {
             get { if (float.IsNaN(m_Start) || clip == null) return 0f; float t = Elapsed * pitch; return loop && clip.length > 0f ? t % clip.length : Math.Min(t, clip.length); }
-            set { if (float.IsNaN(m_Start)) m_Start = Time.unscaledTime; m_Start = (float.IsNaN(m_PausedAt) ? Time.unscaledTime : m_PausedAt) - value / Math.Max(Math.Abs(pitch), 1E-6f); }
+            set => m_Start = (float.IsNaN(m_PausedAt) ? Time.unscaledTime : m_PausedAt) - value / Math.Max(Math.Abs(pitch), 1E-6f);
         }
         public int timeSamples { get => clip == null ? 0 : (int)(time * clip.frequency); set { if (clip != null) time = (float)value / clip.frequency; } }
         public void Play() { m_Start = Time.unscaledTime; m_PausedAt = float.NaN; }
