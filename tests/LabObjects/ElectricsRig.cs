@@ -66,6 +66,14 @@ namespace Tests.LabObjects
             return device;
         }
 
+        /// <summary>A device of the given type, named as its type without the leading underscore.</summary>
+        public static ElectricsDevice AnyDevice(Type type, int terminals, Action<GameObject> build)
+        {
+            Action<GameObject, ElectricsDevice> withParts = (go, d) => build(go);
+            return (ElectricsDevice)typeof(ElectricsRig).GetMethod("Device").MakeGenericMethod(type)
+                .Invoke(null, new object[] { type.Name.Substring(1), terminals, withParts });
+        }
+
         /// <summary>Fails with the first exception a script threw in the frame loop, if any.</summary>
         public static void ThrowScriptErrors()
         {

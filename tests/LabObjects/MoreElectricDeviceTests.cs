@@ -14,14 +14,6 @@ namespace Tests.LabObjects
     [Collection("Unity")]
     public class MoreElectricDeviceTests
     {
-        /// <summary>A device of the given type, named as its type without the leading underscore.</summary>
-        static ElectricsDevice AnyDevice(Type type, int terminals, Action<GameObject> build)
-        {
-            Action<GameObject, ElectricsDevice> withParts = (go, d) => build(go);
-            return (ElectricsDevice)typeof(ElectricsRig).GetMethod("Device").MakeGenericMethod(type)
-                .Invoke(null, new object[] { type.Name.Substring(1), terminals, withParts });
-        }
-
         /// <summary>
         /// A pointer meter in series with a resistor across a 3 V cell; the terminals it is wired by
         /// (from the cell's + side, the way that turns its needle onto the scale),

@@ -16,13 +16,11 @@ namespace Tests.LabObjects
     {
         static ElectricsDevice Lamp(Type type, string light, float volts, float watts)
         {
-            Action<GameObject, ElectricsDevice> parts = (go, d) =>
+            var lamp = AnyDevice(type, 2, go =>
             {
                 Child(go, light).AddComponent<Light>();
                 MeshChild(go, "DengSi");
-            };
-            var lamp = (ElectricsDevice)typeof(ElectricsRig).GetMethod("Device").MakeGenericMethod(type)
-                .Invoke(null, new object[] { type.Name.Substring(1), 2, parts });
+            });
             var ratings = lamp.PropertyPanelViewModel.PropertyItems.OfType<ElecPropertyItemInputFloat>().ToArray();
             ratings[0].Value = volts;                              // as the panel sets them
             ratings[1].Value = watts;
