@@ -138,13 +138,7 @@ namespace Tests.LabObjects
             NewScene();
             var cell = Cell(6f, 0f);
             var resistor = Resistor(2f);
-            var fuse = Device<_QiTa_BaoXianSi_S>("QiTa_BaoXianSi_S", 2, (go, f) =>
-            {
-                f.trfSi1 = Child(go, "Si1").transform;
-                f.trfSi2 = Child(go, "Si2").transform;
-                f.gmeGlass = MeshChild(go, "Glass");
-            });
-            Saved(fuse, 0f, 1f);                                   // resistance, rated current
+            var fuse = Fuse();
             Wire(cell, 0, resistor, 0);
             Wire(resistor, 1, fuse, 0);
             Wire(fuse, 1, cell, 1);
@@ -472,19 +466,12 @@ namespace Tests.LabObjects
             Assert.Equal(0.01f, Math.Abs(thermistor.cells[0].i), 4);   // cold: 100 ohm
 
             // A heater (full power) 12.8 cm behind it warms it half way: 80 R1 R2 / (80 R1 + 40 (R2 - R1)).
-            GameObject heaterObj = new GameObject("QiTa_ReYuan_S");
-            heaterObj.transform.position = new Vector3(0f, 0f, 0.128f);
-            heaterObj.SetActive(false);
-            var heater = heaterObj.AddComponent<_QiTa_ReYuan_S>();
-            heater.Spotlight = Child(heaterObj, "Spotlight").AddComponent<Light>();
-            heater.gmeDianReSi = MeshChild(heaterObj, "DianReSi");
-            heater.gmeFanSheJing = MeshChild(heaterObj, "FanSheJing");
-            heaterObj.SetActive(true);
+            var heater = Heater(new Vector3(0f, 0f, 0.128f));
             Engine.Run(5);
             Assert.Empty(Engine.Exceptions);
             Assert.Equal(1f / (80000f / 4400f), Math.Abs(thermistor.cells[0].i), 3);  // 18.2 ohm
 
-            heaterObj.transform.position = new Vector3(0f, 0f, 0.05f);  // close: as hot as it gets
+            heater.transform.position = new Vector3(0f, 0f, 0.05f);     // close: as hot as it gets
             Engine.Run(5);
             Assert.Equal(0.1f, Math.Abs(thermistor.cells[0].i), 3);    // 10 ohm
         }

@@ -46,6 +46,33 @@ namespace Tests.LabObjects
             return resistor;
         }
 
+        /// <summary>A fuse rated 1 A (no resistance of its own).</summary>
+        public static _QiTa_BaoXianSi_S Fuse()
+        {
+            var fuse = Device<_QiTa_BaoXianSi_S>("QiTa_BaoXianSi_S", 2, (go, f) =>
+            {
+                f.trfSi1 = Child(go, "Si1").transform;
+                f.trfSi2 = Child(go, "Si2").transform;
+                f.gmeGlass = MeshChild(go, "Glass");
+            });
+            Saved(fuse, 0f, 1f);                                   // resistance, rated current
+            return fuse;
+        }
+
+        /// <summary>A heater (_QiTa_ReYuan_S, at full power) at the given place.</summary>
+        public static _QiTa_ReYuan_S Heater(Vector3 at)
+        {
+            GameObject heaterObj = new GameObject("QiTa_ReYuan_S");
+            heaterObj.transform.position = at;
+            heaterObj.SetActive(false);
+            var heater = heaterObj.AddComponent<_QiTa_ReYuan_S>();
+            heater.Spotlight = Child(heaterObj, "Spotlight").AddComponent<Light>();
+            heater.gmeDianReSi = MeshChild(heaterObj, "DianReSi");
+            heater.gmeFanSheJing = MeshChild(heaterObj, "FanSheJing");
+            heaterObj.SetActive(true);
+            return heater;
+        }
+
         /// <summary>
         /// A device of type T named typeName with the given number of terminals; build adds the
         /// children and inspector fields its prefab has, before Awake runs.

@@ -269,14 +269,7 @@ namespace Tests.LabObjects
             Wire(controller, 1, cell, 1);
             // A heater (full power) 5 cm in front of it: it warms towards 100 degrees by a third of
             // the gap a second, passing 41 degrees after 0.91 s.
-            GameObject heaterObj = new GameObject("QiTa_ReYuan_S");
-            heaterObj.transform.position = new Vector3(0f, 0f, 0.05f);
-            heaterObj.SetActive(false);
-            var heater = heaterObj.AddComponent<_QiTa_ReYuan_S>();
-            heater.Spotlight = Child(heaterObj, "Spotlight").AddComponent<Light>();
-            heater.gmeDianReSi = MeshChild(heaterObj, "DianReSi");
-            heater.gmeFanSheJing = MeshChild(heaterObj, "FanSheJing");
-            heaterObj.SetActive(true);
+            Heater(new Vector3(0f, 0f, 0.05f));
             Engine.RunFor(0.5f);
             Assert.Empty(Engine.Exceptions);
             float warming = controller.labObj.floatDates[1];

@@ -15,13 +15,7 @@ namespace Tests.LabObjects
             NewScene();
             var cell = Cell(6f, 0f);
             var resistor = Resistor(2f);
-            var fuse = Device<_QiTa_BaoXianSi_S>("QiTa_BaoXianSi_S", 2, (go, f) =>
-            {
-                f.trfSi1 = Child(go, "Si1").transform;
-                f.trfSi2 = Child(go, "Si2").transform;
-                f.gmeGlass = MeshChild(go, "Glass");
-            });
-            Saved(fuse, 0f, 1f);                                   // resistance, rated current
+            var fuse = Fuse();
             Wire(cell, 0, resistor, 0);
             Wire(resistor, 1, fuse, 0);
             Wire(fuse, 1, cell, 1);
