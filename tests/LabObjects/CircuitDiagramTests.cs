@@ -56,15 +56,7 @@ namespace Tests.LabObjects
             Prefab<_DianYuan_GanDianChi_1D5V_1_S>(holder, "Prefabs/Cell", "DianYuan_GanDianChi_1D5V_1_S", 2);
             Prefab<_DianZu_DingZhi_S>(holder, "Prefabs/Resistor", "DianZu_DingZhi_S", 2);
             GameObject wire = Child(holder, "Wire");
-            MeshChild(wire, "Mesh_Obj/MeshObject").AddComponent<SplinePathMeshBuilder>();
-            var wireScript = wire.AddComponent<_Wire_S>();
-            wireScript.TypeName = "Wire";
-            wireScript.AcrossPts = new List<Vector3>();
-            wireScript.acrossPtObjs = new List<GameObject>();
-            wireScript.gmeArrows = new List<GameObject>();
-            wireScript.Spline = Child(wire, "Spline").AddComponent<CurvySpline>();
-            wireScript.CurvyClonePath = Child(wire, "ClonePath");
-            wireScript.CurvyClonePath.AddComponent<SplinePathCloneBuilder>();
+            WireParts(wire);
             UnityEngine.StandIn.Assets.Add("ElectricsObjects/Wire", wire);
 
             var diagram = new LabObjectDianLuTu();

@@ -140,6 +140,18 @@ namespace Tests.LabObjects
         {
             GameObject go = new GameObject("Wire");
             go.SetActive(false);
+            _Wire_S wire = WireParts(go);
+            go.SetActive(true);
+            // The wire has started (as one being drawn has) before its ends are linked.
+            Engine.Run(1);
+            wire.LinkFrom(a.GetJieXianZhuInfo(i));
+            wire.LinkTo(b.GetJieXianZhuInfo(j));
+            return wire;
+        }
+
+        /// <summary>The wire prefab's script and the parts it draws with, on go.</summary>
+        public static _Wire_S WireParts(GameObject go)
+        {
             GameObject mesh = MeshChild(go, "Mesh_Obj/MeshObject");
             mesh.AddComponent<SplinePathMeshBuilder>();
             _Wire_S wire = go.AddComponent<_Wire_S>();
@@ -150,11 +162,6 @@ namespace Tests.LabObjects
             wire.Spline = Child(go, "Spline").AddComponent<CurvySpline>();
             wire.CurvyClonePath = Child(go, "ClonePath");
             wire.CurvyClonePath.AddComponent<SplinePathCloneBuilder>();
-            go.SetActive(true);
-            // The wire has started (as one being drawn has) before its ends are linked.
-            Engine.Run(1);
-            wire.LinkFrom(a.GetJieXianZhuInfo(i));
-            wire.LinkTo(b.GetJieXianZhuInfo(j));
             return wire;
         }
 
