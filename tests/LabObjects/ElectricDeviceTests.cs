@@ -51,13 +51,19 @@ namespace Tests.LabObjects
             Assert.Equal(1.25f, Math.Abs(resistor.cells[0].u), 3);
         }
 
+        /// <summary>A knife switch (closed at rest).</summary>
+        static _KaiGuan_DDDZ_S Knife()
+        {
+            return Device<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ_S", 2, (go, k) => k.gmeHandle = Child(go, "Handle"));
+        }
+
         [Fact]
         public void OpeningTheSwitchTakesItsCellOutAndTheCurrentStops()
         {
             RunElectrics_S run = NewScene();
             var cell = Cell(1.5f, 0f);
             var resistor = Resistor(3f);
-            var knife = Device<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ_S", 2, (go, k) => k.gmeHandle = Child(go, "Handle"));
+            var knife = Knife();
             Wire(cell, 0, resistor, 0);
             Wire(resistor, 1, knife, 0);
             Wire(knife, 1, cell, 1);
@@ -288,7 +294,7 @@ namespace Tests.LabObjects
             NewScene();
             // The coil's loop: a cell and a knife switch.
             var coilCell = Cell(6f, 0f);
-            var knife = Device<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ_S", 2, (go, k) => k.gmeHandle = Child(go, "Handle"));
+            var knife = Knife();
             var relay = Device<_DianCi_JiDianQi_S>("DianCi_JiDianQi_S", 5, (go, r) => Child(go, "Xiantie"));
             Saved(relay, 60f, 0.05f, 1f);                          // coil resistance, pull-in current, burn-out current
             Wire(coilCell, 0, knife, 0);
@@ -481,7 +487,7 @@ namespace Tests.LabObjects
         {
             NewScene();
             var cell = Cell(3f, 0f);
-            var knife = Device<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ_S", 2, (go, k) => k.gmeHandle = Child(go, "Handle"));
+            var knife = Knife();
             var buzzer = Device<_ShuChu_FengMingQi_S>("ShuChu_FengMingQi_S", 2, (go, b) => go.AddComponent<AudioSource>().enabled = false);
             Saved(buzzer, 20f, 0.05f, 1f);                         // resistance, rated current, over-current
             Wire(cell, 0, knife, 0);
