@@ -51,6 +51,30 @@ namespace Tests.LabObjects
             return ball;
         }
 
+        /// <summary>The lab's main camera (CameraMain_S), which the rope and spring objects look up.</summary>
+        internal static void MainCamera()
+        {
+            GameObject camera = new GameObject("TestCamera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.AddComponent<CameraMain_S>();
+        }
+
+        /// <summary>A spring object (_TanHuang_S) at the given place, as its prefab holds it.</summary>
+        internal static _TanHuang_S Spring(Vector3 at)
+        {
+            GameObject go = new GameObject("TanHuang");
+            go.SetActive(false);
+            go.transform.position = at;
+            var spring = go.AddComponent<_TanHuang_S>();
+            spring.gmeSpring = ElectricsRig.Child(go, "Spring");        // the coil, drawn as a line
+            spring.gmeSpring.AddComponent<LineRenderer>();
+            spring.gmeCube = ElectricsRig.MeshChild(go, "Cube");
+            spring.gmeCollider = ElectricsRig.Child(go, "Collider");
+            go.SetActive(true);
+            return spring;
+        }
+
         /// <summary>A field region (a box of 2 m) with the corner handles its prefab has.</summary>
         static T Region<T>() where T : _CubeArea_S
         {
@@ -149,10 +173,7 @@ namespace Tests.LabObjects
             ball.transform.position = new Vector3(2, 1, 0);             // placed level with the rope's point, 2 m off
             ball.labObj.x = ball.labObj.x0 = 2;
             ball.labObj.y = ball.labObj.y0 = 1;
-            GameObject camera = new GameObject("TestCamera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
-            camera.AddComponent<CameraMain_S>();
+            MainCamera();
             GameObject go = new GameObject("SHENGZI_TYPE1_PREFIX");       // a rope from a fixed point, as its prefab
             go.SetActive(false);
             go.transform.position = new Vector3(0, 1, 0);
@@ -211,10 +232,7 @@ namespace Tests.LabObjects
         {
             _MovingObject ball = Ball();
             NewtonCommon.isG = false;
-            GameObject camera = new GameObject("TestCamera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
-            camera.AddComponent<CameraMain_S>();
+            MainCamera();
             var force = new GameObject("ForceByUser").AddComponent<_ForceByUser_S>();
             ElectricsRig.ThrowScriptErrors();
             LabObjectNewton user = force.labObj;
@@ -240,19 +258,8 @@ namespace Tests.LabObjects
         public void SpringObjectHangsTheBallAtItsRestLengthPlusItsWeightOverK()
         {
             _MovingObject ball = Ball();
-            GameObject camera = new GameObject("TestCamera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
-            camera.AddComponent<CameraMain_S>();
-            GameObject go = new GameObject("TanHuang");                 // the spring from a fixed point, as its prefab
-            go.SetActive(false);
-            go.transform.position = new Vector3(0, 1, 0);
-            var spring = go.AddComponent<_TanHuang_S>();
-            spring.gmeSpring = ElectricsRig.Child(go, "Spring");
-            spring.gmeSpring.AddComponent<LineRenderer>();
-            spring.gmeCube = ElectricsRig.MeshChild(go, "Cube");
-            spring.gmeCollider = ElectricsRig.Child(go, "Collider");
-            go.SetActive(true);
+            MainCamera();
+            var spring = Spring(new Vector3(0, 1, 0));                  // the spring from a fixed point
             spring.labObj.strDates[0] = ball.labObj.name;              // its end hooked on the ball, as its panel does it
             spring.labObjOther1 = ball.labObj;
             Engine.Run(2);

@@ -20,19 +20,8 @@ namespace Tests.LabObjects
             Lab3D.labObjs.Clear();
             Lab3D.propertySets.Clear();
             NewtonCommon.dScale = 1;
-            GameObject camera = new GameObject("TestCamera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
-            camera.AddComponent<CameraMain_S>();
-
-            GameObject go = new GameObject("TanHuang");
-            go.SetActive(false);
-            var spring = go.AddComponent<_TanHuang_S>();
-            spring.gmeSpring = ElectricsRig.Child(go, "Spring");        // the coil, drawn as a line
-            spring.gmeSpring.AddComponent<LineRenderer>();
-            spring.gmeCube = ElectricsRig.MeshChild(go, "Cube");
-            spring.gmeCollider = ElectricsRig.Child(go, "Collider");
-            go.SetActive(true);
+            MotionTests.MainCamera();
+            GameObject go = MotionTests.Spring(Vector3.zero).gameObject;
             ElectricsRig.ThrowScriptErrors();
             LabObjectNewton labObj = (LabObjectNewton)Lab3D.labObjs.Last();
             Assert.Equal(501, labObj.iNewtonType);                 // a spring to a fixed point
