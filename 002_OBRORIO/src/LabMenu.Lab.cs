@@ -35,6 +35,6 @@ public enum MenuState2
 /// </summary>
 public static class LimitType
 {
-    public const int EqualCurrent = 0;
-    public const int Try = 2;
+    public const int EqualCurrent = Lab3D.LimitType.Free;
+    public const int Try = Lab3D.LimitType.Limited;
 }

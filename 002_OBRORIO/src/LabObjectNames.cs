@@ -49,8 +49,8 @@ public static class MouseState
 /// <summary>LabObject.limit*Type under the names the simple ray uses: 0 free, 2 between the limits.</summary>
 public static class AnimateType
 {
-    public const int 宿主 = 0;
-    public const int 循环循环 = 2;
+    public const int 宿主 = Lab3D.LimitType.Free;
+    public const int 循环循环 = Lab3D.LimitType.Limited;
 }
 
 /// <summary>LabObject.type of objects that are neither instruments nor devices.</summary>

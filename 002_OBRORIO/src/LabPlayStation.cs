@@ -14,7 +14,7 @@ public static class LabNewton
     /// <summary>Lab3D.mouseState: 1 is the frame the button went down (an object is picked).</summary>
     public static class MouseState
     {
-        public const int Pick = 1;
+        public const int Pick = global::MouseState.Down;
     }
 }
 
@@ -22,9 +22,9 @@ public static class LabPro3D
 {
     public enum PlayStation
     {
-        STOP = 0,
-        RUNING = 1,
-        PAUSE = 2,
+        STOP = LabNewton.PlayStation.Stop,
+        RUNING = LabNewton.PlayStation.Runing,
+        PAUSE = LabNewton.PlayStation.Pause,
         STEP = 3,
         RESET = 4,
     }
@@ -40,5 +40,5 @@ public enum EClassType
 /// <summary>LabObject.limit*Type: 0 puts no limit on the value.</summary>
 public enum EVariableLimitType
 {
-    none = 0,
+    none = Lab3D.LimitType.Free,
 }

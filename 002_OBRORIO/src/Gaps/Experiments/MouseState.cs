@@ -4,24 +4,24 @@
 
 public static class RotationTouchType
 {
-    public const int none = 0;
-    public const int left = 1;
+    public const int none = MouseState.None;
+    public const int left = MouseState.Down;
 }
 
 // phy_zenvano_077 starts its motion on Mouse_Also where phy_zenvano_081, the same rule, reads 0.
 public static class LabState
 {
-    public const int Mouse_Also = 0;
-    public const int Mouse_Left = 1;
+    public const int Mouse_Also = MouseState.None;
+    public const int Mouse_Left = MouseState.Down;
 }
 
 public static class LabInput
 {
-    public const int mouseDown = 1;
-    public const int mouseUp = 3;
+    public const int mouseDown = MouseState.Down;
+    public const int mouseUp = MouseState.Up;
 }
 
 public static class MouseFSM
 {
-    public const int MOUSE_STATE_ENTER = 1;
+    public const int MOUSE_STATE_ENTER = MouseState.Down;
 }
