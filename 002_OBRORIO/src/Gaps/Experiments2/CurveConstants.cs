@@ -6,27 +6,27 @@
 
 public static class RecordingState
 {
-    public const int Record_Active = 1;
+    public const int Record_Active = LabProgram._RECORD_STATE.RECODING;
 }
 
 public static class CShape
 {
-    public const string Line = "线";
+    public const string Line = CurveConstCopyFromSign.STR_DRAW_TYPE_LINE;
 }
 
 public static class CDataSource
 {
-    public const string EachNum = "全部";
+    public const string EachNum = CurveConstCopyFromSign.STR_DATASOURCE_TABLE;
 }
 
 public static class EnumLabObjectCurve
 {
-    public enum RecordState { Stop, Record, Pause }
+    public enum RecordState { Stop = LabProgram._RECORD_STATE.STOPED, Record = LabProgram._RECORD_STATE.RECODING, Pause = LabProgram._RECORD_STATE.PAUSED }
 }
 
 // phy_zenvano_076's curves sample the lab variables Z and E while its balls swing.
 public static class CurveDataListPool
 {
-    public const string listType_01 = "时间";
-    public const string drawType_Points = "节";
+    public const string listType_01 = CurveConstCopyFromSign.STR_DATASOURCE_REALTIME;
+    public const string drawType_Points = CurveConstCopyFromSign.STR_DRAW_TYPE_DOT;
 }
