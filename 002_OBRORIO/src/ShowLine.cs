@@ -123,11 +123,7 @@ public class ShowLine : MonoBehaviour
     /// </summary>
     public static GameObject CheckParent(Transform obj)
     {
-        if (obj.parent != null)
-        {
-            return CheckParent(obj.parent);
-        }
-        return obj.gameObject;
+        return obj.root.gameObject;
     }
 
     /// <summary>
