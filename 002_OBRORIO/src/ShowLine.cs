@@ -136,11 +136,7 @@ public class ShowLine : MonoBehaviour
         {
             return;
         }
-        int layer = state == 2 ? LayerMask.NameToLayer("Ignore Raycast") : LayerMask.NameToLayer("Default");
-        foreach (Transform child in obj.GetComponentsInChildren<Transform>(true))
-        {
-            child.gameObject.layer = layer;
-        }
+        Lab3D.SetChildLayer(obj, state == 2 ? "Ignore Raycast" : "Default");
     }
 
     /// <summary>
