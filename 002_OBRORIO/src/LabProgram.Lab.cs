@@ -30,7 +30,7 @@ public static partial class LabProgram
         public double dLabTime;
 
         /// <summary>Type of a read-only variable: WriteBLToObj skips it.</summary>
-        public const string CSCS_Float = "Float";
+        public const string CSCS_Float = strCAP;
         public const string CSCS_注释_ = "注释";
         public const string CSCS_只读_注释_ = "只读注释";
     }
