@@ -10,23 +10,23 @@ public partial class LabMenu
 
     public enum MenuState
     {
-        MIDDLE = 2,
+        MIDDLE = global::Lab.LabMenuState.STATE_NORMAL,
     }
 
     public enum MenusState
     {
-        QUIT = 2,
+        QUIT = global::Lab.LabMenuState.STATE_NORMAL,
     }
 }
 
 public enum MenuState
 {
-    Size = 2,
+    Size = global::Lab.LabMenuState.STATE_NORMAL,
 }
 
 public enum MenuState2
 {
-    WaitToRun = 2,
+    WaitToRun = global::Lab.LabMenuState.STATE_NORMAL,
 }
 
 /// <summary>
