@@ -15,7 +15,6 @@ namespace DG.Tweening
     public abstract class Tween
     {
         internal float duration;
-        internal float delay;
         internal float position;
         internal bool autoKill = true;
         internal bool isPlaying = true;
@@ -60,7 +59,7 @@ namespace DG.Tweening
     // A DOTween sequence; the scripts only name the type.
     public sealed class Sequence : Tween
     {
-        internal Sequence() { isPlaying = false; active = false; }
+        internal Sequence() { }
     }
 
     // A tween between two values read and written through a getter and a setter.
@@ -149,12 +148,6 @@ namespace DG.Tweening
                 float dt = t.ignoreTimeScale ? unscaledDeltaTime : deltaTime;
                 if (!t.started)
                 {
-                    if (t.delay > 0)
-                    {
-                        t.delay -= dt;
-                        if (t.delay > 0) continue;
-                        dt = -t.delay;
-                    }
                     t.started = true;
                     t.Startup();
                 }
