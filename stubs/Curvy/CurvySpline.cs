@@ -26,12 +26,12 @@ public class CurvySpline : MonoBehaviour
         get { return controlPoints.Count; }
     }
 
-    /// <summary>Adds a control point at the given world position, at the end of the spline.</summary>
     /// <summary>Rebuilds the spline after its points moved; nothing is interpolated here.</summary>
     public void Refresh()
     {
     }
 
+    /// <summary>Adds a control point at the given world position, at the end of the spline.</summary>
     public CurvySplineSegment Add(Vector3 position)
     {
         GameObject go = new GameObject("CP" + controlPoints.Count);
