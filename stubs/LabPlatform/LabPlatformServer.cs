@@ -7,34 +7,17 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
+using Loopback;
 using Newtonsoft.Json.Linq;
 
 namespace LabPlatform
 {
-    public sealed class LabPlatformServer : IDisposable
+    public sealed class LabPlatformServer : LoopbackHttpServer
     {
-        readonly HttpListener listener = new HttpListener();
-        readonly Thread thread;
         readonly object gate = new object();
         readonly Dictionary<string, JObject> records = new Dictionary<string, JObject>();
         readonly List<string> requests = new List<string>();
-
-        public int Port { get; private set; }
-
-        public LabPlatformServer()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
-            listener.Start();
-            thread = new Thread(Run) { IsBackground = true };
-            thread.Start();
-        }
 
         /// <summary>The address of one service: "key", "upload" or "download".</summary>
         public string Url(string service) => "http://127.0.0.1:" + Port + "/" + service;
@@ -45,28 +28,15 @@ namespace LabPlatform
             get { lock (gate) return new List<string>(requests); }
         }
 
-        void Run()
+        protected override void Failed(HttpListenerContext ctx, Exception e)
         {
-            while (listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try { ctx = listener.GetContext(); }
-                catch (Exception) { return; }
-                try { Answer(ctx); }
-                catch (Exception e) { Reply(ctx, Ret(500, e.Message, null)); }
-            }
+            Reply(ctx, Ret(500, e.Message, null));
         }
 
-        void Answer(HttpListenerContext ctx)
+        protected override void Answer(HttpListenerContext ctx)
         {
             var req = ctx.Request;
             lock (gate) requests.Add(req.HttpMethod + " " + req.Url.PathAndQuery + " " + req.Headers["Authorization"]);
-            var query = new Dictionary<string, string>();
-            foreach (var part in req.Url.Query.TrimStart('?').Split('&'))
-            {
-                int eq = part.IndexOf('=');
-                if (eq > 0) query[part.Substring(0, eq)] = Uri.UnescapeDataString(part.Substring(eq + 1));
-            }
             switch (req.Url.AbsolutePath.Trim('/'))
             {
                 case "key":
@@ -84,11 +54,8 @@ namespace LabPlatform
                 }
                 case "download":
                 {
-                    string sy, user;
-                    query.TryGetValue("sy_ID", out sy);
-                    query.TryGetValue("user_ID", out user);
                     JObject model;
-                    lock (gate) records.TryGetValue(sy + "/" + user, out model);
+                    lock (gate) records.TryGetValue(req.QueryString["sy_ID"] + "/" + req.QueryString["user_ID"], out model);
                     Reply(ctx, model == null ? Ret(404, "not found", null) : Ret(0, "success", model));
                     break;
                 }
@@ -107,17 +74,7 @@ namespace LabPlatform
 
         static void Reply(HttpListenerContext ctx, JObject json)
         {
-            var body = Encoding.UTF8.GetBytes(json.ToString(Newtonsoft.Json.Formatting.None));
-            ctx.Response.StatusCode = 200;
-            ctx.Response.ContentType = "application/json; charset=utf-8";
-            ctx.Response.ContentLength64 = body.Length;
-            ctx.Response.OutputStream.Write(body, 0, body.Length);
-            ctx.Response.OutputStream.Close();
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
+            Reply(ctx, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(json.ToString(Newtonsoft.Json.Formatting.None)));
         }
     }
 }

@@ -7,34 +7,18 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
+using Loopback;
 
 namespace TextToSpeech
 {
-    public sealed class SpeechServer : IDisposable
+    public sealed class SpeechServer : LoopbackHttpServer
     {
-        readonly HttpListener listener = new HttpListener();
-        readonly Thread thread;
         readonly object gate = new object();
         readonly List<string> texts = new List<string>();
 
-        public int Port { get; private set; }
         /// <summary>"127.0.0.1:port", the address to point the service's host at.</summary>
         public string Address => "127.0.0.1:" + Port;
-
-        public SpeechServer()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
-            listener.Start();
-            thread = new Thread(Run) { IsBackground = true };
-            thread.Start();
-        }
 
         /// <summary>The texts spoken so far, in order.</summary>
         public List<string> Spoken
@@ -42,34 +26,22 @@ namespace TextToSpeech
             get { lock (gate) return new List<string>(texts); }
         }
 
-        void Run()
+        protected override void Failed(HttpListenerContext ctx, Exception e)
         {
-            while (listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try { ctx = listener.GetContext(); }
-                catch (Exception) { return; }
-                try { Answer(ctx); }
-                catch (Exception e) { Console.Error.WriteLine("SpeechServer: " + e.Message); }
-            }
+            Console.Error.WriteLine("SpeechServer: " + e.Message);
         }
 
-        void Answer(HttpListenerContext ctx)
+        protected override void Answer(HttpListenerContext ctx)
         {
-            var query = Query(ctx.Request.Url.Query);
-            string text;
-            query.TryGetValue("tex", out text);
+            var query = ctx.Request.QueryString;
+            string text = query["tex"];
             if (string.IsNullOrEmpty(text))
             {
                 Reply(ctx, 400, "text/plain", Encoding.UTF8.GetBytes("no text"));
                 return;
             }
             lock (gate) texts.Add(text);
-            string lan, per, spd;
-            query.TryGetValue("lan", out lan);
-            query.TryGetValue("per", out per);
-            query.TryGetValue("spd", out spd);
-            Reply(ctx, 200, "audio/wav", Speak(text, lan, per, spd));
+            Reply(ctx, 200, "audio/wav", Speak(text, query["lan"], query["per"], query["spd"]));
         }
 
         /// <summary>
@@ -129,32 +101,6 @@ namespace TextToSpeech
         {
             buf[at] = (byte)value; buf[at + 1] = (byte)(value >> 8);
             buf[at + 2] = (byte)(value >> 16); buf[at + 3] = (byte)(value >> 24);
-        }
-
-        static Dictionary<string, string> Query(string query)
-        {
-            var result = new Dictionary<string, string>();
-            foreach (var part in query.TrimStart('?').Split('&'))
-            {
-                int eq = part.IndexOf('=');
-                if (eq <= 0) continue;
-                result[part.Substring(0, eq)] = Uri.UnescapeDataString(part.Substring(eq + 1).Replace('+', ' '));
-            }
-            return result;
-        }
-
-        static void Reply(HttpListenerContext ctx, int status, string type, byte[] body)
-        {
-            ctx.Response.StatusCode = status;
-            ctx.Response.ContentType = type;
-            ctx.Response.ContentLength64 = body.Length;
-            ctx.Response.OutputStream.Write(body, 0, body.Length);
-            ctx.Response.OutputStream.Close();
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
         }
     }
 }
