@@ -4,7 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using System.Net.Sockets;
+using Loopback;
 using WebSocketSharp;
 using WebSocketSharp.Server;
 
@@ -18,11 +18,7 @@ namespace EchoServer
         /// <summary>Starts on a free port of 127.0.0.1.</summary>
         public WebSocketEchoServer()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-
+            Port = LoopbackPort.Free();
             server = new WebSocketServer(IPAddress.Loopback, Port);
             server.AddWebSocketService<Echo>("/ws", () => new Echo(this));
             server.Start();

@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
+using Loopback;
 using ProtoBuf;
 using WebSocketSharp;
 using WebSocketSharp.Server;
@@ -35,17 +35,10 @@ namespace VRClassServer
         /// <summary>Every message received, as (user id, message id), in order.</summary>
         public readonly List<KeyValuePair<uint, ushort>> Received = new List<KeyValuePair<uint, ushort>>();
 
-        public ClassServer(int port = 0)
+        public ClassServer()
         {
-            if (port == 0)
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
-            Port = port;
-            server = new WebSocketServer(IPAddress.Loopback, port, false);
+            Port = LoopbackPort.Free();
+            server = new WebSocketServer(IPAddress.Loopback, Port, false);
             server.AddWebSocketService<Session>("/ws", () => new Session(this));
             server.Start();
         }
