@@ -495,97 +495,40 @@ public partial class phy_zenvano_100 : MonoBehaviour
     // like phy_zenvano_101's: a mass slider sets its text, the table's mass cells and the cart's
     // mass, a speed slider rounds to two decimals; each mirrors its value to its twin, and while
     // a run is in progress each snaps back to its twin's value and shows the stop prompt.
-    void VRM1SliderChange(float f)
+    void VRM1SliderChange(float f) { MassSliderChange(f, vrm1Slider, m1Slider, vrm1Text, leftMNum, leftRigid); }
+    void M2SliderChange(float f) { MassSliderChange(f, m2Slider, vrm2Slider, m2Text, rightMNum, rightRigid); }
+    void VRM2SliderChange(float f) { MassSliderChange(f, vrm2Slider, m2Slider, vrm2Text, rightMNum, rightRigid); }
+    void V1SliderChange(float f) { SpeedSliderChange(f, v1Slider, vrv1Slider); }
+    void VRV1SliderChange(float f) { SpeedSliderChange(f, vrv1Slider, v1Slider); }
+    void V2SliderChange(float f) { SpeedSliderChange(f, v2Slider, vrv2Slider); }
+    void VRV2SliderChange(float f) { SpeedSliderChange(f, vrv2Slider, v2Slider); }
+
+    // slider is the one that moved, twin its desktop or VR copy.
+    void MassSliderChange(float f, Slider slider, Slider twin, Text text, TextMesh massNum, Rigidbody rigid)
     {
         if (isStart)
         {
-            vrm1Slider.value = m1Slider.value;
+            slider.value = twin.value;
             TiShiStop();
             return;
         }
-        vrm1Text.text = string.Format("{0}", f);
-        leftMNum.text = string.Format("{0}", f);
+        text.text = string.Format("{0}", f);
+        massNum.text = string.Format("{0}", f);
         SetMassCells();
-        leftRigid.mass = f;
-        m1Slider.value = f;
+        rigid.mass = f;
+        twin.value = f;
     }
 
-    void M2SliderChange(float f)
+    void SpeedSliderChange(float f, Slider slider, Slider twin)
     {
         if (isStart)
         {
-            m2Slider.value = vrm2Slider.value;
+            slider.value = twin.value;
             TiShiStop();
             return;
         }
-        m2Text.text = string.Format("{0}", f);
-        rightMNum.text = string.Format("{0}", f);
-        SetMassCells();
-        rightRigid.mass = f;
-        vrm2Slider.value = f;
-    }
-
-    void VRM2SliderChange(float f)
-    {
-        if (isStart)
-        {
-            vrm2Slider.value = m2Slider.value;
-            TiShiStop();
-            return;
-        }
-        vrm2Text.text = string.Format("{0}", f);
-        rightMNum.text = string.Format("{0}", f);
-        SetMassCells();
-        rightRigid.mass = f;
-        m2Slider.value = f;
-    }
-
-    void V1SliderChange(float f)
-    {
-        if (isStart)
-        {
-            v1Slider.value = vrv1Slider.value;
-            TiShiStop();
-            return;
-        }
-        v1Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
-        vrv1Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
-    }
-
-    void VRV1SliderChange(float f)
-    {
-        if (isStart)
-        {
-            vrv1Slider.value = v1Slider.value;
-            TiShiStop();
-            return;
-        }
-        vrv1Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
-        v1Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
-    }
-
-    void V2SliderChange(float f)
-    {
-        if (isStart)
-        {
-            v2Slider.value = vrv2Slider.value;
-            TiShiStop();
-            return;
-        }
-        v2Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
-        vrv2Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
-    }
-
-    void VRV2SliderChange(float f)
-    {
-        if (isStart)
-        {
-            vrv2Slider.value = v2Slider.value;
-            TiShiStop();
-            return;
-        }
-        vrv2Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
-        v2Slider.value = Mathf.RoundToInt(f * 100f) / 100f;
+        slider.value = Mathf.RoundToInt(f * 100f) / 100f;
+        twin.value = Mathf.RoundToInt(f * 100f) / 100f;
     }
 
     // Table rows 1 to 4 of the fourth child alternate: odd rows show m1, even rows show m2.
