@@ -10,23 +10,23 @@ public partial class LabMenu
 
     public enum MenuState
     {
-        MIDDLE = 2,
+        MIDDLE = global::Lab.LabMenuState.STATE_NORMAL,
     }
 
     public enum MenusState
     {
-        QUIT = 2,
+        QUIT = global::Lab.LabMenuState.STATE_NORMAL,
     }
 }
 
 public enum MenuState
 {
-    Size = 2,
+    Size = global::Lab.LabMenuState.STATE_NORMAL,
 }
 
 public enum MenuState2
 {
-    WaitToRun = 2,
+    WaitToRun = global::Lab.LabMenuState.STATE_NORMAL,
 }
 
 /// <summary>
@@ -35,6 +35,6 @@ public enum MenuState2
 /// </summary>
 public static class LimitType
 {
-    public const int EqualCurrent = 0;
-    public const int Try = 2;
+    public const int EqualCurrent = Lab3D.LimitType.Free;
+    public const int Try = Lab3D.LimitType.Limited;
 }
