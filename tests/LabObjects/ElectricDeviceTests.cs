@@ -51,13 +51,19 @@ namespace Tests.LabObjects
             Assert.Equal(1.25f, Math.Abs(resistor.cells[0].u), 3);
         }
 
+        /// <summary>A knife switch (closed at rest).</summary>
+        static _KaiGuan_DDDZ_S Knife()
+        {
+            return Device<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ_S", 2, (go, k) => k.gmeHandle = Child(go, "Handle"));
+        }
+
         [Fact]
         public void OpeningTheSwitchTakesItsCellOutAndTheCurrentStops()
         {
             RunElectrics_S run = NewScene();
             var cell = Cell(1.5f, 0f);
             var resistor = Resistor(3f);
-            var knife = Device<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ_S", 2, (go, k) => k.gmeHandle = Child(go, "Handle"));
+            var knife = Knife();
             Wire(cell, 0, resistor, 0);
             Wire(resistor, 1, knife, 0);
             Wire(knife, 1, cell, 1);
@@ -138,13 +144,7 @@ namespace Tests.LabObjects
             NewScene();
             var cell = Cell(6f, 0f);
             var resistor = Resistor(2f);
-            var fuse = Device<_QiTa_BaoXianSi_S>("QiTa_BaoXianSi_S", 2, (go, f) =>
-            {
-                f.trfSi1 = Child(go, "Si1").transform;
-                f.trfSi2 = Child(go, "Si2").transform;
-                f.gmeGlass = MeshChild(go, "Glass");
-            });
-            Saved(fuse, 0f, 1f);                                   // resistance, rated current
+            var fuse = Fuse();
             Wire(cell, 0, resistor, 0);
             Wire(resistor, 1, fuse, 0);
             Wire(fuse, 1, cell, 1);
@@ -294,7 +294,7 @@ namespace Tests.LabObjects
             NewScene();
             // The coil's loop: a cell and a knife switch.
             var coilCell = Cell(6f, 0f);
-            var knife = Device<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ_S", 2, (go, k) => k.gmeHandle = Child(go, "Handle"));
+            var knife = Knife();
             var relay = Device<_DianCi_JiDianQi_S>("DianCi_JiDianQi_S", 5, (go, r) => Child(go, "Xiantie"));
             Saved(relay, 60f, 0.05f, 1f);                          // coil resistance, pull-in current, burn-out current
             Wire(coilCell, 0, knife, 0);
@@ -472,19 +472,12 @@ namespace Tests.LabObjects
             Assert.Equal(0.01f, Math.Abs(thermistor.cells[0].i), 4);   // cold: 100 ohm
 
             // A heater (full power) 12.8 cm behind it warms it half way: 80 R1 R2 / (80 R1 + 40 (R2 - R1)).
-            GameObject heaterObj = new GameObject("QiTa_ReYuan_S");
-            heaterObj.transform.position = new Vector3(0f, 0f, 0.128f);
-            heaterObj.SetActive(false);
-            var heater = heaterObj.AddComponent<_QiTa_ReYuan_S>();
-            heater.Spotlight = Child(heaterObj, "Spotlight").AddComponent<Light>();
-            heater.gmeDianReSi = MeshChild(heaterObj, "DianReSi");
-            heater.gmeFanSheJing = MeshChild(heaterObj, "FanSheJing");
-            heaterObj.SetActive(true);
+            var heater = Heater(new Vector3(0f, 0f, 0.128f));
             Engine.Run(5);
             Assert.Empty(Engine.Exceptions);
             Assert.Equal(1f / (80000f / 4400f), Math.Abs(thermistor.cells[0].i), 3);  // 18.2 ohm
 
-            heaterObj.transform.position = new Vector3(0f, 0f, 0.05f);  // close: as hot as it gets
+            heater.transform.position = new Vector3(0f, 0f, 0.05f);     // close: as hot as it gets
             Engine.Run(5);
             Assert.Equal(0.1f, Math.Abs(thermistor.cells[0].i), 3);    // 10 ohm
         }
@@ -494,7 +487,7 @@ namespace Tests.LabObjects
         {
             NewScene();
             var cell = Cell(3f, 0f);
-            var knife = Device<_KaiGuan_DDDZ_S>("KaiGuan_DDDZ_S", 2, (go, k) => k.gmeHandle = Child(go, "Handle"));
+            var knife = Knife();
             var buzzer = Device<_ShuChu_FengMingQi_S>("ShuChu_FengMingQi_S", 2, (go, b) => go.AddComponent<AudioSource>().enabled = false);
             Saved(buzzer, 20f, 0.05f, 1f);                         // resistance, rated current, over-current
             Wire(cell, 0, knife, 0);

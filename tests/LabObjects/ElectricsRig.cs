@@ -46,6 +46,33 @@ namespace Tests.LabObjects
             return resistor;
         }
 
+        /// <summary>A fuse rated 1 A (no resistance of its own).</summary>
+        public static _QiTa_BaoXianSi_S Fuse()
+        {
+            var fuse = Device<_QiTa_BaoXianSi_S>("QiTa_BaoXianSi_S", 2, (go, f) =>
+            {
+                f.trfSi1 = Child(go, "Si1").transform;
+                f.trfSi2 = Child(go, "Si2").transform;
+                f.gmeGlass = MeshChild(go, "Glass");
+            });
+            Saved(fuse, 0f, 1f);                                   // resistance, rated current
+            return fuse;
+        }
+
+        /// <summary>A heater (_QiTa_ReYuan_S, at full power) at the given place.</summary>
+        public static _QiTa_ReYuan_S Heater(Vector3 at)
+        {
+            GameObject heaterObj = new GameObject("QiTa_ReYuan_S");
+            heaterObj.transform.position = at;
+            heaterObj.SetActive(false);
+            var heater = heaterObj.AddComponent<_QiTa_ReYuan_S>();
+            heater.Spotlight = Child(heaterObj, "Spotlight").AddComponent<Light>();
+            heater.gmeDianReSi = MeshChild(heaterObj, "DianReSi");
+            heater.gmeFanSheJing = MeshChild(heaterObj, "FanSheJing");
+            heaterObj.SetActive(true);
+            return heater;
+        }
+
         /// <summary>
         /// A device of type T named typeName with the given number of terminals; build adds the
         /// children and inspector fields its prefab has, before Awake runs.
@@ -64,6 +91,14 @@ namespace Tests.LabObjects
             go.SetActive(true);
             ThrowScriptErrors();
             return device;
+        }
+
+        /// <summary>A device of the given type, named as its type without the leading underscore.</summary>
+        public static ElectricsDevice AnyDevice(Type type, int terminals, Action<GameObject> build)
+        {
+            Action<GameObject, ElectricsDevice> withParts = (go, d) => build(go);
+            return (ElectricsDevice)typeof(ElectricsRig).GetMethod("Device").MakeGenericMethod(type)
+                .Invoke(null, new object[] { type.Name.Substring(1), terminals, withParts });
         }
 
         /// <summary>Fails with the first exception a script threw in the frame loop, if any.</summary>
@@ -105,6 +140,18 @@ namespace Tests.LabObjects
         {
             GameObject go = new GameObject("Wire");
             go.SetActive(false);
+            _Wire_S wire = WireParts(go);
+            go.SetActive(true);
+            // The wire has started (as one being drawn has) before its ends are linked.
+            Engine.Run(1);
+            wire.LinkFrom(a.GetJieXianZhuInfo(i));
+            wire.LinkTo(b.GetJieXianZhuInfo(j));
+            return wire;
+        }
+
+        /// <summary>The wire prefab's script and the parts it draws with, on go.</summary>
+        public static _Wire_S WireParts(GameObject go)
+        {
             GameObject mesh = MeshChild(go, "Mesh_Obj/MeshObject");
             mesh.AddComponent<SplinePathMeshBuilder>();
             _Wire_S wire = go.AddComponent<_Wire_S>();
@@ -115,11 +162,6 @@ namespace Tests.LabObjects
             wire.Spline = Child(go, "Spline").AddComponent<CurvySpline>();
             wire.CurvyClonePath = Child(go, "ClonePath");
             wire.CurvyClonePath.AddComponent<SplinePathCloneBuilder>();
-            go.SetActive(true);
-            // The wire has started (as one being drawn has) before its ends are linked.
-            Engine.Run(1);
-            wire.LinkFrom(a.GetJieXianZhuInfo(i));
-            wire.LinkTo(b.GetJieXianZhuInfo(j));
             return wire;
         }
 
