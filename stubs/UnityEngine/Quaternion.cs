@@ -235,10 +235,14 @@ namespace UnityEngine
         }
         public Matrix4x4 inverse => Inverse(this);
         public bool isIdentity => this == identity;
-        public Quaternion rotation => Quaternion.FromMatrix(
-            m00 / lossyScale.x, m01 / lossyScale.y, m02 / lossyScale.z,
-            m10 / lossyScale.x, m11 / lossyScale.y, m12 / lossyScale.z,
-            m20 / lossyScale.x, m21 / lossyScale.y, m22 / lossyScale.z);
+        public Quaternion rotation
+        {
+            get
+            {
+                Vector3 s = lossyScale;
+                return Quaternion.FromMatrix(m00 / s.x, m01 / s.y, m02 / s.z, m10 / s.x, m11 / s.y, m12 / s.z, m20 / s.x, m21 / s.y, m22 / s.z);
+            }
+        }
         public Vector3 lossyScale => new Vector3(new Vector3(m00, m10, m20).magnitude, new Vector3(m01, m11, m21).magnitude, new Vector3(m02, m12, m22).magnitude);
 
         public static Matrix4x4 Inverse(Matrix4x4 m)
