@@ -202,7 +202,7 @@ namespace UnityEngine
         public Vector3 normal { get => m_Normal; set => m_Normal = value; }
         public float distance { get => m_Distance; set => m_Distance = value; }
         public Plane flipped => new Plane(-m_Normal, -m_Distance);
-        public void SetNormalAndPosition(Vector3 inNormal, Vector3 inPoint) { m_Normal = inNormal.normalized; m_Distance = -Vector3.Dot(m_Normal, inPoint); }
+        public void SetNormalAndPosition(Vector3 inNormal, Vector3 inPoint) { this = new Plane(inNormal, inPoint); }
         public void Set3Points(Vector3 a, Vector3 b, Vector3 c) { this = new Plane(a, b, c); }
         public float GetDistanceToPoint(Vector3 point) => Vector3.Dot(m_Normal, point) + m_Distance;
         public bool GetSide(Vector3 point) => GetDistanceToPoint(point) > 0f;
