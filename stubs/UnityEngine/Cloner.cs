@@ -66,14 +66,9 @@ namespace UnityEngine.StandIn
             }
         }
 
-        static bool Serialized(FieldInfo f)
-        {
-            if (typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
-            if (f.IsNotSerialized) return false;
-            if (f.DeclaringType.Assembly == StandIn) return true;
-            if (f.IsInitOnly) return false;
-            return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
-        }
+        // The stand-in's own components keep all their state (readonly and private fields too).
+        static bool Serialized(FieldInfo f) =>
+            !typeof(Delegate).IsAssignableFrom(f.FieldType) && (f.DeclaringType.Assembly == StandIn ? !f.IsNotSerialized : SerializedDefaults.Serialized(f));
 
         static object Copy(object v, Dictionary<object, object> map, int depth, bool standIn)
         {

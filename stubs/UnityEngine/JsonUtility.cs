@@ -55,7 +55,7 @@ namespace UnityEngine
                 var members = new List<MemberInfo>();
                 for (var t = objectType; t != null && t != typeof(object); t = t.BaseType)
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !members.Any(m => m.Name == f.Name))
+                        if (StandIn.SerializedDefaults.Serialized(f) && !members.Any(m => m.Name == f.Name))
                             members.Add(f);
                 return members;
             }

@@ -16,13 +16,16 @@ namespace UnityEngine.StandIn
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
+                    if (!Serialized(f)) continue;
                     if (f.GetValue(target) != null) continue;
                     object value = Default(f.FieldType, depth);
                     if (value != null) f.SetValue(target, value);
                 }
             }
         }
+
+        /// <summary>Unity's rule for a field its serializer keeps: public or [SerializeField], not readonly, not [NonSerialized].</summary>
+        internal static bool Serialized(FieldInfo f) => !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
 
         static object Default(Type type, int depth)
         {
