@@ -318,7 +318,7 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction, IDisposable
     {
         readonly Networking.UnityWebRequest m_Request;
-        public WWW(string url) { m_Request = new Networking.UnityWebRequest(url, "GET", new Networking.DownloadHandlerBuffer(), null); m_Request.SendWebRequest(); }
+        public WWW(string url) { m_Request = Networking.UnityWebRequest.Get(url); m_Request.SendWebRequest(); }
         public WWW(string url, WWWForm form) { m_Request = Networking.UnityWebRequest.Post(url, form); m_Request.SendWebRequest(); }
         public WWW(string url, byte[] postData) { m_Request = new Networking.UnityWebRequest(url, "POST", new Networking.DownloadHandlerBuffer(), new Networking.UploadHandlerRaw(postData)); m_Request.SendWebRequest(); }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
@@ -340,7 +340,7 @@ namespace UnityEngine
         public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
         public Texture2D textureNonReadable => texture;
         public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes);
-        public AudioClip GetAudioClip() => StandIn.AudioData.FromBytes(System.IO.Path.GetFileNameWithoutExtension(url), bytes, AudioType.UNKNOWN);
+        public AudioClip GetAudioClip() => GetAudioClip(false, false, AudioType.UNKNOWN);
         public AudioClip GetAudioClip(bool threeD) => GetAudioClip();
         public AudioClip GetAudioClip(bool threeD, bool stream) => GetAudioClip();
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) => StandIn.AudioData.FromBytes(System.IO.Path.GetFileNameWithoutExtension(url), bytes, audioType);
