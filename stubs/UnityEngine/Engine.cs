@@ -381,10 +381,10 @@ namespace UnityEngine.StandIn
             return null;
         }
 
-        internal static int RootIndex(Transform t) => objects.Where(g => !g.m_Destroyed && g.m_Transform.m_Parent == null && g.m_Scene == t.gameObject.m_Scene).ToList().IndexOf(t.gameObject);
+        internal static int RootIndex(Transform t) => Roots(t.gameObject.m_Scene.m_Data).IndexOf(t.gameObject);
         internal static void SetRootIndex(Transform t, int index)
         {
-            var roots = objects.Where(g => !g.m_Destroyed && g.m_Transform.m_Parent == null && g.m_Scene == t.gameObject.m_Scene).ToList();
+            var roots = Roots(t.gameObject.m_Scene.m_Data);
             roots.Remove(t.gameObject);
             index = Mathf.Clamp(index, 0, roots.Count);
             objects.Remove(t.gameObject);
@@ -392,7 +392,7 @@ namespace UnityEngine.StandIn
             objects.Insert(at, t.gameObject);
         }
 
-        internal static IEnumerable<GameObject> Roots(SceneData s) => objects.Where(g => !g.m_Destroyed && g.m_Transform.m_Parent == null && g.m_Scene.m_Data == s).ToList();
+        internal static List<GameObject> Roots(SceneData s) => objects.Where(g => !g.m_Destroyed && g.m_Transform.m_Parent == null && g.m_Scene.m_Data == s).ToList();
 
         internal static void MoveToScene(GameObject go, Scene scene)
         {
