@@ -335,7 +335,7 @@ namespace UnityEngine.StandIn
             foreach (GameObject g in Subtree(go, true))
             {
                 if (!includeInactive && !g.activeInHierarchy) continue;
-                foreach (Component c in g.m_Components.ToList()) if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
+                foreach (Component c in g.GetComponents(type)) yield return c;
             }
         }
 
@@ -344,7 +344,7 @@ namespace UnityEngine.StandIn
             for (Transform t = go.m_Transform; t != null; t = t.m_Parent)
             {
                 if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-                foreach (Component c in t.gameObject.m_Components.ToList()) if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
+                foreach (Component c in t.gameObject.GetComponents(type)) yield return c;
             }
         }
 
@@ -354,8 +354,7 @@ namespace UnityEngine.StandIn
             {
                 if (g.m_Destroyed || (!includeInactive && !g.activeInHierarchy)) continue;
                 if (type.IsInstanceOfType(g)) yield return g;
-                foreach (Component c in g.m_Components.ToList())
-                    if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
+                foreach (Component c in g.GetComponents(type)) yield return c;
             }
         }
 
