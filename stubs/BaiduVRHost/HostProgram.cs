@@ -14,7 +14,6 @@ namespace BaiduVRHost
     public sealed class HostProgram : IDisposable
     {
         readonly TcpListener listener;
-        readonly Thread thread;
         readonly object gate = new object();
         readonly List<string> received = new List<string>();
         NetworkStream stream;
@@ -27,8 +26,7 @@ namespace BaiduVRHost
             listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            thread = new Thread(Run) { IsBackground = true };
-            thread.Start();
+            new Thread(Run) { IsBackground = true }.Start();
         }
 
         /// <summary>The JSON texts received so far, in order.</summary>

@@ -17,7 +17,6 @@ namespace LicenceServer
         public const string Refusal = "REFUSED";
 
         readonly TcpListener listener;
-        readonly Thread thread;
         readonly object gate = new object();
         readonly List<Socket> clients = new List<Socket>();
         readonly List<byte[]> received = new List<byte[]>();
@@ -31,8 +30,7 @@ namespace LicenceServer
             listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            thread = new Thread(Run) { IsBackground = true };
-            thread.Start();
+            new Thread(Run) { IsBackground = true }.Start();
         }
 
         /// <summary>Bytes the clients sent, one entry per read.</summary>
