@@ -10,17 +10,23 @@ namespace Tests.Misc
     [Collection("Unity")]
     public class TableTests
     {
-        [Fact]
-        public void ClickingACellOpensAnEditBoxWhoseNumberGoesIntoTheTable()
+        /// <summary>A table of one column holding one record, 1.5.</summary>
+        static LabObjectTable OneCellTable()
         {
-            Engine.Reset();
-            var table = new LabObjectTable
+            return new LabObjectTable
             {
                 columns = new List<LabObjectTable.Column>
                 {
                     new LabObjectTable.Column { recordDatas = new List<LabObjectTable.Column.RecordData> { new LabObjectTable.Column.RecordData { fData = 1.5f } } }
                 }
             };
+        }
+
+        [Fact]
+        public void ClickingACellOpensAnEditBoxWhoseNumberGoesIntoTheTable()
+        {
+            Engine.Reset();
+            var table = OneCellTable();
             // The table panel (its own start-up needs the whole canvas, so it stays unstarted).
             var panel = new GameObject("PanelTable");
             panel.SetActive(false);
@@ -71,13 +77,7 @@ namespace Tests.Misc
         public void AnEditBoxClosedUnchangedLeavesTheTableAsItWas()
         {
             Engine.Reset();
-            var table = new LabObjectTable
-            {
-                columns = new List<LabObjectTable.Column>
-                {
-                    new LabObjectTable.Column { recordDatas = new List<LabObjectTable.Column.RecordData> { new LabObjectTable.Column.RecordData { fData = 1.5f } } }
-                }
-            };
+            var table = OneCellTable();
             var box = new GameObject("InputField", typeof(RectTransform));
             box.AddComponent<InputField>().text = "1.5";
             var edit = box.AddComponent<PanelTableLine_InputField_S>();
