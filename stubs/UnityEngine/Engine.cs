@@ -36,7 +36,7 @@ namespace UnityEngine.StandIn
         static double lastRealTime;
         static bool quitSent;
 
-        internal static float time, unscaledTime, deltaTime, unscaledDeltaTime, fixedTime, realtime, timeScale = 1f, fixedDeltaTime = 0.02f, timeSinceLevelLoad0;
+        internal static float time, unscaledTime, deltaTime, unscaledDeltaTime, fixedTime, timeScale = 1f, fixedDeltaTime = 0.02f, timeSinceLevelLoad0;
         internal static int frameCount;
         internal static SceneData activeScene, ddolScene;
         internal static readonly List<SceneData> scenes = new List<SceneData>();
@@ -48,18 +48,19 @@ namespace UnityEngine.StandIn
 
         public static IEnumerable<GameObject> Objects => objects.Where(g => !g.m_Destroyed).ToList();
 
-        /// <summary>Clears every object, coroutine, invoke and scene, and sets the clock back to zero.</summary>
+        /// <summary>Destroys every object (their scripts get OnDisable/OnDestroy, so singletons see them gone),
+        /// clears every coroutine, invoke and scene, and sets the clock back to zero.</summary>
         public static void Reset()
         {
+            foreach (GameObject g in objects.Where(g => g.m_Transform.m_Parent == null).ToList()) DestroyImmediate(g);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); pendingSceneOps.Clear();
             Exceptions.Clear(); scenes.Clear(); watchers.Clear(); Assets.Clear();
-            time = unscaledTime = deltaTime = unscaledDeltaTime = fixedTime = realtime = timeSinceLevelLoad0 = 0f;
+            time = unscaledTime = deltaTime = unscaledDeltaTime = fixedTime = timeSinceLevelLoad0 = 0f;
             timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; QuitRequested = false; quitSent = false;
             lastRealTime = clock.Elapsed.TotalSeconds;
             ddolScene = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1, loaded = true };
             activeScene = NewScene(FirstSceneName);
             SceneManager.ClearEvents();
-            EventSystems.EventSystem.ResetAll();
         }
 
         internal static SceneData NewScene(string name)
@@ -82,7 +83,6 @@ namespace UnityEngine.StandIn
             deltaTime = unscaledDeltaTime * timeScale;
             unscaledTime += unscaledDeltaTime;
             time += deltaTime;
-            realtime = RealTime ? (float)now : unscaledTime;
             frameCount++;
 
             RunWatchers();
@@ -115,13 +115,15 @@ namespace UnityEngine.StandIn
         }
 
         // Image effects: the scripts on each enabled camera get OnRenderImage(source, destination)
-        // once a frame, with stand-in render textures (nothing is drawn).
+        // once a frame (cameras in depth order), with stand-in render textures (nothing is drawn).
+        // Only the scripts that declare it are looked at, not every object of the scene.
         static void RenderImages()
         {
-            foreach (Camera cam in Camera.allCameras)
-                foreach (MonoBehaviour b in cam.GetComponents<MonoBehaviour>())
-                    if (b.m_Started && !b.m_Destroyed && b.isActiveAndEnabled && FindMethod(b.GetType(), "OnRenderImage", 2) is MethodInfo m)
-                        Invoke(m, b, new object[] { new RenderTexture(Screen.width, Screen.height, 24), null });
+            var effects = behaviours.Where(b => FindMethod(b.GetType(), "OnRenderImage", 2) != null)
+                .Select(b => (b, cam: b.GetComponent<Camera>())).Where(e => e.cam != null && e.cam.enabled).OrderBy(e => e.cam.depth).ToList();
+            foreach (var (b, _) in effects)
+                if (b.m_Started && !b.m_Destroyed && b.isActiveAndEnabled)
+                    Invoke(FindMethod(b.GetType(), "OnRenderImage", 2), b, new object[] { new RenderTexture(Screen.width, Screen.height, 24), null });
         }
 
         static void RunStarts()
@@ -142,11 +144,11 @@ namespace UnityEngine.StandIn
         }
 
         // ---- messages by reflection ----
-        static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static MethodInfo FindMethod(Type type, string name, int args = 0)
         {
-            var key = (type, name + "/" + args);
+            var key = (type, name, args);
             if (methodCache.TryGetValue(key, out MethodInfo m)) return m;
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
