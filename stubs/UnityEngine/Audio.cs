@@ -53,7 +53,8 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        float m_Start = float.NaN, m_PausedAt = float.NaN, m_OneShotEnd = float.NegativeInfinity;
+        readonly StandIn.Playhead m_Clock = new StandIn.Playhead(true);
+        float m_OneShotEnd = float.NegativeInfinity;
         AudioClip m_Clip;
         float m_Volume = 1f;
         public AudioClip clip { get => m_Clip; set { if (!ReferenceEquals(m_Clip, value)) { Stop(); m_Clip = value; } } }
@@ -74,27 +75,27 @@ namespace UnityEngine
         public bool ignoreListenerVolume { get; set; }
         public bool ignoreListenerPause { get; set; }
         public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
-        float Elapsed => (float.IsNaN(m_PausedAt) ? Time.unscaledTime : m_PausedAt) - m_Start;
+        float Elapsed => m_Clock.Elapsed;
         float Length => clip == null ? 0f : clip.length / Math.Max(Math.Abs(pitch), 1E-6f);
         public bool isPlaying =>
-            (!float.IsNaN(m_Start) && float.IsNaN(m_PausedAt) && clip != null && (loop || Elapsed < Length)) || Time.unscaledTime < m_OneShotEnd;
+            (m_Clock.IsStarted && !m_Clock.IsPaused && clip != null && (loop || Elapsed < Length)) || Time.unscaledTime < m_OneShotEnd;
         public float time
         {
-            get { if (float.IsNaN(m_Start) || clip == null) return 0f; float t = Elapsed * pitch; return loop && clip.length > 0f ? t % clip.length : Math.Min(t, clip.length); }
-            set => m_Start = (float.IsNaN(m_PausedAt) ? Time.unscaledTime : m_PausedAt) - value / Math.Max(Math.Abs(pitch), 1E-6f);
+            get { if (!m_Clock.IsStarted || clip == null) return 0f; float t = Elapsed * pitch; return loop && clip.length > 0f ? t % clip.length : Math.Min(t, clip.length); }
+            set => m_Clock.Seek(value / Math.Max(Math.Abs(pitch), 1E-6f));
         }
         public int timeSamples { get => clip == null ? 0 : (int)(time * clip.frequency); set { if (clip != null) time = (float)value / clip.frequency; } }
-        public void Play() { m_Start = Time.unscaledTime; m_PausedAt = float.NaN; }
+        public void Play() => m_Clock.Restart(0f);
         public void Play(ulong delay) => Play();
-        public void PlayDelayed(float delay) { m_Start = Time.unscaledTime + delay; m_PausedAt = float.NaN; }
+        public void PlayDelayed(float delay) => m_Clock.Restart(delay);
         public void PlayScheduled(double time) => Play();
         public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
         public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) m_OneShotEnd = Math.Max(m_OneShotEnd, Time.unscaledTime + clip.length); }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
-        public void Stop() { m_Start = float.NaN; m_PausedAt = float.NaN; m_OneShotEnd = float.NegativeInfinity; }
-        public void Pause() { if (!float.IsNaN(m_Start) && float.IsNaN(m_PausedAt)) m_PausedAt = Time.unscaledTime; }
-        public void UnPause() { if (!float.IsNaN(m_PausedAt)) { m_Start += Time.unscaledTime - m_PausedAt; m_PausedAt = float.NaN; } }
+        public void Stop() { m_Clock.Stop(); m_OneShotEnd = float.NegativeInfinity; }
+        public void Pause() => m_Clock.Pause();
+        public void UnPause() => m_Clock.Resume();
         public void GetOutputData(float[] samples, int channel) => Array.Clear(samples, 0, samples.Length);
         public void GetSpectrumData(float[] samples, int channel, FFTWindow window) => Array.Clear(samples, 0, samples.Length);
     }

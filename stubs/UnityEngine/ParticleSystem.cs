@@ -78,7 +78,7 @@ namespace UnityEngine
 
         internal MinMaxCurve m_StartDelay, m_StartLifetime = 5f, m_StartSpeed = 5f, m_StartSize = 1f, m_StartRotation, m_Gravity, m_Rate = 10f;
         internal MinMaxGradient m_StartColor = Color.white;
-        float m_PlayStart = float.NaN, m_PausedAt = float.NaN;
+        readonly StandIn.Playhead m_Clock = new StandIn.Playhead(false);
         public MainModule main => new MainModule(this);
         public EmissionModule emission => new EmissionModule(this);
         public ShapeModule shape => new ShapeModule();
@@ -100,21 +100,21 @@ namespace UnityEngine
         public int particleCount => 0;
         public uint randomSeed { get; set; }
         public bool useAutoRandomSeed { get; set; } = true;
-        float Elapsed => ((float.IsNaN(m_PausedAt) ? Time.time : m_PausedAt) - m_PlayStart) * playbackSpeed;
-        public bool isPlaying => !float.IsNaN(m_PlayStart) && float.IsNaN(m_PausedAt) && (loop || Elapsed < duration + startLifetime);
-        public bool isPaused => !float.IsNaN(m_PausedAt);
-        public bool isStopped => float.IsNaN(m_PlayStart);
+        float Elapsed => m_Clock.Elapsed * playbackSpeed;
+        public bool isPlaying => m_Clock.IsStarted && !m_Clock.IsPaused && (loop || Elapsed < duration + startLifetime);
+        public bool isPaused => m_Clock.IsPaused;
+        public bool isStopped => !m_Clock.IsStarted;
         public bool isEmitting => isPlaying && (loop || Elapsed < duration);
         public bool IsAlive() => isPlaying || isPaused;
         public bool IsAlive(bool withChildren) => IsAlive();
-        public float time { get => float.IsNaN(m_PlayStart) ? 0f : loop ? Elapsed % duration : Math.Min(Elapsed, duration); set => m_PlayStart = Time.time - value / Math.Max(playbackSpeed, 1E-6f); }
+        public float time { get => !m_Clock.IsStarted ? 0f : loop ? Elapsed % duration : Math.Min(Elapsed, duration); set => m_Clock.Seek(value / Math.Max(playbackSpeed, 1E-6f)); }
         public void Play() => Play(true);
-        public void Play(bool withChildren) { if (float.IsNaN(m_PlayStart)) m_PlayStart = Time.time; if (!float.IsNaN(m_PausedAt)) { m_PlayStart += Time.time - m_PausedAt; m_PausedAt = float.NaN; } if (withChildren) foreach (ParticleSystem c in GetComponentsInChildren<ParticleSystem>()) if (c != this) c.Play(false); }
+        public void Play(bool withChildren) { m_Clock.Play(); if (withChildren) foreach (ParticleSystem c in GetComponentsInChildren<ParticleSystem>()) if (c != this) c.Play(false); }
         public void Stop() => Stop(true);
-        public void Stop(bool withChildren) { m_PlayStart = m_PausedAt = float.NaN; if (withChildren) foreach (ParticleSystem c in GetComponentsInChildren<ParticleSystem>()) if (c != this) c.Stop(false); }
+        public void Stop(bool withChildren) { m_Clock.Stop(); if (withChildren) foreach (ParticleSystem c in GetComponentsInChildren<ParticleSystem>()) if (c != this) c.Stop(false); }
         public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior) => Stop(withChildren);
         public void Pause() => Pause(true);
-        public void Pause(bool withChildren) { if (!float.IsNaN(m_PlayStart) && float.IsNaN(m_PausedAt)) m_PausedAt = Time.time; if (withChildren) foreach (ParticleSystem c in GetComponentsInChildren<ParticleSystem>()) if (c != this) c.Pause(false); }
+        public void Pause(bool withChildren) { m_Clock.Pause(); if (withChildren) foreach (ParticleSystem c in GetComponentsInChildren<ParticleSystem>()) if (c != this) c.Pause(false); }
         public void Clear() { }
         public void Clear(bool withChildren) { }
         public void Simulate(float t) { }
@@ -150,7 +150,7 @@ namespace UnityEngine.Video
         public delegate void ErrorEventHandler(VideoPlayer source, string message);
         public event EventHandler prepareCompleted, started, loopPointReached;
         public event ErrorEventHandler errorReceived;
-        float m_Start = float.NaN, m_PausedAt = float.NaN;
+        readonly StandIn.Playhead m_Clock = new StandIn.Playhead(false);
         public VideoSource source { get; set; }
         public VideoClip clip { get; set; }
         public string url { get; set; }
@@ -172,15 +172,15 @@ namespace UnityEngine.Video
         public long frame { get => (long)(time * frameRate); set => time = frameRate > 0 ? value / frameRate : 0; }
         public double time
         {
-            get { if (float.IsNaN(m_Start)) return 0; double t = ((float.IsNaN(m_PausedAt) ? Time.time : m_PausedAt) - m_Start) * playbackSpeed; return isLooping && length > 0 ? t % length : Math.Min(t, length > 0 ? length : t); }
-            set => m_Start = (float.IsNaN(m_PausedAt) ? Time.time : m_PausedAt) - (float)value / Math.Max(playbackSpeed, 1E-6f);
+            get { if (!m_Clock.IsStarted) return 0; double t = m_Clock.Elapsed * playbackSpeed; return isLooping && length > 0 ? t % length : Math.Min(t, length > 0 ? length : t); }
+            set => m_Clock.Seek((float)value / Math.Max(playbackSpeed, 1E-6f));
         }
-        public bool isPlaying => !float.IsNaN(m_Start) && float.IsNaN(m_PausedAt) && (isLooping || length <= 0 || time < length);
-        public bool isPaused => !float.IsNaN(m_PausedAt);
+        public bool isPlaying => m_Clock.IsStarted && !m_Clock.IsPaused && (isLooping || length <= 0 || time < length);
+        public bool isPaused => m_Clock.IsPaused;
         public void Prepare() { isPrepared = true; prepareCompleted?.Invoke(this); }
-        public void Play() { if (!isPrepared) Prepare(); if (float.IsNaN(m_Start)) m_Start = Time.time; if (!float.IsNaN(m_PausedAt)) { m_Start += Time.time - m_PausedAt; m_PausedAt = float.NaN; } started?.Invoke(this); }
-        public void Pause() { if (float.IsNaN(m_Start)) m_Start = Time.time; if (float.IsNaN(m_PausedAt)) m_PausedAt = Time.time; }
-        public void Stop() { m_Start = m_PausedAt = float.NaN; isPrepared = false; }
+        public void Play() { if (!isPrepared) Prepare(); m_Clock.Play(); started?.Invoke(this); }
+        public void Pause() { if (!m_Clock.IsStarted) m_Clock.Play(); m_Clock.Pause(); }
+        public void Stop() { m_Clock.Stop(); isPrepared = false; }
         public void SetDirectAudioVolume(ushort trackIndex, float volume) { }
         public void SetDirectAudioMute(ushort trackIndex, bool mute) { }
         public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { }
