@@ -167,7 +167,7 @@ namespace UnityEngine.UI
             {
                 char c = m_Text[i];
                 if (c == '\n') { rows.Add((rowStart, i + 1)); rowStart = i + 1; x = 0f; continue; }
-                float w = Text.Measure(c.ToString(), size).x;
+                float w = Text.CharWidth(c, size);
                 if (wrap && x + w > ext.x && i > rowStart) { rows.Add((rowStart, i)); rowStart = i; x = 0f; }
                 x += w;
             }
@@ -184,7 +184,7 @@ namespace UnityEngine.UI
                 float cx = left + (anchor % 3 == 0 ? 0f : anchor % 3 == 1 ? (ext.x - width) / 2f : ext.x - width);
                 for (int i = rows[r].start; i < rows[r].end; i++)
                 {
-                    float w = m_Text[i] == '\n' ? 0f : Text.Measure(m_Text[i].ToString(), size).x;
+                    float w = m_Text[i] == '\n' ? 0f : Text.CharWidth(m_Text[i], size);
                     Color32 col = settings.color;
                     m_Verts.Add(new UIVertex { position = new Vector3(cx, y), color = col });
                     m_Verts.Add(new UIVertex { position = new Vector3(cx + w, y), color = col });
@@ -236,9 +236,10 @@ namespace UnityEngine.UI
         internal static Vector2 Measure(string s, int size)
         {
             string[] lines = (s ?? "").Split('\n');
-            float w = lines.Max(l => l.Sum(c => c < 0x2E80 ? size * 0.5f : size));
+            float w = lines.Max(l => l.Sum(c => CharWidth(c, size)));
             return new Vector2(w, lines.Length * size * 1.15f);
         }
+        internal static float CharWidth(char c, int size) => c < 0x2E80 ? size * 0.5f : size;
         public virtual float minWidth => 0f;
         public virtual float preferredWidth => Measure(m_Text, fontSize).x;
         public virtual float flexibleWidth => -1f;
