@@ -60,7 +60,7 @@ namespace UnityEngine.UI
         [SerializeField] protected Color m_Color = Color.white;
         [SerializeField] protected Material m_Material;
         [SerializeField] bool m_RaycastTarget = true;
-        public static Material defaultGraphicMaterial => new Material(Shader.Find("UI/Default"));
+        public static Material defaultGraphicMaterial => Canvas.GetDefaultCanvasMaterial();
         public virtual Color color { get => m_Color; set { m_Color = value; SetVerticesDirty(); } }
         public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
         public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set => m_Material = value; }
