@@ -83,22 +83,7 @@ namespace Tests.Network
         }
 
         /// <summary>The object at the path below the root, made when missing.</summary>
-        public static GameObject At(GameObject root, string path)
-        {
-            GameObject go = root;
-            foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                Transform child = go.transform.Find(part);
-                if (child == null)
-                {
-                    var made = new GameObject(part);
-                    made.transform.SetParent(go.transform, false);
-                    child = made.transform;
-                }
-                go = child.gameObject;
-            }
-            return go;
-        }
+        public static GameObject At(GameObject root, string path) => Tests.LabObjects.ElectricsRig.Child(root, path);
 
         public static T Add<T>(GameObject root, string path) where T : Component
         {
