@@ -368,6 +368,14 @@ namespace Tests.LabObjects
             Assert.Equal(2f, Math.Abs(reading), 3);
         }
 
+        static _DianCi_ZhiLiuDianDongJi_S Motor()
+        {
+            var motor = Device<_DianCi_ZhiLiuDianDongJi_S>("DianCi_ZhiLiuDianDongJi_S", 2, (go, m) => Child(go, "FengShanKuangXuanZhuan_A"));
+            // resistance, torque and turns factors, starting current, burn-out current
+            Saved(motor, 10f, 1f, 1f, 0.1f, 1f);
+            return motor;
+        }
+
         [Fact]
         public void MotorTurnsWithTheCurrentFromItsStartingCurrentAndBurnsOutAboveItsLimit()
         {
@@ -377,9 +385,7 @@ namespace Tests.LabObjects
             {
                 NewScene();
                 var cell = Cell(Math.Abs(volts[k]), 0f);
-                var motor = Device<_DianCi_ZhiLiuDianDongJi_S>("DianCi_ZhiLiuDianDongJi_S", 2, (go, m) => Child(go, "FengShanKuangXuanZhuan_A"));
-                // resistance, torque and turns factors, starting current, burn-out current
-                Saved(motor, 10f, 1f, 1f, 0.1f, 1f);
+                var motor = Motor();
                 int plus = volts[k] > 0 ? 0 : 1;
                 Wire(cell, plus, motor, 0);
                 Wire(motor, 1, cell, 1 - plus);
@@ -396,8 +402,7 @@ namespace Tests.LabObjects
 
             NewScene();
             var high = Cell(15f, 0f);
-            var burnt = Device<_DianCi_ZhiLiuDianDongJi_S>("DianCi_ZhiLiuDianDongJi_S", 2, (go, m) => Child(go, "FengShanKuangXuanZhuan_A"));
-            Saved(burnt, 10f, 1f, 1f, 0.1f, 1f);
+            var burnt = Motor();
             Wire(high, 0, burnt, 0);
             Wire(burnt, 1, high, 1);
             Engine.Run(10);
