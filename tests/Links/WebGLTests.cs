@@ -8,6 +8,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Experiments.Rig;
 
 namespace Tests.Links
 {
@@ -38,9 +39,6 @@ namespace Tests.Links
             server.Dispose();
         }
 
-        static void Set(object target, string field, object value) => target.GetType().GetField(field, Any).SetValue(target, value);
-        static object Get(object target, string field) => target.GetType().GetField(field, Any).GetValue(target);
-
         /// <summary>
         /// The manager as its scene holds it: its UI, the page's configuration (the lab
         /// platform's services at the stand-in's address), the lab and user, and the token.
@@ -59,7 +57,7 @@ namespace Tests.Links
             Set(mgr, "text_Log", new GameObject("LogText", typeof(RectTransform)).AddComponent<Text>());
             Set(mgr, "panel_Prompts", new GameObject("Prompts"));
             Set(mgr, "panel_Pool", new GameObject("Pool"));
-            var config = (Configuration)Get(mgr, "config");
+            var config = Get<Configuration>(mgr, "config");
             config.url_Key = server.Url("key");
             config.url_Download = server.Url("download");
             config.url_Upload = server.Url("upload");
@@ -86,7 +84,7 @@ namespace Tests.Links
             Set(mgr, "titleNameKey", "0123456789abcdef");
             typeof(WebGL_Mgr).GetMethod("CheckKey", Any).Invoke(mgr, null);
             Loop.Until(() => false, 200);
-            Assert.Equal("效验失败！", ((Text)Get(mgr, "text_Message")).text);
+            Assert.Equal("效验失败！", Get<Text>(mgr, "text_Message").text);
             Assert.Single(server.Requests);
             Assert.False(mgr.IsReady_WebGL);
             Assert.False(Lab3D.isUnlocked);
