@@ -335,7 +335,7 @@ namespace UnityEngine.StandIn
             foreach (GameObject g in Subtree(go, true))
             {
                 if (!includeInactive && !g.activeInHierarchy) continue;
-                foreach (Component c in g.m_Components.ToList()) if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
+                foreach (Component c in g.GetComponents(type)) yield return c;
             }
         }
 
@@ -344,7 +344,7 @@ namespace UnityEngine.StandIn
             for (Transform t = go.m_Transform; t != null; t = t.m_Parent)
             {
                 if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-                foreach (Component c in t.gameObject.m_Components.ToList()) if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
+                foreach (Component c in t.gameObject.GetComponents(type)) yield return c;
             }
         }
 
@@ -354,8 +354,7 @@ namespace UnityEngine.StandIn
             {
                 if (g.m_Destroyed || (!includeInactive && !g.activeInHierarchy)) continue;
                 if (type.IsInstanceOfType(g)) yield return g;
-                foreach (Component c in g.m_Components.ToList())
-                    if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
+                foreach (Component c in g.GetComponents(type)) yield return c;
             }
         }
 
@@ -381,10 +380,10 @@ namespace UnityEngine.StandIn
             return null;
         }
 
-        internal static int RootIndex(Transform t) => objects.Where(g => !g.m_Destroyed && g.m_Transform.m_Parent == null && g.m_Scene == t.gameObject.m_Scene).ToList().IndexOf(t.gameObject);
+        internal static int RootIndex(Transform t) => Roots(t.gameObject.m_Scene.m_Data).IndexOf(t.gameObject);
         internal static void SetRootIndex(Transform t, int index)
         {
-            var roots = objects.Where(g => !g.m_Destroyed && g.m_Transform.m_Parent == null && g.m_Scene == t.gameObject.m_Scene).ToList();
+            var roots = Roots(t.gameObject.m_Scene.m_Data);
             roots.Remove(t.gameObject);
             index = Mathf.Clamp(index, 0, roots.Count);
             objects.Remove(t.gameObject);
@@ -392,7 +391,7 @@ namespace UnityEngine.StandIn
             objects.Insert(at, t.gameObject);
         }
 
-        internal static IEnumerable<GameObject> Roots(SceneData s) => objects.Where(g => !g.m_Destroyed && g.m_Transform.m_Parent == null && g.m_Scene.m_Data == s).ToList();
+        internal static List<GameObject> Roots(SceneData s) => objects.Where(g => !g.m_Destroyed && g.m_Transform.m_Parent == null && g.m_Scene.m_Data == s).ToList();
 
         internal static void MoveToScene(GameObject go, Scene scene)
         {
