@@ -592,7 +592,6 @@ namespace UnityEngine.UI
         public Vector2 normalizedPosition { get => m_Normalized; set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; } }
         public float horizontalNormalizedPosition { get => m_Normalized.x; set => SetNormalized(0, value); }
         public float verticalNormalizedPosition { get => m_Normalized.y; set => SetNormalized(1, value); }
-        protected virtual void SetNormalizedPosition(float value, int axis) => SetNormalized(axis, value);
         void SetNormalized(int axis, float value)
         {
             if (movementType == MovementType.Clamped) value = Mathf.Clamp01(value);
