@@ -10,9 +10,6 @@ namespace UnityEngine
 {
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-    public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
     public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
 
     public class Motion : Object { }
@@ -24,10 +21,6 @@ namespace UnityEngine
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash) { }
-        public virtual void OnStateMachineExit(Animator animator, int stateMachinePathHash) { }
     }
     public class AnimationEvent { public float time { get; set; } public string functionName { get; set; } public string stringParameter { get; set; } public float floatParameter { get; set; } public int intParameter { get; set; } }
 
@@ -39,9 +32,7 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
         public bool empty => false;
         public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
-        public void SampleAnimation(GameObject go, float time) { }
         public void AddEvent(AnimationEvent evt) => events = events.Concat(new[] { evt }).ToArray();
-        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) { }
     }
 
     public struct AnimatorStateInfo
@@ -50,17 +41,11 @@ namespace UnityEngine
         public float normalizedTime { get; internal set; }
         public float length { get; internal set; }
         public float speed { get; internal set; }
-        public float speedMultiplier => 1f;
         public bool loop { get; internal set; }
-        public int fullPathHash => m_Hash;
         public int shortNameHash => m_ShortHash;
-        public int nameHash => m_Hash;
-        public int tagHash => 0;
         public bool IsName(string name) => Animator.StringToHash(name) == m_ShortHash || Animator.StringToHash(name) == m_Hash;
-        public bool IsTag(string tag) => false;
     }
     public struct AnimatorClipInfo { public AnimationClip clip { get; internal set; } public float weight { get; internal set; } }
-    public struct AnimatorTransitionInfo { public float normalizedTime { get; internal set; } }
     public class AnimatorControllerParameter { public string name { get; set; } public AnimatorControllerParameterType type { get; set; } }
 
     public class Animator : Behaviour
@@ -69,15 +54,6 @@ namespace UnityEngine
         readonly Dictionary<int, (int hash, float start)> m_States = new Dictionary<int, (int, float)>();
         public float speed { get; set; } = 1f;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public Avatar avatar { get; set; }
-        public bool applyRootMotion { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; }
-        public AnimatorUpdateMode updateMode { get; set; }
-        public bool isInitialized => true;
-        public bool hasBoundPlayables => false;
-        public int layerCount => 1;
-        public bool keepAnimatorControllerStateOnDisable { get; set; }
-        public float playbackTime { get; set; }
         public AnimatorControllerParameter[] parameters => new AnimatorControllerParameter[0];
 
         public static int StringToHash(string name)
@@ -103,8 +79,6 @@ namespace UnityEngine
         public void SetTrigger(int id) => m_Params[id] = true;
         public void ResetTrigger(string name) => m_Params[StringToHash(name)] = false;
         public void ResetTrigger(int id) => m_Params[id] = false;
-        public void SetLayerWeight(int layerIndex, float weight) { }
-        public float GetLayerWeight(int layerIndex) => 1f;
 
         public void Play(string stateName) => Play(StringToHash(stateName), -1, 0f);
         public void Play(string stateName, int layer) => Play(StringToHash(stateName), layer, 0f);
@@ -112,7 +86,6 @@ namespace UnityEngine
         public void Play(int stateNameHash) => Play(stateNameHash, -1, 0f);
         public void Play(int stateNameHash, int layer) => Play(stateNameHash, layer, 0f);
         public void Play(int stateNameHash, int layer, float normalizedTime) => m_States[Math.Max(0, layer)] = (stateNameHash, Time.time - (float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime) / Math.Max(speed, 1E-6f));
-        public void PlayInFixedTime(string stateName, int layer, float fixedTime) => Play(stateName, layer, fixedTime);
         public void CrossFade(string stateName, float transitionDuration) => Play(stateName);
         public void CrossFade(string stateName, float transitionDuration, int layer) => Play(stateName, layer);
         public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) => Play(stateName, layer, normalizedTime);
@@ -126,20 +99,11 @@ namespace UnityEngine
             m_States.TryGetValue(layerIndex, out var s);
             return new AnimatorStateInfo { m_Hash = s.hash, m_ShortHash = s.hash, normalizedTime = (Time.time - s.start) * speed, length = 1f, speed = speed };
         }
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => default(AnimatorStateInfo);
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
-        public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex) => default(AnimatorTransitionInfo);
-        public bool IsInTransition(int layerIndex) => false;
-        public bool HasState(int layerIndex, int stateID) => true;
         public void Update(float deltaTime) { }
-        public void Rebind() { m_States.Clear(); }
         public T GetBehaviour<T>() where T : StateMachineBehaviour => null;
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour => new T[0];
-        public void StartPlayback() { }
-        public void StopPlayback() { }
-        public Transform GetBoneTransform(HumanBodyBones humanBoneId) => null;
     }
-    public enum HumanBodyBones { Hips, LeftUpperLeg, RightUpperLeg, Head = 10, LeftHand = 17, RightHand = 18 }
 
     public sealed class AnimationState
     {
@@ -155,23 +119,17 @@ namespace UnityEngine
         public int layer { get; set; }
         public float time { get => m_Playing ? (Time.time - m_Start) * speed : 0f; set => m_Start = Time.time - value / (speed == 0 ? 1f : speed); }
         public float normalizedTime { get => length == 0f ? 0f : time / length; set => time = value * length; }
-        public void AddMixingTransform(Transform mix) { }
     }
 
     public sealed class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool animatePhysics { get; set; }
-        public AnimatorCullingMode cullingType { get; set; }
         public AnimationState this[string name] => m_States.FirstOrDefault(s => s.name == name);
-        public int GetClipCount() => m_States.Count;
         public void AddClip(AnimationClip clip, string newName) { RemoveClip(newName); m_States.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip.wrapMode }); if (this.clip == null) this.clip = clip; }
         public void RemoveClip(string clipName) => m_States.RemoveAll(s => s.name == clipName);
         public void RemoveClip(AnimationClip clip) => m_States.RemoveAll(s => s.clip == clip);
-        public AnimationClip GetClip(string name) => this[name]?.clip;
         static bool Running(AnimationState s) => s.m_Playing && (s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong || s.wrapMode == WrapMode.ClampForever || s.time < s.length);
         public bool isPlaying => m_States.Any(Running);
         public bool IsPlaying(string name) { var s = this[name]; return s != null && Running(s); }
@@ -190,7 +148,6 @@ namespace UnityEngine
         public void CrossFade(string animation) => Play(animation);
         public void CrossFade(string animation, float fadeLength) => Play(animation);
         public void CrossFade(string animation, float fadeLength, PlayMode mode) => Play(animation);
-        public AnimationState PlayQueued(string animation) { Play(animation); return this[animation]; }
         public void Blend(string animation) { }
         public void Blend(string animation, float targetWeight) { }
         public void Stop() { foreach (AnimationState s in m_States) s.m_Playing = false; }
@@ -221,14 +178,9 @@ namespace UnityEngine
         public Keyframe[] keys { get => m_Keys.ToArray(); set { m_Keys = new List<Keyframe>(value); Sort(); } }
         public int length => m_Keys.Count;
         public Keyframe this[int index] => m_Keys[index];
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
         void Sort() => m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
         public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
         public int AddKey(Keyframe key) { if (m_Keys.Any(k => k.time == key.time)) return -1; m_Keys.Add(key); Sort(); return m_Keys.IndexOf(key); }
-        public int MoveKey(int index, Keyframe key) { m_Keys.RemoveAt(index); return AddKey(key); }
-        public void RemoveKey(int index) => m_Keys.RemoveAt(index);
-        public void SmoothTangents(int index, float weight) { }
         public float Evaluate(float time)
         {
             if (m_Keys.Count == 0) return 0f;

@@ -6,9 +6,6 @@ using System;
 namespace UnityEngine
 {
     public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, IT = 10, MOD = 12, MPEG = 13, OGGVORBIS = 14, S3M = 17, WAV = 20, XM = 21, XMA = 22, VAG = 23, AUDIOQUEUE = 24 }
-    public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
-    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
-    public enum AudioVelocityUpdateMode { Auto, Fixed, Dynamic }
     public enum FFTWindow { Rectangular, Triangle, Hamming, Hanning, Blackman, BlackmanHarris }
 
     public sealed class AudioClip : Object
@@ -18,9 +15,6 @@ namespace UnityEngine
         public int channels { get; private set; } = 1;
         public int frequency { get; private set; } = 44100;
         public float length => frequency == 0 ? 0f : (float)samples / frequency;
-        public bool preloadAudioData => true;
-        public bool loadInBackground => false;
-        public AudioDataLoadState loadState => AudioDataLoadState.Loaded;
         public delegate void PCMReaderCallback(float[] data);
         public delegate void PCMSetPositionCallback(int position);
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
@@ -39,8 +33,6 @@ namespace UnityEngine
             Array.Copy(m_Data, offsetSamples * channels, data, 0, Math.Min(data.Length, m_Data.Length - offsetSamples * channels));
             return true;
         }
-        public bool LoadAudioData() => true;
-        public bool UnloadAudioData() => true;
     }
 
     public class AudioListener : Behaviour
@@ -63,18 +55,10 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public float spatialBlend { get; set; }
-        public float panStereo { get; set; }
         public int priority { get; set; } = 128;
-        public float dopplerLevel { get; set; } = 1f;
         public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
         public float spread { get; set; }
-        public AudioRolloffMode rolloffMode { get; set; }
-        public bool bypassEffects { get; set; }
-        public bool ignoreListenerVolume { get; set; }
-        public bool ignoreListenerPause { get; set; }
-        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
         float Elapsed => m_Clock.Elapsed;
         float Length => clip == null ? 0f : clip.length / Math.Max(Math.Abs(pitch), 1E-6f);
         public bool isPlaying =>
@@ -84,11 +68,8 @@ namespace UnityEngine
             get { if (!m_Clock.IsStarted || clip == null) return 0f; float t = Elapsed * pitch; return loop && clip.length > 0f ? t % clip.length : Math.Min(t, clip.length); }
             set => m_Clock.Seek(value / Math.Max(Math.Abs(pitch), 1E-6f));
         }
-        public int timeSamples { get => clip == null ? 0 : (int)(time * clip.frequency); set { if (clip != null) time = (float)value / clip.frequency; } }
         public void Play() => m_Clock.Restart(0f);
         public void Play(ulong delay) => Play();
-        public void PlayDelayed(float delay) => m_Clock.Restart(delay);
-        public void PlayScheduled(double time) => Play();
         public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
         public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) m_OneShotEnd = Math.Max(m_OneShotEnd, Time.unscaledTime + clip.length); }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }

@@ -28,7 +28,6 @@ namespace UnityEngine
         public static void LogFormat(Object context, string format, params object[] args) => LogFormat(format, args);
         public static void LogWarningFormat(Object context, string format, params object[] args) => LogWarningFormat(format, args);
         public static void LogErrorFormat(Object context, string format, params object[] args) => LogErrorFormat(format, args);
-        public static void LogAssertion(object message) => Write(LogType.Assert, message);
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
         public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
         public static void Assert(bool condition, string message) { if (!condition) Write(LogType.Assert, message); }
@@ -40,9 +39,6 @@ namespace UnityEngine
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
-        public static void Break() { }
-        public static bool isDebugBuild => true;
-        public static bool developerConsoleVisible { get; set; }
         public static ILogger unityLogger { get; } = new Logger();
         public static ILogger logger => unityLogger;
     }

@@ -28,7 +28,6 @@ namespace UnityEngine.EventSystems
     public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
 
     public enum MoveDirection { Left, Up, Right, Down, None }
-    public enum EventHandle { Used, Unused }
     public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll, UpdateSelected, Select, Deselect, Move, InitializePotentialDrag, BeginDrag, EndDrag, Submit, Cancel }
 
     public abstract class AbstractEventData
@@ -50,7 +49,6 @@ namespace UnityEngine.EventSystems
     public class AxisEventData : BaseEventData
     {
         public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 moveVector { get; set; }
         public MoveDirection moveDir { get; set; }
     }
 
@@ -63,7 +61,6 @@ namespace UnityEngine.EventSystems
         public int depth, sortingLayer, sortingOrder, displayIndex;
         public Vector3 worldPosition, worldNormal;
         public Vector2 screenPosition;
-        public bool isValid => module != null && gameObject != null;
         public void Clear() { this = default(RaycastResult); }
         public override string ToString() => gameObject == null ? "" : "Name: " + gameObject.name;
     }
@@ -71,7 +68,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public enum InputButton { Left, Right, Middle }
-        public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { eligibleForClick = false; pointerId = -1; clickCount = 0; }
         public GameObject pointerEnter { get; set; }
         public GameObject lastPress { get; private set; }
@@ -79,7 +75,6 @@ namespace UnityEngine.EventSystems
         public GameObject pointerPress { get => m_PointerPress; set { if (m_PointerPress != value) { lastPress = m_PointerPress; m_PointerPress = value; } } }
         public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
-        public GameObject pointerClick { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
         public List<GameObject> hovered = new List<GameObject>();
@@ -96,10 +91,7 @@ namespace UnityEngine.EventSystems
         public bool useDragThreshold { get; set; } = true;
         public bool dragging { get; set; }
         public InputButton button { get; set; }
-        public Camera enterEventCamera => pointerCurrentRaycast.module?.eventCamera;
         public Camera pressEventCamera => pointerPressRaycast.module?.eventCamera;
-        public bool IsPointerMoving() => delta.sqrMagnitude > 0f;
-        public bool IsScrolling() => scrollDelta.sqrMagnitude > 0f;
     }
 
     public abstract class UIBehaviour : MonoBehaviour
@@ -110,14 +102,7 @@ namespace UnityEngine.EventSystems
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
         public virtual bool IsActive() => isActiveAndEnabled;
-        protected virtual void OnValidate() { }
         protected virtual void Reset() { }
-        protected virtual void OnRectTransformDimensionsChange() { }
-        protected virtual void OnBeforeTransformParentChanged() { }
-        protected virtual void OnTransformParentChanged() { }
-        protected virtual void OnDidApplyAnimationProperties() { }
-        protected virtual void OnCanvasGroupChanged() { }
-        protected virtual void OnCanvasHierarchyChanged() { }
         public bool IsDestroyed() => this == null;
     }
 
@@ -127,10 +112,7 @@ namespace UnityEngine.EventSystems
         GameObject m_Selected;
         bool m_Selecting;
         public static EventSystem current { get => systems.Count > 0 ? systems[0] : null; set { systems.Remove(value); if (value != null) systems.Insert(0, value); } }
-        public bool sendNavigationEvents { get; set; } = true;
-        public int pixelDragThreshold { get; set; } = 10;
         public BaseInputModule currentInputModule => GetComponent<BaseInputModule>();
-        public GameObject firstSelectedGameObject { get; set; }
         public GameObject currentSelectedGameObject => m_Selected;
         public GameObject lastSelectedGameObject { get; private set; }
         public bool isFocused => true;
@@ -158,7 +140,6 @@ namespace UnityEngine.EventSystems
             raycastResults.Clear();
             foreach (BaseRaycaster r in FindObjectsOfType<BaseRaycaster>()) if (r.IsActive()) r.Raycast(eventData, raycastResults);
         }
-        public void UpdateModules() { }
         // As in Unity, the current event system has its input module process the pointers each frame.
         protected virtual void Update()
         {
@@ -189,9 +170,6 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler { get; } = (h, d) => h.OnUpdateSelected(d);
         public static EventFunction<ISelectHandler> selectHandler { get; } = (h, d) => h.OnSelect(d);
         public static EventFunction<IDeselectHandler> deselectHandler { get; } = (h, d) => h.OnDeselect(d);
-        public static EventFunction<IMoveHandler> moveHandler { get; } = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
-        public static EventFunction<ISubmitHandler> submitHandler { get; } = (h, d) => h.OnSubmit(d);
-        public static EventFunction<ICancelHandler> cancelHandler { get; } = (h, d) => h.OnCancel(d);
 
         static List<T> Handlers<T>(GameObject go) where T : IEventSystemHandler =>
             go == null || !go.activeInHierarchy ? new List<T>() :
@@ -277,15 +255,10 @@ namespace UnityEngine.EventSystems
         protected List<RaycastResult> m_RaycastResultCache = new List<RaycastResult>();
         BaseInput m_Input;
         public BaseInput input => m_Input ? m_Input : (m_Input = GetComponent<BaseInput>() ?? gameObject.AddComponent<BaseInput>());
-        public BaseInput inputOverride { get; set; }
         protected EventSystem eventSystem => GetComponent<EventSystem>();
         public abstract void Process();
         public virtual bool IsPointerOverGameObject(int pointerId) => false;
         public virtual bool ShouldActivateModule() => enabled && gameObject.activeInHierarchy;
-        public virtual void DeactivateModule() { }
-        public virtual void ActivateModule() { }
-        public virtual void UpdateModule() { }
-        public virtual bool IsModuleSupported() => true;
         protected static RaycastResult FindFirstRaycast(List<RaycastResult> candidates) => candidates.FirstOrDefault(r => r.gameObject != null);
         protected virtual BaseEventData GetBaseEventData() => new BaseEventData(eventSystem);
         /// <summary>Sends exit to the object the pointer leaves and enter to the one it reaches.</summary>
@@ -300,7 +273,6 @@ namespace UnityEngine.EventSystems
 
     public abstract class PointerInputModule : BaseInputModule
     {
-        public const int kMouseLeftId = -1, kMouseRightId = -2, kMouseMiddleId = -3, kFakeTouchesId = -4;
         protected Dictionary<int, PointerEventData> m_PointerData = new Dictionary<int, PointerEventData>();
         protected bool GetPointerData(int id, out PointerEventData data, bool create)
         {
@@ -314,13 +286,6 @@ namespace UnityEngine.EventSystems
 
     public class StandaloneInputModule : PointerInputModule
     {
-        public string horizontalAxis { get; set; } = "Horizontal";
-        public string verticalAxis { get; set; } = "Vertical";
-        public string submitButton { get; set; } = "Submit";
-        public string cancelButton { get; set; } = "Cancel";
-        public float inputActionsPerSecond { get; set; } = 10f;
-        public float repeatDelay { get; set; } = 0.5f;
-        public bool forceModuleActive { get; set; }
         public override void Process() { }
     }
     public class TouchInputModule : PointerInputModule { public override void Process() { } }
@@ -329,16 +294,11 @@ namespace UnityEngine.EventSystems
     {
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
         public abstract Camera eventCamera { get; }
-        public virtual int sortOrderPriority => int.MinValue;
-        public virtual int renderOrderPriority => int.MinValue;
-        public BaseRaycaster rootRaycaster => this;
     }
 
     public class PhysicsRaycaster : BaseRaycaster
     {
         public LayerMask eventMask { get; set; } = -1;
-        public int maxRayIntersections { get; set; }
-        public int finalEventMask => eventCamera != null ? eventCamera.cullingMask & eventMask : -1;
         public override Camera eventCamera => GetComponent<Camera>() ?? Camera.main;
         public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList) { }
     }

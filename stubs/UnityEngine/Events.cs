@@ -12,8 +12,6 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
     public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
-    public enum PersistentListenerMode { EventDefined, Void, Object, Int, Float, String, Bool }
-    public enum UnityEventCallState { Off, EditorAndRuntime, RuntimeOnly }
 
     [Serializable]
     public abstract class UnityEventBase
@@ -21,13 +19,6 @@ namespace UnityEngine.Events
         protected readonly List<Delegate> m_Calls = new List<Delegate>();
         protected void Add(Delegate d) { if (d != null) m_Calls.Add(d); }
         protected void Remove(Delegate d) { int i = m_Calls.LastIndexOf(d); if (i >= 0) m_Calls.RemoveAt(i); }
-        public void RemoveAllListeners() => m_Calls.Clear();
-        public int GetPersistentEventCount() => 0;
-        public string GetPersistentMethodName(int index) => null;
-        public Object GetPersistentTarget(int index) => null;
-        public void SetPersistentListenerState(int index, UnityEventCallState state) { }
-        internal int ListenerCount => m_Calls.Count;
-        public static MethodInfo GetValidMethodInfo(object obj, string functionName, Type[] argumentTypes) => obj.GetType().GetMethod(functionName, argumentTypes);
     }
 
     [Serializable]

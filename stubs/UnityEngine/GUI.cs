@@ -15,14 +15,10 @@ namespace UnityEngine
         public Vector2 delta { get; set; }
         public int button { get; set; }
         public int clickCount { get; set; }
-        public KeyCode keyCode { get; set; }
         public char character { get; set; }
         public EventModifiers modifiers { get; set; }
         public bool shift => (modifiers & EventModifiers.Shift) != 0;
         public bool control => (modifiers & EventModifiers.Control) != 0;
-        public bool alt => (modifiers & EventModifiers.Alt) != 0;
-        public bool isKey => type == EventType.KeyDown || type == EventType.KeyUp;
-        public bool isMouse => type >= EventType.MouseDown && type <= EventType.MouseDrag;
         public void Use() => type = EventType.Used;
     }
 
@@ -49,8 +45,6 @@ namespace UnityEngine
         public bool richText { get; set; } = true;
         public float fixedWidth { get; set; }
         public float fixedHeight { get; set; }
-        public bool stretchWidth { get; set; }
-        public bool stretchHeight { get; set; }
         public static GUIStyle none => new GUIStyle();
     }
 
@@ -59,18 +53,13 @@ namespace UnityEngine
         public Font font { get; set; }
         public GUIStyle box { get; set; } = new GUIStyle();
         public GUIStyle label { get; set; } = new GUIStyle();
-        public GUIStyle textField { get; set; } = new GUIStyle();
-        public GUIStyle textArea { get; set; } = new GUIStyle();
         public GUIStyle button { get; set; } = new GUIStyle();
         public GUIStyle toggle { get; set; } = new GUIStyle();
         public GUIStyle window { get; set; } = new GUIStyle();
         public GUIStyle scrollView { get; set; } = new GUIStyle();
         public GUIStyle horizontalScrollbar { get; set; } = new GUIStyle();
-        public GUIStyle horizontalScrollbarThumb { get; set; } = new GUIStyle();
         public GUIStyle verticalScrollbar { get; set; } = new GUIStyle();
         public GUIStyle verticalScrollbarThumb { get; set; } = new GUIStyle();
-        public GUIStyle horizontalSlider { get; set; } = new GUIStyle();
-        public GUIStyle verticalSlider { get; set; } = new GUIStyle();
     }
 
     public class GUIContent
@@ -92,7 +81,6 @@ namespace UnityEngine
         public static GUISkin skin { get; set; } = new GUISkin();
         public static Color color { get; set; } = Color.white;
         public static Color backgroundColor { get; set; } = Color.white;
-        public static Color contentColor { get; set; } = Color.white;
         public static bool enabled { get; set; } = true;
         public static bool changed { get; set; }
         public static int depth { get; set; }
@@ -112,11 +100,6 @@ namespace UnityEngine
         public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) => value;
         public static void DrawTexture(Rect position, Texture image) { }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
-        public static void BeginGroup(Rect position) { }
-        public static void EndGroup() { }
-        public static void FocusControl(string name) { }
-        public static void SetNextControlName(string name) { }
-        public static string GetNameOfFocusedControl() => "";
     }
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
@@ -126,10 +109,6 @@ namespace UnityEngine
         public static GUILayoutOption Height(float height) => new GUILayoutOption();
         public static GUILayoutOption MinWidth(float minWidth) => new GUILayoutOption();
         public static GUILayoutOption MaxWidth(float maxWidth) => new GUILayoutOption();
-        public static GUILayoutOption MinHeight(float minHeight) => new GUILayoutOption();
-        public static GUILayoutOption MaxHeight(float maxHeight) => new GUILayoutOption();
-        public static GUILayoutOption ExpandWidth(bool expand) => new GUILayoutOption();
-        public static GUILayoutOption ExpandHeight(bool expand) => new GUILayoutOption();
         public static void Label(string text, params GUILayoutOption[] options) { }
         public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
         public static void Label(Texture image, params GUILayoutOption[] options) { }
@@ -141,7 +120,6 @@ namespace UnityEngine
         public static string TextArea(string text, params GUILayoutOption[] options) => text;
         public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) => value;
         public static void Space(float pixels) { }
-        public static void FlexibleSpace() { }
         public static void BeginArea(Rect screenRect) { }
         public static void BeginArea(Rect screenRect, string text) { }
         public static void EndArea() { }

@@ -28,7 +28,6 @@ namespace UnityEngine
             get { switch (index) { case 0: return r; case 1: return g; case 2: return b; case 3: return a; default: throw new IndexOutOfRangeException("Invalid Color index!"); } }
             set { switch (index) { case 0: r = value; break; case 1: g = value; break; case 2: b = value; break; case 3: a = value; break; default: throw new IndexOutOfRangeException("Invalid Color index!"); } }
         }
-        public float grayscale => 0.299f * r + 0.587f * g + 0.114f * b;
         public float maxColorComponent => Math.Max(Math.Max(r, g), b);
 
         public static Color Lerp(Color a, Color b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
@@ -92,7 +91,6 @@ namespace UnityEngine
         public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
         public Rect(Rect source) : this(source.x, source.y, source.width, source.height) { }
         public static Rect zero => new Rect(0f, 0f, 0f, 0f);
-        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) => new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
 
         public float x { get => m_XMin; set => m_XMin = value; }
         public float y { get => m_YMin; set => m_YMin = value; }
@@ -111,9 +109,6 @@ namespace UnityEngine
 
         public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
         public bool Contains(Vector3 point) => Contains((Vector2)point);
-        public bool Overlaps(Rect other) => other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-        public static Vector2 NormalizedToPoint(Rect r, Vector2 n) => new Vector2(Mathf.Lerp(r.x, r.xMax, n.x), Mathf.Lerp(r.y, r.yMax, n.y));
-        public static Vector2 PointToNormalized(Rect r, Vector2 p) => new Vector2(Mathf.InverseLerp(r.x, r.xMax, p.x), Mathf.InverseLerp(r.y, r.yMax, p.y));
 
         public static bool operator ==(Rect a, Rect b) => a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
         public static bool operator !=(Rect a, Rect b) => !(a == b);
@@ -148,7 +143,6 @@ namespace UnityEngine
         public bool Contains(Vector3 p) { Vector3 a = min, b = max; return p.x >= a.x && p.y >= a.y && p.z >= a.z && p.x <= b.x && p.y <= b.y && p.z <= b.z; }
         public bool Intersects(Bounds o) { Vector3 a = min, b = max, c = o.min, d = o.max; return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z; }
         public Vector3 ClosestPoint(Vector3 p) => Vector3.Max(min, Vector3.Min(max, p));
-        public float SqrDistance(Vector3 p) => (ClosestPoint(p) - p).sqrMagnitude;
         public bool IntersectRay(Ray ray) => IntersectRay(ray, out _);
         public bool IntersectRay(Ray ray, out float distance)
         {
@@ -202,12 +196,6 @@ namespace UnityEngine
         public Vector3 normal { get => m_Normal; set => m_Normal = value; }
         public float distance { get => m_Distance; set => m_Distance = value; }
         public Plane flipped => new Plane(-m_Normal, -m_Distance);
-        public void SetNormalAndPosition(Vector3 inNormal, Vector3 inPoint) { this = new Plane(inNormal, inPoint); }
-        public void Set3Points(Vector3 a, Vector3 b, Vector3 c) { this = new Plane(a, b, c); }
-        public float GetDistanceToPoint(Vector3 point) => Vector3.Dot(m_Normal, point) + m_Distance;
-        public bool GetSide(Vector3 point) => GetDistanceToPoint(point) > 0f;
-        public bool SameSide(Vector3 a, Vector3 b) => GetSide(a) == GetSide(b);
-        public Vector3 ClosestPointOnPlane(Vector3 point) => point - m_Normal * GetDistanceToPoint(point);
         public bool Raycast(Ray ray, out float enter)
         {
             float vdot = Vector3.Dot(ray.direction, m_Normal);

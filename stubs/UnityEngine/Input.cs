@@ -26,15 +26,12 @@ namespace UnityEngine
     public enum CursorMode { Auto, ForceSoftware }
     public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -42,19 +39,14 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition => Vector3.zero;
         public static Vector2 mouseScrollDelta => Vector2.zero;
-        public static bool anyKey => false;
-        public static bool anyKeyDown => false;
         public static bool mousePresent => false;
         public static bool touchSupported => false;
-        public static bool multiTouchEnabled { get; set; }
         public static int touchCount => 0;
         public static Touch[] touches => new Touch[0];
-        public static string inputString => "";
         public static string compositionString => "";
         public static Vector2 compositionCursorPos { get; set; }
         public static IMECompositionMode imeCompositionMode { get; set; }
         public static Vector3 acceleration => Vector3.zero;
-        public static DeviceOrientation deviceOrientation => DeviceOrientation.Unknown;
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
         public static bool GetMouseButton(int button) => false;
         public static bool GetMouseButtonDown(int button) => false;
@@ -65,12 +57,9 @@ namespace UnityEngine
         public static bool GetKeyDown(string name) => false;
         public static bool GetKeyUp(KeyCode key) => false;
         public static bool GetKeyUp(string name) => false;
-        public static bool GetButton(string buttonName) => false;
         public static bool GetButtonDown(string buttonName) => false;
-        public static bool GetButtonUp(string buttonName) => false;
         public static float GetAxis(string axisName) => 0f;
         public static float GetAxisRaw(string axisName) => 0f;
-        public static void ResetInputAxes() { }
     }
 
     public enum IMECompositionMode { Auto, On, Off }
@@ -79,14 +68,9 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
-        public static float dpi => 96f;
         public static bool fullScreen { get; set; }
         public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.Windowed;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static int sleepTimeout { get; set; }
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
-        public static Resolution[] resolutions => new[] { currentResolution };
-        public static Rect safeArea => new Rect(0, 0, width, height);
         public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; fullScreen = fullscreen; }
         public static void SetResolution(int w, int h, bool fullscreen, int preferredRefreshRate) => SetResolution(w, h, fullscreen);
         public static void SetResolution(int w, int h, FullScreenMode mode) { width = w; height = h; fullScreenMode = mode; }
@@ -112,11 +96,8 @@ namespace UnityEngine
         public static Display main => displays[0];
         public int renderingWidth => Screen.width;
         public int renderingHeight => Screen.height;
-        public int systemWidth => Screen.width;
-        public int systemHeight => Screen.height;
         public bool active { get; private set; } = true;
         public void Activate() { active = true; }
         public void Activate(int width, int height, int refreshRate) { active = true; }
-        public void SetRenderingResolution(int w, int h) { }
     }
 }

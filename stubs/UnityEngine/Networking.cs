@@ -68,8 +68,6 @@ namespace UnityEngine.Networking
         public string method { get; set; }
         public int timeout { get; set; }
         public bool chunkedTransfer { get; set; }
-        public bool useHttpContinue { get; set; } = true;
-        public int redirectLimit { get; set; } = 32;
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
@@ -80,14 +78,8 @@ namespace UnityEngine.Networking
         public bool isNetworkError => result == Result.ConnectionError;
         public bool isHttpError => result == Result.ProtocolError;
         public bool isDone => m_Done;
-        public float downloadProgress => m_Done ? 1f : 0f;
-        public float uploadProgress => m_Done ? 1f : 0f;
-        public ulong downloadedBytes => (ulong)(downloadHandler?.data?.Length ?? 0);
-        public bool isModifiable => m_Op == null;
 
         public void SetRequestHeader(string name, string value) => m_Headers[name] = value;
-        public string GetRequestHeader(string name) => m_Headers.TryGetValue(name, out string v) ? v : null;
-        public string GetResponseHeader(string name) => m_ResponseHeaders.TryGetValue(name, out string v) ? v : null;
         public Dictionary<string, string> GetResponseHeaders() => m_ResponseHeaders;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -189,7 +181,6 @@ namespace UnityEngine.Networking
     {
         readonly string m_Path;
         public DownloadHandlerFile(string path) { m_Path = path; }
-        public bool removeFileOnAbort { get; set; }
         internal override void Receive(byte[] bytes) { File.WriteAllBytes(m_Path, bytes); base.Receive(bytes); }
     }
     public sealed class DownloadHandlerTexture : DownloadHandler
@@ -206,7 +197,6 @@ namespace UnityEngine.Networking
         readonly AudioType m_Type;
         AudioClip m_Clip;
         public DownloadHandlerAudioClip(string url, AudioType audioType) { m_Url = url; m_Type = audioType; }
-        public bool streamAudio { get; set; }
         public bool compressed { get; set; }
         public AudioClip audioClip { get { if (m_Clip == null && m_Data != null) m_Clip = StandIn.AudioData.FromBytes(Path.GetFileNameWithoutExtension(m_Url), m_Data, m_Type); return m_Clip; } }
         public static AudioClip GetContent(UnityWebRequest www) => (www.downloadHandler as DownloadHandlerAudioClip)?.audioClip;
@@ -231,10 +221,6 @@ namespace UnityEngine.Networking
     {
         public static UnityWebRequest GetTexture(string uri) => new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerTexture(), null);
         public static UnityWebRequest GetTexture(string uri, bool nonReadable) => GetTexture(uri);
-    }
-    public static class UnityWebRequestAssetBundle
-    {
-        public static UnityWebRequest GetAssetBundle(string uri) => new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerBuffer(), null);
     }
 }
 
@@ -333,13 +319,10 @@ namespace UnityEngine
         public string error => m_Request.isDone ? m_Request.error : null;
         public string text => m_Request.isDone ? m_Request.downloadHandler.text : "";
         public byte[] bytes => m_Request.isDone ? m_Request.downloadHandler.data ?? new byte[0] : new byte[0];
-        public int bytesDownloaded => bytes.Length;
         public int size => bytes.Length;
         public float progress => m_Request.isDone ? 1f : 0f;
         public Dictionary<string, string> responseHeaders => m_Request.GetResponseHeaders();
         public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
-        public Texture2D textureNonReadable => texture;
-        public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes);
         public AudioClip GetAudioClip() => GetAudioClip(false, false, AudioType.UNKNOWN);
         public AudioClip GetAudioClip(bool threeD) => GetAudioClip();
         public AudioClip GetAudioClip(bool threeD, bool stream) => GetAudioClip();
@@ -353,18 +336,11 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         public static AssetBundle LoadFromFile(string path) { Debug.LogError("Unable to open archive file: " + path); return null; }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) { var r = new AssetBundleCreateRequest(); r.Finish(); return r; }
-        public static AssetBundle LoadFromMemory(byte[] binary) => null;
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { var r = new AssetBundleCreateRequest(); r.Finish(); return r; }
         public Object LoadAsset(string name) => null;
         public Object LoadAsset(string name, Type type) => null;
         public T LoadAsset<T>(string name) where T : Object => null;
-        public AssetBundleRequest LoadAssetAsync(string name) { var r = new AssetBundleRequest(); r.Finish(); return r; }
-        public Object[] LoadAllAssets() => new Object[0];
-        public string[] GetAllAssetNames() => new string[0];
         public bool Contains(string name) => false;
-        public void Unload(bool unloadAllLoadedObjects) { }
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) { }
     }
     public class AssetBundleCreateRequest : AsyncOperation { public AssetBundle assetBundle => null; }
     public class AssetBundleRequest : AsyncOperation { public Object asset => null; public Object[] allAssets => new Object[0]; }

@@ -41,7 +41,6 @@ namespace UnityEngine
         {
             public Vector3 position { get; set; }
             public Vector3 velocity { get; set; }
-            public float remainingLifetime { get; set; }
             public float startLifetime { get; set; }
             public float startSize { get; set; }
             public Color32 startColor { get; set; }
@@ -61,7 +60,6 @@ namespace UnityEngine
             public MinMaxCurve startRotation { get => s.m_StartRotation; set => s.m_StartRotation = value; }
             public MinMaxGradient startColor { get => s.m_StartColor; set => s.m_StartColor = value; }
             public MinMaxCurve gravityModifier { get => s.m_Gravity; set => s.m_Gravity = value; }
-            public float simulationSpeed { get => s.playbackSpeed; set => s.playbackSpeed = value; }
             public ParticleSystemSimulationSpace simulationSpace { get => s.simulationSpace; set => s.simulationSpace = value; }
             public int maxParticles { get => s.maxParticles; set => s.maxParticles = value; }
         }
@@ -70,9 +68,7 @@ namespace UnityEngine
             readonly ParticleSystem s;
             internal EmissionModule(ParticleSystem s) { this.s = s; }
             public bool enabled { get => s.enableEmission; set => s.enableEmission = value; }
-            public MinMaxCurve rateOverTime { get => s.m_Rate; set => s.m_Rate = value; }
             public MinMaxCurve rate { get => s.m_Rate; set => s.m_Rate = value; }
-            public float rateOverTimeMultiplier { get => s.m_Rate.constant; set => s.m_Rate = value; }
         }
         public struct ShapeModule { public bool enabled { get; set; } public float radius { get; set; } public float angle { get; set; } }
 
@@ -87,7 +83,6 @@ namespace UnityEngine
         public bool playOnAwake { get; set; } = true;
         public float playbackSpeed { get; set; } = 1f;
         public bool enableEmission { get; set; } = true;
-        public float emissionRate { get => m_Rate.constant; set => m_Rate = value; }
         public int maxParticles { get; set; } = 1000;
         public ParticleSystemSimulationSpace simulationSpace { get; set; }
         public Color startColor { get => m_StartColor.color; set => m_StartColor = value; }
@@ -97,14 +92,9 @@ namespace UnityEngine
         public float startDelay { get => m_StartDelay.constant; set => m_StartDelay = value; }
         public float startRotation { get => m_StartRotation.constant; set => m_StartRotation = value; }
         public float gravityModifier { get => m_Gravity.constant; set => m_Gravity = value; }
-        public int particleCount => 0;
-        public uint randomSeed { get; set; }
-        public bool useAutoRandomSeed { get; set; } = true;
         float Elapsed => m_Clock.Elapsed * playbackSpeed;
         public bool isPlaying => m_Clock.IsStarted && !m_Clock.IsPaused && (loop || Elapsed < duration + startLifetime);
         public bool isPaused => m_Clock.IsPaused;
-        public bool isStopped => !m_Clock.IsStarted;
-        public bool isEmitting => isPlaying && (loop || Elapsed < duration);
         public bool IsAlive() => isPlaying || isPaused;
         public bool IsAlive(bool withChildren) => IsAlive();
         public float time { get => !m_Clock.IsStarted ? 0f : loop ? Elapsed % duration : Math.Min(Elapsed, duration); set => m_Clock.Seek(value / Math.Max(playbackSpeed, 1E-6f)); }
@@ -120,7 +110,6 @@ namespace UnityEngine
         public void Simulate(float t) { }
         public void Simulate(float t, bool withChildren) { }
         public void Simulate(float t, bool withChildren, bool restart) { }
-        public void Emit(int count) { }
         public int GetParticles(Particle[] particles) => 0;
         public int GetCollisionEvents(GameObject go, System.Collections.Generic.List<ParticleCollisionEvent> collisionEvents) { collisionEvents.Clear(); return 0; }
         public int GetCollisionEvents(GameObject go, ParticleCollisionEvent[] collisionEvents) => 0;
@@ -140,32 +129,24 @@ namespace UnityEngine.Video
 {
     public enum VideoSource { VideoClip, Url }
     public enum VideoRenderMode { CameraFarPlane, CameraNearPlane, RenderTexture, MaterialOverride, APIOnly }
-    public enum VideoAudioOutputMode { None, AudioSource, Direct, APIOnly }
     public sealed class VideoClip : Object { public double length { get; set; } public ulong frameCount { get; set; } public double frameRate { get; set; } = 30; public uint width { get; set; } public uint height { get; set; } public string originalPath { get; set; } }
 
     /// <summary>Plays against the frame clock; no picture or sound is decoded.</summary>
     public sealed class VideoPlayer : Behaviour
     {
         public delegate void EventHandler(VideoPlayer source);
-        public delegate void ErrorEventHandler(VideoPlayer source, string message);
         public event EventHandler prepareCompleted, started, loopPointReached;
-        public event ErrorEventHandler errorReceived;
         readonly StandIn.Playhead m_Clock = new StandIn.Playhead(false);
         public VideoSource source { get; set; }
         public VideoClip clip { get; set; }
         public string url { get; set; }
         public VideoRenderMode renderMode { get; set; }
-        public VideoAudioOutputMode audioOutputMode { get; set; }
         public RenderTexture targetTexture { get; set; }
-        public Camera targetCamera { get; set; }
         public Texture texture => targetTexture;
         public bool playOnAwake { get; set; } = true;
         public bool isLooping { get; set; }
-        public bool waitForFirstFrame { get; set; } = true;
-        public bool skipOnDrop { get; set; } = true;
         public float playbackSpeed { get; set; } = 1f;
         public bool isPrepared { get; private set; }
-        public bool canSetTime => true;
         public double length => clip != null ? clip.length : 0;
         public ulong frameCount => clip != null ? clip.frameCount : 0;
         public float frameRate => clip != null ? (float)clip.frameRate : 0f;
@@ -181,11 +162,6 @@ namespace UnityEngine.Video
         public void Play() { if (!isPrepared) Prepare(); m_Clock.Play(); started?.Invoke(this); }
         public void Pause() { if (!m_Clock.IsStarted) m_Clock.Play(); m_Clock.Pause(); }
         public void Stop() { m_Clock.Stop(); isPrepared = false; }
-        public void SetDirectAudioVolume(ushort trackIndex, float volume) { }
-        public void SetDirectAudioMute(ushort trackIndex, bool mute) { }
-        public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { }
-        public AudioSource GetTargetAudioSource(ushort trackIndex) => null;
-        public void StepForward() => time += frameRate > 0 ? 1f / frameRate : 0;
     }
 }
 
@@ -194,27 +170,14 @@ namespace UnityEngine.XR
     public static class XRSettings
     {
         public static bool enabled { get; set; }
-        public static bool isDeviceActive => false;
         public static string loadedDeviceName { get; private set; } = "";
-        public static string[] supportedDevices => new string[0];
-        public static float eyeTextureResolutionScale { get; set; } = 1f;
-        public static float renderViewportScale { get; set; } = 1f;
         public static void LoadDeviceByName(string deviceName) => loadedDeviceName = "";
         public static void LoadDeviceByName(string[] prioritizedDeviceNameList) => loadedDeviceName = "";
     }
     public static class XRDevice
     {
-        public static bool isPresent => false;
         public static string model => "";
         public static float refreshRate => 0f;
-    }
-    public enum XRNode { LeftEye, RightEye, CenterEye, Head, LeftHand, RightHand, GameController, TrackingReference, HardwareTracker }
-    public static class InputTracking
-    {
-        public static Vector3 GetLocalPosition(XRNode node) => Vector3.zero;
-        public static Quaternion GetLocalRotation(XRNode node) => Quaternion.identity;
-        public static void Recenter() { }
-        public static bool disablePositionalTracking { get; set; }
     }
 }
 
@@ -226,5 +189,4 @@ namespace UnityEngine.VR
         public static string loadedDeviceName => "";
         public static void LoadDeviceByName(string deviceName) { }
     }
-    public static class VRDevice { public static bool isPresent => false; }
 }

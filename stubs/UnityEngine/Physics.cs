@@ -18,9 +18,6 @@ namespace UnityEngine
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
         public float distance { get; set; }
-        public Vector3 barycentricCoordinate { get; set; }
-        public Vector2 textureCoord => Vector2.zero;
-        public int triangleIndex => -1;
         public Collider collider { get; set; }
         public Transform transform => collider == null ? null : collider.transform;
         public Rigidbody rigidbody => collider == null ? null : collider.attachedRigidbody;
@@ -42,7 +39,6 @@ namespace UnityEngine
             names.Add(layerName);
             return names.Count - 1;
         }
-        public static string LayerToName(int layer) => layer >= 0 && layer < names.Count ? names[layer] : "";
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;
@@ -53,17 +49,12 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
-        public const int IgnoreRaycastLayer = 4;
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
         public static float sleepThreshold { get; set; } = 0.005f;
         public static float defaultContactOffset { get; set; } = 0.01f;
         public static int defaultSolverIterations { get; set; } = 6;
-        public static int defaultSolverVelocityIterations { get; set; } = 1;
         public static float bounceThreshold { get; set; } = 2f;
         public static bool queriesHitTriggers { get; set; } = true;
-        public static bool autoSimulation { get; set; } = true;
 
         public static bool Raycast(Ray ray) => false;
         public static bool Raycast(Ray ray, float maxDistance) => false;
@@ -89,8 +80,6 @@ namespace UnityEngine
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask) { hitInfo = default(RaycastHit); return false; }
         public static Collider[] OverlapSphere(Vector3 position, float radius) => new Collider[0];
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) => new Collider[0];
-        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents) => new Collider[0];
-        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
         public static void IgnoreCollision(Collider a, Collider b) { }
         public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
         public static void IgnoreLayerCollision(int layer1, int layer2) { }
@@ -113,14 +102,12 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public float contactOffset { get; set; } = 0.01f;
         public PhysicMaterial material { get; set; }
         public PhysicMaterial sharedMaterial { get => material; set => material = value; }
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
         public Vector3 ClosestPoint(Vector3 position) => bounds.ClosestPoint(position);
-        public Vector3 ClosestPointOnBounds(Vector3 position) => bounds.ClosestPoint(position);
     }
     public class BoxCollider : Collider
     {
@@ -148,12 +135,10 @@ namespace UnityEngine
     }
     public class CharacterController : Collider
     {
-        public bool isGrounded => false;
         public Vector3 velocity { get; private set; }
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
         public CollisionFlags Move(Vector3 motion) { transform.position += motion; return CollisionFlags.None; }
-        public bool SimpleMove(Vector3 speed) { transform.position += speed * Time.deltaTime; return false; }
     }
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
@@ -167,20 +152,15 @@ namespace UnityEngine
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
         public bool freezeRotation { get; set; }
-        public bool detectCollisions { get; set; } = true;
         public float maxAngularVelocity { get; set; } = 7f;
         public float sleepThreshold { get; set; } = 0.005f;
-        public int solverIterations { get; set; } = 6;
         public Vector3 centerOfMass { get; set; }
-        public Vector3 worldCenterOfMass => transform.TransformPoint(centerOfMass);
-        public Vector3 inertiaTensor { get; set; } = Vector3.one;
         public RigidbodyConstraints constraints { get; set; }
         public RigidbodyInterpolation interpolation { get; set; }
         public CollisionDetectionMode collisionDetectionMode { get; set; }
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
         public void MovePosition(Vector3 p) => transform.position = p;
-        public void MoveRotation(Quaternion r) => transform.rotation = r;
         public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
         public void AddForce(Vector3 force, ForceMode mode) { }
         public void AddForce(float x, float y, float z) { }
@@ -191,7 +171,6 @@ namespace UnityEngine
         public void AddTorque(Vector3 torque, ForceMode mode) { }
         public void AddForceAtPosition(Vector3 force, Vector3 position) { }
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { }
-        public void AddExplosionForce(float force, Vector3 position, float radius) { }
         public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
         public void WakeUp() { }
         public bool IsSleeping() => velocity == Vector3.zero && angularVelocity == Vector3.zero;
@@ -201,8 +180,6 @@ namespace UnityEngine
     {
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
-        public Collider thisCollider { get; set; }
-        public Collider otherCollider { get; set; }
         public float separation { get; set; }
     }
 
@@ -212,11 +189,8 @@ namespace UnityEngine
         public Rigidbody rigidbody => collider == null ? null : collider.attachedRigidbody;
         public Transform transform => collider == null ? null : collider.transform;
         public GameObject gameObject => collider == null ? null : collider.gameObject;
-        public Vector3 relativeVelocity { get; set; }
         public Vector3 impulse { get; set; }
         public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
-        public int contactCount => contacts.Length;
-        public ContactPoint GetContact(int index) => contacts[index];
     }
 
     [Serializable]
@@ -232,10 +206,6 @@ namespace UnityEngine
         public Vector3 anchor { get; set; }
         public Vector3 connectedAnchor { get; set; }
         public Vector3 axis { get; set; } = Vector3.right;
-        public bool autoConfigureConnectedAnchor { get; set; } = true;
-        public float breakForce { get; set; } = float.PositiveInfinity;
-        public float breakTorque { get; set; } = float.PositiveInfinity;
-        public bool enableCollision { get; set; }
     }
     public class HingeJoint : Joint
     {
@@ -243,8 +213,6 @@ namespace UnityEngine
         public JointLimits limits { get; set; }
         public JointSpring spring { get; set; }
         public bool useMotor { get; set; }
-        public bool useLimits { get; set; }
-        public bool useSpring { get; set; }
         public float angle => 0f;
         public float velocity => 0f;
     }

@@ -7,14 +7,11 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-    [Flags] public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
 
     public sealed class RectTransform : Transform
     {
         public enum Axis { Horizontal, Vertical }
         public enum Edge { Left, Right, Top, Bottom }
-        public delegate void ReapplyDrivenProperties(RectTransform driven);
-        public static event ReapplyDrivenProperties reapplyDrivenProperties;
 
         Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f), m_AnchorMax = new Vector2(0.5f, 0.5f), m_SizeDelta = new Vector2(100f, 100f), m_Pivot = new Vector2(0.5f, 0.5f);
 
@@ -95,7 +92,6 @@ namespace UnityEngine
             GetLocalCorners(fourCornersArray);
             for (int i = 0; i < 4; i++) fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
         }
-        public void ForceUpdateRectTransforms() => reapplyDrivenProperties?.Invoke(this);
     }
 
     public static class RectTransformUtility
@@ -123,7 +119,6 @@ namespace UnityEngine
         public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) => cam == null ? new Vector2(worldPoint.x, worldPoint.y) : (Vector2)cam.WorldToScreenPoint(worldPoint);
         public static Ray ScreenPointToRay(Camera cam, Vector2 screenPos) => cam != null ? cam.ScreenPointToRay(screenPos) : new Ray(new Vector3(screenPos.x, screenPos.y, -100f), Vector3.forward);
         public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas) => point;
-        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas) => rectTransform.rect;
         public static Bounds CalculateRelativeRectTransformBounds(Transform root, Transform child)
         {
             var corners = new Vector3[4];
@@ -141,32 +136,21 @@ namespace UnityEngine
             return b;
         }
         public static Bounds CalculateRelativeRectTransformBounds(Transform trans) => CalculateRelativeRectTransformBounds(trans, trans);
-        public static void FlipLayoutOnAxis(RectTransform rect, int axis, bool keepPositioning, bool recursive) { }
     }
 
     [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
-        public delegate void WillRenderCanvases();
-        public static event WillRenderCanvases willRenderCanvases;
         public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
-        public float planeDistance { get; set; } = 100f;
         public float scaleFactor { get; set; } = 1f;
         public float referencePixelsPerUnit { get; set; } = 100f;
         public bool pixelPerfect { get; set; }
-        public bool overrideSorting { get; set; }
-        public bool overridePixelPerfect { get; set; }
         public int sortingOrder { get; set; }
         public int sortingLayerID { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public int targetDisplay { get; set; }
-        public int renderOrder => 0;
-        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
-        public bool isRootCanvas => transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null;
-        public Canvas rootCanvas { get { Canvas c = this; foreach (Canvas p in GetComponentsInParent<Canvas>(true)) c = p; return c; } }
         public Rect pixelRect => new Rect(0, 0, Screen.width, Screen.height);
-        public static void ForceUpdateCanvases() => willRenderCanvases?.Invoke();
         public static Material GetDefaultCanvasMaterial() => new Material(Shader.Find("UI/Default"));
     }
 
@@ -183,13 +167,8 @@ namespace UnityEngine
     {
         float m_Alpha = 1f;
         Color m_Color = Color.white;
-        public bool cull { get; set; }
-        public bool cullTransparentMesh { get; set; }
-        public int materialCount { get; set; }
         public bool hasMoved => false;
-        public int absoluteDepth => 0;
         public void SetAlpha(float alpha) => m_Alpha = alpha;
-        public float GetAlpha() => m_Alpha;
         public void SetColor(Color color) => m_Color = color;
         public Color GetColor() => m_Color;
         Material m_Material;
@@ -208,6 +187,5 @@ namespace UnityEngine
         public Vector4 tangent;
         public Color32 color;
         public Vector2 uv0, uv1, uv2, uv3;
-        public static UIVertex simpleVert = new UIVertex { color = Color.white, normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1) };
     }
 }

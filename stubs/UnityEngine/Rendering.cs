@@ -16,12 +16,10 @@ namespace UnityEngine
     public enum LightType { Spot, Directional, Point, Area, Rectangle = 3, Disc = 4 }
     public enum LightShadows { None, Hard, Soft }
     public enum LineAlignment { View, Local, TransformZ = 1 }
-    public enum LineTextureMode { Stretch, Tile, DistributePerSegment, RepeatPerSegment }
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
     public enum TextAlignment { Left, Center, Right }
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
     public enum SpriteMeshType { FullRect, Tight }
-    public enum MeshTopology { Triangles = 0, Quads = 2, Lines = 3, LineStrip = 4, Points = 5 }
 
     public class Shader : Object
     {
@@ -33,17 +31,10 @@ namespace UnityEngine
             if (!byName.TryGetValue(name, out Shader s)) byName[name] = s = new Shader { name = name };
             return s;
         }
-        public static int PropertyToID(string name) { int i = ids.IndexOf(name); if (i < 0) { ids.Add(name); i = ids.Count - 1; } return i; }
         internal static string NameOf(int id) => id >= 0 && id < ids.Count ? ids[id] : "#" + id;
         public int renderQueue { get; set; } = 2000;
         public bool isSupported => true;
         static readonly Dictionary<string, object> globals = new Dictionary<string, object>();
-        public static void SetGlobalFloat(string name, float value) => globals[name] = value;
-        public static void SetGlobalColor(string name, Color value) => globals[name] = value;
-        public static void SetGlobalVector(string name, Vector4 value) => globals[name] = value;
-        public static void SetGlobalTexture(string name, Texture value) => globals[name] = value;
-        public static void SetGlobalMatrix(string name, Matrix4x4 value) => globals[name] = value;
-        public static float GetGlobalFloat(string name) => globals.TryGetValue(name, out object v) && v is float f ? f : 0f;
         public static void EnableKeyword(string keyword) { }
         public static void DisableKeyword(string keyword) { }
     }
@@ -61,9 +52,6 @@ namespace UnityEngine
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
         public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
         public Vector2 mainTextureScale { get => GetTextureScale("_MainTex"); set => SetTextureScale("_MainTex", value); }
-        public string[] shaderKeywords { get => keywords.ToArray(); set { keywords.Clear(); keywords.UnionWith(value); } }
-        public int passCount => 1;
-        public bool enableInstancing { get; set; }
 
         T Get<T>(string n, T def) => props.TryGetValue(n, out object v) && v is T t ? t : def;
         public bool HasProperty(string n) => props.ContainsKey(n) || n == "_Color" || n == "_MainTex";
@@ -81,8 +69,6 @@ namespace UnityEngine
         public int GetInt(string n) => (int)Get(n, 0f);
         public void SetVector(string n, Vector4 v) => props[n] = v;
         public void SetVector(int id, Vector4 v) => SetVector(Shader.NameOf(id), v);
-        public Vector4 GetVector(string n) => Get(n, Vector4.zero);
-        public void SetMatrix(string n, Matrix4x4 v) => props[n] = v;
         public void SetTexture(string n, Texture v) => props[n] = v;
         public void SetTexture(int id, Texture v) => SetTexture(Shader.NameOf(id), v);
         public Texture GetTexture(string n) => Get<Texture>(n, null);
@@ -91,15 +77,8 @@ namespace UnityEngine
         public Vector2 GetTextureOffset(string n) => Get(n + "_ST_offset", Vector2.zero);
         public void SetTextureScale(string n, Vector2 v) => props[n + "_ST_scale"] = v;
         public Vector2 GetTextureScale(string n) => Get(n + "_ST_scale", Vector2.one);
-        public void SetFloatArray(string n, float[] v) => props[n] = v;
-        public void SetVectorArray(string n, Vector4[] v) => props[n] = v;
-        public void SetColorArray(string n, Color[] v) => props[n] = v;
         public void EnableKeyword(string k) => keywords.Add(k);
         public void DisableKeyword(string k) => keywords.Remove(k);
-        public bool IsKeywordEnabled(string k) => keywords.Contains(k);
-        public void SetOverrideTag(string tag, string val) => props["tag:" + tag] = val;
-        public string GetTag(string tag, bool searchFallbacks) => Get<string>("tag:" + tag, "");
-        public void CopyPropertiesFromMaterial(Material mat) { foreach (var p in mat.props) props[p.Key] = p.Value; }
         public void Lerp(Material start, Material end, float t) => color = Color.Lerp(start.color, end.color, t);
         public bool SetPass(int pass) => true;
     }
@@ -116,7 +95,6 @@ namespace UnityEngine
         public Color GetColor(string n) => props.TryGetValue(n, out object v) && v is Color c ? c : Color.clear;
         public float GetFloat(string n) => props.TryGetValue(n, out object v) && v is float f ? f : 0f;
         public void Clear() => props.Clear();
-        public bool isEmpty => props.Count == 0;
     }
 
     public class Renderer : Component
@@ -131,8 +109,6 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public int sortingLayerID { get; set; }
-        public int lightmapIndex { get; set; } = -1;
-        public bool allowOcclusionWhenDynamic { get; set; } = true;
         public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
         public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
         public virtual Bounds bounds => new Bounds(transform.position, transform.lossyScale);
@@ -160,28 +136,18 @@ namespace UnityEngine
             for (int i = 0; i < m_Materials.Length; i++)
                 if (m_Materials[i] != null) m_Materials[i] = new Material(m_Materials[i]) { name = m_Materials[i].name + " (Instance)" };
         }
-        public void GetPropertyBlock(MaterialPropertyBlock dest) { }
-        public void SetPropertyBlock(MaterialPropertyBlock properties) { m_Block = properties; }
-        public bool HasPropertyBlock() => m_Block != null;
     }
     public class MeshRenderer : Renderer { public Mesh additionalVertexStreams { get; set; } }
     public class SkinnedMeshRenderer : Renderer
     {
         readonly Dictionary<int, float> weights = new Dictionary<int, float>();
         public Mesh sharedMesh { get; set; }
-        public Transform[] bones { get; set; } = new Transform[0];
-        public Transform rootBone { get; set; }
-        public bool updateWhenOffscreen { get; set; }
-        public void SetBlendShapeWeight(int index, float value) => weights[index] = value;
-        public float GetBlendShapeWeight(int index) => weights.TryGetValue(index, out float w) ? w : 0f;
         public void BakeMesh(Mesh mesh) { if (sharedMesh != null) mesh.CopyFrom(sharedMesh); }
     }
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
         public Vector2 size { get; set; } = Vector2.one;
     }
 
@@ -194,35 +160,25 @@ namespace UnityEngine
             get => m_Positions.Count;
             set { while (m_Positions.Count > value) m_Positions.RemoveAt(m_Positions.Count - 1); while (m_Positions.Count < value) m_Positions.Add(Vector3.zero); }
         }
-        public int numPositions { get => positionCount; set => positionCount = value; }
         public void SetVertexCount(int count) => positionCount = count;
         public void SetPosition(int index, Vector3 position) => m_Positions[index] = position;
         public Vector3 GetPosition(int index) => m_Positions[index];
         public void SetPositions(Vector3[] positions) { positionCount = positions.Length; for (int i = 0; i < positions.Length; i++) m_Positions[i] = positions[i]; }
-        public int GetPositions(Vector3[] positions) { int n = Math.Min(positions.Length, m_Positions.Count); for (int i = 0; i < n; i++) positions[i] = m_Positions[i]; return n; }
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
-        public float widthMultiplier { get; set; } = 1f;
-        public AnimationCurve widthCurve { get; set; } = new AnimationCurve();
         public Color startColor { get; set; } = Color.white;
         public Color endColor { get; set; } = Color.white;
-        public Gradient colorGradient { get; set; } = new Gradient();
         public bool useWorldSpace { get; set; } = true;
         public bool loop { get; set; }
-        public int numCapVertices { get; set; }
-        public int numCornerVertices { get; set; }
         public LineAlignment alignment { get; set; }
-        public LineTextureMode textureMode { get; set; }
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
         public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-        public void Simplify(float tolerance) { }
     }
     public class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5f;
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
-        public bool emitting { get; set; } = true;
         public void Clear() { }
     }
 
@@ -231,10 +187,8 @@ namespace UnityEngine
         public string text { get; set; } = "";
         public Color color { get; set; } = Color.white;
         public int fontSize { get; set; }
-        public float characterSize { get; set; } = 1f;
         public float lineSpacing { get; set; } = 1f;
         public float offsetZ { get; set; }
-        public int tabSize { get; set; } = 4;
         public bool richText { get; set; } = true;
         public TextAnchor anchor { get; set; }
         public TextAlignment alignment { get; set; }
@@ -253,8 +207,6 @@ namespace UnityEngine
         public string[] fontNames { get; set; } = new string[0];
         public static Font CreateDynamicFontFromOSFont(string fontname, int size) => new Font(fontname) { fontSize = size };
         public static Font CreateDynamicFontFromOSFont(string[] fontnames, int size) => new Font(fontnames.FirstOrDefault()) { fontSize = size, fontNames = fontnames };
-        public static string[] GetOSInstalledFontNames() => new[] { "Arial" };
-        public bool HasCharacter(char c) => true;
         /// <summary>Glyph metrics in the plain widths the Text stand-in lays out with: half the size for a narrow character, the full size for a wide one.</summary>
         public bool GetCharacterInfo(char ch, out CharacterInfo info) => GetCharacterInfo(ch, out info, fontSize, FontStyle.Normal);
         public bool GetCharacterInfo(char ch, out CharacterInfo info, int size) => GetCharacterInfo(ch, out info, size, FontStyle.Normal);
@@ -277,7 +229,6 @@ namespace UnityEngine
         public int advance { get; set; }
         public int glyphWidth { get; set; }
         public int glyphHeight { get; set; }
-        public int bearing { get; set; }
         public int minX { get; set; }
         public int maxX { get; set; }
         public int minY { get; set; }
@@ -290,10 +241,6 @@ namespace UnityEngine
         public virtual int height { get; set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
-        public Vector2 texelSize => new Vector2(width == 0 ? 0 : 1f / width, height == 0 ? 0 : 1f / height);
-        public IntPtr GetNativeTexturePtr() => IntPtr.Zero;
     }
 
     public class Texture2D : Texture
@@ -301,24 +248,17 @@ namespace UnityEngine
         Color[] m_Pixels;
         byte[] m_Encoded;
         public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
-        public int mipmapCount => 1;
-        public bool alphaIsTransparency { get; set; }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; this.format = format; m_Pixels = Fill(width * height, Color.white); }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height, format, mipChain) { }
         static Color[] Fill(int n, Color c) { var a = new Color[Math.Max(0, n)]; for (int i = 0; i < a.Length; i++) a[i] = c; return a; }
         static Texture2D s_White, s_Black;
-        public static Texture2D whiteTexture => s_White ?? (s_White = new Texture2D(4, 4) { name = "UnityWhite" });
-        public static Texture2D blackTexture { get { if (s_Black == null) { s_Black = new Texture2D(4, 4) { name = "UnityBlack" }; s_Black.SetPixels(Fill(16, Color.black)); } return s_Black; } }
         public Color GetPixel(int x, int y) => m_Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-        public Color GetPixelBilinear(float u, float v) => GetPixel((int)(u * width), (int)(v * height));
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) m_Pixels[y * width + x] = c; }
         public Color[] GetPixels() => (Color[])m_Pixels.Clone();
         public Color[] GetPixels(int x, int y, int w, int h) { var r = new Color[w * h]; for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) r[j * w + i] = GetPixel(x + i, y + j); return r; }
         public void SetPixels(Color[] colors) { if (colors.Length == m_Pixels.Length) m_Pixels = (Color[])colors.Clone(); }
         public void SetPixels(int x, int y, int w, int h, Color[] colors) { for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) SetPixel(x + i, y + j, colors[j * w + i]); }
-        public Color32[] GetPixels32() => m_Pixels.Select(c => (Color32)c).ToArray();
-        public void SetPixels32(Color32[] colors) => SetPixels(colors.Select(c => (Color)c).ToArray());
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
@@ -326,8 +266,6 @@ namespace UnityEngine
         public bool Resize(int w, int h, TextureFormat format, bool hasMipMap) { this.format = format; return Resize(w, h); }
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
-        public byte[] GetRawTextureData() => m_Encoded ?? new byte[0];
-        public void LoadRawTextureData(byte[] data) { m_Encoded = data; }
         public void Compress(bool highQuality) { }
 
         /// <summary>Reads the size from a PNG or JPEG header; the pixels are not decoded.</summary>
@@ -369,28 +307,22 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
         public int antiAliasing { get; set; } = 1;
-        public bool useMipMap { get; set; }
-        public bool autoGenerateMips { get; set; } = true;
-        public bool enableRandomWrite { get; set; }
         bool created;
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite) : this(width, height, depth, format) { }
         public bool Create() { created = true; return true; }
         public void Release() { created = false; }
-        public bool IsCreated() => created;
         public void DiscardContents() { }
         public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height, 0);
         public static RenderTexture GetTemporary(int width, int height, int depth) => new RenderTexture(width, height, depth);
         public static RenderTexture GetTemporary(int width, int height, int depth, RenderTextureFormat format) => new RenderTexture(width, height, depth, format);
-        public static void ReleaseTemporary(RenderTexture temp) { }
     }
 
     public sealed class Sprite : Object
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Rect textureRect => rect;
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; } = 100f;
         public Vector4 border { get; private set; }
@@ -422,22 +354,13 @@ namespace UnityEngine
         public Bounds bounds { get; set; }
         public int vertexCount => m_Vertices.Length;
         public int subMeshCount { get => m_Triangles.Length; set { var t = new int[Math.Max(1, value)][]; for (int i = 0; i < t.Length; i++) t[i] = i < m_Triangles.Length ? m_Triangles[i] : new int[0]; m_Triangles = t; } }
-        public bool isReadable => true;
-        public Rendering.IndexFormat indexFormat { get; set; }
-        public void MarkDynamic() { }
         public void Clear() => Clear(true);
         public void ClearBlendShapes() { }
         public void Clear(bool keepVertexLayout) { m_Vertices = new Vector3[0]; m_Triangles = new[] { new int[0] }; normals = new Vector3[0]; uv = new Vector2[0]; uv2 = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0]; tangents = new Vector4[0]; }
-        public void SetVertices(List<Vector3> inVertices) => vertices = inVertices.ToArray();
-        public void GetVertices(List<Vector3> outVertices) { outVertices.Clear(); outVertices.AddRange(m_Vertices); }
-        public void SetNormals(List<Vector3> inNormals) => normals = inNormals.ToArray();
-        public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs.ToArray(); else uv2 = uvs.ToArray(); }
         public void SetColors(List<Color> inColors) => colors = inColors.ToArray();
         public void SetTriangles(int[] triangles, int submesh) { if (submesh >= m_Triangles.Length) subMeshCount = submesh + 1; m_Triangles[submesh] = (int[])triangles.Clone(); }
         public void SetTriangles(List<int> triangles, int submesh) => SetTriangles(triangles.ToArray(), submesh);
         public int[] GetTriangles(int submesh) => (int[])m_Triangles[submesh].Clone();
-        public int[] GetIndices(int submesh) => GetTriangles(submesh);
-        public void SetIndices(int[] indices, MeshTopology topology, int submesh) => SetTriangles(indices, submesh);
         public void RecalculateBounds()
         {
             if (m_Vertices.Length == 0) { bounds = new Bounds(); return; }
@@ -457,9 +380,6 @@ namespace UnityEngine
             for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
             normals = n;
         }
-        public void RecalculateTangents() { }
-        public int blendShapeCount => 0;
-        public void UploadMeshData(bool markNoLongerReadable) { }
         internal void CopyFrom(Mesh m) { vertices = m.vertices; m_Triangles = m.m_Triangles.Select(t => (int[])t.Clone()).ToArray(); normals = m.normals; uv = m.uv; colors = m.colors; bounds = m.bounds; }
         public void CombineMeshes(CombineInstance[] combine) => CombineMeshes(combine, true, true);
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) => CombineMeshes(combine, mergeSubMeshes, true);
@@ -480,7 +400,6 @@ namespace UnityEngine
     public struct CombineInstance
     {
         public Mesh mesh { get; set; }
-        public int subMeshIndex { get; set; }
         public Matrix4x4 transform { get; set; }
     }
 
@@ -496,13 +415,10 @@ namespace UnityEngine
         public LightType type { get; set; } = LightType.Point;
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1f;
-        public float bounceIntensity { get; set; } = 1f;
         public float range { get; set; } = 10f;
         public float spotAngle { get; set; } = 30f;
         public LightShadows shadows { get; set; }
-        public float shadowStrength { get; set; } = 1f;
         public int cullingMask { get; set; } = -1;
-        public Texture cookie { get; set; }
         public LightRenderMode renderMode { get; set; }
     }
     public enum LightRenderMode { Auto, ForcePixel, ForceVertex }
@@ -519,14 +435,9 @@ namespace UnityEngine
         public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawRay(Vector3 from, Vector3 direction) { }
         public static void DrawRay(Ray r) { }
-        public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
         public static void DrawIcon(Vector3 center, string name) { }
         public static void DrawIcon(Vector3 center, string name, bool allowScaling) { }
         public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation) { }
-        public static void DrawFrustum(Vector3 center, float fov, float maxRange, float minRange, float aspect) { }
     }
 
     public static class GL
@@ -535,15 +446,11 @@ namespace UnityEngine
         public static void PushMatrix() { }
         public static void PopMatrix() { }
         public static void MultMatrix(Matrix4x4 m) { }
-        public static void LoadOrtho() { }
-        public static void LoadIdentity() { }
-        public static void LoadPixelMatrix() { }
         public static void Begin(int mode) { }
         public static void End() { }
         public static void Vertex(Vector3 v) { }
         public static void Vertex3(float x, float y, float z) { }
         public static void Color(Color c) { }
-        public static void TexCoord2(float x, float y) { }
         public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor) { }
     }
 
@@ -561,23 +468,16 @@ namespace UnityEngine
     public static class QualitySettings
     {
         public static int antiAliasing { get; set; }
-        public static int vSyncCount { get; set; } = 1;
-        public static float shadowDistance { get; set; } = 40f;
-        public static int pixelLightCount { get; set; } = 4;
         public static string[] names { get; } = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
         static int level = 3;
         public static void SetQualityLevel(int index) => level = index;
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = index;
-        public static int GetQualityLevel() => level;
     }
 
     public static class RenderSettings
     {
         public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f);
         public static Material skybox { get; set; }
-        public static bool fog { get; set; }
-        public static Color fogColor { get; set; } = Color.gray;
-        public static float fogDensity { get; set; } = 0.01f;
         public static float ambientIntensity { get; set; } = 1f;
         public static float reflectionIntensity { get; set; } = 1f;
         public static int reflectionBounces { get; set; } = 1;
@@ -588,7 +488,6 @@ namespace UnityEngine
     {
         public GradientColorKey[] colorKeys { get; set; } = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
         public GradientAlphaKey[] alphaKeys { get; set; } = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { this.colorKeys = colorKeys; this.alphaKeys = alphaKeys; }
         public Color Evaluate(float time)
         {
             Color c = Pick(colorKeys.Select(k => (k.time, (Vector4)k.color)).ToArray(), time);
@@ -612,10 +511,8 @@ namespace UnityEngine
 namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
-    public enum IndexFormat { UInt16, UInt32 }
     public enum LightProbeUsage { Off = 0, BlendProbes = 1, UseProxyVolume = 2, CustomProvided = 4 }
     public enum ReflectionProbeUsage { Off, BlendProbes, BlendProbesAndSkybox, Simple }
     public enum BlendMode { Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha }
-    public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
     public enum CullMode { Off, Front, Back }
 }

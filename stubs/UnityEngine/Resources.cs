@@ -36,7 +36,6 @@ namespace UnityEngine
         public static T GetBuiltinResource<T>(string path) where T : Object => (T)GetBuiltinResource(typeof(T), path);
         public static Object GetBuiltinResource(Type type, string path) => type == typeof(Font) ? new Font(Path.GetFileNameWithoutExtension(path)) : null;
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
-        public static void UnloadAsset(Object assetToUnload) { }
         public static Object[] FindObjectsOfTypeAll(Type type) => Object.FindObjectsOfTypeAll(type);
         public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.FindObjectsOfTypeAll(typeof(T)).Cast<T>().ToArray();
     }
@@ -55,7 +54,6 @@ namespace UnityEngine
     }
 
     public enum DeviceType { Unknown, Handheld, Console, Desktop }
-    public enum OperatingSystemFamily { Other, MacOSX, Windows, Linux }
 
     public static class SystemInfo
     {
@@ -68,23 +66,6 @@ namespace UnityEngine
             }
         }
         public static string deviceName => Environment.MachineName;
-        public static string deviceModel => "PC";
         public static DeviceType deviceType => DeviceType.Desktop;
-        public static string operatingSystem => Environment.OSVersion.ToString();
-        public static OperatingSystemFamily operatingSystemFamily => Environment.OSVersion.Platform == PlatformID.Unix ? OperatingSystemFamily.Linux : OperatingSystemFamily.Windows;
-        public static string processorType => "CPU";
-        public static int processorCount => Environment.ProcessorCount;
-        public static int systemMemorySize => 8192;
-        public static string graphicsDeviceName => "Null Device";
-        public static string graphicsDeviceVendor => "";
-        public static string graphicsDeviceVersion => "";
-        public static int graphicsMemorySize => 0;
-        public static int graphicsShaderLevel => 50;
-        public static bool supportsGyroscope => false;
-        public static bool supportsAccelerometer => false;
-        public static bool supportsVibration => false;
-        public static int maxTextureSize => 16384;
-        public static bool SupportsRenderTextureFormat(RenderTextureFormat format) => true;
-        public static bool SupportsTextureFormat(TextureFormat format) => true;
     }
 }

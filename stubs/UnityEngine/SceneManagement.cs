@@ -19,10 +19,7 @@ namespace UnityEngine.SceneManagement
         public string path => m_Data?.path;
         public int buildIndex => m_Data?.buildIndex ?? -1;
         public bool isLoaded => m_Data != null && m_Data.loaded;
-        public bool isDirty => false;
-        public int rootCount => m_Data == null ? 0 : Engine.Roots(m_Data).Count();
         public int handle => m_Data == null ? 0 : m_Data.GetHashCode();
-        public bool IsValid() => m_Data != null;
         public GameObject[] GetRootGameObjects() => m_Data == null ? new GameObject[0] : Engine.Roots(m_Data).ToArray();
         public void GetRootGameObjects(List<GameObject> rootGameObjects) { rootGameObjects.Clear(); rootGameObjects.AddRange(GetRootGameObjects()); }
         public static bool operator ==(Scene a, Scene b) => a.m_Data == b.m_Data;
@@ -53,10 +50,8 @@ namespace UnityEngine.SceneManagement
             RaiseActiveChanged(old, scene);
             return true;
         }
-        public static Scene GetSceneAt(int index) => new Scene(Engine.scenes[index]);
         public static Scene GetSceneByName(string name) => new Scene(Engine.scenes.FirstOrDefault(s => s.name == name));
         public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene(Engine.scenes.FirstOrDefault(s => s.buildIndex == buildIndex));
-        public static Scene CreateScene(string sceneName) => new Scene(Engine.NewScene(sceneName));
         public static void MoveGameObjectToScene(GameObject go, Scene scene) { if (go.transform.parent == null) Engine.MoveToScene(go, scene); }
 
         static string NameOf(int index)

@@ -25,13 +25,6 @@ namespace UnityEngine.UI
     public interface IMaterialModifier { Material GetModifiedMaterial(Material baseMaterial); }
     public interface IMeshModifier { void ModifyMesh(VertexHelper verts); }
 
-    public static class CanvasUpdateRegistry
-    {
-        public static void RegisterCanvasElementForLayoutRebuild(ICanvasElement element) { }
-        public static void RegisterCanvasElementForGraphicRebuild(ICanvasElement element) { }
-        public static bool IsRebuildingLayout() => false;
-        public static bool IsRebuildingGraphics() => false;
-    }
 
     public class VertexHelper : IDisposable
     {
@@ -40,17 +33,11 @@ namespace UnityEngine.UI
         public VertexHelper() { }
         public VertexHelper(Mesh m) { }
         public int currentVertCount => verts.Count;
-        public int currentIndexCount => indices.Count;
         public void Clear() { verts.Clear(); indices.Clear(); }
-        public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = verts[i];
-        public void SetUIVertex(UIVertex vertex, int i) => verts[i] = vertex;
         public void AddVert(Vector3 position, Color32 color, Vector2 uv0) => verts.Add(new UIVertex { position = position, color = color, uv0 = uv0, normal = Vector3.back });
         public void AddVert(UIVertex v) => verts.Add(v);
         public void AddTriangle(int idx0, int idx1, int idx2) { indices.Add(idx0); indices.Add(idx1); indices.Add(idx2); }
         public void AddUIVertexQuad(UIVertex[] verts) { int start = currentVertCount; foreach (UIVertex v in verts) AddVert(v); AddTriangle(start, start + 1, start + 2); AddTriangle(start + 2, start + 3, start); }
-        public void AddUIVertexTriangleStream(List<UIVertex> verts) { int start = currentVertCount; this.verts.AddRange(verts); for (int i = 0; i < verts.Count; i++) indices.Add(start + i); }
-        public void GetUIVertexStream(List<UIVertex> stream) { stream.Clear(); stream.AddRange(indices.Select(i => verts[i])); }
-        public void FillMesh(Mesh mesh) { mesh.Clear(); mesh.vertices = verts.Select(v => v.position).ToArray(); mesh.triangles = indices.ToArray(); }
         public void Dispose() => Clear();
     }
 
@@ -64,7 +51,6 @@ namespace UnityEngine.UI
         public virtual Color color { get => m_Color; set { m_Color = value; SetVerticesDirty(); } }
         public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
         public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set => m_Material = value; }
-        public virtual Material materialForRendering => material;
         public virtual Material defaultMaterial => defaultGraphicMaterial;
         public virtual Texture mainTexture => null;
         public RectTransform rectTransform => transform as RectTransform;
@@ -72,7 +58,6 @@ namespace UnityEngine.UI
         public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
         // Draw order within its canvas (parents before children, siblings in order); -1 when not drawn.
         public int depth => GraphicRegistry.GetGraphicsForCanvas(canvas).IndexOf(this);
-        public Vector4 raycastPadding { get; set; }
         public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
         public virtual void SetLayoutDirty() { }
         public virtual void SetVerticesDirty() { }
@@ -83,10 +68,7 @@ namespace UnityEngine.UI
         public virtual void SetNativeSize() { }
         public virtual bool Raycast(Vector2 sp, Camera eventCamera) => isActiveAndEnabled && raycastTarget;
         public Vector2 PixelAdjustPoint(Vector2 point) => point;
-        public Rect GetPixelAdjustedRect() => rectTransform.rect;
         protected virtual void OnPopulateMesh(VertexHelper vh) { vh.Clear(); }
-        protected virtual void UpdateGeometry() { using (var vh = new VertexHelper()) OnPopulateMesh(vh); }
-        protected virtual void UpdateMaterial() { }
         public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) => CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha, true);
         public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB)
         {
@@ -95,26 +77,14 @@ namespace UnityEngine.UI
             if (useAlpha) c.a = targetColor.a;
             canvasRenderer.SetColor(c);
         }
-        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => canvasRenderer.SetAlpha(alpha);
-        public void RegisterDirtyVerticesCallback(UnityAction action) { }
-        public void UnregisterDirtyVerticesCallback(UnityAction action) { }
-        public void RegisterDirtyMaterialCallback(UnityAction action) { }
-        public void UnregisterDirtyMaterialCallback(UnityAction action) { }
-        public void RegisterDirtyLayoutCallback(UnityAction action) { }
-        public void UnregisterDirtyLayoutCallback(UnityAction action) { }
     }
 
     public abstract class MaskableGraphic : Graphic, IMaskable, IClippable, IMaterialModifier
     {
         [Serializable] public class CullStateChangedEvent : UnityEvent<bool> { }
-        public CullStateChangedEvent onCullStateChanged { get; set; } = new CullStateChangedEvent();
-        public bool maskable { get; set; } = true;
-        public bool isMaskingGraphic { get; set; }
         public virtual void RecalculateMasking() { }
         public virtual void RecalculateClipping() { }
         public virtual Material GetModifiedMaterial(Material baseMaterial) => baseMaterial;
-        public virtual void Cull(Rect clipRect, bool validRect) { }
-        public virtual void SetClipRect(Rect value, bool validRect) { }
     }
 
     public class FontData
@@ -124,7 +94,6 @@ namespace UnityEngine.UI
         public int fontSize { get; set; } = 14;
         public FontStyle fontStyle { get; set; }
         public bool bestFit { get; set; }
-        public int minSize { get; set; } = 10;
         public int maxSize { get; set; } = 40;
         public TextAnchor alignment { get; set; }
         public bool alignByGeometry { get; set; }
@@ -145,14 +114,10 @@ namespace UnityEngine.UI
         public IList<UIVertex> verts => m_Verts;
         public IList<UILineInfo> lines => m_Lines;
         public int lineCount => m_Lines.Count;
-        public int characterCount => m_Text.Length + 1;
-        public int characterCountVisible => m_Text.Length;
         public int vertexCount => m_Verts.Count;
         public Rect rectExtents { get; private set; }
         public float GetPreferredWidth(string str, TextGenerationSettings settings) => Text.Measure(str, settings.fontSize).x;
         public float GetPreferredHeight(string str, TextGenerationSettings settings) { Populate(str, settings); return m_Lines.Count * settings.fontSize * 1.15f; }
-        public void Invalidate() { m_Verts.Clear(); m_Lines.Clear(); }
-        public bool PopulateWithErrors(string str, TextGenerationSettings settings, GameObject context) => Populate(str, settings);
         public bool Populate(string str, TextGenerationSettings settings)
         {
             m_Text = str ?? ""; m_Verts.Clear(); m_Lines.Clear();
@@ -220,7 +185,6 @@ namespace UnityEngine.UI
         public bool alignByGeometry { get => m_FontData.alignByGeometry; set => m_FontData.alignByGeometry = value; }
         public bool supportRichText { get => m_FontData.richText; set => m_FontData.richText = value; }
         public bool resizeTextForBestFit { get => m_FontData.bestFit; set => m_FontData.bestFit = value; }
-        public int resizeTextMinSize { get => m_FontData.minSize; set => m_FontData.minSize = value; }
         public int resizeTextMaxSize { get => m_FontData.maxSize; set => m_FontData.maxSize = value; }
         public HorizontalWrapMode horizontalOverflow { get => m_FontData.horizontalOverflow; set => m_FontData.horizontalOverflow = value; }
         public VerticalWrapMode verticalOverflow { get => m_FontData.verticalOverflow; set => m_FontData.verticalOverflow = value; }
@@ -228,9 +192,7 @@ namespace UnityEngine.UI
         public float pixelsPerUnit => 1f;
         public override Texture mainTexture => font?.material?.mainTexture;
         public TextGenerator cachedTextGenerator { get { if (m_Generator == null) m_Generator = new TextGenerator(); m_Generator.Populate(m_Text, GetGenerationSettings(rectTransform != null ? rectTransform.rect.size : Vector2.zero)); return m_Generator; } }
-        public TextGenerator cachedTextGeneratorForLayout => cachedTextGenerator;
         public TextGenerationSettings GetGenerationSettings(Vector2 extents) => new TextGenerationSettings { font = font, fontSize = fontSize, color = color, lineSpacing = lineSpacing, richText = supportRichText, generationExtents = extents, pivot = rectTransform != null ? rectTransform.pivot : new Vector2(0.5f, 0.5f), textAnchor = alignment, fontStyle = fontStyle, horizontalOverflow = horizontalOverflow, verticalOverflow = verticalOverflow, scaleFactor = 1f };
-        public void FontTextureChanged() { }
 
         /// <summary>A plain estimate of the text's size: half the font size per narrow character, the full size per wide one.</summary>
         internal static Vector2 Measure(string s, int size)
@@ -254,28 +216,13 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic, ILayoutElement
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-        public enum OriginHorizontal { Left, Right }
-        public enum OriginVertical { Bottom, Top }
-        public enum Origin90 { BottomLeft, TopLeft, TopRight, BottomRight }
-        public enum Origin180 { Bottom, Left, Top, Right }
-        public enum Origin360 { Bottom, Right, Top, Left }
         [SerializeField] Sprite m_Sprite;
         Sprite m_OverrideSprite;
         [SerializeField] float m_FillAmount = 1f;
         public Sprite sprite { get => m_Sprite; set { m_Sprite = value; SetAllDirty(); } }
         public Sprite overrideSprite { get => m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; set => m_OverrideSprite = value; }
         public Type type { get; set; }
-        public bool preserveAspect { get; set; }
-        public bool fillCenter { get; set; } = true;
-        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
         public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
-        public bool fillClockwise { get; set; } = true;
-        public int fillOrigin { get; set; }
-        public float alphaHitTestMinimumThreshold { get; set; }
-        public bool useSpriteMesh { get; set; }
-        public float pixelsPerUnitMultiplier { get; set; } = 1f;
-        public bool hasBorder => overrideSprite != null && overrideSprite.border.sqrMagnitude > 0f;
         public float pixelsPerUnit => overrideSprite != null ? overrideSprite.pixelsPerUnit / 100f : 1f;
         public override Texture mainTexture => overrideSprite?.texture;
         public override void SetNativeSize() { if (overrideSprite != null) rectTransform.sizeDelta = overrideSprite.rect.size / pixelsPerUnit; }
@@ -317,55 +264,26 @@ namespace UnityEngine.UI
         };
     }
     [Serializable]
-    public struct SpriteState
-    {
-        public Sprite highlightedSprite { get; set; }
-        public Sprite pressedSprite { get; set; }
-        public Sprite selectedSprite { get; set; }
-        public Sprite disabledSprite { get; set; }
-    }
-    [Serializable]
-    public class AnimationTriggers
-    {
-        public string normalTrigger { get; set; } = "Normal";
-        public string highlightedTrigger { get; set; } = "Highlighted";
-        public string pressedTrigger { get; set; } = "Pressed";
-        public string selectedTrigger { get; set; } = "Selected";
-        public string disabledTrigger { get; set; } = "Disabled";
-    }
-    [Serializable]
     public struct Navigation
     {
         [Flags] public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
         public Mode mode { get; set; }
-        public Selectable selectOnUp { get; set; }
-        public Selectable selectOnDown { get; set; }
-        public Selectable selectOnLeft { get; set; }
-        public Selectable selectOnRight { get; set; }
         public static Navigation defaultNavigation => new Navigation { mode = Mode.Automatic };
     }
 
     public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
     {
         public enum Transition { None, ColorTint, SpriteSwap, Animation }
-        protected enum SelectionState { Normal, Highlighted, Pressed, Selected, Disabled }
         static readonly List<Selectable> s_Selectables = new List<Selectable>();
         [SerializeField] bool m_Interactable = true;
         [SerializeField] Graphic m_TargetGraphic;
         [SerializeField] ColorBlock m_Colors = ColorBlock.defaultColorBlock;
-        public static List<Selectable> allSelectablesArray => s_Selectables.ToList();
-        public static List<Selectable> allSelectables => s_Selectables.ToList();
-        public static int allSelectableCount => s_Selectables.Count;
         public bool interactable { get => m_Interactable; set { m_Interactable = value; if (!value && EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject) EventSystem.current.SetSelectedGameObject(null); } }
-        public Graphic targetGraphic { get => m_TargetGraphic; set => m_TargetGraphic = value; }
         public Image image { get => m_TargetGraphic as Image; set => m_TargetGraphic = value; }
         public ColorBlock colors { get => m_Colors; set => m_Colors = value; }
-        public SpriteState spriteState { get; set; }
-        public AnimationTriggers animationTriggers { get; set; } = new AnimationTriggers();
         public Transition transition { get; set; } = Transition.ColorTint;
         public Navigation navigation { get; set; } = Navigation.defaultNavigation;
         public Animator animator => GetComponent<Animator>();
-        protected SelectionState currentSelectionState => !IsInteractable() ? SelectionState.Disabled : isPointerDown ? SelectionState.Pressed : isPointerInside ? SelectionState.Highlighted : SelectionState.Normal;
         protected bool isPointerInside { get; set; }
         protected bool isPointerDown { get; set; }
         protected bool hasSelection { get; set; }
@@ -377,15 +295,7 @@ namespace UnityEngine.UI
             foreach (CanvasGroup g in GetComponentsInParent<CanvasGroup>()) { if (!g.enabled) continue; if (!g.interactable) return false; if (g.ignoreParentGroups) break; }
             return true;
         }
-        protected bool IsHighlighted() => isPointerInside && IsInteractable();
-        protected bool IsPressed() => isPointerDown && IsInteractable();
         public virtual void Select() { if (EventSystem.current != null && !EventSystem.current.alreadySelecting) EventSystem.current.SetSelectedGameObject(gameObject); }
-        protected virtual void DoStateTransition(SelectionState state, bool instant) { }
-        protected virtual void InstantClearState() { isPointerDown = isPointerInside = hasSelection = false; }
-        public virtual Selectable FindSelectableOnLeft() => navigation.selectOnLeft;
-        public virtual Selectable FindSelectableOnRight() => navigation.selectOnRight;
-        public virtual Selectable FindSelectableOnUp() => navigation.selectOnUp;
-        public virtual Selectable FindSelectableOnDown() => navigation.selectOnDown;
         public virtual void OnMove(AxisEventData eventData) { }
         public virtual void OnPointerDown(PointerEventData eventData)
         {
@@ -412,11 +322,9 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler, ICanvasElement
     {
-        public enum ToggleTransition { None, Fade }
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         [SerializeField] bool m_IsOn;
         [SerializeField] ToggleGroup m_Group;
-        public ToggleTransition toggleTransition = ToggleTransition.Fade;
         public Graphic graphic;
         public ToggleEvent onValueChanged = new ToggleEvent();
         public ToggleGroup group
@@ -473,7 +381,6 @@ namespace UnityEngine.UI
         }
         public bool AnyTogglesOn() => m_Toggles.Any(t => t.isOn);
         public IEnumerable<Toggle> ActiveToggles() => m_Toggles.Where(t => t.isOn);
-        public Toggle GetFirstActiveToggle() => ActiveToggles().FirstOrDefault();
         public void SetAllTogglesOff() => SetAllTogglesOff(true);
         public void SetAllTogglesOff(bool sendCallback)
         {
@@ -491,7 +398,6 @@ namespace UnityEngine.UI
         [SerializeField] float m_MinValue, m_MaxValue = 1f, m_Value;
         [SerializeField] bool m_WholeNumbers;
         [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
-        public RectTransform fillRect { get; set; }
         public RectTransform handleRect { get; set; }
         public Direction direction { get; set; }
         public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
@@ -532,7 +438,6 @@ namespace UnityEngine.UI
         public Direction direction { get; set; }
         public ScrollEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public float size { get => m_Size; set => m_Size = Mathf.Clamp01(value); }
-        public int numberOfSteps { get => m_NumberOfSteps; set { m_NumberOfSteps = value; Set(m_Value); } }
         public float value
         {
             get { float v = m_Value; if (m_NumberOfSteps > 1) v = Mathf.Round(v * (m_NumberOfSteps - 1)) / (m_NumberOfSteps - 1); return v; }
@@ -558,7 +463,6 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IEndDragHandler, IDragHandler, IScrollHandler, ICanvasElement, ILayoutGroup
     {
         public enum MovementType { Unrestricted, Elastic, Clamped }
-        public enum ScrollbarVisibility { Permanent, AutoHide, AutoHideAndExpandViewport }
         [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
         Vector2 m_Normalized = new Vector2(0f, 1f);
         Scrollbar m_Horizontal, m_Vertical;
@@ -567,15 +471,7 @@ namespace UnityEngine.UI
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
         public MovementType movementType { get; set; } = MovementType.Elastic;
-        public float elasticity { get; set; } = 0.1f;
-        public bool inertia { get; set; } = true;
-        public float decelerationRate { get; set; } = 0.135f;
-        public float scrollSensitivity { get; set; } = 1f;
         public Vector2 velocity { get; set; }
-        public ScrollbarVisibility horizontalScrollbarVisibility { get; set; }
-        public ScrollbarVisibility verticalScrollbarVisibility { get; set; }
-        public float horizontalScrollbarSpacing { get; set; }
-        public float verticalScrollbarSpacing { get; set; }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
         public Scrollbar horizontalScrollbar
         {
@@ -589,7 +485,6 @@ namespace UnityEngine.UI
         }
         void SetH(float v) => horizontalNormalizedPosition = v;
         void SetV(float v) => verticalNormalizedPosition = v;
-        public Vector2 normalizedPosition { get => m_Normalized; set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; } }
         public float horizontalNormalizedPosition { get => m_Normalized.x; set => SetNormalized(0, value); }
         public float verticalNormalizedPosition { get => m_Normalized.y; set => SetNormalized(1, value); }
         void SetNormalized(int axis, float value)
@@ -601,7 +496,6 @@ namespace UnityEngine.UI
             if (bar) bar.SetValueWithoutNotify(value);
             onValueChanged.Invoke(m_Normalized);
         }
-        public void StopMovement() => velocity = Vector2.zero;
         public virtual void OnInitializePotentialDrag(PointerEventData eventData) => velocity = Vector2.zero;
         public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnEndDrag(PointerEventData eventData) { }
@@ -661,27 +555,16 @@ namespace UnityEngine.UI
                 }
             }
         }
-        public CharacterValidation characterValidation { get => m_CharacterValidation; set => m_CharacterValidation = value; }
         public LineType lineType { get; set; }
         public InputType inputType { get; set; }
         public TouchScreenKeyboardType keyboardType { get; set; }
-        public bool readOnly { get; set; }
-        public bool shouldHideMobileInput { get; set; }
-        public bool multiLine => lineType != LineType.SingleLine;
         public char asteriskChar { get; set; } = '*';
-        public Color caretColor { get; set; } = new Color(0.196f, 0.196f, 0.196f, 1f);
-        public Color selectionColor { get; set; } = new Color(0.65f, 0.8f, 1f, 0.75f);
-        public float caretBlinkRate { get; set; } = 0.85f;
-        public int caretWidth { get; set; } = 1;
-        public bool customCaretColor { get; set; }
         public int caretPosition { get; set; }
         public int selectionAnchorPosition { get; set; }
         public int selectionFocusPosition { get; set; }
         public bool isFocused => m_Focused;
-        public bool wasCanceled => false;
 
         public string text { get => m_Text; set => SetText(value, true); }
-        public void SetTextWithoutNotify(string input) => SetText(input, false);
         // As Unity's: a single line loses its line breaks and tabs; a validator (or the content
         // type's validation) filters the characters, and the character limit cuts the rest.
         protected virtual void SetText(string value, bool sendCallback)
@@ -729,8 +612,6 @@ namespace UnityEngine.UI
             m_Focused = false;
             m_OnEndEdit.Invoke(m_Text);
         }
-        public void ForceLabelUpdate() => UpdateLabel();
-        public void MoveTextStart(bool shift) => caretPosition = 0;
         public void MoveTextEnd(bool shift) => caretPosition = m_Text.Length;
         public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); }
         public override void OnDeselect(BaseEventData eventData) { DeactivateInputField(); base.OnDeselect(eventData); }
@@ -782,9 +663,6 @@ namespace UnityEngine.UI
         public RectTransform template { get; set; }
         public Text captionText { get; set; }
         public Image captionImage { get; set; }
-        public Text itemText { get; set; }
-        public Image itemImage { get; set; }
-        public float alphaFadeSpeed { get; set; } = 0.15f;
         public List<OptionData> options { get => m_Options.options; set { m_Options.options = value; RefreshShownValue(); } }
         public DropdownEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public int value { get => m_Value; set => Set(value); }
@@ -796,7 +674,6 @@ namespace UnityEngine.UI
             RefreshShownValue();
             if (sendCallback) m_OnValueChanged.Invoke(m_Value);
         }
-        public bool IsExpanded => m_Shown;
         public void RefreshShownValue()
         {
             OptionData data = m_Value >= 0 && m_Value < options.Count ? options[m_Value] : new OptionData();
@@ -806,13 +683,8 @@ namespace UnityEngine.UI
         public void AddOptions(List<OptionData> options) { this.options.AddRange(options); RefreshShownValue(); }
         public void AddOptions(List<string> options) { this.options.AddRange(options.Select(s => new OptionData(s))); RefreshShownValue(); }
         public void AddOptions(List<Sprite> options) { this.options.AddRange(options.Select(s => new OptionData(s))); RefreshShownValue(); }
-        public void ClearOptions() { options.Clear(); m_Value = 0; RefreshShownValue(); }
         public void Show() { if (IsActive() && IsInteractable()) m_Shown = true; }
         public void Hide() { m_Shown = false; }
-        protected virtual GameObject CreateBlocker(Canvas rootCanvas) => new GameObject("Blocker");
-        protected virtual void DestroyBlocker(GameObject blocker) => Destroy(blocker);
-        protected virtual GameObject CreateDropdownList(GameObject template) => Instantiate(template);
-        protected virtual void DestroyDropdownList(GameObject dropdownList) => Destroy(dropdownList);
         public virtual void OnPointerClick(PointerEventData eventData) => Show();
         public virtual void OnSubmit(BaseEventData eventData) => Show();
         public virtual void OnCancel(BaseEventData eventData) => Hide();
@@ -821,19 +693,13 @@ namespace UnityEngine.UI
 
     public class Mask : UIBehaviour
     {
-        public bool showMaskGraphic { get; set; } = true;
         public RectTransform rectTransform => transform as RectTransform;
         public Graphic graphic => GetComponent<Graphic>();
-        public virtual bool MaskEnabled() => IsActive() && graphic != null;
     }
     public class RectMask2D : UIBehaviour
     {
         public RectTransform rectTransform => transform as RectTransform;
         public Vector4 padding { get; set; }
-        public Vector2Int softness { get; set; }
-        public void AddClippable(IClippable clippable) { }
-        public void RemoveClippable(IClippable clippable) { }
-        public void PerformClipping() { }
     }
 
     public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
@@ -846,7 +712,6 @@ namespace UnityEngine.UI
     {
         public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
         public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
-        public bool useGraphicAlpha { get; set; } = true;
         public override void ModifyMesh(VertexHelper vh) { }
     }
     public class Outline : Shadow { }
@@ -883,9 +748,7 @@ namespace UnityEngine.UI
     public abstract class LayoutGroup : UIBehaviour, ILayoutElement, ILayoutGroup
     {
         public RectOffset padding { get; set; } = new RectOffset();
-        public TextAnchor childAlignment { get; set; }
         protected RectTransform rectTransform => transform as RectTransform;
-        protected List<RectTransform> rectChildren => transform.Cast<Transform>().OfType<RectTransform>().Where(c => c.gameObject.activeInHierarchy).ToList();
         public virtual float minWidth => 0f;
         public virtual float preferredWidth => 0f;
         public virtual float flexibleWidth => -1f;
@@ -902,13 +765,6 @@ namespace UnityEngine.UI
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
         public float spacing { get; set; }
-        public bool childForceExpandWidth { get; set; } = true;
-        public bool childForceExpandHeight { get; set; } = true;
-        public bool childControlWidth { get; set; } = true;
-        public bool childControlHeight { get; set; } = true;
-        public bool childScaleWidth { get; set; }
-        public bool childScaleHeight { get; set; }
-        public bool reverseArrangement { get; set; }
     }
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
@@ -917,28 +773,19 @@ namespace UnityEngine.UI
         public enum Corner { UpperLeft, UpperRight, LowerLeft, LowerRight }
         public enum Axis { Horizontal, Vertical }
         public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
-        public Corner startCorner { get; set; }
-        public Axis startAxis { get; set; }
         public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
         public Vector2 spacing { get; set; }
         public Constraint constraint { get; set; }
-        public int constraintCount { get; set; } = 2;
     }
     [RequireComponent(typeof(RectTransform))]
     public class ContentSizeFitter : UIBehaviour, ILayoutSelfController
     {
-        public enum FitMode { Unconstrained, MinSize, PreferredSize }
-        public FitMode horizontalFit { get; set; }
-        public FitMode verticalFit { get; set; }
         public virtual void SetLayoutHorizontal() { }
         public virtual void SetLayoutVertical() { }
     }
     [RequireComponent(typeof(RectTransform))]
     public class AspectRatioFitter : UIBehaviour, ILayoutSelfController
     {
-        public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth, FitInParent, EnvelopeParent }
-        public AspectMode aspectMode { get; set; }
-        public float aspectRatio { get; set; } = 1f;
         public virtual void SetLayoutHorizontal() { }
         public virtual void SetLayoutVertical() { }
     }
@@ -953,28 +800,15 @@ namespace UnityEngine.UI
         public float referencePixelsPerUnit { get; set; } = 100f;
         public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
         public ScreenMatchMode screenMatchMode { get; set; }
-        public float matchWidthOrHeight { get; set; }
-        public Unit physicalUnit { get; set; } = Unit.Points;
-        public float fallbackScreenDPI { get; set; } = 96f;
-        public float defaultSpriteDPI { get; set; } = 96f;
-        public float dynamicPixelsPerUnit { get; set; } = 1f;
     }
 
     [RequireComponent(typeof(Canvas))]
     public class GraphicRaycaster : BaseRaycaster
     {
-        public enum BlockingObjects { None, TwoD, ThreeD, All }
-        public bool ignoreReversedGraphics { get; set; } = true;
-        public BlockingObjects blockingObjects { get; set; }
         public override Camera eventCamera { get { Canvas c = GetComponent<Canvas>(); return c == null || c.renderMode == RenderMode.ScreenSpaceOverlay ? null : c.worldCamera ?? Camera.main; } }
         public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList) { }
     }
 
-    public static class LayoutRebuilder
-    {
-        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
-        public static void MarkLayoutForRebuild(RectTransform rect) { }
-    }
     public static class LayoutUtility
     {
         static float Get(RectTransform rect, Func<ILayoutElement, float> f, float def)
@@ -993,10 +827,6 @@ namespace UnityEngine.UI
         public static float GetMinHeight(RectTransform rect) => Get(rect, e => e.minHeight, 0f);
         public static float GetPreferredWidth(RectTransform rect) => Math.Max(GetMinWidth(rect), Get(rect, e => e.preferredWidth, 0f));
         public static float GetPreferredHeight(RectTransform rect) => Math.Max(GetMinHeight(rect), Get(rect, e => e.preferredHeight, 0f));
-        public static float GetFlexibleWidth(RectTransform rect) => Get(rect, e => e.flexibleWidth, 0f);
-        public static float GetFlexibleHeight(RectTransform rect) => Get(rect, e => e.flexibleHeight, 0f);
-        public static float GetMinSize(RectTransform rect, int axis) => axis == 0 ? GetMinWidth(rect) : GetMinHeight(rect);
-        public static float GetPreferredSize(RectTransform rect, int axis) => axis == 0 ? GetPreferredWidth(rect) : GetPreferredHeight(rect);
     }
 }
 
@@ -1006,7 +836,6 @@ namespace UnityEngine
     public class TouchScreenKeyboard
     {
         public static bool isSupported => false;
-        public static bool hideInput { get; set; }
         public string text { get; set; } = "";
         public bool active { get; set; }
         public static TouchScreenKeyboard Open(string text) => new TouchScreenKeyboard { text = text };

@@ -5,10 +5,6 @@ namespace UnityEngine.Networking
 {
     public class NetworkBehaviour : MonoBehaviour
     {
-        public bool isServer => false;
-        public bool isClient => false;
-        public bool isLocalPlayer => false;
-        public bool hasAuthority => false;
         public virtual bool OnSerialize(NetworkWriter writer, bool initialState) => false;
         public virtual void OnDeserialize(NetworkReader reader, bool initialState) { }
     }
