@@ -80,7 +80,6 @@ namespace UnityEngine.Networking
         public bool isDone => m_Done;
 
         public void SetRequestHeader(string name, string value) => m_Headers[name] = value;
-        public Dictionary<string, string> GetResponseHeaders() => m_ResponseHeaders;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -217,11 +216,6 @@ namespace UnityEngine.Networking
         public static UnityWebRequest GetAudioClip(string uri, AudioType audioType) => new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerAudioClip(uri, audioType), null);
         public static UnityWebRequest GetAudioClip(Uri uri, AudioType audioType) => GetAudioClip(uri.ToString(), audioType);
     }
-    public static class UnityWebRequestTexture
-    {
-        public static UnityWebRequest GetTexture(string uri) => new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerTexture(), null);
-        public static UnityWebRequest GetTexture(string uri, bool nonReadable) => GetTexture(uri);
-    }
 }
 
 namespace UnityEngine.StandIn
@@ -321,7 +315,6 @@ namespace UnityEngine
         public byte[] bytes => m_Request.isDone ? m_Request.downloadHandler.data ?? new byte[0] : new byte[0];
         public int size => bytes.Length;
         public float progress => m_Request.isDone ? 1f : 0f;
-        public Dictionary<string, string> responseHeaders => m_Request.GetResponseHeaders();
         public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
         public AudioClip GetAudioClip() => GetAudioClip(false, false, AudioType.UNKNOWN);
         public AudioClip GetAudioClip(bool threeD) => GetAudioClip();

@@ -135,7 +135,7 @@ namespace UnityEngine.Video
     public sealed class VideoPlayer : Behaviour
     {
         public delegate void EventHandler(VideoPlayer source);
-        public event EventHandler prepareCompleted, started, loopPointReached;
+        public event EventHandler prepareCompleted, started;
         readonly StandIn.Playhead m_Clock = new StandIn.Playhead(false);
         public VideoSource source { get; set; }
         public VideoClip clip { get; set; }
@@ -173,11 +173,6 @@ namespace UnityEngine.XR
         public static string loadedDeviceName { get; private set; } = "";
         public static void LoadDeviceByName(string deviceName) => loadedDeviceName = "";
         public static void LoadDeviceByName(string[] prioritizedDeviceNameList) => loadedDeviceName = "";
-    }
-    public static class XRDevice
-    {
-        public static string model => "";
-        public static float refreshRate => 0f;
     }
 }
 

@@ -60,25 +60,6 @@ namespace UnityEngine
             get => anchoredPosition + Vector2.Scale(m_SizeDelta, Vector2.one - m_Pivot);
             set { Vector2 offset = value - offsetMax; sizeDelta += offset; anchoredPosition += Vector2.Scale(offset, m_Pivot); }
         }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            int i = (int)axis;
-            Vector2 d = m_SizeDelta;
-            d[i] = size - ParentSize[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
-            sizeDelta = d;
-        }
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-            bool end = edge == Edge.Top || edge == Edge.Right;
-            float anchorValue = end ? 1 : 0;
-            Vector2 a = m_AnchorMin; a[axis] = anchorValue; m_AnchorMin = a;
-            a = m_AnchorMax; a[axis] = anchorValue; m_AnchorMax = a;
-            Vector2 s = m_SizeDelta; s[axis] = size; sizeDelta = s;
-            Vector2 p = anchoredPosition;
-            p[axis] = end ? -inset - size * (1 - m_Pivot[axis]) : inset + size * m_Pivot[axis];
-            anchoredPosition = p;
-        }
         public void GetLocalCorners(Vector3[] fourCornersArray)
         {
             Rect r = rect;
@@ -186,6 +167,6 @@ namespace UnityEngine
         public Vector3 position, normal;
         public Vector4 tangent;
         public Color32 color;
-        public Vector2 uv0, uv1, uv2, uv3;
+        public Vector2 uv0, uv2;
     }
 }

@@ -101,7 +101,6 @@ namespace UnityEngine
     {
         Material[] m_Materials = new Material[0];
         [NonSerialized] bool m_Instanced;
-        MaterialPropertyBlock m_Block;
         public bool enabled { get; set; } = true;
         public bool isVisible => enabled && gameObject.activeInHierarchy;
         public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
@@ -252,7 +251,6 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; this.format = format; m_Pixels = Fill(width * height, Color.white); }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height, format, mipChain) { }
         static Color[] Fill(int n, Color c) { var a = new Color[Math.Max(0, n)]; for (int i = 0; i < a.Length; i++) a[i] = c; return a; }
-        static Texture2D s_White, s_Black;
         public Color GetPixel(int x, int y) => m_Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) m_Pixels[y * width + x] = c; }
         public Color[] GetPixels() => (Color[])m_Pixels.Clone();
@@ -307,12 +305,11 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
         public int antiAliasing { get; set; } = 1;
-        bool created;
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite) : this(width, height, depth, format) { }
-        public bool Create() { created = true; return true; }
-        public void Release() { created = false; }
+        public bool Create() => true;
+        public void Release() { }
         public void DiscardContents() { }
         public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height, 0);
         public static RenderTexture GetTemporary(int width, int height, int depth) => new RenderTexture(width, height, depth);

@@ -18,7 +18,6 @@ namespace UnityEngine.SceneManagement
         public string name { get => m_Data?.name; set { if (m_Data != null) m_Data.name = value; } }
         public string path => m_Data?.path;
         public int buildIndex => m_Data?.buildIndex ?? -1;
-        public bool isLoaded => m_Data != null && m_Data.loaded;
         public int handle => m_Data == null ? 0 : m_Data.GetHashCode();
         public GameObject[] GetRootGameObjects() => m_Data == null ? new GameObject[0] : Engine.Roots(m_Data).ToArray();
         public void GetRootGameObjects(List<GameObject> rootGameObjects) { rootGameObjects.Clear(); rootGameObjects.AddRange(GetRootGameObjects()); }
@@ -42,14 +41,6 @@ namespace UnityEngine.SceneManagement
         public static int sceneCount => Engine.scenes.Count;
         public static int sceneCountInBuildSettings => Engine.BuildScenes.Count;
         public static Scene GetActiveScene() => new Scene(Engine.activeScene);
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded) return false;
-            Scene old = GetActiveScene();
-            Engine.activeScene = scene.m_Data;
-            RaiseActiveChanged(old, scene);
-            return true;
-        }
         public static Scene GetSceneByName(string name) => new Scene(Engine.scenes.FirstOrDefault(s => s.name == name));
         public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene(Engine.scenes.FirstOrDefault(s => s.buildIndex == buildIndex));
         public static void MoveGameObjectToScene(GameObject go, Scene scene) { if (go.transform.parent == null) Engine.MoveToScene(go, scene); }

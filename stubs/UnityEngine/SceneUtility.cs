@@ -12,9 +12,5 @@ namespace UnityEngine.SceneManagement
             return "Assets/Scenes/" + Engine.BuildScenes[buildIndex] + ".unity";
         }
 
-        public static int GetBuildIndexByScenePath(string scenePath)
-        {
-            return Engine.BuildScenes.IndexOf(System.IO.Path.GetFileNameWithoutExtension(scenePath ?? ""));
-        }
     }
 }

@@ -12,11 +12,6 @@ namespace UnityEngine
             hasSelection = true;
         }
 
-        public void SelectAll()
-        {
-            hasSelection = true;
-        }
-
         public void Copy()
         {
             if (hasSelection)

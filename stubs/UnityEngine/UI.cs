@@ -116,8 +116,6 @@ namespace UnityEngine.UI
         public int lineCount => m_Lines.Count;
         public int vertexCount => m_Verts.Count;
         public Rect rectExtents { get; private set; }
-        public float GetPreferredWidth(string str, TextGenerationSettings settings) => Text.Measure(str, settings.fontSize).x;
-        public float GetPreferredHeight(string str, TextGenerationSettings settings) { Populate(str, settings); return m_Lines.Count * settings.fontSize * 1.15f; }
         public bool Populate(string str, TextGenerationSettings settings)
         {
             m_Text = str ?? ""; m_Verts.Clear(); m_Lines.Clear();
@@ -373,14 +371,7 @@ namespace UnityEngine.UI
             foreach (Toggle t in m_Toggles.ToList())
                 if (t != toggle) { if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false); }
         }
-        public void EnsureValidState()
-        {
-            if (!allowSwitchOff && !AnyTogglesOn() && m_Toggles.Count != 0) m_Toggles[0].isOn = true;
-            var on = ActiveToggles().ToList();
-            for (int i = 1; i < on.Count; i++) on[i].isOn = false;
-        }
         public bool AnyTogglesOn() => m_Toggles.Any(t => t.isOn);
-        public IEnumerable<Toggle> ActiveToggles() => m_Toggles.Where(t => t.isOn);
         public void SetAllTogglesOff() => SetAllTogglesOff(true);
         public void SetAllTogglesOff(bool sendCallback)
         {
@@ -405,11 +396,6 @@ namespace UnityEngine.UI
         public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); } }
         public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value); } }
         public virtual float value { get => m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value); }
-        public float normalizedValue
-        {
-            get => Mathf.Approximately(minValue, maxValue) ? 0f : Mathf.InverseLerp(minValue, maxValue, value);
-            set => this.value = Mathf.Lerp(minValue, maxValue, value);
-        }
         public virtual void SetValueWithoutNotify(float input) => Set(input, false);
         protected virtual void Set(float input, bool sendCallback = true)
         {
@@ -432,7 +418,6 @@ namespace UnityEngine.UI
         public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
         [Serializable] public class ScrollEvent : UnityEvent<float> { }
         [SerializeField] float m_Value, m_Size = 0.2f;
-        [SerializeField] int m_NumberOfSteps;
         [SerializeField] ScrollEvent m_OnValueChanged = new ScrollEvent();
         public RectTransform handleRect { get; set; }
         public Direction direction { get; set; }
@@ -440,7 +425,7 @@ namespace UnityEngine.UI
         public float size { get => m_Size; set => m_Size = Mathf.Clamp01(value); }
         public float value
         {
-            get { float v = m_Value; if (m_NumberOfSteps > 1) v = Mathf.Round(v * (m_NumberOfSteps - 1)) / (m_NumberOfSteps - 1); return v; }
+            get => m_Value;
             set => Set(value);
         }
         public virtual void SetValueWithoutNotify(float input) => Set(input, false);
@@ -659,7 +644,6 @@ namespace UnityEngine.UI
         [SerializeField] OptionDataList m_Options = new OptionDataList();
         [SerializeField] int m_Value;
         [SerializeField] DropdownEvent m_OnValueChanged = new DropdownEvent();
-        bool m_Shown;
         public RectTransform template { get; set; }
         public Text captionText { get; set; }
         public Image captionImage { get; set; }
@@ -683,8 +667,8 @@ namespace UnityEngine.UI
         public void AddOptions(List<OptionData> options) { this.options.AddRange(options); RefreshShownValue(); }
         public void AddOptions(List<string> options) { this.options.AddRange(options.Select(s => new OptionData(s))); RefreshShownValue(); }
         public void AddOptions(List<Sprite> options) { this.options.AddRange(options.Select(s => new OptionData(s))); RefreshShownValue(); }
-        public void Show() { if (IsActive() && IsInteractable()) m_Shown = true; }
-        public void Hide() { m_Shown = false; }
+        public void Show() { }
+        public void Hide() { }
         public virtual void OnPointerClick(PointerEventData eventData) => Show();
         public virtual void OnSubmit(BaseEventData eventData) => Show();
         public virtual void OnCancel(BaseEventData eventData) => Hide();
@@ -809,25 +793,6 @@ namespace UnityEngine.UI
         public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList) { }
     }
 
-    public static class LayoutUtility
-    {
-        static float Get(RectTransform rect, Func<ILayoutElement, float> f, float def)
-        {
-            float best = def; int prio = int.MinValue;
-            foreach (ILayoutElement e in rect.GetComponents<ILayoutElement>())
-            {
-                if (e is Behaviour b && !b.isActiveAndEnabled) continue;
-                float v = f(e);
-                if (v < 0f) continue;
-                if (e.layoutPriority > prio) { prio = e.layoutPriority; best = v; } else if (e.layoutPriority == prio && v > best) best = v;
-            }
-            return best;
-        }
-        public static float GetMinWidth(RectTransform rect) => Get(rect, e => e.minWidth, 0f);
-        public static float GetMinHeight(RectTransform rect) => Get(rect, e => e.minHeight, 0f);
-        public static float GetPreferredWidth(RectTransform rect) => Math.Max(GetMinWidth(rect), Get(rect, e => e.preferredWidth, 0f));
-        public static float GetPreferredHeight(RectTransform rect) => Math.Max(GetMinHeight(rect), Get(rect, e => e.preferredHeight, 0f));
-    }
 }
 
 namespace UnityEngine
