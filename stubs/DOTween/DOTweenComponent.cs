@@ -14,7 +14,7 @@ namespace DG.Tweening
         // Makes the component when there is none in the running engine; true when it was made.
         internal static bool Ensure()
         {
-            if (instance != null && UnityEngine.StandIn.Engine.Objects.Contains(instance.gameObject)) return false;
+            if (instance != null) return false;
             GameObject go = new GameObject("[DOTween]");
             Object.DontDestroyOnLoad(go);
             instance = go.AddComponent<DOTweenComponent>();
