@@ -83,35 +83,24 @@ namespace Tests.Spine
         }
     }
 
-    // The first scene as the start runs it: past the trial date, no scene is opened.
+    // The first scene as the start builds it: past the trial date, the notice opens and no scene does.
     [Collection("Unity")]
     public class BeforeStartTrialTests
     {
         [Fact]
-        public void PastTheTrialDateTheNoticeIsAskedForAndNoSceneOpens()
+        public void PastTheTrialDateTheNoticeOpensAndNoSceneDoes()
         {
             Engine.Reset();
             string first = SceneManager.GetActiveScene().name;
-            var canvas = new GameObject("Canvas_Main", typeof(RectTransform), typeof(Canvas));
-            var panel = new GameObject("Panel_Background", typeof(RectTransform), typeof(Image));
-            var text = new GameObject("Text_StrDebug", typeof(RectTransform), typeof(Text));
-            var host = new GameObject("BeforeStart");
-            host.SetActive(false);
-            var beforeStart = host.AddComponent<BeforeStart>();
-            beforeStart.canvasMain = canvas;
-            beforeStart.panel_Background = panel;
-            beforeStart.text_StrDebug = text.GetComponent<Text>();
-            host.SetActive(true);
+            Program.BuildFirstScene();
 
             Engine.RunFor(2f);
 
             Assert.Equal(first, SceneManager.GetActiveScene().name);
-            // The notice box is a prefab (an engine asset) that is not in the sources, so
-            // ShowMessageBoxForClose stops at instantiating it.
-            Exception stop = Assert.Single(Engine.Exceptions);
-            Assert.Contains(stop.StackTrace.Split('\n'), line => line.Contains("Lab3D.ShowMessageBoxForClose"));
-            // The cover stays up, since the notice path returns before fading it.
-            Assert.True(panel.activeSelf);
+            Assert.Empty(Engine.Exceptions);
+            _MessageBox_S notice = GameObject.Find("_CanvasModal/_MessageBox_Close").GetComponent<_MessageBox_S>();
+            Assert.Equal("实验时间到期", notice.gmeTitle.GetComponent<Text>().text);
+            Assert.Equal("已超过试用期限，敬请购买正版", notice.gmeMessage.GetComponent<Text>().text);
         }
     }
 }
