@@ -198,13 +198,19 @@ public class TcpClient_S : MonoBehaviour {
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	void Awake()
 	{
-
-
+		// The address and port that _IP_Port_Setting_S saved, one a line, replace the inspector's.
+		string strPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments) + "\\Lab3D_Ip_Port.ini";
+		if (File.Exists(strPath))
+		{
+			string[] lines = File.ReadAllLines(strPath);
+			strIP = lines[0];
+			strPort = lines[1];
+		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	void Start()
 	{
-
+		InitSocket();
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	void Update()

@@ -206,6 +206,26 @@ namespace Tests.Links
         }
 
         [Fact]
+        public void AnEditedQuestionIsReadBackUnderItsNewTitle()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "links-quiz-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            QuestionUtil.QuestionFilePath = folder;
+            var bank = (QuestionSetList)typeof(QuestionUtil).GetField("mQuestionSetList", Any).GetValue(null);
+            bank.QuestionSets = null;
+            QuestionUtil.ReadOldQuestionSetList();
+            QuestionUtil.AddQuestionSet("optics");
+            QuestionUtil.AddQuestion("optics", "n of glass?", "1.0", "1.5", "2.0", "2.5", 1);
+
+            QuestionUtil.ModifyQuestion("optics", "n of glass?", "n of water?", "1.33", "1.5", "2.0", "2.5", 0);
+            bank.QuestionSets = null;
+            var items = QuestionUtil.ReadOldQuestionSetList().QuestionSets["optics".GetHashCode()].QuestionItems;
+            Assert.False(items.ContainsKey("n of glass?".GetHashCode()));
+            Assert.Equal("1.33", items["n of water?".GetHashCode()].OptionA);
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void AVideoFrameGoesByUdpToPort32123OfTheServer()
         {
             using (var receiver = new UdpClient(new IPEndPoint(IPAddress.Loopback, 32123)))

@@ -52,7 +52,6 @@ namespace Tests.Links
             var client = go.AddComponent<TcpClient_S>();
             client.strIP = "127.0.0.1";
             client.strPort = server.Port.ToString();
-            client.InitSocket();
             Assert.True(Loop.Until(() => client.iState == 1));
             Assert.True(client.bSocketConnected);
             Loop.Until(() => false, 300);
@@ -128,7 +127,7 @@ namespace Tests.Links
         }
 
         [Fact]
-        public void TheAddressPanelsNewPortIsRefused()
+        public void TheAddressPanelsNewPortIsRefusedAlsoAfterTheReload()
         {
             // Mono's My Documents is $HOME as the process began: Tests.runsettings points it into
             // the temp folder, so the panel's save never reaches the real home.
@@ -145,6 +144,7 @@ namespace Tests.Links
             panel.InputFieldIP = new GameObject("IP", typeof(RectTransform)).AddComponent<UnityEngine.UI.InputField>();
             panel.InputFieldPort = new GameObject("Port", typeof(RectTransform)).AddComponent<UnityEngine.UI.InputField>();
             Engine.Run(1);
+            Stopped(client); // Start's try at the inspector's port 1, refused, ends first.
             Assert.Equal("127.0.0.1", panel.InputFieldIP.text);
             Assert.Equal("1", panel.InputFieldPort.text);
 
@@ -153,6 +153,20 @@ namespace Tests.Links
             Assert.Equal(server.Port.ToString(), client.strPort);
             Assert.True(Loop.Until(() => client.iState == 1));
             Assert.Equal(1, server.Connections);
+            Loop.Until(() => false, 300);
+            AssertLocked();
+
+            // The reload destroys the client; the scene's new one, made with the inspector's
+            // port, wakes with the saved one and connects as it starts.
+            Assert.True(Loop.Until(() => tcp == null));
+            Stopped(client);
+            tcp = new GameObject("TcpClient");
+            tcp.SetActive(false);
+            client = tcp.AddComponent<TcpClient_S>();
+            client.strPort = "1";
+            tcp.SetActive(true);
+            Assert.Equal(server.Port.ToString(), client.strPort);
+            Assert.True(Loop.Until(() => server.Connections == 2));
             Loop.Until(() => false, 300);
             AssertLocked();
             UnityEngine.Object.DestroyImmediate(tcp);

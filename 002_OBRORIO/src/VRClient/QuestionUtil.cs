@@ -118,7 +118,7 @@ namespace VRClient
         }
 
         /// <summary>
-        /// Writes the whole bank on every successful add, delete or rename. A call that returns
+        /// Writes the whole bank on every successful add, delete, rename or edit. A call that returns
         /// false writes nothing.
         /// </summary>
         private static void SaveQuestionSetListToFile()
@@ -224,7 +224,12 @@ namespace VRClient
 
         public static void ModifyQuestion(string setTitle, string oldQueTitle, string newTitle, string optionA, string optionB, string optionC, string optionD, int rightOption)
         {
-
+            int setHashCode = setTitle.GetHashCode();
+            if (mQuestionSetList.QuestionSets.ContainsKey(setHashCode) && mQuestionSetList.QuestionSets[setHashCode].QuestionItems.Remove(oldQueTitle.GetHashCode()))
+            {
+                mQuestionSetList.QuestionSets[setHashCode].QuestionItems[newTitle.GetHashCode()] = new QuestionItem { Title = newTitle, OptionA = optionA, OptionB = optionB, OptionC = optionC, OptionD = optionD, RightOption = rightOption };
+                SaveQuestionSetListToFile();
+            }
         }
         #endregion
         #region 学生端题库抢答
