@@ -71,6 +71,9 @@ public partial class CameraMain_S : MonoBehaviour
             return;
         }
 
+        // The mouse and the keys set this frame's speeds (CameraMain_S.Input.cs).
+        UpdateMouseAndKeys();
+
         // Tiny leftover arrow speeds are snapped to zero, so the test below treats them as
         // stopped.
         if (Mathf.Abs(speedFrontArrow) < 0.0001f)

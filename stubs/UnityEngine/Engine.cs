@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop: UnityEngine.StandIn.Engine holds the scene's objects
 // and runs frames (Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnRenderImage, end of frame,
-// destroys, scene loads) for the start and for tests. No drawing, physics or input.
+// destroys, scene loads) for the start and for tests. No drawing, physics or device input.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,7 +54,7 @@ namespace UnityEngine.StandIn
         {
             foreach (GameObject g in objects.Where(g => g.m_Transform.m_Parent == null).ToList()) DestroyImmediate(g);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); pendingSceneOps.Clear();
-            Exceptions.Clear(); scenes.Clear(); watchers.Clear(); Assets.Clear();
+            Exceptions.Clear(); scenes.Clear(); watchers.Clear(); Assets.Clear(); InputDevice.Clear();
             time = unscaledTime = deltaTime = unscaledDeltaTime = fixedTime = timeSinceLevelLoad0 = 0f;
             timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; QuitRequested = false; quitSent = false;
             lastRealTime = clock.Elapsed.TotalSeconds;

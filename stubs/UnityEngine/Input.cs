@@ -1,6 +1,26 @@
 // Stand-in for Unity's UnityEngine.Input, Screen, Cursor, KeyCode, Touch: no device is present, so
-// nothing is pressed, the mouse stays at (0,0) and there are no touches. The screen size is settable.
+// nothing is pressed, the mouse stays at (0,0) and there are no touches, unless a test's own call
+// moves the mouse or presses a key or mouse button (StandIn.InputDevice). The screen size is settable.
 using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.StandIn
+{
+    /// <summary>
+    /// What a test presses: the mouse position, and keys and mouse buttons (KeyCode.Mouse0 + n) held
+    /// from Press to Release; GetKeyDown/GetKeyUp answer in the first frame after the call.
+    /// Engine.Reset clears it.
+    /// </summary>
+    public static class InputDevice
+    {
+        internal static readonly Dictionary<KeyCode, int> held = new Dictionary<KeyCode, int>();
+        internal static readonly Dictionary<KeyCode, int> released = new Dictionary<KeyCode, int>();
+        public static Vector3 MousePosition;
+        public static void Press(KeyCode key) { held[key] = Engine.frameCount + 1; released.Remove(key); }
+        public static void Release(KeyCode key) { if (held.Remove(key)) released[key] = Engine.frameCount + 1; }
+        public static void Clear() { held.Clear(); released.Clear(); MousePosition = Vector3.zero; }
+    }
+}
 
 namespace UnityEngine
 {
@@ -37,7 +57,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static Vector3 mousePosition => Vector3.zero;
+        public static Vector3 mousePosition => StandIn.InputDevice.MousePosition;
         public static Vector2 mouseScrollDelta => Vector2.zero;
         public static bool mousePresent => false;
         public static bool touchSupported => false;
@@ -48,14 +68,14 @@ namespace UnityEngine
         public static IMECompositionMode imeCompositionMode { get; set; }
         public static Vector3 acceleration => Vector3.zero;
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-        public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
-        public static bool GetKey(KeyCode key) => false;
+        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
+        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
+        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
+        public static bool GetKey(KeyCode key) => StandIn.InputDevice.held.ContainsKey(key);
         public static bool GetKey(string name) => false;
-        public static bool GetKeyDown(KeyCode key) => false;
+        public static bool GetKeyDown(KeyCode key) => StandIn.InputDevice.held.TryGetValue(key, out int frame) && frame == Time.frameCount;
         public static bool GetKeyDown(string name) => false;
-        public static bool GetKeyUp(KeyCode key) => false;
+        public static bool GetKeyUp(KeyCode key) => StandIn.InputDevice.released.TryGetValue(key, out int frame) && frame == Time.frameCount;
         public static bool GetKeyUp(string name) => false;
         public static bool GetButtonDown(string buttonName) => false;
         public static float GetAxis(string axisName) => 0f;

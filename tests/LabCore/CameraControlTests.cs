@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
@@ -8,9 +7,10 @@ using Xunit;
 namespace Tests.LabCore
 {
     /// <summary>
-    /// The camera controls of CameraMain_S, run by its own Update in the frame loop: the orbit
-    /// round the look-at point, the pan along the camera's own axes, the kept view (position, aim,
-    /// field of view) restored on the first update, and the display modes' camera order.
+    /// The camera controls of CameraMain_S, run by its own Update in the frame loop from the mouse
+    /// and keys (the stand-in's InputDevice): the orbit round the look-at point, the move along the
+    /// camera's own axes, the drag of a picked object, the kept view (position, aim, field of view)
+    /// restored on the first update, and the display modes' camera order.
     /// </summary>
     [Collection("Unity")]
     public class CameraControlTests
@@ -18,7 +18,7 @@ namespace Tests.LabCore
         static readonly Vector3 Target = new Vector3(0f, 1f, 0f);
 
         /// <summary>The lab's main camera at (0, 1, -2), looking at the lab's look-at point.</summary>
-        static CameraMain_S MainCamera()
+        internal static CameraMain_S MainCamera()
         {
             Engine.Reset();
             Lab3D.Init();
@@ -34,56 +34,88 @@ namespace Tests.LabCore
             return camera;
         }
 
-        // The speeds the mouse and arrow handling leave for Update; no file of the scripts sets
-        // them, so the test puts them where that handling would.
-        static void SetSpeed(CameraMain_S camera, string field, float value) =>
-            typeof(CameraMain_S).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(camera, value);
-
-        static void AssertNear(Vector3 expected, Vector3 actual) =>
+        internal static void AssertNear(Vector3 expected, Vector3 actual) =>
             Assert.True(Vector3.Distance(expected, actual) < 1e-4f, $"expected {expected}, got {actual}");
 
         [Fact]
-        public void OrbitTurnsTheCameraRoundTheLookAtPointAndAimsAtIt()
+        public void DraggingTheMouseTurnsTheCameraRoundTheLookAtPointAndAimsAtIt()
         {
             CameraMain_S camera = MainCamera();
             Transform t = camera.transform;
+            InputDevice.MousePosition = new Vector3(960f, 540f, 0f);
+            Engine.Run(1);
 
-            Engine.Run(2);                                // no speed: the camera stays
+            InputDevice.Press(KeyCode.Mouse0);
+            Engine.Run(2);                                // held still: the camera stays
             AssertNear(new Vector3(0f, 1f, -2f), t.position);
 
-            SetSpeed(camera, "speed_SP", 10f);            // 1.8 x 10 = 18 degrees a frame about up
-            Engine.Run(2);
-            float a = 36f * Mathf.Deg2Rad;
+            InputDevice.MousePosition = new Vector3(1010f, 540f, 0f);
+            Engine.Run(2);                                // 50 px right: 0.2 x 50 x 1.8 = 18 degrees about up, once
+            float a = 18f * Mathf.Deg2Rad;
             AssertNear(new Vector3(-2f * Mathf.Sin(a), 1f, -2f * Mathf.Cos(a)), t.position);
             AssertNear((Target - t.position).normalized, t.forward);
+
+            InputDevice.Release(KeyCode.Mouse0);          // moved without the button: no turn
+            Engine.Run(1);
+            InputDevice.MousePosition = new Vector3(1500f, 540f, 0f);
+            Engine.Run(1);
+            AssertNear(new Vector3(-2f * Mathf.Sin(a), 1f, -2f * Mathf.Cos(a)), t.position);
             Assert.Empty(Engine.Exceptions);
         }
 
         [Fact]
-        public void PanMovesAlongTheCameraAxesAndHoldsTheOrbit()
+        public void ArrowKeysMoveTheCameraAlongItsOwnAxesKeepingItsAim()
         {
             CameraMain_S camera = MainCamera();
             Transform t = camera.transform;
             Quaternion aim = t.rotation;
 
-            SetSpeed(camera, "speedLeftArrow", 0.3f);     // right along the camera's x
-            SetSpeed(camera, "speedFrontArrow", 0.4f);    // forward along its z
-            Engine.Run(1);
-            AssertNear(new Vector3(0.3f, 1f, -1.6f), t.position);
-            Assert.Equal(aim, t.rotation);                 // no orbit speed: the aim is kept
+            InputDevice.Press(KeyCode.RightArrow);        // right along the camera's x
+            InputDevice.Press(KeyCode.UpArrow);           // forward along its z
+            Engine.Run(10);                               // 0.01 a frame
+            AssertNear(new Vector3(0.1f, 1f, -1.9f), t.position);
+            Assert.Equal(aim, t.rotation);
 
-            SetSpeed(camera, "speed_SP", 10f);            // panning holds the orbit, re-aims only
-            Engine.Run(1);
-            AssertNear(new Vector3(0.6f, 1f, -1.2f), t.position);
-            AssertNear((Target - t.position).normalized, t.forward);
+            InputDevice.Release(KeyCode.RightArrow);
+            InputDevice.Release(KeyCode.UpArrow);
+            InputDevice.Press(KeyCode.LeftArrow);
+            InputDevice.Press(KeyCode.DownArrow);
+            Engine.Run(10);                               // and back
+            AssertNear(new Vector3(0f, 1f, -2f), t.position);
 
-            SetSpeed(camera, "speedLeftArrow", 0.00005f); // a leftover speed counts as stopped
-            SetSpeed(camera, "speedFrontArrow", 0f);
-            Vector3 before = t.position;
+            InputDevice.Release(KeyCode.LeftArrow);       // let go: the camera stops
+            InputDevice.Release(KeyCode.DownArrow);
+            Engine.Run(2);
+            AssertNear(new Vector3(0f, 1f, -2f), t.position);
+            Assert.Equal(aim, t.rotation);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void TheLeftButtonHeldOnAPickedObjectDragsItUnderTheMouse()
+        {
+            CameraMain_S camera = MainCamera();
+            Camera cam = camera.GetComponent<Camera>();
+            GameObject ball = new GameObject("Ball");
+            ball.transform.position = Target;             // 2 m ahead, in the middle of the view
+            Vector3 mouse = (Vector2)cam.WorldToScreenPoint(Target);
+            InputDevice.MousePosition = mouse;
             Engine.Run(1);
-            float r = new Vector2(before.x, before.z).magnitude;
-            Assert.Equal(r, new Vector2(t.position.x, t.position.z).magnitude, 4);
-            Assert.NotEqual(before, t.position);          // orbiting again
+
+            camera.hitObjByMouse = ball;                  // picked (the stand-in's rays hit nothing)
+            InputDevice.Press(KeyCode.Mouse0);
+            Engine.Run(1);
+            InputDevice.MousePosition = mouse + new Vector3(100f, -100f, 0f);
+            Engine.Run(1);
+            AssertNear(cam.ScreenToWorldPoint(mouse + new Vector3(100f, -100f, 2f)), ball.transform.position);
+            AssertNear(new Vector3(0f, 1f, -2f), camera.transform.position);   // no orbit meanwhile
+
+            InputDevice.Release(KeyCode.Mouse0);          // let go: it stays where it was left
+            Engine.Run(1);
+            Vector3 left = ball.transform.position;
+            InputDevice.MousePosition = mouse;
+            Engine.Run(1);
+            AssertNear(left, ball.transform.position);
             Assert.Empty(Engine.Exceptions);
         }
 
