@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class LabProgram
 {
-    public partial class BL { public string name, strType, strNote, strValue, strInitValue, strYpName; }
+    public partial class BL { public string name, strType, strNote, strValue, strInitValue, strYpName = string.Empty; }
     public static List<BL> BLs = new List<BL>();
     public class CX { public int type, qjtype, qjbh; public List<string> cxs = new List<string>(); }
     public static List<CX> CXs = new List<CX>();

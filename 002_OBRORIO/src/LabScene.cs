@@ -8,9 +8,9 @@ using UnityEngine;
 public partial class LabScene
 {
 	//场景名字，场景的介绍
-	public string name;
-	public string instruction;
-	public string sType;
+	public string name = string.Empty;
+	public string instruction = string.Empty;
+	public string sType = string.Empty;
 	//场景的序号
 	public int index;
 	//界面隐藏和显示
@@ -82,7 +82,7 @@ public partial class LabScene
 	/// <summary>
 	/// 台面属性，起始位置，台面范围，台面缩放
 	/// </summary>
-	public string desktopName;          //台面的GameObject的名字 
+	public string desktopName = string.Empty;          //台面的GameObject的名字 
 	//是交互场景还是内容场景
 	public bool isTCBoxA;			    //区分是有鼠标交互的内容场景
 

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
+using Tests.LabObjects;
 using LabObject = Lab3D.LabObject;
 
 namespace Tests.LabCore
@@ -20,10 +21,7 @@ namespace Tests.LabCore
             Lab3D.Init();
             Lab3D.labQJX.buttons.Clear();
             Lab3D.isLoading = false;
-            Lab3D.labScene.name = "scene";
-            Lab3D.labScene.instruction = string.Empty;
-            Lab3D.labScene.sType = string.Empty;
-            Lab3D.labScene.desktopName = "Desktop";
+            Lab3D.labScene = new LabScene();                       // a fresh lab's scene
             LabProgram.Init();
             MessageBox();
         }
@@ -184,6 +182,37 @@ namespace Tests.LabCore
             Assert.Equal(new[] { 10f }, Lab3D.labObjs[0].floatDates);
             Assert.Equal(new[] { "RR2" }, Lab3D.labObjs[1].strDates);
             Assert.Equal(loadable, Lab3D.strCurrentFileName);
+        }
+
+        [Fact]
+        public void CircuitSavedWithItsWiresCarriesItsCurrentAgainWhenLoaded()
+        {
+            RunElectrics_S run = ElectricsScene();
+            Lab3D.ObjNameNO = 1;                                   // as a cleared electrics lab counts
+            GameObject prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            string devices = Lab3D.ResPath_ElectricsObjects + Lab3D.sStr;
+            CircuitDiagramTests.Prefab<_DianYuan_GanDianChi_1D5V_1_S>(prefabs, devices + "DianYuan_GanDianChi_1D5V_1_S", "DianYuan_GanDianChi_1D5V_1_S", 2);
+            CircuitDiagramTests.Prefab<_DianZu_DingZhi_S>(prefabs, devices + "DianZu_DingZhi_S", "DianZu_DingZhi_S", 2);
+            UnityEngine.StandIn.Assets.Add(Lab3D.ResPath_ElectricsObjects + "Electricswire/Prefabs/Wire", ElectricsRig.WireParts(ElectricsRig.Child(prefabs, "Wire")).gameObject);
+            var cell = ElectricsRig.Cell(3f, 0f);
+            var resistor = ElectricsRig.Resistor(6f);
+            ElectricsRig.Wire(cell, 0, resistor, 0);
+            ElectricsRig.Wire(resistor, 1, cell, 1).wireColor = Color.green;
+            Engine.Run(5);
+            Assert.Equal(0.5f, Math.Abs(resistor.cells[0].i), 3);
+            string file = TempFile(".tle");
+
+            Assert.True(run.SaveToFileKernel(file), Message());
+            File.Copy(file, file + "#10518");                      // the loader's (hidden) extension
+            Assert.True(run.LoadFromFileKernel(file + "#10518"), Message());
+            Engine.Run(5);
+
+            ElectricsRig.ThrowScriptErrors();
+            var loaded = UnityEngine.Object.FindObjectOfType<_DianZu_DingZhi_S>();
+            Assert.NotSame(resistor, loaded);
+            Assert.Equal(0.5f, Math.Abs(loaded.cells[0].i), 3);   // 3 V / 6 ohm through both wires
+            Assert.Contains(UnityEngine.Object.FindObjectsOfType<_Wire_S>(), w => w.wireColor == Color.green);
         }
 
         [Fact]

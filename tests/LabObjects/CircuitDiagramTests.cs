@@ -15,7 +15,7 @@ namespace Tests.LabObjects
     public class CircuitDiagramTests
     {
         /// <summary>A prefab under an inactive holder, so it wakes only when instantiated.</summary>
-        static GameObject Prefab<T>(GameObject holder, string path, string typeName, int terminals) where T : ElectricsDevice
+        internal static GameObject Prefab<T>(GameObject holder, string path, string typeName, int terminals) where T : ElectricsDevice
         {
             GameObject go = new GameObject(typeName);
             go.transform.SetParent(holder.transform);

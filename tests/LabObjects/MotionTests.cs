@@ -12,7 +12,7 @@ namespace Tests.LabObjects
     [Collection("Unity")]
     public class MotionTests
     {
-        static _MovingObject Ball(bool newScene = true)
+        internal static _MovingObject Ball(bool newScene = true)
         {
             if (newScene)
             {

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.LabObjects
@@ -39,6 +40,64 @@ namespace Tests.LabObjects
             Assert.Equal(25.0, labObj.dNewtonDatas[0]);
             Assert.Equal(2, labObj.intDates[0]);                     // the third mode
             Assert.Equal(0.75f, labObj.floatDates[1], 5);            // the panel shows its complement
+        }
+
+        /// <summary>A row prefab of the property form (Properties/name) with its named parts.</summary>
+        static GameObject Row(GameObject prefabs, string name, params string[] parts)
+        {
+            GameObject row = ElectricsRig.Child(prefabs, name);
+            foreach (string part in parts)
+            {
+                GameObject go = ElectricsRig.Child(row, part);
+                if (part == "InputField") go.AddComponent<InputField>();
+                else if (part == "Dropdown") go.AddComponent<Dropdown>();
+                else if (part == "Slider_Range") go.AddComponent<Slider>();
+                else if (part == "Image_Color") go.AddComponent<Image>();
+                else go.AddComponent<Text>();
+            }
+            UnityEngine.StandIn.Assets.Add("Properties/" + name, row);
+            return row;
+        }
+
+        [Fact]
+        public void SpringFormTakesWhatIsTypedAndClosesOnOk()
+        {
+            LabProgram.Init();
+            MotionTests.Ball();                                      // its variables are in the program's list
+            MotionTests.MainCamera();
+            GameObject spring = MotionTests.Spring(Vector3.zero).gameObject;
+            LabObjectNewton labObj = (LabObjectNewton)Lab3D.labObjs.Last();
+            Engine.Run(1);
+            Lab3D.lastSelectedGmeObjName = labObj.name;              // as selecting it does
+            spring.SendMessage("SetPropertyPanel");
+            GameObject prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            Row(prefabs, "PropertyLabel", "Text_Name", "Text_Center");
+            Row(prefabs, "PropertyLine");
+            Row(prefabs, "PropertyContent_STR", "Text_Input", "Text_Name", "Text_End", "Text_Placeholder", "InputField");
+            Row(prefabs, "PropertyDropDown", "Text_Name", "Text_End", "Dropdown");
+            Row(prefabs, "PropertyRange_FLT", "Text_Name", "Text_Value", "Slider_Range").AddComponent<_CommonPropertySetting_Slider>();
+            Row(prefabs, "PropertyColor", "Text_Name", "Image_Color").AddComponent<_CommonPropertySetting_Color>();
+            GameObject formObj = new GameObject("PanelPropertyTanHuang");
+            formObj.SetActive(false);
+            formObj.AddComponent<RectTransform>();
+            var form = formObj.AddComponent<_CommonPropertySetting_S>();
+            form.gmeContent = ElectricsRig.Child(formObj, "Content");
+            form.gmeContent.AddComponent<RectTransform>();
+            form.gmeTextTitle = ElectricsRig.Child(formObj, "Title");
+            form.gmeTextTitle.AddComponent<Text>();
+            form.gmeButtonInit = ElectricsRig.Child(formObj, "ButtonInit");
+            form.gmeButtonBL = ElectricsRig.Child(formObj, "ButtonBL");
+            formObj.SetActive(true);
+            Engine.Run(1);
+
+            form.gmeContent.transform.GetChild(2).Find("InputField").GetComponent<InputField>().text = "25";   // k
+            form.OnButtonOkClick();
+            Engine.Run(1);
+
+            ElectricsRig.ThrowScriptErrors();
+            Assert.Equal(25.0, labObj.dNewtonDatas[0]);
+            Assert.False(formObj);                                   // closed
         }
 
         [Fact]

@@ -89,7 +89,7 @@ public static partial class Lab3D
 
         /// <summary>
         /// Takes over settings from another object. It leaves name, showName, gmeObj, labMenu and
-        /// the bool and color data lists untouched.
+        /// the bool data list untouched.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Copy(LabObject from)
@@ -172,12 +172,16 @@ public static partial class Lab3D
             {
                 strDates.Add(item);
             }
+            vector3Dates.Clear();
+            vector3Dates.AddRange(from.vector3Dates);
+            colorDates.Clear();
+            colorDates.AddRange(from.colorDates);
             SubCopy(from);
         }
 
         /// <summary>
         /// Writes the persisted fields in a fixed order that Load reads back. showName,
-        /// isSeparateXZ, boolDates and colorDates are not part of this stream.
+        /// isSeparateXZ and boolDates are not part of this stream.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Save(BinaryWriter bw)
@@ -294,6 +298,16 @@ public static partial class Lab3D
             foreach (var item in strDates)
             {
                 bw.Write(item);
+            }
+            bw.Write(vector3Dates.Count);
+            foreach (var item in vector3Dates)
+            {
+                Lab3D.SaveVector3(bw, item);
+            }
+            bw.Write(colorDates.Count);
+            foreach (var item in colorDates)
+            {
+                Lab3D.SaveColor(bw, item);
             }
             SubSave(bw);
         }
@@ -423,6 +437,18 @@ public static partial class Lab3D
                 // Each string is length-prefixed, as written by BinaryWriter.Write(string).
                 string item = br.ReadString();
                 strDates.Add(item);
+            }
+            int num8 = br.ReadInt32();
+            for (int i = 0; i < num8; i++)
+            {
+                Lab3D.LoadVector3(br, out Vector3 item);
+                vector3Dates.Add(item);
+            }
+            int num9 = br.ReadInt32();
+            for (int i = 0; i < num9; i++)
+            {
+                Lab3D.LoadColor(br, out Color item);
+                colorDates.Add(item);
             }
             SubLoad(br);
         }
