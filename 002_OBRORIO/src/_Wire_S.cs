@@ -153,6 +153,7 @@ public class _Wire_S : MonoBehaviour
             return;
         }
         labObj.gmeObj = base.gameObject;
+        labObj.name = base.gameObject.name;
         labObj.isMenuEnable = true;
         labObj.labMenu = new LabMenu();
         labObj.labMenu.menuPosition = new Vector3(30f, 30f, 0f);

@@ -129,7 +129,7 @@ namespace Tests.LabCore
             new GameObject("GmeObjLayerForCreateElecWire");
             new GameObject("GmeCanvasMain").AddComponent<RectTransform>();
             new GameObject(GameDefine.gmeObjNameForAllObjs);
-            new GameObject("#3804");                               // the canvas the loader looks up (hidden name)
+            new GameObject("#3804").AddComponent<RectTransform>();  // the canvas the loader looks up (hidden name)
             new GameObject("#32218").AddComponent<Canvas_S>();     // the time button's canvas (hidden name)
             GameObject camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
@@ -213,6 +213,7 @@ namespace Tests.LabCore
             Assert.NotSame(resistor, loaded);
             Assert.Equal(0.5f, Math.Abs(loaded.cells[0].i), 3);   // 3 V / 6 ohm through both wires
             Assert.Contains(UnityEngine.Object.FindObjectsOfType<_Wire_S>(), w => w.wireColor == Color.green);
+            Assert.True(run.SaveToFileKernel(file), Message());     // the loaded lab saves again
         }
 
         [Fact]
