@@ -38,7 +38,7 @@ public class ClientUDP : MonoBehaviour
             {
                 myUDP = new UdpClient(helloPort);
 
-                if (rcvThread==null)
+                if (rcvThread==null || !rcvThread.IsAlive)
                 {
                     rcvThread = new Thread(new ThreadStart(receiveForever));
                 }

@@ -136,7 +136,7 @@ public class OBRORIO_Manager : OBRORIO.OBRORIO_OBRORIO
     }
 
     public static OBRORIO.OBRORIO_VRInput VRInput { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    get { return null; } }
+    get { return OBRORIO.OBRORIO_Col.VRInput; } }
 
     public OBRORIO.InputEventType evenType;
 	[SerializeField] UnityEngine.Events.UnityEvent Input_Up;

@@ -1,6 +1,7 @@
 // Finding the teacher in test mode: the teacher's ServerUDP announces itself over UDP, the
 // student's ClientUDP hears it and raises MyEvent with the teacher's address, and the student's
-// login connects there; everything on loopback, on a free port.
+// login connects there; everything on loopback, on a free port. A teacher that starts announcing
+// only after the student's first wait is found on its next try.
 using System.Net;
 using System.Net.Sockets;
 using Assets.NetService;
@@ -22,8 +23,10 @@ namespace Tests.Network
                 return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
         }
 
-        [Fact]
-        public void StudentFindsTheTeacherByItsAnnouncementAndLogsIn()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void StudentFindsTheTeacherByItsAnnouncementAndLogsIn(bool teacherStartsLate)
         {
             Reset();
             Engine.RealTime = true;
@@ -44,6 +47,8 @@ namespace Tests.Network
                 StartIEM(OBRORIO_Utility.UserType.Client);
                 Object.FindObjectOfType<OBRORIO_C_Login>().gameObject.AddComponent<ClientUDP>();
                 Engine.Frame();
+                // The student's first wait is 2 s; it closes and listens again 2 s later.
+                if (teacherStartsLate) RunUntil(() => false, 2500);
                 teacher.GetComponentInChildren<OBRORIO_S_Login>().gameObject.AddComponent<ServerUDP>();
 
                 Assert.True(RunUntil(() => OBRORIO_Client.ClientInfo.ClientName == "Student 2"));

@@ -1,11 +1,13 @@
 // The remote click: a watched student's headset click (C_Input) rides its next monitor update to
 // the teacher, whose S_Monitor hands it to S_Input, which replays it on the teacher's reticle.
-using System.Collections.Generic;
+// And the reticle (OBRORIO_VRVisualfocus) hearing the click of the scene's VR input.
 using System.Reflection;
 using Assets.NetService;
 using OBRORIO;
 using OBRORIO.NetWork;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
 using Xunit;
 using static Tests.Network.ClassroomRig;
 
@@ -14,10 +16,43 @@ namespace Tests.Network
     [Collection("Unity")]
     public class RemoteClickTests
     {
+        /// <summary>
+        /// The interaction layer as a scene holds it, in the given role: the manager's start done,
+        /// OBRORIO_Col with the scene's VR input on the "OBRORIO" object of the tagged rig, its
+        /// input module's ray on the rig, and the reticle with its three visuals under the main camera.
+        /// </summary>
+        static OBRORIO_VRVisualfocus InteractionLayer(OBRORIO_Utility.UserType role)
+        {
+            OBRORIO_Utility.L_UseType = role;
+            // The layer's lookups are cached in statics that an earlier test's objects outlive.
+            foreach (var cache in new[] { (typeof(OBRORIO_OBRORIO), "L_mainCamera"), (typeof(OBRORIO_OBRORIO), "_camera"),
+                (typeof(OBRORIO_Col), "ins"), (typeof(OBRORIO_Manager), "ins") })
+                cache.Item1.GetField(cache.Item2, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            new GameObject("Manager").AddComponent<OBRORIO_Manager>();
+            OBRORIO_Manager.OnInit();
+            var rig = new GameObject("Rig") { tag = OBRORIO_ID.Tag_OBRORIO };
+            Add<OBRORIO_Col>(rig, "OBRORIO").gameObject.AddComponent<OBRORIO_VRInput>();
+            Add<OBRORIO.UI.OBRORIO_VRInputModule>(rig, "OBRORIO/VRCam").CurrentRaycastResult = new RaycastResult { gameObject = rig };
+            GameObject reticle = At(DA_CameraManager.currentCamera, "VRVisualFcous");
+            foreach (string visual in new[] { "L01_Normal", "L02_Selection", "Animation" }) Add<OBRORIO_AnimatonEvent>(reticle, visual);
+            return reticle.AddComponent<OBRORIO_VRVisualfocus>();
+        }
+
+        [Fact]
+        public void ReticleShowsTheClickOfTheScenesVRInput()
+        {
+            Reset();
+            CameraRig();
+            OBRORIO_VRVisualfocus focus = InteractionLayer(OBRORIO_Utility.UserType.Client);
+            Engine.Frame();
+
+            OBRORIO_Col.VRInput.OnClick.Invoke();
+            Assert.Equal(OBRORIO_VRVisualfocus.StateType.Click, focus.CurrentState);
+        }
+
         [Fact]
         public void StudentsClickReachesTheTeachersInputInOneUpdate()
         {
-            var inputs = new List<int>();
             OBRORIO.UI.OBRORIO_UIState state = LogIn(t =>
             {
                 t.AddComponent<OBRORIO_S_Sync>();
@@ -29,41 +64,28 @@ namespace Tests.Network
                 s.AddComponent<OBRORIO_C_Sync>();
                 OBRORIO_C_Monitor monitor = s.AddComponent<OBRORIO_C_Monitor>();
                 monitor.IsOpenDefaultSync = true;
-                monitor.MDefaultSet_GearVRMainRY = true;
+                // Every axis of the pose, as the teacher (its axis flags off) takes every one.
+                foreach (FieldInfo axis in typeof(OBRORIO_C_Monitor).GetFields()) if (axis.Name.StartsWith("MDefaultSet_")) axis.SetValue(monitor, true);
                 s.AddComponent<OBRORIO_C_Input>();
             });
-            // From here on the teacher's side runs, in the teacher's role. Its interaction layer as
-            // its scene holds it: the manager's start done, OBRORIO_Col on the "OBRORIO" object of the
-            // tagged rig, the reticle under the main camera.
-            OBRORIO_Utility.L_UseType = OBRORIO_Utility.UserType.Server;
-            // The layer's lookups are cached in statics that an earlier test's objects outlive.
-            foreach (var cache in new[] { (typeof(OBRORIO_OBRORIO), "L_mainCamera"), (typeof(OBRORIO_OBRORIO), "_camera"),
-                (typeof(OBRORIO_Col), "ins"), (typeof(OBRORIO_Manager), "ins") })
-                cache.Item1.GetField(cache.Item2, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            new GameObject("Manager").AddComponent<OBRORIO_Manager>();
-            OBRORIO_Manager.OnInit();
-            var rig = new GameObject("Rig") { tag = OBRORIO_ID.Tag_OBRORIO };
-            Add<OBRORIO_Col>(rig, "OBRORIO");
-            Add<OBRORIO_VRVisualfocus>(DA_CameraManager.currentCamera, "VRVisualFcous");
-            OBRORIO_Server.OnUpdate_Monitor = data =>
-            {
-                if (data != null && data.CheckData(OBRORIO_Protocol.NW_Input)) inputs.Add(data.GetInt(OBRORIO_Protocol.NW_Input));
-            };
+            // From here on the teacher's side runs, in player mode, the role whose reticle shows a
+            // watched student's click (a selected object under its ray).
+            OBRORIO_VRVisualfocus focus = InteractionLayer(OBRORIO_Utility.UserType.PlayerMode);
             try
             {
                 state.CurSelectClient = OBRORIO_Server.ServerInfo.Cliens[2];
                 state.IsUI_Monitor = true;
-                Assert.True(RunUntil(() => OBRORIO_Client.ClientInfo.IsMonitor && inputs.Count > 0));
+                Assert.True(RunUntil(() => OBRORIO_Client.ClientInfo.IsMonitor && OBRORIO_Server.ServerInfo.IsMonitor));
 
                 DA_CameraManager.Inl.ConfirmClick();
-                Assert.True(RunUntil(() => inputs.Contains((int)InputEventType.OnClick)));
-                int count = inputs.Count;
-                Assert.True(RunUntil(() => inputs.Count > count + 2));
-                Assert.Single(inputs, (int)InputEventType.OnClick);
+                Assert.True(RunUntil(() => focus.CurrentState == OBRORIO_VRVisualfocus.StateType.Click));
+                // The click came in one update only: the reticle, set back, stays so.
+                focus.CurrentState = OBRORIO_VRVisualfocus.StateType.Normal;
+                RunUntil(() => false, 300);
+                Assert.Equal(OBRORIO_VRVisualfocus.StateType.Normal, focus.CurrentState);
             }
             finally
             {
-                OBRORIO_Server.OnUpdate_Monitor = null;
                 OBRORIO_Server.ServerInfo.IsMonitor = false;
                 NetSDKManager.destroyNetworkThread();
             }

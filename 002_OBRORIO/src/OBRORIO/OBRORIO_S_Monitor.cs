@@ -116,10 +116,10 @@ namespace OBRORIO
                     if (_data!=null)
                     {
                         // The rig and camera are moved only when default sync is switched on and
-                        // the packet carries a Sender block. The same Sender block is then handed
-                        // to both listener events below.
-                        if (IsOpenDefaultSync && _data.CheckData("Sender"))
-                            DefaultSendData(_data.GetData("Sender"));
+                        // the packet carries the pose block (Input). The app's Sender block is
+                        // handed to both listener events below.
+                        if (IsOpenDefaultSync && _data.CheckData(OBRORIO_Protocol.Input))
+                            DefaultSendData(_data.GetData(OBRORIO_Protocol.Input));
 
                         // This stays null when the packet has no Sender block, so listeners must
                         // accept null.
@@ -332,7 +332,7 @@ namespace OBRORIO
                     }
 
                 }
-                // Input data is forwarded whenever the Sender block is non-null, even when it has
+                // Input data is forwarded whenever the pose block is non-null, even when it has
                 // no TempData and no transform was changed above.
                 if (_data != null)
                 {

@@ -224,7 +224,8 @@ namespace OBRORIO.NetWork
                     data.SetFloat(OBRORIO_Protocol.NW_VRMainRz, OBRORIO_OBRORIO.L_VRMain.transform.localEulerAngles.z);
             }
 
-            headData = new OBRORIO_Data();
+            // The camera's axes join the rig's in one block (NW_Move and NW_State name the same key).
+            headData = data;
 
             // While the sensor is far, the camera is pinned back to the pose saved in OnSensorFar
             // before it is read below, so the sent camera values stay frozen at that pose until

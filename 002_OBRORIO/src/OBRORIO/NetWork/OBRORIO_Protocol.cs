@@ -46,12 +46,13 @@ namespace OBRORIO.NetWork
         public static string NW_Input = "NW_Input";
         #endregion
         #region Monitor
-        // A student's monitor update: the app's data and the pose/input block both travel as the
-        // "Sender" block that OBRORIO_S_Monitor reads (the pose block, when sent, replaces the other).
+        // A student's monitor update: the app's data travels as the "Sender" block that
+        // OBRORIO_S_Monitor hands its listeners, the pose/input block under "Input"; the rig's and
+        // the camera's axes share that block's one "TempData" block, which the teacher's rig follows.
         public static string NW_Body = "Sender";
-        public static string Input = "Sender";
-        public static string NW_Move = "NW_Move";
-        public static string NW_State = "NW_State";
+        public static string Input = "Input";
+        public static string NW_Move = "TempData";
+        public static string NW_State = "TempData";
         public static string NW_VRMainPx = "L_VRMainPX";
         public static string NW_VRMainPy = "L_VRMainPY";
         public static string NW_VRMainPz = "L_VRMainPZ";
