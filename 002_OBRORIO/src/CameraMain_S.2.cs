@@ -9,8 +9,8 @@ using DG.Tweening;
 public partial class CameraMain_S : MonoBehaviour
 {
     /// <summary>
-    /// Runs once per frame. Saving, the one-time restore and movement are checked in that order,
-    /// and the first two end their frame early only in the restore case.
+    /// Runs once per frame. Saving, the one-time restore, the reset and movement are checked in
+    /// that order, and the first two end their frame early only in the restore case.
     /// </summary>
     void Update()
     {
@@ -69,6 +69,12 @@ public partial class CameraMain_S : MonoBehaviour
             // The restore frame does no movement, so the restored camera is not moved before it is
             // shown.
             return;
+        }
+        // The reset (Lab3D.isCameraInit) puts the camera back at the scene's initial view.
+        if (Lab3D.isCameraInit)
+        {
+            Lab3D.isCameraInit = false;
+            Lab3D.labScene.iniTCamrea(GetComponent<Camera>(), 1);
         }
 
         // Tiny leftover arrow speeds are snapped to zero, so the test below treats them as

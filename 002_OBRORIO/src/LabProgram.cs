@@ -721,6 +721,7 @@ public static partial class LabProgram
                     Debug.Log("<block end missing>");
                     return 0;
                 }
+                if(sheadhave(line, "<end>".ToCharArray())) continue;
                 if(sheadhave(line, "<skip1>".ToCharArray())) continue;
                 if(sheadhave(line, "<skip2>".ToCharArray())) continue;
                 if(sheadhave(line, "<skip3>".ToCharArray())) continue;

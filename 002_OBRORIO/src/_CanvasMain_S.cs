@@ -335,7 +335,8 @@ public partial class _CanvasMain_S : MonoBehaviour
 	public void InitCamera()
 	{
 		// The reset is ignored while a mode change is under way or the module is closed. Otherwise
-		// it only raises flags and removes any "CameraInit" object for other code to act on.
+		// it only raises flags and removes any "CameraInit" object; CameraMain_S's Update acts on
+		// the flag.
 		if (!isModuleOpened || CameraMain_S.IsChange)
 		{
 			return;

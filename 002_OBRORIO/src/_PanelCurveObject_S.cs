@@ -125,7 +125,7 @@ public class _PanelCurveObject_S : MonoBehaviour
                 fOldTime = Time.realtimeSinceStartup;
                 // Elapsed time counts from fStartRecordTime. Pauses push fStartRecordTime forward,
                 // so the time spent paused is left out of the curve's time axis.
-                fRecordTime = Lab3D.fTimeUpdate - fStartRecordTime;
+                fRecordTime = Time.time - fStartRecordTime;
 
                 for (int i = 0; i < labObjCurve.curves.Count; i++)
                 {

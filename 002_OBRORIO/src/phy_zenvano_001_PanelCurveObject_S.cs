@@ -92,9 +92,8 @@ public class phy_zenvano_001_PanelCurveObject_S : MonoBehaviour
             // rate follows the fixed timestep.
             fOldTime = Time.realtimeSinceStartup;
             // Elapsed record time excludes pauses because fStartRecordTime is pushed forward by
-            // each pause's length. This uses Lab3D.fTimeUpdate, but the buttons set start and
-            // pause times from Time.time, so the two clocks must agree for the offset to hold.
-            fRecordTime = Lab3D.fTimeUpdate - fStartRecordTime;
+            // each pause's length.
+            fRecordTime = Time.time - fStartRecordTime;
 
             // 处理每条曲线----------------------------------
             for (int i = 0; i < labObjCurve.curves.Count; i++)

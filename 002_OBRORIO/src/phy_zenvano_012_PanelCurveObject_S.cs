@@ -101,7 +101,7 @@ public class phy_zenvano_012_PanelCurveObject_S : MonoBehaviour
             if (Time.realtimeSinceStartup - fOldTime > fStepTimeForRecord)
             {
                 fOldTime = Time.realtimeSinceStartup;
-                fRecordTime = Lab3D.fTimeUpdate - fStartRecordTime;
+                fRecordTime = Time.time - fStartRecordTime;
 
                 for (int idxCurve = 0; idxCurve < labObjCurve.curves.Count; idxCurve++)
                 {

@@ -181,7 +181,7 @@ public class phy_zenvano_021_PanelCurveObject_S : MonoBehaviour
         if (labObjCurve.iRecordState == 1 && Time.realtimeSinceStartup - fOldTime > fStepTimeForRecord)
         {
             fOldTime = Time.realtimeSinceStartup;
-            fRecordTime = Lab3D.fTimeUpdate - fStartRecordTime;
+            fRecordTime = Time.time - fStartRecordTime;
 
             for (int j = 0; j < labObjCurve.curves.Count; j++)
             {
@@ -1293,8 +1293,6 @@ public class phy_zenvano_021_PanelCurveObject_S : MonoBehaviour
                     }
                     ReFreshCurveBL();
                     labObjCurve.iRecordState = 1;
-                    // Two clocks are mixed here: the start is taken from Time.time, while Update
-                    // stamps samples with Lab3D.fTimeUpdate.
                     fStartRecordTime = Time.time;
                     fRecordTime = Time.time - fStartRecordTime;
                     break;

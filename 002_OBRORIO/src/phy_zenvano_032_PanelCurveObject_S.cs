@@ -133,11 +133,11 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
         gmerecty.anchoredPosition = new Vector2(centerX, gmePanelY.GetComponent<UnityEngine.RectTransform>().anchoredPosition.y);
 
         // Throttled on real time, so it keeps sampling even when game time is scaled. The recorded
-        // time itself comes from Lab3D.fTimeUpdate.
+        // time itself comes from Time.time.
         if (labObjCurve.iRecordState == 1 && UnityEngine.Time.realtimeSinceStartup - fOldTime > fStepTimeForRecord)
         {
             fOldTime = UnityEngine.Time.realtimeSinceStartup;
-            fRecordTime = Lab3D.fTimeUpdate - fStartRecordTime;
+            fRecordTime = UnityEngine.Time.time - fStartRecordTime;
 
             for (int iCurve = 0; iCurve < labObjCurve.curves.Count; iCurve++)
             {
@@ -1201,8 +1201,6 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
 
                     labObjCurve.iRecordState = 1;
 
-                    // Record time is measured from Time.time here, while Update subtracts from
-                    // Lab3D.fTimeUpdate.
                     fStartRecordTime = UnityEngine.Time.time;
                     fRecordTime = UnityEngine.Time.time - fStartRecordTime;
                 }

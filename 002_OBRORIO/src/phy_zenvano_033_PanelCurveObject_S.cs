@@ -92,7 +92,7 @@ public class phy_zenvano_033_PanelCurveObject_S : MonoBehaviour
 
             // Elapsed recording time counts from fStartRecordTime, which is pushed forward by each
             // pause's length, so paused spans never appear on the time axis.
-            fRecordTime = Lab3D.fTimeUpdate - fStartRecordTime;
+            fRecordTime = Time.time - fStartRecordTime;
 
             for (int i = 0; i < labObjCurve.curves.Count; i++)
             {
@@ -1092,8 +1092,6 @@ public class phy_zenvano_033_PanelCurveObject_S : MonoBehaviour
             ReFreshCurveBL();
 
             labObjCurve.iRecordState = 1;
-            // Recording time uses Time.time here while sampling subtracts this from
-            // Lab3D.fTimeUpdate, so both must run on the same clock for times to start at 0.
             fStartRecordTime = Time.time;
             fRecordTime = Time.time - fStartRecordTime;
         }

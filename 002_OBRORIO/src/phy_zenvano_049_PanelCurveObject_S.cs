@@ -100,10 +100,7 @@ public class phy_zenvano_049_PanelCurveObject_S : MonoBehaviour
             if (Time.realtimeSinceStartup - fOldTime > fStepTimeForRecord) //超过inteval
             {
                 fOldTime = Time.realtimeSinceStartup;
-                // The recorded time comes from Lab3D.fTimeUpdate, while fStartRecordTime is set
-                // from Time.time in the record and resume handlers. The two clocks have to stay in
-                // step for the recorded time to begin near zero.
-                fRecordTime = Lab3D.fTimeUpdate - fStartRecordTime;
+                fRecordTime = Time.time - fStartRecordTime;
 
                 for (int iCurve = 0; iCurve < labObjCurve.curves.Count; iCurve++)
                 {
@@ -1030,8 +1027,6 @@ public class phy_zenvano_049_PanelCurveObject_S : MonoBehaviour
             ReFreshCurveBL();
 
             labObjCurve.iRecordState = 1;
-            // The start time is taken from Time.time, while Update reads Lab3D.fTimeUpdate, so the
-            // recorded time only begins at zero if the two agree.
             fStartRecordTime = Time.time;
             fRecordTime = Time.time - fStartRecordTime;
         }

@@ -113,7 +113,7 @@ public class phy_zenvano_056_PanelCurveObject_S : MonoBehaviour
         {
             fOldTime = Time.realtimeSinceStartup;
             //  计时总计增加
-            fRecordTime = Lab3D.fTimeUpdate - fStartRecordTime;
+            fRecordTime = Time.time - fStartRecordTime;
 
             for (int i = 0; i < labObjCurve.curves.Count; i++)
             {

@@ -98,12 +98,11 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 		gmePanelY.GetComponent<RectTransform>().anchoredPosition = new Vector2(centerX, gmePanelY.GetComponent<RectTransform>().anchoredPosition.y);
 
 		// Sampling is throttled on real time (unaffected by timeScale) to at most one sample per
-		// fStepTimeForRecord. The sample time itself comes from Lab3D.fTimeUpdate minus the start
-		// offset.
+		// fStepTimeForRecord. The sample time itself comes from Time.time minus the start offset.
 		if(labObjCurve.iRecordState == LabProgram._RECORD_STATE.RECODING && Time.realtimeSinceStartup - fOldTime > fStepTimeForRecord)
 		{
 			fOldTime = Time.realtimeSinceStartup;
-			fRecordTime = Lab3D.fTimeUpdate - fStartRecordTime;
+			fRecordTime = Time.time - fStartRecordTime;
 
 			// -------------------------------------------------------------------
 			// n -> last y, m -> last x, o -> new x, p -> new y

@@ -120,15 +120,15 @@ public class phy_zenvano_079_PanelCurveObject_S : MonoBehaviour
         RectTransform rectPanelY = gmePanelY.GetComponent<RectTransform>();
         rectPanelY.anchoredPosition = new Vector2(this.centerX, rectPanelY.anchoredPosition.y);
         // Recording state 1 means recording, 2 paused, 0 stopped. The step check uses real time
-        // while fRecordTime uses Lab3D.fTimeUpdate, so the sample rate and the recorded time axis
-        // run on different clocks.
+        // while fRecordTime uses Time.time, so the sample rate and the recorded time axis run on
+        // different clocks.
         if (this.labObjCurve.iRecordState == 1 && Time.realtimeSinceStartup - this.fOldTime > this.fStepTimeForRecord)
         {
             this.fOldTime = Time.realtimeSinceStartup;
             // fStartRecordTime is pushed forward by each pause length, so a pause leaves no gap in
             // the recorded times. For example, start at 2 s, pause at 5 s and resume at 8 s, so
             // the start becomes 5 s and a sample at 10 s records 5 s.
-            this.fRecordTime = Lab3D.fTimeUpdate - this.fStartRecordTime;
+            this.fRecordTime = Time.time - this.fStartRecordTime;
             for (int i = 0; i < this.labObjCurve.curves.Count; i++)
             {
                 var curve = this.labObjCurve.curves[i];
@@ -1004,9 +1004,6 @@ public class phy_zenvano_079_PanelCurveObject_S : MonoBehaviour
             }
             ReFreshCurveBL();
             this.labObjCurve.iRecordState = 1;
-            // The start is taken from Time.time, while the recorded times are Lab3D.fTimeUpdate
-            // minus this start, so both must count from the same origin for times to begin near
-            // zero.
             this.fStartRecordTime = Time.time;
             this.fRecordTime = Time.time - this.fStartRecordTime;
         }

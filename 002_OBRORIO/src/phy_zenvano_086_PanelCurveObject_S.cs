@@ -107,7 +107,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
             // This is the elapsed recording time. Pause and resume move fStartRecordTime forward
             // by the paused span, so the gap is left out. For example, start at 10, pause at 15
             // and resume at 20: the start becomes 15 and the time carries on from 5.
-            fRecordTime = Lab3D.fTimeUpdate - fStartRecordTime;
+            fRecordTime = Time.time - fStartRecordTime;
 
             for (int i = 0; i < labObjCurve.curves.Count; i++)
             {

@@ -163,7 +163,7 @@ public class phy_zenvano_087_PanelCurveObject_S : MonoBehaviour
             // 记录曲线的时间戳=现在的时间戳
             fOldTime = Time.realtimeSinceStartup;
             // 曲线记录时间
-            fRecordTime = Lab3D.fTimeUpdate - fStartRecordTime;
+            fRecordTime = Time.time - fStartRecordTime;
             // 遍历所有曲线
             for (int j = 0; j < labObjCurve.curves.Count; j++)
             {

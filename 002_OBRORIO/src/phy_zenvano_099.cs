@@ -829,7 +829,7 @@ public partial class phy_zenvano_099 : MonoBehaviour
 		}
 		else
 		{
-			array = value.ToString("#.000").ToCharArray();
+			array = value.ToString("0.000").ToCharArray();
 			ShowNumber(0, int.Parse(array[0].ToString()));
 			ShowNumber(1, int.Parse(array[2].ToString()));
 			ShowNumber(2, int.Parse(array[3].ToString()));

@@ -1,5 +1,6 @@
 using Tests.Experiments;
 using UnityEngine;
+using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
@@ -65,6 +66,34 @@ namespace Tests.Experiments2
             panel.OnButtonPauseClick();
             Assert.Equal(LabProgram._RECORD_STATE.STOPED, panel.labObjCurve.iRecordState);
         }
+        // The Newton lab's curve panel (no electrics run loop in the scene): each sample taken
+        // while the lab runs is stamped with the time since recording began, a frame apart.
+        [Fact]
+        public void ANewtonLabCurveStampsEachSampleWithItsTime()
+        {
+            Engine.Reset();
+            Lab3D.Init();
+            Lab3D.iPlayStation = 0;
+            NewtonCommon.iNeedPreCompute = 1;
+            RunNewton_S run = new GameObject("RunNewton").AddComponent<RunNewton_S>();
+            var panel = Panel<_PanelCurveObject_S>(new GameObject("chart"));
+            foreach (GameObject b in new[] { panel.gmeButtonRecord, panel.gmeButtonPause, panel.gmeButtonStop, panel.gmeButtonSetting }) b.AddComponent<Button>();
+            panel.gameObject.SetActive(true);
+            panel.labObjCurve.name = "LabObjectCurve1";                                       // the name and axes a lab gives it
+            panel.labObjCurve.fScaleX = panel.labObjCurve.fScaleY = 1f;
+            panel.labObjCurve.fScalePixelX = panel.labObjCurve.fScalePixelY = 20f;
+            panel.labObjCurve.curves.Add(new LabObjectCurve.Curve { strDataSourceType = "时间", strNameX = "时间", strNameY = "时间", strDrawType = LabObjectCurve.Curve.DRAW_LINES, isShow = true });
+            Engine.Run(2);
+
+            run.RunNewton();
+            panel.OnButtonRecordClick();
+            Engine.Run(5);
+
+            var points = panel.labObjCurve.curves[0].curveDatas;
+            Assert.Equal(5, points.Count);
+            for (int i = 0; i < 5; i++) Assert.Equal((i + 1) * Time.deltaTime, points[i].fTime, 4);
+        }
+
             // phy_zenvano_065, Boyle's law: of the table's six rows, every filled one (x above 0)
         // counts as good data, while the next row to measure is the first empty one.
         [Fact]

@@ -52,6 +52,55 @@ namespace Tests.Experiments2
             Assert.False(track.point2.gameObject.activeSelf);
         }
 
+        // phy_zenvano_099, carts pushed apart through two photogates: while the left cart's
+        // shutter is in its gate the timer shows the time so far (0.097 s as 0.097); once it is
+        // through, the shutter width over the speed, recorded once.
+        [Fact]
+        public void GateTimerShowsTimesUnderASecondAndRecordsThePass()
+        {
+            phy_zenvano_099 lab = Rig.Controller<phy_zenvano_099>();
+            foreach (var f in typeof(phy_zenvano_099).GetFields())
+            {
+                if (f.FieldType == typeof(Transform)) f.SetValue(lab, new GameObject(f.Name).transform);
+                else if (f.FieldType == typeof(TextMesh)) f.SetValue(lab, new GameObject(f.Name).AddComponent<TextMesh>());
+                else if (f.FieldType == typeof(UnityEngine.UI.Slider)) f.SetValue(lab, Rig.Slider(0.1f, 1f));
+                else if (f.FieldType == typeof(Animator)) f.SetValue(lab, new GameObject(f.Name).AddComponent<Animator>());
+            }
+            Transform table = new GameObject("table").transform;
+            for (int i = 0; i < 13; i++) Rig.Child(table);
+            lab.biaoVRNoClickTop.SetParent(table);
+            Rig.Set(lab, "vrcanvas", new GameObject("vrcanvas").AddComponent<WorldCanvasRaycast>().transform);
+            lab.go_Num_JiShi = new GameObject("timer");
+            for (int d = 0; d < 4; d++)
+            {
+                Transform digit = Rig.Child(lab.go_Num_JiShi.transform, "digit" + d);
+                for (int s = 0; s < 7; s++) Rig.Child(digit, "segment" + s);
+            }
+            lab.record_Numbers = new bool[10, 7];
+            for (int n = 0; n < 10; n++) lab.record_Numbers[n, n % 7] = true;
+            CameraMain_S.IsChange = false;
+            CameraMain_S.IsVR = false;
+            Lab3D.mouseState = 0;
+            lab.zheGuangPian = 0.02f;
+            lab.v1min = -0.2f;
+            lab.leftJiGuang.position = new Vector3(-0.3f, 0, 0);
+            lab.rightJiGuang.position = new Vector3(0.3f, 0, 0);
+            Transform timer = lab.go_Num_JiShi.transform;
+
+            lab.left.position = new Vector3(-0.3094f, 0, 0);   // 0.0194 of the shutter in the gate
+            Rig.Call(lab, "Update");
+            Assert.True(timer.GetChild(2).GetChild(2).gameObject.activeSelf);   // 0.097: third digit 9
+            Assert.False(timer.GetChild(2).GetChild(0).gameObject.activeSelf);
+            Assert.True(lab.point1.gameObject.activeSelf);
+            Assert.False(lab.recordLeft);
+
+            lab.left.position = new Vector3(-0.5f, 0, 0);
+            Rig.Call(lab, "Update");
+            Assert.True(lab.recordLeft);
+            Assert.True(timer.GetChild(1).GetChild(1).gameObject.activeSelf);   // 0.100: second digit 1
+            Assert.False(timer.GetChild(1).GetChild(0).gameObject.activeSelf);
+        }
+
         // phy_zenvano_104, the electroscope: a charged rod within 0.1 of the sphere deflects the
         // needle by (0.1 - distance) * 300 times its share of the full charge; near the plate
         // the x+y offset under 0.15 counts instead; the needle closes a fifth of the gap a frame.

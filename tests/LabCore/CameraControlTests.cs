@@ -60,6 +60,24 @@ namespace Tests.LabCore
         }
 
         [Fact]
+        public void ResetPutsTheCameraBackAtTheScenesInitialView()
+        {
+            CameraMain_S camera = MainCamera();
+            Lab3D.labScene.initCameraPosition1 = new Vector3(0f, 2f, -3f);
+            Lab3D.labScene.initLookAtPosition1 = new Vector3(0f, 0.5f, 0f);
+            Lab3D.labScene.initfieldOfView1 = 40f;
+            camera.transform.position = new Vector3(1f, 1f, 1f);
+
+            camera.OnCameraInit();
+            Engine.Run(1);
+
+            AssertNear(new Vector3(0f, 2f, -3f), camera.transform.position);
+            AssertNear((new Vector3(0f, 0.5f, 0f) - camera.transform.position).normalized, camera.transform.forward);
+            Assert.Equal(40f, camera.GetComponent<Camera>().fieldOfView);
+            Assert.False(Lab3D.isCameraInit);
+        }
+
+        [Fact]
         public void PanMovesAlongTheCameraAxesAndHoldsTheOrbit()
         {
             CameraMain_S camera = MainCamera();

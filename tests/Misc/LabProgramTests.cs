@@ -42,6 +42,20 @@ namespace Tests.Misc
         }
 
         [Fact]
+        public void ATrueConditionRunsItsBlockAndGoesOnPastItsEnd()
+        {
+            LabProgram.Init();
+            Var("a", "2");
+            Var("x", "1");
+            Var("y", "1");
+            LabProgram.CXs[0].cxs.AddRange(new[] { "当1(a<5)", "x=10", "<end>当1", "y=20" });
+
+            Assert.Equal(1, LabProgram.runcx(0));
+            Assert.Equal("10", Value("x"));
+            Assert.Equal("20", Value("y"));
+        }
+
+        [Fact]
         public void AButtonProgramRunsOnItsOwnLinesAndLeavesTheMainProgramAlone()
         {
             LabProgram.Init();
