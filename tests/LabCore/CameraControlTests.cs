@@ -10,7 +10,7 @@ namespace Tests.LabCore
     /// The camera controls of CameraMain_S, run by its own Update in the frame loop from the mouse
     /// and keys (the stand-in's InputDevice): the orbit round the look-at point, the move along the
     /// camera's own axes, the drag of a picked object, the kept view (position, aim, field of view)
-    /// restored on the first update, and the display modes' camera order.
+    /// restored on the first update and by the reset, and the display modes' camera order.
     /// </summary>
     [Collection("Unity")]
     public class CameraControlTests
@@ -61,6 +61,24 @@ namespace Tests.LabCore
             Engine.Run(1);
             AssertNear(new Vector3(-2f * Mathf.Sin(a), 1f, -2f * Mathf.Cos(a)), t.position);
             Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void ResetPutsTheCameraBackAtTheScenesInitialView()
+        {
+            CameraMain_S camera = MainCamera();
+            Lab3D.labScene.initCameraPosition1 = new Vector3(0f, 2f, -3f);
+            Lab3D.labScene.initLookAtPosition1 = new Vector3(0f, 0.5f, 0f);
+            Lab3D.labScene.initfieldOfView1 = 40f;
+            camera.transform.position = new Vector3(1f, 1f, 1f);
+
+            camera.OnCameraInit();
+            Engine.Run(1);
+
+            AssertNear(new Vector3(0f, 2f, -3f), camera.transform.position);
+            AssertNear((new Vector3(0f, 0.5f, 0f) - camera.transform.position).normalized, camera.transform.forward);
+            Assert.Equal(40f, camera.GetComponent<Camera>().fieldOfView);
+            Assert.False(Lab3D.isCameraInit);
         }
 
         [Fact]
