@@ -71,11 +71,7 @@ namespace Tests.Experiments2
         [Fact]
         public void ANewtonLabCurveStampsEachSampleWithItsTime()
         {
-            Engine.Reset();
-            Lab3D.Init();
-            Lab3D.iPlayStation = 0;
-            NewtonCommon.iNeedPreCompute = 1;
-            RunNewton_S run = new GameObject("RunNewton").AddComponent<RunNewton_S>();
+            RunNewton_S run = Tests.LabCore.NewtonRunTests.NewtonScene();
             var panel = Panel<_PanelCurveObject_S>(new GameObject("chart"));
             foreach (GameObject b in new[] { panel.gmeButtonRecord, panel.gmeButtonPause, panel.gmeButtonStop, panel.gmeButtonSetting }) b.AddComponent<Button>();
             panel.gameObject.SetActive(true);

@@ -8,7 +8,7 @@ namespace Tests.LabCore
     [Collection("Unity")]
     public class NewtonRunTests
     {
-        static RunNewton_S NewtonScene()
+        internal static RunNewton_S NewtonScene()
         {
             Engine.Reset();
             Lab3D.Init();

@@ -182,7 +182,7 @@ namespace Tests.Links
         }
 
         [Fact]
-        public void TheQuestionBankIsSavedThroughDataStorageAndReadBack()
+        public void TheQuestionBankIsSavedThroughDataStorageAndReadBackAlsoAfterAnEdit()
         {
             string folder = Path.Combine(Path.GetTempPath(), "links-quiz-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -202,26 +202,13 @@ namespace Tests.Links
             var read = QuestionUtil.ReadOldQuestionSetList();
             var set = read.QuestionSets["mechanics".GetHashCode()];
             Assert.Equal("9.8", set.QuestionItems["What is g?".GetHashCode()].OptionA);
-            Directory.Delete(folder, true);
-        }
 
-        [Fact]
-        public void AnEditedQuestionIsReadBackUnderItsNewTitle()
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "links-quiz-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            QuestionUtil.QuestionFilePath = folder;
-            var bank = (QuestionSetList)typeof(QuestionUtil).GetField("mQuestionSetList", Any).GetValue(null);
+            // An edited question is read back under its new title alone.
+            QuestionUtil.ModifyQuestion("mechanics", "What is g?", "What is g on the Moon?", "1.6", "10", "1", "0", 0);
             bank.QuestionSets = null;
-            QuestionUtil.ReadOldQuestionSetList();
-            QuestionUtil.AddQuestionSet("optics");
-            QuestionUtil.AddQuestion("optics", "n of glass?", "1.0", "1.5", "2.0", "2.5", 1);
-
-            QuestionUtil.ModifyQuestion("optics", "n of glass?", "n of water?", "1.33", "1.5", "2.0", "2.5", 0);
-            bank.QuestionSets = null;
-            var items = QuestionUtil.ReadOldQuestionSetList().QuestionSets["optics".GetHashCode()].QuestionItems;
-            Assert.False(items.ContainsKey("n of glass?".GetHashCode()));
-            Assert.Equal("1.33", items["n of water?".GetHashCode()].OptionA);
+            var items = QuestionUtil.ReadOldQuestionSetList().QuestionSets["mechanics".GetHashCode()].QuestionItems;
+            Assert.False(items.ContainsKey("What is g?".GetHashCode()));
+            Assert.Equal("1.6", items["What is g on the Moon?".GetHashCode()].OptionA);
             Directory.Delete(folder, true);
         }
 
