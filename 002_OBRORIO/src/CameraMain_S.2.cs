@@ -70,11 +70,15 @@ public partial class CameraMain_S : MonoBehaviour
             // shown.
             return;
         }
-        // The reset (Lab3D.isCameraInit) puts the camera back at the scene's initial view.
+        // The reset (Lab3D.isCameraInit) puts the camera back at the scene's initial view; the 2D
+        // view (orthographic) is placed by the switch that raised the flag (SetTo2DCoordinate).
         if (Lab3D.isCameraInit)
         {
             Lab3D.isCameraInit = false;
-            Lab3D.labScene.iniTCamrea(GetComponent<Camera>(), 1);
+            if (!GetComponent<Camera>().orthographic)
+            {
+                Lab3D.labScene.iniTCamrea(GetComponent<Camera>(), 1);
+            }
         }
 
         // The mouse and the keys set this frame's speeds (CameraMain_S.Input.cs).

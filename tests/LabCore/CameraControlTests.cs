@@ -79,6 +79,12 @@ namespace Tests.LabCore
             AssertNear((new Vector3(0f, 0.5f, 0f) - camera.transform.position).normalized, camera.transform.forward);
             Assert.Equal(40f, camera.GetComponent<Camera>().fieldOfView);
             Assert.False(Lab3D.isCameraInit);
+
+            camera.GetComponent<Camera>().orthographic = true;          // the 2D view keeps the place its switch gave
+            camera.transform.position = new Vector3(0f, 0.8f, -0.9f);
+            camera.OnCameraInit();
+            Engine.Run(1);
+            AssertNear(new Vector3(0f, 0.8f, -0.9f), camera.transform.position);
         }
 
         [Fact]
