@@ -247,9 +247,9 @@ public partial class CameraMain_S : MonoBehaviour
 
         foreach (LabQJX.QJXButton b in Lab3D.labQJX.buttons)
         {
-            // Buttons with no remaining count were never built, so Find would return null for
-            // them.
-            if (b.Count == 0)
+            // Buttons with no remaining count, or of a tab not shown, were never built, so Find
+            // would return null for them.
+            if (b.Count == 0 || b.subPanelQJX != Lab3D.labQJX.currentSubPanelQJX)
             {
                 continue;
             }

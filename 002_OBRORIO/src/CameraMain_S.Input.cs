@@ -15,6 +15,8 @@ public partial class CameraMain_S : MonoBehaviour
         updateInterval = 0.5f;
         updateCount_Frame = 10;
         Init_Frame();
+        // The lab's UI canvas, which holds the toolbox panel, as the lab objects' forms find it.
+        gmeCanvas = GameObject.Find("Canvas");
     }
 
     /// <summary>Called by Update each frame before it moves the camera.</summary>

@@ -145,6 +145,10 @@ public partial class _CanvasMain_S : MonoBehaviour
 		base.gameObject.name = "CanvasMain_S";
 		VRUIMat = Resources.Load<Material>("VRUIMat");
 		gmeCameraMain = GameObject.Find("CameraMain_Portable");
+		if (gmeCameraMain == null)
+		{
+			gmeCameraMain = GameObject.Find("CameraMain");
+		}
 		if (gmeCameraMain != null && gmeCameraMain.GetComponent<CameraMain_S>() != null)
 		{
 			scriptCameraMain = gmeCameraMain.GetComponent<CameraMain_S>();
@@ -371,7 +375,7 @@ public partial class _CanvasMain_S : MonoBehaviour
 		// The camera pose depends on the display mode. That mode gets a 60° field of view from the
 		// origin, and every other mode gets 78.54° from z 1.26. Both look straight along +z at the
 		// same height.
-		if (Lab3D.showModel == "画钢笔")
+		if (Lab3D.showModel == "IPTNLab-ZspaceLab")
 		{
 			gameObject.GetComponent<Camera>().fieldOfView = 60f;
 			gameObject.transform.position = new Vector3(0f, 0.7f, 0f);
@@ -446,9 +450,9 @@ public partial class _CanvasMain_S : MonoBehaviour
 			}
 			// Leaving this mode switches the display back to the default mode first and updates
 			// the LED display to match.
-			if (Lab3D.showModel == "测量技术")
+			if (Lab3D.showModel == "IPTN3D")
 			{
-				Lab3D.showModel = "模型关";
+				Lab3D.showModel = "IPTNLab-IPTN3D";
 				gmeCameraMain.GetComponent<CameraMain_S>().ChangeLEDShow(Lab3D.showModel);
 			}
 			CameraMain_S.IsChange = false;
@@ -568,7 +572,7 @@ public partial class _CanvasMain_S : MonoBehaviour
 		}
 		strHint = string.Empty;
 		gmeHintMain.SetActive(value: false);
-		Lab3D.showModel = "模型关";
+		Lab3D.showModel = "IPTNLab-IPTN3D";
 		isSettingShowModelDown = false;
 		gmePanelShowModels.SetActive(value: false);
 		scriptCameraMain.UpdateShowModel();
@@ -587,7 +591,7 @@ public partial class _CanvasMain_S : MonoBehaviour
 		{
 			strHint = string.Empty;
 			gmeHint3D.SetActive(value: false);
-			Lab3D.showModel = "画钢笔";
+			Lab3D.showModel = "IPTNLab-ZspaceLab";
 			isSettingShowModelDown = false;
 			gmePanelShowModels.SetActive(value: false);
 			scriptCameraMain.UpdateShowModel();
@@ -612,7 +616,7 @@ public partial class _CanvasMain_S : MonoBehaviour
 		{
 			strHint = string.Empty;
 			gmeHintVR.SetActive(value: false);
-			Lab3D.showModel = "测量技术";
+			Lab3D.showModel = "IPTN3D";
 			isSettingShowModelDown = false;
 			gmePanelShowModels.SetActive(value: false);
 			scriptCameraMain.UpdateShowModel();

@@ -18,9 +18,12 @@ public class _CommonPropertySetting_S : MonoBehaviour
         GameObject gme;
         int i;
 
-        // The form edits the object picked last in the scene. Its current show name is kept so
-        // that a rename can later be passed on to the BLs.
-        labObj = Lab3D.FindLabObjectByName(Lab3D.lastSelectedGmeObjName);
+        // The form edits the object handed in (a new object), else the one picked last in the
+        // scene. Its current show name is kept so that a rename can later be passed on to the BLs.
+        if (labObj == null)
+        {
+            labObj = Lab3D.FindLabObjectByName(Lab3D.lastSelectedGmeObjName);
+        }
         strOldShowName = labObj.showName;
         this.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(Lab3D.rectPropertyRect.width, Lab3D.rectPropertyRect.height);
         gmeTextTitle.GetComponent<Text>().text = labObj.showName;

@@ -237,11 +237,11 @@ public class _PlaneBlackboard_S : MonoBehaviour
             Lab3D.UpdatePlayerAndPlayerControl();
             if (Lab3D.typeOf3D == "软件")
                 Cursor.visible = true;//鼠标光标显示
-            // Before leaving, the "ChangePinLv" display mode is put back to "ShowInfo" and the
+            // Before leaving, the headset display mode is put back to the desktop one and the
             // camera's LED display is told of the change.
-            if (Lab3D.showModel == "ChangePinLv")
+            if (Lab3D.showModel == "IPTN3D")
             {
-                Lab3D.showModel = "ShowInfo";
+                Lab3D.showModel = "IPTNLab-IPTN3D";
                 GameObject gmeTemp = GameObject.Find("CameraMain");
                 gmeTemp.GetComponent<CameraMain_S>().ChangeLEDShow(Lab3D.showModel);
             }
