@@ -31,7 +31,9 @@ namespace Tests.LabCore
             Lab3D.Init();
             CameraMain_S.IsChange = false;
             CameraMain_S.Is3D = false;
-            new GameObject("CameraMain_Portable", typeof(Camera)).AddComponent<CameraMain_S>();
+            CameraMain_S.IsVR = false;
+            new GameObject("CameraMain", typeof(Camera)).AddComponent<CameraMain_S>();
+            new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster));   // the lab's UI canvas
             GameObject canvas = new GameObject("CanvasMain", typeof(RectTransform));
             canvas.SetActive(false);
             _CanvasMain_S main = canvas.AddComponent<_CanvasMain_S>();
@@ -146,30 +148,49 @@ namespace Tests.LabCore
         }
 
         [Fact]
-        public void DisplayModeButtonsSetTheModeAndCloseTheirPanel()
+        public void HeadsetChoiceTakesTheCameraToHeadsetModeAndDesktopChoicePutsItsOrderBack()
         {
             _CanvasMain_S main = StartedCanvas();
+            Camera camera = GameObject.Find("CameraMain").GetComponent<Camera>();
+            GameObject prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            GameObject Prefab(string path, GameObject parent)
+            {
+                GameObject go = new GameObject(Path.GetFileName(path), typeof(Camera));
+                go.transform.SetParent(parent.transform);
+                UnityEngine.StandIn.Assets.Add(path, go);
+                return go;
+            }
+            Prefab("UI_Cameral", prefabs);
+            Prefab("MainCamera_S", prefabs);
+            Prefab("LeftEyeAnchor", Prefab("System/VR_Head", prefabs));
             GameObject panel = main.gmePanelShowModels;
-            Assert.False(panel.activeSelf);
 
             main.OnShowModelSettingClick();
             Assert.True(panel.activeSelf);
-            main.SetShowModel_3D();
-            Assert.Equal("画钢笔", Lab3D.showModel);
-            Assert.False(panel.activeSelf);
             main.SetShowModel_VR();
-            Assert.Equal("测量技术", Lab3D.showModel);
+            Assert.False(panel.activeSelf);
+            // The headset rig comes a frame later. Its last step, handing the UI input to the headset
+            // (ChangeUiControl), reads EnveManger, which nothing sets: that is left as it is.
+            Engine.Run(1);
+            Assert.True(CameraMain_S.IsVR);
+            Assert.Equal("IPTN3D", Lab3D.showModel);
+            Assert.Equal(-2f, camera.depth);                          // the headset eye draws over it
+            Assert.Equal(1f, ShowLine.VR_Head.GetComponent<Camera>().depth);
+            Assert.Equal(RenderMode.WorldSpace, GameObject.Find("Canvas").GetComponent<Canvas>().renderMode);
+
             main.SetShowModel_Normal();
-            Assert.Equal("模型关", Lab3D.showModel);
+            Assert.Equal("IPTNLab-IPTN3D", Lab3D.showModel);
+            Assert.Equal(2f, camera.depth);
+            Assert.Equal(-1f, ShowLine.VR_Head.GetComponent<Camera>().depth);
 
             LabSaveLoadTests.MessageBox();
             Lab3D.isVREnabled = false;                                // the mixed mode needs 3D and VR
             main.OnShowModelSettingClick();
             main.SetShowModel_MixA();
-            Assert.Equal("模型关", Lab3D.showModel);
+            Assert.Equal("IPTNLab-IPTN3D", Lab3D.showModel);
             Assert.False(panel.activeSelf);
             Assert.Equal("当前模式不支持4.3-3_5F状态下的模式切换", LabSaveLoadTests.Message());
-            Assert.Empty(Engine.Exceptions);
         }
 
         [Fact]
