@@ -2,6 +2,8 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Tests.LabObjects;
 using Xunit;
 
 namespace Tests.LabCore
@@ -81,45 +83,73 @@ namespace Tests.LabCore
         }
 
         [Fact]
-        public void AnItemDraggedOutOfTheToolboxMakesItsObjectWhereItIsDroppedOnTheDesk()
+        public void ASpringTakenOutOfTheNewtonToolboxIsMadeOnTheDeskAndItsPropertyFormOpensOnIt()
         {
-            CameraMain_S camera = CameraControlTests.MainCamera();     // at (0, 1, -2), level; the desk at y = 0
-            Camera cam = camera.GetComponent<Camera>();
-            UnityEngine.StandIn.Assets.Add("Objects/Ball", new GameObject("Ball"));
+            Engine.Reset();
+            Lab3D.Init();
+            CameraMain_S.Is3D = false;
+            CameraMain_S.IsVR = false;
+            // The lab's UI canvas (screen space: world units are pixels) holding the toolbox panel, as the scene holds it.
             GameObject canvas = new GameObject("Canvas", typeof(RectTransform));
-            GameObject row = new GameObject("PanelQJX", typeof(RectTransform));
-            row.transform.SetParent(canvas.transform);
-            GameObject btn = new GameObject("btnBall0", typeof(RectTransform));
-            btn.transform.SetParent(row.transform);
-            btn.GetComponent<RectTransform>().sizeDelta = new Vector2(80f, 80f);
-            btn.transform.position = new Vector3(100f, 60f, 0f);       // a screen-space canvas: world units are pixels
-            Lab3D.labQJX.buttons.Clear();
-            Lab3D.labQJX.buttons.Add(new LabQJX.QJXButton { gmeObjBtnName = "btnBall0", gmeObjPrefabName = "Objects/Ball", Count = 3,
-                anchoredPosition = btn.GetComponent<RectTransform>().anchoredPosition });
+            canvas.transform.position = new Vector3(960f, 540f, 0f);
+            GameObject panel = new GameObject("PanelQJX", typeof(RectTransform));
+            panel.SetActive(false);
+            panel.transform.SetParent(canvas.transform, false);
+            GameObject row = new GameObject("Viewport", typeof(RectTransform));
+            row.transform.SetParent(panel.transform, false);
+            row.GetComponent<RectTransform>().sizeDelta = new Vector2(1800f, 100f);
+            ElectricsRig.Child(panel, "Scrollbar").AddComponent<Scrollbar>();
+            foreach (string tab in new[] { "PanelQiJianXiang_Yuan", "PanelQiJianXiang_Zu", "PanelQiJianXiang_Jian" })
+                ElectricsRig.Child(panel, tab).AddComponent<Button>();
+            _PanelQiJianXiang_S toolbox = panel.AddComponent<_PanelQiJianXiang_S>();
+            // The lab's camera, started with the canvas there; Camera.main, which the spring asks.
+            GameObject cameraObject = new GameObject("CameraMain") { tag = "MainCamera" };
+            cameraObject.AddComponent<Camera>();
+            CameraMain_S camera = cameraObject.AddComponent<CameraMain_S>();
+            cameraObject.transform.position = new Vector3(0f, 1f, -2f);                 // level; the desk at y = 0
+            cameraObject.transform.LookAt(new Vector3(0f, 1f, 0f));
+            GameObject scene = new GameObject("Newton");
+            scene.SetActive(false);
+            RunNewton_S run = scene.AddComponent<RunNewton_S>();
+            // Its first Update loads the toolbox behind the trial date check: the load itself is called here.
+            typeof(RunNewton_S).GetMethod("LoadNewtonQJX", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(run, null);
+            Assert.Equal(10, Lab3D.labQJX.buttons.Count(b => b.subPanelQJX == "Key_QJX"));    // the tab not shown, never built
+            GameObject prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            GameObject buttonPrefab = new GameObject("Button", typeof(RectTransform));
+            buttonPrefab.transform.SetParent(prefabs.transform);
+            buttonPrefab.GetComponent<RectTransform>().sizeDelta = new Vector2(40f, 40f);
+            foreach (LabQJX.QJXButton b in Lab3D.labQJX.buttons)
+                UnityEngine.StandIn.Assets.Add(b.prefabBtnName, buttonPrefab);
+            LabQJX.QJXButton springButton = Lab3D.labQJX.buttons[0];                     // the toolbox's names do not tell: this one makes the spring
+            UnityEngine.StandIn.Assets.Add(springButton.gmeObjPrefabName, MotionTests.Spring(Vector3.zero, prefabs).gameObject);
+            PropertyPanelTests.SpringForm(prefabs);
+            panel.SetActive(true);
+            Engine.Run(1);
+            // As RunNewton_S's first Update goes on: the camera's toolbox row (its gmePanelQJXButtons), then the objects' tab built.
             camera.gmePanelQJXButtons = row;
-            // The canvas the lifted button moves on: no file of the sources sets it.
-            typeof(CameraMain_S).GetField("gmeCanvas", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(camera, canvas);
+            toolbox.OnButton_MovingObject();
+            GameObject button = GameObject.Find(springButton.gmeObjBtnName);
 
-            InputDevice.MousePosition = new Vector3(110f, 70f, 0f);    // on the button
+            InputDevice.MousePosition = button.transform.position;                     // on the button
             Engine.Run(1);
             InputDevice.Press(KeyCode.Mouse0);
-            camera.OnPanelQJXButtonsMouseDown();                       // as the toolbox hands its press on
+            camera.OnPanelQJXButtonsMouseDown();                                        // as the toolbox hands its press on
             Engine.Run(1);
-            InputDevice.MousePosition = new Vector3(960f, 300f, 0f);   // out over the desk
+            InputDevice.MousePosition = new Vector3(960f, 300f, 0f);                    // out over the desk
             Engine.Run(1);
-            Assert.Equal(new Vector3(950f, 290f, 0f), btn.transform.position);
-
+            Assert.Equal(new Vector3(960f, 300f, 0f), button.transform.position);
             InputDevice.Release(KeyCode.Mouse0);
-            Engine.Run(1);
-            Transform ball = GameObject.Find("Ball(Clone)").transform;
-            Vector3 seen = cam.WorldToScreenPoint(ball.position);
-            Assert.Equal(0f, ball.position.y, 4);                      // on the desk, under the mouse
-            Assert.Equal(960f, seen.x, 2);
-            Assert.Equal(300f, seen.y, 2);
-            Assert.Equal(2, Lab3D.labQJX.buttons[0].Count);
-            Assert.Same(row.transform, btn.transform.parent);          // the button back in its row
-            Assert.Equal(new Vector2(100f, 60f), (Vector2)btn.transform.position);
+            Engine.Run(2);
+
             Assert.Empty(Engine.Exceptions);
+            _TanHuang_S spring = Object.FindObjectOfType<_TanHuang_S>();
+            Assert.Equal(0f, spring.transform.position.y, 4);                           // on the desk
+            Assert.Equal(99, springButton.Count);
+            Assert.Same(row.transform, button.transform.parent);                        // the button back in its row
+            _CommonPropertySetting_S form = canvas.GetComponentInChildren<_CommonPropertySetting_S>();
+            Assert.Same(spring.labObj, form.labObj);
+            Assert.Equal(Lab3D.propertySets.Count, form.gmeContent.transform.childCount);
         }
     }
 }

@@ -60,11 +60,12 @@ namespace Tests.LabObjects
             camera.AddComponent<CameraMain_S>();
         }
 
-        /// <summary>A spring object (_TanHuang_S) at the given place, as its prefab holds it.</summary>
-        internal static _TanHuang_S Spring(Vector3 at)
+        /// <summary>A spring object (_TanHuang_S) at the given place, as its prefab holds it; under an inactive holder, the prefab.</summary>
+        internal static _TanHuang_S Spring(Vector3 at, GameObject holder = null)
         {
             GameObject go = new GameObject("TanHuang");
             go.SetActive(false);
+            if (holder != null) go.transform.SetParent(holder.transform);
             go.transform.position = at;
             var spring = go.AddComponent<_TanHuang_S>();
             spring.gmeSpring = ElectricsRig.Child(go, "Spring");        // the coil, drawn as a line

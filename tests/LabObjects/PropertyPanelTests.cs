@@ -59,6 +59,31 @@ namespace Tests.LabObjects
             return row;
         }
 
+        /// <summary>
+        /// The spring's property form prefab (PanelPropertyTanHuang, the spring's settingDialogName) and the row
+        /// prefabs it fills itself with, under an inactive holder.
+        /// </summary>
+        internal static _CommonPropertySetting_S SpringForm(GameObject prefabs)
+        {
+            Row(prefabs, "PropertyLabel", "Text_Name", "Text_Center");
+            Row(prefabs, "PropertyLine");
+            Row(prefabs, "PropertyContent_STR", "Text_Input", "Text_Name", "Text_End", "Text_Placeholder", "InputField");
+            Row(prefabs, "PropertyDropDown", "Text_Name", "Text_End", "Dropdown");
+            Row(prefabs, "PropertyRange_FLT", "Text_Name", "Text_Value", "Slider_Range").AddComponent<_CommonPropertySetting_Slider>();
+            Row(prefabs, "PropertyColor", "Text_Name", "Image_Color").AddComponent<_CommonPropertySetting_Color>();
+            GameObject formObj = ElectricsRig.Child(prefabs, "PanelPropertyTanHuang");
+            formObj.AddComponent<RectTransform>();
+            var form = formObj.AddComponent<_CommonPropertySetting_S>();
+            form.gmeContent = ElectricsRig.Child(formObj, "Content");
+            form.gmeContent.AddComponent<RectTransform>();
+            form.gmeTextTitle = ElectricsRig.Child(formObj, "Title");
+            form.gmeTextTitle.AddComponent<Text>();
+            form.gmeButtonInit = ElectricsRig.Child(formObj, "ButtonInit");
+            form.gmeButtonBL = ElectricsRig.Child(formObj, "ButtonBL");
+            UnityEngine.StandIn.Assets.Add("PanelPropertyTanHuang", formObj);
+            return form;
+        }
+
         [Fact]
         public void SpringFormTakesWhatIsTypedAndClosesOnOk()
         {
@@ -72,23 +97,8 @@ namespace Tests.LabObjects
             spring.SendMessage("SetPropertyPanel");
             GameObject prefabs = new GameObject("Prefabs");
             prefabs.SetActive(false);
-            Row(prefabs, "PropertyLabel", "Text_Name", "Text_Center");
-            Row(prefabs, "PropertyLine");
-            Row(prefabs, "PropertyContent_STR", "Text_Input", "Text_Name", "Text_End", "Text_Placeholder", "InputField");
-            Row(prefabs, "PropertyDropDown", "Text_Name", "Text_End", "Dropdown");
-            Row(prefabs, "PropertyRange_FLT", "Text_Name", "Text_Value", "Slider_Range").AddComponent<_CommonPropertySetting_Slider>();
-            Row(prefabs, "PropertyColor", "Text_Name", "Image_Color").AddComponent<_CommonPropertySetting_Color>();
-            GameObject formObj = new GameObject("PanelPropertyTanHuang");
-            formObj.SetActive(false);
-            formObj.AddComponent<RectTransform>();
-            var form = formObj.AddComponent<_CommonPropertySetting_S>();
-            form.gmeContent = ElectricsRig.Child(formObj, "Content");
-            form.gmeContent.AddComponent<RectTransform>();
-            form.gmeTextTitle = ElectricsRig.Child(formObj, "Title");
-            form.gmeTextTitle.AddComponent<Text>();
-            form.gmeButtonInit = ElectricsRig.Child(formObj, "ButtonInit");
-            form.gmeButtonBL = ElectricsRig.Child(formObj, "ButtonBL");
-            formObj.SetActive(true);
+            var form = Object.Instantiate(SpringForm(prefabs));      // as the spring opens its form
+            GameObject formObj = form.gameObject;
             Engine.Run(1);
 
             form.gmeContent.transform.GetChild(2).Find("InputField").GetComponent<InputField>().text = "25";   // k
