@@ -115,6 +115,7 @@ public partial class CameraMain_S : MonoBehaviour
             }
 
             GameObject eventSystem = GameObject.Find("EventSystem");
+            EnveManger = eventSystem;
             if (eventSystem != null)
             {
                 if (eventSystem.GetComponent<VRInputModule>() == null)

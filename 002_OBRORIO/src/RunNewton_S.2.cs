@@ -30,19 +30,19 @@ public partial class RunNewton_S : MonoBehaviour
 		{
 			if( canvasMain_S == null )
 			{
-				gmeCanvasMain = GameObject.Find( "Canvas Main Version1" );
+				gmeCanvasMain = GameObject.Find( "CanvasMain_S" );
 				canvasMain_S = gmeCanvasMain.GetComponent<_CanvasMain_S>();
 			}
 
 			if( gmeCanvas == null )
 			{
-				gmeCanvas = GameObject.Find( "CanvasGames" );
+				gmeCanvas = GameObject.Find( "Canvas" );
 				canvas_S = gmeCanvas.GetComponent<Canvas_S>();
 			}
 
 			if( gmeCameraMain == null )
 			{
-				gmeCameraMain = GameObject.Find( "CameraMain B" );
+				gmeCameraMain = GameObject.Find( "CameraMain" );
 			}
 
 			// This is cleared before any early return below. A first frame that leaves through the
@@ -145,7 +145,7 @@ public partial class RunNewton_S : MonoBehaviour
 
 			gmeCameraMain.GetComponent<CameraMain_S>().gmePanelQiJianXiang = GameObject.Find( "PanelQJX" );
 			gmeCameraMain.GetComponent<CameraMain_S>().gmePanelQJXButtons = Lab3D.GetChildGameObjectStartsWith(
-				gmeCameraMain.GetComponent<CameraMain_S>().gmePanelQiJianXiang, "QJX_BUTTONS_PREFIX" );
+				gmeCameraMain.GetComponent<CameraMain_S>().gmePanelQiJianXiang, "Viewport" );
 
 			LoadNewtonQJX();
 
@@ -153,7 +153,7 @@ public partial class RunNewton_S : MonoBehaviour
 			gmeCanvasMain.GetComponent<_CanvasMain_S>().gmePanelModuleButtons.SetActive( true );
 
 			//--------------------------------
-			GameObject gmeCoordinate = GameObject.Find( "COORDINATE_NAME" );
+			GameObject gmeCoordinate = GameObject.Find( "Coordinate" );
 			if( gmeCoordinate != null )
 			{
 				// DestroyImmediate, not Destroy, so the old object is gone before the new one
@@ -161,8 +161,8 @@ public partial class RunNewton_S : MonoBehaviour
 				DestroyImmediate( gmeCoordinate );
 			}
 
-			gmeCoordinate = Instantiate( Resources.Load( "COORDINATE_RESOURCE" ), Vector3.zero, Quaternion.identity ) as GameObject;
-			gmeCoordinate.name = "COORDINATE_NAME";
+			gmeCoordinate = Instantiate( Resources.Load( "Prefabs/3D/_Meter1" ), Vector3.zero, Quaternion.identity ) as GameObject;
+			gmeCoordinate.name = "Coordinate";
 			NewtonCommon.gmeCoordinate = gmeCoordinate;
 			NewtonCommon.gmeCoordinate.GetComponent<_Coordinate_S>().gmeCube.SetActive( false );
 
@@ -218,7 +218,7 @@ public partial class RunNewton_S : MonoBehaviour
 
 		gmeCameraMain.GetComponent<CameraMain_S>().gmePanelQiJianXiang = GameObject.Find( "PanelQJX" );
 		gmeCameraMain.GetComponent<CameraMain_S>().gmePanelQJXButtons = Lab3D.GetChildGameObjectStartsWith(
-			gmeCameraMain.GetComponent<CameraMain_S>().gmePanelQiJianXiang, "QJX_BUTTONS_PREFIX" );
+			gmeCameraMain.GetComponent<CameraMain_S>().gmePanelQiJianXiang, "Viewport" );
 
 		LoadNewtonQJX();
 

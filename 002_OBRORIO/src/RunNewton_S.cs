@@ -15,7 +15,7 @@ public partial class RunNewton_S : MonoBehaviour
 	private GameObject gmeCanvas;
 	private Canvas_S canvas_S;
 	private _CanvasMain_S canvasMain_S;
-	private bool isFirstUpdate;
+	private bool isFirstUpdate = true;
 
 	private double dNextPauseTime;
 	private bool isInPause;

@@ -220,7 +220,7 @@ public partial class _PanelQiJianXiang_S : MonoBehaviour
     public void OnPanelQJXButtonsMouseDown()
     {
         GameObject gmeMainCamera;
-        gmeMainCamera = GameObject.Find("MainCamera");
+        gmeMainCamera = GameObject.Find("CameraMain");
         CameraMain_S sript;
         sript = gmeMainCamera.GetComponent<CameraMain_S>();
         // Forwards the press to the camera.

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -25,7 +26,7 @@ namespace Tests.LabCore
         }
 
         /// <summary>The canvas as the lab scene holds it, started: its hints, logo, display-mode panel and the camera.</summary>
-        static _CanvasMain_S StartedCanvas()
+        internal static _CanvasMain_S StartedCanvas()
         {
             Engine.Reset();
             Lab3D.Init();
@@ -165,14 +166,16 @@ namespace Tests.LabCore
             Prefab("MainCamera_S", prefabs);
             Prefab("LeftEyeAnchor", Prefab("System/VR_Head", prefabs));
             GameObject panel = main.gmePanelShowModels;
+            GameObject events = new GameObject("EventSystem", typeof(StandaloneInputModule));
 
             main.OnShowModelSettingClick();
             Assert.True(panel.activeSelf);
             main.SetShowModel_VR();
             Assert.False(panel.activeSelf);
-            // The headset rig comes a frame later. Its last step, handing the UI input to the headset
-            // (ChangeUiControl), reads EnveManger, which nothing sets: that is left as it is.
-            Engine.Run(1);
+            Engine.Run(1);                                            // the headset rig comes a frame later
+            Assert.Empty(Engine.Exceptions);
+            Assert.True(events.GetComponent<VRInputModule>().enabled);
+            Assert.False(events.GetComponent<StandaloneInputModule>().enabled);
             Assert.True(CameraMain_S.IsVR);
             Assert.Equal("IPTN3D", Lab3D.showModel);
             Assert.Equal(-2f, camera.depth);                          // the headset eye draws over it

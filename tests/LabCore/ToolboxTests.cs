@@ -66,7 +66,7 @@ namespace Tests.LabCore
             GameObject scene = new GameObject("Newton");
             scene.SetActive(false);
             RunNewton_S run = scene.AddComponent<RunNewton_S>();
-            // Its first Update loads the toolbox behind the trial date check: the load itself is called here.
+            // Its Update loads the toolbox once a project is chosen: the load itself is called here.
             typeof(RunNewton_S).GetMethod("LoadNewtonQJX", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(run, null);
 
             Assert.Equal(38, Lab3D.labQJX.buttons.Count);                    // rebuilt, not appended
@@ -85,13 +85,19 @@ namespace Tests.LabCore
         [Fact]
         public void ASpringTakenOutOfTheNewtonToolboxIsMadeOnTheDeskAndItsPropertyFormOpensOnIt()
         {
-            Engine.Reset();
-            Lab3D.Init();
-            CameraMain_S.Is3D = false;
-            CameraMain_S.IsVR = false;
-            // The lab's UI canvas (screen space: world units are pixels) holding the toolbox panel, as the scene holds it.
-            GameObject canvas = new GameObject("Canvas", typeof(RectTransform));
+            // The lab's scene under its names: the main canvas (renamed "CanvasMain_S" as it starts), the camera
+            // "CameraMain" (Camera.main, which the spring asks) and the UI canvas "Canvas" (screen space: world units
+            // are pixels) holding the toolbox panel.
+            _CanvasMain_S main = MainCanvasTests.StartedCanvas();
+            main.gameObject.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1920f, 1080f);
+            main.gmePanelModuleButtons = new GameObject("PanelModuleButtons");
+            GameObject cameraObject = GameObject.Find("CameraMain");
+            cameraObject.tag = "MainCamera";
+            cameraObject.transform.position = new Vector3(0f, 1f, -2f);                 // level; the desk at y = 0
+            cameraObject.transform.LookAt(new Vector3(0f, 1f, 0f));
+            GameObject canvas = GameObject.Find("Canvas");
             canvas.transform.position = new Vector3(960f, 540f, 0f);
+            canvas.AddComponent<Canvas_S>().gmeButtonTime = new GameObject("ButtonTime");
             GameObject panel = new GameObject("PanelQJX", typeof(RectTransform));
             panel.SetActive(false);
             panel.transform.SetParent(canvas.transform, false);
@@ -102,18 +108,10 @@ namespace Tests.LabCore
             foreach (string tab in new[] { "PanelQiJianXiang_Yuan", "PanelQiJianXiang_Zu", "PanelQiJianXiang_Jian" })
                 ElectricsRig.Child(panel, tab).AddComponent<Button>();
             _PanelQiJianXiang_S toolbox = panel.AddComponent<_PanelQiJianXiang_S>();
-            // The lab's camera, started with the canvas there; Camera.main, which the spring asks.
-            GameObject cameraObject = new GameObject("CameraMain") { tag = "MainCamera" };
-            cameraObject.AddComponent<Camera>();
-            CameraMain_S camera = cameraObject.AddComponent<CameraMain_S>();
-            cameraObject.transform.position = new Vector3(0f, 1f, -2f);                 // level; the desk at y = 0
-            cameraObject.transform.LookAt(new Vector3(0f, 1f, 0f));
-            GameObject scene = new GameObject("Newton");
-            scene.SetActive(false);
-            RunNewton_S run = scene.AddComponent<RunNewton_S>();
-            // Its first Update loads the toolbox behind the trial date check: the load itself is called here.
+            panel.SetActive(true);
+            RunNewton_S run = new GameObject("Newton").AddComponent<RunNewton_S>();
+            // The button and object prefabs, under the names the toolbox's load gives them.
             typeof(RunNewton_S).GetMethod("LoadNewtonQJX", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(run, null);
-            Assert.Equal(10, Lab3D.labQJX.buttons.Count(b => b.subPanelQJX == "Key_QJX"));    // the tab not shown, never built
             GameObject prefabs = new GameObject("Prefabs");
             prefabs.SetActive(false);
             GameObject buttonPrefab = new GameObject("Button", typeof(RectTransform));
@@ -121,20 +119,26 @@ namespace Tests.LabCore
             buttonPrefab.GetComponent<RectTransform>().sizeDelta = new Vector2(40f, 40f);
             foreach (LabQJX.QJXButton b in Lab3D.labQJX.buttons)
                 UnityEngine.StandIn.Assets.Add(b.prefabBtnName, buttonPrefab);
-            LabQJX.QJXButton springButton = Lab3D.labQJX.buttons[0];                     // the toolbox's names do not tell: this one makes the spring
-            UnityEngine.StandIn.Assets.Add(springButton.gmeObjPrefabName, MotionTests.Spring(Vector3.zero, prefabs).gameObject);
+            // The toolbox's names do not tell: the first button makes the spring.
+            UnityEngine.StandIn.Assets.Add(Lab3D.labQJX.buttons[0].gmeObjPrefabName, MotionTests.Spring(Vector3.zero, prefabs).gameObject);
             PropertyPanelTests.SpringForm(prefabs);
-            panel.SetActive(true);
+
+            Lab3D.isUnlocked = true;                                                    // behind the licence check
+            Engine.Run(1);                                                              // the lab's first frame: the toolbox hidden
+            Assert.False(panel.activeSelf);
+            NewtonCommon.iNewState = 1;                                                 // a project chosen
             Engine.Run(1);
-            // As RunNewton_S's first Update goes on: the camera's toolbox row (its gmePanelQJXButtons), then the objects' tab built.
-            camera.gmePanelQJXButtons = row;
-            toolbox.OnButton_MovingObject();
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(2, NewtonCommon.iNewState);
+            Assert.True(panel.activeSelf);
+            Assert.Equal(10, Lab3D.labQJX.buttons.Count(b => b.subPanelQJX == "Key_QJX"));    // the tab not shown, never built
+            LabQJX.QJXButton springButton = Lab3D.labQJX.buttons[0];
             GameObject button = GameObject.Find(springButton.gmeObjBtnName);
 
             InputDevice.MousePosition = button.transform.position;                     // on the button
             Engine.Run(1);
             InputDevice.Press(KeyCode.Mouse0);
-            camera.OnPanelQJXButtonsMouseDown();                                        // as the toolbox hands its press on
+            toolbox.OnPanelQJXButtonsMouseDown();
             Engine.Run(1);
             InputDevice.MousePosition = new Vector3(960f, 300f, 0f);                    // out over the desk
             Engine.Run(1);
