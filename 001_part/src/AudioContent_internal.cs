@@ -252,7 +252,7 @@ public class AudioContent_internal : MonoBehaviour
             using (UnityWebRequest www = UnityWebRequestMultimedia.GetAudioClip(GetUrl(text), AudioType.WAV))
             {
                 yield return www.SendWebRequest();
-                if (www.isNetworkError)
+                if (www.isNetworkError || www.isHttpError)
                 {
                     Debug.Log(www.error);
                     LoadError = true;
@@ -379,7 +379,7 @@ public class AudioContent_internal : MonoBehaviour
             using (UnityWebRequest www = UnityWebRequestMultimedia.GetAudioClip(GetUrl(text, speakConfigUrl), AudioType.WAV))
             {
                 yield return www.SendWebRequest();
-                if (www.isNetworkError)
+                if (www.isNetworkError || www.isHttpError)
                 {
                     Debug.Log(www.error);
                     LoadError = true;
@@ -450,6 +450,7 @@ public class AudioContent_internal : MonoBehaviour
                 AudioManager.Instance.currentAudioContent = this;
             }
         }
+        AudioManager.Instance.currentAudioContent = this;
 
         // Empty text still produces the full event sequence: LoadStart, LoadComplete, Play and
         // then Complete at once, with a null clip. Listeners waiting for Complete therefore never
@@ -508,6 +509,7 @@ public class AudioContent_internal : MonoBehaviour
                 AudioManager.Instance.currentAudioContent = this;
             }
         }
+        AudioManager.Instance.currentAudioContent = this;
 
         if (text == null || text == "")
         {
