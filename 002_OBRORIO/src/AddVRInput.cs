@@ -18,9 +18,10 @@ public class AddVRInput : MonoBehaviour
         InputField[] sutRect = t.GetComponentsInChildren<InputField>();
         foreach (InputField item in sutRect)
         {
-            // Runs each time Start runs in the editor, adding another handler with no check for
-            // one already there.
-            item.gameObject.AddComponent<InputFieldMagnger>();
+            // Runs each time Start runs in the editor, adding a handler only where
+            // none is already there.
+            if (item.GetComponent<InputFieldMagnger>() == null)
+                item.gameObject.AddComponent<InputFieldMagnger>();
         }
         print(this.gameObject.name + "上的物体被添加脚本了");
     }
