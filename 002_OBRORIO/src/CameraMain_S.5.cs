@@ -220,6 +220,8 @@ public partial class CameraMain_S : MonoBehaviour
                     if (IsVR)
                     {
                         ShowLine.VR_Head.GetComponent<Camera>().depth = -1;
+                        IsChange = false;
+                        ChangeUiControl();
                     }
                 }
                 break;
