@@ -18,9 +18,8 @@ public partial class CameraMain_S : MonoBehaviour
         }
         foreach (Transform t in Tar.transform)
         {
-            // Substring(0, 4) throws for any child name shorter than four characters unless it is
-            // exactly "CM", which short-circuits first.
-            if (t.name == "CM" || t.name.Substring(0, 4) == "SlBt" || t.name.Substring(0, 4) == "SlBt")
+            // Children named "CM" or starting with "SlBt" have their own children converted too.
+            if (t.name == "CM" || t.name.StartsWith("SlBt", StringComparison.Ordinal) || t.name.StartsWith("SlBt", StringComparison.Ordinal))
             {
                 foreach (Transform st in t)
                 {
@@ -146,7 +145,10 @@ public partial class CameraMain_S : MonoBehaviour
         }
         else
         {
-            gmeScrollbarQJX = GameObject.Find("Scrollbar");
+            if (gmeScrollbarQJX == null)
+            {
+                gmeScrollbarQJX = GameObject.Find("Scrollbar");
+            }
             Scrollbar sb = gmeScrollbarQJX.GetComponent<Scrollbar>();
             sb.size = panelWidth / Lab3D.labQJX.width;
             // The computed proportional size is replaced by a fixed thumb size.
