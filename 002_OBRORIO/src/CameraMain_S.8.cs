@@ -34,8 +34,10 @@ public partial class CameraMain_S : MonoBehaviour
         RectTransform rect = pp.GetComponent<Image>().rectTransform;
 #if UNITY_ANDROID && !UNITY_EDITOR
                         rect.anchoredPosition = new Vector2(0, -110);
+        GameObject.Find("text_show_player_panel_bottom").GetComponent<Image>().rectTransform.anchoredPosition = new Vector2(0, 37);
 #elif UNITY_IOS && !UNITY_EDITOR
                 rect.anchoredPosition = new Vector2(0, -110);   
+        GameObject.Find("text_show_player_panel_bottom").GetComponent<Image>().rectTransform.anchoredPosition = new Vector2(0, 37);
 #else
         rect.anchoredPosition = new Vector2(0, -100);
         GameObject.Find("text_show_player_panel_bottom").GetComponent<Image>().rectTransform.anchoredPosition = new Vector2(0, 37);
