@@ -24,6 +24,8 @@ public partial class CeLiangObjCtrl : MonoBehaviour
     public float RecordSliderValue;
     //获取旁边框子的大小与下方框子的倍数
     float num;
+    //上一帧指向的目标
+    private GameObject lastPointedTr;
     // Use this for initialization
     void Awake()
     {
@@ -184,17 +186,22 @@ public partial class CeLiangObjCtrl : MonoBehaviour
                 }
             }
         }
-        // This block is not tied to a click. It runs on every frame in which the view flag is set
-        // and a target is pointed at, so each check repeats for as long as the pointer stays on
-        // the object.
+        // This block is not tied to a click. It runs when the view flag is set and the pointer
+        // moves onto a new target, so each check runs once per target rather than every frame.
         if (CameraMain_S.IsChange)
         {
             // Without a pointed target there is nothing to test, so the rest of the frame's work
             // is skipped.
             if (ShowLine.NormalTr == null)
             {
+                lastPointedTr = null;
                 return;
             }
+            if (ShowLine.NormalTr == lastPointedTr)
+            {
+                return;
+            }
+            lastPointedTr = ShowLine.NormalTr;
             if (ShowLine.NormalTr.name == "MetalObj")
             {
                 if (Instance047.instance._dataCtrl.CanShuRightIndex == 2)
