@@ -48,7 +48,7 @@ public partial class CiTieMove : MonoBehaviour
                     IsMove = false;
                     transform.parent = Instance021.instance.CiTieParent.transform;
                     ThisCiTieTC.localPosition = transform.localPosition;
-                    ThisCiTieTC.min = new Vector3(transform.position.x, transform.position.y - 0.2f, transform.position.z);
+                    ThisCiTieTC.min = new Vector3(transform.localPosition.x, transform.localPosition.y - 0.2f, transform.localPosition.z);
                     ThisCiTieTC.max = transform.localPosition - new Vector3(-0.2f, 0, 0);
                     ThisCiTieTC.Refresh();
                     gameObject.tag = "CiTie";
