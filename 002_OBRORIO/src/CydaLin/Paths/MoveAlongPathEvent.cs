@@ -76,7 +76,7 @@ namespace CydaLin.Paths
 				if (distance < -path.length || Mathf.Sign(old) != Mathf.Sign(distance))
 				{
 					distance += path.length;
-					EventInvoke(0, distance);
+					EventInvoke(old, 0);
 					EventInvoke(path.length, distance);
 				}
 				return;
@@ -109,7 +109,7 @@ namespace CydaLin.Paths
 				if (distance < -path.length || Mathf.Sign(old) != Mathf.Sign(distance))
 				{
 					distance += path.length;
-					EventInvoke(0, distance);
+					EventInvoke(old, 0);
 					EventInvoke(path.length, distance);
 				}
 				return;
@@ -141,7 +141,7 @@ namespace CydaLin.Paths
 				if (distance < -path.length || Mathf.Sign(old) != Mathf.Sign(distance))
 				{
 					distance += path.length;
-					EventInvoke(0, distance);
+					EventInvoke(old, 0);
 					EventInvoke(path.length, distance);
 				}
 				return;
