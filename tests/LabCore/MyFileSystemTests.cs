@@ -45,7 +45,7 @@ namespace Tests.LabCore
         {
             string dir = NewFolder();
             Assert.True(MyFileSystem.WriteFile(dir, "k.txt", new[] { "k1", "k2" }, new[] { "v1" }));
-            Assert.Equal("k1\tv1k2\t", MyFileSystem.ReadFile(dir, "k.txt"));
+            Assert.Equal("k1\tv1\tk2\t", MyFileSystem.ReadFile(dir, "k.txt"));
         }
 
         [Fact]

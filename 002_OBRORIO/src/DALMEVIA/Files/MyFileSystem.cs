@@ -390,9 +390,9 @@ namespace DALMEVIA.Files
             StringBuilder SBtr = new StringBuilder();
             for (int i = 0; i < keys.Length; i++)
             {
-                // Pairs are written back to back, key, delimiter, value, with no delimiter after
-                // each value; a missing value appends nothing after the delimiter.
-                SBtr.Append(keys[i] + Inv + (values != null && i < values.Length ? values[i] : null));
+                // Pairs are written as key, delimiter, value, with a delimiter between pairs; a
+                // missing value appends nothing after the delimiter.
+                SBtr.Append((i > 0 ? Inv : null) + keys[i] + Inv + (values != null && i < values.Length ? values[i] : null));
             }
             return SBtr.ToString();
         }
@@ -509,10 +509,9 @@ namespace DALMEVIA.Language
             // cleared and IsInit stays unchanged.
             if (collection.Length < 2)
                 return;
-            // i advances by two per pair; an odd piece count makes the last pair read past the
-            // array and throw.
+            // i advances by two per pair; a trailing unpaired piece is ignored.
             int i = 0;
-            while (i < collection.Length)
+            while (i + 1 < collection.Length)
             {
                 // A repeated key overwrites the earlier value instead of throwing, so the last
                 // occurrence in the text wins.
