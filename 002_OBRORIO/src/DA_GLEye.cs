@@ -98,8 +98,8 @@ public class DA_GLEye : MonoBehaviour
 
         tex = Resources.Load<Texture>("drakeVRESC/null");
 
-        // Every eye starts fully black, and opens on its own only when IsStartOpenEye is set.
-        GetEyeType = EyeType.close;
+        // Every eye starts clear; with IsStartOpenEye set it starts black and fades open.
+        GetEyeType = EyeType.open;
 
         if (IsStartOpenEye)
         {
