@@ -124,7 +124,7 @@ public class DampedVibrationMotion
         // fraction toward the balance and is clamped to the range.
         if (this.dst == this.RangeMax || this.dst == this.RangeMin)
         {
-            this.Current += (this.Balance - this.Current) * (2f - this.K) / 2f * 100f * Time.deltaTime;
+            this.Current += (this.Balance - this.Current) * Mathf.Min(1f, (2f - this.K) / 2f * 100f * Time.deltaTime);
             if (this.Current > this.RangeMax)
             {
                 this.Current = this.RangeMax;
