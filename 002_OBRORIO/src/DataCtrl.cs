@@ -157,7 +157,7 @@ public class DataCtrl : MonoBehaviour {
 
         if (IF_JingDu.text != string.Empty)
         {
-            EndValue = float.Parse(IF_JingDu.text);
+            float.TryParse(IF_JingDu.text, out EndValue);
             // float.Parse turns the text "NaN" into NaN, so this branch accepts only an entry that
             // parses to NaN. It then rewrites the field to the exact text "NaN".
             if (EndValue.ToString() == "NaN")
