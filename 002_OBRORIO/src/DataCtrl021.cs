@@ -121,7 +121,7 @@ public class DataCtrl021 : MonoBehaviour {
     private InputField IF_Speed2_Four;
     private InputField IF_Speed2_Five;
     // 容器2
-    private List<InputField> ListSpeed2;
+    private List<InputField> ListSpeed2 = new List<InputField>();
     // 记录编辑表格的记录位置
     public int ListSpeedIndex = -1;
     #endregion
