@@ -21,7 +21,7 @@ public class DataCtrl088 : MonoBehaviour {
 
 	public Scrollbar Scrollbar_Horizontal_Scrollbar;
 
-	int Index;
+	int Index = 6;
 	float UI_PosX;
     _PanelShow_S Table__PanelShow_S;
 
@@ -185,7 +185,7 @@ public class DataCtrl088 : MonoBehaviour {
         go.transform.localPosition = new Vector3(go.transform.localPosition.x, go.transform.localPosition.y, 0);
         go.transform.localEulerAngles = Vector3.zero;
         go.transform.localScale = Vector3.one;
-        // Index counts added columns starting from zero, so the first added column has Index 1 and
+        // Index starts at six for the built-in columns, so the first added column has Index 7 and
         // sits beside the six built-in ones.
         Index++;
         List_LinJieAngle_Sin.Add(go.transform.Find("LinJieAngle_Sin").GetComponent<InputField>());
