@@ -64,7 +64,7 @@ public class DataCtrl092 : MonoBehaviour
     {
         // A slit spacing without a screen distance blocks recording, because the wavelength
         // formula divides by L.
-        if (IF_JianJuD.text != string.Empty && IF_JuLiL.text == string.Empty)
+        if (IF_JianJuD.text != string.Empty && (IF_JuLiL.text == string.Empty || !float.TryParse(IF_JuLiL.text, out _)))
         {
             if (Instance092.instance._phy_zenvano_092.gangzhichi1M.activeSelf)
             {
