@@ -12,7 +12,7 @@ public class DrawWater : MonoBehaviour
     public GameObject A0;
     public GameObject water;
     public GameObject waterParent;
-    private List<GameObject> waterlist;
+    private List<GameObject> waterlist = new List<GameObject>();
     public bool isdrawwater;
     private float perTime;
     private float MoveSpeed;
@@ -23,6 +23,7 @@ public class DrawWater : MonoBehaviour
     void Start()
     {
         perTime = 0.01f;
+        jianxi = perTime;
         isdrawwater = false;
     }
 
