@@ -97,11 +97,11 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour {
 
 		angleSaved = angle;
 			
-		var q = handle.localRotation;
+		var q = handle.localRotation.eulerAngles;
 		handle.localRotation = Quaternion.Euler(q.x, q.y, angle);
 
-		// The device is given the quaternion's z component, not the Euler angle in degrees.
-		angle = handle.localRotation.z;
+		// The device is given the z component of the lever's own Z-turn quaternion, not the degrees.
+		angle = Quaternion.Euler(0, 0, angle).z;
 		device.TrunLaGan( name, angle);	
 	} 
 
@@ -133,10 +133,10 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour {
 
 		angleSaved = angle;
 		
-		var q = handle.localRotation;
+		var q = handle.localRotation.eulerAngles;
 		handle.localRotation = Quaternion.Euler(q.x, q.y, angle);
 
-		angle = handle.localRotation.z;
+		angle = Quaternion.Euler(0, 0, angle).z;
 		device.TrunLaGan( name, angle);	
 	} 
 
@@ -190,9 +190,9 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour {
 			{
 				angleSaved = angle;
 
-				handle.localRotation = Quaternion.Euler(handle.localRotation.x, handle.localRotation.y, angle);
+				handle.localRotation = Quaternion.Euler(handle.localEulerAngles.x, handle.localEulerAngles.y, angle);
 
-				angle = handle.localRotation.z;
+				angle = Quaternion.Euler(0, 0, angle).z;
 				device.TrunLaGan( name, angle);
 			}
 		}
@@ -239,9 +239,9 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour {
 		{
 			angleSaved = angle;
 
-			handle.localRotation = Quaternion.Euler(handle.localRotation.x, handle.localRotation.y, angle);
+			handle.localRotation = Quaternion.Euler(handle.localEulerAngles.x, handle.localEulerAngles.y, angle);
 
-			angle = handle.localRotation.z;
+			angle = Quaternion.Euler(0, 0, angle).z;
 			device.TrunLaGan( name, angle);
 		}
 	}
