@@ -60,7 +60,7 @@ public class ElectricsDevice_DianZuXian_XuanNiu_S : MonoBehaviour
 
 	public void SetGear(int a)
 	{
-		if (a >= -1 && a <= GearAngle.Length)
+		if (a >= 0 && a < GearAngle.Length)
 		{
 			Gear = a;
 			UpdateGearModel();
@@ -74,10 +74,10 @@ public class ElectricsDevice_DianZuXian_XuanNiu_S : MonoBehaviour
 			return false;
 		}
 		Gear--;
-		// Stepping below gear 0 wraps to gear 9, whatever the table length.
+		// Stepping below gear 0 wraps to the last gear.
 		if (Gear == -1)
 		{
-			Gear = 9;
+			Gear = GearAngle.Length - 1;
 		}
 		UpdateGearModel();
 		if (device != null)
@@ -114,11 +114,10 @@ public class ElectricsDevice_DianZuXian_XuanNiu_S : MonoBehaviour
 			return;
 		}
 		Quaternion localRotation = handle.localRotation;
-		// Components not on the rotate axis are taken from the quaternion's x/y/z fields, not
-		// Euler angles.
-		float x = ((RotateAxis != RotateAxisEnum.X) ? localRotation.x : GearAngle[Gear]);
-		float y = ((RotateAxis != RotateAxisEnum.Y) ? localRotation.y : GearAngle[Gear]);
-		float z = ((RotateAxis != RotateAxisEnum.Z) ? localRotation.z : GearAngle[Gear]);
+		// Components not on the rotate axis are taken from the current Euler angles.
+		float x = ((RotateAxis != RotateAxisEnum.X) ? localRotation.eulerAngles.x : GearAngle[Gear]);
+		float y = ((RotateAxis != RotateAxisEnum.Y) ? localRotation.eulerAngles.y : GearAngle[Gear]);
+		float z = ((RotateAxis != RotateAxisEnum.Z) ? localRotation.eulerAngles.z : GearAngle[Gear]);
 		handle.localRotation = Quaternion.Euler(x, y, z);
 	}
 }
