@@ -151,10 +151,10 @@ public class Garteria_JiaoTouDiGuan : MonoBehaviour
                 jiaoTouSpeed = 5;
             }
 
-            // Counts above 50 still get the speed computed for larger counts, which leaves
-            // jiaoTouSpeed at zero.
+            // Counts above 50 are clamped to 50 and use the bulb speed for 50 drops.
             if (DotNum > 50)
             {
+                jiaoTouSpeed = 1.0f / ((50 - 1) * 0.05f) * 3;
                 StartCoroutine(JiYaDiGuanIEnumerator(50, shuiDiTargetPos, fun, jiaoTouSpeed, shuiDiSpeed, lastDropFun));
             }
             else
