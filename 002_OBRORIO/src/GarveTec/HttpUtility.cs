@@ -26,7 +26,13 @@ namespace GarveTec
             return JsonUtility.FromJson<T>( jsonString );
         }
         public static List<T> CreateListFromJSON(string jsonString) {
-            return JsonUtility.FromJson<List<T>>(jsonString);
+            ListWrapper wrapper = JsonUtility.FromJson<ListWrapper>("{\"Items\":" + jsonString + "}");
+            return new List<T>(wrapper.Items);
+        }
+
+        [Serializable]
+        private class ListWrapper {
+            public T[] Items;
         }
     }
 
@@ -153,6 +159,7 @@ namespace GarveTec
         }
     }
 
+    [Serializable]
     public class RetDataToken : DataBase<RetDataToken> {
         public string token;
         public RetDataToken() {
