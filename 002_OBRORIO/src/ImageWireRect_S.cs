@@ -116,8 +116,7 @@ public class ImageWireRect_S : MonoBehaviour
         else
         {
             // The flag is set before a start terminal is found; if no enabled terminal matches, no
-            // wire is added but isWireCreating stays true, and the next finishing click then acts
-            // on whatever wire is last in the list.
+            // wire is added and isWireCreating is cleared again.
             script.isWireCreating = true;
             LabObjectDianLuTu.WireObject wireNewThis = new LabObjectDianLuTu.WireObject();
 
@@ -146,6 +145,7 @@ public class ImageWireRect_S : MonoBehaviour
                     }
                 }
             }
+            script.isWireCreating = false;
         }
     }
 
