@@ -159,14 +159,14 @@ public class InversionButton : MonoBehaviour
 
     IEnumerator WaitCollisionTime()
     {
-        // WaitForSeconds counts scaled time, so dividing by timeScale keeps the real wait near 0.1
-        // s. For example, at timeScale 0.5 the value is 0.2, which is still 0.1 real seconds.
-        yield return new WaitForSeconds(0.1f / Time.timeScale);
+        // WaitForSecondsRealtime counts real time, so the wait stays near 0.1 s whatever the
+        // timeScale. For example, at timeScale 0.5 it is still 0.1 real seconds.
+        yield return new WaitForSecondsRealtime(0.1f);
         canCollision = true;
     }
     IEnumerator WaitFeatherCollisionTime()
     {
-        yield return new WaitForSeconds(0.3f / Time.timeScale);
+        yield return new WaitForSecondsRealtime(0.3f);
         canFeatherCollision = true;
     }
 }
