@@ -186,7 +186,14 @@ namespace JDSystem.ExternalMes
         {
             try
             {
-                _externalMes = JsonUtility.FromJson<ExternalMes>(strMes);
+                ExternalMes externalMes = JsonUtility.FromJson<ExternalMes>(strMes);
+                if (null == externalMes)
+                {
+                    Debug.Log("ParseExternalMes Failed");
+                    return;
+                }
+
+                _externalMes = externalMes;
                 if (OnExternalCall != null)
                     OnExternalCall();
             }
