@@ -706,7 +706,7 @@ public partial class JD_VR_Ctr : MonoBehaviour {
                 }
                 else if (ShowLine.UsedByTrigger)
                 {
-                    Vector3 foot = Math3D.GetFootOfPlane3D(ShowLine.VRcontroller_pos, TCControlPlane.transform.TransformDirection(0f, 1f, 0f), TCControlPlane.transform.TransformPoint(tranCtrl.position));
+                    Vector3 foot = Math3D.GetFootOfPlane3D(ShowLine.VRcontroller_pos, TCControlPlane.transform.TransformDirection(0f, 1f, 0f), TCControlPlane.transform.position);
                     tmpGmeObj.transform.position = foot - ShowLine.relativeVector3;
                 }
 
