@@ -114,7 +114,9 @@ public class JianTouMoveCtrl : MonoBehaviour
 		{
 			// The room light is looked up once if not assigned. It may still be missing, so it is
 			// checked for null below.
-			this.LightForLabRoom = GameObject.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(206900)).transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(273580)).gameObject;
+			GameObject labRoomParent = GameObject.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(206900));
+			Transform labRoomLight = (labRoomParent != null) ? labRoomParent.transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(273580)) : null;
+			this.LightForLabRoom = (labRoomLight != null) ? labRoomLight.gameObject : null;
 		}
 		if (this.LightMain.activeSelf)
 		{
