@@ -71,8 +71,8 @@ public class JieXianZhuColliderCtrl : MonoBehaviour
                 {
                     Instance037.instance._phy_zenvano_037.RecordJXZTwo = 0;
 
-                    this.IsOpenOne = true;
-                    this.CP000OneCtrl();
+                    this.IsOpenTwo = true;
+                    this.CP000TwoCtrl();
                 }
 
                 if (!Instance037.instance.IsStart)
