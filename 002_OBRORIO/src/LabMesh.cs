@@ -885,11 +885,17 @@ public static partial class LabMesh
                 vertexs[vertexId + 1] = crossP;
                 crossP = Math3D.CrossPointOfLineAndPlane(tmpV1, tmpV2 - tmpV1, cutPlanePosition, planeNormal);
                 IsExistForCrossVertices(crossVertices, ref crossCount, crossP);
-                vertexs[vertexId] = crossP;
+                vertexs[vertexId + 2] = crossP;
                 crossP = Math3D.CrossPointOfLineAndPlane(tmpV1, tmpV2 - tmpV1, cutPlanePosition, planeNormal);
                 IsExistForCrossVertices(crossVertices, ref crossCount, crossP);
                 vertexs[vertexId + 2] = crossP;
-                vertexId += 3;
+                vertexs[vertexId + 3] = vertexs[vertexId];
+                vertexs[vertexId + 4] = vertexs[vertexId + 2];
+                vertexs[vertexId + 5] = tmpV2;
+                triangles[vertexId + 3] = vertexId + 3;
+                triangles[vertexId + 4] = vertexId + 4;
+                triangles[vertexId + 5] = vertexId + 5;
+                vertexId += 6;
             }
             else if (dis1 * iDirect >= 0f && dis0 * iDirect <= 0f && dis2 * iDirect <= 0f)
             {
