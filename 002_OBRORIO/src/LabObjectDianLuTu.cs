@@ -316,6 +316,9 @@ public class LabObjectDianLuTu : LabObject
             // number of records to consume.
             elecObj.iJXZCount = br.ReadInt32();
             e = elecObj.iJXZCount;
+            elecObj.vctJXZ = new Vector2[e];
+            elecObj.vctJXZ_Position = new Vector2[e];
+            elecObj.vctJXZ_Enable = new bool[e];
             for (a = 0; a < e; a++)
             {
                 Lab3D.LoadVector2(br, out v2);
@@ -332,6 +335,12 @@ public class LabObjectDianLuTu : LabObject
             elecObj.islabObjDataFromReal = br.ReadBoolean();
 
             //变长数组
+            elecObj.intDates = new List<int>();
+            elecObj.floatDates = new List<float>();
+            elecObj.strDates = new List<string>();
+            elecObj.boolDates = new List<bool>();
+            elecObj.vector3Dates = new List<Vector3>();
+            elecObj.colorDates = new List<Color>();
             e = br.ReadInt32();
             for (a = 0; a < e; a++)
             {
@@ -490,6 +499,9 @@ public class LabObjectDianLuTu : LabObject
             elecObj.iRotate = dian.elecObjs[a].iRotate;
             elecObj.iState = dian.elecObjs[a].iState;
             elecObj.iJXZCount = dian.elecObjs[a].iJXZCount;
+            elecObj.vctJXZ = new Vector2[elecObj.iJXZCount];
+            elecObj.vctJXZ_Position = new Vector2[elecObj.iJXZCount];
+            elecObj.vctJXZ_Enable = new bool[elecObj.iJXZCount];
             // Only the first iJXZCount terminal entries are copied.
             for (b = 0; b < dian.elecObjs[a].iJXZCount; b++) { Lab3D.CopyVector2(out elecObj.vctJXZ[b], dian.elecObjs[a].vctJXZ[b]); }
             for (b = 0; b < dian.elecObjs[a].iJXZCount; b++) { Lab3D.CopyVector2(out elecObj.vctJXZ_Position[b], dian.elecObjs[a].vctJXZ_Position[b]); }
@@ -500,6 +512,12 @@ public class LabObjectDianLuTu : LabObject
             elecObj.labObj.Copy(dian.elecObjs[a].labObj);
             elecObj.islabObjDataFromReal = dian.elecObjs[a].islabObjDataFromReal;
             //变长数组
+            elecObj.intDates = new List<int>();
+            elecObj.floatDates = new List<float>();
+            elecObj.strDates = new List<string>();
+            elecObj.boolDates = new List<bool>();
+            elecObj.vector3Dates = new List<Vector3>();
+            elecObj.colorDates = new List<Color>();
             e = dian.elecObjs[a].intDates.Count;
             for (b = 0; b < e; b++)
             {
