@@ -608,7 +608,7 @@ public partial class LabObjectNewton : LabObject
         public List<_NewtonVector_S> scripts = new List<_NewtonVector_S>();
         public string strType;
         public bool isVector;
-        public List<Vector3> localPositions;
+        public List<Vector3> localPositions = new List<Vector3> { Vector3.zero };
         public double dScale;
         public Color color;
 
