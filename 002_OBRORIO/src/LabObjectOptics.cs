@@ -185,36 +185,35 @@ public class LabObjectOptics : LabObject
         ry0 = labFrom.ry0;
         rz0 = labFrom.rz0;
 
-        // Lists are copied by index assignment, so this list must already have at least as many
-        // items as the source, otherwise the indexer throws; extra items past the source count are
-        // kept.
+        // Lists are copied by index assignment, appending items where this list is shorter than the
+        // source; extra items past the source count are kept.
         for (int i = 0; i < labFrom.optIntDates.Count; i++)
         {
-            optIntDates[i] = labFrom.optIntDates[i];
+            if (i < optIntDates.Count) optIntDates[i] = labFrom.optIntDates[i]; else optIntDates.Add(labFrom.optIntDates[i]);
         }
         for (int i = 0; i < labFrom.optFloatDates.Count; i++)
         {
-            optFloatDates[i] = labFrom.optFloatDates[i];
+            if (i < optFloatDates.Count) optFloatDates[i] = labFrom.optFloatDates[i]; else optFloatDates.Add(labFrom.optFloatDates[i]);
         }
         for (int i = 0; i < labFrom.optStrDates.Count; i++)
         {
-            optStrDates[i] = labFrom.optStrDates[i];
+            if (i < optStrDates.Count) optStrDates[i] = labFrom.optStrDates[i]; else optStrDates.Add(labFrom.optStrDates[i]);
         }
         for (int i = 0; i < labFrom.optBoolDates.Count; i++)
         {
-            optBoolDates[i] = labFrom.optBoolDates[i];
+            if (i < optBoolDates.Count) optBoolDates[i] = labFrom.optBoolDates[i]; else optBoolDates.Add(labFrom.optBoolDates[i]);
         }
         for (int i = 0; i < labFrom.optVector3Dates.Count; i++)
         {
             Vector3 newPos = new Vector3(labFrom.optVector3Dates[i].x,
                 labFrom.optVector3Dates[i].y, labFrom.optVector3Dates[i].z);
-            optVector3Dates[i] = newPos;
+            if (i < optVector3Dates.Count) optVector3Dates[i] = newPos; else optVector3Dates.Add(newPos);
         }
         for (int i = 0; i < labFrom.optColorDates.Count; i++)
         {
             Color newColor = new Color(labFrom.optColorDates[i].r, labFrom.optColorDates[i].g,
                 labFrom.optColorDates[i].b, labFrom.optColorDates[i].a);
-            optColorDates[i] = newColor;
+            if (i < optColorDates.Count) optColorDates[i] = newColor; else optColorDates.Add(newColor);
         }
     }
 }
