@@ -51,7 +51,7 @@ public class LabroomSet : MonoBehaviour
 
 	public GameObject gmeKeChengBiao;
 
-	private bool isFirstLateUpdate;
+	private bool isFirstLateUpdate = true;
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void Awake()
