@@ -28,6 +28,7 @@ public partial class LineCtrl : MonoBehaviour
     private List<GameObject> linelist = new List<GameObject>();
     private List<GameObject> SpherePerfabList = new List<GameObject>();
     private int hitcountrecord;
+    private const int MaxHitPoints = 100;
 
     private void Awake()
     {
@@ -377,9 +378,8 @@ public partial class LineCtrl : MonoBehaviour
         }
     }
     /// <summary>
-    /// Recurses once per reflection with no depth limit. The 100-unit raycasts and the water
-    /// geometry are what end the chain. A closed reflecting loop would recurse until the stack
-    /// overflows.
+    /// Recurses once per reflection, up to MaxHitPoints hit points. The 100-unit raycasts and the
+    /// water geometry otherwise end the chain.
     /// </summary>
     public void AddHitPoint()
     {
@@ -394,7 +394,7 @@ public partial class LineCtrl : MonoBehaviour
         // direction is not normalized. Only its direction matters to the next raycast.
         indirectionNew = Vector3.RotateTowards(vecOld2, hitNew.normal, angle * 2f * Mathf.Deg2Rad, 0f);
         rayNew = new Ray(hitNew.point, indirectionNew);
-        if (LineReflect() == true)
+        if (hitpointlist.Count < MaxHitPoints && LineReflect() == true)
         {
             AddHitPoint();
         }
