@@ -165,10 +165,13 @@ public class MonitoringManage : MonoBehaviour
                 }
                 Thread.Sleep(0);
             }
+            catch (System.ObjectDisposedException)
+            {
+                return;
+            }
             catch (System.Exception ex)
             {
                 Debug.Log(ex.ToString());
-                throw;
             }
         }
     }
