@@ -148,7 +148,7 @@ namespace Msg{
     /// the wire the list's order is kept as sent.
     /// </summary>
     [global::ProtoBuf.ProtoMemberAttribute(1, Name=@"user_list")]
-    public global::System.Collections.Generic.List<Msg.NetUserInfo> UserLists { get; private set; }
+    public global::System.Collections.Generic.List<Msg.NetUserInfo> UserLists { get; private set; } = new global::System.Collections.Generic.List<Msg.NetUserInfo>();
   }
   
   /// <summary>
