@@ -19,7 +19,7 @@ namespace Msg
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private uint _userId;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private List<AppInfo> _appLists;
+        private List<AppInfo> _appLists = new List<AppInfo>();
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         {
@@ -40,8 +40,8 @@ namespace Msg
         }
 
         /// <summary>
-        /// The setter is private, so callers fill the list in place. It starts null and stays null
-        /// when the message carries no entries, so check for null before adding or iterating.
+        /// The setter is private, so callers fill the list in place. It starts empty and stays empty
+        /// when the message carries no entries.
         /// </summary>
         [ProtoMember(2, Name="app_list")]
         public List<AppInfo> AppLists
