@@ -13,7 +13,7 @@ namespace Msg
     {
         private IExtension __pbn__extensionData;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private List<NetFileInfo> _fileLists;
+        private List<NetFileInfo> _fileLists = new List<NetFileInfo>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private uint _userId;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -25,8 +25,7 @@ namespace Msg
         }
 
         /// <summary>
-        /// Read-only list. Add files to the existing instance after checking for null, because it
-        /// is not created automatically.
+        /// Read-only list. Add files to the existing instance, which is created with the message.
         /// </summary>
         [ProtoMember(1, Name="fileList")]
         public List<NetFileInfo> fileLists
