@@ -364,7 +364,7 @@ public partial class LabObjectNewton : LabObject
         dDFC0 = br.ReadDouble();
 
         isEnableCollision = br.ReadBoolean();
-        if (float.Parse(Lab3D.strNowFileVersion) >= 3.04f)
+        if (float.Parse(Lab3D.strNowFileVersion, System.Globalization.CultureInfo.InvariantCulture) >= 3.04f)
         {
             isModifyCollision = br.ReadBoolean();
         }

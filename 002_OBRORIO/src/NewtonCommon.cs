@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 using UnityEngine;
@@ -296,7 +297,7 @@ public static partial class NewtonCommon
         // Files older than 3.02 hold no physics constants or field-line settings, so these keep
         // whatever values they had before Load; Save always writes them, keeping this block's
         // order tied to Save.
-        if (float.Parse(Lab3D.strNowFileVersion) >= 3.02f)
+        if (float.Parse(Lab3D.strNowFileVersion, CultureInfo.InvariantCulture) >= 3.02f)
         {
             Lab3D.LoadVector3(br, out vctG);
             dG = br.ReadDouble();//牛顿第N/(m*kg)2 （重力常数）
@@ -334,7 +335,7 @@ public static partial class NewtonCommon
 
         // Files older than 3.03 hold no vector minimums, so these four keep their earlier values
         // and the colour reads follow the scale reads directly.
-        if (float.Parse(Lab3D.strNowFileVersion) >= 3.03f)
+        if (float.Parse(Lab3D.strNowFileVersion, CultureInfo.InvariantCulture) >= 3.03f)
         {
             //矢量最小值
             dVectorDataVMin = br.ReadDouble();
