@@ -119,7 +119,7 @@ namespace OBRORIO.Effect
                     _callBack();
                 }
                 // Set inside the completion callback, after the user callback has run.
-                IsOpenEye = false;
+                IsOpenEye = !toBlack;
             }, toBlack, _duration))
             {
                 yield return new WaitForEndOfFrame();
