@@ -88,8 +88,9 @@ namespace OBRORIO.Effect
         {
             mText = GetComponent<TextMesh>();                                   //获取文本框 可能会开始发送过早 这里多运行一次
             mText.text = string.Empty;                                          //清空文本框
-            // timer is not reset here; a reload during a run keeps the elapsed time and jumps
-            // ahead in the new text.
+            // timer is reset here, so a reload during a run starts from the first character of
+            // the new text.
+            timer       =   0f;                                                 //初始化计时器
             words       =   _Text;                                              //设置文本
             isActive    =   true;                                               //设置标记 开始打字
         }
