@@ -133,8 +133,8 @@ namespace OBRORIO.Effect
         public void OnReloadText ( string _Text )
         {
 
-            // Like the other reload, timer is not reset, so a reload mid-run resumes at the old
-            // elapsed time.
+            // Timer is reset, so a reload mid-run starts the text again from the beginning.
+            timer = 0f;
             SetText(string.Empty);  //清空文本框
 
             this.Info     =   _Text;                                                                //设置文本
