@@ -22,7 +22,8 @@ namespace OBRORIO.NetWork
 
         public void Start( )
         {
-            Effect_Eye = GameObject.FindGameObjectWithTag(OBRORIO_ID.Tag_IEM).GetComponent<OBRORIO_Effect_GLEye>( );
+            GameObject eyeObject = GameObject.FindGameObjectWithTag(OBRORIO_ID.Tag_IEM);
+            Effect_Eye = eyeObject ? eyeObject.GetComponent<OBRORIO_Effect_GLEye>( ) : null;
 
             OBRORIO_CSBase.OnOpen_BlankScreen += ConstraintEyeClose;
             OBRORIO_CSBase.OnClose_BlankScreen += EyeOpen;
