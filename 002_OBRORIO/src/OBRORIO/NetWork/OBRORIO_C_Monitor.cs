@@ -113,7 +113,7 @@ namespace OBRORIO.NetWork
         {
             // The current camera pose is captured at the moment the sensor reports far, so it can
             // be restored on each send while far.
-            SaveEule = OBRORIO_OBRORIO.L_MainCamera.transform.eulerAngles;
+            SaveEule = OBRORIO_OBRORIO.L_MainCamera.transform.localEulerAngles;
 
             SavePos = OBRORIO_OBRORIO.L_MainCamera.transform.position;
 
@@ -153,7 +153,7 @@ namespace OBRORIO.NetWork
 
                         // ID and name are stamped only when the body holds data, so empty updates
                         // carry no sender fields.
-                        if (totalData.CheckIsNull() == false)
+                        if (totalData != null && totalData.CheckIsNull() == false)
                         {
                             totalData.SetInt(OBRORIO_Protocol.NW_ID, OBRORIO_Client.ClientInfo.ID);
                             totalData.SetString(OBRORIO_Protocol.NW_Name, OBRORIO_Client.ClientInfo.ClientName);
@@ -180,7 +180,7 @@ namespace OBRORIO.NetWork
 
                     data2 = new OBRORIO_Data();
 
-                    if (totalData.CheckIsNull() == false)
+                    if (totalData != null && totalData.CheckIsNull() == false)
                     {
                         data2.SetData(OBRORIO_Protocol.NW_Body, totalData);
                     }
