@@ -25,6 +25,13 @@ namespace OBRORIO.NetWork
             OBRORIO_Server.OnClientLogin += OnClientLoginSync;
         }
         /**
+         * OnDestroy.
+         */
+        private void OnDestroy()
+        {
+            OBRORIO_Server.OnClientLogin -= OnClientLoginSync;
+        }
+        /**
          * Update.
          */
         private void Update()
@@ -42,9 +49,11 @@ namespace OBRORIO.NetWork
          */
         IEnumerator OnSendLoginSync(OBRORIO_ClientInfo _info)
         {
-            // Every run writes the shared fields time, timer and interval, so overlapping logins
-            // reset one another's timing.
-            time = Time.unscaledTime;
+            // Each run keeps its own time, timer and interval, so overlapping logins
+            // do not reset one another's timing.
+            float time = Time.unscaledTime;
+            float timer = 0;
+            float interval;
             if (_info == null)
             {
                 yield break;
