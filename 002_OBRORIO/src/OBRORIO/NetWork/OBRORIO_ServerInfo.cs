@@ -112,7 +112,7 @@ namespace OBRORIO.NetWork
                     // A placeholder client is created only to carry the received MAC; it is not
                     // added to Cliens.
                     if (CurrentMonitor == null) CurrentMonitor = new OBRORIO.UI.OBRORIO_ClientData();
-                    CurrentMonitor.ClientInfo.Mac = data.GetString(OBRORIO_Protocol.Sync_CurMMac, false);
+                    if ((object)CurrentMonitor != null) CurrentMonitor.ClientInfo.Mac = data.GetString(OBRORIO_Protocol.Sync_CurMMac, false);
                 }
             }
         }
