@@ -75,6 +75,11 @@ namespace OBRORIO
                 OnClick.Invoke();
         }
 
+        private void OnDestroy()
+        {
+            Destroy();
+        }
+
         /// <summary>
         /// This removes the subscriptions Start added, branching on the same use type and Ray
         /// check.
