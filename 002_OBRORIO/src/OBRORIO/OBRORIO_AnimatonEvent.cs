@@ -180,7 +180,7 @@ namespace OBRORIO
 		{
 			if(Ator)
 			{
-				speed=Ator.speed;
+				if (Ator.speed != 0) speed=Ator.speed;
 				Ator.speed = 0;
 			}
 		}
