@@ -7,7 +7,7 @@ namespace OBRORIO
 	{
 		
 		/// <summary>
-		/// Set in Start, so Instance before then falls back to constructing an instance.
+		/// Set in Start, so Instance before then falls back to looking up an instance in the scene.
 		/// </summary>
 		public static OBRORIO_AnimatorCol _inl;
 		public bool ChangeSceneDestroy;
@@ -35,7 +35,7 @@ namespace OBRORIO
 		get {
 			//not created yet
 			if (_inl == null)
-				_inl = new OBRORIO_AnimatorCol ();
+				_inl = UnityEngine.Object.FindObjectOfType<OBRORIO_AnimatorCol> ();
 			return _inl;
 		}//end get
 		
