@@ -183,9 +183,9 @@ namespace OBRORIO
         /// <param name="_stateInFo"></param>
         public override void OnAlipUpdate( AnimatorStateInfo _stateInFo)
         {
-            // Stored for every state on the animator, not only this one, so StateInfo and
-            // CurrentSchedule follow whichever state last reported an update.
-            StateInfo = _stateInFo;
+            // Stored only for this state, so StateInfo and CurrentSchedule follow this clip.
+            if (CheckClip(_stateInFo))
+                StateInfo = _stateInFo;
             if (IsUpdate)
             {
                 if (CheckClip(_stateInFo))
