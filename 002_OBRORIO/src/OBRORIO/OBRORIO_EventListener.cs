@@ -134,9 +134,9 @@ namespace OBRORIO {
         public void AddEventListener(string _eventName, Action _event)
         {
             OnCheckInit(_eventName);
-            // Assigning, rather than combining, replaces any handler already stored under this
-            // name.
-            listener[_eventName] = _event;
+            // Combining keeps handlers of the same signature; a handler of another type stored
+            // under this name is replaced.
+            listener[_eventName] = (listener[_eventName] as Action) + _event;
         }
 
         public void AddEventListener<T>(string _eventName, Action<T> _event)
@@ -144,7 +144,8 @@ namespace OBRORIO {
             OnCheckInit(_eventName);
             // A generic handler can replace a plain one under the same name. Triggering then runs
             // only the matching signature.
-            listener[_eventName] = _event;
+            Delegate _old = listener[_eventName];
+            listener[_eventName] = _old != null && _old.GetType() == _event?.GetType() ? Delegate.Combine(_old, _event) : _event;
         }
         #endregion
 
@@ -194,10 +195,10 @@ namespace OBRORIO {
             if (listener.ContainsKey(_eventName))
                 if (listener[_eventName] != null)
                 {
-                    listener[_eventName] = (Action)listener[_eventName] - _event; //移除监听
-                    // After the delegate is subtracted, the whole entry is dropped, so the name
-                    // has no handler at all afterwards.
-                    listener.Remove(_eventName);
+                    if (listener[_eventName] is Action _old) listener[_eventName] = _old - _event; //移除监听
+                    // After the delegate is subtracted, the entry is dropped only once no handler
+                    // is left under the name.
+                    if (listener[_eventName] == null) listener.Remove(_eventName);
                 }
         }
 
@@ -205,9 +206,9 @@ namespace OBRORIO {
         {
             if (listener.ContainsKey(_eventName) && listener[_eventName] != null)
             {
-                listener[_eventName] = (Action<T>)listener[_eventName] - _event; //移除监听
-                // As with the plain overload, the key is removed after the subtraction.
-                listener.Remove(_eventName);
+                if (listener[_eventName].GetType() == _event?.GetType()) listener[_eventName] = Delegate.Remove(listener[_eventName], _event); //移除监听
+                // As with the plain overload, the key is removed once no handler is left.
+                if (listener[_eventName] == null) listener.Remove(_eventName);
             }
         }
 
