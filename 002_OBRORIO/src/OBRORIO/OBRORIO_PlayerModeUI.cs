@@ -65,7 +65,7 @@ namespace OBRORIO
             transform.position = L_MainCamera.transform.TransformPoint(0,0,1);
             Debug.Log(L_MainCamera.transform.eulerAngles);
             // The panel is placed 1 unit in front of the camera and turned to face it.
-            transform.LookAt(L_MainCamera.transform);
+            transform.rotation = Quaternion.LookRotation(transform.position - L_MainCamera.transform.position);
             SingleCanvas.gameObject.SetActive(true);
         }
 
