@@ -99,6 +99,8 @@ namespace OBRORIO
             {
                 // Only the device type is restored here. No exit event is raised, unlike
                 // On_MonitorExit.
+                if (OBRORIO_Server.ServerInfo.CurrentMonitor && !object.Equals(OBRORIO_Server.ServerInfo.CurrentMonitor.ClientInfo, _info))
+                    return;
                 OBRORIO_Utility.L_DeviceType = device;
             }
 
