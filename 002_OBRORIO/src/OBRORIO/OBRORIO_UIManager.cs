@@ -339,6 +339,9 @@ namespace OBRORIO
             {
                 for (int i = 0; i < UIPanels.Length; i++)
                 {
+                    if (!UIPanels[i])
+                        continue;
+
                     if (UIPanels[i].name.Equals(_script))
                     {
                         return UIPanels[i];
