@@ -146,9 +146,9 @@ namespace OBRORIO
             {
                 Touch touch = Input.GetTouch(0);
                 Vector2 deltaPosition = touch.deltaPosition;
-                // Only touch deltas whose vertical part is below bottomLimit rotate the view.
+                // Only touches whose screen position is above bottomLimit rotate the view.
                 // Other moves are ignored for that frame.
-                if (deltaPosition.y < bottomLimit)
+                if (touch.position.y > bottomLimit)
                 {
                     // Touch uses a smaller factor of 0.003 because its deltas are in pixels, not
                     // axis units.
