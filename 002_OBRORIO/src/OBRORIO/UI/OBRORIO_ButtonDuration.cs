@@ -54,7 +54,7 @@ namespace OBRORIO.UI
             if (Vector2.Distance(Duration_DownPos, CurrentEventData.position) > 3)
             {
                 IsTimer = false;
-                Timer = Time.unscaledTime;
+                Timer = float.MaxValue;
             }
 
             if (IsTimer)
