@@ -73,6 +73,10 @@ namespace OBRORIO.UI
             // Every star starts lit, so until a star is changed the row shows full marks.
             for (int i = 0; i < Stars.Length; i++)
             {
+                if (!Stars[i])
+                {
+                    continue;
+                }
                 Stars[i].IsOpen = true;
                 Stars[i].Event_Open.AddListener(OnOpenStar);
                 Stars[i].Event_Close.AddListener(OnCloseStar);
@@ -105,11 +109,11 @@ namespace OBRORIO.UI
                 {
                     for (int i = 0; i < sum; i++)
                     {
-                        Stars[i].IsOpen = true;
+                        if (Stars[i]) Stars[i].IsOpen = true;
                     }
-                    // Writes the field directly, so the register must already be assigned or found
-                    // through UIClassRegister before a star opens.
-                    uiClassRegister.StarCount = sum + 1;
+                    // Goes through UIClassRegister, so an unassigned register is found in the
+                    // parents.
+                    UIClassRegister.StarCount = sum + 1;
                     // Reached only when some star is lit; if none is, IsRefresh stays true and
                     // later clicks are ignored.
                     IsRefresh = false;
@@ -134,20 +138,20 @@ namespace OBRORIO.UI
             bool isall = false;
             for (int i = 0; i < Stars.Length; i++)
             {
-                if (Stars[i].IsOpen)
+                if (!Stars[i] || Stars[i].IsOpen)
                 {
                     continue;
                 }
                 // Example: five stars lit and the third is clicked, so the third is the first
                 // unlit star and the fourth is still lit.
-                if (i + 1 < Stars.Length && Stars[i + 1].IsOpen)
+                if (i + 1 < Stars.Length && Stars[i + 1] && Stars[i + 1].IsOpen)
                 {
                     isall = true;
                 }
                 // Turns off every star above the first unlit one, so the run ends at that star.
                 for (int h = i + 1; h < Stars.Length; h++)
                 {
-                    if (Stars[h].IsOpen)
+                    if (Stars[h] && Stars[h].IsOpen)
                     {
                         Stars[h].IsOpen = false;
                     }
@@ -158,13 +162,13 @@ namespace OBRORIO.UI
                 if (isall)
                 {
                     Stars[i].IsOpen = true;
-                    uiClassRegister.StarCount = i + 1;
+                    UIClassRegister.StarCount = i + 1;
                 }
                 else
                 {
                     // A click on the top lit star lowers the rating by one: turning off the fourth
                     // leaves 3.
-                    uiClassRegister.StarCount = i;
+                    UIClassRegister.StarCount = i;
                 }
                 return;
             }
