@@ -259,7 +259,7 @@ namespace OBRORIO.UI
             if (UI_Screenshot)
             {
                 // The screenshot button stays locked for as long as the blank screen is on;
-                // OnCloseBlankScreen unlocks it without checking permission.
+                // OnCloseBlankScreen unlocks it again by scene and permission.
                 UI_Screenshot.Interactable = false;
             }
             if (UI_BlankScreen)
@@ -293,7 +293,7 @@ namespace OBRORIO.UI
         {
             if (UI_Screenshot)
             {
-                UI_Screenshot.Interactable = true;
+                UI_Screenshot.Interactable = OBRORIO_Kit.CheckScene() && JurisdictionManage.instans.IsJurisdiction(JurisdictionData.JieTu);
             }
             if (UI_BlankScreen)
             {
