@@ -136,7 +136,7 @@ namespace OBRORIO.UI
         public GameObject CurrentMode;
 
         #region InteractableButton	
-        private bool interactableAllButton = false;
+        private bool interactableAllButton = true;
         public bool Interactable_AllButton
         {
             set
