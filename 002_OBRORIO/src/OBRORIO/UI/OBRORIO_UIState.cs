@@ -37,8 +37,9 @@ namespace OBRORIO.UI
             set
             {
                 curSelectClient = value;
-                // CheckSelect is called on the new value before the null check that follows.
-                curSelectClient.CheckSelect();
+                // CheckSelect is called on the new value only when one is set.
+                if (curSelectClient)
+                    curSelectClient.CheckSelect();
                 if (curSelectClient)
                     OnSelectClient();
             }
