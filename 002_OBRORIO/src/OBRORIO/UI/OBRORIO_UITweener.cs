@@ -59,8 +59,9 @@ namespace OBRORIO.UI
                     // Lazy lookup lets SetActive be called before Start has run.
                     UITweener = GetComponent<CydaLin.Tween.Tweener>();
                 }
-                // Enabling the tweener is what starts playback; this setter stores no state of its
-                // own.
+                // Enabling the tweener is what starts playback; the stored state picks the direction.
+                currentState = value;
+                UITweener.isForward = value == StateTweener.End;
                 UITweener.enabled = true;
             }
         }
