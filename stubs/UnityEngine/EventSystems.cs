@@ -273,6 +273,7 @@ namespace UnityEngine.EventSystems
 
     public abstract class PointerInputModule : BaseInputModule
     {
+        public const int kMouseLeftId = -1;
         protected Dictionary<int, PointerEventData> m_PointerData = new Dictionary<int, PointerEventData>();
         protected PointerEventData GetLastPointerEventData(int id) { m_PointerData.TryGetValue(id, out PointerEventData d); return d; }
         protected virtual void ProcessMove(PointerEventData pointerEvent) => HandlePointerExitAndEnter(pointerEvent, pointerEvent.pointerCurrentRaycast.gameObject);

@@ -94,10 +94,12 @@ namespace OBRORIO.UI
         private void OnUseUnity()
         {
             // Once the last hit was on the IEM layer, the whole standard module handles the next
-            // frame; the flag is only recomputed on frames that reach the layer check.
+            // frame; the flag is then recomputed from that module's own last mouse hit.
             if(CheckUseBaseProcess == true)
             {
                 base.Process();
+                var last = GetLastPointerEventData(kMouseLeftId);
+                CheckUseBaseProcess = last != null && OBRORIO_Kit.CheckObjLayer(last.pointerCurrentRaycast.gameObject, OBRORIO_ID.Layer_IEM);
                 return;
             }
             if (pointerEventData == null)
@@ -167,15 +169,18 @@ namespace OBRORIO.UI
                     currentSelectObj.GetComponent<IEventSystemHandler>();
                 // IsEnter keeps OnRayEnter to once per stay; moving straight from one target to
                 // another without an empty frame raises no new enter or exit.
-                if (currentESHandler != null && IsEnter == false)
+                if (currentESHandler != null)
                 {
                     item = currentSelectObj.GetComponent<OBRORIO_Item>();
                     if (currentSelectObj.GetComponent<RectTransform>())
                         TargetIsUGUI = true;
                     else
                         TargetIsUGUI = false;
-                    OnRayEnter?.Invoke();
-                    IsEnter = true;
+                    if (IsEnter == false)
+                    {
+                        OnRayEnter?.Invoke();
+                        IsEnter = true;
+                    }
                 }
                 // This fires every frame while something is targeted, even when enter has already
                 // been raised.
