@@ -26,7 +26,7 @@ public class OBRORIO_Blink : MonoBehaviour
 
 	#region Protected Fields
 	protected Color OriginColor;
-	protected List<Action> ActionList;
+	protected List<Action> ActionList = new List<Action>();
 	protected Color StartColor;
 	protected Color EndColor;
 	#endregion
@@ -93,8 +93,6 @@ public class OBRORIO_Blink : MonoBehaviour
 				ChangeImage.material.color = ChangeImage.color;
 			isRun = false;
 			timer = 0f;
-			// ActionList is never assigned here, so the callbacks run only if something else fills
-			// it.
 			if (ActionList != null)
 				InvokAction(); //过场结束执行委托
 		}
