@@ -90,9 +90,9 @@ public class OBRORIO_ClipBase : MonoBehaviour
     {
         if (Ator)
         {
-            // Saving the current speed lets PlayClip resume at it, but pausing twice saves 0 and
-            // resume then stays stopped.
-            speed = Ator.speed;
+            // Saving the current speed lets PlayClip resume at it; when already stopped, the
+            // speed saved earlier is kept.
+            if (Ator.speed != 0) { speed = Ator.speed; }
             Ator.speed = 0;
         }
     }
