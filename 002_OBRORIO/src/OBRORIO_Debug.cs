@@ -65,8 +65,8 @@ public sealed class OBRORIO_Debug:MonoBehaviour {
                 logs.RemoveAt(0);
             }
         }
-        else if ( type == LogType.Error ) {
-            errors.Add(++errorIndex + ".[Error]:" + log + "\nTrace:");
+        else {
+            errors.Add(++errorIndex + ".[" + type + "]:" + log + "\nTrace:");
 
             if ( errors.Count > 50 ) {
                 errors.RemoveAt(0);
