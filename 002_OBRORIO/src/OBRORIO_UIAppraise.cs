@@ -26,8 +26,8 @@ public class OBRORIO_UIAppraise : MonoBehaviour
                 for (int i = 0; i < appraises.Length; i++)
                 {
                     OBRORIO_Toggle lesson = transform.GetChild(i).GetComponent<OBRORIO_Toggle>();
-                    // A child without a toggle leaves a null slot, and RefreshSelectAppraise would
-                    // fail on it.
+                    // A child without a toggle leaves a null slot, which RefreshSelectAppraise
+                    // skips.
                     if (lesson)
                     {
                         appraises[i] = lesson;
@@ -79,7 +79,7 @@ public class OBRORIO_UIAppraise : MonoBehaviour
         for (int i = 0; i < Appraises.Length; i++)
         {
             // Only toggles that are open contribute, in child order.
-            if (Appraises[i].IsOpen == false) continue;
+            if (Appraises[i] == null || Appraises[i].IsOpen == false) continue;
             SelectAppraise.Add(AppraiseTexts[i]);
         }
     }
