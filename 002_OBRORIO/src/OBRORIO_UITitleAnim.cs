@@ -92,7 +92,7 @@ public class OBRORIO_UITitleAnim : MonoBehaviour
 	private float offset;
 
 	private float StartPos;
-	private float EndPos;
+	private float EndPos = 1f;
 
 	// Use this for initialization
 	void Start()
@@ -119,8 +119,9 @@ public class OBRORIO_UITitleAnim : MonoBehaviour
 			Value = 0;
 		}
 
-		// direction is assigned only in PingPong. Once Value reaches 1 it wraps back to 0, so this
+		// The sweep always moves forward here. Once Value reaches 1 it wraps back to 0, so this
 		// gives a one-way sweep that restarts.
+		direction = 0.1f;
 		Value += Speed * Time.unscaledDeltaTime * direction;
 
 		// With StartPos 0, EndPos 1 and Value 0.25, both images get a fillAmount of 0.25.
