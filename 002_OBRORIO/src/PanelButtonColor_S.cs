@@ -16,9 +16,13 @@ public class PanelButtonColor_S : MonoBehaviour {
 		// panel is reused and only one is created.
 		GameObject gmePanelColor = Lab3D.GetChildGameObjectStartsWith(LabColor3DPanelShow, ColorPanelName);
 		LabObject labIns = Lab3D.FindLabObjectByName(Lab3D.lastSelectedGmeObjName);
-		// labIns is not null-checked; it is dereferenced further down, after the menu is hidden.
+		// labIns is dereferenced further down, after the menu is hidden.
+		if (labIns == null) {
+			return;
+		}
 		if (gmePanelColor == null) {
 			gmePanelColor = GameObject.Instantiate(Resources.Load("_Default_Any3D_0/Panel/_FormColorRGB_32x16"), Vector3.zero, Quaternion.identity) as GameObject;
+			gmePanelColor.name = ColorPanelName;
 			gmePanelColor.transform.SetParent(LabColor3DPanelShow.transform);
 			// All three axes get PanelFormScaleBase / PanelFormScale, e.g. a base of 1 over a
 			// scale of 2 gives 0.5.
