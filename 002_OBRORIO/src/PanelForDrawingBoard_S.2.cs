@@ -698,8 +698,6 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                     float fRad = Math3D.XYToRad(vct2End.x - vct2Start.x, vct2End.y - vct2Start.y);
                     float fAngle = fRad * 57.29578f;
 
-                    drawObjs[drawObjs.Count - 1].penLengths.Add(fLength);
-
                     if (strLineType == "实线")
                     {
                         GameObject gmeLine;
@@ -835,12 +833,17 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                             gmeLine.SetActive(true);
                             gmeLine.transform.localScale = new Vector3(fLength / gmePanelForDrawingBoard_Paint.transform.lossyScale.x, fWidthNow, 1);
                             gmeLine.transform.eulerAngles = new Vector3(0, 0, fAngle);
-                            Material mat = new Material(gmeLine.GetComponent<Image>().material);
+                            Material matOld = gmeLine.GetComponent<Image>().material;
+                            Material mat = new Material(matOld);
                             mat.mainTextureScale = new Vector2(fLength / fBrokenWithWidth, 1);
                             int iOffset = (int)(drawObjs[drawObjs.Count - 1].fLengthAll / fBrokenWithWidth);
                             float fOffset = drawObjs[drawObjs.Count - 1].fLengthAll / fBrokenWithWidth - iOffset;
                             mat.mainTextureOffset = new Vector2(fOffset, 1);
                             gmeLine.GetComponent<Image>().material = mat;
+                            if (isCreated && matOld != gmeImageBaseHalf.GetComponent<Image>().material && matOld != gmeImageBaseFull.GetComponent<Image>().material)
+                            {
+                                Destroy(matOld);
+                            }
                         }
                     }
 
