@@ -33,11 +33,11 @@ public class PanelTableLine_TextData_S : MonoBehaviour {
 
         RectTransform rctNew = gmeNew.GetComponent<RectTransform>();
 
-        rctNew.anchoredPosition = new Vector2(this.gameObject.GetComponent<RectTransform>().anchoredPosition.x + 2, this.gameObject.GetComponent<RectTransform>().anchoredPosition.y);
         gmeNew.name = "InputField";
         // Parenting to the row puts the box in the row's space; scale is reset to 1 after
         // parenting so it matches the cell.
-        gmeNew.transform.SetParent(gmeTableLine.transform);
+        gmeNew.transform.SetParent(gmeTableLine.transform, false);
+        rctNew.anchoredPosition = new Vector2(this.gameObject.GetComponent<RectTransform>().anchoredPosition.x + 2, this.gameObject.GetComponent<RectTransform>().anchoredPosition.y);
         gmeNew.transform.localScale = new Vector3(1, 1, 1);
         gmeNew.GetComponent<PanelTableLine_InputField_S>().gmeTableLine = gmeTableLine;
 
