@@ -29,11 +29,11 @@ public class PointIndexCtrl : MonoBehaviour
       TextPos = base.transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(0x0003B3A6)).GetComponent<Text>();
       Index = base.transform.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(0x0003B418)).GetComponent<Text>();
     }
-    // With ShowText off, TextPos is hidden here, so for the child named in the earlier check that
-    // leaves TextPos null, this line needs it set.
+    // With ShowText off, TextPos is hidden here when it is set; the child named in the earlier
+    // check leaves it null.
     if (!Instance022.instance._phy_zenvano_022.ShowText) //是否显示点在轴上的情况
     {
-      TextPos.gameObject.SetActive(false);
+      if (TextPos != null) TextPos.gameObject.SetActive(false);
       PointText.gameObject.SetActive(false);
     }
     RuleObj = GameObject.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(0x0003A664));
