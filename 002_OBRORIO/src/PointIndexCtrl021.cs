@@ -30,7 +30,7 @@ public class PointIndexCtrl021 : MonoBehaviour {
             Index = transform.Find("Index").GetComponent<Text>();
         }
 
-        if (Instance021.instance._phy_zenvano_021.ShowText == false)
+        if (Instance021.instance._phy_zenvano_021.ShowText == false && TextPos != null)
         {
             TextPos.gameObject.SetActive(false);
         }
