@@ -100,6 +100,10 @@ public partial class RunElectrics_S : MonoBehaviour
             intersection[1] = m2 + n2 * t;
             intersection[2] = m3 + n3 * t;
         }
+        if (intersection == null)
+        {
+            return Vector3.zero;
+        }
         return new Vector3(intersection[0], intersection[1], intersection[2]);
 
     }
