@@ -205,11 +205,11 @@ public class ReadData3 : MonoBehaviour
 	public void OnEndEditClz(InputField CLZ_IF,float CeLiangZhi)
 	{
 		string inputcontent;
-		// With length 10 the expected reading is rounded to a whole number (F0); other lengths
+		// With length 10 the expected reading keeps one decimal, dropped when it is zero; other lengths
 		// require five decimals (F5), e.g. 92 - 0.95 gives "91.05000".
 		if (Instance046.instance.YBKC_YBC_Length == 10)
 		{
-			inputcontent = CeLiangZhi.ToString("F0");
+			inputcontent = CeLiangZhi.ToString("0.#");
 		}
 		else
 		{
@@ -249,6 +249,7 @@ public class ReadData3 : MonoBehaviour
 		else
 		{
 			phy_zenvano_046.TiShiJiSuanYouWu();
+			readdata.IfWrongReturn(CLZ_IF);
 		}
 	}
 
@@ -427,11 +428,11 @@ public class ReadData3 : MonoBehaviour
 		}
 
 		string inputcontent = CLZ_Down_IF.text;
-		// Second check is on the raw text, accepting either the default form or the whole-number
-		// form of the sum, so an entry like "90.50000" fails here even when it passed the numeric
-		// check.
+		// Second check is on the raw text, accepting the default form, the whole-number form or
+		// the five-decimal form of the sum.
 		if (inputcontent == (float.Parse(ZSBF_IF.text) + float.Parse(XSBF_IF.text)).ToString()
-		    || inputcontent == (float.Parse(ZSBF_IF.text) + float.Parse(XSBF_IF.text)).ToString("F0"))
+		    || inputcontent == (float.Parse(ZSBF_IF.text) + float.Parse(XSBF_IF.text)).ToString("F0")
+		    || inputcontent == (float.Parse(ZSBF_IF.text) + float.Parse(XSBF_IF.text)).ToString("F5"))
 		{
 			readdata.CLZ_Right = true;
 			readdata.ClzDownIsRight = true;
@@ -611,7 +612,7 @@ public class ReadData3 : MonoBehaviour
             {
                 // YBC is KD times (1 - step), e.g. length 20, KD 1 gives "0.95000"; formats match
                 // those OnEndEditClz expects.
-                YBC_IF_1.text = (ReturnKD() * 0.9f).ToString("F0");
+                YBC_IF_1.text = (ReturnKD() * 0.9f).ToString();
             }
             if (Instance046.instance.YBKC_YBC_Length == 20)
             {
@@ -629,7 +630,7 @@ public class ReadData3 : MonoBehaviour
             {
                 // CLZ is computed from the text just written to YBC, so it reflects the same
                 // rounding as the displayed cell.
-                CLZ_IF_1.text = (ReturnZC() - float.Parse(YBC_IF_1.text)).ToString("F0");
+                CLZ_IF_1.text = (ReturnZC() - float.Parse(YBC_IF_1.text)).ToString();
             }
             if (Instance046.instance.YBKC_YBC_Length == 20)
             {
@@ -655,7 +656,7 @@ public class ReadData3 : MonoBehaviour
 
             if (Instance046.instance.YBKC_YBC_Length == 10)
             {
-                XSBF_IF_1.text = (ReturnKD() * 0.1f).ToString("F0");
+                XSBF_IF_1.text = (ReturnKD() * 0.1f).ToString();
             }
             if (Instance046.instance.YBKC_YBC_Length == 20)
             {
@@ -671,9 +672,9 @@ public class ReadData3 : MonoBehaviour
             // 自动写CLZ-ZSBF(XSBF)
             if (Instance046.instance.YBKC_YBC_Length == 10)
             {
-                // The sum uses F0 for length 10 and F5 otherwise, the whole-number form being one
-                // of the accepted texts in OnEndEditClzDown.
-                CLZ_Down_IF_1.text = (float.Parse(ZSBF_IF_1.text) + float.Parse(XSBF_IF_1.text)).ToString("F0");
+                // The sum uses the default form for length 10 and F5 otherwise, both of them
+                // accepted texts in OnEndEditClzDown.
+                CLZ_Down_IF_1.text = (float.Parse(ZSBF_IF_1.text) + float.Parse(XSBF_IF_1.text)).ToString();
             }
             if (Instance046.instance.YBKC_YBC_Length == 20)
             {
