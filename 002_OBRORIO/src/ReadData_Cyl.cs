@@ -1437,7 +1437,7 @@ public partial class ReadData : MonoBehaviour
                     case 2:
                         return 48f;
                     case 3:
-                        return 54f;
+                        return 52f;
                     case 4:
                         return 53f;
                     case 5:
