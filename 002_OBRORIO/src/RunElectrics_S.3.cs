@@ -120,7 +120,7 @@ public partial class RunElectrics_S : MonoBehaviour {
 		// Wires use the colour panel, seeded from the wire's colour only when the panel is newly
 		// created; an existing panel keeps its current colour.
 		if (lObj.name.StartsWith ("LabObjectCurveMotion_XZ")) {
-			gmeColorSetting = Lab3D.GetChildGameObjectStartsWith (gme_CanvasMain, "PanelDengyeSetting");
+			gmeColorSetting = Lab3D.GetChildGameObjectStartsWith (gme_CanvasMain, "Panel_DengyeSetting");
 			if (gmeColorSetting == null) {
 				gmeColorSetting = GameObject.Instantiate(Resources.Load ("Prefabs/Elec_Dialogs/Panel_DengyeSetting"), Vector3.zero, Quaternion.identity) as GameObject;
 				gmeColorSetting.transform.SetParent (gme_CanvasMain.transform);
