@@ -48,7 +48,7 @@ public partial class RunElectrics_S : MonoBehaviour
                     Debug.LogError(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(61586));
                 }
                 // isLoading stays true from here until near the end of the try block. If an
-                // exception is thrown before then, the catch never resets it.
+                // exception is thrown before then, the catch resets it.
                 Lab3D.isLoading = true;
                 // The current scene is cleared before the file is opened. A load that fails
                 // partway therefore leaves an empty or half-built lab, not the previous one.
@@ -61,9 +61,8 @@ public partial class RunElectrics_S : MonoBehaviour
                 objNameNO = 0;
                 fileVersion = reader.ReadInt32();
                 Lab3D.strNowFileVersion = fileVersion.ToString();
-                // Only format versions up to 3 are parsed. A newer file shows a message box, but
-                // execution still falls through to the relinking and camera steps with the scene
-                // already cleared.
+                // Only format versions up to 3 are parsed. A newer file shows a message box and
+                // the load stops and reports failure, with the scene already cleared.
                 if (fileVersion <= 3)
                 {
                     scaleX = reader.ReadSingle();
@@ -278,6 +277,10 @@ public partial class RunElectrics_S : MonoBehaviour
                 else
                 {
                     Lab3D.ShowMessageBox(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(5478), JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(62990), 0, null);
+                    reader.Close();
+                    fileStream.Close();
+                    Lab3D.isLoading = false;
+                    return false;
                 }
                 // The streams are closed only on the success path. An exception before this point
                 // leaves the file handle open.
@@ -336,6 +339,7 @@ public partial class RunElectrics_S : MonoBehaviour
                 // Any read or rebuild error ends up here. The user sees one generic message, and
                 // the scene is left in whatever partial state it had reached.
                 Lab3D.ShowMessageBox(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(5478), JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(63140), 0, null);
+                Lab3D.isLoading = false;
                 result = false;
             }
             return result;
