@@ -56,19 +56,23 @@ public partial class RunNewton_S : MonoBehaviour
             String strVersion = br.ReadString();
             Lab3D.strNowFileVersion = strVersion;
 
-            // Only version 3.06 and older load. Any newer version shows the message and skips
-            // every remaining read, but the code below still runs with the scene already cleared.
-            if (float.Parse(strVersion) > 3.06f)
+            // Only version 3.06 and older load. Any newer version shows the message, closes the
+            // file and returns false with the scene already cleared.
+            if (float.Parse(strVersion, System.Globalization.CultureInfo.InvariantCulture) > 3.06f)
             {
                 Lab3D.ShowMessageBox("提示", "载入失败--No Selection 2.", 0, null);
+                br.Close();
+                fs.Close();
+                Lab3D.isLoading = false;
+                return false;
             }
             else
             {
                 // Together with the check above, only a version of exactly 3.06 counts as new
                 // format. That format also stores local position and rotation, which overwrite the
-                // world values set at instantiation. float.Parse follows the current culture, so
-                // "3.06" depends on a '.' decimal separator.
-                bool bNewFormat = float.Parse(strVersion) >= 3.06f;
+                // world values set at instantiation. float.Parse uses the invariant culture, so
+                // "3.06" is read with a '.' decimal separator.
+                bool bNewFormat = float.Parse(strVersion, System.Globalization.CultureInfo.InvariantCulture) >= 3.06f;
 
                 float x = br.ReadSingle(), y = br.ReadSingle(), z = br.ReadSingle();
                 // The saved canvas scale is kept so ToCanvasMainPosition can convert saved
@@ -345,7 +349,7 @@ public partial class RunNewton_S : MonoBehaviour
             br.Close();
             fs.Close();
 
-            // This runs even when the version was rejected, and then iObjNO is still zero.
+            // iObjNO holds the object counter read from the file.
             Lab3D.ObjNameNO = iObjNO;
 
             GameObject goPlayer = GameObject.Find("Player");
@@ -396,6 +400,7 @@ public partial class RunNewton_S : MonoBehaviour
         catch (Exception)
         {
             Lab3D.ShowMessageBox("提示", "Incorrect file OR file-chain failing.", 0, null);
+            Lab3D.isLoading = false;
 
             bResult = false;
         }
