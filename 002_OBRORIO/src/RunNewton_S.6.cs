@@ -314,8 +314,9 @@ public partial class RunNewton_S : MonoBehaviour {
 
         gmeScietificExpsCanvas = GameObject.Find("Scietific Exps Canvas");
         // Detached before the objects are destroyed. If no such object exists, Find returns null
-        // and this line throws.
-        gmeScietificExpsCanvas.transform.SetParent(null);
+        // and nothing is detached.
+        if (gmeScietificExpsCanvas != null)
+            gmeScietificExpsCanvas.transform.SetParent(null);
 
         NewtonCommon.discoveryNotes.Init();
 
