@@ -180,13 +180,13 @@ public partial class RunOptics_S : MonoBehaviour
     }
 
     /// <summary>
-    /// Builds the path from the project root, which is dataPath cut before "Assets/", plus t and
+    /// Builds the path from the project root, which is dataPath cut before "Assets", plus t and
     /// ".xml". For example, dataPath "C:/P/Assets" and t "A" give "C:/P/#StreamingAssets#A.xml".
     /// </summary>
     public void LoadLabScene(string t)
     {
         string path;
-        path = Application.dataPath.Substring(0, Application.dataPath.LastIndexOf("Assets/"));
+        path = Application.dataPath.Substring(0, Application.dataPath.LastIndexOf("Assets"));
         string temp = path + "#StreamingAssets#" + t + ".xml";
         LoadFromFileKernel(temp);
     }
@@ -232,7 +232,7 @@ public partial class RunOptics_S : MonoBehaviour
                 string strObjType;
                 float fVersion;
                 br.ReadString();
-                fVersion = br.ReadInt32();
+                fVersion = br.ReadSingle();
                 Lab3D.strNowFileVersion = fVersion.ToString();
                 // The canvas and OpticCommon block is read only when the version is greater than
                 // 1. The same test later decides whether RecoverSet runs.
@@ -360,8 +360,8 @@ public partial class RunOptics_S : MonoBehaviour
                 }
             }
 
-            // On an exception, isLoading stays true and strCurrentFileName keeps the empty value
-            // ClearAll set.
+            // On an exception, the catch clears isLoading and strCurrentFileName keeps the empty
+            // value ClearAll set.
             Lab3D.isLoading = false;
             strCurrentFileName = fileName;
             return true;
@@ -369,6 +369,7 @@ public partial class RunOptics_S : MonoBehaviour
         catch (Exception)
         {
             Lab3D.ShowMessageBox("", "加载文件时出错.", 0, null);
+            Lab3D.isLoading = false;
             return false;
         }
     }
