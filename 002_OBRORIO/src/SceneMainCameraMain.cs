@@ -36,6 +36,8 @@ public partial class SceneMainCameraMain : MonoBehaviour
 		if (gmeText == null)
 		{
 			Debug.Log("主场景 ： 未发现gmeText，直接生成gmeText,手动挂载gmeText能防止出现此错误");
+			gmeText = new GameObject("gmeText");
+			gmeText.AddComponent<Text>();
 		}
 		text = gmeText.GetComponent<Text>();
 		text.text = "reload";
@@ -112,11 +114,18 @@ public partial class SceneMainCameraMain : MonoBehaviour
 			return;
 		}
 		string url = "file://" + Application.dataPath + "/" + path;
+		StartCoroutine(LoadLab3DAssetbundleFromUrl(url, path, astName));
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private IEnumerator LoadLab3DAssetbundleFromUrl(string url, string path, string astName)
+	{
 		WWW wWW = new WWW(url);
+		yield return wWW;
 		if (wWW.error != null || wWW.size <= 0)
 		{
 			Debug.LogError("Error : WWW new frame");
-			return;
+			yield break;
 		}
 		string dSecondName;
 		if (path.LastIndexOf("/") != -1)
