@@ -62,6 +62,11 @@ public class SelfJiSuan018 : MonoBehaviour {
                     Instance018.instances.BuZhouSix = true;
                 }
                 Instance018.instances._DataCtrl018.IsRecordData = true;
+                if (Index == Instance018.instances._DataCtrl018.RecordIndex)
+                {
+                    Instance018.instances._DataCtrl018.RecordDataIndex++;
+                    Instance018.instances._DataCtrl018.RecordIndex++;
+                }
             }
         }
     }
@@ -86,12 +91,12 @@ public class SelfJiSuan018 : MonoBehaviour {
                 QuanShu.text = string.Empty;
                 return;
             }
-            if (ShiJian.text != string.Empty && QuanShu.text != string.Empty)
+            if (ShiJian.text != string.Empty && QuanShu.text != string.Empty && BanJing.text != string.Empty)
             {
                 // Period is ShiJian / QuanShu, and 6.28 divided by it is the angular speed,
                 // squared and scaled by 0.05 and BanJing. Example: time 10, turns 5 gives 6.28 / 2
                 // = 3.14, squared 9.8596, times 0.05 = 0.49298, times radius 2 gives about 0.986.
-                // BanJing is parsed without a check, so an empty radius throws here.
+                // BanJing must be present as well, so an empty radius leaves the torque blank.
                 F_T.text = (0.05f * Mathf.Pow(6.28f / (float.Parse(ShiJian.text) / float.Parse(QuanShu.text)), 2) * float.Parse(BanJing.text)).ToString();
             }
             if (F_mg.text != string.Empty && F_T.text != string.Empty)
@@ -102,10 +107,13 @@ public class SelfJiSuan018 : MonoBehaviour {
                     Instance018.instances.BuZhouSix = true;
                 }
                 Instance018.instances._DataCtrl018.IsRecordData = true;
-                // Only this handler advances the indices, so a row counts as finished once the
-                // torque is entered with the force already present.
-                Instance018.instances._DataCtrl018.RecordDataIndex++;
-                Instance018.instances._DataCtrl018.RecordIndex++;
+                // Either handler advances the indices, once per row, when the row that is currently
+                // open gets both the force and the torque.
+                if (Index == Instance018.instances._DataCtrl018.RecordIndex)
+                {
+                    Instance018.instances._DataCtrl018.RecordDataIndex++;
+                    Instance018.instances._DataCtrl018.RecordIndex++;
+                }
             }
         }
     }
