@@ -10,6 +10,7 @@ public class ShuiDiCtrl074 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        ShuiDiScale = 0.15f;
     }
 
     // Update is called once per frame
