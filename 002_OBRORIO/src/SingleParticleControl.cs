@@ -29,8 +29,8 @@ public class SingleParticleControl : MonoBehaviour
         int num = pars.GetParticles(parry), index ;
 
         // Moves each live particle onto the matching vertex, scaled out by 10%. If there are more
-        // particles than vertices, the indexing runs past the vertex array.
-        for (index = 0; index < num; index++)
+        // particles than vertices, the extra particles are left where they are.
+        for (index = 0; index < Mathf.Min(num, vertices.Length); index++)
         {
             parry[index].position = vertices[index] * 1.1f;
         }
