@@ -289,7 +289,7 @@ public class SocketClientSingleton : Baidu.VR.Singleton<SocketClientSingleton> {
 					JsonData data = JsonMapper.ToObject(json);
 
 					string mesgData;
-                    if (data["data"] != null)
+                    if (((System.Collections.IDictionary)data).Contains("data") && data["data"] != null)
                     {
                         mesgData = data["data"].ToJson();
                     }
