@@ -343,6 +343,10 @@ public partial class StartButton : MonoBehaviour
                 vrchengjiText.text = string.Format("下落时长为{0}厘米", Mathf.Sqrt(handToTopChi / 4.9f));
 
                 BuZhouYi();
+
+                startText.text = Lab3D.languagesDic["20040"];
+                vrstartText.text = Lab3D.languagesDic["20040"];
+                isStart = false;
             }
         }
     }
