@@ -55,7 +55,8 @@ public class TextTongBuShiYanName_S : MonoBehaviour, IBeginDragHandler, IEndDrag
                         // the text; available ones keep their prefab look.
                         Lab3D.GetChildGameObjectStartsWith(this.gameObject, Lab3DString.strIcon).GetComponent<Image>().overrideSprite = Resources.Load("icon_sound", typeof(Sprite)) as Sprite;
                         Lab3D.GetChildGameObjectStartsWith(this.gameObject, Lab3DString.strIcon).GetComponent<Image>().color = new Color(1, 1, 1, 1);
-                        Lab3D.GetChildGameObjectStartsWith(this.gameObject, Lab3DString.strIcon).GetComponent<RawImage>().color = new Color(153f / 255f, 153f / 255f, 153f / 255f);
+                        RawImage rawIcon = Lab3D.GetChildGameObjectStartsWith(this.gameObject, Lab3DString.strIcon).GetComponent<RawImage>();
+                        if (rawIcon != null) rawIcon.color = new Color(153f / 255f, 153f / 255f, 153f / 255f);
                         Lab3D.GetChildGameObjectStartsWith(this.gameObject, Lab3DString.strTextName).GetComponent<Text>().color = new Color(153f / 255f, 153f / 255f, 153f / 255f);
                         this.gameObject.GetComponent<Image>().raycastTarget = false;
                     }
