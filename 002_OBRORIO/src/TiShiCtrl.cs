@@ -287,21 +287,21 @@ public partial class TiShiCtrl : MonoBehaviour
             }
             else
             {
-                if (GameObject.Find("Canvas/FSpaceCanvas/Panel_TeachingUi") != null)
+                if (canvas != null && canvas.transform.Find("Panel_TeachingUi") != null)
                 {
-                    GameObject.Find("Canvas/FSpaceCanvas/Panel_TeachingUi").gameObject.SetActive(true);
+                    canvas.transform.Find("Panel_TeachingUi").gameObject.SetActive(true);
                 }
-                if (GameObject.Find("Canvas/FSpaceCanvas/Panel_ExperimentUi") != null)
+                if (canvas != null && canvas.transform.Find("Panel_ExperimentUi") != null)
                 {
-                    GameObject.Find("Canvas/FSpaceCanvas/Panel_ExperimentUi").SetActive(true);
+                    canvas.transform.Find("Panel_ExperimentUi").gameObject.SetActive(true);
                 }
                 if (CanvasVR != null)
                 {
                     CanvasVR.SetActive(true);
                 }
-                if (GameObject.Find("Main Camera/FVisual/MouseCtrl_A") != null)
+                if (GameObject.Find("Main Camera/FVisual") != null && GameObject.Find("Main Camera/FVisual").transform.Find("MouseCtrl_A") != null)
                 {
-                    GameObject.Find("Main Camera/FVisual/MouseCtrl_A").SetActive(true);
+                    GameObject.Find("Main Camera/FVisual").transform.Find("MouseCtrl_A").gameObject.SetActive(true);
                 }
             }
         }
