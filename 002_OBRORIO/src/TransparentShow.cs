@@ -81,8 +81,8 @@ public class TransparentShow : MonoBehaviour
                     mesh.DisableKeyword("_ALPHATEST_ON");
                     mesh.DisableKeyword("_ALPHABLEND_ON");
                     mesh.DisableKeyword("_ALPHAPREMULTIPLY_ON");
-                    // Queue 2000 is the opaque range; 2500 below puts blended parts later so they
-                    // draw after the opaque ones.
+                    // Queue 2000 is the opaque range; 3000 below is the transparent range, so blended
+                    // parts draw after the opaque ones.
                     mesh.renderQueue = 2000;
                 }
             }
@@ -127,7 +127,7 @@ public class TransparentShow : MonoBehaviour
                     mesh.DisableKeyword("_ALPHATEST_ON");
                     mesh.EnableKeyword("_ALPHABLEND_ON");
                     mesh.DisableKeyword("_ALPHAPREMULTIPLY_ON");
-                    mesh.renderQueue = 2500;
+                    mesh.renderQueue = 3000;
                     var _materialColor = mesh.color;
                     // Alpha is set to 0 here, but Update resets it from the slider on the next
                     // frame.
