@@ -95,7 +95,7 @@ public class UIObject : GObject
         else
         {
             this.data = new UIData();
-            data.Add(PathName, this.data);
+            data[PathName] = this.data;
         }
     }
     private void Save(Dictionary<string, UIData> data)
