@@ -18,7 +18,7 @@ public class UIQuestionOption : MonoBehaviour,IPointerEnterHandler,IPointerExitH
     {
         // The modulo wraps indexes past the end of options back to the start, so a large index
         // cannot overrun the array.
-        txtOption.text = options[index % options.Length] + content;
+        txtOption.text = (options != null && options.Length > 0 ? options[index % options.Length] : string.Empty) + content;
         mIndex = index;
         // Reset the highlight because a reused option may still show the hover state from its
         // previous question.
