@@ -49,6 +49,7 @@ public class UI_DownUpClick:VRPointer.IWatcher
             {
                 // While still held, the press stays eligible if any hovered object sits under the
                 // pressed one.
+                pointerData.eligibleForClick = false;
                 foreach (GameObject hoverObj in pointerData.hovered)
                 {
                     if (hoverObj.transform.BeToHi(pointerData.pointerPress.transform))

@@ -23,6 +23,7 @@ namespace Tests.LabCore
             int clicks = 0;
             button.onClick.AddListener(() => clicks++);
             var data = new PointerEventData(null);
+            data.hovered.Add(label);                   // as the world raycaster lists the ray's hits
             var adapter = new UI_DownUpClick();
 
             ShowLine.isTriggerPressed = true;
