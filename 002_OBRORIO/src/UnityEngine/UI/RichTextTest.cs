@@ -159,8 +159,8 @@ namespace UnityEngine.UI
             Vector2 refPoint = Vector2.zero;
             refPoint.x = Mathf.Lerp (inputRect.xMin, inputRect.xMax, textAnchorPivot.x);
             refPoint.y = Mathf.Lerp (inputRect.yMin, inputRect.yMax, textAnchorPivot.y);
-            // Non-zero when the anchor point is not on a whole pixel; that case takes the first
-            // branch, where glyphs are snapped but never moved or shifted.
+            // Non-zero when the anchor point is not on a whole pixel; the first branch only snaps
+            // glyphs and is taken when no marked glyphs need moving.
             Vector2 roundingOffset = PixelAdjustPoint (refPoint) - refPoint;
 
             var verts = cachedTextGenerator.verts;
@@ -170,7 +170,7 @@ namespace UnityEngine.UI
 
             toFill.Clear ();
             IList<UILineInfo> tmp = base.cachedTextGenerator.lines;
-            if (roundingOffset != Vector2.zero) {
+            if (roundingOffset != Vector2.zero && sup.Count + sub.Count + plus.Count + minus.Count == 0) {
                 for (int i = 0; i < vertCount; ++i)
                 {
                     // For non-negative i this equals i % 4: slots 0 to 3 fill in turn, and a quad
@@ -191,6 +191,8 @@ namespace UnityEngine.UI
                     int tempVertsIndex = i & 3;
                     m_TempVerts[tempVertsIndex] = verts[i];
                     m_TempVerts[tempVertsIndex].position *= unitsPerPixel;
+                    m_TempVerts[tempVertsIndex].position.x += roundingOffset.x;
+                    m_TempVerts[tempVertsIndex].position.y += roundingOffset.y;
 
                     // Reset for every vertex, so only marks on the current quad affect it.
                     int superscriptIndex = 0;
