@@ -209,9 +209,10 @@ namespace VRClient
                 // existing set from being overwritten.
                 if (!mQuestionSetList.QuestionSets.ContainsKey(newSetHashCode))
                 {
-                    // The same QuestionSet object is moved to the new key. Its contents, including
-                    // its Title field, are kept as they are.
+                    // The same QuestionSet object is moved to the new key. Its Title field is
+                    // updated to the new title; its other contents are kept as they are.
                     QuestionSet tmpSet = mQuestionSetList.QuestionSets[oldSetHashCode];
+                    tmpSet.Title = newSetTitle;
                     mQuestionSetList.QuestionSets.Remove(oldSetHashCode);
                     mQuestionSetList.QuestionSets[newSetHashCode] = tmpSet;
                     SaveQuestionSetListToFile();
