@@ -314,7 +314,7 @@ public partial class WebGL_Mgr : MonoBehaviour
         yield return StartCoroutine(httpTool.GetWebData(url, token, (s) => ret_GetKey = s));
 
         // httpTool reports network failures as text starting with "Error"; the upload path below
-        // checks for "Failed" instead.
+        // checks for the same prefix.
         if (ret_GetKey.StartsWith("Error"))
         {
             LogError($"网络错误！\n{ret_GetKey}");
@@ -473,7 +473,7 @@ public partial class WebGL_Mgr : MonoBehaviour
         var ret_Upload = string.Empty;
         yield return StartCoroutine(httpTool.PostWebData(config.url_Upload, token, data_ToJson, (s) => ret_Upload = s));
 
-        if (ret_Upload.StartsWith("Failed"))
+        if (ret_Upload.StartsWith("Error"))
         {
             LogError("上传失败：" + ret_Upload);
             UI_Mask_SetState(false, color_Mask);
