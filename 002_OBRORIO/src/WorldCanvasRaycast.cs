@@ -43,7 +43,7 @@ public partial class WorldCanvasRaycast : BaseRaycaster
 
         // Physics hits within 100 units shorten the ray, so UI behind a solid object is not
         // reached; with no hit the far clip plane is the limit.
-        if (Physics.Raycast(ray, out var hit, 100, -m_BlockingMask))
+        if (Physics.Raycast(ray, out var hit, 100, m_BlockingMask.value))
             hitDistance = hit.distance;
 
         m_RaycastResults.Clear();
