@@ -35,6 +35,10 @@ public partial class YLscripts : MonoBehaviour
 
 	private int hitcountrecord;
 
+	private const int maxreflectcount = 50;
+
+	private int reflectcount;
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void Start()
 	{
@@ -171,6 +175,7 @@ public partial class YLscripts : MonoBehaviour
 		vecM = lineperfab.transform.position;
 		vecN = Vector3.zero;
 		indirectionNew = -jgb.forward;
+		reflectcount = 0;
 		if (isneedreflect())
 		{
 			float num = Vector3.Distance(vecA, vecB);
@@ -220,7 +225,7 @@ public partial class YLscripts : MonoBehaviour
 		indirection = Vector3.RotateTowards(vector, hit.normal, num2 * 2f * ((float)Math.PI / 180f), 0f);
 		ray = new Ray(hit.point, indirection);
 		gameObject.transform.LookAt(ray.GetPoint(1f));
-		if (isneedreflect())
+		if (++reflectcount < maxreflectcount && isneedreflect())
 		{
 			float b = Vector3.Distance(vecA, vecB);
 			gameObject.transform.localScale = new Vector3(linescale, linescale, b * 2.5f);
@@ -296,8 +301,8 @@ public partial class YLscripts : MonoBehaviour
 		indirectionNew = Vector3.RotateTowards(value, hitNew.normal, value_ * 2f * ((float)Math.PI / 180f), 0f);
 		rayNew = new Ray(hitNew.point, indirectionNew);
 		// The recursion runs until a raycast misses or hits something other than "SS Walls". Two
-		// walls facing each other squarely keep returning hits, so there is no fixed depth limit.
-		if (LineReflect())
+		// walls facing each other squarely keep returning hits, so the hit count is capped at maxreflectcount.
+		if (hitpointlist.Count < maxreflectcount && LineReflect())
 		{
 			AddHitPoint();
 		}
