@@ -41,7 +41,7 @@ public class ZhiDing : MonoBehaviour
 		int width = rect.right - rect.left;
 		int height = rect.bottom - rect.top;
 		// Re-applies the window's current position and size, taken from GetWindowRect above.
-		ZhiDing.SetWindowPos(processWnd, 0, rect.left, rect.top, width, height, 64U);
+		ZhiDing.SetWindowPos(processWnd, -1, rect.left, rect.top, width, height, 64U);
 		ZhiDing.StarNum = 1;
 	}
 
