@@ -43,6 +43,7 @@ public partial class _AnHe_S : UnityEngine.MonoBehaviour
 		{
 			// With cub2 moved, cub0 takes only its x, because cub0 keeps its own height.
 			this.SetLocalXY(cub0, cub2.localPosition.x, cub0.localPosition.y);
+			this.SetLocalXY(cub1, cub2.localPosition.x, cub1.localPosition.y);
 			this.SetLocalXY(cub3, cub2.localPosition.x, cub2.localPosition.y);
 			this.SetLocalXY(cub4, cub4.localPosition.x, cub2.localPosition.y);
 			this.SetLocalXY(cub5, cub5.localPosition.x, cub2.localPosition.y);
