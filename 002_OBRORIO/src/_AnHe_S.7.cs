@@ -227,7 +227,7 @@ public partial class _AnHe_S : MonoBehaviour
             DownZ = CubLine_4.transform.localPosition.z + (CubLine_5.transform.localPosition.z);
 
             Down.GetComponent<BoxCollider>().center = new Vector3(DownX / 2, CubLine_4.transform.localPosition.y, DownZ / 2);
-            Down.GetComponent<BoxCollider>().size = new Vector3(Vector3.Distance(CubLine_1.transform.position, CubLine_7.transform.position), 0, Vector3.Distance(CubLine_1.transform.position, CubLine_0.transform.position));
+            Down.GetComponent<BoxCollider>().size = new Vector3(Vector3.Distance(CubLine_4.transform.position, CubLine_2.transform.position), 0, Vector3.Distance(CubLine_4.transform.position, CubLine_5.transform.position));
         }
 
         {
