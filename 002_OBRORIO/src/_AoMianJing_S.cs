@@ -91,6 +91,7 @@ public class _AoMianJing_S : MonoBehaviour
             labObj.limitPXType = LimitType.EqualCurrent;
             labObj.limitPYType = LimitType.EqualCurrent;
             labObj.limitPZType = LimitType.EqualCurrent;
+            Is3D = true;
             Side.SetActive(false);
             Side_2D.SetActive(true);
 
@@ -101,6 +102,7 @@ public class _AoMianJing_S : MonoBehaviour
             labObj.limitPXType = LimitType.Try;
             labObj.limitPYType = LimitType.Try;
             labObj.limitPZType = LimitType.Try;
+            Is2D = true;
             Side.SetActive(true);
             Side_2D.SetActive(false);
 
@@ -283,13 +285,13 @@ public class _AoMianJing_S : MonoBehaviour
         if (UnityEngine.Input.GetMouseButtonUp(0))
         {
             QLZX.GetComponent<TCControler>().enabled = false;
-            labObj.optVector3Dates[0] = QLZX.transform.position;
+            labObj.optVector3Dates[0] = QLZX.transform.localPosition;
             ScaleBool = false;
         }
         else if (CameraMain_S.IsVR && ShowLine.TriggerReleasedThisFrame)
         {
             QLZX.GetComponent<TCControler>().enabled = false;
-            labObj.optVector3Dates[0] = QLZX.transform.position;
+            labObj.optVector3Dates[0] = QLZX.transform.localPosition;
             ScaleBool = false;
         }
 
@@ -318,7 +320,7 @@ public class _AoMianJing_S : MonoBehaviour
         labObj.dWidth = labObj.dWidth0;
         labObj.dHeight = labObj.dHeight0;
 
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         // The visibility flags map to QLZX, F and ZhuZhou in the same order as the slot layout.
         QLZX.SetActive(labObj.optBoolDates[0]);
