@@ -74,10 +74,12 @@ public class _AoTouJing_ZS_S : MonoBehaviour
         if (Camera.main.orthographic)
         {
             labObj.limitPXType=0;labObj.limitPYType=0;labObj.limitPZType=0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType=2;labObj.limitPYType=2;labObj.limitPZType=2;
+            Is2D = true;
         }
         #endregion
 
@@ -157,8 +159,8 @@ public class _AoTouJing_ZS_S : MonoBehaviour
         DealObjDatasInUpdate_RuningAndPause();
 
 		#region .....处理界面、3/2D....
-        // Is2D and Is3D start false, so neither branch runs until the other one has set its flag.
-        // The limits set in Awake stay in force until the first view change.
+        // Awake sets Is2D or Is3D from the starting view, so the matching branch runs when the
+        // view changes. The limits set in Awake stay in force until the first view change.
         if(!Camera.main.orthographic)
         {
             if (Is3D)
@@ -184,7 +186,7 @@ public class _AoTouJing_ZS_S : MonoBehaviour
 
     /// <summary>
     /// Restores the live values from the start values and writes them to the transform. Note the
-    /// scale order: length maps to x, height to y and width to z.
+    /// scale order: length maps to x, width to y and height to z.
     /// </summary>
     public virtual void PreparObjDatasForRun()
     {
@@ -203,7 +205,7 @@ public class _AoTouJing_ZS_S : MonoBehaviour
 
         this.gameObject.transform.position = new Vector3((float)labObj.x,(float)labObj.y,(float)labObj.z);
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx,(float)labObj.ry,(float)labObj.rz);
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength,(float)labObj.dHeight,(float)labObj.dWidth);
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength,(float)labObj.dWidth,(float)labObj.dHeight);
         #endregion
     }
 
