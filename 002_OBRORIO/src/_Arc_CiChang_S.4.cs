@@ -144,7 +144,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 		// The row loop walks out by one step until it leaves the arc, then flips to the negative
 		// side from zero. It stops at the second exit. With a step of 0.5, offsets run 0, 0.5, 1 …
 		// out, then -0.5, -1 … out.
-		while (true)
+		while (fRowStep != 0)
 		{
 			if (iRowAxis == 1)
 				vecNewPosition = fRowLength * Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized, Vector3.zero, new Vector3(0, 1, 0), 90);
@@ -194,7 +194,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 					// Columns start one step from the row point, so the row's own arrow is not
 					// drawn twice.
 					float fColLength = fColStep;
-					while (true)
+					while (fColStep != 0)
 					{
 						Vector3 vecColPosition;
 						if (iColAxis == 1)
