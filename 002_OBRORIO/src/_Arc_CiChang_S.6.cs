@@ -37,7 +37,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 
         }
 
-        if (eg.TryGetValue(strSubBL, out int iCode))
+        if (eg.TryGetValue(strSubBL, out int iCode) || eg.TryGetValue(strSubBL.Substring(1), out iCode))
         {
             switch (iCode)
             {
