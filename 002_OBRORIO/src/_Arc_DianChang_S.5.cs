@@ -146,6 +146,11 @@ public partial class _Arc_DianChang_S : MonoBehaviour
         }
 
         float fStep = labObj.floatDates[0];
+        // A zero spacing cannot move to another row or column, so only the centre arrow is drawn.
+        if (fStep == 0f)
+        {
+            return;
+        }
         float fOffset = 0f;
         // Rows sweep outward in the positive direction until a start falls outside the arc. Then
         // the sweep restarts from zero in the negative direction and ends at the first outside
