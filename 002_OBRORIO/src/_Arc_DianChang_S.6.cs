@@ -121,8 +121,8 @@ public partial class _Arc_DianChang_S : MonoBehaviour
             }
 
             num = LabProgram.BLs[i].name.IndexOf("#");
-            // The substring keeps the '#' itself. It runs from the '#' to the end of the name.
-            name = LabProgram.BLs[i].name.Substring(LabProgram.BLs[i].name.IndexOf("#"), LabProgram.BLs[i].name.Length - num);
+            // The substring drops the '#' itself. It runs from just after the '#' to the end of the name.
+            name = LabProgram.BLs[i].name.Substring(LabProgram.BLs[i].name.IndexOf("#") + 1, LabProgram.BLs[i].name.Length - num - 1);
             // The timestamp is written before the key is matched, so it is set even when no case
             // below applies.
             LabProgram.BLs[i].dLabTime = NewtonCommon.dNewtonTimeNow;
