@@ -24,10 +24,10 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
     private float Dis;
     private float Pos_Z;
 
-    bool Is2D;
-    bool Is3D;
+    bool Is2D = true;
+    bool Is3D = true;
     bool DrawMash;
-    bool InOnce;
+    bool InOnce = true;
 
     private LabObjectOptics labObj;
     private TCControler TC;
@@ -120,8 +120,8 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
         // at line 530 uses the same rounding.
         labObj.zheSheLv0 = double.Parse(BanYuanBoLiZhuan.GetComponent<ZheSheLv_S>().N.ToString("#0.000000"));
         labObj.dLength0 = gameObject.transform.localScale.x;
-        labObj.dWidth0 = gameObject.transform.localScale.y;
-        labObj.dHeight0 = gameObject.transform.localScale.z;
+        labObj.dHeight0 = gameObject.transform.localScale.y;
+        labObj.dWidth0 = gameObject.transform.localScale.z;
 
         // vector3Dates layout: indices 0–3 are marker world positions and 4–7 are marker local
         // scales. Lines 148, 473 and 490 rely on this order.
@@ -289,7 +289,7 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
                     Pos_Z = gameObject.transform.position.z;
                 }
             }
-            else if (gameObject.layer == LayerMask.NameToLayer("LineLayer"))
+            else if (ForRay.Obj_ForPlayercontroller == gameObject)
             {
                 ParentObj = gameObject;
             }
