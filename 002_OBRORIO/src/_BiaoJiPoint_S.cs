@@ -50,8 +50,8 @@ public class _BiaoJiPoint_S : MonoBehaviour
 
         // An orthographic main camera uses limit type 0 on every axis, and a perspective one uses
         // type 2. Update switches between the two when the camera mode changes.
-        if (Camera.main.orthographic == true) { labObj.limitPXType = 0; labObj.limitPYType = 0; labObj.limitPZType = 0; }
-        else { labObj.limitPXType = 2; labObj.limitPYType = 2; labObj.limitPZType = 2; }
+        if (Camera.main.orthographic == true) { labObj.limitPXType = 0; labObj.limitPYType = 0; labObj.limitPZType = 0; Is3D = true; }
+        else { labObj.limitPXType = 2; labObj.limitPYType = 2; labObj.limitPZType = 2; Is2D = true; }
         // Keeps the marker inside the desktop box, inset by 1 on x, by 2 and 1 on y (min and max),
         // and by 1.25 on z.
         labObj.limitMinPosition = new Vector3(Lab3D.labScene.desktopMin.x + 1, Lab3D.labScene.desktopMin.y + 2, Lab3D.labScene.desktopMin.z + 1.25f);
@@ -122,8 +122,8 @@ public class _BiaoJiPoint_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D both start out false, so neither branch runs until one of them is set. The
-        // limit types set in Awake stay in force until then. Each branch sets the other flag, so
+        // Awake sets one of Is2D and Is3D to match the starting camera mode, so the branch for the
+        // other mode runs once the camera switches. Each branch sets the other flag, so
         // it applies its limit types once per camera switch, not every frame.
         if (UnityEngine.Camera.main.orthographic == true)
         {
