@@ -42,8 +42,8 @@ public class _BoLiZhuang_S : MonoBehaviour {
     private int[] MeshTriangles_6;
     private int[] MeshTriangles_Select;
 
-    private bool Is2D;
-    private bool Is3D;
+    private bool Is2D = true;
+    private bool Is3D = true;
     private bool DrawMash;
     private LabObjectOptics labObj;
     private TCControler TC;
