@@ -208,6 +208,10 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour {
                 }
                 else
                 {
+                    while (CasualCustomCameraController.Instance == null)
+                    {
+                        yield return null;
+                    }
                     CasualCustomCameraController.Instance.Reset();
                 }
                 // Scene names are unique in the table, so the first match ends the search.
