@@ -38,6 +38,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour {
 				showPercent(displayProgress);
 				yield return new WaitForEndOfFrame();
 			}
+			yield return null;
 		}
 
 		//加载场景开始渲染加载
