@@ -349,10 +349,10 @@ public class _CanvasNotes_S : MonoBehaviour
                                     + "物性检测技术、信息获取与传输技術、传感器及信号耦合实验，增强了学生对前沿技术的\n"
                                     + "了解。\n\n";
 
-            if ((i = s1.IndexOf("<!--SYQC-START-->")) != -1)
+            if ((i = s1.IndexOf("!--SYQC-START-->")) != -1)
             {
-                n = s1.IndexOf("<!--");
-                t1.text = strSub + s1.Substring(i + 13, n - i - 14);
+                n = s1.IndexOf("!--", i + 16);
+                t1.text = strSub + s1.Substring(i + 16, n - i - 16);
             }
             else
             {
@@ -436,10 +436,10 @@ public class _CanvasNotes_S : MonoBehaviour
             strSub = "蛋白质合成实验装置另配有荧光光度计、移液器、蛋白电泳、离心机等设备，由上下位机组成，可运行\n" +
                                     "设定程序，可实时显示、控制设备运行状态等功能。\n";
 
-            if ((i = s1.IndexOf("<!--SYYL-START-->")) != -1)
+            if ((i = s1.IndexOf("!--SYYL-START-->")) != -1)
             {
-                n = s1.IndexOf("<!--");
-                t1.text = strSub + s1.Substring(i + 13, n - i - 14);
+                n = s1.IndexOf("!--", i + 16);
+                t1.text = strSub + s1.Substring(i + 16, n - i - 16);
             }
             else
             {
@@ -519,10 +519,10 @@ public class _CanvasNotes_S : MonoBehaviour
             strSub = "生物安全与人类健康实验装置主主要由超光谱测量仪、液相色谱、光谱扫描仪、生物反应器、\n"
                                     + "气味采集仪等设备组成。\n\n";
 
-            if ((i = s1.IndexOf("<!--SYBZ-START-->")) != -1)
+            if ((i = s1.IndexOf("!--SYBZ-START-->")) != -1)
             {
-                n = s1.IndexOf("<!--");
-                t1.text = strSub + s1.Substring(i + 13, n - i - 14);
+                n = s1.IndexOf("!--", i + 16);
+                t1.text = strSub + s1.Substring(i + 16, n - i - 16);
             }
             else
             {
@@ -599,10 +599,10 @@ public class _CanvasNotes_S : MonoBehaviour
             t1 = gmeTextNote.GetComponent<Text>();
             strSub = "人类意识实验装置用于开展“意识起源之谜”的研究实验，其包括了人脑实验管理系统、TPA实验、tDCS实验、NIRS实验等。";
 
-            if ((i = s1.IndexOf("<!--SYJL-START-->")) != -1)
+            if ((i = s1.IndexOf("!--SYJL-START-->")) != -1)
             {
-                n = s1.IndexOf("<!--");
-                t1.text = strSub + s1.Substring(i + 13, n - i - 14);
+                n = s1.IndexOf("!--", i + 16);
+                t1.text = strSub + s1.Substring(i + 16, n - i - 16);
             }
             else
             {
@@ -679,10 +679,10 @@ public class _CanvasNotes_S : MonoBehaviour
             t1 = gmeTextNote.GetComponent<Text>();
             strSub = "材料化学微流体系统，配合全景显示技术、BIM虚拟显示系统，面向高分子材料、复合材料";
 
-            if ((i = s1.IndexOf("<!--SYMD-START-->")) != -1)
+            if ((i = s1.IndexOf("!--SYMD-START-->")) != -1)
             {
-                n = s1.IndexOf("<!--");
-                t1.text = strSub + s1.Substring(i + 13, n - i - 14);
+                n = s1.IndexOf("!--", i + 16);
+                t1.text = strSub + s1.Substring(i + 16, n - i - 16);
             }
             else
             {
