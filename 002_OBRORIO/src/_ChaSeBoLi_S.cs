@@ -75,12 +75,13 @@ public class _ChaSeBoLi_S : MonoBehaviour
 		labObj.rz0 = base.gameObject.transform.eulerAngles.z;
 
 		labObj.dLength0 = base.gameObject.transform.localScale.x;
-		labObj.dHeight0 = base.gameObject.transform.localScale.z;
-		labObj.dWidth0 = base.gameObject.transform.localScale.y;
+		labObj.dHeight0 = base.gameObject.transform.localScale.y;
+		labObj.dWidth0 = base.gameObject.transform.localScale.z;
 		//---
 
 		if (Camera.main.orthographic)
 		{
+			Is3D = true;
 			labObj.limitPXType = 0; // 無制約
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
@@ -91,6 +92,7 @@ public class _ChaSeBoLi_S : MonoBehaviour
 		}
 		else
 		{
+			Is2D = true;
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2; // y座標平行使用AxisRange
 			labObj.limitPZType = 2; // z座標平行使用AxisRange
