@@ -130,12 +130,16 @@ public class _ChengXiangGuangJuZuo_S : MonoBehaviour
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
+			Is2D = false;
 		}
 		else
 		{
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is3D = false;
+			Is2D = true;
 		}
 
 		// The bench is kept inside the desktop with margins of 1 on x, 2 above and 1 below on y,
