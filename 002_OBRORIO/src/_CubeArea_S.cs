@@ -48,7 +48,7 @@ public class _CubeArea_S : MonoBehaviour
     public float fPanel;
 
     //第一次update時，要取得LabObject
-    private bool isFirstUpdate;
+    private bool isFirstUpdate = true;
 
     /// <summary>
     /// Every handle is looked up by its exact child name. Renaming a child in the prefab leaves its
