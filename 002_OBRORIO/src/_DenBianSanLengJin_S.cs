@@ -193,12 +193,14 @@ public class _DenBianSanLengJin_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         labObj.limitMinPosition = new Vector3(Lab3D.labScene.desktopMin.x + 1, Lab3D.labScene.desktopMin.y + 2 + 0.055f, Lab3D.labScene.desktopMin.z + 1.25f);
@@ -735,12 +737,12 @@ public class _DenBianSanLengJin_S : MonoBehaviour
         ((MeshCollider)BoLi_5.GetComponent("MeshCollider")).enabled = true;
 
         //ForSelect_
-        MeshVertices_Select[0] = CubLine_0.transform.position - gameObject.transform.position;
-        MeshVertices_Select[1] = CubLine_1.transform.position - gameObject.transform.position;
-        MeshVertices_Select[2] = CubLine_2.transform.position - gameObject.transform.position;
-        MeshVertices_Select[3] = CubLine_3.transform.position - gameObject.transform.position;
-        MeshVertices_Select[4] = CubLine_4.transform.position - gameObject.transform.position;
-        MeshVertices_Select[5] = CubLine_5.transform.position - gameObject.transform.position;
+        MeshVertices_Select[0] = transform.InverseTransformPoint(CubLine_0.transform.position);
+        MeshVertices_Select[1] = transform.InverseTransformPoint(CubLine_1.transform.position);
+        MeshVertices_Select[2] = transform.InverseTransformPoint(CubLine_2.transform.position);
+        MeshVertices_Select[3] = transform.InverseTransformPoint(CubLine_3.transform.position);
+        MeshVertices_Select[4] = transform.InverseTransformPoint(CubLine_4.transform.position);
+        MeshVertices_Select[5] = transform.InverseTransformPoint(CubLine_5.transform.position);
 
         ForSelect.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_Select;
         // Eight triangles form the closed hull: two per side rectangle and one per end.
@@ -891,7 +893,7 @@ public class _DenBianSanLengJin_S : MonoBehaviour
 
         //ForSelect_
         MeshVertices_Select[0] = transform.InverseTransformPoint(CubLine_0.transform.position);
-        // Unlike CreatMesh, the hull vertices here go through InverseTransformPoint, so rotation
+        // As in CreatMesh, the hull vertices here go through InverseTransformPoint, so rotation
         // and scale are taken into account.
         MeshVertices_Select[1] = transform.InverseTransformPoint(CubLine_1.transform.position);
         MeshVertices_Select[2] = transform.InverseTransformPoint(CubLine_2.transform.position);
