@@ -45,12 +45,12 @@ public class _DenYaoSanLengJin_S : MonoBehaviour {
     private GameObject ParentObj;
 
 
-    private Vector3[] MeshVertices_1;
-    private Vector3[] MeshVertices_2;
-    private Vector3[] MeshVertices_3;
-    private Vector3[] MeshVertices_4;
-    private Vector3[] MeshVertices_5;
-    private Vector3[] MeshVertices_Select;
+    private Vector3[] MeshVertices_1 = new Vector3[8];
+    private Vector3[] MeshVertices_2 = new Vector3[8];
+    private Vector3[] MeshVertices_3 = new Vector3[8];
+    private Vector3[] MeshVertices_4 = new Vector3[6];
+    private Vector3[] MeshVertices_5 = new Vector3[6];
+    private Vector3[] MeshVertices_Select = new Vector3[6];
     private int[] MeshTriangles_1;
     private int[] MeshTriangles_2;
     private int[] MeshTriangles_3;
@@ -201,10 +201,12 @@ public class _DenYaoSanLengJin_S : MonoBehaviour {
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         } else {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // The allowed position is the desktop box shrunk by 1 on x, by 1.25 on z, and by 2.02 at
         // the bottom and 1 at the top on y.
