@@ -227,12 +227,14 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         // Allowed positions are the desktop bounds shrunk by a margin on each side: 1.0 in x, 2.0
