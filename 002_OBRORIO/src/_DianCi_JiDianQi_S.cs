@@ -107,6 +107,11 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
             RunElectrics.Circuit.RemoveCell(cells[0], cells[1]);
             RunElectrics.Circuit.AddCell(cells[2]);
         }
+        else if (isOn)
+        {
+            RunElectrics.Circuit.RemoveCell(cells[2]);
+            RunElectrics.Circuit.AddCell(cells[1]);
+        }
         SetParamText();
         SetShowParam(isShowParam);
 
@@ -130,7 +135,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
         bl3.name = labObj.showName + "-Current";
         bl3.strType = "Float";
         bl3.strNote = "该变量只能作为测量对象，不能设置值";
-        bl3.strInitValue = cells[0].u.ToString();
+        bl3.strInitValue = cells[0].i.ToString();
         bl3.strValue = bl3.strInitValue;
         LabProgram.BLs.Add(bl3);
 
@@ -139,7 +144,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
         bl4.name = labObj.showName + "-Voltage";
         bl4.strType = "Float";
         bl4.strNote = "该变量只能作为测量对象，不能设置值";
-        bl4.strInitValue = Mathf.Abs(cells[0].i * cells[0].u).ToString();
+        bl4.strInitValue = cells[0].u.ToString();
         bl4.strValue = bl4.strInitValue;
         LabProgram.BLs.Add(bl4);
     }
@@ -150,14 +155,15 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
         {
             if (LabProgram.BLs[i].strType != "Float")
             {
-                if (LabProgram.BLs[i].name.Contains("电流表"))
+                if (LabProgram.BLs[i].name.StartsWith(labObj.showName))
                 {
-                    if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("电流表")) == labObj.showName)
+                    if (LabProgram.BLs[i].name.LastIndexOf("-") == labObj.showName.Length)
                     {
                         if (LabProgram.BLs[i].name.EndsWith("-Resistance"))
                         {
                             resistance = float.Parse(LabProgram.BLs[i].strValue);
                             cells[0].r = resistance;
+                            cells[0].value = resistance;
                             break;
                         }
                     }
@@ -244,12 +250,12 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
         SetParamText();
         SetShowParam(isShowParam);
 
-        // Only variables whose name starts with this part's showName, followed by "电流表", are
+        // Only variables whose name starts with this part's showName, followed by "-", are
         // refreshed.
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
             LabProgram.BL bl = LabProgram.BLs[i];
-            if (LabProgram.BLs[i].name.Contains("电流表") && LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("电流表")) == labObj.showName)
+            if (LabProgram.BLs[i].name.StartsWith(labObj.showName) && LabProgram.BLs[i].name.LastIndexOf("-") == labObj.showName.Length)
             {
                 if (LabProgram.BLs[i].name.EndsWith("-Resistance"))
                 {
@@ -261,11 +267,11 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
                 }
                 else if (LabProgram.BLs[i].name.EndsWith("-Current"))
                 {
-                    bl.strValue = Mathf.Abs(cells[0].u).ToString();
+                    bl.strValue = Mathf.Abs(cells[0].i).ToString();
                 }
                 else if (LabProgram.BLs[i].name.EndsWith("-Voltage"))
                 {
-                    bl.strValue = Mathf.Abs(cells[0].u * cells[0].i).ToString();
+                    bl.strValue = Mathf.Abs(cells[0].u).ToString();
                 }
             }
         }
