@@ -183,9 +183,9 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 					resistance = 0f;
 				}
 				cells[0].r = resistance;
-				// This break stops the scan after the resistance entry, so field and length
-				// entries that come later in the list are not read in the same call.
-				break;
+				// The scan goes on after the resistance entry, so field and length entries that
+				// come later in the list are read in the same call.
+				continue;
 			}
 			else if (LabProgram.BLs[i].name.EndsWith(Lab3D.BL_GaiBian_CiGanYingQiangDu))
 			{
@@ -260,9 +260,9 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		if (!_diaoluo)
 		{
 			// Acceleration a = I·B·L/m. For example, I = 2 A, B = 0.5 T, L = 0.2 m and m = 0.1 kg
-			// give a = 2 m/s². If fMass is 0 the result is Infinity or NaN, and the panel allows
-			// 0.
-			fA = cells[0].i * fTPower * length / fMass;
+			// give a = 2 m/s². If fMass is 0, which the panel allows, the acceleration is taken
+			// as 0.
+			fA = (fMass > 0f) ? (cells[0].i * fTPower * length / fMass) : 0f;
 			// Flipping the magnet (ci_tie 1) reverses the field direction and therefore the force.
 			if (ci_tie == 1)
 			{
