@@ -445,10 +445,13 @@ public class _DianCi_ZhiLiuDianDongJi_S : ElectricsDevice
         int i = 0;
 
         // The reading order must match the order in which SetPropertyPanel added the rows. The new
-        // resistance reaches the circuit cell only through Start or WriteBLToObj, not here.
+        // resistance is copied to the circuit cell here and a re-solve is requested.
         labObj.showName = Lab3D.propertySets[i++].strProperty;
 
         resistance = Lab3D.propertySets[i++].fProperty;
+        cells[0].r = resistance;
+        cells[0].value = resistance;
+        ElectricsCommon.hasChanged = true;
 
         //Tpower
         fTpower = Lab3D.propertySets[i++].fProperty;
