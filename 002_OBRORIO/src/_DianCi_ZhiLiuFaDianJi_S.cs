@@ -172,16 +172,15 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         SetParamText();
         SetShowParam(isShowParam);
 
-        // Script variables belong to this device when the text before the first "_" equals
-        // showName. A showName that itself contains "_" therefore never matches here or in
-        // WriteBLToObj.
+        // Script variables belong to this device when the name is showName, then "_", then a
+        // suffix with no further "_". The same rule is used in WriteBLToObj.
         foreach (var item in LabProgram.BLs)
         {
             if (!item.name.Contains("_"))
             {
                 continue;
             }
-            if (item.name.Substring(0, item.name.IndexOf("_")) != labObj.showName)
+            if (!item.name.StartsWith(labObj.showName + "_", System.StringComparison.Ordinal) || item.name.Substring(labObj.showName.Length + 1).Contains("_"))
             {
                 continue;
             }
@@ -249,6 +248,10 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         // The EMF starts at 0 so nothing is driven before the first AfterCircuitUpdate computes
         // fE.
         cells[0].value = 0f;
+        if (isBurnout)
+        {
+            RunElectrics.Circuit.RemoveCell(new Lab.Electrics.Kernel.CircuitCell[] { cells[0] });
+        }
         SetParamText();
         SetShowParam(isShowParam);
 
@@ -326,7 +329,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
             {
                 continue;
             }
-            if (item.name.Substring(0, item.name.IndexOf("_")) != labObj.showName)
+            if (!item.name.StartsWith(labObj.showName + "_", System.StringComparison.Ordinal) || item.name.Substring(labObj.showName.Length + 1).Contains("_"))
             {
                 continue;
             }
