@@ -126,12 +126,16 @@ public class _DianGuangYuan_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+
+            Is2D = true;
         }
 
         labObj.limitMinPosition = new Vector3(Lab3D.labScene.desktopMin.x + 1.0f, Lab3D.labScene.desktopMin.y + 2.05f, Lab3D.labScene.desktopMin.z + 1.25f);
@@ -1030,7 +1034,7 @@ public class _DianGuangYuan_S : MonoBehaviour
         // int.Parse throws if the text is not an integer. The dropdown supplies only "2" to "5".
         labObj.floatDates[3] = (float)int.Parse(Lab3D.propertySets[i++].strProperty);
         labObj.floatDates[0] = Lab3D.propertySets[i++].fProperty;
-        labObj.colorDates[0] = Lab3D.propertySets[i++].colProperty;
+        i++;
         labObj.floatDates[2] = Lab3D.propertySets[i = i - 1].fProperty;
         labObj.floatDates[1] = (float)Lab3D.propertySets[i].dProperty;
         i++;
