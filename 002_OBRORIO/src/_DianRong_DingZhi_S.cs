@@ -137,9 +137,9 @@ public class _DianRong_DingZhi_S :ElectricsDevice
             {
                 continue;
             }
-            // The prefix is the text before the first underscore. A showName that itself contains
-            // an underscore never equals this prefix.
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) != labObj.showName)
+            // The prefix is the text before the last underscore, so a showName that itself
+            // contains underscores still matches.
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) != labObj.showName)
             {
                 continue;
             }
@@ -183,7 +183,7 @@ public class _DianRong_DingZhi_S :ElectricsDevice
             {
                 continue;
             }
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) != labObj.showName)
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) != labObj.showName)
             {
                 continue;
             }
