@@ -184,10 +184,9 @@ public class _DianRong_KeBian_S : ElectricsDevice
                 continue;
             }
 
-            // Only variables whose name prefix before the first space equals this part's showName
-            // belong to it. A showName containing a space never matches, so its variables are then
-            // not refreshed.
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(" ")) != labObj.showName)
+            // Only variables whose name prefix before the last space equals this part's showName
+            // belong to it. The suffixes contain no space, so a showName with spaces still matches.
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf(" ")) != labObj.showName)
             {
                 continue;
             }
