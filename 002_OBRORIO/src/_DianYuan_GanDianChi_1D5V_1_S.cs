@@ -80,6 +80,8 @@ public class _DianYuan_GanDianChi_1D5V_1_S : ElectricsDevice
 		isBurnout = labObj.boolDates[1];
 		cells[0].r = resistance;
 		cells[0].value = -voltage;
+		if (isBurnout)
+			RunElectrics.Circuit.RemoveCell(new CircuitCell[]{cells[0]});
 		SetParamText();
 		SetShowParam(isShowParam);
 
@@ -228,18 +230,22 @@ public class _DianYuan_GanDianChi_1D5V_1_S : ElectricsDevice
     {
 		resistance = r;
 		SetParamText();
-		RunElectrics.Circuit.RemoveCell(new CircuitCell[]{cells[0]});
+		if (!isBurnout)
+			RunElectrics.Circuit.RemoveCell(new CircuitCell[]{cells[0]});
 		cells[0].r = resistance;
-		RunElectrics.Circuit.AddCell(new CircuitCell[]{cells[0]});
+		if (!isBurnout)
+			RunElectrics.Circuit.AddCell(new CircuitCell[]{cells[0]});
 		msg = string.Empty;
 		return true;
 	}
 	public bool SetU(float voltage, out string msg)
     {
 		SetParamText();
-		RunElectrics.Circuit.RemoveCell(new CircuitCell[]{cells[0]});
+		if (!isBurnout)
+			RunElectrics.Circuit.RemoveCell(new CircuitCell[]{cells[0]});
 		cells[0].value = -voltage;
-		RunElectrics.Circuit.AddCell(new CircuitCell[]{cells[0]});
+		if (!isBurnout)
+			RunElectrics.Circuit.AddCell(new CircuitCell[]{cells[0]});
 		msg = string.Empty;
 		return true;
 	}
@@ -252,8 +258,11 @@ public class _DianYuan_GanDianChi_1D5V_1_S : ElectricsDevice
 			return false;
 		}
 		over_current = i;
-		RunElectrics.Circuit.RemoveCell(new CircuitCell[]{cells[0]});
-		RunElectrics.Circuit.AddCell(new CircuitCell[]{cells[0]});
+		if (!isBurnout)
+		{
+			RunElectrics.Circuit.RemoveCell(new CircuitCell[]{cells[0]});
+			RunElectrics.Circuit.AddCell(new CircuitCell[]{cells[0]});
+		}
 		msg = string.Empty;
 		return true;
 	}
@@ -353,13 +362,13 @@ public class _DianYuan_GanDianChi_1D5V_1_S : ElectricsDevice
 		labObj.showName = Lab3D.propertySets[i++].strProperty;
 		voltage = Lab3D.propertySets[i++].fProperty;
 		resistance = Lab3D.propertySets[i++].fProperty;
-		over_current = Lab3D.propertySets[i++].fProperty;
+		float overI = Lab3D.propertySets[i++].fProperty;
 		isShowParam = Lab3D.propertySets[i++].bProperty;
 
 		string msg;
 		SetShowParam(isShowParam);
 		SetU(voltage, out msg);
-		SetOverI(over_current, out msg);
+		SetOverI(overI, out msg);
 		SetR(resistance, out msg);
 		
 		return;
