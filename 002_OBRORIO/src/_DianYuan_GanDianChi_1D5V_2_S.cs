@@ -85,11 +85,12 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         isBurnout = labObj.boolDates[1];
         cells[0].r = resistance;
         cells[0].value = -voltage;
+        if (isBurnout) RunElectrics.Circuit.RemoveCell(new CircuitCell[] { cells[0] });
         SetParamText();
         SetShowParam(isShowParam);
 
         // Script variables are keyed "<showName>.<suffix>". WriteBLToObj and AfterCircuitUpdate
-        // match on the text before the first '.', so a showName containing '.' would not match.
+        // match on the text before the last '.', so a showName may itself contain '.'.
         LabProgram.BL a = new LabProgram.BL();
         a.name = labObj.showName + ".R";
         a.strType = string.Empty;
@@ -142,7 +143,7 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
             // Only entries that are not CSCS_Float and belong to this object are read. Here that
             // means the writable .R and .U.
             if (LabProgram.BLs[i].strType != LabProgram.BL.CSCS_Float && LabProgram.BLs[i].name.Contains(".")
-                && LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf('.')) == labObj.showName)
+                && LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf('.')) == labObj.showName)
             {
                 if (LabProgram.BLs[i].name.EndsWith(".R"))
                 {
@@ -203,7 +204,7 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         for (int i = 0; i < LabProgram.BLs.Count; ++i)
         {
             if (!LabProgram.BLs[i].name.Contains(".")
-                || LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf('.')) != labObj.showName)
+                || LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf('.')) != labObj.showName)
             {
                 continue;
             }
@@ -240,15 +241,16 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         // The cell is removed and added again so the circuit picks up the changed parameter.
         RunElectrics.Circuit.RemoveCell(new CircuitCell[] { cells[0] });
         msg = string.Empty;
-        RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
+        if (!isBurnout) RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
         SetParamText();
         return true;
     }
     public bool SetU(float voltage, out string msg)
     {
+        this.voltage = voltage;
         RunElectrics.Circuit.RemoveCell(new CircuitCell[] { cells[0] });
         cells[0].value = -voltage;
-        RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
+        if (!isBurnout) RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
         msg = string.Empty;
         SetParamText();
         return true;
@@ -267,7 +269,7 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
             over_current = i;
             RunElectrics.Circuit.RemoveCell(new CircuitCell[] { cells[0] });
             msg = string.Empty;
-            RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
+            if (!isBurnout) RunElectrics.Circuit.AddCell(new CircuitCell[] { cells[0] });
             return true;
         }
     }
@@ -367,14 +369,14 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         labObj.showName = Lab3D.propertySets[iIndex++].strProperty;
         voltage = Lab3D.propertySets[iIndex++].fProperty;
         resistance = Lab3D.propertySets[iIndex++].fProperty;
-        over_current = Lab3D.propertySets[iIndex++].fProperty;
+        float fOverI = Lab3D.propertySets[iIndex++].fProperty;
         isShowParam = Lab3D.propertySets[iIndex++].bProperty;
 
         SetShowParam(isShowParam);
         SetU(voltage, out strMsg);
         // If the limit entered is 0, SetOverI returns false and its message is discarded here. The
-        // field assignment above already stored 0.
-        SetOverI(over_current, out strMsg);
+        // previous limit is kept.
+        SetOverI(fOverI, out strMsg);
         SetR(resistance, out strMsg);
     }
 }
