@@ -240,6 +240,7 @@ public class _DianYuan_LiXiang_S : ElectricsDevice
 
     public bool SetU(float voltage, out string msg)
     {
+        this.voltage = voltage;
         msg = string.Empty;
         SetParamText();
         RunElectrics.Circuit.RemoveCell(cells[0]);
