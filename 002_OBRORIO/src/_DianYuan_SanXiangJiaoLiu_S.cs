@@ -329,9 +329,8 @@ public class _DianYuan_SanXiangJiaoLiu_S : ElectricsDevice
                     }
                     else if (LabProgram.BLs[i].name.EndsWith(".电压1"))
                     {
-                        // Only voltage 1 is published negated; voltages 2 and 3 are published as
-                        // read.
-                        LabProgram.BLs[i].strValue = (-cells[0].u).ToString();
+                        // Voltage 1 is published as read, the same as voltages 2 and 3.
+                        LabProgram.BLs[i].strValue = cells[0].u.ToString();
                     }
                     else if (LabProgram.BLs[i].name.EndsWith(".电压2"))
                     {
