@@ -298,7 +298,7 @@ public class _DianYuan_SanXiangSanJiao_S : ElectricsDevice
             }
             else if (LabProgram.BLs[i].name.EndsWith("的第一相电压(V)"))
             {
-                LabProgram.BLs[i].strValue = (-cells[0].u).ToString();
+                LabProgram.BLs[i].strValue = cells[0].u.ToString();
             }
             else if (LabProgram.BLs[i].name.EndsWith("的第二相电压(V)"))
             {
