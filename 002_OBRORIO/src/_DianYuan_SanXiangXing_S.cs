@@ -363,7 +363,7 @@ public class _DianYuan_SanXiangXing_S : ElectricsDevice
             }
             else if (LabProgram.BLs[i].name.EndsWith(LabProgram.cLang.xmlLang["bl_2008"]))
             {
-                LabProgram.BLs[i].strValue = (-cells[0].u) + "";
+                LabProgram.BLs[i].strValue = cells[0].u.ToString();
             }
             else if (LabProgram.BLs[i].name.EndsWith(LabProgram.cLang.xmlLang["bl_200b"]))
             {
