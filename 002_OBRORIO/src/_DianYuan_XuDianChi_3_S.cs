@@ -74,6 +74,8 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         isBurnout=this.labObj.boolDates[1];
         cells [0].r = resistance;
         cells [0].value = -voltage;
+        if (isBurnout)
+            RunElectrics.Circuit.RemoveCell(new CircuitCell[]{ cells[0]});
         SetParamText();
         SetShowParam(isShowParam);
         SetParamText();
@@ -218,16 +220,19 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         SetParamText();
         RunElectrics.Circuit.RemoveCell(new CircuitCell[]{ cells[0]});
         cells [0].r = resistance;
-        RunElectrics.Circuit.AddCell(new CircuitCell[]{ cells[0]});
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(new CircuitCell[]{ cells[0]});
         msg = string.Empty;
         return true;
     }
     public bool SetU(float voltage,out string msg)
     {
+        this.voltage = voltage;
         SetParamText();
         RunElectrics.Circuit.RemoveCell(new CircuitCell[]{ cells[0]});
         cells[0].value = -voltage;
-        RunElectrics.Circuit.AddCell(new CircuitCell[]{ cells[0]});
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(new CircuitCell[]{ cells[0]});
         msg = string.Empty;
         return true;
     }
@@ -240,7 +245,8 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         }
         over_current = i;
         RunElectrics.Circuit.RemoveCell(new CircuitCell[]{ cells[0]});
-        RunElectrics.Circuit.AddCell(new CircuitCell[]{ cells[0]});
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(new CircuitCell[]{ cells[0]});
         msg = string.Empty;
         return true;
     }
@@ -342,11 +348,11 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         labObj.showName=Lab3D.propertySets[i++].strProperty;
         voltage = Lab3D.propertySets[i++].fProperty;
         resistance=Lab3D.propertySets[i++].fProperty;
-        over_current =Lab3D.propertySets[i++].fProperty;
+        float overI =Lab3D.propertySets[i++].fProperty;
         this.isShowParam = Lab3D.propertySets[i++].bProperty;
         SetShowParam(isShowParam);
         SetU(voltage, out msg);
-        SetOverI(over_current,out msg);
+        SetOverI(overI,out msg);
         SetR(resistance,out msg);
     }
 }
