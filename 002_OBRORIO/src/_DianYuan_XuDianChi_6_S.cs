@@ -38,12 +38,14 @@ public class _DianYuan_XuDianChi_6_S : ElectricsDevice
         // is recomputed after every update.
         if (Mathf.Abs(cells[0].i) > over_current)
         {
+            isBurnout = true;
             SetMsgText("过高电流,烧毁");
             SetTextColor(Color.red);
             SetShowMsg(true);
         }
         else
         {
+            isBurnout = false;
             SetMsgText(string.Empty);
             SetTextColor(Color.white);
             SetShowMsg(false);
@@ -68,9 +70,9 @@ public class _DianYuan_XuDianChi_6_S : ElectricsDevice
 
         SetParamText();
         // The cell is taken out and added back so the circuit picks up the new resistance. Note
-        // that cells[0].r is set to the single-cell value, not scaled by six as in InitCircuit.
+        // that cells[0].r is scaled by six, as in InitCircuit.
         RunElectrics.Circuit.RemoveCell(cells[0]);
-        cells[0].r = resistance;
+        cells[0].r = resistance * 6f;
         RunElectrics.Circuit.AddCell(cells[0]);
         msg = string.Empty;
         return true;
