@@ -82,6 +82,11 @@ public class _DianZu_DianZuXiang_S : ElectricsDevice
         // Both the cell's r and its value are set from the stored resistance.
         cells[0].r = r;
         cells[0].value = r;
+        if (burnout)
+        {
+            RunElectrics.Circuit.RemoveCell(cells[0]);
+            cells[0].i = 0f;
+        }
         needUpdateToModel = true;
         UpdateRToModel();
         SetParamText();
