@@ -93,9 +93,13 @@ public class _DianZu_DingZhi_S : ElectricsDevice
         burnout = labObj.boolDates[1];
 
         // Both r and value take the resistance; every place that changes resistance here writes
-        // both, except the panel apply, which writes only value.
+        // both.
         cells[0].r = resistance;
         cells[0].value = resistance;
+        if (burnout)
+        {
+            RunElectrics.Circuit.RemoveCell(cells[0]);
+        }
 
         SetParamText();
         SetShowParam(isShowParam);
@@ -341,6 +345,7 @@ public class _DianZu_DingZhi_S : ElectricsDevice
         isShowParam = Lab3D.propertySets[n++].bProperty;
         if (cells.Length > 0)
         {
+            cells[0].r = resistance;
             cells[0].value = resistance;
         }
         RunElectrics.Circuit.hasChanged = true;
