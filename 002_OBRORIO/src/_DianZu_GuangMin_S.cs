@@ -110,6 +110,10 @@ public class _DianZu_GuangMin_S: ElectricsDevice
         // Resistance starts at Rmax, the value for no light.
         cells[0].r = resistanceMax;
         cells[0].value = resistanceMax;
+        if (burnout)
+        {
+            RunElectrics.Circuit.RemoveCell(new Lab.Electrics.Kernel.CircuitCell[] { cells[0] });
+        }
         SetParamText();
         SetShowParam(isShowParam);
 
@@ -270,13 +274,13 @@ public class _DianZu_GuangMin_S: ElectricsDevice
 
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            if (!LabProgram.BLs[i].name.Contains("#"))
+            if (!LabProgram.BLs[i].name.Contains("的"))
             {
                 continue;
             }
-            // Only variables whose name starts with this part's name, before the "#", are updated;
-            // then the suffix picks which reading to write.
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("#")) != labObj.showName)
+            // Only variables whose name starts with this part's name, before the last "的", are
+            // updated; then the suffix picks which reading to write.
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("的")) != labObj.showName)
             {
                 continue;
             }
