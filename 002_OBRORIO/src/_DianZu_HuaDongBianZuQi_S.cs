@@ -120,6 +120,10 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
         cells[0].value = cells[0].r;
         cells[1].r = resistance * (1 - position);
         cells[1].value = cells[1].r;
+        if (isBurnout)
+        {
+            RunElectrics.Circuit.RemoveCell(cells[0], cells[1]);
+        }
 
         fItemPosition = position * 100f;
         item_pos_changed = true;
@@ -402,8 +406,10 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
         }
         // Cells are removed and added again so the circuit picks up the new values.
         RunElectrics.Circuit.RemoveCell(cells[0], cells[1]);
-        cells[0].value = resistance * position;
-        cells[1].value = resistance * (1 - position);
+        cells[0].r = resistance * position;
+        cells[0].value = cells[0].r;
+        cells[1].r = resistance * (1 - position);
+        cells[1].value = cells[1].r;
         RunElectrics.Circuit.AddCell(cells[0], cells[1]);
     }
     protected override void SetParamText()
