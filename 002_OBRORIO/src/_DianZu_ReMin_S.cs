@@ -71,6 +71,9 @@ public class _DianZu_ReMin_S : ElectricsDevice {
 		// The device always starts at max resistance, which is its value at heat 0.
 		cells[0].r = resistanceMax;
 		cells[0].value = resistanceMax;
+		if (burnout) {
+			RunElectrics.Circuit.RemoveCell(new CircuitCell[1] { cells[0] });
+		}
 		SetParamText();
 		SetShowParam(isShowParam);
 
@@ -340,7 +343,9 @@ public class _DianZu_ReMin_S : ElectricsDevice {
 		over_i = Lab3D.propertySets[i++].fProperty;
 		isShowParam = Lab3D.propertySets[i++].bProperty;
 		if (cells.Length > 0) {
+			cells[0].r = resistanceMax;
 			cells[0].value = resistanceMax;
+			fOldHot = 0f;
 		}
 		RunElectrics.Circuit.hasChanged = true;
 		SetParamText();
