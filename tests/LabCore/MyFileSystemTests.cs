@@ -49,6 +49,15 @@ namespace Tests.LabCore
         }
 
         [Fact]
+        public void ATableEndingWithALineBreakLoadsAllItsPairs()
+        {
+            var table = new DALMEVIA.Language.LanData();
+            table.Init("k1\tv1\r\nk2\tv2\r\n");
+            Assert.True(table.IsInit);
+            Assert.Equal("v2", table.GetData("k2"));
+        }
+
+        [Fact]
         public void FolderListingGivesNamesWithOrWithoutSuffix()
         {
             string dir = NewFolder();
