@@ -46,6 +46,19 @@ namespace Tests.Network
         }
 
         [Fact]
+        public void ABlankScreenDarkensAnEyeThatHasJustStarted()
+        {
+            Reset();
+            DA_CameraManager rig = CameraRig();
+            UnityEngine.StandIn.Engine.Frame();
+            bool dark = false;
+            Assert.True(rig.SetBlackScreen(() => dark = true, true, 0.5f));
+            Assert.False(dark);
+            Assert.True(RunUntil(() => dark));
+            Assert.Equal(0.9f, rig.leftCamera.GetComponentInChildren<SpriteRenderer>().color.a, 3);
+        }
+
+        [Fact]
         public void BlankScreenClosesTheStudentsEyesAndPausesItsTime()
         {
             LogIn(t =>
