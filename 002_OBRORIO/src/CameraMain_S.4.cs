@@ -51,7 +51,7 @@ public partial class CameraMain_S : MonoBehaviour {
                 // under the cursor.
                 if (isFirstMove && !tranCtrl.isLocal) {
                     Vector3 positionBeforeFoot = tmpGmeObj.transform.position;
-                    tmpGmeObj.transform.position = Math3D.GetFootOfPlane3D(tmpGmeObj.transform.position, TCControlPlane.transform.TransformDirection(0f, 1f, 0f), TCControlPlane.transform.TransformPoint(tranCtrl.position));
+                    tmpGmeObj.transform.position = Math3D.GetFootOfPlane3D(tmpGmeObj.transform.position, TCControlPlane.transform.TransformDirection(0f, 1f, 0f), TCControlPlane.transform.position);
                     RayCastPointToPosition -= tmpGmeObj.transform.position - positionBeforeFoot;
                 }
 
