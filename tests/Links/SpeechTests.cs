@@ -68,6 +68,28 @@ namespace Tests.Links
             Assert.Single(service.Spoken);
         }
 
+        /// <summary>A speech service that is up but answers every request with an error status.</summary>
+        sealed class Unavailable : Loopback.LoopbackHttpServer
+        {
+            protected override void Answer(System.Net.HttpListenerContext ctx) => Reply(ctx, 503, "text/plain", System.Text.Encoding.UTF8.GetBytes("busy"));
+            protected override void Failed(System.Net.HttpListenerContext ctx, Exception e) { }
+        }
+
+        [Fact]
+        public void AnErrorStatusFromTheServiceIsALoadErrorAndNothingPlays()
+        {
+            using (var busy = new Unavailable())
+            {
+                WebHosts.Map("tts.baidu.com", "127.0.0.1:" + busy.Port);
+                var speaker = Speaker();
+                speaker.Play("你好");
+                Assert.True(Loop.Until(() => events.Count >= 2, 20000));
+                Engine.Run(5);
+                Assert.Empty(Engine.Exceptions);
+                Assert.Equal("LoadStart,LoadError", string.Join(",", events));
+            }
+        }
+
         [Fact]
         public void PreloadingSavesEachSpokenTextAndCountsEveryInput()
         {
