@@ -316,6 +316,22 @@ namespace Tests.LabCore
         }
 
         [Fact]
+        public void NewtonBallWithAForceArrowSavesAndLoadsWithIt()
+        {
+            RunNewton_S run = NewtonScene();
+            LabObjectNewton ball = Ball("Ball_1", 1.0, 0.0);
+            ball.vectorNewtons.Add(new LabObjectNewton.VectorNewton { strType = "G", isVector = true });   // as the settings panel adds it
+            Lab3D.labObjs.Add(ball);
+            string file = TempFile(".lab");
+
+            Assert.True(run.SaveToFileKernel(file), Message());
+            Assert.True(run.LoadFromFileKernel(file), Message());
+
+            var loaded = Assert.IsType<LabObjectNewton>(Assert.Single(Lab3D.labObjs));
+            Assert.Equal("G", Assert.Single(loaded.vectorNewtons).strType);
+        }
+
+        [Fact]
         public void NewtonFileMustBeALabFile()
         {
             ResetLab();
