@@ -20,7 +20,8 @@ namespace OBRORIO.NetWork
         public void Start( )
         {
             // Effect_Eye is found here but not used by the methods below.
-            Effect_Eye = GameObject.FindGameObjectWithTag(OBRORIO_ID.Tag_IEM).GetComponent<OBRORIO_Effect_GLEye>( );
+            GameObject eyeObject = GameObject.FindGameObjectWithTag(OBRORIO_ID.Tag_IEM);
+            Effect_Eye = eyeObject ? eyeObject.GetComponent<OBRORIO_Effect_GLEye>( ) : null;
             //代码级事件注册
             OBRORIO_CSBase.OnOpen_BlankScreen += OnOpen_BlankScreen;
             // Open and close both call the same server callback; BlankScreen then reads
