@@ -48,6 +48,43 @@ namespace Tests.LabObjects
         }
 
         [Fact]
+        public void ASavedDiagramLoadsAndCopiesWithItsComponents()
+        {
+            NewScene();
+            var diagram = new LabObjectDianLuTu();
+            var resistor = Drawn("Prefabs/Resistor", "电阻", new Vector2(40, 0), 6f, 100f);
+            resistor.guid = "R1"; resistor.strMark = "R1"; resistor.strImageName = "R";
+            resistor.labObj.name = resistor.labObj.parentName = resistor.labObj.type = resistor.labObj.guid = "R1";
+            resistor.labObj.gmeObj = new GameObject("R1");
+            resistor.iJXZCount = 2;
+            resistor.vctJXZ = new[] { new Vector2(-2f, 0f), new Vector2(2f, 0f) };
+            resistor.vctJXZ_Position = new[] { new Vector2(38f, 0f), new Vector2(42f, 0f) };
+            resistor.vctJXZ_Enable = new[] { true, true };
+            resistor.intDates = new List<int>(); resistor.floatDates = new List<float> { 6f };
+            resistor.strDates = new List<string>(); resistor.boolDates = new List<bool>();
+            resistor.vector3Dates = new List<Vector3>(); resistor.colorDates = new List<Color>();
+            diagram.elecObjs.Add(resistor);
+            Lab3D.strNowFileVersion = "3";
+            var stream = new System.IO.MemoryStream();
+            diagram.SubSave(new System.IO.BinaryWriter(stream));
+            stream.Position = 0;
+
+            var loaded = new LabObjectDianLuTu();
+            loaded.SubLoad(new System.IO.BinaryReader(stream));
+            var copy = new LabObjectDianLuTu();
+            copy.SubCopy(loaded);
+
+            Assert.Equal(stream.Length, stream.Position);
+            foreach (var panel in new[] { loaded, copy })
+            {
+                var part = Assert.Single(panel.elecObjs);
+                Assert.Equal(new Vector2(42f, 0f), part.vctJXZ_Position[1]);
+                Assert.True(part.vctJXZ_Enable[1]);
+                Assert.Equal(new[] { 6f }, part.floatDates);
+            }
+        }
+
+        [Fact]
         public void DiagramOfACellAndAResistorBecomesARealCircuitThatCarriesItsCurrent()
         {
             NewScene();
