@@ -82,5 +82,25 @@ namespace Tests.Network
             Assert.False(reminder.activeSelf);
             Assert.False(disabled.activeSelf);
         }
+
+        [Fact]
+        public void AShownMenuHidesAgain()
+        {
+            Reset();
+            var menu = new GameObject("Menu");
+            var tween = menu.AddComponent<CydaLin.Tween.Tweener>();
+            tween.duration = 0.1f;
+            tween.enabled = false;
+            var tweener = menu.AddComponent<OBRORIO_UITweener>();
+            Engine.Frame();
+
+            tweener.SetActive(true);
+            Engine.Run(20);
+            Assert.True(menu.activeSelf);
+            // Hiding plays the show backwards and puts the menu away at its beginning.
+            tweener.SetActive(false);
+            Engine.Run(20);
+            Assert.False(menu.activeSelf);
+        }
     }
 }
