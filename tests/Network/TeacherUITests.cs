@@ -102,5 +102,27 @@ namespace Tests.Network
             Engine.Run(20);
             Assert.False(menu.activeSelf);
         }
+
+        [Fact]
+        public void ClickingTheTopStarLowersTheLessonsRating()
+        {
+            Reset();
+            var register = new GameObject("Register").AddComponent<OBRORIO_UIClassRegister>();
+            var row = new GameObject("Stars");
+            row.transform.SetParent(register.transform);
+            var stars = new OBRORIO_Toggle[5];
+            for (int i = 0; i < stars.Length; i++)
+                stars[i] = Add<OBRORIO_Toggle>(row, "Star" + i);
+            Engine.Frame();
+            row.AddComponent<OBRORIO_UIClassroomEffect>();   // its register is found in the parents
+            Engine.Frame();                                    // every star starts lit
+
+            var press = new UnityEngine.EventSystems.PointerEventData(null);
+            stars[4].OnPointerDown(press);
+            stars[4].OnPointerUp(press);
+            stars[4].OnPointerClick(press);
+            Assert.Equal(4, register.StarCount);
+            Assert.Empty(Engine.Exceptions);
+        }
     }
 }
