@@ -1,5 +1,5 @@
 // The classroom's own tools: the saved settings, the scene playlist, the permission mask, the
-// demo timer, the event listener and the lesson record.
+// demo timer, the event listener, the fade overlay and the lesson record.
 using System;
 using System.IO;
 using System.Linq;
@@ -134,6 +134,17 @@ namespace Tests.Network
             OBRORIO_EventListener.OBRORIO_RemoveEventListener("LessonScore", handler);
             OBRORIO_EventListener.OBRORIO_TriggerEvent("LessonScore", 7);
             Assert.Equal(5, got);
+        }
+
+        [Fact]
+        public void TheFadeOverlayClosesAndRunsItsCallback()
+        {
+            Reset();
+            new GameObject("Blink").AddComponent<OBRORIO_Blink>();
+            bool closed = false;
+            OBRORIO_Blink.CloseEye(0.1f, () => closed = true);
+            Engine.Run(20);
+            Assert.True(closed);
         }
 
         [Fact]
