@@ -41,6 +41,29 @@ namespace Tests.LabCore
         }
 
         [Fact]
+        public void RayLeavingThePressedButtonBeforeTheReleaseClicksNothing()
+        {
+            Engine.Reset();
+            var button = new GameObject("Run").AddComponent<Button>();
+            var other = new GameObject("Elsewhere");
+            int clicks = 0;
+            button.onClick.AddListener(() => clicks++);
+            var data = new PointerEventData(null);
+            var adapter = new UI_DownUpClick();
+
+            ShowLine.isTriggerPressed = true;
+            data.hovered.Add(button.gameObject);
+            adapter.Process(data, Hit(button.gameObject));
+            Assert.Same(button.gameObject, data.pointerPress);
+            data.hovered.Clear();
+            data.hovered.Add(other);
+            adapter.Process(data, Hit(other));         // held, the ray now elsewhere
+            ShowLine.isTriggerPressed = false;
+            adapter.Process(data, Hit(other));
+            Assert.Equal(0, clicks);
+        }
+
+        [Fact]
         public void NoTriggerNoPress()
         {
             Engine.Reset();
