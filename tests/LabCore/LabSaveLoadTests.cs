@@ -229,6 +229,20 @@ namespace Tests.LabCore
             Assert.Single(Lab3D.labObjs);                           // the lab is kept
         }
 
+        [Fact]
+        public void ElectricsFileOfANewerFormatIsNotLoaded()
+        {
+            RunElectrics_S run = ElectricsScene();
+            string file = TempFile(".tle#10518");                  // the loader's (hidden) extension
+            using (var writer = new BinaryWriter(File.Create(file)))
+            {
+                writer.Write("header");
+                writer.Write(4);                                    // format version 4
+            }
+            Assert.False(run.LoadFromFileKernel(file));
+            Assert.False(Lab3D.isLoading);
+        }
+
         /// <summary>The Newton scene's objects that RunNewton_S saves from and loads into; its canvas is
         /// the one its first (unlocked) Update would find, set here as the scene holds it.</summary>
         static RunNewton_S NewtonScene()
