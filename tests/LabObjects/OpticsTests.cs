@@ -107,6 +107,15 @@ namespace Tests.LabObjects
         }
 
         [Fact]
+        public void SwitchingTheViewToOrthographicLocksTheBenchInPlace()
+        {
+            Assert.Equal(2, Lab3D.labObjs[0].limitPXType);          // free in the perspective view
+            Camera.main.orthographic = true;
+            Engine.Run(1);                                          // Update; the rig has no lamp for LateUpdate
+            Assert.Equal(0, Lab3D.labObjs[0].limitPXType);
+        }
+
+        [Fact]
         public void NoImageWithTheCandleInsideTheFocalLength()
         {
             Place(8f, 20f);
