@@ -56,6 +56,7 @@ namespace Tests.LabCore
             Assert.True(back.activeSelf);
             Assert.False(name.activeSelf);
             Assert.StartsWith("材料化学微流体系统", Lab3D.GetChildGameObjectStartsWith(notes, "TextArticle").GetComponent<Text>().text);
+            Assert.EndsWith("aim", Lab3D.GetChildGameObjectStartsWith(notes, "TextArticle").GetComponent<Text>().text);   // and then the notes' own part
 
             script.BackToIntroduce();
             Assert.True(Engine.RunUntil(() => script.iState == 3, 30));
