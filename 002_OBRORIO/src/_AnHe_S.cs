@@ -22,7 +22,7 @@ public partial class _AnHe_S: MonoBehaviour
     /// <summary>
     /// These flags select the view mode; nothing here keeps Is2D and Is3D exclusive.
     /// </summary>
-    bool Is2D, Is3D, DrawMash;
+    bool Is2D = true, Is3D = true, DrawMash;
     /// <summary>
     /// Links to the lab object and controller, null until assigned.
     /// </summary>
