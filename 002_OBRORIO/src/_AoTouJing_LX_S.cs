@@ -11,7 +11,7 @@ public class _AoTouJing_LX_S : MonoBehaviour
     float JiaoJu;
     bool HitSphere_0, HitSphere_0_2;//左边
     bool HitSphere_1, HitSphere_1_2;
-    bool Is2D, Is3D;
+    bool Is2D = true, Is3D = true;
     LabObjectOptics labObj;
     ZheSheLv_S ZSL;
     RaycastHit hit;
