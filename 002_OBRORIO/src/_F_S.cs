@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class _F_S : MonoBehaviour
 {
-	private bool Is2D;
+	private bool Is2D = true;
 
-	private bool Is3D;
+	private bool Is3D = true;
 
 	private LabObjectOptics labObj;
 
@@ -45,8 +45,8 @@ public class _F_S : MonoBehaviour
 		labObj.isCastShadows = true;
 		labObj.isRigidbody = false;
 
-		// This sets the starting limit types from the camera. Update changes them only after one
-		// of the Is2D/Is3D flags has been set.
+		// This sets the starting limit types from the camera. Update changes them again on each
+		// projection change, by the Is2D/Is3D flags.
 		if (Camera.main.orthographic)
 		{
 			labObj.limitPXType = 0;
@@ -165,8 +165,8 @@ public class _F_S : MonoBehaviour
 	{
 		DealObjDatasInUpdate_RuningAndPause();
 
-		// Is2D and Is3D both start false and are set only inside these branches, so neither branch
-		// can run until one of the flags is set. Each branch flips the pair, making the next
+		// Is2D and Is3D both start true, so the branch for the current projection runs on the first
+		// frame. Each branch flips the pair, making the next
 		// switch of projection the only one handled.
 		if (!Camera.main.orthographic && Is3D)
 		{
