@@ -41,7 +41,7 @@ public class _FuSeJiGuangBi_S : MonoBehaviour {
     /// <summary>
     /// 视口转换开关
     /// </summary>
-    bool Is2D, Is3D;
+    bool Is2D = true, Is3D = true;
     /// <summary>
     /// 原色初始化
     /// </summary>
