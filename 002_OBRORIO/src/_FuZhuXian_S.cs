@@ -16,12 +16,12 @@ public class _FuZhuXian_S : MonoBehaviour
 
 
     /// <summary>
-    /// Is2D and Is3D both start false, so Update changes nothing until one of them is set. After
+    /// Is2D and Is3D both start true, so Update applies the current projection on the first frame. After
     /// that they flip each time the projection changes, and the limit types are rewritten only once
     /// per change.
     /// </summary>
-    private bool Is2D;
-    private bool Is3D;
+    private bool Is2D = true;
+    private bool Is3D = true;
 
     LabObjectOptics labObj;
 
