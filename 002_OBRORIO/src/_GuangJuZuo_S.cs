@@ -124,8 +124,8 @@ public class _GuangJuZuo_S : MonoBehaviour
     Ray ClickRay;
     RaycastHit ClickHit;
 
-    bool Is2D = false;
-    bool Is3D = false;
+    bool Is2D = true;
+    bool Is3D = true;
 
     bool ForstIn;
 
@@ -678,7 +678,7 @@ public class _GuangJuZuo_S : MonoBehaviour
     }
 
     /// <summary>
-    /// Is2D and Is3D start false, so nothing switches until one of them is set elsewhere. After
+    /// Is2D and Is3D start true, so the first frame applies the current camera's limits. After
     /// that, each camera change flips the limit types once and swaps the flags.
     /// </summary>
     void Update()
