@@ -52,9 +52,9 @@ public class _GuangQian_S : MonoBehaviour
 
 	private bool setGuangQian = false;
 
-	private bool Is2D;
+	private bool Is2D = true;
 
-	private bool Is3D;
+	private bool Is3D = true;
 
 	private LabObjectOptics labObj;
 
@@ -219,8 +219,8 @@ public class _GuangQian_S : MonoBehaviour
 	private void Update()
 	{
 		DealObjDatasInUpdate_RuningAndPause();
-		// Is2D and Is3D both start false, so neither branch runs until something else sets one of
-		// them; each branch then flips them so the limits are rewritten only once per camera mode
+		// Is2D and Is3D both start true, so the branch for the current projection runs on the first
+		// frame; each branch then flips them so the limits are rewritten only once per camera mode
 		// change.
 		if (!Camera.main.orthographic && Is3D)
 		{
