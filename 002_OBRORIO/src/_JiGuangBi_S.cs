@@ -7,7 +7,7 @@ using UnityEngine;
 public class _JiGuangBi_S : MonoBehaviour
 {
     GameObject GuangXian, xin;
-    bool Is2D, Is3D;
+    bool Is2D = true, Is3D = true;
     float YCXNum;
     LabObjectOptics labObj;
     _GuangXian_S GuangXianScript;
@@ -233,8 +233,8 @@ public class _JiGuangBi_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D both start false, so neither branch runs until something else sets one of
-        // them. The Awake limits stay in force until then.
+        // Is2D and Is3D both start true, so the branch for the current projection runs on the first
+        // frame, and each branch then runs once per projection change.
         if (Camera.main.orthographic == false && Is3D)
         {
             labObj.limitPXType = 2;
