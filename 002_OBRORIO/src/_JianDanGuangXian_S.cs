@@ -34,8 +34,8 @@ public class _JianDanGuangXian_S : MonoBehaviour
 	RaycastHit hit;
 	LayerMask Mask;
 
-	bool Is2D;
-	bool Is3D;
+	bool Is2D = true;
+	bool Is3D = true;
 
 	LabObjectOptics labObj;
 
