@@ -15,8 +15,8 @@ public class _LaZhu_S : MonoBehaviour
     GameObject[] XuLaZhu = new GameObject[1500];    //需要辐射的预制件的个数尽量是1500个太少的话辐射的线会很短,总物体可能不需要设置这么大
     GameObject BangDingObj;
     GameObject BangDingPos;
-    bool Is2D = false;
-    bool Is3D = false;
+    bool Is2D = true;
+    bool Is3D = true;
 
     LabObjectOptics labObj;     //光学透镜
 
