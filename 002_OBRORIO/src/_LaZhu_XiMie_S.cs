@@ -3,9 +3,9 @@ using UnityEngine;
 public class _LaZhu_XiMie_S : MonoBehaviour
 {
    
-    private bool Is2D;
+    private bool Is2D = true;
   
-    private bool Is3D;
+    private bool Is3D = true;
 
     private LabObjectOptics labObj;
 
