@@ -4,8 +4,8 @@ using UnityEngine.UI;
 
 public class _LiangJiaoQi_S : MonoBehaviour
 {
-    private bool Is2D;
-    private bool Is3D;
+    private bool Is2D = true;
+    private bool Is3D = true;
     private LabObjectOptics labObj;
 
     //标准用法
