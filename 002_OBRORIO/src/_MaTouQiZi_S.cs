@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class _MaTouQiZi_S : MonoBehaviour
 {
-    private bool Is2D;
-    private bool Is3D;
+    private bool Is2D = true;
+    private bool Is3D = true;
 
     private LabObjectOptics labObj;
 
@@ -184,8 +184,8 @@ public class _MaTouQiZi_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D both start false, so neither branch fires until one is set; the limit
-        // types stay as chosen in Awake until then. Each branch flips the flags so the limits are
+        // Is2D and Is3D both start true, so the first frame rewrites the limit types chosen in
+        // Awake for the current projection. Each branch flips the flags so the limits are
         // rewritten once per projection change, not every frame.
         if (!Camera.main.orthographic)
         {
