@@ -339,9 +339,9 @@ public class _MaoBoLi_S : MonoBehaviour
 		this.PreparObjDatasForRun();
 	}
 
-	private bool Is2D;
+	private bool Is2D = true;
 
-	private bool Is3D;
+	private bool Is3D = true;
 
 	private LabObjectOptics labObj;
 }
