@@ -35,8 +35,8 @@ public class _PinXingGuangYuan_S : MonoBehaviour
 
     //判断的布尔值
     bool IsFist = false;//是否初始化
-    bool Is2D = false;//是否2D
-    bool Is3D = false;//是否3D
+    bool Is2D = true;//是否2D
+    bool Is3D = true;//是否3D
 
     private bool FZX = false;//聚焦线（布尔值）
     private bool Ang = false;//夹角（布尔值）
