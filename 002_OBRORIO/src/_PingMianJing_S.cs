@@ -13,8 +13,8 @@ public class _PingMianJing_S: MonoBehaviour
 
 	GameObject Jin_Cam;
 
-	bool Is2D;
-	bool Is3D;
+	bool Is2D = true;
+	bool Is3D = true;
 
 	LabObjectOptics labObj;
 
@@ -288,8 +288,8 @@ public class _PingMianJing_S: MonoBehaviour
 	{
 		DealObjDatasInUpdate_RuningAndPause();
 
-		// Is2D and Is3D both start false, so neither branch runs until something outside this
-		// class sets one of them. After that, each branch rewrites the limit types only on a
+		// Is2D and Is3D both start true, so the branch for the current projection runs on the
+		// first frame. After that, each branch rewrites the limit types only on a
 		// switch of projection, then flips the flags so it does not fire again every frame.
 		if ((Camera.main.orthographic == false) && (Is3D == true))
 		{
