@@ -19,7 +19,7 @@ public class _QianWangJing_S : MonoBehaviour
 
     bool Look_A, Look_B;
     float Dot_A;
-    bool Is2D, Is3D;
+    bool Is2D = true, Is3D = true;
 
     LabObjectOptics labObj;
 
