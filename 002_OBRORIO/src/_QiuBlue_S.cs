@@ -6,7 +6,7 @@ public class _QiuBlue_S : MonoBehaviour
     #region 1.短形属性
 
     GameObject SP;
-    bool Is2D, Is3D;
+    bool Is2D = true, Is3D = true;
     LabObjectOptics labObj;
     #endregion
     #region XR通用方法区------------------------------------------------------------------------------------------
@@ -209,8 +209,8 @@ public class _QiuBlue_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D both start false, so neither branch runs until one of them is set
-        // elsewhere. After that the branches take turns: each one runs once when the camera
+        // Is2D and Is3D both start true, so the branch for the current projection runs on the first
+        // frame. After that the branches take turns: each one runs once when the camera
         // switches projection, so the limit types are not rewritten every frame.
         if (!UnityEngine.Camera.main.orthographic && Is3D)
         {
