@@ -5,9 +5,9 @@ public class _QiuGreen_S : MonoBehaviour
 {
 	private GameObject SP;
 
-	private bool Is2D;
+	private bool Is2D = true;
 
-	private bool Is3D;
+	private bool Is3D = true;
 
 	private LabObjectOptics labObj;
 
