@@ -8,8 +8,8 @@ public class _QiuRed_S : MonoBehaviour
 	//--- Variables ---
 	GameObject SP;
 
-	bool Is2D = false;
-	bool Is3D = false;
+	bool Is2D = true;
+	bool Is3D = true;
 
 	/// <summary>
 	/// 设置物体的各项基础数值
@@ -213,8 +213,8 @@ public class _QiuRed_S : MonoBehaviour
 		// 更新各个对象的坐标信息。
 		DealObjDatasInUpdate_RuningAndPause();
 
-		// Is2D and Is3D both start false, so neither branch runs until one flag is set; the limit
-		// types then keep what Awake chose from the initial camera mode.
+		// Is2D and Is3D both start true, so the branch for the current projection runs on the first
+		// frame and then once per projection change.
 		if (!Camera.main.orthographic)
 		{
 			if (Is3D)
