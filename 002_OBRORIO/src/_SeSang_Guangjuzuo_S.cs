@@ -62,7 +62,7 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
     //颜色光开关
     private bool RedRain, OrangeRain, YellowRain, GreenRain, CyanRain, BlueRain, PurpleRain;
     //光路图开关
-    private bool Is2D, Is3D;
+    private bool Is2D = true, Is3D = true;
 
 
     /// <summary>
