@@ -34,8 +34,8 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
     private Vector3 Ray_star;
     // 反射光线的长度
     private float Distance;
-    private bool Is2D;
-    private bool Is3D;
+    private bool Is2D = true;
+    private bool Is3D = true;
     private LabObjectOptics labObj;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
