@@ -27,8 +27,8 @@ public class _ShouDianTong_blue_S : MonoBehaviour
     Vector3 Ray_star;
     float Distance;
 
-    bool Is2D;
-    bool Is3D;
+    bool Is2D = true;
+    bool Is3D = true;
 
     LabObjectOptics labObj;
 
