@@ -38,9 +38,9 @@ public class _ShouDianTong_green_S : MonoBehaviour
 
 	private float Distance;
 
-	private bool Is2D;
+	private bool Is2D = true;
 
-	private bool Is3D;
+	private bool Is3D = true;
 
 	private LabObjectOptics labObj;
 
@@ -177,8 +177,8 @@ public class _ShouDianTong_green_S : MonoBehaviour
 	private void Update()
 	{
 		DealObjDatasInUpdate_RuningAndPause();
-		// Is2D and Is3D both start false, so nothing changes here until another part of the code
-		// sets one of them. After that they swap on each projection change, so the limit types are
+		// Is2D and Is3D both start true, so the branch for the current projection runs on the first
+		// frame. After that they swap on each projection change, so the limit types are
 		// written only when the projection flips.
 		if (!Camera.main.orthographic && Is3D)
 		{
