@@ -23,8 +23,8 @@ public class _ShouDianTong_red_S : MonoBehaviour
     Vector3 Hit_Point;  //多次折射重新确立的镜子初始位置
     Vector3 Ray_star;
     float Distance;
-    bool Is2D;
-    bool Is3D;
+    bool Is2D = true;
+    bool Is3D = true;
     private LabObjectOptics labObj; //本节所有物缺省初始参数内存中的值
 
     #endregion
@@ -230,8 +230,8 @@ public class _ShouDianTong_red_S : MonoBehaviour
             labObj.gmeObj.GetComponent<Rigidbody>().velocity = new Vector3(0, labObj.gmeObj.GetComponent<Rigidbody>().velocity.y, 0);
         }
 
-        // Is2D and Is3D both start false, so these limits are switched only after one of them has
-        // been set elsewhere.
+        // Is2D and Is3D both start true, so these limits are set on the first frame and then once
+        // per projection change.
         if (!Camera.main.orthographic && Is3D)
         {
             labObj.limitPXType = 2;
