@@ -6,9 +6,9 @@ using UnityEngine;
 /// </summary>
 public class _ShuiCao_S : MonoBehaviour
 {
-	private bool Is2D;
+	private bool Is2D = true;
 
-	private bool Is3D;
+	private bool Is3D = true;
 
 	private GameObject gmeObjMain;
 
@@ -83,7 +83,7 @@ public class _ShuiCao_S : MonoBehaviour
 			labObj.gmeObj.GetComponent<Rigidbody>().useGravity = labObj.isUseGravity;
 			labObj.gmeObj.GetComponent<Rigidbody>().isKinematic = labObj.isKinematic;
 		}
-		// Is2D and Is3D start false, so these branches change nothing on the first Start.
+		// Is2D and Is3D start true, so the branch for the current projection runs on the first call.
 		if (!Camera.main.orthographic && Is3D)
 		{
 			labObj.limitPXType = 2;
