@@ -33,8 +33,8 @@ public class _TuMianJing_S : MonoBehaviour
 
     private bool ScaleBool;
 
-    private bool Is2D;
-    private bool Is3D;
+    private bool Is2D = true;
+    private bool Is3D = true;
 
     private LabObjectOptics labObj;
     private TCControler TC;
