@@ -27,9 +27,9 @@ public class _TuTouJing_DM_S : MonoBehaviour
 
     private bool ScaleBool;
 
-    private bool Is2D;
+    private bool Is2D = true;
 
-    private bool Is3D;
+    private bool Is3D = true;
 
     private GameObject CublinePos;
 
@@ -178,7 +178,7 @@ public class _TuTouJing_DM_S : MonoBehaviour
     private void Update()
     {
         DealObjDatasInUpdate_RuningAndPause();
-        // Is2D and Is3D both start false, so nothing runs here until a branch has set one of them.
+        // Is2D and Is3D both start true, so the branch for the current projection runs on the first frame.
         // Each branch flips the pair, so a switch is applied once per change of projection, not
         // every frame.
         if (!Camera.main.orthographic && Is3D)
