@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 public class _TuTouJing_LX_S : MonoBehaviour {
 	private GameObject LiXiangTuTouJing, ZhuZhou, GuangXin, JiaoDianSphere_0, JiaoDianSphere_1, JiaoDianSphere_2_0, JiaoDianSphere_2_1;
 	private float JiaoJu;
-	private bool HitSphere_0, HitSphere_0_2, HitSphere_1, HitSphere_1_2, Is2D, Is3D;
+	private bool HitSphere_0, HitSphere_0_2, HitSphere_1, HitSphere_1_2, Is2D = true, Is3D = true;
 	private LabObjectOptics labObj;
 	private ZheSheLv_S ZSL;
 	private RaycastHit hit;
@@ -161,8 +161,8 @@ public class _TuTouJing_LX_S : MonoBehaviour {
 	void Update() {
 		DealObjDatasInUpdate_RuningAndPause();
 		if (UnityEngine.Camera.main.orthographic) {
-			// Is2D and Is3D both start false, so neither branch runs until one of them is set
-			// elsewhere. After that they act as a latch so the limit types are written only once
+			// Is2D and Is3D both start true, so the first frame writes the current mode's limit
+			// types. After that they act as a latch so the limit types are written only once
 			// per camera change.
 			if (Is2D) {
 				labObj.limitPXType = 0;
