@@ -8,7 +8,7 @@ public class _TuTouJing_ZS_S : MonoBehaviour {
     float Ratio, Ratio_Cubline;
     float ScaleSpeed;
     bool ScaleBool;
-    bool Is2D, Is3D;
+    bool Is2D = true, Is3D = true;
     GameObject CublinePos;
     LabObjectOptics labObj = null;
     void Awake() {
