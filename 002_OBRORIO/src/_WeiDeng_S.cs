@@ -12,8 +12,8 @@ public class _WeiDeng_S:MonoBehaviour {
 	
 	private GameObject WeiDeng;
 	private GameObject JuBu;
-	private bool Is2D;
-	private bool Is3D;
+	private bool Is2D = true;
+	private bool Is3D = true;
 	private LabObjectOptics labObj;
 	
 	[MethodImpl(MethodImplOptions.NoInlining)]
