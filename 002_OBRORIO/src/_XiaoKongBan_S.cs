@@ -39,8 +39,8 @@ public class _XiaoKongBan_S : MonoBehaviour
     private bool lightDate = false;
     private bool Ray_L_b = false;
     private bool Ray_R_b = false;
-    private bool Is2D = false;
-    private bool Is3D = false;
+    private bool Is2D = true;
+    private bool Is3D = true;
     private bool IsBanDing = false;
 
     private LabObjectOptics labObj;
