@@ -1,8 +1,8 @@
 using UnityEngine;
 public class _YingWu_S : MonoBehaviour
 {
-	private bool Is2D;
-	private bool Is3D;
+	private bool Is2D = true;
+	private bool Is3D = true;
 	private LabObjectOptics labObj;
 	void Awake()
 	{
@@ -367,8 +367,8 @@ labObj.limitMinPosition
 	void Update()
 	{
 		DealObjDatasInUpdate_RuningAndPause();
-		// Is2D and Is3D both start false and are set only inside these branches, so neither branch
-		// can run until one of the flags becomes true.
+		// Is2D and Is3D both start true, so the branch for the current projection runs on the first
+		// frame, and each branch then runs once per projection change.
 		if(!Camera.main.orthographic && Is3D)
 		{
 			labObj.limitPXType = 2;
