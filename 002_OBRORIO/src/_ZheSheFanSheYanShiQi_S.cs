@@ -17,8 +17,8 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 
 	private float YCXNum;
 	public static float Rot_Z;
-	private bool Is2D;
-	private bool Is3D;
+	private bool Is2D = true;
+	private bool Is3D = true;
 
 
 	private LabObjectOptics labObj;
@@ -230,8 +230,8 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 
 		// 做 物体的 限制设置
 		if (!Camera.main.orthographic) {
-			// Is2D and Is3D both start false, so no switch happens until after the first change.
-			// The types set in Awake stand until then.
+			// Is2D and Is3D both start true, so the first frame applies the current projection's types.
+			// After that each branch runs once per change.
 			if (Is3D){
 				labObj.limitPXType = 2;
 				labObj.limitPYType = 2;
