@@ -827,10 +827,11 @@ public class _AreaObj_CiChang_S : _CubeArea_S
         // 2.
         float fHLength = labObj.floatDates[0];
         float fOffset = 0f;
+        if (fHLength == 0f) return;
 
         // The outer loop walks rows to one side first with a positive step. When it leaves the
         // box, it restarts from the middle with a negative step, and it ends when that side also
-        // leaves the box. A spacing of zero or less never moves the point, so the loop never ends.
+        // leaves the box. A zero spacing would never move the point, so it returns before the loop.
         while (true)
         {
             // The step is taken from the current row centre, and the centre is then re-centred on
