@@ -925,6 +925,7 @@ public class _AreaObj_DianChang_S : _CubeArea_S
         // laid 1.2 apart on each side of the centre until a start point leaves the box.
         float fArrowLength = labObj.floatDates[0];
         float fOffset = 0f;
+        if (fArrowLength == 0f) return;
 
         // Walks the positive side first. When a step leaves the box, the sign flips and the walk
         // restarts from the centre. The second exit ends the method. With boolDates[1] off, only
