@@ -732,6 +732,7 @@ public class _Triangle_CiChang_S : MonoBehaviour
         // and the panel shows it as density 1 / spacing.
         float fStep = labObj.floatDates[0];
         float fStepSum = 0f;
+        if (fStep == 0f) return;
         // This loop first walks in the +fStep direction until a probe leaves the triangle. It then
         // restarts from vctMid with a negative step and returns when that side also leaves. With
         // boolDates[1] off it returns after the first pass, leaving only the centre row.
