@@ -842,11 +842,12 @@ public class _Triangle_DianChang_S : MonoBehaviour
 
         fLineStep = labObj.floatDates[0];
         fLineOffset = 0f;
+        if (fLineStep == 0) return;
 
         // Steps outward from the centre line in +spacing until a start point leaves the triangle,
         // then restarts from the centre with -spacing, and returns on the second exit. A zero
-        // spacing never changes sign and never leaves the triangle, so this loop relies on
-        // floatDates[0] being non-zero.
+        // spacing never changes sign and never leaves the triangle, so it returns before the loop
+        // and only the centre line is drawn.
         while (true)
         {
             if (iLineAxis == 1)
