@@ -82,6 +82,8 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
 
         cells[0].r = resistance;
         cells[0].value = -voltage;
+        if (isBurnout)
+            RunElectrics.Circuit.RemoveCell(cells[0]);
 
         SetParamText();
         SetShowParam(isShowParam);
@@ -238,7 +240,8 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         // values.
         RunElectrics.Circuit.RemoveCell(cells[0]);
         cells[0].r = resistance;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
         msg = "";
         return true;
     }
@@ -249,7 +252,8 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         SetParamText();
         RunElectrics.Circuit.RemoveCell(cells[0]);
         cells[0].value = -voltage;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
         msg = "";
         return true;
     }
@@ -266,7 +270,8 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         {
             over_current = i;
             RunElectrics.Circuit.RemoveCell(cells[0]);
-            RunElectrics.Circuit.AddCell(cells[0]);
+            if (!isBurnout)
+                RunElectrics.Circuit.AddCell(cells[0]);
             msg = "";
             return true;
         }
@@ -373,14 +378,14 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         labObj.showName = Lab3D.propertySets[i++].strProperty;
         voltage = Lab3D.propertySets[i++].fProperty;
         resistance = Lab3D.propertySets[i++].fProperty;
-        over_current = Lab3D.propertySets[i++].fProperty;
+        float overI = Lab3D.propertySets[i++].fProperty;
         isShowParam = Lab3D.propertySets[i++].bProperty;
 
         SetShowParam(isShowParam);
         // voltage is assigned above before SetU runs, since SetU itself leaves the field
         // unchanged.
         SetU(voltage, out msg);
-        SetOverI(over_current, out msg);
+        SetOverI(overI, out msg);
         SetR(resistance, out msg);
     }
 }
