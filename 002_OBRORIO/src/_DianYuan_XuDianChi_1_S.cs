@@ -95,6 +95,8 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
         // The cell is updated directly here, without the remove and re-add that the setters use.
         cells[0].r = resistance;
         cells[0].value = -voltage;
+        if (isBurnout)
+            RunElectrics.Circuit.RemoveCell(cells[0]);
 
         SetParamText();
         SetShowParam(isShowParam);
@@ -275,7 +277,8 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
             RunElectrics.Circuit.RemoveCell(cells[0]);
             resistance = r;
             cells[0].r = resistance;
-            RunElectrics.Circuit.AddCell(cells[0]);
+            if (!isBurnout)
+                RunElectrics.Circuit.AddCell(cells[0]);
 
             SetParamText();
             return true;
@@ -296,7 +299,8 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
             msg = "";
             this.voltage = voltage;
             cells[0].value = -voltage;
-            RunElectrics.Circuit.AddCell(cells[0]);
+            if (!isBurnout)
+                RunElectrics.Circuit.AddCell(cells[0]);
 
             SetParamText();
             return true;
@@ -322,8 +326,10 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
         {
             RunElectrics.Circuit.RemoveCell(cells[0]);
             over_current = i;
-            // Only over_current changes. The cell is still removed and added again.
-            RunElectrics.Circuit.AddCell(cells[0]);
+            // Only over_current changes. The cell is still removed and, unless burnt out, added
+            // again.
+            if (!isBurnout)
+                RunElectrics.Circuit.AddCell(cells[0]);
             msg = "";
             return true;
         }
@@ -444,20 +450,20 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
 
         resistance = Lab3D.propertySets[iSub++].fProperty;
 
-        over_current = Lab3D.propertySets[iSub++].fProperty;
+        float overI = Lab3D.propertySets[iSub++].fProperty;
 
         isShowParam = Lab3D.propertySets[iSub++].bProperty;
 
         SetShowParam(isShowParam);
 
         // The fields already hold the panel values when the setters run. A rejected value (0 V,
-        // negative r, non-positive current) still stays in the field, even though the cell is not
-        // updated.
+        // negative r) still stays in the field, even though the cell is not updated. A rejected
+        // limit (not positive) leaves the previous over_current.
         SetU(voltage, out msg);
 
         SetR(resistance, out msg);
 
-        SetOverI(over_current, out msg);
+        SetOverI(overI, out msg);
     }
 
 }
