@@ -613,11 +613,8 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 		// must be made in the other.
 		labObj.showName = Lab3D.propertySets[i++].strProperty;
 		labObj.boolDates[0] = Lab3D.propertySets[i++].bProperty;
-		labObj.colorDates[0] = Lab3D.propertySets[i++].colProperty;
 		// The slider entry at index 3 is read twice: fProperty goes to floatDates[0], and
-		// dProperty to floatDates[1]. Index 3 is also read for colProperty on the line before, so
-		// the cursor steps back here.
-		i--;
+		// dProperty to floatDates[1].
 		labObj.floatDates[0] = Lab3D.propertySets[i].fProperty;
 		labObj.floatDates[1] = (float)Lab3D.propertySets[i].dProperty;
 		i++;
