@@ -324,6 +324,25 @@ namespace Tests.LabObjects
             Assert.Equal(0.0, ball.labObj.vx, 6);
         }
         [Fact]
+        public void FieldRegionShowsItsHandlesWhileItIsPicked()
+        {
+            Engine.Reset();
+            Lab3D.labObjs.Clear();
+            GameObject camera = new GameObject("Camera");                       // the handles are sized by it
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            var field = Region<_CubeArea_S>();
+            var record = new Lab3D.LabObject();                                 // the region's lab object, as its subclasses add it
+            record.gmeObj = field.gameObject;
+            record.isMouseOperateEnable = true;
+            Lab3D.labObjs.Add(record);
+            field.gameObject.layer = LayerMask.NameToLayer("IgnoreRaycast");   // as a picked object is
+            Engine.Run(2);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.True(field.gme_Corner_LBB_XY.activeSelf);
+        }
+        [Fact]
         public void RopeCatchesTheFallingBallAtItsLength()
         {
             _MovingObject ball = Ball();
