@@ -99,6 +99,10 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
 
     cells[0].r = resistance;
     cells[0].value = resistance;
+    if (isBurnout)
+    {
+      RunElectrics.Circuit.RemoveCell(cells[0]);
+    }
 
     SetParamText();
     SetShowParam(isShowParam);
