@@ -90,6 +90,29 @@ namespace Tests.LabObjects
             Assert.Equal(0f, wire.cells[0].i, 5);                  // and out of the circuit
         }
 
+        [Theory]
+        [MemberData(nameof(Batteries))]
+        public void BurntOutBatteryStaysOutOfTheLoopWhenItsPanelIsApplied(Type type)
+        {
+            NewScene();
+            Lab3D.propertySets.Clear();
+            var shorted = AnyDevice(type, 2, go => { });
+            Saved(shorted, 1f, 3f, 1f);
+            var wire = Resistor(0.5f);
+            Wire(shorted, 0, wire, 0);
+            Wire(wire, 1, shorted, 1);
+            Engine.Run(10);
+            Assert.True(shorted.labObj.boolDates[1]);              // 2 A burnt it out
+
+            shorted.SendMessage("SetPropertyPanel");
+            shorted.SendMessage("ApplyPropertyPanel");             // applied as it is
+            Engine.Run(10);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.True(shorted.labObj.boolDates[1]);
+            Assert.Equal(0f, wire.cells[0].i, 5);                  // still out of the circuit
+        }
+
         [Fact]
         public void LearningPowerSourceGivesItsKnobsVoltageWhileItIsSwitchedOn()
         {
