@@ -496,6 +496,23 @@ namespace Tests.LabObjects
             ElectricsCommon.QiTa_GuangYuans.Clear();               // the static list outlives the scene
         }
 
+        [Fact]
+        public void PhotoresistorsProgramVariablesFollowTheCircuit()
+        {
+            NewScene();
+            ElectricsCommon.QiTa_GuangYuans.Clear();
+            var cell = Cell(1f, 0f);
+            var photo = Device<_DianZu_GuangMin_S>("DianZu_GuangMin_S", 2);
+            Saved(photo, 10f, 100f, 10f);
+            Wire(cell, 0, photo, 0);
+            Wire(photo, 1, cell, 1);
+            Engine.Run(5);
+
+            Assert.Empty(Engine.Exceptions);
+            var current = LabProgram.BLs.Find(bl => bl.name == photo.labObj.showName + "的电流");
+            Assert.Equal(0.01f, Math.Abs(float.Parse(current.strValue)), 4);   // dark: 100 ohm
+        }
+
         /// <summary>The resistance box's five knobs, tenths to thousands, by their hidden names.</summary>
         static readonly int[] BoxKnobs = { 35274, 37284, 37308, 37332, 37356 };
 
