@@ -886,9 +886,6 @@ public static partial class LabMesh
                 crossP = Math3D.CrossPointOfLineAndPlane(tmpV1, tmpV2 - tmpV1, cutPlanePosition, planeNormal);
                 IsExistForCrossVertices(crossVertices, ref crossCount, crossP);
                 vertexs[vertexId + 2] = crossP;
-                crossP = Math3D.CrossPointOfLineAndPlane(tmpV1, tmpV2 - tmpV1, cutPlanePosition, planeNormal);
-                IsExistForCrossVertices(crossVertices, ref crossCount, crossP);
-                vertexs[vertexId + 2] = crossP;
                 vertexs[vertexId + 3] = vertexs[vertexId];
                 vertexs[vertexId + 4] = vertexs[vertexId + 2];
                 vertexs[vertexId + 5] = tmpV2;

@@ -52,12 +52,12 @@ public class LabObjectDianLuTu : LabObject
         public LabObject labObjToReal;//和实物一个对象的引用，用于将实际数据与内部数据对比后同步到实物
 
         //数据储存器（所有对象（图形）都要求有这些数据存储器arrDates对应arrDatesToReal）
-        public List<int> intDates;//对于图形来说都是设置（解析）计算用得到
-        public List<float> floatDates;//初始为background内部宽高
-        public List<string> strDates;
-        public List<bool> boolDates;//是否使用特殊连接点
-        public List<Vector3> vector3Dates;
-        public List<Color> colorDates;
+        public List<int> intDates = new List<int>();//对于图形来说都是设置（解析）计算用得到
+        public List<float> floatDates = new List<float>();//初始为background内部宽高
+        public List<string> strDates = new List<string>();
+        public List<bool> boolDates = new List<bool>();//是否使用特殊连接点
+        public List<Vector3> vector3Dates = new List<Vector3>();
+        public List<Color> colorDates = new List<Color>();
 
         public bool isSelected;
     }
@@ -335,12 +335,6 @@ public class LabObjectDianLuTu : LabObject
             elecObj.islabObjDataFromReal = br.ReadBoolean();
 
             //变长数组
-            elecObj.intDates = new List<int>();
-            elecObj.floatDates = new List<float>();
-            elecObj.strDates = new List<string>();
-            elecObj.boolDates = new List<bool>();
-            elecObj.vector3Dates = new List<Vector3>();
-            elecObj.colorDates = new List<Color>();
             e = br.ReadInt32();
             for (a = 0; a < e; a++)
             {
@@ -512,12 +506,6 @@ public class LabObjectDianLuTu : LabObject
             elecObj.labObj.Copy(dian.elecObjs[a].labObj);
             elecObj.islabObjDataFromReal = dian.elecObjs[a].islabObjDataFromReal;
             //变长数组
-            elecObj.intDates = new List<int>();
-            elecObj.floatDates = new List<float>();
-            elecObj.strDates = new List<string>();
-            elecObj.boolDates = new List<bool>();
-            elecObj.vector3Dates = new List<Vector3>();
-            elecObj.colorDates = new List<Color>();
             e = dian.elecObjs[a].intDates.Count;
             for (b = 0; b < e; b++)
             {

@@ -39,9 +39,10 @@ namespace OBRORIO.UI
                 curSelectClient = value;
                 // CheckSelect is called on the new value only when one is set.
                 if (curSelectClient)
+                {
                     curSelectClient.CheckSelect();
-                if (curSelectClient)
                     OnSelectClient();
+                }
             }
         }
         public bool IsUI_Monitor
