@@ -77,6 +77,42 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                         JiGuangNumber++;
                         YCXNumber++;
 
+                        ray = new Ray(Ray_star, inDirection);
+
+                        JiGuangClone[JiGuangNumber] = GameObject.Find(gmeObjMain.name + "_LaZhu" + JiGuangNumber);
+                        if (JiGuangClone[JiGuangNumber] == null)
+                        {
+                            JiGuangClone[JiGuangNumber] = (GameObject)Instantiate(Resources.Load("Script_new/FireRengine_object/LaZhu_object"));
+                            JiGuangClone[JiGuangNumber].name = gmeObjMain.name + "_LaZhu" + JiGuangNumber;
+                            JiGuangClone[JiGuangNumber].transform.SetParent(ParentGamobj.transform);
+                        }
+
+                        if (ShuaiJian)
+                            ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.color = new Color(0, 0, 0, GuangXianTMD);
+                        else
+                            ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.color = new Color(0, 0, 0, 1);
+
+                        ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JGColor);
+
+                        JiGuangClone[JiGuangNumber].transform.position = Ray_star;
+                        JiGuangClone[JiGuangNumber].transform.LookAt(ray.GetPoint(1f));
+                        JiGuangClone[JiGuangNumber].transform.localScale = new Vector3(scale, scale, 1000);
+
+                        if (JTBool)
+                        {
+                            JianTou[JiGuangNumber] = GameObject.Find(gmeObjMain.name + "_JianTou" + JiGuangNumber);
+                            if (JianTou[JiGuangNumber] == null)
+                            {
+                                JianTou[JiGuangNumber] = (GameObject)Instantiate(Resources.Load("Script_new/FireRengine_object/JianTou"));
+                                JianTou[JiGuangNumber].name = gmeObjMain.name + "_JianTou" + JiGuangNumber;
+                                JianTou[JiGuangNumber].transform.SetParent(ParentGamobj.transform);
+                            }
+
+                            ((MeshRenderer)JianTou[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JTColor);
+                            JianTou[JiGuangNumber].transform.position = ray.GetPoint(0.15f);
+                            JianTou[JiGuangNumber].transform.LookAt(ray.GetPoint(10));
+                        }
+
                         // This assumes JiGuangFanXiang[YCXNumber] already exists in this slot. It
                         // is read before any lookup or creation.
                         JiGuangFanXiang[YCXNumber].transform.SetParent(ParentGamobj.transform);
@@ -681,12 +717,12 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                         p = EqualLine.z;
 
                         B_2A = (2 * X_0 * m - 2 * a * m + 2 * Y_0 * n - 2 * n * b + 2 * Z_0 * p - 2 * p * c) / (2 * (m * m + n * n + p * p));
-                        // C_A is written as the negated sphere term, with no division by the
+                        // C_A is written as the sphere term, with no division by the
                         // squared length of the direction.
-                        C_A = r * r - X_0 * X_0 - Y_0 * Y_0 - Z_0 * Z_0 + 2 * X_0 * a - a * a + 2 * Y_0 * b - b * b + 2 * Z_0 * c - c * c;
+                        C_A = X_0 * X_0 + Y_0 * Y_0 + Z_0 * Z_0 - 2 * X_0 * a + a * a - 2 * Y_0 * b + b * b - 2 * Z_0 * c + c * c - r * r;
 
                         t_1 = Mathf.Sqrt(B_2A * B_2A - C_A) - B_2A;
-                        t_2 = B_2A - Mathf.Sqrt(B_2A * B_2A - C_A);
+                        t_2 = -B_2A - Mathf.Sqrt(B_2A * B_2A - C_A);
 
                         X1 = X_0 + m * t_1;
                         Y1 = Y_0 + n * t_1;
