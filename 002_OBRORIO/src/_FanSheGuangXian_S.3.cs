@@ -172,10 +172,34 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
                         UpdateSegmentArrow();
 
                         Vector3 toStart = StarPos - HitPoint;
+                        if (QuMianFather == "TM")
+                        {
+                            Normal = HitPoint - hit.collider.gameObject.transform.position;
+                        }
+                        else if (QuMianFather == "AM")
+                        {
+                            Normal = hit.collider.gameObject.transform.position - HitPoint;
+                        }
+                        HJPointNum++;
+                        HuanJingPoint[HJPointNum] = FindOrCreate("_HuanJingPoint_", HJPointNum, "_Prefabs/_环境点");
+                        HuanJingPoint[HJPointNum].transform.position = ray.GetPoint(Vector3.Distance(JiGuangClone[JiGuangNumber].transform.position, HitPoint) + 0.01f);
+                        EndPoint = HuanJingPoint[HJPointNum];
+                        EndPoint.GetComponent<ZSLSphere>().HuanJinJianCe(EndPoint.transform.position, EndPoint.transform.right);
+                        N = EndPoint.GetComponent<ZSLSphere>().ZSL * Value_;
+                        Angle_R = Vector3.Angle(toStart, Normal);
+                        Angle_Z = Mathf.Asin(Mathf.Sin(Angle_R * Mathf.Deg2Rad) * (N_Pie / N)) * Mathf.Rad2Deg;
+                        inDirection = Vector3.RotateTowards(-toStart, -Normal, (Angle_R - Angle_Z) * Mathf.Deg2Rad, 0);
+                        N_Pie = N;
+                        Ray_star = ray.GetPoint(Vector3.Distance(JiGuangClone[JiGuangNumber].transform.position, HitPoint) + 0.0001f);
+                        Hit_Point = HitPoint;
+                        OldNomal = Normal;
+                        Hit_name = hit.collider.name;
+                        Hit_father = HitFatherName();
+                        JiGuangNumber++;
                         YCXNumber++;
                         FZXNumber++;
-                        // Ray_star and inDirection are not recomputed in this branch, so the new
-                        // ray reuses the values left by the previous hit.
+                        // The new ray starts just past the curved face and follows the refracted
+                        // direction.
                         ray = new Ray(Ray_star, inDirection);
                         Physics.Raycast(ray, out hit, 1000, Mask);
 
@@ -244,32 +268,31 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
                         ray = new Ray(Ray_star, inDirection);
                         Physics.Raycast(ray, out hit, 1000, Mask);
 
-                        // The new segment is created parked far away. The code below positions it
-                        // only when attenuation is on.
+                        // The new segment is created parked far away. The code below positions it.
                         JiGuangClone[JiGuangNumber] = FindOrCreate("_LightBeam_", JiGuangNumber, "_Prefabs/_光线", true);
                         if (ShuaiJian)
                         {
                             JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f, GuangXianTMD);
-                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", JGColor);
-                            JiGuangClone[JiGuangNumber].transform.position = Hit_Point;//设置光线中心位置
-                            JiGuangClone[JiGuangNumber].transform.LookAt(crossPoint);//设置光线朝向
-                            JiGuangClone[JiGuangNumber].transform.localScale = new Vector3(scale, scale, 1000);//设置光线长度
-                            ShowScaleArrow(2);
-                            ShowReverseRay();
-                            if (LaZhu_Bool)
-                            {
-                                // These arrays are indexed by the segment that was just finished,
-                                // so they use JiGuangNumber − 1 after the increment.
-                                LaZhu_HitName[JiGuangNumber - 1] = Hit_name;
-                                LaZhu_LinePoint[JiGuangNumber - 1] = Ray_star;
-                                LaZhu_LineXiangLiang[JiGuangNumber - 1] = inDirection;
-                            }
-                            nReflections++;
                         }
                         else
                         {
                             JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f, 1f);
                         }
+                        JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", JGColor);
+                        JiGuangClone[JiGuangNumber].transform.position = Hit_Point;//设置光线中心位置
+                        JiGuangClone[JiGuangNumber].transform.LookAt(crossPoint);//设置光线朝向
+                        JiGuangClone[JiGuangNumber].transform.localScale = new Vector3(scale, scale, 1000);//设置光线长度
+                        ShowScaleArrow(2);
+                        ShowReverseRay();
+                        if (LaZhu_Bool)
+                        {
+                            // These arrays are indexed by the segment that was just finished,
+                            // so they use JiGuangNumber − 1 after the increment.
+                            LaZhu_HitName[JiGuangNumber - 1] = Hit_name;
+                            LaZhu_LinePoint[JiGuangNumber - 1] = Ray_star;
+                            LaZhu_LineXiangLiang[JiGuangNumber - 1] = inDirection;
+                        }
+                        nReflections++;
                     }
                 }
             }
