@@ -193,7 +193,7 @@ public class _FenBu_S : MonoBehaviour
                 // branch decides nowStep.
                 TcFenBu_S.nowStep = TcFenBuOne;
             }
-            if (go.name.Contains("Tc"))
+            if (go.name.Contains("Tc") && !go.name.Contains("Toggle"))
             {
                 if (TcFenBuTwo == null)
                     TcFenBuTwo = GameObject.Find("Tc_zuotu_tai(B)").transform.Find("Tc_ShuJiaoTextView_S(Clone)").gameObject;
@@ -201,7 +201,7 @@ public class _FenBu_S : MonoBehaviour
                 TcFenBuTwo.transform.GetChild(1).GetChild(0).gameObject.GetComponent<Image>().enabled = false;
                 TcFenBu_S.nowStep = TcFenBuTwo;
             }
-            if (go.name.Contains("Clone"))
+            if (go.name.Contains("Clone") && !go.name.Contains("ShuJiao"))
             {
                 if (TcFenBuThree == null)
                     TcFenBuThree = GameObject.Find("Tc_zuotu_tai(B)").transform.Find("Tc_ToggleFenBu(Clone)").gameObject;
@@ -244,7 +244,7 @@ public class _FenBu_S : MonoBehaviour
                 VRFenBuOne.transform.GetChild(1).GetChild(0).gameObject.GetComponent<Image>().enabled = false;
                 VRFenBu_S.nowStep = VRFenBuOne;
             }
-            if (go.name.Contains("Tc"))
+            if (go.name.Contains("Tc") && !go.name.Contains("Toggle"))
             {
                 if (VRFenBuTwo == null)
                     VRFenBuTwo = GameObject.Find("VR_you_tai(B)").transform.Find("Tc_ShuJiaoTextView_S(Clone)").gameObject;
@@ -252,7 +252,7 @@ public class _FenBu_S : MonoBehaviour
                 VRFenBuTwo.transform.GetChild(1).GetChild(0).gameObject.GetComponent<Image>().enabled = false;
                 VRFenBu_S.nowStep = VRFenBuTwo;
             }
-            if (go.name.Contains("Clone"))
+            if (go.name.Contains("Clone") && !go.name.Contains("ShuJiao"))
             {
                 if (VRFenBuThree == null)
                     VRFenBuThree = GameObject.Find("VR_you_tai(B)").transform.Find("Tc_ToggleFenBu(Clone)").gameObject;
