@@ -487,7 +487,7 @@ public class _FuSeJiGuangBi_S : MonoBehaviour {
         #region 选择更改修改初始化值 根据更改值修改
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         #endregion
     }
     #endregion
