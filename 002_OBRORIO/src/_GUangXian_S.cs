@@ -53,6 +53,7 @@ public partial class _GUangXian_S : MonoBehaviour {
         // A running counter is added to the name so each emitter's helper names are unique, since
         // GameObject.Find uses these names.
         gmeObjMain.name = base.gameObject.name + Lab3D.ObjNameNO++;
+        GrowArrays();
         JiGuangClone[JiGuangNumber] = gmeObjMain;
     }
 
@@ -118,6 +119,7 @@ public partial class _GUangXian_S : MonoBehaviour {
                 Hit_name = hit.collider.name;
                 JiGuangNumber++;
                 FZXNumber++;
+                GrowArrays();
 
                 // This is the bisector of the incident ray and the normal. It is used as the
                 // middle Bezier control point and as the spot for the label.
@@ -210,6 +212,7 @@ public partial class _GUangXian_S : MonoBehaviour {
                 Hit_Point = hit.point;
                 JiGuangNumber++;
                 FZXNumber++;
+                GrowArrays();
 
                 Normal_Ray = new Ray(hit.point, hit.normal);
                 R_Half_Ray = new Ray(hit.point, AngleRay_R);//为了获得两条射线 指向的 辅助射线
@@ -470,6 +473,26 @@ public partial class _GUangXian_S : MonoBehaviour {
     public void FZXOFF_ON()
     {
         FZXBool = !FZXBool;
+    }
+
+    private static void Grow<T>(ref T[] arr, int size)
+    {
+        if (arr == null || arr.Length < size) System.Array.Resize(ref arr, size);
+    }
+
+    private void GrowArrays()
+    {
+        int size = Mathf.Max(JiGuangNumber, FZXNumber) + 1;
+        Grow(ref JiGuangClone, size);
+        Grow(ref AngleLine_R, size);
+        Grow(ref AngleLine_F, size);
+        Grow(ref NormalLine, size);
+        Grow(ref R_Text, size);
+        Grow(ref F_Text, size);
+        Grow(ref R_text, size);
+        Grow(ref F_text, size);
+        Grow(ref AngleLineRenderer_R, size);
+        Grow(ref AngleLineRenderer_F, size);
     }
 
 }
