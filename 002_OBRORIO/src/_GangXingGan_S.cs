@@ -442,18 +442,18 @@ public class _GangXingGan_S : MonoBehaviour
 
         for (i = 0; i < LabProgram.BLs.Count; i++)
         {
-            if (!LabProgram.BLs[i].name.Contains("_位置Y"))
+            if (!LabProgram.BLs[i].name.StartsWith(labObj.showName + "_", System.StringComparison.Ordinal))
             {
                 continue;
             }
 
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_位置Y")) != labObj.showName)
+            if (LabProgram.BLs[i].name.Substring(0, labObj.showName.Length) != labObj.showName)
             {
                 continue;
             }
 
-            b = LabProgram.BLs[i].name.IndexOf("_位置Y");
-            subName = LabProgram.BLs[i].name.Substring(LabProgram.BLs[i].name.IndexOf("_位置Y"), LabProgram.BLs[i].name.Length - b);
+            b = labObj.showName.Length;
+            subName = LabProgram.BLs[i].name.Substring(b, LabProgram.BLs[i].name.Length - b);
 
             LabProgram.BLs[i].dLabTime = NewtonCommon.dNewtonTimeNow;
 
@@ -528,7 +528,7 @@ public class _GangXingGan_S : MonoBehaviour
     /// </summary>
     public void WriteBLToObj(string strSubBL)
     {
-        strSubBL = "_位置Y" + strSubBL;
+        strSubBL = "_" + strSubBL;
 
         if (iType == 1)
         {
