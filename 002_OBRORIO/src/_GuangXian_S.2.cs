@@ -243,7 +243,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                             {
                                 JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f, 1f);
                             }
-                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor("_Color", JGColor);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(JGColor.r, JGColor.g, JGColor.b, ShuaiJian ? GuangXianTMD : JGColor.a));
                         }
                         JiGuangClone[JiGuangNumber].transform.position = Ray_star;
                         // LookAt a point one unit along the new ray points the segment's z axis
@@ -579,7 +579,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                             {
                                 JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f, 1f);
                             }
-                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor("_Color", JGColor);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(JGColor.r, JGColor.g, JGColor.b, ShuaiJian ? GuangXianTMD : JGColor.a));
                         }
                         JiGuangClone[JiGuangNumber].transform.position = Ray_star;
                         JiGuangClone[JiGuangNumber].transform.LookAt(ray.GetPoint(1f));
@@ -795,7 +795,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                             {
                                 JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f, 1f);
                             }
-                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor("_Color", JGColor);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(JGColor.r, JGColor.g, JGColor.b, ShuaiJian ? GuangXianTMD : JGColor.a));
                         }
                         JiGuangClone[JiGuangNumber].transform.position = Ray_star;
                         JiGuangClone[JiGuangNumber].transform.LookAt(ray.GetPoint(1f));
@@ -902,9 +902,9 @@ public partial class _GuangXian_S : MonoBehaviour {
                         n = EqualLine.y;
                         p = EqualLine.z;
                         B_2A = (2f * X_0 * m - 2f * a * m + 2f * Y_0 * n - 2f * n * b + 2f * Z_0 * p - 2f * p * c) / (2f * (m * m + n * n + p * p));
-                        C_A = r * r - X_0 * X_0 - Y_0 * Y_0 - Z_0 * Z_0 + 2f * X_0 * a - a * a + 2f * Y_0 * b - b * b + 2f * Z_0 * c - c * c;
+                        C_A = (X_0 * X_0 + Y_0 * Y_0 + Z_0 * Z_0 - 2f * X_0 * a - 2f * Y_0 * b - 2f * Z_0 * c + a * a + b * b + c * c - r * r) / (m * m + n * n + p * p);
                         t_1 = Mathf.Sqrt(B_2A * B_2A - C_A) - B_2A;
-                        t_2 = B_2A - Mathf.Sqrt(B_2A * B_2A - C_A);
+                        t_2 = -B_2A - Mathf.Sqrt(B_2A * B_2A - C_A);
                         X1 = X_0 + m * t_1;
                         Y1 = Y_0 + n * t_1;
                         Z1 = Z_0 + p * t_1;
@@ -1066,7 +1066,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                             {
                                 JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f, 1f);
                             }
-                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor("_Color", JGColor);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(JGColor.r, JGColor.g, JGColor.b, ShuaiJian ? GuangXianTMD : JGColor.a));
                         }
                         JiGuangClone[JiGuangNumber].transform.position = Hit_Point;
                         JiGuangClone[JiGuangNumber].transform.LookAt(ray.GetPoint(1f));
