@@ -312,7 +312,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         bl.name = labObj.showName + ".狀態";
         bl.strType = string.Empty;
         bl.strNote = "啟動狀態";
-        bl.strInitValue = labObj.isEnable ? "0" : "1";
+        bl.strInitValue = labObj.isEnable ? "1" : "0";
         bl.strValue = bl.strInitValue;
         LabProgram.BLs.Add(bl);
 
@@ -320,7 +320,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         bl.name = labObj.showName + ".可視";
         bl.strType = string.Empty;
         bl.strNote = "可視狀態";
-        bl.strInitValue = labObj.isVisible ? "0" : "1";
+        bl.strInitValue = labObj.isVisible ? "1" : "0";
         bl.strValue = bl.strInitValue;
         LabProgram.BLs.Add(bl);
     }
@@ -677,10 +677,10 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
                     LabProgram.BLs[i].strValue = labObj.rz.ToString();
                     break;
                 case ".狀態":
-                    LabProgram.BLs[i].strValue = labObj.isEnable ? "0" : "1";
+                    LabProgram.BLs[i].strValue = labObj.isEnable ? "1" : "0";
                     break;
                 case ".可視":
-                    LabProgram.BLs[i].strValue = labObj.isVisible ? "0" : "1";
+                    LabProgram.BLs[i].strValue = labObj.isVisible ? "1" : "0";
                     break;
             }
         }
