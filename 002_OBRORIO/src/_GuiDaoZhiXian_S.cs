@@ -135,6 +135,9 @@ public class _GuiDaoZhiXian_S : MonoBehaviour {
 
         //length, width, height,
         //-, bouncy, static friction, dynamic friction
+        fLength = gmeCube.transform.localScale.x;
+        fHeight = gmeCube.transform.localScale.y;
+        fWidth = gmeCube.transform.localScale.z;
         labObj.dNewtonDatas0.Add(fLength * NewtonCommon.dScale);
         labObj.dNewtonDatas.Add(labObj.dNewtonDatas0[0]);
         labObj.dNewtonDatas0.Add(fWidth * NewtonCommon.dScale);
@@ -385,10 +388,10 @@ public class _GuiDaoZhiXian_S : MonoBehaviour {
             gmeCube.transform.localPosition = (gmeEdge_L.transform.localPosition + gmeEdge_R.transform.localPosition) / 2.0f;
             gmeCube.transform.localScale = new Vector3(fLength, fHeight, fWidth);
 
-            float fX = gmeEdge_L.transform.localPosition.x - gmeEdge_R.transform.localPosition.x;
+            float fX = gmeEdge_R.transform.localPosition.x - gmeEdge_L.transform.localPosition.x;
             // The local y difference is used as the second axis, because the track is tilted
             // around local Z.
-            float fZ = gmeEdge_L.transform.localPosition.y - gmeEdge_R.transform.localPosition.y;
+            float fZ = gmeEdge_R.transform.localPosition.y - gmeEdge_L.transform.localPosition.y;
 
             float fAngleZ = 0;
 
@@ -681,6 +684,7 @@ public class _GuiDaoZhiXian_S : MonoBehaviour {
                 }
                 else
                 {
+                    transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
                     Refresh();
                 }
                 break;
@@ -693,6 +697,7 @@ public class _GuiDaoZhiXian_S : MonoBehaviour {
                 }
                 else
                 {
+                    transform.position = new Vector3((float)(labObj.x / NewtonCommon.dScale), (float)(labObj.y / NewtonCommon.dScale), (float)(labObj.z / NewtonCommon.dScale));
                     Refresh();
                 }
                 break;
