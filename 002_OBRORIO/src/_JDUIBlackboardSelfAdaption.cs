@@ -23,6 +23,7 @@ public class _JDUIBlackboardSelfAdaption : MonoBehaviour {
         // Only one overlay exists per parent. A second instance finds it by name and stops here
         // without creating another.
         if (this.transform.parent.Find("需特殊处理Clone")) {
+            enabled = false;
             return;
         }
         textNoteClone = Instantiate(this.gameObject, this.transform.parent);
@@ -153,7 +154,7 @@ public class _JDUIBlackboardSelfAdaption : MonoBehaviour {
                             suoJinNum = 0;
                         } else {
                             if (isSuoJin) {
-                                text[i] = text[i].Remove(0, suoJinNum);
+                                text[i] = text[i].Remove(0, Mathf.Min(suoJinNum, text[i].Length));
                                 lineLength -= suoJinNum;
                             }
                             isSuoJin = true;
