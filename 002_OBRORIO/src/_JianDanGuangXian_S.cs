@@ -456,7 +456,7 @@ public class _JianDanGuangXian_S : MonoBehaviour
 		// The transform is rebuilt from the saved values before the ends and the ray are restored.
 		gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
 		// Moving the root carried the end cube with it, so its stored world position is put back.
 		CubLineEnd.transform.position = labObj.vector3Dates[1];
@@ -833,7 +833,7 @@ public class _JianDanGuangXian_S : MonoBehaviour
 
 		labObj.floatDates[0] = Lab3D.propertySets[iProperty++].fProperty;
 
-		labObj.colorDates[0] = Lab3D.propertySets[iProperty++].colProperty;
+		iProperty++;
 
 		iProperty--;
 
