@@ -11,7 +11,7 @@ public class _KaiGuan_BoDuan_S : ElectricsDevice
     float resistance;
 
     //档位
-    int gear;
+    int gear = 1;
 
     //旋钮
     GameObject XuanNiu;
