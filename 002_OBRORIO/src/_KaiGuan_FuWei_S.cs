@@ -47,8 +47,8 @@ public class _KaiGuan_FuWei_S : ElectricsDevice
         if (Lab3D.iShowModalLevel > 0)
             return;
 
-        // Once the shared flag is set, later calls return here. Because the release handler sets
-        // it to true as well, the flag alone never lets a second press through.
+        // Once the shared flag is set, later calls return here. The release handler clears it
+        // again, so the next press gets through.
         if (!Lab3D.isMouseCtrlButton)
         {
             Lab3D.isMouseCtrlButton = true;
@@ -77,7 +77,7 @@ public class _KaiGuan_FuWei_S : ElectricsDevice
         if (Lab3D.iShowModalLevel > 0)
             return;
 
-        Lab3D.isMouseCtrlButton = true;
+        Lab3D.isMouseCtrlButton = false;
 
         if (flag != "RightHand")
             return;
