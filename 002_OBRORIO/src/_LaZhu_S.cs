@@ -320,7 +320,7 @@ public class _LaZhu_S : MonoBehaviour
 
         transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         // End cube positions are restored from vector3Dates, so they must hold four entries before
         // this runs.
@@ -546,7 +546,8 @@ public class _LaZhu_S : MonoBehaviour
         {
             if (Lab3D.labObjs[i].type == sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(20232)
                 || Lab3D.labObjs[i].type == sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26770)
-                || Lab3D.labObjs[i].type == sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(19752))
+                || Lab3D.labObjs[i].type == sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(19752)
+                || Lab3D.labObjs[i].type == sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26798))
             {
                 ps.dropdownLists.Add(Lab3D.labObjs[i].showName);
             }
