@@ -224,9 +224,9 @@ public class _LiangJiaoQi_S : MonoBehaviour
            (float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3(
             (float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // The order is length, height, width, matching the swap made in Awake.
+        // The order is length, width, height, undoing the swap made in Awake.
         gameObject.transform.localScale = new Vector3(
-            (float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+            (float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
 
     //总是更新其时空数据 确保实验结果的正确性
