@@ -46,9 +46,10 @@ public partial class _MovingObject : MonoBehaviour {
         string strText = labObj.textNoteShow.strText;
 		for (int i = 0; i < LabProgram.BLs.Count; i++) {
 			if(strText.Contains("##" + LabProgram.BLs[i].name + "##")) {
-				// strValue must parse as a float in the current culture; float.Parse throws on
-				// empty or non-numeric text, and that stops the rest of the label update.
-				string text = float.Parse(LabProgram.BLs[i].strValue).ToString(Lab3D.strNumberRule);
+				// strValue is formatted as a float when it parses in the current culture;
+				// otherwise the raw text is shown as it is.
+				float fValue;
+				string text = float.TryParse(LabProgram.BLs[i].strValue, out fValue) ? fValue.ToString(Lab3D.strNumberRule) : LabProgram.BLs[i].strValue;
 				// Every occurrence of the same placeholder is replaced at once; names with no
 				// matching variable stay in the text unchanged.
 				strText = strText.Replace("##" + LabProgram.BLs[i].name + "##", text);
