@@ -22,7 +22,7 @@ public partial class _MovingObject : MonoBehaviour
     this.labObj.dDFC = this.labObj.dDFC0;
     this.labObj.dR = this.labObj.dR0;
     if (this.labObj.name.StartsWith(Base64ForNormalString.DecodeBase64("LOD0Cb7Ft")))
-      this.labObj.dTiJi = Math.PI * Math.Pow(this.labObj.dR, 3.0);
+      this.labObj.dTiJi = 4.0 / 3.0 * Math.PI * Math.Pow(this.labObj.dR, 3.0);
     this.labObj.x = this.labObj.x0;
     this.labObj.y = this.labObj.y0;
     this.labObj.z = this.labObj.z0;
