@@ -88,7 +88,7 @@ public partial class _MovingObject : MonoBehaviour {
                         // A suffix that is not a key maps to -1 and falls through to default,
                         // which leaves strValue as it was. Keys are compared ordinally and
                         // case-sensitively.
-                        switch(dictionaryVariablesIndexesBL.TryGetValue(ObjNameEnd, out int value) ? value : -1) {
+                        switch(dictionaryVariablesIndexesBL.TryGetValue(ObjNameEnd.Substring("_Point".Length), out int value) ? value : -1) {
                             case 0:
                                 // double.ToString() here uses the current culture, so the decimal
                                 // separator and digit count depend on the machine running the
@@ -243,7 +243,7 @@ public partial class _MovingObject : MonoBehaviour {
 
                         // The same table and indexes apply here; only the source fields change,
                         // from the stored initial values to the current ones.
-                        switch(dictionaryVariablesIndexesBL.TryGetValue(ObjNameEnd, out int value) ? value : -1) {
+                        switch(dictionaryVariablesIndexesBL.TryGetValue(ObjNameEnd.Substring("_Point".Length), out int value) ? value : -1) {
                             case 0:
                                 LabProgram.BLs[i].strValue = labObj.dMass.ToString();
                                 break;
