@@ -56,7 +56,7 @@ public class _MovingObjectXiaoQiu_S : _MovingObject
 		base.Start();
 
         // Uses dR0 set in Awake, not a radius rescaled afterwards.
-        labObj.dTiJi = System.Math.PI * System.Math.Pow(labObj.dR0, 3);
+        labObj.dTiJi = 4.0 / 3.0 * System.Math.PI * System.Math.Pow(labObj.dR0, 3);
 
         // Any alpha below 1 switches the material to transparent rendering so the colour shows
         // through.
