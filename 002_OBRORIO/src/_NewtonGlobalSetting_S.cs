@@ -194,7 +194,7 @@ public class _NewtonGlobalSetting_S : MonoBehaviour {
 
         //背景色
         {
-            dP_BackGround.value = 0;
+            dP_BackGround.value = string.IsNullOrEmpty(NewtonCommon.strBackgroundType) ? 1 : 0;
             iGBackColor.color = NewtonCommon.colBackground;
         }
     }
@@ -588,8 +588,8 @@ public class _NewtonGlobalSetting_S : MonoBehaviour {
 
 
                 // Entry 0 of the dropdown chooses the panorama background, and every other entry
-                // clears the background type. Start always resets the dropdown to 0, so the panel
-                // opens on the panorama choice whatever was saved.
+                // clears the background type. Start selects the entry that matches the saved
+                // background type.
                 if (dP_BackGround.value == 0)
                 {
                     NewtonCommon.strBackgroundType = AssetBundleLoadAssetOperationFull.strImagePanoramaPicture;
@@ -620,9 +620,9 @@ public class _NewtonGlobalSetting_S : MonoBehaviour {
                     NewtonCommon.labCoordinate3D.isShowGridYZ = tG_ShowYZ.isOn;
                 }
 
-                // This line is outside the null check above, so it needs labCoordinate3D to be
-                // set.
-                NewtonCommon.labCoordinate3D.dScale = NewtonCommon.dScale;
+                // The scale is copied only when a coordinate object exists.
+                if (NewtonCommon.labCoordinate3D != null)
+                    NewtonCommon.labCoordinate3D.dScale = NewtonCommon.dScale;
 
             }
 
