@@ -369,9 +369,13 @@ public class _Panel2DButtonObject_S : MonoBehaviour
 
             if (strText.Contains("{$" + strDNName + "@}"))
             {
-                // float.Parse throws if a variable's strValue is not numeric. It also uses the
-                // current culture.
-                fVal = float.Parse(LabProgram.BLs[i].strValue);
+                // A variable whose strValue is not numeric is left unexpanded. The invariant
+                // culture is tried first, then the current culture.
+                if (!float.TryParse(LabProgram.BLs[i].strValue, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out fVal) &&
+                    !float.TryParse(LabProgram.BLs[i].strValue, out fVal))
+                {
+                    continue;
+                }
                 // Example: "{$v@}" with v = "2.5" becomes 2.5 formatted with Lab3D.strNumberRule.
                 strText = strText.Replace("{$" + strDNName + "@}", fVal.ToString(Lab3D.strNumberRule));
             }
