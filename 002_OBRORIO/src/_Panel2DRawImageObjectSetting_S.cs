@@ -427,8 +427,9 @@ public class _Panel2DRawImageObjectSetting_S : MonoBehaviour
 
 		//テクスチャから画像サイズを取得
 		//オリジナル画像のサイズをセット
-		fWidth  = www.texture.width;
-		fHeight = www.texture.height;
+		Texture2D loadedTexture = www.texture;
+		fWidth  = loadedTexture.width;
+		fHeight = loadedTexture.height;
 
 		//「画像アスペクト比」をセット
 		fSourceScale = fWidth / fHeight;
@@ -460,10 +461,15 @@ public class _Panel2DRawImageObjectSetting_S : MonoBehaviour
 
 		// The loaded pixels are copied into a new texture held by the dialog; the labeled object
 		// only receives it in OnApply, so cancelling leaves the object's texture unchanged.
-		texture2D = new Texture2D(www.texture.width, www.texture.height);
-		texture2D.SetPixels(www.texture.GetPixels());
+		if(texture2D != null && (labObj2DRawImage == null || texture2D != labObj2DRawImage.texture2D))
+		{
+			Destroy(texture2D);
+		}
+		texture2D = new Texture2D(loadedTexture.width, loadedTexture.height);
+		texture2D.SetPixels(loadedTexture.GetPixels());
 		texture2D.Apply(true);
 		texture2D.filterMode = FilterMode.Bilinear;
+		Destroy(loadedTexture);
 
 		Debug.Log("loaded");
 	}
