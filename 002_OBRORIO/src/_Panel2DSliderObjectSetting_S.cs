@@ -222,6 +222,11 @@ public class _Panel2DSliderObjectSetting_S : MonoBehaviour
 		// Reset first so a failed check leaves OK from closing the panel.
 		isApplyOK = false;
 		float value = 0f;
+		if (labObj2DSlider == null)
+		{
+			isApplyOK = true;
+			return;
+		}
 
 		// Every field is checked before any is written, so a bad entry leaves the object
 		// unchanged; the later Parse calls rely on these checks having passed.
