@@ -41,12 +41,16 @@ public class _Panel2DSliderObject_S : MonoBehaviour {
 
     Vector2 vctTouchPosition;
 
+    int iLayerNormal;
+
     float fScreenWidth;
     float fScreenHeight;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     void Awake()
     {
+         iLayerNormal = gameObject.layer;
+
          text_Arial = GameObject.Find("ToolsMain/Text_Arial");
          text_simhei = GameObject.Find("ToolsMain/Text_simhei");
          text_simkai = GameObject.Find("ToolsMain/Text_simkai");
@@ -187,11 +191,11 @@ public class _Panel2DSliderObject_S : MonoBehaviour {
     {
         // Deselects this object when another one becomes the last selected: the outline is hidden
         // and the layer is restored.
-        if (gameObject.layer != LayerMask.NameToLayer("LabObj3D")
-            || Lab3D.lastSelectedGmeObjName != gameObject.name)
+        if (gameObject.layer == LayerMask.NameToLayer("LabObj3D")
+            && Lab3D.lastSelectedGmeObjName != gameObject.name)
         {
             outLine.enabled = false;
-            gameObject.layer = LayerMask.NameToLayer("LabObj3D");
+            gameObject.layer = iLayerNormal;
         }
 
         if (Input.touchCount == 1)
