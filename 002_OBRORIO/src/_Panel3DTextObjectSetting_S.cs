@@ -22,8 +22,7 @@ public class _Panel3DTextObjectSetting_S : MonoBehaviour {
     void Start () {
         labObj = Lab3D.FindLabObjectByName(Lab3D.lastSelectedGmeObjName);
 
-        // With no selected object, nothing is filled, and OnApply would then fail on the null
-        // labObj.
+        // With no selected object, nothing is filled, and OnApply then writes nothing.
         if (labObj == null)
             return;
 
@@ -161,7 +160,7 @@ public class _Panel3DTextObjectSetting_S : MonoBehaviour {
     bool isApplyOK = false;
     public void OnApply()
     {
-        // Cleared at the start so that an early return leaves it false.
+        // Cleared at the start so that a rejected entry leaves it false.
         isApplyOK = false;
 
         //텍스트 멤버
@@ -184,6 +183,12 @@ public class _Panel3DTextObjectSetting_S : MonoBehaviour {
                 Lab3D.ShowMessageBox("Warning", "Font size limit between 5 to 100.", 0, inputFieldFontSize);
                 return;
             }
+        }
+
+        if (labObj == null)
+        {
+            isApplyOK = true;
+            return;
         }
 
         labObj.textString = inputFieldNotes.text;
