@@ -9,8 +9,8 @@ public class _PanelCheck_S : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        gmeMainCamera = GameObject.Find("MainCamera");
-        sript = gmeMainCamera.GetComponent<CameraMain_S>();
+        sript = FindObjectOfType<CameraMain_S>();
+        gmeMainCamera = sript.gameObject;
     }
 
     // Update is called once per frame
