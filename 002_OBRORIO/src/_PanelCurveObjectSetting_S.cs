@@ -37,6 +37,10 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour
     int index;
     bool isSelectingGme;
     bool isModified;
+    bool isCommitted;
+    List<LabObjectCurve.Curve> savedCurves = new List<LabObjectCurve.Curve>();
+    List<string[]> savedCurveTexts = new List<string[]>();
+    List<Color> savedCurveColors = new List<Color>();
 
     int iPlayStation;
     // Start is called before the first frame update
@@ -91,6 +95,11 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour
         for (int i = 0; i < labObjCurve.curves.Count; i++)
         {
             curves.Add(labObjCurve.curves[i]);
+            // Keep the editable values so they can be put back if the panel closes without OK.
+            LabObjectCurve.Curve c = labObjCurve.curves[i];
+            savedCurves.Add(c);
+            savedCurveTexts.Add(new string[] { c.strShowName, c.strDataSourceType, c.strNameX, c.strNameY, c.strDrawType });
+            savedCurveColors.Add(c.colFront);
         }
         for (int i = 0; i < gmeContent.transform.childCount; i++)
         {
@@ -158,6 +167,24 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour
         // Restores the state saved in Start. This also runs when OK destroys the panel.
         Lab3D.iPlayStation = iPlayStation;
         Lab3D.iEditStation = 1;
+    }
+
+    void OnDestroy()
+    {
+        // Without OK, the shared curves get back the values they had when the panel opened.
+        if (isCommitted)
+        {
+            return;
+        }
+        for (int i = 0; i < savedCurves.Count; i++)
+        {
+            savedCurves[i].strShowName = savedCurveTexts[i][0];
+            savedCurves[i].strDataSourceType = savedCurveTexts[i][1];
+            savedCurves[i].strNameX = savedCurveTexts[i][2];
+            savedCurves[i].strNameY = savedCurveTexts[i][3];
+            savedCurves[i].strDrawType = savedCurveTexts[i][4];
+            savedCurves[i].colFront = savedCurveColors[i];
+        }
     }
     // Update is called once per frame
     void Update()
@@ -574,6 +601,7 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour
         }
         // Re-runs the chart panel's Start so it redraws with the new settings. Destroying this
         // panel then triggers OnDisable.
+        isCommitted = true;
         gmePanelCurveObject.GetComponent<_PanelCurveObject_S>().Start();
         Destroy(gameObject);
     }
