@@ -143,13 +143,13 @@ public class _PanelCurveObject_S : MonoBehaviour
                     else
                     {
                         // An axis named "时间" takes the record time. Any other name is looked up
-                        // among the lab variables, and an unknown name records 0. float.Parse
-                        // throws if the variable's string value is not numeric.
+                        // among the lab variables, and an unknown name records 0. A value that
+                        // is not numeric also records 0.
                         int indexX = LabProgram.NameToIndex(labObjCurve.curves[i].strNameX);
                         if (indexX == -1)
                             curveData.fDataX = 0;
                         else
-                            curveData.fDataX = float.Parse(LabProgram.BLs[indexX].strValue);
+                            float.TryParse(LabProgram.BLs[indexX].strValue, out curveData.fDataX);
                     }
 
                     if (labObjCurve.curves[i].strNameY == "时间")
@@ -162,7 +162,7 @@ public class _PanelCurveObject_S : MonoBehaviour
                         if (indexY == -1)
                             curveData.fDataY = 0;
                         else
-                            curveData.fDataY = float.Parse(LabProgram.BLs[indexY].strValue);
+                            float.TryParse(LabProgram.BLs[indexY].strValue, out curveData.fDataY);
                     }
 
                     curveData.fTime = fRecordTime;
@@ -186,7 +186,7 @@ public class _PanelCurveObject_S : MonoBehaviour
                         {
                             GameObject dot = Instantiate(gmePanelBaseDot);
                             dot.SetActive(true);
-                            dot.name = "节线_" + labObjCurve.curves[i].strShowName + "_" + 0;
+                            dot.name = "时间节线_" + labObjCurve.curves[i].strShowName + "_" + 0;
                             dot.transform.SetParent(gmePanelBody.transform);
                             dot.transform.localScale = new Vector3(1, 1, 1);
                             // The square dot prefab is turned 45° to show as a diamond.
@@ -225,7 +225,7 @@ public class _PanelCurveObject_S : MonoBehaviour
                         {
                             GameObject dot = Instantiate(gmePanelBaseDot);
                             dot.SetActive(true);
-                            dot.name = "节线_" + labObjCurve.curves[i].strShowName + "_" + 0;
+                            dot.name = "时间节线_" + labObjCurve.curves[i].strShowName + "_" + 0;
                             dot.transform.SetParent(gmePanelBody.transform);
                             dot.transform.localScale = new Vector3(1, 1, 1);
                             dot.transform.Rotate(new Vector3(0, 0, 45f));
@@ -237,7 +237,7 @@ public class _PanelCurveObject_S : MonoBehaviour
                         {
                             GameObject gmeBL = Instantiate(gmePanelBaseLine);
                             gmeBL.SetActive(true);
-                            gmeBL.name = "曲线_" + labObjCurve.curves[i].strShowName + "_" + MAX_POINT_NUM;
+                            gmeBL.name = "时间曲线_" + labObjCurve.curves[i].strShowName + "_" + MAX_POINT_NUM;
                             gmeBL.transform.SetParent(gmePanelBody.transform);
                             gmeBL.transform.localScale = new Vector3(1, 1, 1);
 
@@ -527,11 +527,11 @@ public class _PanelCurveObject_S : MonoBehaviour
     private void ReFreshCurveBL()
     {
         // Removes all dots and lines before redrawing, so one refresh never leaves duplicates.
-        // This also clears what ReFreshCurveTable drew.
+        // What ReFreshCurveTable drew is named apart and is kept.
         for (int i = 0; i < gmePanelBody.transform.childCount; i++)
         {
             string strName = gmePanelBody.transform.GetChild(i).gameObject.name;
-            if (strName.StartsWith("曲线_") || strName.StartsWith("节线_"))
+            if (strName.StartsWith("时间曲线_") || strName.StartsWith("时间节线_"))
             {
                 DestroyImmediate(gmePanelBody.transform.GetChild(i).gameObject);
                 i--;
@@ -579,7 +579,7 @@ public class _PanelCurveObject_S : MonoBehaviour
                 {
                     GameObject dot = Instantiate(gmePanelBaseDot);
                     dot.SetActive(true);
-                    dot.name = "节线_" + labObjCurve.curves[i].strShowName + "_" + j;
+                    dot.name = "时间节线_" + labObjCurve.curves[i].strShowName + "_" + j;
                     dot.transform.SetParent(gmePanelBody.transform);
                     dot.transform.localScale = new Vector3(1, 1, 1);
                     dot.transform.Rotate(new Vector3(0, 0, 45f));
@@ -597,7 +597,7 @@ public class _PanelCurveObject_S : MonoBehaviour
                 {
                     GameObject curveCur = Instantiate(gmePanelBaseLine);
                     curveCur.SetActive(true);
-                    curveCur.name = "曲线_" + labObjCurve.curves[i].strShowName + "_" + j;
+                    curveCur.name = "时间曲线_" + labObjCurve.curves[i].strShowName + "_" + j;
                     curveCur.transform.SetParent(gmePanelBody.transform);
                     curveCur.transform.localScale = new Vector3(1, 1, 1);
 
@@ -1142,6 +1142,7 @@ public class _PanelCurveObject_S : MonoBehaviour
         {
             labObjCurve.curves[i].curveDatas.Clear();
         }
+        ReFreshCurveBL();
     }
     /// <summary>
     /// 单击Button进入设置界面按扭后的调用方法
