@@ -571,7 +571,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
                     case 2:
                     case -6:
                         vctPos[0] = new Vector2(1, 2);
-                        vctPos[1] = new Vector2(0, 2);
+                        vctPos[1] = new Vector2(2, 0);
                         vctPos[2] = new Vector2(1, -2);
                         vctPos[3] = new Vector2(-1, 2);
                         vctPos[4] = new Vector2(-2, 0);
@@ -933,7 +933,8 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
             }
 
             // The preview segment is added only after the last wire. It runs from that wire's
-            // visible end to the pending point. It is always a new instance, even in reuse mode.
+            // visible end to the pending point. In reuse mode the child after the real segments is
+            // reused when there is one; otherwise a new instance is made.
             // It has no PanelWire_S link, so it cannot be clicked like a real wire.
             if (isPreDotEnabled && iNumWire == labObjDianLuTu.wireObjs.Count - 1)
             {
@@ -948,7 +949,10 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
                 fLength = Mathf.Sqrt((fStartPosX - fEndPosX) * (fStartPosX - fEndPosX) + (fStartPosY - fEndPosY) * (fStartPosY - fEndPosY));
                 fRotateAngle = Math3D.XYToRad(fStartPosX - fEndPosX, fStartPosY - fEndPosY) * Mathf.Rad2Deg;
 
-                gmeWireNew = Instantiate(gmePanelWire);
+                if (iType != 0 && iWireObjIndex < gmeWireObjs.transform.childCount)
+                    gmeWireNew = gmeWireObjs.transform.GetChild(iWireObjIndex++).gameObject;
+                else
+                    gmeWireNew = Instantiate(gmePanelWire);
                 gmeWireNew.transform.SetParent(gmeWireObjs.transform);
                 gmeWireNew.SetActive(true);
                 gmeWireNew.transform.localPosition = new Vector3((fStartPosX + fEndPosX) / 2, (fStartPosY + fEndPosY) / 2, 0);
