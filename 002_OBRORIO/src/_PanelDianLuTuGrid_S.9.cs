@@ -14,7 +14,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
         GameObject gmeImageTemp;
         GameObject gmeText;
 
-        if (strObjType.Contains("deja"))
+        if (strObjType.Contains("deja") && !strObjType.Contains("deja_micro") && !strObjType.Contains("deja_milli"))
         {
             tmpGO.transform.GetChild(2).gameObject.GetComponent<Image>().sprite = this.sprA;
             tmpGO.transform.GetChild(3).gameObject.GetComponent<Image>().sprite = this.sprZF;
