@@ -464,6 +464,12 @@ public partial class _PanelMovingObjectSetting_S : MonoBehaviour
             return;
         }
 
+        if (!double.TryParse(InputFieldSZStepTime.text, out a))
+        {
+            Lab3D.ShowMessageBox("参数错误", "【频闪时间间隔】参数：当前不是数值，请输入数值。", 0, InputFieldSZStepTime);
+            return;
+        }
+
         // Apply GameObject name
         string strOld = labObj.showName;
         // The stored name is trimmed, but the validation call above was given the untrimmed text.
