@@ -101,8 +101,8 @@ public class _PanelObjectList_S : MonoBehaviour
     {
         LabObject labObj;
 
-        // The lookup uses the display name; when nothing is selected the name is empty.
-        labObj = Lab3D.FindLabObjectByShowName(strNowShowName);
+        // The lookup uses the selected row; when nothing is selected the index is -1.
+        labObj = FindSelectedLabObject();
         if (labObj != null)
         {
             Lab3D.lastSelectedGmeObjName = labObj.name;
@@ -117,6 +117,16 @@ public class _PanelObjectList_S : MonoBehaviour
     }
 
 
+    private LabObject FindSelectedLabObject()
+    {
+        if (iSelectIndex < 0 || iSelectIndex >= gmeContent.transform.childCount)
+        {
+            return null;
+        }
+        return Lab3D.FindLabObjectByName(gmeContent.transform.GetChild(iSelectIndex).gameObject.name);
+    }
+
+
     //编辑物体
     public void EditObject()
     {
@@ -124,7 +134,7 @@ public class _PanelObjectList_S : MonoBehaviour
         string strDialogName;
         GameObject gmeDialog;
 
-        labObj = Lab3D.FindLabObjectByShowName(strNowShowName);
+        labObj = FindSelectedLabObject();
         if (labObj != null)
         {
             Lab3D.lastSelectedGmeObjName = labObj.name;

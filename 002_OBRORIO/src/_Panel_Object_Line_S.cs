@@ -30,8 +30,8 @@ public class _Panel_Object_Line_S : MonoBehaviour
         // An alpha of 32/255 (about 0.125) marks the selected row; SelectNull sets alpha 0.
         this.gameObject.GetComponent<Image>().color = new Color(1, 1, 1, 32.0f / 255f);
 
-        // The display name is kept, not the row's GameObject name; edit and delete look objects up
-        // by it.
+        // Edit and delete look the object up by the row's index; the display name is kept too.
+        script.iSelectIndex = transform.GetSiblingIndex();
         script.strNowShowName = lineChild.GetComponent<Text>().text;
     }
 
