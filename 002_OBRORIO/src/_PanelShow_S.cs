@@ -107,13 +107,15 @@ public partial class _PanelShow_S : MonoBehaviour {
 				Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
 		} 
 
+		FixedUpdate ();
 		isCanFixedUpdate = true;
 	}
 
 	void OnDisable(){
 		// When this panel is disabled or destroyed, the panel that was in front before it becomes
-		// the front one again.
-		Lab3D.gmePanelControlDown = gmeParent;
+		// the front one again, if this panel is still the front one.
+		if (Lab3D.gmePanelControlDown == this.gameObject)
+			Lab3D.gmePanelControlDown = gmeParent;
 	}
 
 	public void OnMouseDown() {
