@@ -40,8 +40,11 @@ public class _PanelShow_S_old : MonoBehaviour{
 
     void OnDisable()
     {
-        // Restores the saved panel even if focus has since moved elsewhere.
-        Lab3D.gmePanelControlDown = gmeParent;
+        // Restores the saved panel only if this panel still holds focus.
+        if (Lab3D.gmePanelControlDown == this.gameObject)
+        {
+            Lab3D.gmePanelControlDown = gmeParent;
+        }
     }
 
     public void OnMouseDown()
