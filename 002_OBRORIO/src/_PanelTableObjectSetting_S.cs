@@ -119,6 +119,7 @@ public class _PanelTableObjectSetting_S : MonoBehaviour
                 imageBGColor.color = colums[i].ColBG;
                 imageFontColor.color = colums[i].ColFont;
                 // Falls back to "无" when the stored name is absent from the current list.
+                isSelectingGme = true;
                 dropDownBL.value = 0;
                 for (j = 0; j < dropDownBL.options.Count; j++)
                 {
@@ -128,6 +129,7 @@ public class _PanelTableObjectSetting_S : MonoBehaviour
                         break;
                     }
                 }
+                isSelectingGme = false;
             }
         }
 
@@ -423,6 +425,10 @@ public class _PanelTableObjectSetting_S : MonoBehaviour
         string str;
         string str2;
         string str3;
+        if (isSelectingGme)
+        {
+            return;
+        }
         str = dropDownBL.options[dropDownBL.value].text;
         // The "无" entry means no bound quantity, so the label and unit are left as typed.
         if (str == "无")
