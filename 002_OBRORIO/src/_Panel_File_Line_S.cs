@@ -17,6 +17,6 @@ public class _Panel_File_Line_S : MonoBehaviour {
 
 	public void SetColorNull()
 	{
-		this.gameObject.GetComponent<Image>().color = new Color(0.5f, 1f, 1f, 0.25f);
+		this.gameObject.GetComponent<Image>().color = Color.clear;
 	}
 }
