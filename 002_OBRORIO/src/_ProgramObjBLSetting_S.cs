@@ -36,9 +36,9 @@ public class _ProgramObjBLSetting_S : MonoBehaviour
 				continue;
 			}
 			// Only entries whose name starts with the object's display name followed by "液体"
-			// belong to it; the text before the first "液体" must match exactly. labObj is not
-			// null-checked here.
-			if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("液体"))==labObj.showName)
+			// belong to it; the text before the first "液体" must match exactly. With no labObj,
+			// nothing matches.
+			if (labObj != null && LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("液体"))==labObj.showName)
 			{
 				gmeTable = (GameObject)Instantiate(Resources.Load("Prefab3DLiquidBridging_Edit/pfbTable"), new Vector3(0, 0, 0), Quaternion.identity);
 				gmeTable.transform.SetParent(gmeTableContent.transform);
