@@ -272,7 +272,7 @@ public class _QiTa_ShuiWeiKongZhiQi_S : ElectricsDevice{
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void SetParamText()
     {
-        string str = "水位高度 Y=" + resistance.ToString() + " m";
+        string str = "水位高度 Y=" + posY.ToString() + " m";
 
         SetParamText(str);
     }
