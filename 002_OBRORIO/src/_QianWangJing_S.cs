@@ -17,7 +17,7 @@ public class _QianWangJing_S : MonoBehaviour
     GameObject A_camera_m, A_camera_t, B_camera_m, B_camera_t;
     RenderTexture A_mirror_m, A_mirror_t, B_mirror_m, B_mirror_t;
 
-    bool Look_A, Look_B;
+    bool Look_A = true, Look_B = true;
     float Dot_A;
     bool Is2D = true, Is3D = true;
 
