@@ -344,20 +344,20 @@ public partial class _ShengZi_S : MonoBehaviour
         ropeLine.useWorldSpace = false;
 
         // With only one end attached, the rope is always drawn straight, whatever its length.
-        if (span >= this.labObj.dNewtonDatas[0] * 0.99f || !bothEnds)
+        if (span * NewtonCommon.dScale >= this.labObj.dNewtonDatas[0] * 0.99f || !bothEnds)
         {
             ropeLine.SetVertexCount(2);
             // The straight segment is centred on the line's origin, with half the span on each
             // side.
-            ropeLine.SetPosition(0, new Vector3(0f, 0f, -span / 2f / scale));
-            ropeLine.SetPosition(1, new Vector3(0f, 0f, span / 2f / scale));
+            ropeLine.SetPosition(0, new Vector3(0f, 0f, -span / 2f));
+            ropeLine.SetPosition(1, new Vector3(0f, 0f, span / 2f));
             for (int i = 1; i < 60; i++)
             {
                 this.tFLineColliders[i].localScale = new Vector3(0f, 0f, 0f);
                 this.tFLineColliders[i].localPosition = new Vector3(0f, 0f, 0f);
             }
             // The main collider is only stretched here, and its position is left as it was.
-            this.gmeCollider.transform.localScale = new Vector3(0.15f, 0.15f, span / scale);
+            this.gmeCollider.transform.localScale = new Vector3(0.15f, 0.15f, span);
         }
         else
         {
