@@ -15,7 +15,7 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
     // 射线检测时忽略的层
     private LayerMask mask;
     // 反射后的光线
-    private GameObject[] SportLit;
+    private GameObject[] SportLit = new GameObject[20];
     // 反射了多少次
     private int NamNumber;
     // 上一次生成的光束数量
@@ -254,10 +254,10 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
     public void FanSheLit()
     {
         // The loop bound grows by one after each beam that is placed, so the chain keeps going
-        // until a raycast misses or hits a non-matching collider. No fixed cap stops it beyond
-        // that.
+        // until a raycast misses or hits a non-matching collider, or all 20 slots in SportLit are
+        // filled.
         nReflections = 1;
-        for (int i = 0; i < nReflections; i++)
+        for (int i = 0; i < nReflections && NamNumber < SportLit.Length; i++)
         {
             // Only the first pass accepts the hit found in Update. Later passes cast a new ray
             // from the previous hit point, so they depend on ray and hit being left set by the
@@ -353,9 +353,9 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
         labObj.dWidth = labObj.dWidth0;
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // The scale vector is (length, height, width). Awake fills dWidth0 from scale y and
-        // dHeight0 from scale z, so y and z swap each time this runs.
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // The scale vector is (length, width, height), as Awake fills dWidth0 from scale y and
+        // dHeight0 from scale z.
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         DengPao.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
         GuangZhu.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
         beamLight.color = labObj.colorDates[0];
