@@ -20,7 +20,7 @@ public class _ShouDianTong_green_S : MonoBehaviour
 
 	private LayerMask mask;
 
-	private GameObject[] SportLit;
+	private GameObject[] SportLit = new GameObject[20];
 
 	private int NamNumber;
 
@@ -230,13 +230,13 @@ public class _ShouDianTong_green_S : MonoBehaviour
 	/// <summary>
 	/// Casts the beam through a chain of mirror hits and places one spot light per hit.
 	/// nReflections grows by one after each hit, so the loop runs until a raycast misses or strikes
-	/// something other than the mirror. Index 0 reuses the hit from Update; later passes cast again
-	/// from the last hit point.
+	/// something other than the mirror, or all 20 slots in SportLit are filled. Index 0 reuses the
+	/// hit from Update; later passes cast again from the last hit point.
 	/// </summary>
 	public void FanSheLit()
 	{
 		nReflections = 1;
-		for (int num = 0; num < nReflections; num++)
+		for (int num = 0; num < nReflections && NamNumber < SportLit.Length; num++)
 		{
 			if (num == 0)
 			{
@@ -310,8 +310,8 @@ public class _ShouDianTong_green_S : MonoBehaviour
 
 	/// <summary>
 	/// Copies the stored starting values into the live fields and back onto the transform. Scale
-	/// uses length for x, height for y and width for z, while Awake stored the y scale as width and
-	/// the z scale as height, so y and z swap on each call.
+	/// uses length for x, width for y and height for z, matching how Awake stored the y scale as
+	/// width and the z scale as height.
 	/// </summary>
 	public virtual void PreparObjDatasForRun()
 	{
@@ -326,7 +326,7 @@ public class _ShouDianTong_green_S : MonoBehaviour
 		labObj.dWidth = labObj.dWidth0;
 		base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		DengPao.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
 		GuangZhu.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
 		beamLight.color = labObj.colorDates[0];
