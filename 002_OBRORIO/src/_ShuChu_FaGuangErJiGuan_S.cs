@@ -185,7 +185,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
         // Overcurrent in either direction removes the cell, and isBreakdown stays true until XiuFu
         // re-adds it. Removal happens before the glow check below, so the same update does not
         // light the lamp.
-        if (Mathf.Abs(this.cells[0].i) > this.breakdown_current)
+        if (this.breakdown_current > 0f && Mathf.Abs(this.cells[0].i) > this.breakdown_current)
         {
             this.isBreakdown = true;
             this.RunElectrics.Circuit.RemoveCell(new CircuitCell[1]
