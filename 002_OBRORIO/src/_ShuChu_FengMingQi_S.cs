@@ -215,7 +215,7 @@ public class _ShuChu_FengMingQi_S : ElectricsDevice
                     audioSrc.enabled = false;
                 }
             }
-            else if (Mathf.Abs(cells[0].i) >= rated_current)
+            else if (!isBurnout && Mathf.Abs(cells[0].i) >= rated_current)
             {
                 isRing = true;
                 audioSrc.enabled = true;
@@ -374,6 +374,9 @@ public class _ShuChu_FengMingQi_S : ElectricsDevice
         labObj.showName = Lab3D.propertySets[i++].strProperty;
         // 交给脚本处理，关于自己部分
         resistance = Lab3D.propertySets[i++].fProperty;
+        cells[0].r = resistance;
+        cells[0].value = resistance;
+        ElectricsCommon.hasChanged = true;
         // 参数值发送变化
         rated_current = Lab3D.propertySets[i++].fProperty;
         over_current = Lab3D.propertySets[i++].fProperty;
