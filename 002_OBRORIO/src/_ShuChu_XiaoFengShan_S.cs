@@ -164,9 +164,9 @@ public class _ShuChu_XiaoFengShan_S : ElectricsDevice {
 		SetParamText();
 		SetShowParam(isShowParam);
 		for (int j = 0; j < LabProgram.BLs.Count; j++) {
-			if (!LabProgram.BLs[j].name.Contains(":1.0")) continue;
+			if (LabProgram.BLs[j].name.LastIndexOf(':') < 0) continue;
 			// Only this object's variables are refreshed; the suffix picks which value goes in.
-			if (LabProgram.BLs[j].name.Substring(0, LabProgram.BLs[j].name.IndexOf(":1.0")) != labObj.showName) continue;
+			if (LabProgram.BLs[j].name.Substring(0, LabProgram.BLs[j].name.LastIndexOf(':')) != labObj.showName) continue;
 			if (LabProgram.BLs[j].name.EndsWith(":1.0")) {
 				LabProgram.BLs[j].strValue = resistance.ToString();
 			} else if (LabProgram.BLs[j].name.EndsWith(":1.2")) {
@@ -276,7 +276,10 @@ public class _ShuChu_XiaoFengShan_S : ElectricsDevice {
 		rated_current = Lab3D.propertySets[i++].fProperty;
 		over_current = Lab3D.propertySets[i++].fProperty;
 		isShowParam = Lab3D.propertySets[i++].bProperty;
-		// Resistance is not pushed to cells here.
+		// Resistance is pushed to the cell and the circuit is marked for re-solve.
+		cells[0].r = resistance;
+		cells[0].value = resistance;
+		ElectricsCommon.hasChanged = true;
 		SetParamText();
 		SetShowParam(isShowParam);
 	}
