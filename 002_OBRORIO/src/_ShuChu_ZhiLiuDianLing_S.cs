@@ -391,6 +391,9 @@ public class _ShuChu_ZhiLiuDianLing_S : ElectricsDevice
         // The index advances in the same order the rows were added in SetPropertyPanel.
         labObj.showName = Lab3D.propertySets[i++].strProperty;
         resistance = Lab3D.propertySets[i++].fProperty;
+        cells[0].r = resistance;
+        cells[0].value = resistance;
+        ElectricsCommon.hasChanged = true;
         rated_current = Lab3D.propertySets[i++].fProperty;
         over_current = Lab3D.propertySets[i++].fProperty;
         isShowParam = Lab3D.propertySets[i++].bProperty;
