@@ -67,9 +67,9 @@ public partial class _TanHuang_S : MonoBehaviour
                 continue;
 
             int iStart = LabProgram.BLs[i].name.IndexOf("小球");
-            // strGroup is the rest of the name from the first "小球" to the end, with the marker
-            // included. For "A小球/x" it is "小球/x" (start 1, length 6 - 1 = 5).
-            string strGroup = LabProgram.BLs[i].name.Substring(LabProgram.BLs[i].name.IndexOf("小球"), LabProgram.BLs[i].name.Length - iStart);
+            // strGroup is the rest of the name after the first character of the first "小球".
+            // For "A小球/x" it is "球/x" (start 2, length 5 - 2 = 3).
+            string strGroup = LabProgram.BLs[i].name.Substring(iStart + 1, LabProgram.BLs[i].name.Length - iStart - 1);
 
             // The timestamp is written for every matching entry, even when no value is written
             // below.
