@@ -741,11 +741,11 @@ public class _Triangle_CiChang_S : MonoBehaviour
             Vector3 vctProbe;
             if (iStepAxis == 1)
             {
-                vctProbe = vctStepCenter + fStep * Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized, Vector3.zero, new Vector3(0, 1, 0), 90f);
+                vctProbe = vctStepCenter + fStep * transform.TransformDirection(Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized, Vector3.zero, new Vector3(0, 1, 0), 90f));
             }
             else
             {
-                vctProbe = vctStepCenter + fStep * Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized, Vector3.zero, new Vector3(1, 0, 0), 90f);
+                vctProbe = vctStepCenter + fStep * transform.TransformDirection(Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized, Vector3.zero, new Vector3(1, 0, 0), 90f));
             }
 
             if (IsInTriangle_Vector3(vctProbe))
@@ -786,11 +786,11 @@ public class _Triangle_CiChang_S : MonoBehaviour
                         Vector3 vctSideProbe;
                         if (iSideAxis == 1)
                         {
-                            vctSideProbe = vctSideCenter + fSideStep * Vector3.Cross(labObj.dNewtonVector[0].normalized, new Vector3(0, 0, 1));
+                            vctSideProbe = vctSideCenter + fSideStep * transform.TransformDirection(Vector3.Cross(labObj.dNewtonVector[0].normalized, new Vector3(0, 0, 1)));
                         }
                         else
                         {
-                            vctSideProbe = vctSideCenter + fSideStep * Vector3.Cross(labObj.dNewtonVector[0].normalized, new Vector3(1, 0, 0));
+                            vctSideProbe = vctSideCenter + fSideStep * transform.TransformDirection(Vector3.Cross(labObj.dNewtonVector[0].normalized, new Vector3(1, 0, 0)));
                         }
 
                         if (IsInTriangle_Vector3(vctSideProbe))
@@ -1112,13 +1112,14 @@ public class _Triangle_CiChang_S : MonoBehaviour
                 {
                     labObj.dLength = 0;
                 }
-                // Unlike the position cases, a stopped-state length change does not rebuild the
-                // geometry here. Update notices it only through the visibility, scale or dScale
-                // checks, or through a later Refresh.
+                // A stopped-state length change also rebuilds the geometry here, because Update
+                // notices only visibility, scale or dScale changes.
                 if (Lab3D.iPlayStation == 0)
                 {
                     labObj.dLength0 = labObj.dLength;
                     PreparObjDatasForRun();
+                    Refresh();
+                    ReFreshArrow();
                 }
                 else
                 {
@@ -1136,6 +1137,8 @@ public class _Triangle_CiChang_S : MonoBehaviour
                 {
                     labObj.dWidth0 = labObj.dWidth;
                     PreparObjDatasForRun();
+                    Refresh();
+                    ReFreshArrow();
                 }
                 else
                 {
@@ -1159,6 +1162,8 @@ public class _Triangle_CiChang_S : MonoBehaviour
                 {
                     labObj.dLeftDeg0 = labObj.dLeftDeg;
                     PreparObjDatasForRun();
+                    Refresh();
+                    ReFreshArrow();
                 }
                 else
                 {
@@ -1180,6 +1185,8 @@ public class _Triangle_CiChang_S : MonoBehaviour
                 {
                     labObj.dRightDeg0 = labObj.dRightDeg;
                     PreparObjDatasForRun();
+                    Refresh();
+                    ReFreshArrow();
                 }
                 else
                 {
