@@ -248,7 +248,7 @@ public class _TuMianJing_S : MonoBehaviour
 
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         QLZX.SetActive(labObj.optBoolDates[0]);
 
@@ -525,7 +525,7 @@ public class _TuMianJing_S : MonoBehaviour
             if (Input.GetMouseButtonUp(0))
             {
                 QLZX.GetComponent<TCControler>().enabled = false;
-                labObj.optVector3Dates[0] = QLZX.transform.position;
+                labObj.optVector3Dates[0] = QLZX.transform.localPosition;
                 ScaleBool = false;
             }
             else if (CameraMain_S.IsVR)
@@ -533,7 +533,7 @@ public class _TuMianJing_S : MonoBehaviour
                 if (ShowLine.TriggerReleasedThisFrame)
                 {
                     QLZX.GetComponent<TCControler>().enabled = false;
-                    labObj.optVector3Dates[0] = QLZX.transform.position;
+                    labObj.optVector3Dates[0] = QLZX.transform.localPosition;
                     ScaleBool = false;
                 }
             }
