@@ -225,8 +225,8 @@ public class _WeiDeng_S:MonoBehaviour {
 
 		gameObject.transform.position=new Vector3((float)labObj.x,(float)labObj.y,(float)labObj.z);
 		gameObject.transform.eulerAngles=new Vector3((float)labObj.rx,(float)labObj.ry,(float)labObj.rz);
-		// The y and z components come from dHeight and dWidth in that order.
-		gameObject.transform.localScale=new Vector3((float)labObj.dLength,(float)labObj.dHeight,(float)labObj.dWidth);
+		// The y and z components come from dWidth and dHeight in that order.
+		gameObject.transform.localScale=new Vector3((float)labObj.dLength,(float)labObj.dWidth,(float)labObj.dHeight);
 
 		WeiDeng.SetActive(!labObj.boolDates[0]);
 		JuBu.SetActive(labObj.boolDates[0]);
