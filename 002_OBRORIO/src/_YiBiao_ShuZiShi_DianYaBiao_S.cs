@@ -212,9 +212,9 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
 
         for (var i = 0; i < LabProgram.BLs.Count; i++)
         {
-            if (!LabProgram.BLs[i].name.Contains("的电阻")) { continue; }
+            if (!LabProgram.BLs[i].name.Contains("的")) { continue; }
 
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("的电阻")) != labObj.showName) { continue; }
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("的")) != labObj.showName) { continue; }
 
             if (LabProgram.BLs[i].name.EndsWith("的电阻"))
                 LabProgram.BLs[i].strValue = resistance.ToString();
