@@ -217,9 +217,9 @@ public class _YiBiao_ShuZiShi_OuMuBiao_S : ElectricsDevice {
 		
 		Digit_4_S.Value = show_f;
 
-		// over_i is compared directly with the cell current; the lamp is red above it and white
-		// otherwise.
-		if (over_i < Mathf.Abs(cells[0].i))
+		// over_i is in milliamps and is converted to amperes before comparing with the cell current;
+		// the lamp is red above it and white otherwise.
+		if (over_i / 1000f < Mathf.Abs(cells[0].i))
 		{
 			ZhiShiDeng_GuoZai.GetComponent<Renderer>().material.color = new Color(1, 0, 0);
 		}
