@@ -337,7 +337,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
         // Target pointer angle in degrees. Zero current gives 22.25, and each full fIMaxg of
         // current turns it a further 66.75 (22.25 × 3) toward the negative side. For example,
         // current equal to fIMaxg gives 22.25 − 66.75 = −44.5, which is inside the ±52 range.
-        float target = 22.25f - current / fIMaxg * 22.25f * 3f;
+        float target = fIMaxg != 0 ? 22.25f - current / fIMaxg * 22.25f * 3f : 22.25f;
         float delta = target - angle_current;
         // Damping uses the speed itself. Each branch below reduces to delta − fSpeed, so the push
         // always opposes the current motion.
@@ -376,7 +376,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
 
         if (ZhiZhen)
         {
-            Quaternion rotation = ZhiZhen.transform.localRotation;
+            Vector3 rotation = ZhiZhen.transform.localRotation.eulerAngles;
             // Only the z Euler angle comes from the simulation.
             ZhiZhen.transform.localRotation = Quaternion.Euler(rotation.x, rotation.y, angle_current);
         }
