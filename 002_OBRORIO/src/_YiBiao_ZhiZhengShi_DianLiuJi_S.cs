@@ -222,9 +222,8 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice
                         g0r = 0;
                     }
                     cells[0].r = g0r;
-                    // cells[0].value is set to the resistance here, while Start and
-                    // ApplyPropertyPanel keep it at 0.
-                    cells[0].value = cells[0].r;
+                    // cells[0].value is kept at 0 here, as in Start and ApplyPropertyPanel.
+                    cells[0].value = 0;
                 }
                 // 电阻
                 else if (LabProgram.BLs[i].name.EndsWith("_U_R"))
@@ -235,9 +234,9 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice
                         g1r = 0;
                     }
                     cells[1].r = g1r;
-                    // cells[1].value is taken from cells[0].r here, while Start and
-                    // ApplyPropertyPanel set it from cells[1].r.
-                    cells[1].value = cells[0].r;
+                    // cells[1].value is taken from cells[1].r here, as in Start and
+                    // ApplyPropertyPanel.
+                    cells[1].value = cells[1].r;
                 }
             }
         }
@@ -264,8 +263,8 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice
         float fCurrent = cells[0].i;
         // Full scale maps to 14.8 * 3 = 44.4 degrees, inside the ±50 range set in InitCircuit.
         // Example: fIMaxg = 0.0003 A and a current of 0.00015 A gives 22.2 degrees. A zero fIMaxg
-        // makes this infinite or NaN.
-        float fTarget = fCurrent / fIMaxg * 14.8f * 3;
+        // gives a target of 0.
+        float fTarget = fIMaxg != 0 ? fCurrent / fIMaxg * 14.8f * 3 : 0;
         float fDelta = fTarget - angle_current;
         float fDamping = fSpeed * 1;
         float fForce = 0;
@@ -304,7 +303,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice
         {
             Quaternion qu = zhi_zhen.transform.localRotation;
             
-            zhi_zhen.transform.localRotation = Quaternion.Euler(qu.x, qu.y, angle_current);
+            zhi_zhen.transform.localRotation = Quaternion.Euler(qu.eulerAngles.x, qu.eulerAngles.y, angle_current);
         }
 
         // 无电流时指针随仪器移动摆动
@@ -414,7 +413,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice
         if (zhi_zhen)
         {
             Quaternion qu = zhi_zhen.transform.localRotation;
-            zhi_zhen.transform.localRotation = Quaternion.Euler(qu.x, qu.y, angle_current);
+            zhi_zhen.transform.localRotation = Quaternion.Euler(qu.eulerAngles.x, qu.eulerAngles.y, angle_current);
         }
     }
 
