@@ -194,7 +194,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 
     /// <summary>
     /// Applies edited program variables to this meter. An entry is used only when the text before
-    /// its first '_' equals showName and its type is not "测量". Negative values are raised to 0.
+    /// its last '_' equals showName and its type is not "测量". Negative values are raised to 0.
     /// </summary>
     public void WriteBLToObj(string strSubBL)
     {
@@ -206,7 +206,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
             if (!LabProgram.BLs[i].name.Contains("_"))
                 continue;
 
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) != labObj.showName)
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) != labObj.showName)
                 continue;
 
             // Order of the suffix checks matters only in that each suffix is distinct. EndsWith
@@ -262,7 +262,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 
         // Maps current to a target angle. Zero current gives 22.2. A current of fIMaxg/3 gives 0.
         // A current of fIMaxg gives 22.2 - 66.6 = -44.4. fIMaxg is stored in amperes.
-        float a = 22.2f - v / fIMaxg * 22.2f * 3f;//计算出偏移角度
+        float a = fIMaxg != 0f ? 22.2f - v / fIMaxg * 22.2f * 3f : 22.2f;//计算出偏移角度
 
         float dif_angle = a - angle_current;
 
@@ -311,7 +311,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
             Quaternion q = zhi_zhen.transform.localRotation;
 
             // Only the Z angle is driven.
-            zhi_zhen.transform.localRotation = Quaternion.Euler(q.x, q.y, angle_current);//控制表针角度
+            zhi_zhen.transform.localRotation = Quaternion.Euler(q.eulerAngles.x, q.eulerAngles.y, angle_current);//控制表针角度
         }
 
         SetParamText();
@@ -323,7 +323,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
             if (!LabProgram.BLs[i].name.Contains("_"))
                 continue;
 
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) != labObj.showName)
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) != labObj.showName)
                 continue;
 
             if (LabProgram.BLs[i].name.EndsWith("_大量程大小指针表量程"))
