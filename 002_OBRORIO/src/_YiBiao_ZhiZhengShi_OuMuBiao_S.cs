@@ -22,7 +22,7 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice {
     // 基准电压
     private float u;
     // 调零电阻
-    private float fTiaoLing;
+    private float fTiaoLing = 1f;
 
     private float over_i;
     private float offset;
@@ -116,9 +116,9 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice {
         ValueRatio *= fTiaoLing;
         ValueRatioMax = cells[0].value / r;
         // Needle angle is linear in the current: zero current gives +51.4 (left end), and current
-        // equal to value/r gives -51.4 (right end). ValueRatio is scaled by fTiaoLing, so the
+        // equal to -value/r gives -51.4 (right end). ValueRatio is scaled by fTiaoLing, so the
         // zero-adjust value moves the full-scale point. Example, Rx1k with fTiaoLing 1: r=15000,
-        // value=-1.5, a shorted probe draws -1.5/15000 = -0.0001, so ValueRatio=0.0001, ratio -1,
+        // value=-1.5, a shorted probe draws 1.5/15000 = 0.0001, so ValueRatio=-0.0001, ratio 1,
         // angle -51.4.
         angle_stable = 51.4f - (ValueRatio / ValueRatioMax) * 51.4f * 2;
         ValueDiff = angle_stable - angle_current;
@@ -149,7 +149,7 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice {
         }
         if (zhi_zhen) {
             zhi_zhen_rotation = zhi_zhen.transform.localRotation;
-            zhi_zhen.transform.localRotation = UnityEngine.Quaternion.Euler(zhi_zhen_rotation.x, zhi_zhen_rotation.y, angle_current);
+            zhi_zhen.transform.localRotation = UnityEngine.Quaternion.Euler(zhi_zhen_rotation.eulerAngles.x, zhi_zhen_rotation.eulerAngles.y, angle_current);
         }
     }
 
