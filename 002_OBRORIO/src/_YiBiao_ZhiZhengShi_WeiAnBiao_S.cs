@@ -108,8 +108,8 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice {
         #region 编辑拓扑
         //微安表
         LabProgram.BL bl = new LabProgram.BL();
-        // Script variables are matched by the showName prefix before the first underscore. A name
-        // that itself contains "_" will not match in WriteBLToObj or AfterCircuitUpdate.
+        // Script variables are matched by the showName prefix before the last underscore. A name
+        // that itself contains "_" still matches in WriteBLToObj and AfterCircuitUpdate.
         bl.name = labObj.showName + "_gr";
         bl.strType = string.Empty;
         bl.strNote = "电表量程";
@@ -142,7 +142,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice {
             // and get overwritten on each update.
             if (LabProgram.BLs[i].strType != "float") {
                 if (LabProgram.BLs[i].name.Contains("_")) {
-                    if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) == labObj.showName) {
+                    if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) == labObj.showName) {
                         if (LabProgram.BLs[i].name.EndsWith("_gr")) {
                             // float.Parse throws on text that is not a number. A negative
                             // resistance is raised to 0.
@@ -178,9 +178,9 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice {
         float gn;
 
         // Zero current puts the needle at 44.5 degrees, and full scale (current equal to fIMaxg)
-        // moves it by 89 degrees. Example: half scale gives 44.5 - 0.5*89 = 0. If fIMaxg is zero,
-        // the division gives infinity or NaN.
-        gn = 44.5f - current / fIMaxg * 22.25f * 4f; //虚拟量程是4倍
+        // moves it by 89 degrees. Example: half scale gives 44.5 - 0.5*89 = 0. A zero fIMaxg
+        // leaves the needle at 44.5.
+        gn = fIMaxg != 0f ? 44.5f - current / fIMaxg * 22.25f * 4f : 44.5f; //虚拟量程是4倍
 
         float diff = gn - angle_current;
         float g = 0;
@@ -212,7 +212,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice {
 
         if (zhi_zhen) {
             Quaternion vRot = zhi_zhen.transform.localRotation;
-            zhi_zhen.transform.localRotation = Quaternion.Euler(vRot.x, vRot.y, angle_current);
+            zhi_zhen.transform.localRotation = Quaternion.Euler(vRot.eulerAngles.x, vRot.eulerAngles.y, angle_current);
         }
 
         SetParamText();
@@ -220,7 +220,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice {
 
         for (int i = 0; i < LabProgram.BLs.Count; i++) {
             if (LabProgram.BLs[i].name.Contains("_")) {
-                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) == labObj.showName) {
+                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) == labObj.showName) {
                     if (LabProgram.BLs[i].name.EndsWith("_gr")) {
                         LabProgram.BLs[i].strValue = gr.ToString();
                     } else if (LabProgram.BLs[i].name.EndsWith("_ElectrodeCurrent0")) {
