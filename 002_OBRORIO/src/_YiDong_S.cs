@@ -95,8 +95,8 @@ public partial class _YiDong_S : MonoBehaviour
             }
         }
 
-        // Colours are restored on release of either input, but the drag flags below are cleared
-        // only by the mouse button.
+        // Colours are restored on release of either input, and the drag flags below are cleared
+        // by release of either input as well.
         if (Input.GetMouseButtonUp(0) || ShowLine.TriggerReleasedThisFrame)
         {
             x_Rotation.GetComponent<MeshRenderer>().material.color = colX;
@@ -152,7 +152,7 @@ public partial class _YiDong_S : MonoBehaviour
             // The drag is incremental, so each frame measures only the movement since the previous
             // frame.
             mouseOldPosition = mouseNewPosition;
-            if (Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0) || ShowLine.TriggerReleasedThisFrame)
             {
                 bolMouseX = false;
             }
@@ -192,7 +192,7 @@ public partial class _YiDong_S : MonoBehaviour
                 }
             }
             mouseOldPosition = mouseNewPosition;
-            if (Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0) || ShowLine.TriggerReleasedThisFrame)
             {
                 bolMouseY = false;
             }
@@ -231,7 +231,7 @@ public partial class _YiDong_S : MonoBehaviour
                 }
             }
             mouseOldPosition = mouseNewPosition;
-            if (Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0) || ShowLine.TriggerReleasedThisFrame)
             {
                 bolMouseZ = false;
             }
