@@ -29,7 +29,7 @@ public class _ZheFanYanshiqi_Setting_S : MonoBehaviour
     public void OnMouseEnter()//触发折射器设置
     {
         ZheSheFanSheYanShiQi = GameObject.Find("star");//折射镜
-        BanYuanBoLi = GameObject.Find("SbandballPrefab");//半圆玻璃      
+        BanYuanBoLi = GameObject.Find("SbandballPrefab") ?? BanYuanBoLi;//半圆玻璃      
         PinMianJing = Lab3D.GetChildGameObjectStartsWith(ZheSheFanSheYanShiQi, "7 PinMian");//频面镜
         AoTuJing = Lab3D.GetChildGameObjectStartsWith(ZheSheFanSheYanShiQi, "6 ao");//凹透镜
         
