@@ -18,7 +18,7 @@ public partial class huochaihe095 : MonoBehaviour
     // Use this for initialization
     private void Awake()
     {
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         // Every box gets a unique name from a shared counter, so lookups by name do not collide.
         gmeObjMain.name = "HuoChaiHe" + Lab3D.ObjNameNO++;
         labObj       = new LabObject();
