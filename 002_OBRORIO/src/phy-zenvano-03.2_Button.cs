@@ -28,22 +28,18 @@ public class phy_zenvano_032_Button : MonoBehaviour
             {
                 phy_zenvano_032.instance.isRemeber = true;
 
-                float length = 1f;
+                float length = 0f;
 
-                // Count the filled rows whose values rise from the row before. Zero rows mark
-                // empty slots and are skipped. Starting at 1 covers row 0, which has no
-                // predecessor. For example, impurity [0.2, 0.4, 0.6] gives length 3, which equals
+                // Count the filled rows. Zero rows mark empty slots and are skipped.
+                // For example, impurity [0.2, 0.4, 0.6] gives length 3, which equals
                 // Count, so every row is full and a new row is added first.
-                for (int b = 1; b < phy_zenvano_032.instance.impurity.Count; b++)
+                for (int b = 0; b < phy_zenvano_032.instance.impurity.Count; b++)
                 {
                     if (phy_zenvano_032.instance.impurity[b] == 0)
                     {
                         continue;
                     }
-                    if (phy_zenvano_032.instance.impurity[b] > phy_zenvano_032.instance.impurity[b - 1])
-                    {
-                        length++;
-                    }
+                    length++;
                 }
 
                 // This happens before the duplicate check, so the table can grow even when the
@@ -212,8 +208,8 @@ public class phy_zenvano_032_Button : MonoBehaviour
 
         phy_zenvano_032_TableData.instance.panelSetting.labObjCurve.curves[0].curveDatas.Add(new LabObjectCurve.Curve.CurveData());
         // -10000 marks the curve point as unset until real data fills it.
-        phy_zenvano_032_TableData.instance.panelSetting.labObjCurve.curves[0].curveDatas[phy_zenvano_032.instance.impurity.Count - 1].fDataX = -10000;
-        phy_zenvano_032_TableData.instance.panelSetting.labObjCurve.curves[0].curveDatas[phy_zenvano_032.instance.impurity.Count - 1].fDataY = -10000;
+        phy_zenvano_032_TableData.instance.panelSetting.labObjCurve.curves[0].curveDatas[phy_zenvano_032_TableData.instance.panelSetting.labObjCurve.curves[0].curveDatas.Count - 1].fDataX = -10000;
+        phy_zenvano_032_TableData.instance.panelSetting.labObjCurve.curves[0].curveDatas[phy_zenvano_032_TableData.instance.panelSetting.labObjCurve.curves[0].curveDatas.Count - 1].fDataY = -10000;
 
         phy_zenvano_032.instance.impurity.Add(0);
         phy_zenvano_032.instance.voltage.Add(0);
