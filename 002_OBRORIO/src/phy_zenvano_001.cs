@@ -980,9 +980,8 @@ public partial class phy_zenvano_001 : MonoBehaviour
                     }
                     tra.GetChild(2).GetChild(num1 + 1).GetChild(0).GetComponent<InputField>().text = tempDis.ToString();
                     tra.GetChild(3).GetChild(num1 + 1).GetChild(0).GetComponent<InputField>().text = tempVel.ToString();
-                    // Speed is always divided by 0.04 s here, whatever interval was written to the
-                    // time column.
-                    tra.GetChild(4).GetChild(num1 + 1).GetChild(0).GetChild(1).GetComponent<Text>().text = (tempDis / 0.04f).ToString();
+                    // Speed is divided by the same interval that was written to the time column.
+                    tra.GetChild(4).GetChild(num1 + 1).GetChild(0).GetChild(1).GetComponent<Text>().text = (tempDis / tempVel).ToString();
                 }
                 num1++;
             }
