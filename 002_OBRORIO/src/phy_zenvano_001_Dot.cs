@@ -456,14 +456,7 @@ public class phy_zenvano_001_Dot : MonoBehaviour
 
                 // Offsets record how far, in dots, the measuring point lies left (slot 0,
                 // negative) or right (slot 1, zero or positive) of the counting point.
-                if (clickedIndex - markIndex >= 0)
-                {
-                    game.ceLiangDianOffset[1] = clickedIndex - markIndex;
-                }
-                else
-                {
-                    game.ceLiangDianOffset[0] = clickedIndex - markIndex;
-                }
+                int offset = clickedIndex - markIndex;
 
                 if (greenDotNum == 0)
                 {
@@ -471,6 +464,7 @@ public class phy_zenvano_001_Dot : MonoBehaviour
                     greenDotNum++;
                     isGreen = true;
                     game.greenDotPosX[0] = transform.localPosition.x;
+                    game.ceLiangDianOffset[offset >= 0 ? 1 : 0] = offset;
                 }
                 else if (greenDotNum == 1)
                 {
@@ -507,6 +501,7 @@ public class phy_zenvano_001_Dot : MonoBehaviour
                             greenDotNum++;
                             isGreen = true;
                             game.greenDotPosX[1] = transform.localPosition.x;
+                            game.ceLiangDianOffset[offset >= 0 ? 1 : 0] = offset;
                             // A completed pair moves measurement on to the next counting point and
                             // places the ruler at the leftmost green dot plus the configured
                             // offset.
@@ -559,6 +554,7 @@ public class phy_zenvano_001_Dot : MonoBehaviour
                         greenDotNum = 1;
                         isGreen = true;
                         game.greenDotPosX[0] = transform.localPosition.x;
+                        game.ceLiangDianOffset[offset >= 0 ? 1 : 0] = offset;
                     }
                     else
                     {
