@@ -86,9 +86,10 @@ public class phy_zenvano_001_InputField : MonoBehaviour
                     }
                 }
                 float d = 0.02f * (lastGreen - firstGreen);
+                d = float.Parse(string.Format("{0:f2}", d));
                 float time = float.Parse(GetComponent<InputField>().text);
                 // Exact float comparison, so the typed text must parse to the same float as the
-                // product computed here.
+                // product computed here, rounded to two decimals.
                 if (time == d)
                 {
                     phy_zenvano_001.instance.time[phy_zenvano_001.instance.weiZhiDianNum - 1] = time;
