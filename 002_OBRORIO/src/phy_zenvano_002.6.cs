@@ -68,6 +68,11 @@ public partial class phy_zenvano_002 : MonoBehaviour
             cd_HuaKuai.enabled = false;
             go_HuaKuai.transform.SetParent(null);
             go_HuaKuai.transform.eulerAngles = Vector3.zero;
+            if (!(ct_HandPush is null))
+            {
+                StopCoroutine(ct_HandPush);
+                ct_HandPush = null;
+            }
             StopMoving_HuaKuai();
             ct_HuaKuai = StartCoroutine(HuaKuai_Move2Start());
             SetButtonText_HuaKuai(s_TuiDong);
@@ -218,7 +223,7 @@ public partial class phy_zenvano_002 : MonoBehaviour
             //已偏转角度+分割角度
             deg = -curDeg * 1.1f * Time.fixedDeltaTime;
             //计算滑块移动距离 => 修改tan(sX)的函数
-            curDeg -= (deg * 2);
+            curDeg += (deg * 2);
             // Only the rotation changes here; the position stays where the reset left it.
             go_HuaKuai.transform.Rotate(0, 0, deg);
             //
