@@ -135,7 +135,7 @@ public partial class phy_zenvano_003 : MonoBehaviour
 				int second = 0;
 				for (int i = 0; i < points.Count; i++)
 				{
-					if (points[i].transform.GetChild(0).GetComponent<TextMesh>().text == 7 - 1 + "")
+					if (points[i].transform.GetChild(0).GetComponent<TextMesh>().text == 0 + "")
 					{
 						first = i;
 					}
@@ -144,7 +144,7 @@ public partial class phy_zenvano_003 : MonoBehaviour
 						second = i;
 					}
 				}
-				// Index gap between the dots labelled 6 and 1; nine more steps of this gap must
+				// Index gap between the dots labelled 0 and 1; nine more steps of this gap must
 				// stay inside the list, for ten marked dots in all.
 				int interval = second - first;
 				//判断能否取点
@@ -242,8 +242,8 @@ public partial class phy_zenvano_003 : MonoBehaviour
 			TiShiWuXuZaiCeLiang();
 			return;
 		}
-		// Needs ten picks and distanceNum dots after the last of them; putNums[9] must exist.
-		if (putNums[9] + distanceNum >= points.Count)
+		// Needs ten picks, distanceNum dots after the last of them and before each one measured; putNums[9] must exist.
+		if (putNums[9] + distanceNum >= points.Count || putNums.Skip(row).Min() - distanceNum < 0)
 		{
 			TiShiZuiHouYiGeBiaoZhiDian();
 			return;
