@@ -121,7 +121,7 @@ public class phy_zenvano_003_BiaoGeData : MonoBehaviour
             {
                 InputField field = BiaoGeTra.GetChild(2).GetChild(0).GetChild(0).GetChild(1).GetChild(i).GetChild(0).GetComponent<InputField>();
                 float distance = phy_zenvano_003.instance.celiangDistances[i];
-                field.text = distance.ToString("DISTANCE_FORMAT");
+                field.text = distance.ToString("0.0000");
 
                 InputField field2 = BiaoGeTra.GetChild(2).GetChild(0).GetChild(0).GetChild(2).GetChild(i).GetChild(0).GetComponent<InputField>();
                 float time = phy_zenvano_003.instance.celiangTimes[i];
@@ -238,7 +238,7 @@ public class phy_zenvano_003_BiaoGeData : MonoBehaviour
 
                 InputField field = BiaoGeTra.GetChild(2).GetChild(0).GetChild(0).GetChild(1).GetChild(i).GetChild(0).GetComponent<InputField>();
                 float x = phy_zenvano_003.instance.celiangDistances[i];
-                field.text = x.ToString("DISTANCE_FORMAT");
+                field.text = x.ToString("0.0000");
 
                 InputField field2 = BiaoGeTra.GetChild(2).GetChild(0).GetChild(0).GetChild(2).GetChild(i).GetChild(0).GetComponent<InputField>();
                 float t = phy_zenvano_003.instance.celiangTimes[i];
