@@ -17,7 +17,7 @@ public class phy_zenvano_005 : MonoBehaviour
 		canvas = GameObject.Find("Canvas").transform;
 		vrcanvas = GameObject.Find("VRCanvas").transform;
 
-		Lab3D.currentSceneNotesName = "phy_zenvano_009";
+		Lab3D.currentSceneNotesName = "phy_zenvano_005";
 		Lab3D.titleNamePY = "物理_高中_碰碰车";
 		againButton = canvas.Find("FumuPanel/settingButton/setting2/ResetButt").GetComponent<Button>();
 		vragainButton = vrcanvas.Find("Panel_Buttons/ResetButt").GetComponent<Button>();
