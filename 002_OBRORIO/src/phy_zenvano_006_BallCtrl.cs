@@ -79,16 +79,15 @@ public partial class phy_zenvano_006_BallCtrl : MonoBehaviour
             {
                 // First cast down; if the track is not hit directly below, cast up instead and add
                 // 0.008 clearance so the ball sits on the surface above it.
-                Physics.Raycast(transform.position, Vector3.down, out ballHit);
-                if (ballHit.transform.gameObject.name == "ExpectationPoint")
+                if (Physics.Raycast(transform.position, Vector3.down, out ballHit) && ballHit.transform.gameObject.name == "ExpectationPoint")
                 {
                     // Centre placed one radius above the hit point so the ball rests on the track.
                     transform.position = ballHit.point + Vector3.up * ballR;
                 }
                 else
                 {
-                    Physics.Raycast(transform.position, Vector3.up, out ballHit);
-                    transform.position = ballHit.point + Vector3.up * (ballR + 0.008f);
+                    if (Physics.Raycast(transform.position, Vector3.up, out ballHit))
+                        transform.position = ballHit.point + Vector3.up * (ballR + 0.008f);
                 }
                 // Storing the snapped position makes isMoved false next frame, so correction runs
                 // once per release.
@@ -206,8 +205,8 @@ public partial class phy_zenvano_006_BallCtrl : MonoBehaviour
             {
                 // With no friction, speed is forced to sqrt(2g·Δh) with g = 9.81, so energy is
                 // conserved exactly; e.g. a 0.2 drop gives sqrt(19.62·0.2) ≈ 1.98. If the ball
-                // rises above the drop height the root argument is negative and yields NaN.
-                ballRigid.velocity = Mathf.Sqrt(19.62f * (phy_zenvano_006.instance.dropPosition.y - transform.position.y)) * ballRigid.velocity.normalized;
+                // rises above the drop height the speed is held at zero.
+                ballRigid.velocity = Mathf.Sqrt(Mathf.Max(0f, 19.62f * (phy_zenvano_006.instance.dropPosition.y - transform.position.y))) * ballRigid.velocity.normalized;
             }
             else if (isFirstDroping)
             {
@@ -221,7 +220,7 @@ public partial class phy_zenvano_006_BallCtrl : MonoBehaviour
                     // non-negative before moveH is subtracted.
                     if (targetH - transform.position.y > 0)
                     {
-                        ballRigid.velocity = Mathf.Sqrt(19.62f * (targetH - transform.position.y - moveH)) * ballRigid.velocity.normalized;
+                        ballRigid.velocity = Mathf.Sqrt(Mathf.Max(0f, 19.62f * (targetH - transform.position.y - moveH))) * ballRigid.velocity.normalized;
                     }
                 }
             }
