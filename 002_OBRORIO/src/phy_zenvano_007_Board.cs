@@ -263,7 +263,7 @@ public partial class phy_zenvano_007_Board : MonoBehaviour {
                                 // sits just in front of the board surface.
                                 empty.position = hit.point + Vector3.forward * 0.001f;
                             }
-                            else if (hit.collider.gameObject.tag == "phy_zenvano_007_Kong")
+                            else
                             {
                                 phy_zenvano_007.TiShiKaoJinBianYuan();
                             }
@@ -282,7 +282,7 @@ public partial class phy_zenvano_007_Board : MonoBehaviour {
                         {
                             empty.position = hitLeft.point + Vector3.forward * 0.001f;
                         }
-                        else if (hitLeft.collider.gameObject.tag == "phy_zenvano_007_Kong")
+                        else
                         {
                             phy_zenvano_007.TiShiKaoJinBianYuan();
                         }
@@ -294,7 +294,7 @@ public partial class phy_zenvano_007_Board : MonoBehaviour {
                         {
                             empty.position = hitRight.point + Vector3.forward * 0.001f;
                         }
-                        else if (hitRight.collider.gameObject.tag == "phy_zenvano_007_Kong")
+                        else
                         {
                             phy_zenvano_007.TiShiKaoJinBianYuan();
                         }
