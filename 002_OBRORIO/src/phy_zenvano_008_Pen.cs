@@ -65,9 +65,18 @@ public partial class phy_zenvano_008_Pen : MonoBehaviour {
                 lightFirst.transform.LookAt(hit.point + dirFirst);
                 Debug.DrawRay(hit.point + Vector3.forward * 0.005f, dirFirst);
                 Debug.DrawRay(hitFirst.point + Vector3.forward * 0.005f, dirSecond);
-                // raySecond and hitFirst still hold values from earlier frames here, because they
-                // are only rebuilt further down. The checks run in order: second bounce, then
-                // first bounce, then the direct hit.
+                if (Physics.Raycast(rayFirst, out hitFirst, Mathf.Infinity) && hitFirst.collider.name == "jingzi")
+                {
+                    dirSecond = Quaternion.FromToRotation(-dirFirst, hitFirst.normal) * (hitFirst.normal);
+                    raySecond = new Ray(hitFirst.point, dirSecond);
+                    lightSecond.gameObject.SetActive(true);
+                }
+                else
+                {
+                    lightSecond.gameObject.SetActive(false);
+                }
+                // raySecond and hitFirst are rebuilt above for this frame. The checks run in
+                // order: second bounce, then first bounce, then the direct hit.
                 if (Physics.Raycast(raySecond, out hitSecond, Mathf.Infinity) && lightSecond.gameObject.activeSelf)
                 {
                     if (hitSecond.collider.name == "jingzi")
@@ -164,9 +173,8 @@ public partial class phy_zenvano_008_Pen : MonoBehaviour {
                     gangchiImage.gameObject.SetActive(false);
                     vrgangchiImage.gameObject.SetActive(false);
                 }
-                // Update stops here whenever the direct beam lands on "jingzi". The segment
-                // lengths and dirSecond below are then updated only on frames where it does not.
-                return;
+                // When the direct beam lands on "jingzi", the segment lengths and dirSecond are
+                // updated below.
             }
             else
             {
@@ -185,9 +193,8 @@ public partial class phy_zenvano_008_Pen : MonoBehaviour {
             // With no hit, or with the light off, the beam is drawn at a fixed scale of 10.
             lightFather.localScale = new Vector3(lightFather.localScale.x, 10, lightFather.localScale.z);
         }
-        // This block runs only on frames that did not return above. It also runs when the direct
-        // ray missed, so it reuses whatever hit held last.
-        if (phy_zenvano_008.instance.islightOn)
+        // This block runs only on frames where the direct beam landed on "jingzi" this frame.
+        if (phy_zenvano_008.instance.islightOn && lightFirst.gameObject.activeSelf)
         {
             // Both rays start 0.005 along world z from the previous hit points, the same shift
             // used for the debug rays.
