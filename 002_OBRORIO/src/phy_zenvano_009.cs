@@ -190,7 +190,7 @@ public partial class phy_zenvano_009 : MonoBehaviour
 
         isLineShow = new bool[2];
 
-        canvas = GameObject.Find("Canvas Scaler VR").transform;
+        canvas = GameObject.Find("Canvas Scaler").transform;
         vrcanvas = GameObject.Find("Canvas Scaler VR").transform;
         againButton = canvas.Find("UIPanel/RestartButton").GetComponent<Button>();
         againButton.onClick.AddListener(RestartScene);
