@@ -82,8 +82,9 @@ public partial class phy_zenvano_009_PanelShow_S : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // This lets FixedUpdate run the click test at most once per rendered frame, even when
-        // several physics steps fall inside one frame.
+        // A frame without a physics step runs the click test here; then this lets FixedUpdate run
+        // it at most once per rendered frame, even when several physics steps fall inside one frame.
+        FixedUpdate();
         isCanFixedUpdate = true;
         if (Lab3D.isReSized == true)
         {
@@ -95,8 +96,10 @@ public partial class phy_zenvano_009_PanelShow_S : MonoBehaviour {
 
     void OnDisable()
     {
-        // Gives the active-panel slot back to the panel that held it before this one started.
-        Lab3D.gmePanelControlDown = gmeParent;
+        // If this panel still holds the active-panel slot, gives it back to the panel that held it
+        // before this one started.
+        if (Lab3D.gmePanelControlDown == this.gameObject)
+            Lab3D.gmePanelControlDown = gmeParent;
     }
 
     /// <summary>
