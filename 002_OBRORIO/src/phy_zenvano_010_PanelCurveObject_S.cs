@@ -113,6 +113,7 @@ public class phy_zenvano_010_PanelCurveObject_S : MonoBehaviour
         // 记录状态下，按间隔时间采集数据并画出最新的一段曲线
         if (labObjCurve.iRecordState == 1 && Time.realtimeSinceStartup - fOldTime >= fStepTimeForRecord)
         {
+            fRecordTime = Time.time - fStartRecordTime;
             // Only curves from index curveNum - 1 onward are sampled, so earlier curves never
             // receive live data here. Only curves whose source is "COMMON" are filled; "TABLE"
             // curves are drawn by ReFreshCurveTable.
@@ -165,6 +166,8 @@ public class phy_zenvano_010_PanelCurveObject_S : MonoBehaviour
                     if (canUpdateRefresh && waitUpdateRefresh)
                     {
                         ReFreshGrid();
+                        ReFreshCurveTable();
+                        ReFreshCurveBL();
                         canUpdateRefresh = false;
                         waitUpdateRefresh = false;
                         // The coroutine is started by its name as a string, so renaming
@@ -1067,13 +1070,13 @@ public class phy_zenvano_010_PanelCurveObject_S : MonoBehaviour
 	// 清空按钮
 	public void OnButtonClearClick()
 	{
-		// Removes the "BodyCurveCircle" and "BodyCurveLineCircle" children, then empties the
+		// Removes the "BodyCurveCircle", "BodyCurveDot" and "BodyCurveLineCircle" children, then empties the
 		// samples of every curve, including "TABLE" curves.
 		int i, j, k;
 		// 清除画上去的曲线数据点圆点
 		for (j = 0; j < gmePanelBody.transform.childCount; j++)
 		{
-			if (gmePanelBody.transform.GetChild(j).gameObject.name.StartsWith("BodyCurveCircle"))
+			if (gmePanelBody.transform.GetChild(j).gameObject.name.StartsWith("BodyCurveCircle") || gmePanelBody.transform.GetChild(j).gameObject.name.StartsWith("BodyCurveDot"))
 			{
 				DestroyImmediate(gmePanelBody.transform.GetChild(j).gameObject);
 				j--;
