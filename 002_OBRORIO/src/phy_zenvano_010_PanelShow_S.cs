@@ -52,7 +52,7 @@ public partial class phy_zenvano_010_PanelShow_S : MonoBehaviour
     /// <summary>
     /// Update sets isCanFixedUpdate and this clears it, so the hit test runs at most once per
     /// rendered frame, even when several physics steps fall in one frame. GetMouseButtonDown is
-    /// only true in the frame of the press.
+    /// only true in the frame of the press, so Update runs the test in a frame without a physics step.
     /// </summary>
     void FixedUpdate()
     {
@@ -84,6 +84,7 @@ public partial class phy_zenvano_010_PanelShow_S : MonoBehaviour
 
     void Update()
     {
+        FixedUpdate();
         isCanFixedUpdate = true;
 
         // While the global resize flag is set, the panel's scale is the inverse of the form scale.
@@ -100,8 +101,10 @@ public partial class phy_zenvano_010_PanelShow_S : MonoBehaviour
 
     void OnDisable()
     {
-        // Gives back the panel that held gmePanelControlDown before this one, saved in Start.
-        Lab3D.gmePanelControlDown = gmeParent;
+        // If this panel still holds gmePanelControlDown, gives back the panel that held it before
+        // this one, saved in Start.
+        if (Lab3D.gmePanelControlDown == this.gameObject)
+            Lab3D.gmePanelControlDown = gmeParent;
     }
     /// <summary>
     /// A press on the panel makes it the current panel and marks the click as handled.
