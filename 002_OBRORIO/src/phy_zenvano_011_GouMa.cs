@@ -229,56 +229,56 @@ public partial class phy_zenvano_011_GouMa : MonoBehaviour
 				{
 					curGoumaNum = 1;
 				}
-				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>() != null)
+				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>() != null && topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 				{
 					if(topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 					{
 						curGoumaNum = 2;
 					}
 				}
-				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null)
+				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null && topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 				{
 					if(topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 					{
 						curGoumaNum = 3;
 					}
 				}
-				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null)
+				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null && topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 				{
 					if(topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 					{
 						curGoumaNum = 4;
 					}
 				}
-				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null)
+				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null && topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 				{
 					if(topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 					{
 						curGoumaNum = 5;
 					}
 				}
-				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null)
+				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null && topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 				{
 					if(topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 					{
 						curGoumaNum = 6;
 					}
 				}
-				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null)
+				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null && topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 				{
 					if(topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 					{
 						curGoumaNum = 7;
 					}
 				}
-				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null)
+				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null && topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 				{
 					if(topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 					{
 						curGoumaNum = 8;
 					}
 				}
-				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null)
+				else if(hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>() != null && topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 				{
 					if(topHangTra == hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra.GetComponent<phy_zenvano_011_GouMa>().hangTra)
 					{
@@ -422,8 +422,8 @@ public partial class phy_zenvano_011_GouMa : MonoBehaviour
 							curGoumaNum = phy_zenvano_011.instance.leftGouMaNum;
 						}
 
-						//手上的钩码换到另一边时 加上手上的数量
-						if(oldTopHangTra != null && oldTopHangTra != other.GetComponent<phy_zenvano_011_GouMa>().topHangTra)
+						//手上的钩码挂上时 加上手上的数量
+						if(oldTopHangTra != null)
 						{
 							if(other.GetComponent<phy_zenvano_011_GouMa>().topHangTra.name == FSDebug.getLower(233940))
 							{
