@@ -77,9 +77,9 @@ public partial class phy_zenvano_012 : MonoBehaviour
                     {
                         _biao3.GetChild(3).GetChild(_i).GetChild(0).GetChild(1).GetComponent<Text>().text = _biao1.GetChild(3).GetChild(2).GetChild(0).GetChild(1).GetComponent<Text>().text;
                         _biao3.GetChild(2).GetChild(_i).GetChild(0).GetComponent<InputField>().text = (carTotalM * 1000f).ToString();
-                        // The reciprocal of the mass in grams is shown with one decimal, so a mass
-                        // of 500 g gives 1/500 = 0.002, shown as 0.0.
-                        _biao3.GetChild(4).GetChild(_i).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Format("{0:N1}", 1 / float.Parse(_biao3.GetChild(2).GetChild(_i).GetChild(0).GetComponent<InputField>().text));
+                        // The reciprocal of the mass in grams is shown with four decimals, so a mass
+                        // of 500 g gives 1/500 = 0.002, shown as 0.0020.
+                        _biao3.GetChild(4).GetChild(_i).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Format("{0:N4}", 1 / float.Parse(_biao3.GetChild(2).GetChild(_i).GetChild(0).GetComponent<InputField>().text));
                         phy_zenvano_012_QuXianSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[_i - 1].fDataY = float.Parse(_biao3.GetChild(3).GetChild(_i).GetChild(0).GetChild(1).GetComponent<Text>().text);
                         phy_zenvano_012_QuXianSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[_i - 1].fDataX =
                           carTotalM * 1000f;
