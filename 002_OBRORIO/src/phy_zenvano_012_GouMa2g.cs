@@ -47,7 +47,7 @@ public partial class phy_zenvano_012_GouMa2g : MonoBehaviour
                 //显示直线
                 ShowLine.IsResUse = true;
                 //小钩码放置在托盘中
-                if (transform.position.x < 1.4f)
+                if (transform.position.x < 1.4f && !gouMaInTuoPan.Contains(transform))
                 {
                     transform.parent = gouMaTra;
                     //增加小钩码的数量
