@@ -131,8 +131,9 @@ public class phy_zenvano_012_InputField : MonoBehaviour {
                         if (panelBody2.GetChild(4).GetChild(h).GetChild(0).GetChild(1).GetComponent<Text>().text == string.Empty)
                         {
                             // Here the point goes into row h-1, the last filled row, not the empty
-                            // one. This overwrites the previous point. When h is 1, the child
-                            // index is 0 and the curve index h-2 is -1.
+                            // one. This overwrites the previous point. When h is 1 there is no
+                            // filled row, so nothing is written.
+                            if (h == 1) break;
                             panelBody2.GetChild(4).GetChild(h - 1).GetChild(0).GetChild(1).GetComponent<Text>().text = panelBody1.GetChild(3).GetChild(2).GetChild(0).GetChild(1).GetComponent<Text>().text;
                             // Curve data is zero-based while table rows start at child 1. That is
                             // why the filled row h-1 maps to curveDatas[h-2].
@@ -153,6 +154,7 @@ public class phy_zenvano_012_InputField : MonoBehaviour {
                         {
                             // This matches the A-F branch above: it overwrites row i-1 and
                             // curveDatas[i-2], so it needs at least one filled row.
+                            if (i == 1) break;
                             panelBody3.GetChild(3).GetChild(i - 1).GetChild(0).GetChild(1).GetComponent<Text>().text = panelBody1.GetChild(3).GetChild(2).GetChild(0).GetChild(1).GetComponent<Text>().text;
                             phy_zenvano_012_QuXianSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[i - 2].fDataY =
                                 float.Parse(panelBody3.GetChild(3).GetChild(i - 1).GetChild(0).GetChild(1).GetComponent<Text>().text);
