@@ -123,6 +123,7 @@ public class phy_zenvano_013_PanelCurveObject_S : MonoBehaviour
             if (Time.realtimeSinceStartup - fOldTime > fStepTimeForRecord)
             {
                 fOldTime = Time.realtimeSinceStartup;
+                fRecordTime = Time.time - fStartRecordTime;
 
                 for (int i = 0; i < labObjCurve.curves.Count; i++)
                 {
@@ -1250,10 +1251,12 @@ public class phy_zenvano_013_PanelCurveObject_S : MonoBehaviour
         for (int i = 0; i < labObjCurve.curves.Count; i++)
         {
             // Clears the data of every curve, including table curves. The drawn objects named
-            // "表格…" and "BL…" stay until the next refresh, because only children starting with
-            // "曲线" or "滑块" are destroyed above.
+            // "表格…" and "BL…" are removed by the refreshes below.
             labObjCurve.curves[i].curveDatas.Clear();
         }
+
+        ReFreshCurveTable();
+        ReFreshCurveBL();
     }
 
     public void OnButtonSettingClick()
