@@ -162,6 +162,7 @@ public partial class phy_zenvano_016 : MonoBehaviour
             {
                 tieJiaTai.gameObject.tag = "TieJiaTai1";
                 Lab3D.UpdatePlayerAndPlayerControl();
+                isSelectLookMove = false;
                 rightBall.gameObject.SetActive(true);
                 leftBall.gameObject.SetActive(true);
                 yanShiQi.parent = null;
@@ -329,9 +330,9 @@ public partial class phy_zenvano_016 : MonoBehaviour
             else if (isDianPianMoveSecond)
             {
                 dianPian.rotation = Quaternion.Lerp(dianPianRotationLeft.rotation, dianPianOldRotation, animPianTime * playPianSpeed);
-                // The swing back ends only when local z reads exactly 0. The Lerp clamps at t = 1
-                // and lands on the stored start rotation, so the test relies on that exact value.
-                if (dianPian.localEulerAngles.z == 0f)
+                // The swing back ends once the Lerp factor reaches 1, where it clamps and lands on
+                // the stored start rotation.
+                if (animPianTime * playPianSpeed >= 1f)
                 {
                     isDianPianMoveSecond = false;
                     isDianPianMove = false;
