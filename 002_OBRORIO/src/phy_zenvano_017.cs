@@ -506,7 +506,7 @@ public partial class phy_zenvano_017 : MonoBehaviour
             // energy conservation along the track: v = sqrt(2g·h) with 19.62 = 2·9.81 and h the
             // drop from ballResetPos, so friction and solver losses never slow the ball; direction
             // is kept from the physics step.
-            ballRigid.velocity = ballRigid.velocity.normalized * Mathf.Sqrt(19.62f * (ballResetPos.y - ball.position.y));
+            ballRigid.velocity = ballRigid.velocity.normalized * Mathf.Sqrt(19.62f * Mathf.Max(0f, ballResetPos.y - ball.position.y));
         }
         // The 0.3 margin below zeroZero bounds the flight region; once the ball falls below it no
         // more ghosts are spawned.
