@@ -136,10 +136,10 @@ public partial class phy_zenvano_021 : MonoBehaviour {
         for (int i = 1; i < PointList.Count; i++) {
             PointIndexCtrl021 PointIndexCtrl021 = PointList[i].transform.GetComponent<PointIndexCtrl021>();
             Vector3 thisPoint = PointList[i].transform.position;
-            // Points after index 10 always get a fixed ±0.02 range and ignore their neighbours.
+            // Points after index 10 get the same ±0.02 range, capped at halfway to a close neighbour.
             if (i > 10) {
-                PointIndexCtrl021.Min = thisPoint.x - .02f;
-                PointIndexCtrl021.Max = thisPoint.x + .02f;
+                PointIndexCtrl021.Min = thisPoint.x - Mathf.Min(.02f, 0.5f * (thisPoint.x - PointList[i - 1].transform.position.x));
+                PointIndexCtrl021.Max = thisPoint.x + (i == PointList.Count - 1 ? .02f : Mathf.Min(.02f, 0.5f * (PointList[i + 1].transform.position.x - thisPoint.x)));
             } else {
                 Vector3 LastPoint = PointList[i - 1].transform.position;
                 if (thisPoint.x - LastPoint.x >= .04) {
