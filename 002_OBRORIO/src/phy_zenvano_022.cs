@@ -178,8 +178,8 @@ public partial class phy_zenvano_022 : MonoBehaviour
             if (Physics.Raycast(ray, out hit))
             {
                 string hitName = hit.collider.name;
-                if (hitName == "TieJiaTai/TieJia/Cylinder002" || hitName == "TieJiaTaiPart01" || hitName == "TieJiaTaiPart02"
-                    || hitName == "TieJiaTai/DaDianJiShiQiInTieJiaTai" || hitName == "OnOff_100083")
+                if (hitName == "Cylinder002" || hitName == "TieJiaTaiPart01" || hitName == "TieJiaTaiPart02"
+                    || hitName == "DaDianJiShiQiInTieJiaTai" || hitName == "OnOff_100083")
                 {
                     IsCP002Following = true;
                 }
@@ -592,8 +592,8 @@ public partial class phy_zenvano_022 : MonoBehaviour
             if (ShowLine.UseObj != null)
             {
                 string useName = ShowLine.UseObj.name;
-                if (useName == "TieJiaTai/TieJia/Cylinder002" || useName == "TieJiaTaiPart01" || useName == "TieJiaTaiPart02"
-                    || useName == "TieJiaTai/DaDianJiShiQiInTieJiaTai" || useName == "OnOff_100083")
+                if (useName == "Cylinder002" || useName == "TieJiaTaiPart01" || useName == "TieJiaTaiPart02"
+                    || useName == "DaDianJiShiQiInTieJiaTai" || useName == "OnOff_100083")
                 {
                     IsCP002Following = true;
                 }
