@@ -206,6 +206,7 @@ public class phy_zenvano_023_ExchangeDianliang : MonoBehaviour
                         ganying_left = current_qudianqi;
                         ganying_right = current_qudianqi;
                     }
+                    isganying = false;
                     isMiddle = true;
                 }
                 isLeftNull = false;
@@ -362,13 +363,13 @@ public class phy_zenvano_023_ExchangeDianliang : MonoBehaviour
     /// </summary>
     public void ExchangeDianliangLeft()
     {
-        // While touching, the two halves are evened out first, so the later sharing uses the
-        // average as the left value.
+        isganying = false;
+        // While touching, the two halves act as one conductor, so the later sharing uses their
+        // combined charge as the left value.
         if (state == 0)
         {
-            float average = (current_right + current_left) / 2;
-            current_left = average;
-            current_right = average;
+            float total = current_right + current_left;
+            current_left = total;
         }
         if (state == 1)
         {
@@ -382,9 +383,10 @@ public class phy_zenvano_023_ExchangeDianliang : MonoBehaviour
             // Excess above the probe's cap stays on the left, so probe plus left is kept. Example:
             // max 3, sum 8: half 4, left 5, probe 3.
             current_left = current_qudianqi_last + qudianqi_left;
-            // While joined, the right half copies the left one.
+            // While joined, the pair's share is split evenly between both halves.
             if (state == 0)
             {
+                current_left = current_left / 2;
                 current_right = current_left;
             }
             current_qudianqi = qudianqi.GetComponent<phy_zenvano_023_Qudianqi>().max_dianliang;
@@ -394,6 +396,7 @@ public class phy_zenvano_023_ExchangeDianliang : MonoBehaviour
             current_left = current_qudianqi_last;
             if (state == 0)
             {
+                current_left = current_left / 2;
                 current_right = current_left;
             }
             current_qudianqi = current_qudianqi_last;
