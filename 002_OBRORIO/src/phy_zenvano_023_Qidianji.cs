@@ -152,8 +152,8 @@ public class phy_zenvano_023_Qidianji : MonoBehaviour
         // counts as contact, and above the limit only charges.
         if (Vector3.Distance(zuochudian.position, youchudian.position) <= maxdistance_flash && Vector3.Distance(zuochudian.position, youchudian.position) > 0.0125f)//当距离在有效范围内
         {
-            // This reads m_slider even when beilv came from the VR slider.
-            if (phy_zenvano_023.instance.m_slider.value == 0) //如果滑动条为0
+            // This reads beilv, which comes from whichever slider is active.
+            if (beilv == 0) //如果滑动条为0
             {
                 fangdian.transform.GetComponent<AudioSource>().enabled = false;//就关闭声音
                 left_dianrong_dianliang = 0;
