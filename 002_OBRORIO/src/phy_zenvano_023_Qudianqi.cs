@@ -174,9 +174,9 @@ public class phy_zenvano_023_Qudianqi : MonoBehaviour
                 if (Mathf.Abs(left_dianliang_fu) > max_dianliang)
                 {
                     //左边感应负电荷量去除超出部分
-                    float x_dianliang = left_dianliang_fu - max_dianliang;
-                    current_daidian = left_dianliang_fu > 0 ? left_dianliang_fu - x_dianliang : -(left_dianliang_fu - x_dianliang);
-                    qidianji.left_dianrong_dianliang = left_dianliang_fu > 0 ? left_dianliang_fu + x_dianliang : -(left_dianliang_fu + x_dianliang);
+                    float x_dianliang = left_dianliang_fu > 0 ? left_dianliang_fu - max_dianliang : left_dianliang_fu + max_dianliang;
+                    current_daidian = left_dianliang_fu - x_dianliang;
+                    qidianji.left_dianrong_dianliang = left_dianliang_fu + x_dianliang;
                 }
                 else
                 {
@@ -211,9 +211,9 @@ public class phy_zenvano_023_Qudianqi : MonoBehaviour
                 if (Mathf.Abs(right_dianliang) > max_dianliang)
                 {
                     //右边感应电荷量去除超出部分
-                    float dian_he_liang = right_dianliang - max_dianliang;
-                    current_daidian = right_dianliang > 0 ? right_dianliang - dian_he_liang : -(right_dianliang - dian_he_liang);
-                    qidianji.right_dianrong_dianliang = right_dianliang > 0 ? right_dianliang + dian_he_liang : -(right_dianliang + dian_he_liang);
+                    float dian_he_liang = right_dianliang > 0 ? right_dianliang - max_dianliang : right_dianliang + max_dianliang;
+                    current_daidian = right_dianliang - dian_he_liang;
+                    qidianji.right_dianrong_dianliang = right_dianliang + dian_he_liang;
                 }
                 else
                 {
