@@ -524,6 +524,7 @@ public class phy_zenvano_025 : MonoBehaviour
                 }
                 else
                 {
+                    num02 = 0;
                     TiShiYuanBiaoJiWeiZhi();
                     StartCoroutine(StopTiejiatai());
                     // dis is recorded once through num06, and step Six also uses num06. Whichever
