@@ -104,6 +104,8 @@ public partial class phy_zenvano_025_PanelShow_S : MonoBehaviour {
 
     void Update ()
     {
+        // A frame without a physics step runs the check here, so its press is not missed.
+        FixedUpdate();
         isCanFixedUpdate = true;
 
         // The panel scale is the inverse of the global form scale, so on-screen size follows the
@@ -115,9 +117,9 @@ public partial class phy_zenvano_025_PanelShow_S : MonoBehaviour {
 
     void OnDisable()
     {
-        // Restores the panel that held focus before this one. If a later panel took focus and is
-        // still open, this overwrites it.
-        Lab3D.gmePanelControlDown = gmeParent;
+        // Restores the panel that held focus before this one, if this one still holds it.
+        if (Lab3D.gmePanelControlDown == this.gameObject)
+            Lab3D.gmePanelControlDown = gmeParent;
     }
 
     public void OnMouseDown()
