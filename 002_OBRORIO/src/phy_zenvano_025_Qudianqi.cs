@@ -239,7 +239,7 @@ public class phy_zenvano_025_Qudianqi : MonoBehaviour
                 {
                     float out_dianliang = avg_dianliang - max_dianliang;
                     current_daidian = avg_dianliang > 0 ? avg_dianliang - out_dianliang : -(avg_dianliang - out_dianliang);
-                    qiuti.current_daidian = avg_dianliang > 0 ? avg_dianliang + out_dianliang : -(avg_dianliang + out_dianliang);
+                    qiuti.current_daidian = avg_dianliang * 2 - current_daidian;
                 }
                 else
                 {
@@ -280,7 +280,7 @@ public class phy_zenvano_025_Qudianqi : MonoBehaviour
                 {
                     float out_dianliang = avg_dianliang - max_dianliang;
                     current_daidian = avg_dianliang > 0 ? avg_dianliang - out_dianliang : -(avg_dianliang - out_dianliang);
-                    qiuti.current_daidian = avg_dianliang > 0 ? avg_dianliang + out_dianliang : -(avg_dianliang + out_dianliang);
+                    qiuti.current_daidian = avg_dianliang * 2 - current_daidian;
                 }
                 else
                 {
@@ -324,7 +324,7 @@ public class phy_zenvano_025_Qudianqi : MonoBehaviour
                 {
                     float out_dianliang = avg_dianliang - max_dianliang;
                     current_daidian = avg_dianliang > 0 ? avg_dianliang - out_dianliang : -(avg_dianliang - out_dianliang);
-                    xiaoqiu.current_daidian = avg_dianliang > 0 ? avg_dianliang + out_dianliang : -(avg_dianliang + out_dianliang);
+                    xiaoqiu.current_daidian = avg_dianliang * 2 - current_daidian;
                 }
                 else
                 {
@@ -361,7 +361,7 @@ public class phy_zenvano_025_Qudianqi : MonoBehaviour
                 {
                     float out_dianliang = avg_dianliang - max_dianliang;
                     current_daidian = avg_dianliang > 0 ? avg_dianliang - out_dianliang : -(avg_dianliang - out_dianliang);
-                    xiaoqiu.current_daidian = avg_dianliang > 0 ? avg_dianliang + out_dianliang : -(avg_dianliang + out_dianliang);
+                    xiaoqiu.current_daidian = avg_dianliang * 2 - current_daidian;
                 }
                 else
                 {
@@ -407,7 +407,7 @@ public class phy_zenvano_025_Qudianqi : MonoBehaviour
                 {
                     float out_dianliang = avg_dianliang - max_dianliang;
                     current_daidian = avg_dianliang > 0 ? avg_dianliang - out_dianliang : -(avg_dianliang - out_dianliang);
-                    qidianji.left_dianrong_dianliang = avg_dianliang > 0 ? avg_dianliang + out_dianliang : -(avg_dianliang + out_dianliang);
+                    qidianji.left_dianrong_dianliang = avg_dianliang * 2 - current_daidian;
                 }
                 else
                 {
@@ -443,7 +443,7 @@ public class phy_zenvano_025_Qudianqi : MonoBehaviour
                 {
                     float out_dianliang = avg_dianliang - max_dianliang;
                     current_daidian = avg_dianliang > 0 ? avg_dianliang - out_dianliang : -(avg_dianliang - out_dianliang);
-                    qidianji.right_dianrong_dianliang = avg_dianliang > 0 ? avg_dianliang + out_dianliang : -(avg_dianliang + out_dianliang);
+                    qidianji.right_dianrong_dianliang = avg_dianliang * 2 - current_daidian;
                 }
                 else
                 {
