@@ -164,9 +164,10 @@ public partial class phy_zenvano_025_SupportLine : MonoBehaviour
                             checkDraw = true;
                         }
 
-                        if (checkDraw)
+                        GameObject tiaojiaoObj = checkDraw ? GameObject.Find("tiaojiao") : null;
+                        if (tiaojiaoObj != null)
                         {
-                            float offset = xiaoqiu.gameObject.transform.position.x - GameObject.Find("tiaojiao").transform.position.x;
+                            float offset = xiaoqiu.gameObject.transform.position.x - tiaojiaoObj.transform.position.x;
                             string angle = gameObject.GetComponent<phy_zenvano_025_Xiaoqiu>().max_angleBall.ToString("");
                             // A new record is drawn only when the angle captured at mouse release
                             // still equals the live angle and the small ball lies within 0.0007 of
@@ -175,14 +176,14 @@ public partial class phy_zenvano_025_SupportLine : MonoBehaviour
                             if (string.Compare(currentangleBall, angle) == 0 && offset >= -0.0007f && offset <= 0.0007f)
                             {
                                 index++;
-                                textIndex += 0.01f;
-                                CreatLine();
                                 // index selects the colour from material, and it wraps after three
                                 // records, so only the first three materials are used.
                                 if (index >= 3)
                                 {
                                     index = 0;
                                 }
+                                textIndex += 0.01f;
+                                CreatLine();
                                 // num02 and num07 are reset here so the stand collider logic below
                                 // starts again for the next record.
                                 LabCtrl.GetComponent<phy_zenvano_025>().num02 = 0;
@@ -274,12 +275,12 @@ public partial class phy_zenvano_025_SupportLine : MonoBehaviour
             else
             {
                 index++;
-                textIndex += 0.01f;
-                CreatLine();
                 if (index >= 3)
                 {
                     index = 0;
                 }
+                textIndex += 0.01f;
+                CreatLine();
                 LabCtrl.GetComponent<phy_zenvano_025>().num02 = 0;
                 LabCtrl.GetComponent<phy_zenvano_025>().num07 = 0;
                 Destroy(GameObject.Find("tiaojiao"));
@@ -440,12 +441,12 @@ public partial class phy_zenvano_025_SupportLine : MonoBehaviour
             if (string.Compare(current_angleBall, max_angleBalls[lineNum]) != 0)
             {
                 index++;
-                textIndex += 0.01f;
-                CreatLine();
                 if (index >= 3)
                 {
                     index = 0;
                 }
+                textIndex += 0.01f;
+                CreatLine();
                 LabCtrl.GetComponent<phy_zenvano_025>().num02 = 0;
                 LabCtrl.GetComponent<phy_zenvano_025>().num07 = 0;
                 Destroy(GameObject.Find("tiaojiao"));
