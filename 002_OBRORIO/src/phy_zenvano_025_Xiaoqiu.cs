@@ -423,12 +423,12 @@ public partial class phy_zenvano_025_Xiaoqiu : MonoBehaviour
                         }
                         else if (chargeQ < 0 && dxQ < 0)
                         {
-                            max_angleBang = Mathf.Lerp(angleQ, 0, Mathf.Abs(juliQcm - 35) / 5);
+                            max_angleBang = Mathf.Lerp(-angleQ, 0, Mathf.Abs(juliQcm - 35) / 5);
                         }
                         else if (chargeQ > 0 && dxQ < 0)
                         {
-                            // This sign combination fades from -angleQ, while the others fade from
-                            // +angleQ.
+                            // With the rod on the left the fade starts from -angleQ, and on the right
+                            // from +angleQ.
                             max_angleBang = Mathf.Lerp(-angleQ, 0, Mathf.Abs(juliQcm - 35) / 5);
                         }
                     }
@@ -670,12 +670,12 @@ public partial class phy_zenvano_025_Xiaoqiu : MonoBehaviour
             }
             else if (current_daidian < 0)
             {
-                float average = Mathf.Abs(current_daidian + qidianji.left_dianrong_dianliang) * 0.5f;
-                if (average > max_dianliang)
+                float average = (current_daidian + qidianji.left_dianrong_dianliang) * 0.5f;
+                if (Mathf.Abs(average) > max_dianliang)
                 {
-                    float excess = average - max_dianliang;
-                    current_daidian = average > 0 ? average - excess : -(average - excess);
-                    qidianji.left_dianrong_dianliang = average > 0 ? average + excess : -(average + excess);
+                    float excess = Mathf.Abs(average) - max_dianliang;
+                    current_daidian = average > 0 ? average - excess : average + excess;
+                    qidianji.left_dianrong_dianliang = average > 0 ? average + excess : average - excess;
                 }
                 else
                 {
@@ -708,9 +708,9 @@ public partial class phy_zenvano_025_Xiaoqiu : MonoBehaviour
                 float average = (current_daidian + qidianji.right_dianrong_dianliang) * 0.5f;
                 if (Mathf.Abs(average) > max_dianliang)
                 {
-                    float excess = average - max_dianliang;
-                    current_daidian = average > 0 ? average - excess : -(average - excess);
-                    qidianji.right_dianrong_dianliang = average > 0 ? average + excess : -(average + excess);
+                    float excess = Mathf.Abs(average) - max_dianliang;
+                    current_daidian = average > 0 ? average - excess : average + excess;
+                    qidianji.right_dianrong_dianliang = average > 0 ? average + excess : average - excess;
                 }
                 else
                 {
@@ -788,9 +788,9 @@ public partial class phy_zenvano_025_Xiaoqiu : MonoBehaviour
                 float average = (current_daidian + qudianqi.current_daidian) * 0.5f;
                 if (Mathf.Abs(average) > max_dianliang)
                 {
-                    float excess = average - max_dianliang;
-                    current_daidian = average > 0 ? average - excess : -(average - excess);
-                    qudianqi.current_daidian = average > 0 ? average + excess : -(average + excess);
+                    float excess = Mathf.Abs(average) - max_dianliang;
+                    current_daidian = average > 0 ? average - excess : average + excess;
+                    qudianqi.current_daidian = average > 0 ? average + excess : average - excess;
                 }
                 else
                 {
@@ -867,9 +867,9 @@ public partial class phy_zenvano_025_Xiaoqiu : MonoBehaviour
                 float average = (current_daidian + qiuti.current_daidian) * 0.5f;
                 if (Mathf.Abs(average) > max_dianliang)
                 {
-                    float excess = average - max_dianliang;
-                    current_daidian = average > 0 ? average - excess : -(average - excess);
-                    qiuti.current_daidian = average > 0 ? average + excess : -(average + excess);
+                    float excess = Mathf.Abs(average) - max_dianliang;
+                    current_daidian = average > 0 ? average - excess : average + excess;
+                    qiuti.current_daidian = average > 0 ? average + excess : average - excess;
                 }
                 else
                 {
