@@ -351,8 +351,8 @@ public partial class phy_zenvano_027 : MonoBehaviour
   }
 
   // Fires once: BuZhouEr sets buZhouNum to 2, so the step-one test cannot match again. The charge
-  // must reach exactly the clamped maximum, which the clamp above guarantees once it is exceeded.
-  if (buZhouNum == 1 && Mathf.Abs(faLaDiQ) == faLaDiQMax)
+  // magnitude must reach or pass the maximum, whichever the sign of the charge.
+  if (buZhouNum == 1 && Mathf.Abs(faLaDiQ) >= faLaDiQMax)
   {
    BuZhouEr();
   }
