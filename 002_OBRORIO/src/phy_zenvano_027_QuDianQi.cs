@@ -44,11 +44,14 @@ public class phy_zenvano_027_QuDianQi : MonoBehaviour
                     phy_zenvano_027.instance.faLaDiQ -= 30;
                 }
             }
-            // Only the lower bound is clamped here, so a positive probe charge can push the cup
-            // charge above 90.
+            // Both bounds are clamped here, so the cup charge stays within -90 to 90.
             if (phy_zenvano_027.instance.faLaDiQ < -90)
             {
                 phy_zenvano_027.instance.faLaDiQ = -90;
+            }
+            if (phy_zenvano_027.instance.faLaDiQ > 90)
+            {
+                phy_zenvano_027.instance.faLaDiQ = 90;
             }
             // The probe charge is recomputed every frame from itself plus the cup charge; for
             // example, probe 10 and cup -90 give (10-90)*0.1 = -8.
@@ -100,7 +103,7 @@ public class phy_zenvano_027_QuDianQi : MonoBehaviour
                     phy_zenvano_027.instance.SetZhengFu(phy_zenvano_027.instance.faLaDiLeftZheng, 0.28571427f * phy_zenvano_027.instance.quDianQiQMax, phy_zenvano_027.instance.quDianQiQMax);
                     phy_zenvano_027.instance.SetZhengFu(phy_zenvano_027.instance.yanDianQiZheng, 0.28571427f * phy_zenvano_027.instance.quDianQiQMax, phy_zenvano_027.instance.quDianQiQMax);
                 }
-                phy_zenvano_027.instance.faLaDiBoxLeft.localEulerAngles = new Vector3(-90 + 2 * (Mathf.Abs(phy_zenvano_027.instance.quDianQiQ) + 1) * (0.08f - (transform.position - phy_zenvano_027.instance.faLaDiSmallBall.position).magnitude) / 0.07f, -90, 90);
+                phy_zenvano_027.instance.faLaDiBoxLeft.localEulerAngles = new Vector3(-90 + 2 * (Mathf.Abs(phy_zenvano_027.instance.quDianQiQ) + 1) * (0.08f - (transform.position - phy_zenvano_027.instance.faLaDiSmallBall.position).magnitude) / 0.07f, 90, -90);
                 // This right leaf uses the cup's 0.08/0.07 scale against the electroscope
                 // distance, unlike line 63, so the angle set there is overwritten in this frame.
                 phy_zenvano_027.instance.yanDianQiBoxRight.localEulerAngles = new Vector3(-90 + 2 * (Mathf.Abs(phy_zenvano_027.instance.quDianQiQ) + 1) * (0.08f - (transform.position - phy_zenvano_027.instance.yanDianQiBall.position).magnitude) / 0.07f, -90, 90);
