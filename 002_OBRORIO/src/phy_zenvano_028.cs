@@ -136,6 +136,8 @@ public partial class phy_zenvano_028 : MonoBehaviour
     /// 第几步操作
     /// </summary>
     public int buZhouNum;
+    private bool isBuZhouSanYanChi;
+    private bool isBuZhouSiYanChi;
     // 按钮滑动条的文字
     public Text restartText;
     public Text vrrestartText;
@@ -613,12 +615,14 @@ public partial class phy_zenvano_028 : MonoBehaviour
         {
             BuZhouEr();
         }
-        else if (buZhouNum == 2 && (quDianQi.position - yanDianQiBall.position).magnitude < 0.118f)
+        else if (buZhouNum == 2 && !isBuZhouSanYanChi && (quDianQi.position - yanDianQiBall.position).magnitude < 0.118f)
         {
+            isBuZhouSanYanChi = true;
             StartCoroutine("BuZhouSanYanChi");
         }
-        else if (buZhouNum == 3 && Mathf.Abs(jinShuKuang.position.x - yanDianQi.position.x) < 0.14f && jinShuKuang.position.y < 0.068f && (quDianQi.position - jinShuKuang.position).magnitude < 0.35f)
+        else if (buZhouNum == 3 && !isBuZhouSiYanChi && Mathf.Abs(jinShuKuang.position.x - yanDianQi.position.x) < 0.14f && jinShuKuang.position.y < 0.068f && (quDianQi.position - jinShuKuang.position).magnitude < 0.35f)
         {
+            isBuZhouSiYanChi = true;
             StartCoroutine("BuZhouSiYanChi");
         }
 
