@@ -590,10 +590,9 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                             }
                             else
                             {
-                                // This tests the probe sign while the else-if at 462 tests the
-                                // electroscope sign. A positive probe always takes this branch
-                                // whatever the electroscope charge.
-                                if(phy_zenvano_028.instance.quDianQiQ > 0)
+                                // This tests the electroscope sign, as the else-if at 462 does.
+                                // The sign of the electroscope charge picks the layout.
+                                if(phy_zenvano_028.instance.yanDianQiQ > 0)
                                 {
                                     phy_zenvano_028.instance.yanDianQiFu.transform.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.yanDianQiQ * (0.118f - (transform.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
                                     phy_zenvano_028.instance.yanDianQiBoxLeft.localEulerAngles = new Vector3(-90 + Mathf.Abs(phy_zenvano_028.instance.yanDianQiQMax * 2.5f) + 3, 90, -90);
@@ -603,8 +602,8 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                     phy_zenvano_028.instance.jinShuKuangZheng.gameObject.SetActive(false);
                                     phy_zenvano_028.instance.yanDianQiFu.gameObject.SetActive(true);
                                     phy_zenvano_028.instance.jinShuQiuFu.gameObject.SetActive(true);
-                                    // Always true inside the branch at 427, so the else at 450 is
-                                    // never reached from here.
+                                    // The probe sign picks the induced cage layout; the else below
+                                    // takes a probe charge of 0 or less.
                                     if(phy_zenvano_028.instance.quDianQiQ > 0)
                                     {
                                         phy_zenvano_028.instance.jinShuKuangGanYingZheng.gameObject.SetActive(true);
@@ -665,10 +664,9 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
 
                                 // After either branch the main cage marker is shown.
                                 phy_zenvano_028.instance.jinShuKuangZheng.gameObject.SetActive(true);
-                                // Uses the raw z of quDianQiZheng's world rotation quaternion, a
-                                // value in [-1, 1], not an angle in degrees. With z = 0.5 and
-                                // zuoChuDian 0.018 from the ball: 0.5 * 0.1 / 0.1 = 0.5 degrees.
-                                phy_zenvano_028.instance.yanDianQiFu.transform.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.quDianQiZheng.rotation.z * (0.118f - (phy_zenvano_028.instance.zuoChuDian.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
+                                // Uses the maximum electroscope charge and zuoChuDian's distance
+                                // from the ball, the same formula as at the top of this block.
+                                phy_zenvano_028.instance.yanDianQiFu.transform.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.yanDianQiQMax * (0.118f - (phy_zenvano_028.instance.zuoChuDian.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
                             }
                             
                             // Closing step for the electroscope-charged path: yanDianQiZheng is
@@ -762,9 +760,9 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                 }
 
                                 phy_zenvano_028.instance.jinShuKuangZheng.gameObject.SetActive(true);
-                                // As on line 494, this scales by the quaternion z component, not
-                                // by an angle.
-                                phy_zenvano_028.instance.yanDianQiFu.transform.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.quDianQiZheng.rotation.z * (0.118f - (phy_zenvano_028.instance.zuoChuDian.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
+                                // Uses the maximum electroscope charge and zuoChuDian's distance
+                                // from the ball, as the other layout does.
+                                phy_zenvano_028.instance.yanDianQiFu.transform.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.yanDianQiQMax * (0.118f - (phy_zenvano_028.instance.zuoChuDian.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
                             }
                             
                             phy_zenvano_028.instance.yanDianQiZheng.gameObject.SetActive(false);
