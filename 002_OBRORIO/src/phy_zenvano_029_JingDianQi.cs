@@ -282,8 +282,8 @@ public class phy_zenvano_029_JingDianQi : MonoBehaviour
         }
 
         Vector3 ps = other.transform.position;
-        // The entry height threshold (0.244) is higher than the exit threshold (0.1717). A contact
-        // at a height between the two enters on the lower wire but exits from the upper one.
+        // The entry height threshold (0.244) matches the exit threshold, so a contact exits from
+        // the same wire it entered on.
         if (ps.y > 0.244f)
         {
             // Each wire holds only one probe. A second probe is ignored until the first one exits.
@@ -346,7 +346,7 @@ public class phy_zenvano_029_JingDianQi : MonoBehaviour
         }
 
         Vector3 ps = other.transform.position;
-        if (ps.y > 0.1717f)
+        if (ps.y > 0.244f)
         {
             if (other.name == "LeftCharge_Up")
             {
