@@ -179,6 +179,14 @@ public class phy_zenvano_031 : MonoBehaviour
         }
         else
         {
+            tuVRNoClickButtom.gameObject.SetActive(false);
+            tuVRNoClickTop.gameObject.SetActive(false);
+
+            for (int i = 5; i < 13; i++)
+            {
+                tuVRNoClickTop.parent.GetChild(i).gameObject.SetActive(true);
+            }
+
             biaoVRNoClickButtom.gameObject.SetActive(false);
             biaoVRNoClickTop.gameObject.SetActive(false);
 
