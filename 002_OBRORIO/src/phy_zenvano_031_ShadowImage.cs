@@ -30,6 +30,8 @@ public class phy_zenvano_031_ShadowImage : MonoBehaviour
 
     public static bool canSetFalse;
 
+    private static int showCount;
+
     /// <summary>
     /// A second click on the slot the marker already sits on hides it; any other click moves the
     /// marker here and shows it again.
@@ -46,6 +48,7 @@ public class phy_zenvano_031_ShadowImage : MonoBehaviour
         else
         {
             canSetFalse = false;
+            showCount++;
             StartCoroutine("SetActive");
             biaoImageTra.position = transform.position;
             // The parent's name must parse as an integer, or int.Parse throws.
@@ -76,9 +79,13 @@ public class phy_zenvano_031_ShadowImage : MonoBehaviour
 
     IEnumerator SetMinus1()
     {
+        int count = showCount;
         yield return new WaitForSeconds(0.3f);
         //可以设置为-1
-        phy_zenvano_031.instance.clearInt = -1;
+        if (count == showCount)
+        {
+            phy_zenvano_031.instance.clearInt = -1;
+        }
     }
     #endregion
 }
