@@ -419,6 +419,17 @@ public class phy_zenvano_032 : MonoBehaviour
                     }
                 }
 
+                if (index < 0)
+                {
+                    // No wire chosen yet, so the drop is handled like one off the bench.
+                    choseLine = true;
+                    isRotate = false;
+                    length = 0f;
+                    auxiliaryLine.SetActive(false);
+                    isjiazi = false;
+                    return;
+                }
+
                 if (isDesideLength)
                 {
                     for (int z = 0; z < positions.Count; z++)
