@@ -542,9 +542,8 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                 fSumX = 0;
                 fSumY = 0;
                 fCount = 0;
-                // Loops over impurity.Count, not curveDatas.Count. curveDatas must hold at least
-                // that many samples, or the indexer throws.
-                for (k = 0; k < phy_zenvano_032.instance.impurity.Count; k++)
+                // Loops over impurity.Count, stopping early when curveDatas holds fewer samples.
+                for (k = 0; k < phy_zenvano_032.instance.impurity.Count && k < labObjCurve.curves[i].curveDatas.Count; k++)
                 {
                     if (labObjCurve.curves[i].curveDatas[k].fDataX > 0)
                     {
@@ -585,7 +584,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                     fCount = 0;
                     fSumX = 0;
                     fSumY = 0;
-                    for (k = 0; k < phy_zenvano_032.instance.impurity.Count; k++)
+                    for (k = 0; k < phy_zenvano_032.instance.impurity.Count && k < labObjCurve.curves[i].curveDatas.Count; k++)
                     {
                         if (labObjCurve.curves[i].curveDatas[k].fDataX > 0)
                         {
@@ -648,7 +647,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                     fSumX = 0;
                     fSumY = 0;
                     fCount = 0;
-                    for (k = 0; k < phy_zenvano_032.instance.impurity.Count; k++)
+                    for (k = 0; k < phy_zenvano_032.instance.impurity.Count && k < labObjCurve.curves[i].curveDatas.Count; k++)
                     {
                         if (labObjCurve.curves[i].curveDatas[k].fDataX > 0)
                         {
