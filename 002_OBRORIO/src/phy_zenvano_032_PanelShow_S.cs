@@ -99,13 +99,15 @@ public partial class phy_zenvano_032_PanelShow_S : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Re-arms the one-shot mouse check in FixedUpdate every rendered frame.
+	/// Re-arms the one-shot mouse check in FixedUpdate every rendered frame, and runs it here in a
+	/// frame without a physics step.
 	/// </summary>
 	void Update()
 	{
 		if (true)
 		{
 			{
+				FixedUpdate();
 				isCanFixedUpdate = true;
 			}
 
@@ -128,7 +130,8 @@ public partial class phy_zenvano_032_PanelShow_S : MonoBehaviour
 	/// </summary>
 	void OnDisable()
 	{
-		Lab3D.gmePanelControlDown = gmeParent;
+		if (Lab3D.gmePanelControlDown == this.gameObject)
+			Lab3D.gmePanelControlDown = gmeParent;
 	}
 
 	/// <summary>
