@@ -182,7 +182,7 @@ public class phy_zenvano_033_Button : MonoBehaviour
         // A chart point is added per row and parked at -10000, -10000 while empty; the index uses
         // the count before the lists grow, which is the new point.
         phy_zenvano_033_TableDate.instance.panelSetting.labObjCurve.curves[0].curveDatas.Add(new LabObjectCurve.Curve.CurveData());
-        LabObjectCurve.Curve.CurveData temlabObj_curve_CurveData = phy_zenvano_033_TableDate.instance.panelSetting.labObjCurve.curves[0].curveDatas[phy_zenvano_033.instance.impurity.Count - 1];
+        LabObjectCurve.Curve.CurveData temlabObj_curve_CurveData = phy_zenvano_033_TableDate.instance.panelSetting.labObjCurve.curves[0].curveDatas[phy_zenvano_033.instance.impurity.Count];
         temlabObj_curve_CurveData.fDataX = -10000;
         temlabObj_curve_CurveData.fDataY = -10000;
 
