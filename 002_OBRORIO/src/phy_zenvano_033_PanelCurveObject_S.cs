@@ -502,8 +502,8 @@ public class phy_zenvano_033_PanelCurveObject_S : MonoBehaviour
                 {
                     if (labObjCurve.curves[i].curveDatas[j].fDataX > 0)
                     {
-                        fDataX = labObjCurve.curves[i].curveDatas[j].fDataX;
-                        fDataY = labObjCurve.curves[i].curveDatas[j].fDataY;
+                        fDataX += labObjCurve.curves[i].curveDatas[j].fDataX;
+                        fDataY += labObjCurve.curves[i].curveDatas[j].fDataY;
                         fCount++;
                     }
                 }
