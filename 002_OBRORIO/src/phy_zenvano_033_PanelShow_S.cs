@@ -79,6 +79,8 @@ public partial class phy_zenvano_033_PanelShow_S : MonoBehaviour
 
     void Update()
     {
+        // A frame without a physics step runs the click test here.
+        FixedUpdate();
         // This enables the next FixedUpdate click test.
         isCanFixedUpdate = true;
         // 随镜头缩放改变大小，
@@ -92,7 +94,8 @@ public partial class phy_zenvano_033_PanelShow_S : MonoBehaviour
 
     void OnDisable()
     {
-        Lab3D.gmePanelControlDown = gmeParent;
+        if (Lab3D.gmePanelControlDown == this.gameObject)
+            Lab3D.gmePanelControlDown = gmeParent;
     }
 
     // 面板被点击
