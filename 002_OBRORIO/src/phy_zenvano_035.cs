@@ -837,26 +837,26 @@ public class phy_zenvano_035 : MonoBehaviour
         // Every tick all hot-area buttons are reset to black, then only the one under the mouse or
         // in the VR hand is set yellow, so the highlight follows the pointer without being
         // tracked.
-        turnLeft.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
-        turnRight.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
+        turnLeft.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
+        turnRight.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
 
-        turnLeftOMTL.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
-        turnRightOMTL.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
+        turnLeftOMTL.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
+        turnRightOMTL.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
 
-        turnLeftX0.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
-        turnRightX0.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
+        turnLeftX0.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
+        turnRightX0.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
 
-        turnLeftX1.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
-        turnRightX1.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
+        turnLeftX1.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
+        turnRightX1.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
 
-        turnLeftX10.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
-        turnRightX10.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
+        turnLeftX10.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
+        turnRightX10.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
 
-        turnLeftX100.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
-        turnRightX100.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
+        turnLeftX100.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
+        turnRightX100.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
 
-        turnLeftX1000.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
-        turnRightX1000.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(black);
+        turnLeftX1000.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
+        turnRightX1000.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = black;
 
         // In desktop mode the highlight comes from a mouse raycast. In VR it comes from the object
         // the hand ray is holding.
@@ -869,13 +869,13 @@ public class phy_zenvano_035 : MonoBehaviour
                 GameObject hitObject = hit.collider.gameObject;
                 if (hitObject.name.StartsWith("HOT_AREA_PREFIX"))
                 {
-                    hitObject.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(yellow);
+                    hitObject.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = yellow;
                 }
             }
         }
         else if (ShowLine.ObjInHandforRay != null && ShowLine.ObjInHandforRay.name.StartsWith("HOT_AREA_PREFIX"))
         {
-            ShowLine.ObjInHandforRay.transform.GetChild(0).GetComponent<MeshRenderer>().material = new Material(yellow);
+            ShowLine.ObjInHandforRay.transform.GetChild(0).GetComponent<MeshRenderer>().sharedMaterial = yellow;
         }
     }
 
