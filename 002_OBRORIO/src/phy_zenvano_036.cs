@@ -237,6 +237,14 @@ public class phy_zenvano_036 : MonoBehaviour
         }
         else
         {
+            tuVRNoClickButtom.gameObject.SetActive(false);
+            tuVRNoClickTop.gameObject.SetActive(false);
+
+            for (int i = 5; i < 13; i++)
+            {
+                tuVRNoClickTop.parent.GetChild(i).gameObject.SetActive(true);
+            }
+
             biaoVRNoClickButtom.gameObject.SetActive(false);
             biaoVRNoClickTop.gameObject.SetActive(false);
             vrcanvas.GetComponent<WorldCanvasRaycast>().enabled = false;
@@ -347,8 +355,8 @@ public class phy_zenvano_036 : MonoBehaviour
         vTextMesh.text = string.Format("{0:0.000}", vNum);
         aTextMesh.text = string.Format("{0:0.000}", aNum);
 
-        // buZhouNum is set back to 1 inside BuZhouEr, so this prompt repeats every frame while the
-        // fitted line is shown.
+        // buZhouNum is advanced inside BuZhouEr, so this prompt is shown once when the fitted line
+        // first appears.
         if (canShowLine && buZhouNum == 1)
         {
             BuZhouEr();
@@ -440,7 +448,7 @@ public class phy_zenvano_036 : MonoBehaviour
     }
 
     /// <summary>
-    /// 统计非负数据的个数
+    /// 统计从头开始连续的非负数据的个数
     /// </summary>
     public void UpdateCeLiangNum()
     {
@@ -448,11 +456,15 @@ public class phy_zenvano_036 : MonoBehaviour
 
         for (int i = 0; i < maxData; i++)
         {
-            // This counts filled slots, not the last used index; after a deletion in the middle
-            // the next record goes to index count, which may overwrite a filled slot.
+            // This counts filled slots up to the first empty one, so the next record goes to that
+            // empty slot.
             if (phy_zenvano_036_DataSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[i].fDataX >= 0)
             {
                 ceLiangNum++;
+            }
+            else
+            {
+                break;
             }
         }
     }
@@ -607,7 +619,7 @@ public class phy_zenvano_036 : MonoBehaviour
     public void BuZhouEr()
     {
         TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic["10607"], Lab3D.languagesDic["10608"]);
-        buZhouNum = 1;
+        buZhouNum = 2;
     }
 
     /// <summary>
