@@ -196,14 +196,14 @@ public class phy_zenvano_038_New : MonoBehaviour
             ChangeShiYiTu(-1);
         }
 
-        // Material instance names take their source material's name as a prefix, so the check uses
+        // The shared material's name begins with its source material's name, so the check uses
         // StartsWith. Step 2 starts once the single-magnet pattern shows during step 1, and step 3
         // starts once the two-magnet unflipped pattern shows during step 2.
-        if (changeCubeMeshRenderer.material.name.StartsWith(this.one1.name) && buZhouNum == 1)
+        if (changeCubeMeshRenderer.sharedMaterial.name.StartsWith(this.one1.name) && buZhouNum == 1)
         {
             BuZhouEr();
         }
-        else if (changeCubeMeshRenderer.material.name.StartsWith(this.twoYi1.name) && buZhouNum == 2)
+        else if (changeCubeMeshRenderer.sharedMaterial.name.StartsWith(this.twoYi1.name) && buZhouNum == 2)
         {
             BuZhouSan();
         }
