@@ -253,9 +253,9 @@ public partial class phy_zenvano_038_old : MonoBehaviour
                 else
                 {
                     board.position = Vector3.MoveTowards(board.position, new Vector3(0, board.position.y, board.position.z), shakeSpeed * Time.unscaledDeltaTime);
-                    // The stop test reads boxTra.position.x, not board.position.x. The shake ends
-                    // on the parent's position, not on the board having reached 0.
-                    if (boxTra.position.x > -0.001f)
+                    // The stop test reads board.position.x, so the shake ends once the board has
+                    // reached 0.
+                    if (board.position.x > -0.001f)
                     {
                         isShake = false;
                         isStart = false;
