@@ -646,6 +646,7 @@ public partial class phy_zenvano_039 : MonoBehaviour
         {
             isChanging = true;
             SetKaiGuanDeg(60);
+            SetTriggerPos(60);
             base.Invoke("ChangeIsChanging", 0.5f);
         }
 
