@@ -63,7 +63,7 @@ public class phy_zenvano_040_Button : MonoBehaviour
                     dianliu02Line.SetActive(true);
                     force01Line.SetActive(true);
                     force02Line.SetActive(false);
-                    hand.SetActive(true);
+                    hand.SetActive(num == 0);
                     hand.transform.eulerAngles = new Vector3(0, 180, 180);
                 }
                 else
@@ -72,7 +72,7 @@ public class phy_zenvano_040_Button : MonoBehaviour
                     dianliu02Line.SetActive(false);
                     force01Line.SetActive(false);
                     force02Line.SetActive(true);
-                    hand.SetActive(true);
+                    hand.SetActive(num == 0);
                     hand.transform.eulerAngles = new Vector3(0, 0, 180);
                 }
             }
@@ -84,7 +84,7 @@ public class phy_zenvano_040_Button : MonoBehaviour
                     dianliu02Line.SetActive(true);
                     force01Line.SetActive(false);
                     force02Line.SetActive(true);
-                    hand.SetActive(true);
+                    hand.SetActive(num == 0);
                     hand.transform.eulerAngles = new Vector3(0, 180, 0);
                 }
                 else
@@ -93,7 +93,7 @@ public class phy_zenvano_040_Button : MonoBehaviour
                     dianliu02Line.SetActive(false);
                     force01Line.SetActive(true);
                     force02Line.SetActive(false);
-                    hand.SetActive(true);
+                    hand.SetActive(num == 0);
                     hand.transform.eulerAngles = new Vector3(0, 0, 0);
                 }
             }
