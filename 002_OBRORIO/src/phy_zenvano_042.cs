@@ -336,7 +336,7 @@ public partial class phy_zenvano_042 : MonoBehaviour
           // Needle target is 90 + 120 * (speed / -5) degrees. Speed -5 gives 210 and -2.5 gives
           // 150, so negative speed swings the needle past 90 up to pianZhuanMax. Lerp by lerpSpeed
           // * deltaTime eases toward it rather than snapping.
-          this.rotation.localEulerAngles = new Vector3(rotationAngles.x, rotationAngles.y, Mathf.Lerp(rotationAngles.z, 90f + this.pianZhuanMax * (this.speed / -this.maxSpeed), this.lerpSpeed * Time.deltaTime));
+          this.rotation.localEulerAngles = new Vector3(rotationAngles.x, rotationAngles.y, Mathf.LerpAngle(rotationAngles.z, 90f + this.pianZhuanMax * (this.speed / -this.maxSpeed), this.lerpSpeed * Time.deltaTime));
         }
       }
       else if (this.speed > 0.0f)
@@ -362,7 +362,7 @@ public partial class phy_zenvano_042 : MonoBehaviour
         {
           Vector3 rotationAngles = this.rotation.localEulerAngles;
           // Mirror of the negative case. Speed 5 gives 90 - 120 = -30 and 2.5 gives 30.
-          this.rotation.localEulerAngles = new Vector3(rotationAngles.x, rotationAngles.y, Mathf.Lerp(rotationAngles.z, 90f - this.pianZhuanMax * (this.speed / this.maxSpeed), this.lerpSpeed * Time.deltaTime));
+          this.rotation.localEulerAngles = new Vector3(rotationAngles.x, rotationAngles.y, Mathf.LerpAngle(rotationAngles.z, 90f - this.pianZhuanMax * (this.speed / this.maxSpeed), this.lerpSpeed * Time.deltaTime));
         }
       }
       else if (this.speed == 0.0f)
@@ -372,7 +372,7 @@ public partial class phy_zenvano_042 : MonoBehaviour
         this.forwardJianTou.gameObject.SetActive(false);
         this.banHu.gameObject.SetActive(false);
         Vector3 rotationAngles = this.rotation.localEulerAngles;
-        this.rotation.localEulerAngles = new Vector3(rotationAngles.x, rotationAngles.y, Mathf.Lerp(rotationAngles.z, 90f, this.lerpSpeed * Time.deltaTime));
+        this.rotation.localEulerAngles = new Vector3(rotationAngles.x, rotationAngles.y, Mathf.LerpAngle(rotationAngles.z, 90f, this.lerpSpeed * Time.deltaTime));
       }
     }
     else if (this.ciTie.gameObject.layer == 8 && Lab3D.mouseState == 1)
