@@ -16,7 +16,7 @@ public class phy_zenvano_043_PeiYangMing : MonoBehaviour
 
 	public void OnTriggerEnter(Collider other)
 	{
-		if (other.name == "PeiYangMing" && !phy_zenvano_043.instance.peiYangMingOn)
+		if (other.name == "PeiYangMing" && !phy_zenvano_043.instance.peiYangMingOn && base.transform.parent.position.y < 0.06f)
 		{
 			phy_zenvano_043.instance.peiYangMingOn = true;
 			base.transform.parent.gameObject.layer = 0;
@@ -24,14 +24,15 @@ public class phy_zenvano_043_PeiYangMing : MonoBehaviour
 			return;
 		}
 		// The ring and column only count once the dish is placed, so parts must go in dish first.
-		if (other.name == "PeiYangMingRunTest" && !phy_zenvano_043.instance.yuanHuanOn && phy_zenvano_043.instance.peiYangMingOn)
+		if (other.name == "PeiYangMingRunTest" && !phy_zenvano_043.instance.yuanHuanOn && phy_zenvano_043.instance.peiYangMingOn && phy_zenvano_043.instance.yuanHuan.position.y < 0.0675f)
 		{
 			phy_zenvano_043.instance.yuanHuanOn = true;
 			phy_zenvano_043.instance.yuanHuan.gameObject.layer = 0;
 			ShowLine.UseObj = null;
 			return;
 		}
-		if (other.name == "MiddleZhuZi" && !phy_zenvano_043.instance.middleOn && phy_zenvano_043.instance.peiYangMingOn)
+		Vector3 middlePosition = phy_zenvano_043.instance.middleZhuZi.position;
+		if (other.name == "MiddleZhuZi" && !phy_zenvano_043.instance.middleOn && phy_zenvano_043.instance.peiYangMingOn && (middlePosition.y < 0.105f || (middlePosition.x != -0.1f && Lab3D.mouseState != 1)))
 		{
 			phy_zenvano_043.instance.middleOn = true;
 			phy_zenvano_043.instance.middleZhuZi.gameObject.layer = 0;
