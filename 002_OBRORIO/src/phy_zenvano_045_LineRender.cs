@@ -22,6 +22,7 @@ public class phy_zenvano_045_LineRender : MonoBehaviour
             // Circle lies in the XY plane around this object, shifted 50 units along world X.
             Positions[i] = transform.position + ridus * new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0) + new Vector3(50, 0, 0);
         }
+        lr.positionCount = Positions.Length;
         lr.SetPositions(Positions);
     }
 }
