@@ -274,6 +274,11 @@ public partial class phy_zenvano_048 : MonoBehaviour {
         vrupDownSlider.value = 0.5f;
 
         ciTieC.position = new Vector3(-0.269f, ciTieC.position.y, ciTieC.position.z);
+
+        // Recentring fires the other sliders' callbacks, which recentre this one, so its value and tilt are applied again.
+        leftRightSlider.value = f;
+        vrleftRightSlider.value = f;
+        line.eulerAngles = new Vector3(90 + (0.5f - f) * 8, 90, 90);
     }
     void VRLeftRightSliderChange(float f)
     {
@@ -301,6 +306,11 @@ public partial class phy_zenvano_048 : MonoBehaviour {
         vrupDownSlider.value = 0.5f;
 
         ciTieC.position = new Vector3(-0.269f, ciTieC.position.y, ciTieC.position.z);
+
+        // Recentring fires the other sliders' callbacks, which recentre this one, so its value and tilt are applied again.
+        forwardBackSlider.value = f;
+        vrforwardBackSlider.value = f;
+        line.eulerAngles = new Vector3(90 + (0.5f - f) * 8, 0, 0);
     }
     void VRForwardBackSliderChange(float f)
     {
@@ -332,6 +342,11 @@ public partial class phy_zenvano_048 : MonoBehaviour {
         vrforwardBackSlider.value = 0.5f;
 
         ciTieC.position = new Vector3(-0.269f, ciTieC.position.y, ciTieC.position.z);
+
+        // Recentring fires the other sliders' callbacks, which recentre this one, so its value is set again, and
+        // with it the coil height.
+        upDownSlider.value = f;
+        vrupDownSlider.value = f;
     }
     void VRUpDownSliderChange(float f)
     {
