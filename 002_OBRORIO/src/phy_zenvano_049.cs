@@ -434,7 +434,7 @@ public partial class phy_zenvano_049 : MonoBehaviour {
 				// With the S pole up, falling motion (negative speed) deflects the needle above
 				// the 90-degree rest angle by up to pianZhuanMax; e.g. speed -2.5 with maxSpeed 5
 				// and pianZhuanMax 150 targets 90 + 150 * 0.5 = 165.
-				rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.Lerp(rotation.localEulerAngles.z, 90 + pianZhuanMax * (speed / -maxSpeed), lerpSpeed * Time.deltaTime));
+				rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.LerpAngle(rotation.localEulerAngles.z, 90 + pianZhuanMax * (speed / -maxSpeed), lerpSpeed * Time.deltaTime));
 			}
 			else if (speed > 0)
 			{
@@ -445,11 +445,11 @@ public partial class phy_zenvano_049 : MonoBehaviour {
 				// Rising motion with the S pole up deflects the other way; speed 5 targets 90 -
 				// 150 = -60, so the lerp runs on whatever value localEulerAngles.z reports for
 				// that angle.
-				rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.Lerp(rotation.localEulerAngles.z, 90 - pianZhuanMax * (speed / maxSpeed), lerpSpeed * Time.deltaTime));
+				rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.LerpAngle(rotation.localEulerAngles.z, 90 - pianZhuanMax * (speed / maxSpeed), lerpSpeed * Time.deltaTime));
 			}
 			else if (speed == 0)
 			{
-				rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.Lerp(rotation.localEulerAngles.z, 90, lerpSpeed * Time.deltaTime));
+				rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.LerpAngle(rotation.localEulerAngles.z, 90, lerpSpeed * Time.deltaTime));
 			}
 		}
 		else
@@ -462,7 +462,7 @@ public partial class phy_zenvano_049 : MonoBehaviour {
 				}
 				// With the N pole up the signs are swapped relative to the S-up branch, so the
 				// same motion swings the needle to the opposite side.
-				rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.Lerp(rotation.localEulerAngles.z, 90 - pianZhuanMax * (speed / -maxSpeed), lerpSpeed * Time.deltaTime));
+				rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.LerpAngle(rotation.localEulerAngles.z, 90 - pianZhuanMax * (speed / -maxSpeed), lerpSpeed * Time.deltaTime));
 			}
 			else if (speed > 0)
 			{
@@ -470,12 +470,12 @@ public partial class phy_zenvano_049 : MonoBehaviour {
 				{
 					speed = maxSpeed;
 				}
-				rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.Lerp(rotation.localEulerAngles.z, 90 + pianZhuanMax * (speed / maxSpeed), lerpSpeed * Time.deltaTime));
+				rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.LerpAngle(rotation.localEulerAngles.z, 90 + pianZhuanMax * (speed / maxSpeed), lerpSpeed * Time.deltaTime));
 			}
 			// This lerp toward 90 runs on every frame in the N-up branch, right after the
 			// deflection lerp, so the needle is pulled back toward rest even while the magnet
 			// moves.
-			rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.Lerp(rotation.localEulerAngles.z, 90, lerpSpeed * Time.deltaTime));
+			rotation.localEulerAngles = new Vector3(rotation.localEulerAngles.x, rotation.localEulerAngles.y, Mathf.LerpAngle(rotation.localEulerAngles.z, 90, lerpSpeed * Time.deltaTime));
 		}
 
 		//电流方向提示
