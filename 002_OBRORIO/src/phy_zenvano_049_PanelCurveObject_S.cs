@@ -1101,6 +1101,7 @@ public class phy_zenvano_049_PanelCurveObject_S : MonoBehaviour
         {
             labObjCurve.curves[i].curveDatas.Clear();
         }
+        ReFreshCurveBL();
     }
 
     public void OnButtonSettingClick()
