@@ -186,6 +186,7 @@ public partial class phy_zenvano_050 : MonoBehaviour
                 if ((yanShiQi.position - targetPos).magnitude < 0.001f)
                 {
                     yanShiQi.position = targetPos;
+                    yanShiQi.rotation = targetRot;
                     isSelectLookMove = false;
                     rotationCiTie.gameObject.SetActive(true);
                 }
