@@ -302,14 +302,14 @@ public partial class phy_zenvano_053 : MonoBehaviour
     public void StartStep2()
     {
 
-        TiShiCtrl.instance.BuZhouMess("bz_2", "bz5");
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic["bz_2"], Lab3D.languagesDic["bz5"]);
         step = Step.step2;
     }
 
     public void StartStep3()
     {
 
-        TiShiCtrl.instance.BuZhouMess("bz_3", "bz5");
+        TiShiCtrl.instance.BuZhouMess(Lab3D.languagesDic["bz_3"], Lab3D.languagesDic["bz5"]);
         step = Step.step3;
     }
 
