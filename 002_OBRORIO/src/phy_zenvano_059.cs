@@ -149,29 +149,29 @@ public class phy_zenvano_059 : MonoBehaviour
         // f is copied into the desktop slider, but the labels read smallSlider. The labels are
         // therefore correct whichever side raised the event.
         smallSlider.value = f;
-        smallSliderText.text = string.Format("dierlunzhuansu", 100 * smallSlider.value);
-        vrsmallSliderText.text = string.Format("dierlunzhuansu", 100 * smallSlider.value);
+        smallSliderText.text = string.Format(Lab3D.languagesDic["dierlunzhuansu"], 100 * smallSlider.value);
+        vrsmallSliderText.text = string.Format(Lab3D.languagesDic["dierlunzhuansu"], 100 * smallSlider.value);
     }
     //齿轮1的改变
     private void SmallSliderChange(float f)
     {
         vrsmallSlider.value = f;
-        smallSliderText.text = string.Format("dierlunzhuansu", 100 * smallSlider.value);
-        vrsmallSliderText.text = string.Format("dierlunzhuansu", 100 * smallSlider.value);
+        smallSliderText.text = string.Format(Lab3D.languagesDic["dierlunzhuansu"], 100 * smallSlider.value);
+        vrsmallSliderText.text = string.Format(Lab3D.languagesDic["dierlunzhuansu"], 100 * smallSlider.value);
     }
     //齿轮2的改变
     private void VRBigSliderChange(float f)
     {
         bigSlider.value = f;
-        bigSliderText.text = string.Format("diyilunzhuansu", 200 * bigSlider.value);
-        vrbigSliderText.text =string.Format("diyilunzhuansu", 200 * bigSlider.value);
+        bigSliderText.text = string.Format(Lab3D.languagesDic["diyilunzhuansu"], 200 * bigSlider.value);
+        vrbigSliderText.text =string.Format(Lab3D.languagesDic["diyilunzhuansu"], 200 * bigSlider.value);
     }
     //齿轮2的改变
     private void BigSliderChange(float f)
     {
         vrbigSlider.value = f;
-        bigSliderText.text = string.Format("diyilunzhuansu", 200 * bigSlider.value);
-        vrbigSliderText.text = string.Format("diyilunzhuansu", 200 * bigSlider.value);
+        bigSliderText.text = string.Format(Lab3D.languagesDic["diyilunzhuansu"], 200 * bigSlider.value);
+        vrbigSliderText.text = string.Format(Lab3D.languagesDic["diyilunzhuansu"], 200 * bigSlider.value);
     }
     void Update()
     {
@@ -300,7 +300,7 @@ public class phy_zenvano_059 : MonoBehaviour
         }
 
         // The readout scales the angle so that 37.1 shows 10. A target of 44.52 reads 12.
-        bigText.text = string.Format("diyilunzhuansu", (vBigRotation.localEulerAngles.z / 37.1f * 10));
+        bigText.text = string.Format(Lab3D.languagesDic["diyilunzhuansu"], (vBigRotation.localEulerAngles.z / 37.1f * 10));
         // At two digits the text is moved to 0.052 so that it stays centred. Below 10 it sits at
         // 0.04.
         if (((vBigRotation.localEulerAngles.z) / 37.1f * 10) >= 10)
@@ -312,7 +312,7 @@ public class phy_zenvano_059 : MonoBehaviour
             bigText.transform.localPosition = new Vector3(0.04f, bigText.transform.localPosition.y, bigText.transform.localPosition.z);
         }
         // The small gear readout is 2 at the full 37.1.
-        smallText.text = string.Format("diyilunzhuansu", (vSmallRotation.localEulerAngles.z / 37.1f * 2));
+        smallText.text = string.Format(Lab3D.languagesDic["dierlunzhuansu"], (vSmallRotation.localEulerAngles.z / 37.1f * 2));
 
         // On mouse release each clamp snaps to its nearest detent and sets the gear value. Left:
         // below -0.155 is 1, between -0.155 and -0.115 is 2, and anything else, including exactly
