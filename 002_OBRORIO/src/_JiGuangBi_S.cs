@@ -61,8 +61,7 @@ public class _JiGuangBi_S : MonoBehaviour
         labObj.limitMaxPosition = new Vector3(Lab3D.labScene.desktopMax.x - 1f, Lab3D.labScene.desktopMax.y - 1f, Lab3D.labScene.desktopMax.z - 1.25f);
 
         // The scale axes map to length (x), width (y) and height (z). PreparObjDatasForRun writes
-        // them back as (length, height, width), so the last two values swap places on the first
-        // reset.
+        // them back in the same order.
         labObj.dWidth0 = this.gameObject.transform.localScale.y;
         labObj.dHeight0 = this.gameObject.transform.localScale.z;
         labObj.dLength0 = this.gameObject.transform.localScale.x;
@@ -273,7 +272,7 @@ public class _JiGuangBi_S : MonoBehaviour
 
         base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         GuangXianScript.JGColor = labObj.colorDates[0];
         GuangXianScript.JTColor = labObj.colorDates[0];
