@@ -231,9 +231,9 @@ public class _FuZhuXian_S : MonoBehaviour
         gameObject.transform.position = new Vector3((float)labObj.x,(float)labObj.y,(float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx,(float)labObj.ry,(float)labObj.rz);
 
-        // The child's y scale takes dHeight and its z scale takes dWidth, matching how Awake read
-        // them (y into dWidth0, z into dHeight0 crossed over, so each axis keeps its own value).
-        FuZhuXian.transform.localScale = new Vector3((float)(labObj.dLength * 100d), (float)labObj.dHeight, (float)labObj.dWidth);
+        // The child's y scale takes dWidth and its z scale takes dHeight, matching how Awake read
+        // them (y into dWidth0, z into dHeight0, so each axis keeps its own value).
+        FuZhuXian.transform.localScale = new Vector3((float)(labObj.dLength * 100d), (float)labObj.dWidth, (float)labObj.dHeight);
 
         // The texture repeats once per unit of the x scale, so the dashes keep their spacing as
         // the line gets longer; length 1.5 gives 150 repeats.
