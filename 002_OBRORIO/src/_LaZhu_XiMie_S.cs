@@ -251,7 +251,7 @@ public class _LaZhu_XiMie_S : MonoBehaviour
 
 
 
-        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
     }
 
