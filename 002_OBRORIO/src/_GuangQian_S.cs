@@ -288,8 +288,8 @@ public class _GuangQian_S : MonoBehaviour
 
 	/// <summary>
 	/// Restores the run state from the stored 0 values, then repositions the ends and rebuilds
-	/// markers and colliders. Note that localScale y and z take dHeight and dWidth, while Awake
-	/// stored dWidth0 from y and dHeight0 from z.
+	/// markers and colliders. localScale y and z take dWidth and dHeight, as Awake stored
+	/// dWidth0 from y and dHeight0 from z.
 	/// </summary>
 	public virtual void PreparObjDatasForRun()
 	{
@@ -304,7 +304,7 @@ public class _GuangQian_S : MonoBehaviour
 		labObj.dWidth = labObj.dWidth0;
 		base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		// Needs at least two entries in vector3Dates, which Awake adds.
 		Point_1.transform.position = labObj.vector3Dates[0];
 		Point_2.transform.position = labObj.vector3Dates[1];
