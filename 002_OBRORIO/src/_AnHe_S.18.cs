@@ -159,7 +159,7 @@ public partial class _AnHe_S :MonoBehaviour
 		// The saved values are doubles, so they are narrowed to float for the Transform.
 		base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		// The corner points are placed after the element's own transform is set, in world space,
 		// so they land at the saved world positions whatever scale or rotation was just applied.
 		CubLine_0.transform.position = labObj.vector3Dates[0];
