@@ -216,7 +216,7 @@ public class _AoTouJing_LX_S : MonoBehaviour
             //数据处理
             gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
             gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-            gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+            gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         }
         // boolDates needs all four entries from Awake, or these lines throw.
