@@ -886,8 +886,8 @@ public class _BoLiZhuang_S : MonoBehaviour {
         base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
         base.gameObject.transform.localScale = new Vector3((float)labObj.dLength,
-                                                           (float)labObj.dHeight,
-                                                           (float)labObj.dWidth);
+                                                           (float)labObj.dWidth,
+                                                           (float)labObj.dHeight);
 
         // The same index from floatDates[0] goes to both the block and its selection box, so they
         // always match after this call.
