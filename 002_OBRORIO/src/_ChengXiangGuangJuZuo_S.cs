@@ -629,11 +629,11 @@ public class _ChengXiangGuangJuZuo_S : MonoBehaviour
 		labObj.dHeight = labObj.dHeight0;
 		labObj.dWidth = labObj.dWidth0;
 
-		// Scale is rebuilt from length, height and width in x, y, z order, while Awake stored y as
+		// Scale is rebuilt from length, width and height in x, y, z order, as Awake stored y as
 		// width and z as height.
 		gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
 		S1_.SetActive(labObj.boolDates[0]);
 		S2_.SetActive(labObj.boolDates[0]);
