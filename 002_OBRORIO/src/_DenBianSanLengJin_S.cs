@@ -938,8 +938,8 @@ public class _DenBianSanLengJin_S : MonoBehaviour
 
         transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // Scale mapping: dLength goes to x, dHeight to y and dWidth to z.
-        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // Scale mapping: dLength goes to x, dWidth to y and dHeight to z.
+        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         //放在浮点中的新值  放在对象中 用
         gameObject.GetComponent<ZheSheLv_S>().N = labObj.floatDates[0];
