@@ -725,7 +725,7 @@ public class _DenYaoSanLengJin_S : MonoBehaviour {
         labObj.dWidth = labObj.dWidth0;
         this.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         gameObject.GetComponent<ZheSheLv_S>().N = labObj.floatDates[0];
         ForSelect.GetComponent<ForSelected_S>().N = labObj.floatDates[0];
     }
