@@ -893,8 +893,8 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
         base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 
         base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // The scale fields are applied as (dLength, dHeight, dWidth) on x, y, z.
-        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // The scale fields are applied as (dLength, dWidth, dHeight) on x, y, z.
+        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         base.gameObject.GetComponent<ZheSheLv_S>().N = labObj.floatDates[0];
 
