@@ -307,13 +307,12 @@ public class _TuTouJing_LX_S : MonoBehaviour {
 	public virtual void PreparObjDatasForRun() {
 		labObj.x = labObj.x0; labObj.y = labObj.y0; labObj.z = labObj.z0;
 		labObj.rx = labObj.rx0; labObj.ry = labObj.ry0; labObj.rz = labObj.rz0;
-		// The scale is written as (length, height, width), which is the reverse of how Awake
-		// stored y and z into dWidth0 and dHeight0. A non-uniform scale will swap y and z every
-		// time this runs.
+		// The scale is written as (length, width, height), the way Awake stored y and z into
+		// dWidth0 and dHeight0.
 		labObj.dLength = labObj.dLength0; labObj.dHeight = labObj.dHeight0; labObj.dWidth = labObj.dWidth0;
 		gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		GuangXin.SetActive(labObj.optBoolDates[0]);
 		ZhuZhou.SetActive(labObj.optBoolDates[1]);
 		JiaoDianSphere_0.SetActive(labObj.optBoolDates[2]);
