@@ -18,12 +18,12 @@ public partial class _GuangXian_S : MonoBehaviour
     Vector3 Obj_End;
     Vector3 Hit_End;
     float Dot;
-    GameObject[] JianTou;
-    GameObject[] JiGuangClone;
-    GameObject[] FanSheObj;
-    GameObject[] JiGuangFanXiang;
-    GameObject[] HuanJingPoint;
-    GameObject[] NewObj;
+    GameObject[] JianTou = new GameObject[200];
+    GameObject[] JiGuangClone = new GameObject[200];
+    GameObject[] FanSheObj = new GameObject[200];
+    GameObject[] JiGuangFanXiang = new GameObject[200];
+    GameObject[] HuanJingPoint = new GameObject[200];
+    GameObject[] NewObj = new GameObject[200];
     Vector3 EndStarPos;
     Vector3 CamPos;
     Vector3 Hit_Point;
@@ -120,15 +120,15 @@ public partial class _GuangXian_S : MonoBehaviour
     Vector3 Pos1_F;
     Vector3 Pos2_F;
 
-    GameObject[] AngleLine_R;
-    GameObject[] AngleLine_F;
-    GameObject[] NormalLine;
-    GameObject[] R_Text;
-    GameObject[] F_Text;
-    TextMesh[] R_text;
-    TextMesh[] F_text;
-    LineRenderer[] AngleLineRenderer_R;
-    LineRenderer[] AngleLineRenderer_F;
+    GameObject[] AngleLine_R = new GameObject[200];
+    GameObject[] AngleLine_F = new GameObject[200];
+    GameObject[] NormalLine = new GameObject[200];
+    GameObject[] R_Text = new GameObject[200];
+    GameObject[] F_Text = new GameObject[200];
+    TextMesh[] R_text = new TextMesh[200];
+    TextMesh[] F_text = new TextMesh[200];
+    LineRenderer[] AngleLineRenderer_R = new LineRenderer[200];
+    LineRenderer[] AngleLineRenderer_F = new LineRenderer[200];
     string text;
 
     public bool LaZhu_Bool;
