@@ -115,6 +115,24 @@ namespace Tests.LabObjects
             Assert.Equal(0, Lab3D.labObjs[0].limitPXType);
         }
 
+        /// <summary>A laser ray (_GuangXian_S) that meets nothing is drawn the full 1000 long.</summary>
+        [Fact]
+        public void ALaserRayThatMeetsNothingIsDrawnItsFullLength()
+        {
+            bench.gameObject.SetActive(false);                      // the rig has no lamp for its LateUpdate
+            GameObject arrow = new GameObject("JianTou");            // the arrow prefab Start loads
+            arrow.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Standard"));
+            UnityEngine.StandIn.Assets.Add(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(22970), arrow);
+            GameObject ray = ElectricsRig.MeshChild(new GameObject("JiGuangBi"), "GuangXian");
+            ray.SetActive(false);
+            _GuangXian_S beam = ray.AddComponent<_GuangXian_S>();
+            beam.scale = 0.01f;
+            ray.SetActive(true);
+            Engine.Run(2);
+            ElectricsRig.ThrowScriptErrors();
+            Assert.Equal(new Vector3(0.01f, 0.01f, 1000f), ray.transform.localScale);
+        }
+
         [Fact]
         public void NoImageWithTheCandleInsideTheFocalLength()
         {
