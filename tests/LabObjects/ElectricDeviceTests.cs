@@ -432,9 +432,13 @@ namespace Tests.LabObjects
 
             button.SendMessage("OnMouseUpHandle", "RightHand");
             Engine.Run(3);
+            Assert.Equal(0f, resistor.cells[0].i, 5);
+
+            button.SendMessage("OnMouseDownHandle", "RightHand");  // and pressed again
+            Engine.Run(3);
             Lab3D.isMouseCtrlButton = mouseCtrl;
             Lab3D.isFreeze = freeze;
-            Assert.Equal(0f, resistor.cells[0].i, 5);
+            Assert.Equal(1.5f / 3.1f, Math.Abs(resistor.cells[0].i), 3);
         }
 
         [Fact]
