@@ -434,7 +434,6 @@ namespace Tests.LabObjects
             Engine.Run(5);
             Assert.Equal(0f, loads[0].cells[0].i, 5);
             Assert.Equal(0f, loads[1].cells[0].i, 5);
-            Assert.Equal(1, sw.labObj.intDates[0]);
         }
 
         [Fact]
@@ -464,6 +463,21 @@ namespace Tests.LabObjects
             Assert.Equal(0.5f, Math.Abs(third.cells[0].i), 3);
             Assert.Equal(3, sw.labObj.intDates[0]);
             Assert.Equal(72f, sw.transform.Find("XuanNiu").localEulerAngles.y, 2);
+        }
+
+        [Fact]
+        public void ANewlyPlacedBandSwitchJoinsItsCommonTerminalToTheFirstBand()
+        {
+            NewScene();
+            var sw = Device<_KaiGuan_BoDuan_S>("KaiGuan_BoDuan_S", 7, (go, k) => Child(go, "XuanNiu").AddComponent<ElectricsDeviceXuanNiu_S>());
+            var cell = Cell(1.5f, 0f);
+            var first = Resistor(3f);
+            Wire(cell, 0, sw, 0);                                  // the common terminal
+            Wire(sw, 1, first, 0);
+            Wire(first, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.5f, Math.Abs(first.cells[0].i), 3);
         }
 
         [Fact]
