@@ -229,6 +229,32 @@ namespace Tests.LabObjects
         }
 
         [Fact]
+        public void AProgramMovesARodAlongXAndReadsItsNewPositionBack()
+        {
+            Ball();                                            // a stopped lab at scale 1
+            MainCamera();
+            LabProgram.BLs.Clear();
+            GameObject go = new GameObject("_GangXingGan");
+            go.SetActive(false);
+            var rod = go.AddComponent<_GangXingGan_S>();
+            rod.gmeCube = ElectricsRig.MeshChild(go, "Cube");
+            rod.gmeLine = ElectricsRig.Child(go, "Line");
+            rod.gmeLine.AddComponent<LineRenderer>();
+            rod.gmeLineCylinder = ElectricsRig.MeshChild(go, "Line/Cylinder");
+            go.SetActive(true);
+            Engine.Run(1);
+            ElectricsRig.ThrowScriptErrors();
+
+            LabProgram.strValue_tmp = "0.25";
+            rod.WriteBLToObj("位置X");                             // as the program's write hands it the part after "_"
+            Engine.Run(1);
+            ElectricsRig.ThrowScriptErrors();
+            Assert.Equal(0.25, rod.labObj.x0, 6);
+            Assert.Equal(0.25f, rod.transform.position.x, 5);
+            Assert.Equal("0.25", LabProgram.BLs[LabProgram.NameToIndex(rod.labObj.showName + "_位置X")].strValue);
+        }
+
+        [Fact]
         public void ForceByUserPushesItsBodyOnlyWhileItsTimeWindowLasts()
         {
             _MovingObject ball = Ball();
