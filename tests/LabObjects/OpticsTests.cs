@@ -133,6 +133,19 @@ namespace Tests.LabObjects
             Assert.Equal(new Vector3(0.01f, 0.01f, 1000f), ray.transform.localScale);
         }
 
+        /// <summary>A light source (_FGuangYuan_S) keeps the shape it was placed with once Start resets it.</summary>
+        [Fact]
+        public void ALightSourceKeepsItsYAndZScaleWhenStartResetsIt()
+        {
+            bench.gameObject.SetActive(false);                      // the rig has no lamp for its LateUpdate
+            GameObject go = new GameObject("FGuangYuan");
+            go.transform.localScale = new Vector3(0.1f, 0.2f, 0.3f);
+            go.AddComponent<_FGuangYuan_S>();
+            Engine.Run(1);
+            ElectricsRig.ThrowScriptErrors();
+            Assert.Equal(new Vector3(0.1f, 0.2f, 0.3f), go.transform.localScale);
+        }
+
         [Fact]
         public void NoImageWithTheCandleInsideTheFocalLength()
         {
