@@ -179,7 +179,7 @@ public class _MaoBoLi_S : MonoBehaviour
 		this.labObj.dLength = this.labObj.dLength0;
 		this.labObj.dWidth = this.labObj.dWidth0;
 		this.labObj.dHeight = this.labObj.dHeight0;
-		base.gameObject.transform.localScale = new Vector3((float)this.labObj.dLength, (float)this.labObj.dHeight, (float)this.labObj.dWidth);
+		base.gameObject.transform.localScale = new Vector3((float)this.labObj.dLength, (float)this.labObj.dWidth, (float)this.labObj.dHeight);
 		this.labObj.x = this.labObj.x0;
 		this.labObj.y = this.labObj.y0;
 		this.labObj.z = this.labObj.z0;
