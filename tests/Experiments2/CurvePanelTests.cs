@@ -145,6 +145,12 @@ namespace Tests.Experiments2
             }
             Assert.Equal(301, dots);
             Assert.Equal(300, lines);
+
+            // The refresh button redraws the table curve and then the recorded ones; the second
+            // pass leaves the table curve's points drawn.
+            panel.OnButtonRefreshClick();
+            Assert.NotNull(body.Find("曲线_ρ-_100"));
+            Assert.NotNull(body.Find("节线_ρ-_300"));
         }
             // phy_zenvano_066, the period against the hanging point: the y axis doubles its units a
         // tick while a count lies above three ticks and halves them (not below 5) while all five
