@@ -1395,6 +1395,7 @@ public class phy_zenvano_021_PanelCurveObject_S : MonoBehaviour
         {
             labObjCurve.curves[i].curveDatas.Clear();
         }
+        ReFreshCurveBL();
     }
 
     /// <summary>

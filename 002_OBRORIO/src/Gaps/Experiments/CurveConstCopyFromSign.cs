@@ -10,8 +10,8 @@ public static class CurveConstCopyFromSign
     public const string STR_NAME_TIME = "时间";
     public const string STR_DRAW_TYPE_DOT = "节";
     public const string STR_DRAW_TYPE_LINE = "线";
-    public const string STR_CURVE_DOT_PREFIX = "节线_";
-    public const string STR_CURVE_BL_PREFIX = "曲线_";
+    public const string STR_CURVE_DOT_PREFIX = "时间节线_";
+    public const string STR_CURVE_BL_PREFIX = "时间曲线_";
     public const string STR_CURVE_KEY = "曲线_";
     public const string STR_CURVE_LINE_PREFIX = "节线_";
     public const string STR_CURVE_DATA_KEY = "曲线_";
