@@ -32,7 +32,8 @@ public class _Panel2DButtonObjectSetting_S : MonoBehaviour
             Debug.LogError("gmeCanvasMain not found");
 
         // The object being edited is whichever one was last selected. If it is missing or not a 2D
-        // button, the fields are left unfilled and later handlers will fail on the null labObj.
+        // button, the fields are left unfilled, OnApply writes nothing and the program buttons
+        // fail on the null labObj.
         labObj = (Lab3D.FindLabObjectByName(Lab3D.lastSelectedGmeObjName)) as LabObject2DButton;
         if (labObj == null)
             return;
@@ -166,6 +167,11 @@ public class _Panel2DButtonObjectSetting_S : MonoBehaviour
     {
         float v;
 
+        if (labObj == null)
+        {
+            isApplyOK = true;
+            return;
+        }
         // This is reset on every call, so OnOkClick closes the panel only when this particular
         // apply succeeded.
         isApplyOK = false;
