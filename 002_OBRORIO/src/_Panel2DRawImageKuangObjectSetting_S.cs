@@ -42,7 +42,7 @@ public class _Panel2DRawImageKuangObjectSetting_S : MonoBehaviour
             Debug.LogError("w BW");
         }
         // The panel edits whichever object was last selected; if that is not this element type,
-        // Start leaves every field at its editor default and OnApply will fail on the null object.
+        // Start leaves every field at its editor default and OnApply writes nothing.
         labObj2DRawImageKuang = Lab3D.FindLabObjectByName(Lab3D.lastSelectedGmeObjName) as LabObject2DRawImageKuang;
         if (labObj2DRawImageKuang == null)
         {
@@ -115,6 +115,11 @@ public class _Panel2DRawImageKuangObjectSetting_S : MonoBehaviour
     }
     public  void OnApply()
     {
+        if (labObj2DRawImageKuang == null)
+        {
+            isApplyOK = true;
+            return;
+        }
         // Each field is checked in turn and the first bad one stops the apply before anything is
         // written, so the object is never left half updated.
         Vector2 vec2 = new Vector2();
