@@ -40,8 +40,7 @@ public class _Panel2DTextObjectSetting_S : MonoBehaviour
             Debug.LogError("Can't find object fix-point['CanvasMain']!");
 
         labObj = Lab3D.FindLabObjectByName(Lab3D.lastSelectedGmeObjName);
-        // Without a selected object the controls keep their defaults, and OnApply would fail on
-        // the null labObj.
+        // Without a selected object the controls keep their defaults, and OnApply writes nothing.
         if (labObj == null)
             return;
 
@@ -172,6 +171,11 @@ public class _Panel2DTextObjectSetting_S : MonoBehaviour
 
     public void OnApply()
     {
+        if (labObj == null)
+        {
+            isApplyOK = true;
+            return;
+        }
         // Reset first so any failed check below leaves OnOkClick keeping the panel open.
         isApplyOK = false;
 
