@@ -312,6 +312,11 @@ public class _Panel2DVisualDataObjectSetting_S : MonoBehaviour
 	{
 		float fValue;
 
+		if (labObj2DVisualData == null)
+		{
+			isApplyOK = true;
+			return;
+		}
 		// Cleared first so any early return below leaves OnOkClick keeping the dialog open.
 		isApplyOK = false;
 
