@@ -477,10 +477,9 @@ public class _Panel2DTextObject_S : MonoBehaviour
 			// rebuilt from strExchange on every call, so parameter values stay current.
 			if (strShow.Contains("<TextBL_" + LabProgram.BLs[i].name + "/>"))
 			{
-				// strValue must parse as a float. A non-numeric value throws here and stops the
-				// refresh.
-				float fValue = float.Parse(LabProgram.BLs[i].strValue);
-				string strValue = fValue.ToString(Lab3D.strNumberRule);
+				// strValue is formatted as a float when it parses; otherwise the raw text is shown.
+				float fValue;
+				string strValue = float.TryParse(LabProgram.BLs[i].strValue, out fValue) ? fValue.ToString(Lab3D.strNumberRule) : LabProgram.BLs[i].strValue;
 
 				strShow = strShow.Replace("<TextBL_" + LabProgram.BLs[i].name + "/>", strValue);
 			}
