@@ -260,13 +260,13 @@ public class _Lab3DTextObject_S : MonoBehaviour
     this.gameObject.transform.eulerAngles = savedEulerAngles;
     string text = this.labObj.textString;
     // Each "<name>" in the text is replaced by that variable's value, formatted with
-    // strNumberRule. float.Parse throws if strValue is not numeric.
+    // strNumberRule; a value that is not numeric is shown as it is.
     for (int index = 0; index < LabProgram.BLs.Count; index++)
     {
       if (text.Contains("<" + LabProgram.BLs[index].name + ">"))
       {
-        float value = float.Parse(LabProgram.BLs[index].strValue);
-        string valueText = value.ToString(Lab3D.strNumberRule);
+        float value;
+        string valueText = float.TryParse(LabProgram.BLs[index].strValue, out value) ? value.ToString(Lab3D.strNumberRule) : LabProgram.BLs[index].strValue;
         text = text.Replace("<" + LabProgram.BLs[index].name + ">", valueText);
       }
     }
