@@ -140,6 +140,27 @@ namespace Tests.LabObjects
         }
 
         [Fact]
+        public void TextNoteShowsAVariableThatIsNotANumberAsItIs()
+        {
+            _MovingObject ball = Ball();
+            var note = new LabProgram.BL { name = "note", strValue = "abc" };
+            var speed = new LabProgram.BL { name = "speed", strValue = "2" };
+            LabProgram.BLs.Add(note);
+            LabProgram.BLs.Add(speed);
+            try
+            {
+                ball.labObj.textNoteShow.strText = "##note## ##speed##";
+                ball.ShowTextNotes();
+                Assert.Equal("abc " + 2f.ToString(Lab3D.strNumberRule), ball.textMesh.text);
+            }
+            finally
+            {
+                LabProgram.BLs.Remove(note);
+                LabProgram.BLs.Remove(speed);
+            }
+        }
+
+        [Fact]
         public void BallFallsUnderGravityAndHangsStillOnASpringStretchedByItsWeight()
         {
             _MovingObject ball = Ball();
