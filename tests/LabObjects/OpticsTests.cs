@@ -152,6 +152,21 @@ namespace Tests.LabObjects
             Place(8f, 20f);
             Assert.False(ImageShown);
         }
+
+        [Fact]
+        public void AProtractorKeepsItsWidthAndHeightWhenItsDataIsPrepared()
+        {
+            GameObject go = new GameObject("LiangJiaoQi");
+            go.transform.localScale = new Vector3(1f, 2f, 3f);
+            go.AddComponent<_LiangJiaoQi_S>();
+            string rule = Lab3D.strNumberRule;
+            Lab3D.strNumberRule = "#0.000";                         // the lab's number format, as a saved lab sets it
+            go.SendMessage("SetPropertyPanel");
+            Lab3D.strNumberRule = rule;
+            go.SendMessage("ApplyPropertyPanel");                   // the property form's OK prepares the data again
+            ElectricsRig.ThrowScriptErrors();
+            Assert.Equal(new Vector3(1f, 2f, 3f), go.transform.localScale);
+        }
     }
 
     /// <summary>
