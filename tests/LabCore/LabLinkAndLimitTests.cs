@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.StandIn;
+using UnityEngine.UI;
 using Xunit;
 using LabObject = Lab3D.LabObject;
 
@@ -184,6 +185,29 @@ namespace Tests.LabCore
             Assert.Same(weight, Lab3D.labObjs[0]);
             Assert.Empty(weight.linkedTos);
             Assert.True(spring.gmeObj == null);
+        }
+
+        [Fact]
+        public void ObjectListDeletesThePickedRowOfTwoObjectsOfTheSameName()
+        {
+            NewLab();
+            LabObject first = Obj("lamp1", Vector3.zero);
+            LabObject second = Obj("lamp2", Vector3.zero);
+            first.showName = second.showName = "lamp";
+            GameObject row = new GameObject("row", typeof(RectTransform));   // the list's row prefab
+            row.AddComponent<Image>();
+            new GameObject("TextObjectName").AddComponent<Text>().transform.SetParent(row.transform);
+            row.AddComponent<_Panel_Object_Line_S>();
+            UnityEngine.StandIn.Assets.Add("zenlara/Panel_Object_Line_m", row);
+            var list = new GameObject("list").AddComponent<_PanelObjectList_S>();
+            list.gmeContent = new GameObject("content", typeof(RectTransform));
+            Engine.Run(1);                                  // Start lists the two objects
+
+            list.gmeContent.transform.GetChild(1).GetComponent<_Panel_Object_Line_S>().OnPointDown();
+            list.DeleteObject();
+
+            Assert.Same(first, Assert.Single(Lab3D.labObjs));
+            Assert.True(second.gmeObj == null);
         }
 
         [Fact]
