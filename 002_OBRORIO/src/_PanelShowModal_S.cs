@@ -62,8 +62,12 @@ public class _PanelShowModal_S : MonoBehaviour
             Lab3D.iShowModalLevel = 0;
         }
         
-        // Focus goes back to whichever panel was focused when this modal opened.
-        Lab3D.gmePanelControlDown = gmeParent;
+        // Focus goes back to whichever panel was focused when this modal opened, if this modal
+        // still holds it.
+        if (Lab3D.gmePanelControlDown == this.gameObject)
+        {
+            Lab3D.gmePanelControlDown = gmeParent;
+        }
     }
 
     public void OnMouseDown()
