@@ -21,7 +21,7 @@ public class _PinXingGuangYuan_S : MonoBehaviour
 
 
     // 操纵物体
-    public static GameObject CubLine;
+    public GameObject CubLine;
 
     // 此物体
     public static GameObject ThisGam;
@@ -355,6 +355,7 @@ public class _PinXingGuangYuan_S : MonoBehaviour
                 PinXingLight.transform.SetParent(null);
                 // Scroll wheel and horizontal mouse movement both feed the same scale step, each
                 // unit multiplied by Speed.
+                ThisGam = this.gameObject;
                 SetGamScale(Input.GetAxis("Mouse ScrollWheel") + Input.GetAxis("Mouse X"));
 
                 Vector3 xiao = this.gameObject.transform.localScale;
@@ -608,7 +609,7 @@ public class _PinXingGuangYuan_S : MonoBehaviour
         this.gameObject.transform.eulerAngles = new Vector3((float)this.labObj.rx, (float)this.labObj.ry, (float)this.labObj.rz);
 
         // 按照长宽高改变物体的大小
-        this.gameObject.transform.localScale = new Vector3((float)this.labObj.dLength, (float)this.labObj.dHeight, (float)this.labObj.dWidth);
+        this.gameObject.transform.localScale = new Vector3((float)this.labObj.dLength, (float)this.labObj.dWidth, (float)this.labObj.dHeight);
 
         //光线束状态
         GuangXianShuLiang = (int)this.labObj.floatDates[3];
@@ -633,9 +634,8 @@ public class _PinXingGuangYuan_S : MonoBehaviour
         this.labObj.ry0 = this.gameObject.transform.eulerAngles.y;
         this.labObj.rz0 = this.gameObject.transform.eulerAngles.z;
 
-        // Length is stored from x, width from y and height from z here, while PreparObjDatasForRun
-        // builds the scale as (length, height, width), so y and z trade places on each restore
-        // unless they are equal.
+        // Length is stored from x, width from y and height from z here, and PreparObjDatasForRun
+        // builds the scale as (length, width, height) from them.
         this.labObj.dLength0 = this.gameObject.transform.localScale.x;
         this.labObj.dWidth0 = this.gameObject.transform.localScale.y;
         this.labObj.dHeight0 = this.gameObject.transform.localScale.z;
@@ -723,6 +723,8 @@ public class _PinXingGuangYuan_S : MonoBehaviour
         propertySet.strEnd = string.Empty;
         propertySet.strType = "Range";
         propertySet.fProperty = labObj.floatDates[2];
+        propertySet.dProperty = labObj.floatDates[1];
+        propertySet.colProperty = labObj.colorDates[0];
         propertySet.dmin = 0;
         propertySet.dmax = 1;
         Lab3D.propertySets.Add(propertySet);
