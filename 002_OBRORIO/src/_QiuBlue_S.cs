@@ -257,10 +257,9 @@ public class _QiuBlue_S : MonoBehaviour
 
         this.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // Height is set from labObj.dHeight and depth from labObj.dWidth. Awake reads dWidth0 from
-        // scale.y and dHeight0 from scale.z, so the y and z scale values trade places each time
-        // this runs.
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // Scale y is set from labObj.dWidth and scale z from labObj.dHeight, matching Awake, which
+        // reads dWidth0 from scale.y and dHeight0 from scale.z.
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         SP.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
         #endregion
