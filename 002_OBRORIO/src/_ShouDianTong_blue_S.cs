@@ -17,7 +17,7 @@ public class _ShouDianTong_blue_S : MonoBehaviour
     Ray ray;
     RaycastHit hit;
     LayerMask mask;
-    GameObject[] SportLit;
+    GameObject[] SportLit = new GameObject[20];
     int NamNumber;
     int NamNymberEnd;
     public int nReflections;
@@ -293,11 +293,11 @@ public class _ShouDianTong_blue_S : MonoBehaviour
     public void FanSheLit()
     {
         // The loop runs one more step only when a step adds to nReflections. It stops at the first
-        // hit that is not ShuiJingJing or when the raycast misses. A first hit on LiXiang places
-        // no spotlight.
+        // hit that is not ShuiJingJing, when the raycast misses or when all 20 slots in SportLit
+        // are filled. A first hit on LiXiang places no spotlight.
         nReflections = 1;
 
-        for (int i = 0; i < nReflections; i++)
+        for (int i = 0; i < nReflections && NamNumber < SportLit.Length; i++)
         {
             if (i == 0)
             {
@@ -456,8 +456,8 @@ public class _ShouDianTong_blue_S : MonoBehaviour
 
         gameObject.transform.localScale = new Vector3(
              (float)labObj.dLength,
-             (float)labObj.dHeight,
-             (float)labObj.dWidth);
+             (float)labObj.dWidth,
+             (float)labObj.dHeight);
 
         beamLight.color = labObj.colorDates[0];
         // Intensity follows colour alpha: alpha 1 gives 3 and alpha 0.5 gives 1.5.
