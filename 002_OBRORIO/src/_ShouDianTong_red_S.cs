@@ -408,7 +408,7 @@ public class _ShouDianTong_red_S : MonoBehaviour
 
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         DengPao.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
         GuangZhu.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
