@@ -20,9 +20,9 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
         //应用数据
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // Scale axes are not in declaration order: dLength goes to x, dHeight to y and dWidth to
+        // Scale axes follow Awake: dLength goes to x, dWidth to y and dHeight to
         // z.
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
 
     //处理运行正常或暂停时物体(有可能修改物体数据)的数据
