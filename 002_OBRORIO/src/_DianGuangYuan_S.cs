@@ -850,6 +850,7 @@ public class _DianGuangYuan_S : MonoBehaviour
         aBL.strEnd = string.Empty;
         aBL.strType = "float";
         aBL.fProperty = labObj.floatDates[2];
+        aBL.dProperty = labObj.floatDates[1];
         aBL.dmin = 0;
         aBL.dmax = 1;
         Lab3D.propertySets.Add(aBL);
