@@ -139,6 +139,28 @@ namespace Tests.LabObjects
         }
 
         [Fact]
+        public void BulbsNewRatingFromItsPanelGoesIntoTheCircuit()
+        {
+            NewScene();
+            var cell = Cell(2.5f, 0f);
+            var bulb = Bulb();
+            Wire(cell, 0, bulb, 0);
+            Wire(bulb, 1, cell, 1);
+            Engine.Run(10);
+            Assert.Equal(0.3f, Math.Abs(bulb.cells[0].i), 2);
+
+            bulb.SendMessage("SetPropertyPanel");
+            Lab3D.propertySets[1].strProperty = "原理型";            // the ideal type: R = U² / P
+            Lab3D.propertySets[3].fProperty = 1.25f;                 // 5 ohm
+            Lab3D.propertySets[4].fProperty = 1f;                    // its overload current
+            bulb.SendMessage("ApplyPropertyPanel");
+            Engine.Run(10);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.5f, Math.Abs(bulb.cells[0].i), 3);
+        }
+
+        [Fact]
         public void FuseMeltsWhenTheCurrentPassesItsRatingAndTheLoopOpens()
         {
             NewScene();
