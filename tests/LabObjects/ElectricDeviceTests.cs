@@ -535,6 +535,22 @@ namespace Tests.LabObjects
             Assert.False(buzzer.GetComponent<AudioSource>().enabled);
         }
 
+        [Fact]
+        public void BuzzerFallsSilentWhenItsOverCurrentBurnsItOut()
+        {
+            NewScene();
+            var cell = Cell(3f, 0f);
+            var buzzer = Device<_ShuChu_FengMingQi_S>("ShuChu_FengMingQi_S", 2, (go, b) => go.AddComponent<AudioSource>().enabled = false);
+            Saved(buzzer, 20f, 0f, 0.1f);                          // sounds at any current; 0.15 A is past its over-current
+            Wire(cell, 0, buzzer, 0);
+            Wire(buzzer, 1, cell, 1);
+            Engine.Run(5);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(2, buzzer.labObj.labMenu.iMenuState[1]);  // burnt out
+            Assert.False(buzzer.GetComponent<AudioSource>().enabled);
+        }
+
         /// <summary>Smallest and largest current through the resistor a generator drives, over two seconds.</summary>
         static (float min, float max) GeneratorCurrents(string name)
         {
