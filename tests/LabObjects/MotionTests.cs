@@ -230,6 +230,44 @@ namespace Tests.LabObjects
         }
 
         [Fact]
+        public void RopeBetweenTwoObjectsPulledTautIsDrawnStraightAtTheirDistanceWhateverTheScale()
+        {
+            Engine.Reset();
+            Lab3D.labObjs.Clear();
+            NewtonCommon.dScale = 2;                                    // 2 m of the lab to a scene unit
+            MainCamera();
+            GameObject go = new GameObject("SHENGZI_TYPE2_PREFIX");       // a rope between two objects, as its prefab
+            go.SetActive(false);
+            var rope = go.AddComponent<_ShengZi_S>();
+            rope.gmeLine = ElectricsRig.Child(go, "Line");
+            rope.gmeLine.AddComponent<LineRenderer>();
+            for (int i = 0; i < 60; i++)
+            {
+                ElectricsRig.Child(rope.gmeLine, "Collider" + i);
+            }
+            rope.tFLineColliders = new Transform[60];
+            rope.gmeCollider = ElectricsRig.Child(go, "Collider");
+            rope.gmeColliderB = ElectricsRig.Child(go, "ColliderB");
+            rope.gmeColliderC = ElectricsRig.Child(go, "ColliderC");
+            go.SetActive(true);
+            Engine.Run(1);
+            Lab3D.iPlayStation = LabNewton.PlayStation.Runing;
+            rope.labObjOther1 = new LabObjectNewton { gmeObj = new GameObject("A") };
+            rope.labObjOther2 = new LabObjectNewton { gmeObj = new GameObject("B") };
+            rope.labObjOther2.gmeObj.transform.position = new Vector3(1, 0, 0);   // 2 m apart
+            rope.labObjOther2.x = 2;
+            rope.labObj.dNewtonDatas[0] = 1.9;                          // pulled a little past its length
+            Engine.Run(1);
+            Lab3D.iPlayStation = LabNewton.PlayStation.Stop;
+            NewtonCommon.dScale = 1;
+
+            ElectricsRig.ThrowScriptErrors();
+            LineRenderer line = rope.gmeLine.GetComponent<LineRenderer>();
+            Assert.Equal(2, line.positionCount);                       // straight
+            Assert.Equal(new Vector3(0, 0, 0.5f), line.GetPosition(1)); // half the distance in scene units
+        }
+
+        [Fact]
         public void RodHoldsTheBallAboveItsPivotWhereARopeWouldLetItFall()
         {
             _MovingObject ball = Ball();
