@@ -223,9 +223,9 @@ public class _TuTouJing_DM_S : MonoBehaviour
         labObj.dWidth = labObj.dWidth0;
         base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // Length, height and width are fed in that order as x, y, z. Awake stored x as length, y
-        // as width and z as height, so width and height are crossed here.
-        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // Length, width and height are fed in that order as x, y, z, matching how Awake stored x as
+        // length, y as width and z as height.
+        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         TuTouJin.GetComponent<ZheSheLv_S>().N = (float)labObj.zheSheLv;
     }
 
