@@ -232,7 +232,7 @@ public class _TuTouJing_ZS_S : MonoBehaviour {
 
             gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
-            gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+            gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         }
 
         // optBoolDates[2] and [3] each drive a pair of spheres, so one toggle shows or hides both
