@@ -321,8 +321,7 @@ labObj.limitMinPosition
 	
 	/// <summary>
 	/// Resets the live pose and size from the stored values and pushes them onto the transform.
-	/// localScale is rebuilt as (length, height, width), i.e. (x, z, y) from Awake, so the y and z
-	/// scale are swapped when the two differ.
+	/// localScale is rebuilt as (length, width, height), i.e. (x, y, z) from Awake.
 	/// </summary>
 	public virtual void PreparObjDatasForRun()//when start prog
 	{
@@ -346,7 +345,7 @@ labObj.limitMinPosition
 			new Vector3((float)labObj.rx,(float)labObj.ry,(float)labObj.rz);
 	
 		this.gameObject.transform.localScale =
-			new Vector3((float)labObj.dLength,(float)labObj.dHeight,(float)labObj.dWidth);
+			new Vector3((float)labObj.dLength,(float)labObj.dWidth,(float)labObj.dHeight);
 	}
 	
 	/// <summary>
