@@ -4,6 +4,7 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 	
 	private GameObject GuangXian;
 	public static GameObject jiGuangBi;
+	private GameObject myJiGuangBi;
 	public GameObject BanYuanBoLiZhuan;
 
 	private GameObject xin; 
@@ -27,7 +28,8 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 	
 	void Awake(){
 		
-		jiGuangBi = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "_JiGuangBi_1");
+		myJiGuangBi = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "_JiGuangBi_1");
+		jiGuangBi = myJiGuangBi;
 		xin = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "_JiGuangBiXiDingPoint");
 		JGB_Angle = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "_JGB_Angle");
 		BanYuanBoLiZhuan = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "_BanYuanBoLiZhuan");
@@ -38,8 +40,8 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 		// The beam is placed at the pointer point before it is parented. LookAt then aims it
 		// toward the pointer's own position.
 		GuangXian.transform.rotation  =Quaternion.FromToRotation(-xin.transform.forward,this.transform.forward);
-		GuangXian.transform.SetParent(jiGuangBi.transform);
-		GuangXian.transform.LookAt(jiGuangBi.transform.position);
+		GuangXian.transform.SetParent(myJiGuangBi.transform);
+		GuangXian.transform.LookAt(myJiGuangBi.transform.position);
 
 		GuangXianScript = GuangXian.GetComponent<_GuangXian_S>();
 
@@ -53,7 +55,7 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 		// ObjNameNO is post-incremented here. showName below therefore starts one above the number
 		// used in gameObject.name.
 		gameObject.name = "_ZheSheFanSheYanShiQi_" + Lab3D.ObjNameNO++;
-		jiGuangBi.name = gameObject.name + "_JiGuangBi";
+		myJiGuangBi.name = gameObject.name + "_JiGuangBi";
 		labObj.name = gameObject.name;
 
 		int nameIndex = 0;
@@ -133,7 +135,7 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 
 		// vector3Dates[0] holds the pointer's world rotation. It is written back when a drag ends
 		// and restored in PreparObjDatasForRun.
-		labObj.vector3Dates.Add(jiGuangBi.transform.eulerAngles);
+		labObj.vector3Dates.Add(myJiGuangBi.transform.eulerAngles);
 		
 		// 实物操作相关数据
 		labObj.x0 =  this.gameObject.transform.position.x;
@@ -261,7 +263,8 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 
 		if (Input.GetMouseButtonDown(0))
 		{
-			if(jiGuangBi.layer == LayerMask.NameToLayer("BiPanColl"))
+			Bi_ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			if(Physics.Raycast(Bi_ray, out Bi_hit, 1000.0f) && Bi_hit.collider.gameObject.layer == LayerMask.NameToLayer("BiPanColl"))
 			{
 				isSelect = true;
 			}
@@ -282,7 +285,7 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 					// Vector3.Angle returns 0 to 180 degrees. This matches the 0 to 180 clamp in
 					// VRRotateJiGuangBi.
 					Bi_angle = Vector3.Angle (JGB_Angle.transform.right,Bi_hit.point - JGB_Angle.transform.position);
-					jiGuangBi.transform.localEulerAngles = new Vector3(0,0,Bi_angle);
+					myJiGuangBi.transform.localEulerAngles = new Vector3(0,0,Bi_angle);
 				}
 			}
 		} else {
@@ -294,7 +297,7 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 				if (AngleControl >= 0) 
 				{
 					Bi_angle = Vector3.Angle(JGB_Angle.transform.right, Bi_hit.point - JGB_Angle.transform.position);
-					jiGuangBi.transform.localEulerAngles = new Vector3(0,0,Bi_angle);
+					myJiGuangBi.transform.localEulerAngles = new Vector3(0,0,Bi_angle);
 				}
 			}
 		}
@@ -302,12 +305,12 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 		if (Input.GetMouseButtonUp(0)) {
 			// The angle is saved only on release, so a later PreparObjDatasForRun restores the
 			// last dropped angle.
-			labObj.vector3Dates[0] = jiGuangBi.transform.eulerAngles;
+			labObj.vector3Dates[0] = myJiGuangBi.transform.eulerAngles;
 			isSelect = false;
 		}
 
 		if (CameraMain_S.IsVR && ShowLine.TriggerReleasedThisFrame) {
-			labObj.vector3Dates[0] = jiGuangBi.transform.eulerAngles;
+			labObj.vector3Dates[0] = myJiGuangBi.transform.eulerAngles;
 			isSelect = false;
 		}
 	}
@@ -372,7 +375,7 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 			GuangXianScript.YCXSetBool = false;
 		}
 
-		jiGuangBi.transform.eulerAngles=labObj.vector3Dates[0];
+		myJiGuangBi.transform.eulerAngles=labObj.vector3Dates[0];
 	}
 	
 	// 欲 操作的数据 放到 这里
