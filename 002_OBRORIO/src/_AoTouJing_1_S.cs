@@ -11,10 +11,8 @@ public class _AoTouJing_1_S : MonoBehaviour
         // The loop always runs once and exits at break, so it only gives a block to leave early.
         for (; ; )
         {
-            // Find(name) returns the first active object with this name, so a second copy sharing
-            // the name before renaming could bind to the wrong object; the rename just after makes
-            // each name unique.
-            gmeObjMain = GameObject.Find(name);
+            // The rename just after makes each name unique.
+            gmeObjMain = gameObject;
             gmeObjMain.name = "凹透镜道具" + Lab3D.ObjNameNO++;
             labObj = new LabObject();
             labObj.gmeObj = gmeObjMain;
