@@ -24,7 +24,7 @@ public class _AoTouJing_ZS_S : MonoBehaviour
     {
         #region .....fiel....
         //创建物体操作时需要的变量值
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = gameObject;
         // Reads the counter, then increments it, so the GameObject gets the old value. showName
         // below reads the counter after the increment, so it starts one higher than the object
         // name.
