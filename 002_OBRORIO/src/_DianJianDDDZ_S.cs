@@ -10,9 +10,8 @@ public class _DianJianDDDZ_S : MonoBehaviour
     void Awake()
     {
         //必须在Awake里新增，并记录
-        gmeObjMain = GameObject.Find(this.name);
-        // Find must run before this rename, because it looks the object up by its scene name; the
-        // shared counter then gives each instance its own name, such as Local3D_DianJianDDD_3 when
+        gmeObjMain = gameObject;
+        // The shared counter gives each instance its own name, such as Local3D_DianJianDDD_3 when
         // ObjNameNO was 3.
         gmeObjMain.name = "Local3D_DianJianDDD_" + (Lab3D.ObjNameNO++);//mod20230109
 
