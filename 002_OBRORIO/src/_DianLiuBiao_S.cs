@@ -10,9 +10,9 @@ public class _DianLiuBiao_S : MonoBehaviour
     void Awake()
     {
         //必须在Awake里新增，并记录
-        gmeObjMain = GameObject.Find(this.name);
-        // GameObject.Find uses the name before it is changed; the post-increment makes names
-        // unique, for example Local3D_DianLiuBiao_0 followed by Local3D_DianLiuBiao_1.
+        gmeObjMain = gameObject;
+        // The post-increment makes names unique, for example Local3D_DianLiuBiao_0 followed by
+        // Local3D_DianLiuBiao_1.
         gmeObjMain.name = "Local3D_DianLiuBiao_" + (Lab3D.ObjNameNO++);//mod20230109
 
         //创建平移控制器（必须在awake中创建）
