@@ -10,9 +10,8 @@ public class _DianLiuJi_S : MonoBehaviour
     void Awake()
     {
         //必须在Awake里新增，并记录
-        gmeObjMain = GameObject.Find(this.name);
-        // The lookup by the current name must come before the rename; ObjNameNO++ yields 0, 1, 2
-        // and so on for successive instances.
+        gmeObjMain = gameObject;
+        // ObjNameNO++ yields 0, 1, 2 and so on for successive instances.
         gmeObjMain.name = "Local3D_DianLiuJi_" + (Lab3D.ObjNameNO++);//mod20230109
 
         //创建平移控制器（必须在awake中创建）
