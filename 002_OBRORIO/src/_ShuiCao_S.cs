@@ -16,9 +16,8 @@ public class _ShuiCao_S : MonoBehaviour
 
 	private void Awake()
 	{
-		gmeObjMain = GameObject.Find(base.name);
-		// Renames to a unique "_N" name from the shared counter, so several tanks can coexist; the
-		// lookup above must run before the rename.
+		gmeObjMain = base.gameObject;
+		// Renames to a unique "_N" name from the shared counter, so several tanks can coexist.
 		gmeObjMain.name = "_" + Lab3D.ObjNameNO++;
 		labObj = new LabObject();
 		labObj.gmeObj = gmeObjMain;
