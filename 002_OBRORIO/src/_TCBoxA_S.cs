@@ -7,9 +7,7 @@ public class _TCBoxA_S : MonoBehaviour {
 	LabObject   labObj;       
 
     void Awake() 	{		
-		// Finding by its own name assumes this object's name is unique in the scene at Awake,
-		// before it is renamed.
-		gmeObjMain = GameObject.Find( name );
+		gmeObjMain = gameObject;
 		// The shared counter is post-incremented so each box gets a distinct suffix.
 		gmeObjMain.name = "TCBoxA" + Lab3D.ObjNameNO++;
 
