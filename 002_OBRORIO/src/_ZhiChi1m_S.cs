@@ -10,9 +10,7 @@ public class _ZhiChi1m_S : MonoBehaviour
 
     void Awake()
     {
-        // GameObject.Find(name) looks up this object by its own name, so it must run before the
-        // rename below; two objects sharing a name could resolve to the wrong one.
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         // Appends a running counter so every ruler instance gets a unique name for later lookups.
         gmeObjMain.name = "_ZhiChi1m_S" + Lab3D.ObjNameNO++;
         labObj = new LabObject();
