@@ -193,6 +193,28 @@ namespace Tests.LabObjects
             Assert.Equal(2, burnt.labObj.labMenu.iMenuState[1]);   // burnt: only mending is left
         }
 
+        [Fact]
+        public void BellTakesTheResistanceItsPanelApplies()
+        {
+            NewScene();
+            Lab3D.propertySets.Clear();
+            var cell = Cell(3f, 0f);
+            var bell = Bell();
+            Wire(cell, 0, bell, 0);
+            Wire(bell, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Equal(0.15f, Math.Abs(bell.cells[0].i), 3);
+
+            bell.SendMessage("SetPropertyPanel");
+            Assert.Equal(20f, Lab3D.propertySets[1].fProperty);     // its resistance
+            Lab3D.propertySets[1].fProperty = 30f;
+            bell.SendMessage("ApplyPropertyPanel");
+            Engine.Run(5);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.1f, Math.Abs(bell.cells[0].i), 3);       // 3 V over 30 ohm
+        }
+
         /// <summary>
         /// Charges a variable capacitor (0.005 to 0.015 F) through 100 ohm from 2 V for half a
         /// second with its slider at the given share; its voltage then.
