@@ -402,6 +402,26 @@ namespace Tests.LabObjects
         }
 
         [Fact]
+        public void NewPointerOhmmeterTurnsItsNeedleWithoutAZeroAdjustment()
+        {
+            NewScene();
+            var meter = Device<_YiBiao_ZhiZhengShi_OuMuBiao_S>("YiBiao_ZhiZhengShi_OuMuBiao_S", 2, (go, m) =>
+            {
+                Child(go, "StaticObj/scale_ammeter_3/ZhiZhen");
+                Child(go, "XuanNiu");
+            });
+            meter.labObj.intDates[0] = 1000;                       // the x1k range, nothing else set
+            var resistor = Resistor(5000f);
+            Wire(meter, 0, resistor, 0);
+            Wire(resistor, 1, meter, 1);
+            Engine.RunFor(6f);
+
+            Assert.Empty(Engine.Exceptions);
+            float needle = meter.transform.Find("StaticObj/scale_ammeter_3/ZhiZhen").localEulerAngles.z;
+            Assert.Equal(0f, Mathf.DeltaAngle(-25.7f, needle), 0);  // three quarters of full current
+        }
+
+        [Fact]
         public void MultimetersKnobStepsFromOffToTheDcVoltRangesAndItsNeedleReadsTheVoltage()
         {
             NewScene();
