@@ -422,6 +422,30 @@ namespace Tests.LabObjects
         }
 
         [Fact]
+        public void GalvanometerPlacedWithoutAFullScaleReadsOnceItsPanelGivesIt()
+        {
+            NewScene();
+            Lab3D.propertySets.Clear();
+            var cell = Cell(3f, 0f);
+            var resistor = Resistor(1300f);                        // 2 mA round the loop
+            var meter = Device<_YiBiao_ZhiZhengShi_DianLiuJi_S>("YiBiao_ZhiZhengShi_DianLiuJi_S", 3, (go, m) => Child(go, "zhizhen/zhizhen"));
+            Saved(meter, 100f, 0f, 100f, 1f, 0f);                  // coil, full scale (none yet), series resistor, over-current, offset
+            Wire(cell, 1, resistor, 0);
+            Wire(resistor, 1, meter, 0);
+            Wire(meter, 2, cell, 0);
+            Engine.RunFor(1f);
+
+            meter.SendMessage("SetPropertyPanel");
+            Lab3D.propertySets[1].fProperty = 2f;                  // full scale 2 mA
+            meter.SendMessage("ApplyPropertyPanel");
+            Engine.RunFor(6f);
+
+            Assert.Empty(Engine.Exceptions);
+            float needle = meter.transform.Find("zhizhen/zhizhen").localEulerAngles.z;
+            Assert.Equal(0f, Mathf.DeltaAngle(44.4f, needle), 0);   // full scale
+        }
+
+        [Fact]
         public void MultimetersKnobStepsFromOffToTheDcVoltRangesAndItsNeedleReadsTheVoltage()
         {
             NewScene();
