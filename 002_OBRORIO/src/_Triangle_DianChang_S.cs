@@ -852,17 +852,17 @@ public class _Triangle_DianChang_S : MonoBehaviour
         {
             if (iLineAxis == 1)
             {
-                vctStart = vctLineCenter + fLineStep * Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized,
+                vctStart = vctLineCenter + fLineStep * transform.TransformDirection(Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized,
                                                                                   Vector3.zero,
                                                                                   new Vector3(0, 1, 0),
-                                                                                  90f);
+                                                                                  90f));
             }
             else
             {
-                vctStart = vctLineCenter + fLineStep * Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized,
+                vctStart = vctLineCenter + fLineStep * transform.TransformDirection(Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized,
                                                                                   Vector3.zero,
                                                                                   new Vector3(1, 0, 0),
-                                                                                  90f);
+                                                                                  90f));
             }
 
             if (IsInTriangle_Vector3(vctStart))
@@ -904,11 +904,11 @@ public class _Triangle_DianChang_S : MonoBehaviour
                     {
                         if (iColumnAxis == 1)
                         {
-                            vctStart = vctColumnCenter + fColumnStep * Vector3.Cross(labObj.dNewtonVector[0].normalized, new Vector3(0, 0, 1));
+                            vctStart = vctColumnCenter + fColumnStep * transform.TransformDirection(Vector3.Cross(labObj.dNewtonVector[0].normalized, new Vector3(0, 0, 1)));
                         }
                         else
                         {
-                            vctStart = vctColumnCenter + fColumnStep * Vector3.Cross(labObj.dNewtonVector[0].normalized, new Vector3(1, 0, 0));
+                            vctStart = vctColumnCenter + fColumnStep * transform.TransformDirection(Vector3.Cross(labObj.dNewtonVector[0].normalized, new Vector3(1, 0, 0)));
                         }
 
                         if (IsInTriangle_Vector3(vctStart))
@@ -1187,6 +1187,8 @@ public class _Triangle_DianChang_S : MonoBehaviour
                 {
                     labObj.dLength0 = labObj.dLength;
                     PreparObjDatasForRun();
+                    Refresh();
+                    ReFreshArrow();
                 }
                 else
                 {
@@ -1201,6 +1203,8 @@ public class _Triangle_DianChang_S : MonoBehaviour
                 {
                     labObj.dWidth0 = labObj.dWidth;
                     PreparObjDatasForRun();
+                    Refresh();
+                    ReFreshArrow();
                 }
                 else
                 {
@@ -1216,6 +1220,8 @@ public class _Triangle_DianChang_S : MonoBehaviour
                 {
                     labObj.dLeftDeg0 = labObj.dLeftDeg;
                     PreparObjDatasForRun();
+                    Refresh();
+                    ReFreshArrow();
                 }
                 else
                 {
@@ -1231,6 +1237,8 @@ public class _Triangle_DianChang_S : MonoBehaviour
                 {
                     labObj.dRightDeg0 = labObj.dRightDeg;
                     PreparObjDatasForRun();
+                    Refresh();
+                    ReFreshArrow();
                 }
                 else
                 {
