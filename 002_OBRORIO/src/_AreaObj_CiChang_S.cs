@@ -837,7 +837,7 @@ public class _AreaObj_CiChang_S : _CubeArea_S
             // The step is taken from the current row centre, and the centre is then re-centred on
             // the midpoint of that row's arrow. Each row is therefore spaced from the previous
             // one, not from the box centre.
-            v3CenterTemp = v3RowCenter + fHLength * Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized, Vector3.zero, v3AxisRotate, 90f);
+            v3CenterTemp = v3RowCenter + fHLength * transform.TransformDirection(Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized, Vector3.zero, v3AxisRotate, 90f));
 
             if (IsInArea_Vector3(v3CenterTemp))
             {
@@ -870,7 +870,7 @@ public class _AreaObj_CiChang_S : _CubeArea_S
                         // The columns step along the cross of the field and the chosen axis. They
                         // go out positive until they leave the box, then restart from the row
                         // centre in the negative direction.
-                        v3CenterTemp = v3ColumnCenter + fVLength * Vector3.Cross(labObj.dNewtonVector[0].normalized, v3AxisCross);
+                        v3CenterTemp = v3ColumnCenter + fVLength * transform.TransformDirection(Vector3.Cross(labObj.dNewtonVector[0].normalized, v3AxisCross));
 
                         if (IsInArea_Vector3(v3CenterTemp))
                         {
