@@ -943,7 +943,7 @@ public class _AreaObj_DianChang_S : _CubeArea_S
             }
             // The start point is offset perpendicular to the field. It is the unit field direction
             // rotated 90° about the chosen axis and scaled by the signed spacing.
-            Vector3 vctStartPos1 = vctLinePos + fArrowLength * Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized, Vector3.zero, vctRotateAxis, 90);
+            Vector3 vctStartPos1 = vctLinePos + fArrowLength * base.transform.TransformDirection(Math3D.VectorRotateRound(labObj.dNewtonVector[0].normalized, Vector3.zero, vctRotateAxis, 90));
 
             if (IsInArea_Vector3(vctStartPos1))
             {
@@ -994,7 +994,7 @@ public class _AreaObj_DianChang_S : _CubeArea_S
 
                     while (true)
                     {
-                        Vector3 vctStartPos2 = vctCrossPos + fCrossLength * Vector3.Cross(labObj.dNewtonVector[0].normalized, vctCrossAxis);
+                        Vector3 vctStartPos2 = vctCrossPos + fCrossLength * base.transform.TransformDirection(Vector3.Cross(labObj.dNewtonVector[0].normalized, vctCrossAxis));
 
                         if (IsInArea_Vector3(vctStartPos2))
                         {
