@@ -124,7 +124,7 @@ public class _DianYuan_LiXiang_S : ElectricsDevice
     }
 
     /// <summary>
-    /// Applies only input entries whose name, up to the first underscore, equals showName.
+    /// Applies only input entries whose name, up to the last underscore, equals showName.
     /// float.Parse throws on text that is not a number.
     /// </summary>
     public void WriteBLToObj(string strSubBL)
@@ -139,7 +139,7 @@ public class _DianYuan_LiXiang_S : ElectricsDevice
             {
                 continue;
             }
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) == labObj.showName)
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) == labObj.showName)
             {
                 if (LabProgram.BLs[i].name.EndsWith("_电阻"))
                 {
@@ -178,7 +178,7 @@ public class _DianYuan_LiXiang_S : ElectricsDevice
         {
             if (LabProgram.BLs[i].name.Contains("_"))
             {
-                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("_")) != labObj.showName)
+                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.LastIndexOf("_")) != labObj.showName)
                 {
                     continue;
                 }
