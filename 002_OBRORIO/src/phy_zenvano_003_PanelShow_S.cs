@@ -85,16 +85,20 @@ public partial class phy_zenvano_003_PanelShow_S : MonoBehaviour
                                                           Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale,
                                                           Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
         }
+        // A frame without a physics step runs the press test here.
+        FixedUpdate();
         // This is read and cleared by the next FixedUpdate.
         isCanFixedUpdate = true;
     }
 
     /// <summary>
-    /// Hands the active-panel slot back to whichever panel was active before this one started.
+    /// Hands the active-panel slot, if this panel still holds it, back to whichever panel was
+    /// active before this one started.
     /// </summary>
     void OnDisable()
     {
-        Lab3D.gmePanelControlDown = gmeParent;
+        if (Lab3D.gmePanelControlDown == gameObject)
+            Lab3D.gmePanelControlDown = gmeParent;
     }
 
     public void OnMouseDown()
