@@ -80,7 +80,9 @@ public partial class phy_zenvano_079_PanelShow_S : MonoBehaviour
 
     void Update()
     {
-        // Re-arms the once-per-frame press check in FixedUpdate.
+        // Runs the press check in a frame without a physics step, then re-arms the once-per-frame
+        // press check in FixedUpdate.
+        FixedUpdate();
         isCanFixedUpdate = true;
         //  显示大小自动变化
         if (Lab3D.isReSized)
@@ -94,8 +96,9 @@ public partial class phy_zenvano_079_PanelShow_S : MonoBehaviour
     void OnDisable()
     {
         // Hands focus back to the panel that was active when this one started, including on
-        // Destroy from OnClose or OnCancel.
-        Lab3D.gmePanelControlDown = gmeParent;
+        // Destroy from OnClose or OnCancel, if this panel still holds it.
+        if (Lab3D.gmePanelControlDown == gameObject)
+            Lab3D.gmePanelControlDown = gmeParent;
     }
 
     public void OnMouseDown()
