@@ -80,6 +80,8 @@ public partial class phy_zenvano_097_PanelShow_S : MonoBehaviour
 
     void Update()
     {
+        // A frame without a physics step runs the mouse check here.
+        FixedUpdate();
         isCanFixedUpdate = true;
         if (Lab3D.isReSized)
         {
@@ -91,8 +93,9 @@ public partial class phy_zenvano_097_PanelShow_S : MonoBehaviour
 
     void OnDisable()
     {
-        // Restores the panel that was active before this one opened.
-        Lab3D.gmePanelControlDown = gmeParent;
+        // Restores the panel that was active before this one opened, if this one is still active.
+        if (Lab3D.gmePanelControlDown == gameObject)
+            Lab3D.gmePanelControlDown = gmeParent;
     }
 
     //点击状态栏时执行的方法
