@@ -31,9 +31,9 @@ public partial class phy_zenvano_021_GouMa2g : MonoBehaviour
                 Lab3D.mouseState = 0;
                 ShowLine.IsResUse = true;
                 Vector3 posVector3 = transform.position;
-                // Only a weight released left of x 1.4 while the balance flag is set is added;
-                // anything else stays where it was dropped.
-                if(posVector3.x < 1.4f && Instance021.instance._phy_zenvano_021.isBalance)
+                // Only a weight not yet in the tray, released left of x 1.4 while the balance flag
+                // is set, is added; anything else stays where it was dropped.
+                if(posVector3.x < 1.4f && Instance021.instance._phy_zenvano_021.isBalance && !gouMaInTuoPan.Contains(transform))
                 {
                     transform.parent = gouMaTra;
                     gouMaNum = gouMaNum + 1;
