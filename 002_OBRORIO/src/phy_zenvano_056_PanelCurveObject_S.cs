@@ -1181,6 +1181,9 @@ public class phy_zenvano_056_PanelCurveObject_S : MonoBehaviour
         {
             labObjCurve.curves[i].curveDatas.Clear();
         }
+
+        ReFreshCurveTable();
+        ReFreshCurveBL();
     }
     public void OnButtonSettingClick()
     {
