@@ -1124,12 +1124,15 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
             }
         }
 
-        // This clears both script and table curves. The drawn objects stay until the next refresh
-        // rebuilds them.
+        // This clears both script and table curves. The drawn objects are removed by the
+        // refreshes below.
         for (int i = 0; i < labObjCurve.curves.Count; i++)
         {
             labObjCurve.curves[i].curveDatas.Clear();
         }
+
+        ReFreshCurveTable();
+        ReFreshCurveBL();
     }
 
     public void OnButtonSettingClick()
