@@ -1303,7 +1303,7 @@ public class phy_zenvano_087_PanelCurveObject_S : MonoBehaviour
         for (int index = 0; index < gmePanelBody.transform.childCount; index++)
         {
             // Only children whose names start with these exact prefixes plus 0 are removed here.
-            // Other dots and lines stay until the next refresh rebuilds the panel.
+            // The other dots and lines are removed by the refreshes at the end.
             if (gmePanelBody.transform.GetChild(index).gameObject.name.StartsWith("cur_microKP_0"))
             {
                 DestroyImmediate(gmePanelBody.transform.GetChild(index).gameObject);
@@ -1331,6 +1331,9 @@ public class phy_zenvano_087_PanelCurveObject_S : MonoBehaviour
             labObjCurve.curves[j].curveDatas.Clear();
         }
         #endregion
+
+        ReFreshCurveTable();
+        ReFreshCurveBL();
     }
     #endregion
     #region 展示设置界面的按钮
