@@ -800,13 +800,13 @@ public partial class phy_zenvano_107 : MonoBehaviour
                     // While falling before the reset point, speed is forced to sqrt(2·9.81·h),
                     // with h the drop below the hold point, so friction on the track does not lose
                     // energy. Example: h = 0.2 gives sqrt(19.62·0.2) ≈ 1.98. Direction is kept
-                    // from the physics step; if the ball is above its hold point the root argument
-                    // is negative and the result is NaN.
-                    ballUpRigid.velocity = ballUpRigid.velocity.normalized * Mathf.Sqrt(19.62f * (UpXiFuPos.y - ballUp.position.y));
+                    // from the physics step; if the ball is above its hold point the speed is held
+                    // at zero.
+                    ballUpRigid.velocity = ballUpRigid.velocity.normalized * Mathf.Sqrt(19.62f * Mathf.Max(0f, UpXiFuPos.y - ballUp.position.y));
                 }
                 else if (ballUp.GetComponent<phy_zenvano_107_Ball>().xiFuTra == downCiTieTra)
                 {
-                    ballUpRigid.velocity = ballUpRigid.velocity.normalized * Mathf.Sqrt(19.62f * (DownXiFuPos.y - ballUp.position.y));
+                    ballUpRigid.velocity = ballUpRigid.velocity.normalized * Mathf.Sqrt(19.62f * Mathf.Max(0f, DownXiFuPos.y - ballUp.position.y));
                 }
             }
 
@@ -814,11 +814,11 @@ public partial class phy_zenvano_107 : MonoBehaviour
             {
                 if (ballDown.GetComponent<phy_zenvano_107_Ball>().xiFuTra == upCiTieTra)
                 {
-                    ballDownRigid.velocity = ballDownRigid.velocity.normalized * Mathf.Sqrt(19.62f * (UpXiFuPos.y - ballDown.position.y));
+                    ballDownRigid.velocity = ballDownRigid.velocity.normalized * Mathf.Sqrt(19.62f * Mathf.Max(0f, UpXiFuPos.y - ballDown.position.y));
                 }
                 else if (ballDown.GetComponent<phy_zenvano_107_Ball>().xiFuTra == downCiTieTra)
                 {
-                    ballDownRigid.velocity = ballDownRigid.velocity.normalized * Mathf.Sqrt(19.62f * (DownXiFuPos.y - ballDown.position.y));
+                    ballDownRigid.velocity = ballDownRigid.velocity.normalized * Mathf.Sqrt(19.62f * Mathf.Max(0f, DownXiFuPos.y - ballDown.position.y));
                 }
             }
         }
