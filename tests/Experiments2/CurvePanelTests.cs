@@ -1,3 +1,4 @@
+using System.Linq;
 using Tests.Experiments;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -88,6 +89,40 @@ namespace Tests.Experiments2
             var points = panel.labObjCurve.curves[0].curveDatas;
             Assert.Equal(5, points.Count);
             for (int i = 0; i < 5; i++) Assert.Equal((i + 1) * Time.deltaTime, points[i].fTime, 4);
+        }
+
+        // phy_zenvano_013's curve panel: each sample of a recording is stamped with the time since
+        // the recording began, a frame apart, and the clear button takes the drawn curve away
+        // with its data.
+        [Fact]
+        public void Lab013CurveStampsSamplesWithTheirTimeAndClearTakesTheDrawingAway()
+        {
+            Engine.Reset();
+            GameObject labObject = new GameObject("lab013");
+            labObject.SetActive(false);
+            phy_zenvano_013.instance = labObject.AddComponent<phy_zenvano_013>();
+            var panel = Panel<phy_zenvano_013_PanelCurveObject_S>(new GameObject("chart"));
+            foreach (GameObject b in new[] { panel.gmeButtonRecord, panel.gmeButtonPause, panel.gmeButtonStop, panel.gmeButtonSetting }) b.AddComponent<Button>();
+            panel.gmePanelBody.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 300);
+            panel.gameObject.SetActive(true);
+            panel.labObjCurve.fScaleX = panel.labObjCurve.fScaleY = 1f;
+            panel.labObjCurve.fScalePixelX = panel.labObjCurve.fScalePixelY = 20f;
+            panel.labObjCurve.curves.Add(new LabObjectCurve.Curve { strDataSourceType = "理论曲线", strNameX = "时间", strNameY = "时间", strDrawType = "点线", strShowName = "t", isShow = true });
+            Engine.Run(2);
+
+            panel.OnButtonRecordClick();
+            Engine.Run(5);
+
+            var points = panel.labObjCurve.curves[0].curveDatas;
+            Assert.Equal(5, points.Count);
+            for (int i = 0; i < 5; i++) Assert.Equal((i + 1) * Time.deltaTime, points[i].fTime, 4);
+            Transform body = panel.gmePanelBody.transform;
+            Assert.Contains(body.Cast<Transform>(), c => c.name.StartsWith("BL"));
+
+            panel.OnButtonStopClick();
+            panel.OnButtonClearClick();
+            Assert.Empty(points);
+            Assert.DoesNotContain(body.Cast<Transform>(), c => c.name.StartsWith("BL"));
         }
 
             // phy_zenvano_065, Boyle's law: of the table's six rows, every filled one (x above 0)
