@@ -123,6 +123,34 @@ namespace Tests.Experiments
             Assert.False(timer.startLight.gameObject.activeSelf);
         }
 
+        // phy_zenvano_003, the ticker tape: with two dots picked (labelled 0 and 1, two dots
+        // apart), the one-click pick goes on at that spacing until ten dots are chosen.
+        [Fact]
+        public void OneClickPickKeepsTheSpacingOfTheFirstTwoDots()
+        {
+            phy_zenvano_003 lab = Rig.Controller<phy_zenvano_003>();
+            lab.red = new Material(Shader.Find("Standard"));
+            lab.points = new System.Collections.Generic.List<GameObject>();
+            for (int i = 0; i < 50; i++)
+            {
+                GameObject dot = new GameObject("dot" + i);
+                dot.AddComponent<MeshRenderer>();
+                dot.AddComponent<phy_zenvano_003_Point>().enabled = false;
+                Rig.Child(dot.transform, "label").gameObject.AddComponent<TextMesh>().text = "";
+                lab.points.Add(dot);
+            }
+            lab.points[3].transform.GetChild(0).GetComponent<TextMesh>().text = "0";
+            lab.points[5].transform.GetChild(0).GetComponent<TextMesh>().text = "1";
+            lab.chosePoints = new System.Collections.Generic.List<GameObject> { lab.points[3], lab.points[5] };
+            lab.putNums = new System.Collections.Generic.List<int> { 3, 5 };
+            lab.isNext = true;
+
+            lab.OnQudianButtonClick();
+
+            Assert.Equal(new[] { 3, 5, 7, 9, 11, 13, 15, 17, 19, 21 }, lab.putNums);
+            Assert.Equal("9", lab.points[21].transform.GetChild(0).GetComponent<TextMesh>().text);
+        }
+
         // phy_zenvano_036: of the table's points, a deleted one (x below 0) is not counted, and
         // a point whose x repeats an earlier one is counted as measured but not as good data.
         [Fact]
