@@ -151,6 +151,57 @@ namespace Tests.Experiments
             Assert.Equal("9", lab.points[21].transform.GetChild(0).GetComponent<TextMesh>().text);
         }
 
+        // phy_zenvano_003's table: a measured distance (cut to four decimals) is shown with its
+        // four decimals, so the speed worked out again from the cells is the measured one.
+        [Fact]
+        public void MeasuredDistanceKeepsItsDecimalsAndTheSpeedFollowsIt()
+        {
+            phy_zenvano_003 lab = Rig.Controller<phy_zenvano_003>();
+            phy_zenvano_003.instance = lab;
+            lab.celiangDistances = new System.Collections.Generic.List<float> { 0.0246f };
+            lab.celiangTimes = new System.Collections.Generic.List<float> { 0.08f };
+            lab.celiangSpeed = new System.Collections.Generic.List<float> { 0.0246f / 0.08f };
+            lab.timesTable = new System.Collections.Generic.List<float> { 0.08f };
+            lab.isMakePoint = true;
+            lab.isdepend = true;
+            GameObject chart = new GameObject("chart");
+            chart.SetActive(false);
+            var curves = chart.AddComponent<phy_zenvano_003_QuxianSetting>();
+            phy_zenvano_003_QuxianSetting.instance = curves;
+            curves.panelSetting = chart.AddComponent<phy_zenvano_003_PanelCurveObject_S>();
+            phy_zenvano_003_PanelCurveObject_S.instance = curves.panelSetting;
+            curves.panelSetting.labObjCurve = new LabObjectCurve();
+            curves.panelSetting.labObjCurve.curves.Add(new LabObjectCurve.Curve());
+            curves.panelSetting.labObjCurve.curves[0].curveDatas.Add(new LabObjectCurve.Curve.CurveData());
+            GameObject tableObject = new GameObject("table");
+            tableObject.SetActive(false);
+            var table = tableObject.AddComponent<phy_zenvano_003_BiaoGeData>();
+            table.BiaoGeTra = Table003("实验表格上");
+            table.BiaoGeTra1 = Table003("数据表格ShangCanKaoNum");
+
+            Rig.Call(table, "Update");
+
+            Transform rows = table.BiaoGeTra.GetChild(2).GetChild(0).GetChild(0);
+            Assert.Equal("0.0246", rows.GetChild(1).GetChild(0).GetChild(0).GetComponent<InputField>().text);
+            Assert.Equal("0.31", rows.GetChild(3).GetChild(0).GetChild(0).GetComponent<InputField>().text);
+            Assert.Equal(0.0246f / 0.08f, curves.panelSetting.labObjCurve.curves[0].curveDatas[0].fDataY, 4);
+        }
+
+        // 003's tables as its BiaoGeData reaches them: child 2/0/0 holds the columns, each with ten
+        // rows of an input field.
+        static Transform Table003(string name)
+        {
+            Transform table = new GameObject(name).transform;
+            Rig.Child(table); Rig.Child(table);
+            Transform columns = Rig.Child(Rig.Child(Rig.Child(table)));
+            for (int c = 0; c < 4; c++)
+            {
+                Transform column = Rig.Child(columns);
+                for (int r = 0; r < 10; r++) Rig.Child(Rig.Child(column)).gameObject.AddComponent<InputField>();
+            }
+            return table;
+        }
+
         // phy_zenvano_036: of the table's points, a deleted one (x below 0) is not counted, and
         // a point whose x repeats an earlier one is counted as measured but not as good data.
         [Fact]
