@@ -202,6 +202,38 @@ namespace Tests.Experiments
             return table;
         }
 
+        // phy_zenvano_001's table: with the two green dots five intervals apart, the time typed as
+        // it reads, 0.1, is taken for the row (no error prompt).
+        [Fact]
+        public void TimeOfFiveIntervalsTypedAsItReadsIsTaken()
+        {
+            phy_zenvano_001 timer = Rig.Controller<phy_zenvano_001>();
+            timer.enabled = false;
+            phy_zenvano_001.instance = timer;
+            timer.isChooseCeLiangDian = true;
+            timer.weiZhiDianNum = 3;
+            timer.time = new float[6];
+            timer.distance = new float[6];
+            timer.dotTra = new GameObject("dots").transform;
+            for (int i = 0; i < 8; i++)
+            {
+                phy_zenvano_001_Dot dot = Rig.Child(timer.dotTra, "dot").gameObject.AddComponent<phy_zenvano_001_Dot>();
+                dot.enabled = false;
+                dot.isGreen = i == 1 || i == 6;
+            }
+            phy_zenvano_001_Dot.greenDotNum = 2;
+            Transform row = Rig.Child(Rig.Child(new GameObject("table").transform, "panelBody2"), "2");
+            InputField field = Rig.Child(row, "time").gameObject.AddComponent<InputField>();
+            phy_zenvano_001_InputField input = field.gameObject.AddComponent<phy_zenvano_001_InputField>();
+            input.enabled = false;
+
+            field.text = "0.1";
+            input.OnEndEdit(field.text);
+
+            Assert.Equal(0.1f, timer.time[2]);
+            Assert.Equal("0.1", field.text);
+        }
+
         // phy_zenvano_036: of the table's points, a deleted one (x below 0) is not counted, and
         // a point whose x repeats an earlier one is counted as measured but not as good data.
         [Fact]
