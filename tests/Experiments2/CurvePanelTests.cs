@@ -262,5 +262,50 @@ namespace Tests.Experiments2
             Assert.Equal((from.y + to.y) / 2, mid.y, 3);
             Assert.NotNull(body.Find("DataMarkLine_curvedevice_999"));
         }
+    
+
+        // The chart windows (the lab's own and 003, 009, 010, 025, 032, 033, 079, 097): a press on the window marks the mouse as
+        // taken in the frame of the press, whether or not a physics step falls in that frame
+        // (frames of 0.005 s against physics steps of 0.02 s).
+        [Theory]
+        [InlineData(typeof(_PanelShow_S))]
+        [InlineData(typeof(phy_zenvano_003_PanelShow_S))]
+        [InlineData(typeof(phy_zenvano_009_PanelShow_S))]
+        [InlineData(typeof(phy_zenvano_010_PanelShow_S))]
+        [InlineData(typeof(phy_zenvano_025_PanelShow_S))]
+        [InlineData(typeof(phy_zenvano_032_PanelShow_S))]
+        [InlineData(typeof(phy_zenvano_033_PanelShow_S))]
+        [InlineData(typeof(phy_zenvano_079_PanelShow_S))]
+        [InlineData(typeof(phy_zenvano_097_PanelShow_S))]
+        public void APressOnTheWindowIsTakenInItsOwnFrame(System.Type type)
+        {
+            Engine.Reset();
+            float saved = Engine.DeltaTime;
+            Engine.DeltaTime = 0.005f;
+            try
+            {
+                GameObject window = new GameObject("window");
+                window.AddComponent<RectTransform>().sizeDelta = new Vector2(400f, 300f);
+                window.transform.position = new Vector3(600f, 400f, 0f);
+                window.AddComponent(type);
+                InputDevice.MousePosition = new Vector3(650f, 420f, 0f);
+                Engine.Run(2);
+                for (int press = 0; press < 4; press++)
+                {
+                    Lab3D.isMouseCtrlButton = false;
+                    InputDevice.Press(KeyCode.Mouse0);
+                    Engine.Run(1);
+                    Assert.True(Lab3D.isMouseCtrlButton, "press " + press + " at frame " + Time.frameCount);
+                    InputDevice.Release(KeyCode.Mouse0);
+                    Engine.Run(2);
+                }
+            }
+            finally
+            {
+                Engine.DeltaTime = saved;
+                Lab3D.isMouseCtrlButton = false;
+                InputDevice.Clear();
+            }
+        }
     }
 }
