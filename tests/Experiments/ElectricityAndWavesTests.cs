@@ -265,5 +265,84 @@ namespace Tests.Experiments
             Assert.True(bars[2].activeSelf);
             Assert.False(bars[3].activeSelf);
         }
+    
+
+        // phy_zenvano_023, the split ring: a probe touching the joined halves shares with them as
+        // one conductor (the total of probe and halves is kept, the halves stay equal), and the
+        // touch ends any pending induction.
+        [Fact]
+        public void ProbeTouchingTheJoinedHalvesKeepsTheTotalCharge()
+        {
+            phy_zenvano_023_ExchangeDianliang ring = Rig.Controller<phy_zenvano_023_ExchangeDianliang>();
+            ring.enabled = false;
+            phy_zenvano_023_Qudianqi probe = new GameObject("probe").AddComponent<phy_zenvano_023_Qudianqi>();
+            probe.enabled = false;
+            probe.max_dianliang = 10f;
+            ring.qudianqi = probe.gameObject;
+            ring.state = 0;
+            ring.current_left = 1f;
+            ring.current_right = 1f;
+            ring.isganying = true;
+            Rig.Set(ring, "current_qudianqi", 2f);
+
+            ring.ExchangeDianliangLeft();
+
+            Assert.Equal(4f, ring.current_left + ring.current_right + probe.current_daidian, 4);
+            Assert.Equal(ring.current_left, ring.current_right);
+            Assert.False(ring.isganying);
+        }
+
+        // phy_zenvano_023, the induction machine: a probe sharing with a terminal whose charge
+        // outweighs it keeps its maximum with the sign of the shared charge, and the terminal
+        // keeps the rest (-2 with -10 at a maximum of 3: -3 and -9).
+        [Fact]
+        public void ProbeSharingWithATerminalKeepsTheSignAndTheTotal()
+        {
+            phy_zenvano_023_Qudianqi probe = Rig.Controller<phy_zenvano_023_Qudianqi>();
+            probe.enabled = false;
+            probe.max_dianliang = 3f;
+            phy_zenvano_023_Qidianji machine = new GameObject("machine").AddComponent<phy_zenvano_023_Qidianji>();
+            machine.enabled = false;
+
+            probe.current_daidian = -2f;
+            machine.left_dianrong_dianliang = -10f;
+            probe.ExchangeDianheliang(probe, machine, 1);
+            Assert.Equal(-3f, probe.current_daidian, 4);
+            Assert.Equal(-9f, machine.left_dianrong_dianliang, 4);
+
+            probe.current_daidian = 2f;
+            machine.right_dianrong_dianliang = -10f;
+            probe.ExchangeDianheliang(probe, machine, -1);
+            Assert.Equal(-3f, probe.current_daidian, 4);
+            Assert.Equal(-5f, machine.right_dianrong_dianliang, 4);
+        }
+
+        // phy_zenvano_025, charges on conductors: sharing keeps the sign and the total of the
+        // charge, for the conductor at the sphere (2 with -80 at a maximum of 25: -25 and -53)
+        // and for the small ball at the machine's left terminal (-20 with 4: -8 each).
+        [Fact]
+        public void SharingChargeKeepsItsSignAndTotal()
+        {
+            phy_zenvano_025_Qudianqi conductor = Rig.Controller<phy_zenvano_025_Qudianqi>();
+            conductor.enabled = false;
+            conductor.max_dianliang = 25f;
+            phy_zenvano_025_Qiuti sphere = new GameObject("sphere").AddComponent<phy_zenvano_025_Qiuti>();
+            sphere.enabled = false;
+            conductor.current_daidian = 2f;
+            sphere.current_daidian = -80f;
+            conductor.ExchangeDian(conductor, sphere);
+            Assert.Equal(-25f, conductor.current_daidian, 4);
+            Assert.Equal(-53f, sphere.current_daidian, 4);
+
+            phy_zenvano_025_Xiaoqiu ball = new GameObject("ball").AddComponent<phy_zenvano_025_Xiaoqiu>();
+            ball.enabled = false;
+            phy_zenvano_025_Qidianji machine = new GameObject("machine").AddComponent<phy_zenvano_025_Qidianji>();
+            machine.enabled = false;
+            ball.current_daidian = -20f;
+            machine.left_dianrong_dianliang = 4f;
+            Rig.Call(ball, "ExchangeDian", ball, machine, Pro.Zheng);
+            Assert.Equal(-8f, ball.current_daidian, 4);
+            Assert.Equal(-8f, machine.left_dianrong_dianliang, 4);
+        }
     }
 }
