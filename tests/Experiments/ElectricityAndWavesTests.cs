@@ -344,5 +344,36 @@ namespace Tests.Experiments
             Assert.Equal(-8f, ball.current_daidian, 4);
             Assert.Equal(-8f, machine.left_dianrong_dianliang, 4);
         }
+    
+
+        // phy_zenvano_032, a wire's resistance against its length: a clip first put down on the
+        // bench at no wire's height has no wire to snap to and is put down as off the bench.
+        [Fact]
+        public void AClipPutDownAtNoWireIsLeftWithoutAWire()
+        {
+            phy_zenvano_032 lab = Rig.Controller<phy_zenvano_032>();
+            lab.enabled = false;
+            GameObject vrCanvas = new GameObject("vrcanvas");
+            vrCanvas.AddComponent<WorldCanvasRaycast>();
+            Rig.Set(lab, "vrcanvas", vrCanvas.transform);
+            lab.kaiguan01 = new GameObject("switch");
+            lab.tuolaPosition01 = new GameObject("rest");
+            lab.auxiliaryLine = new GameObject("guide");
+            lab.jiazi = new GameObject("clip");
+            lab.jiazi.transform.position = new Vector3(0.3f, 0.5f, 0.3f);
+            lab.linePositions = new System.Collections.Generic.List<Transform> { new GameObject("wire").transform };
+            lab.positions = new System.Collections.Generic.List<Transform>();
+            lab.index = -1;
+            lab.isDesideLength = true;
+            Rig.Set(lab, "choseLine", true);
+            Rig.Set(lab, "isjiazi", true);
+            Lab3D.mouseState = 0;
+
+            Rig.Call(lab, "Update");
+
+            Assert.False(Rig.Get<bool>(lab, "isjiazi"));
+            Assert.False(lab.auxiliaryLine.activeSelf);
+            Assert.Equal(new Vector3(0.3f, 0.5f, 0.3f), lab.jiazi.transform.position);
+        }
     }
 }
