@@ -133,7 +133,7 @@ public class phy_zenvano_025_Qiuti : MonoBehaviour
 				{
 					float temp = average - max_dianliang;
 					current_daidian = average > 0 ? average - temp : -(average - temp);
-					qidianji.left_dianrong_dianliang = average > 0 ? average + temp : -(average + temp);
+					qidianji.left_dianrong_dianliang = average * 2 - current_daidian;
 				}
 				else
 				{
@@ -167,7 +167,7 @@ public class phy_zenvano_025_Qiuti : MonoBehaviour
 				{
 					float temp = average - max_dianliang;
 					current_daidian = average > 0 ? average - temp : -(average - temp);
-					qidianji.right_dianrong_dianliang = average > 0 ? average + temp : -(average + temp);
+					qidianji.right_dianrong_dianliang = average * 2 - current_daidian;
 				}
 				else
 				{
