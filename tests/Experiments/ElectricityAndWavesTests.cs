@@ -318,8 +318,9 @@ namespace Tests.Experiments
         }
 
         // phy_zenvano_025, charges on conductors: sharing keeps the sign and the total of the
-        // charge, for the conductor at the sphere (2 with -80 at a maximum of 25: -25 and -53)
-        // and for the small ball at the machine's left terminal (-20 with 4: -8 each).
+        // charge: the conductor at the sphere (2 with -80 at a maximum of 25: -25 and -53), the
+        // small ball at the machine's left terminal (-20 with 4: -8 each), the small ball and the
+        // sphere at its right terminal (10 with -300: -30 and -260; -100 and -190).
         [Fact]
         public void SharingChargeKeepsItsSignAndTotal()
         {
@@ -343,6 +344,18 @@ namespace Tests.Experiments
             Rig.Call(ball, "ExchangeDian", ball, machine, Pro.Zheng);
             Assert.Equal(-8f, ball.current_daidian, 4);
             Assert.Equal(-8f, machine.left_dianrong_dianliang, 4);
+
+            ball.current_daidian = 10f;
+            machine.right_dianrong_dianliang = -300f;
+            Rig.Call(ball, "ExchangeDian", ball, machine, Pro.Fu);
+            Assert.Equal(-30f, ball.current_daidian, 4);
+            Assert.Equal(-260f, machine.right_dianrong_dianliang, 4);
+
+            sphere.current_daidian = 10f;
+            machine.right_dianrong_dianliang = -300f;
+            Rig.Call(sphere, "ExchangeDianhe", sphere, machine, Pro.Fu);
+            Assert.Equal(-100f, sphere.current_daidian, 4);
+            Assert.Equal(-190f, machine.right_dianrong_dianliang, 4);
         }
     
 
