@@ -163,9 +163,10 @@ public class phy_zenvano_025_Qidianji : MonoBehaviour
 		// the electrodes count as touching and both charges reset.
 		if (num5 <= maxdistance_flash && num5 > 0.0125f)
 		{
-			// In the spark band a stopped crank (m_slider at 0) discharges both capacitors and
-			// returns early, so the charge clamps below are skipped this frame.
-			if (phy_zenvano_025.instance.m_slider.value == 0f)
+			// In the spark band a stopped crank (beilv at 0, from whichever slider is active)
+			// discharges both capacitors and returns early, so the charge clamps below are skipped
+			// this frame.
+			if (beilv == 0f)
 			{
 				fangdian.transform.GetComponent<AudioSource>().enabled = false;
 				left_dianrong_dianliang = 0f;
