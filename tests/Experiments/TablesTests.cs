@@ -235,7 +235,8 @@ namespace Tests.Experiments
         }
 
         // phy_zenvano_036: of the table's points, a deleted one (x below 0) is not counted, and
-        // a point whose x repeats an earlier one is counted as measured but not as good data.
+        // a point whose x repeats an earlier one is not good data; the next reading goes to the
+        // first empty slot, not to the count of filled slots (a filled row).
         [Fact]
         public void GoodDataSkipsDeletedAndRepeatedPoints()
         {
@@ -255,7 +256,7 @@ namespace Tests.Experiments
             lab.UpdateCeLiangNum();
 
             Assert.Equal(3, lab.goodData);      // 0.1, 0.2 and 0
-            Assert.Equal(4, lab.ceLiangNum);    // every x of 0 or more
+            Assert.Equal(1, lab.ceLiangNum);    // the first deleted slot
         }
 
         // phy_zenvano_001's curve panel: a table curve's points are placed at
