@@ -140,6 +140,12 @@ public partial class phy_zenvano_065 : MonoBehaviour
     {
         if (!CameraMain_S.IsChange)
         {
+            tuVRNoClickButtom.gameObject.SetActive(false);
+            tuVRNoClickTop.gameObject.SetActive(false);
+            for (int a = 5; a < 13; a++)
+            {
+                tuVRNoClickTop.parent.GetChild(a).gameObject.SetActive(true);
+            }
             biaoVRNoClickButtom.gameObject.SetActive(false);
             biaoVRNoClickTop.gameObject.SetActive(false);
             vrcanvas.GetComponent<WorldCanvasRaycast>().enabled = false;
