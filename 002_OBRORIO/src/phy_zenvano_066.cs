@@ -152,6 +152,12 @@ public partial class phy_zenvano_066 : MonoBehaviour
         }
         else
         {
+            tuVRNoClickButtom.gameObject.SetActive(false);
+            tuVRNoClickTop.gameObject.SetActive(false);
+            for (int i = 5; i < 13; i++)
+            {
+                tuVRNoClickTop.parent.GetChild(i).gameObject.SetActive(true);
+            }
             biaoVRNoClickButtom.gameObject.SetActive(false);
             biaoVRNoClickTop.gameObject.SetActive(false);
             vrcanvas.GetComponent<WorldCanvasRaycast>().enabled = false;
