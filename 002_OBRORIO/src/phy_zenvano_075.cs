@@ -169,6 +169,12 @@ public partial class phy_zenvano_075 : MonoBehaviour
         }
         else
         {
+            tuVRNoClickButtom.gameObject.SetActive(false);
+            tuVRNoClickTop.gameObject.SetActive(false);
+            for (int i = 5; i < 13; i++)
+            {
+                tuVRNoClickTop.parent.GetChild(i).gameObject.SetActive(true);
+            }
             vrcanvas.GetComponent<WorldCanvasRaycast>().enabled = false;
         }
         if (CameraMain_S.IsVR)
