@@ -197,6 +197,12 @@ public partial class phy_zenvano_079 : MonoBehaviour {
         }
         else
         {
+            tuVRNoClickButtom.gameObject.SetActive(false);
+            tuVRNoClickTop.gameObject.SetActive(false);
+            for (int a = 5; a < 13; a++)
+            {
+                tuVRNoClickTop.parent.GetChild(a).gameObject.SetActive(true);
+            }
             vrcanvas.GetComponent<WorldCanvasRaycast>().enabled = false;
         }
 
