@@ -149,6 +149,12 @@ public partial class phy_zenvano_086 : MonoBehaviour
         // the desktop camera and the VR head.
         if (!CameraMain_S.IsChange)
         {
+            tuVRNoClickButtom.gameObject.SetActive(false);
+            tuVRNoClickTop.gameObject.SetActive(false);
+            for (int i = 5; i < 13; i++)
+            {
+                tuVRNoClickTop.parent.GetChild(i).gameObject.SetActive(true);
+            }
             cameraMain = GameObject.Find("CameraAll/CameraMain").transform;
             vrcanvas.GetComponent<WorldCanvasRaycast>().enabled = false;
         }
