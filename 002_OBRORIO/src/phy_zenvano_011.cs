@@ -304,6 +304,7 @@ public partial class phy_zenvano_011 : MonoBehaviour
                     if ((yanShiQi.position - targetPos).magnitude < 0.0001f)
                     {
                         yanShiQi.position = targetPos;
+                        yanShiQi.rotation = resetRotation;
                         isSelectLookMove = false;
                         LeftDropLine.parent.gameObject.SetActive(true);
                         RightDropLine.parent.gameObject.SetActive(true);
