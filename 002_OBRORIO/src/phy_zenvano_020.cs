@@ -213,6 +213,7 @@ public partial class phy_zenvano_020 : MonoBehaviour
                 if ((cubeTra.position - targetPos).magnitude < 0.001f)
                 {
                     cubeTra.position = targetPos;
+                    cubeTra.rotation = Quaternion.identity;
                     isSelectLookMove = false;
                 }
             }
