@@ -420,6 +420,7 @@ public partial class phy_zenvano_041 : MonoBehaviour
                 if ((yanShiQi.position - targetPos).magnitude < 0.001f)
                 {
                     yanShiQi.position = targetPos;
+                    yanShiQi.rotation = targetRot;
                     isSelectLookMove = false;
                     startButton.parent = null;
                 }
