@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -97,6 +98,41 @@ namespace Tests.Experiments
             UnityEngine.StandIn.Engine.RunFor(0.3f);
             Assert.True(meter.isTiaoLing);
             Assert.False(meter.hadTiaoLing);
+        }
+
+        // phy_zenvano_042, the galvanometer: a fast downward drag of the magnet swings the pointer
+        // to 90 - 120 = -30 degrees (read back as 330) and holds it there; let go, it heads back to
+        // 90 the short way, through 0, not round the bottom of the dial.
+        [Fact]
+        public void FastDragHoldsThePointerPastZeroAndReleaseTurnsItBackThroughZero()
+        {
+            phy_zenvano_042 meter = Rig.Controller<phy_zenvano_042>();
+            meter.enabled = false;                    // its Start reads the scene
+            foreach (FieldInfo f in typeof(phy_zenvano_042).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                if (f.FieldType == typeof(Transform) && f.GetValue(meter) == null)
+                    f.SetValue(meter, new GameObject(f.Name).transform);
+            Rig.Get<Transform>(meter, "vrcanvas").gameObject.AddComponent<WorldCanvasRaycast>();
+            meter.anim = meter.gameObject.AddComponent<Animator>();
+            meter.hadTiaoLing = true;
+            meter.buZhouNum = 2;
+            meter.maxSpeed = 5f; meter.pianZhuanMax = 120f; meter.lerpSpeed = 10f;
+            meter.rotation.localEulerAngles = new Vector3(0, 0, 90);
+            meter.ciTie.position = new Vector3(0, 10, 0);
+            meter.oldPosY = 10;
+            UnityEngine.StandIn.Engine.Frame();       // a frame's deltaTime, 0.02 s
+            meter.ciTie.gameObject.layer = 8;         // held
+            Lab3D.mouseState = 1;
+            for (int i = 0; i < 40; i++)
+            {
+                meter.ciTie.position -= new Vector3(0, 0.1f, 0);   // 5 units a second down
+                Rig.Call(meter, "Update");
+            }
+            Assert.Equal(0f, Mathf.DeltaAngle(meter.rotation.localEulerAngles.z, -30f), 1);
+
+            Lab3D.mouseState = 0;
+            Rig.Call(meter, "Update");
+            float z = meter.rotation.localEulerAngles.z;
+            Assert.True(z > 330f || z < 90f, "pointer at " + z);
         }
 
         // phy_zenvano_045, the electron beam in a magnetic field: the beam's radius is
