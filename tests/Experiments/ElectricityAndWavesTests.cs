@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.Experiments
@@ -133,6 +134,52 @@ namespace Tests.Experiments
             Rig.Call(meter, "Update");
             float z = meter.rotation.localEulerAngles.z;
             Assert.True(z > 330f || z < 90f, "pointer at " + z);
+        }
+
+        // phy_zenvano_048, the wire between the magnet's poles: one position slider is off centre
+        // at a time. Moving the left-right one recentres the forward-back one and keeps its own
+        // value on both canvases, the wire tilted 90 + (0.5 - value)·8 degrees; so do the
+        // forward-back and up-down ones, the coil at 0.265 + 0.05·value.
+        [Fact]
+        public void EachPositionSliderKeepsItsValueAsTheOtherSlidersRecentre()
+        {
+            phy_zenvano_048 lab = Rig.Controller<phy_zenvano_048>();
+            lab.enabled = false;                      // its Start reads the scene
+            string[] sliders = { "leftRightSlider", "vrleftRightSlider", "forwardBackSlider", "vrforwardBackSlider", "upDownSlider", "vrupDownSlider" };
+            string[] handlers = { "LeftRightSliderChange", "VRLeftRightSliderChange", "ForwardBackSliderChange", "VRForwardBackSliderChange", "UpDownSliderChange", "VRUpDownSliderChange" };
+            for (int i = 0; i < 6; i++)
+            {
+                Slider s = Rig.Slider();
+                s.value = 0.5f;
+                Rig.Set(lab, sliders[i], s);
+                MethodInfo m = typeof(phy_zenvano_048).GetMethod(handlers[i], BindingFlags.Instance | BindingFlags.NonPublic);
+                s.onValueChanged.AddListener((UnityEngine.Events.UnityAction<float>)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<float>), lab, m));
+            }
+            lab.line = new GameObject("wire").transform;
+            Rig.Child(lab.line); Rig.Child(lab.line);
+            lab.circle = new GameObject("coil").transform;
+            lab.ciTieC = new GameObject("magnet").transform;
+            lab.forwardBackSlider.value = 0.7f;
+
+            lab.leftRightSlider.value = 0.2f;
+
+            Assert.Equal(0.2f, lab.leftRightSlider.value);
+            Assert.Equal(0.2f, lab.vrleftRightSlider.value);
+            Assert.Equal(0.5f, lab.forwardBackSlider.value);
+            Assert.Equal(0.5f, lab.vrforwardBackSlider.value);
+            Assert.True(Quaternion.Angle(Quaternion.Euler(92.4f, 90, 90), lab.line.rotation) < 0.01f);
+
+            lab.forwardBackSlider.value = 0.7f;
+
+            Assert.Equal(0.7f, lab.vrforwardBackSlider.value);
+            Assert.Equal(0.5f, lab.leftRightSlider.value);
+            Assert.True(Quaternion.Angle(Quaternion.Euler(88.4f, 0, 0), lab.line.rotation) < 0.01f);
+
+            lab.upDownSlider.value = 0.9f;
+
+            Assert.Equal(0.9f, lab.vrupDownSlider.value);
+            Assert.Equal(0.5f, lab.forwardBackSlider.value);
+            Assert.Equal(0.31f, lab.circle.localPosition.z, 4);
         }
 
         // phy_zenvano_045, the electron beam in a magnetic field: the beam's radius is
