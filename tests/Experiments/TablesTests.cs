@@ -259,6 +259,43 @@ namespace Tests.Experiments
             Assert.Equal(1, lab.ceLiangNum);    // the first deleted slot
         }
 
+        // phy_zenvano_033: adding a table row adds a chart point parked off the chart (-10000);
+        // the points already plotted keep their readings.
+        [Fact]
+        public void AddedRowParksItsNewPointAndKeepsTheLastReading()
+        {
+            phy_zenvano_033_Button buttons = Rig.Controller<phy_zenvano_033_Button>();
+            buttons.enabled = false;
+            phy_zenvano_033 lab = new GameObject("lab").AddComponent<phy_zenvano_033>();
+            lab.enabled = false;
+            phy_zenvano_033.instance = lab;
+            GameObject chart = new GameObject("chart");
+            chart.SetActive(false);
+            phy_zenvano_033_TableDate.instance = chart.AddComponent<phy_zenvano_033_TableDate>();
+            phy_zenvano_033_TableDate.instance.panelSetting = chart.AddComponent<phy_zenvano_033_PanelCurveObject_S>();
+            LabObjectCurve curve = phy_zenvano_033_TableDate.instance.panelSetting.labObjCurve = new LabObjectCurve();
+            curve.curves.Add(new LabObjectCurve.Curve());
+            for (int i = 0; i < 3; i++)
+            {
+                curve.curves[0].curveDatas.Add(new LabObjectCurve.Curve.CurveData { fDataX = i + 1, fDataY = 2 * (i + 1) });
+                lab.resistance.Add(2 * (i + 1)); lab.lengths.Add(1); lab.areas.Add(1); lab.impurity.Add(i + 1); lab.proportions.Add(1);
+            }
+            buttons.biaoge = new GameObject("table");
+            Rig.Child(buttons.biaoge.transform); Rig.Child(buttons.biaoge.transform);
+            new GameObject("rows", typeof(RectTransform)).transform.SetParent(Rig.Child(Rig.Child(buttons.biaoge.transform)));
+            buttons.lines = new GameObject("row");
+            Rig.Child(Rig.Child(buttons.lines.transform)).gameObject.AddComponent<InputField>();
+
+            buttons.OnAddDataClick();
+
+            Assert.Equal(4, curve.curves[0].curveDatas.Count);
+            Assert.Equal(3f, curve.curves[0].curveDatas[2].fDataX);
+            Assert.Equal(6f, curve.curves[0].curveDatas[2].fDataY);
+            Assert.Equal(-10000f, curve.curves[0].curveDatas[3].fDataX);
+            Assert.Equal(-10000f, curve.curves[0].curveDatas[3].fDataY);
+            Assert.Equal(4, lab.impurity.Count);
+        }
+
         // phy_zenvano_001's curve panel: a table curve's points are placed at
         // data·(pixels per unit)/scale + centre, a negative point is made but hidden, and a line
         // joins consecutive good points (as many as the experiment counts), as long as the gap.
