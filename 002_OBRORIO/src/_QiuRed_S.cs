@@ -277,12 +277,12 @@ public class _QiuRed_S : MonoBehaviour
 			(float)labObj.rx,
 			(float)labObj.ry,
 			(float)labObj.rz);
-		// The scale is written as length, height, width while Awake read x into length, y into
-		// width and z into height, so y and z swap when they differ.
+		// The scale is written as length, width, height, the way Awake read x into length, y into
+		// width and z into height.
 		this.gameObject.transform.localScale = new Vector3(
 			(float)labObj.dLength,
-			(float)labObj.dHeight,
-			(float)labObj.dWidth);
+			(float)labObj.dWidth,
+			(float)labObj.dHeight);
 
 		// 赋值颜色
 		this.SP.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
