@@ -195,7 +195,7 @@ public class _QiuGreen_S : MonoBehaviour
 		labObj.dWidth = labObj.dWidth0;
 		base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		SP.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
 	}
 
