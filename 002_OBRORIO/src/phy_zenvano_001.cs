@@ -281,6 +281,12 @@ public partial class phy_zenvano_001 : MonoBehaviour
         else
         {
             UnityEngine.Time.fixedDeltaTime = 0.02f;
+            tuVRNoClickButtom.gameObject.SetActive(false);
+            tuVRNoClickTop.gameObject.SetActive(false);
+            for (int i = 6; i < 14; i++)
+            {
+                tuVRNoClickTop.parent.GetChild(i).gameObject.SetActive(true);
+            }
             biao1VRNoClickButtom.gameObject.SetActive(false);
             biao1VRNoClickTop.gameObject.SetActive(false);
             biao2VRNoClickButtom.gameObject.SetActive(false);
