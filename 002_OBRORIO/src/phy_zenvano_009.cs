@@ -275,6 +275,12 @@ public partial class phy_zenvano_009 : MonoBehaviour
         else
         {
             //隐藏遮罩层
+            tuVRNoClickButtom.gameObject.SetActive(false);
+            tuVRNoClickTop.gameObject.SetActive(false);
+            for (int i = 6; i < 14; i++)
+            {
+                tuVRNoClickTop.parent.GetChild(i).gameObject.SetActive(true);
+            }
             biaoVRNoClickButtom.gameObject.SetActive(false);
             biaoVRNoClickTop.gameObject.SetActive(false);
             vrcanvas.GetComponent<WorldCanvasRaycast>().enabled = false;
