@@ -274,6 +274,12 @@ public class phy_zenvano_032 : MonoBehaviour
         }
         else
         {
+            tuVRNoClickButtom.gameObject.SetActive(false);
+            tuVRNoClickTop.gameObject.SetActive(false);
+            for (int i = 5; i < 13; i++)
+            {
+                tuVRNoClickTop.parent.GetChild(i).gameObject.SetActive(true);
+            }
             vrcanvas.GetComponent<WorldCanvasRaycast>().enabled = false;
         }
 
