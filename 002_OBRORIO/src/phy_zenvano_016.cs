@@ -138,6 +138,7 @@ public partial class phy_zenvano_016 : MonoBehaviour
                 if (diff2.magnitude < 0.001f)
                 {
                     tieJiaTai.position = targetPos;
+                    tieJiaTai.rotation = Quaternion.identity;
                     isSelectLookMove = false;
                     rightBall.gameObject.SetActive(true);
                     leftBall.gameObject.SetActive(true);
