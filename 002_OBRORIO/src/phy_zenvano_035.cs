@@ -701,8 +701,9 @@ public class phy_zenvano_035 : MonoBehaviour
         }
 
         // Maps the current ratio gI / fIMaxg onto a needle angle from 51.4 to -51.4 degrees. A
-        // ratio of 0 gives 51.4 (rest), 0.5 gives 0 (mid scale) and 1 gives -51.4 (full scale).
-        float angleStable = 51.4f - gI / fIMaxg * 51.4f * 2;
+        // ratio of 0 gives 51.4 (rest), 0.5 gives 0 (mid scale) and 1 gives -51.4 (full scale). A
+        // full scale of 0 (before the first range is set) holds the needle at rest.
+        float angleStable = fIMaxg != 0 ? 51.4f - gI / fIMaxg * 51.4f * 2 : 51.4f;
         // The needle is moved like a damped spring rather than snapped, so it swings and settles.
         // The push is the distance to the target minus the current speed, which damps the motion;
         // 13 is the stiffness and time scale.
@@ -736,7 +737,7 @@ public class phy_zenvano_035 : MonoBehaviour
             angle_current = -60f;
         }
 
-        Quaternion qq = zhi_zhen.transform.localRotation;
+        Vector3 qq = zhi_zhen.transform.localRotation.eulerAngles;
         zhi_zhen.transform.localRotation = Quaternion.Euler(qq.x, qq.y, angle_current);
 
         if (fenbu == 2)
