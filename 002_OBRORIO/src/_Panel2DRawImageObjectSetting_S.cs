@@ -153,6 +153,11 @@ public class _Panel2DRawImageObjectSetting_S : MonoBehaviour
 	{
 		float value;
 
+		if(labObj2DRawImage == null)
+		{
+			isApplyOK = true;
+			return;
+		}
 		isApplyOK = false;
 
 		//ファイルが選択されていない場合、抜ける。
