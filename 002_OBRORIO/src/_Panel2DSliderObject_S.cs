@@ -429,14 +429,13 @@ public class _Panel2DSliderObject_S : MonoBehaviour {
         string strText = labObj2DSlider.strHandleText;
 
         // Every "[name]" token in the handle text is replaced with that variable's value formatted
-        // by Lab3D.strNumberRule. A variable whose strValue is not numeric makes float.Parse
-        // throw.
+        // by Lab3D.strNumberRule. A variable whose strValue is not numeric is shown as it is.
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
             if (strText.Contains("[" + LabProgram.BLs[i].name + "]"))
             {
-                float f = float.Parse(LabProgram.BLs[i].strValue);
-                string strValue = f.ToString(Lab3D.strNumberRule);
+                float f;
+                string strValue = float.TryParse(LabProgram.BLs[i].strValue, out f) ? f.ToString(Lab3D.strNumberRule) : LabProgram.BLs[i].strValue;
 
                 strText = strText.Replace("[" + LabProgram.BLs[i].name + "]",
                                           strValue);
