@@ -442,34 +442,63 @@ namespace Tests.Experiments
         }
     
 
-        // phy_zenvano_032, a wire's resistance against its length: a clip first put down on the
-        // bench at no wire's height has no wire to snap to and is put down as off the bench.
-        [Fact]
-        public void AClipPutDownAtNoWireIsLeftWithoutAWire()
+        // phy_zenvano_032, a wire's resistance against its length, its lab with the graph panel
+        // (the blocker overlays and children 5 to 12 that the headset view hides) and a clip
+        // being put down on the bench at no wire's height.
+        private static phy_zenvano_032 WireLab()
         {
             phy_zenvano_032 lab = Rig.Controller<phy_zenvano_032>();
             lab.enabled = false;
             GameObject vrCanvas = new GameObject("vrcanvas");
             vrCanvas.AddComponent<WorldCanvasRaycast>();
             Rig.Set(lab, "vrcanvas", vrCanvas.transform);
+            Transform graph = new GameObject("graph").transform;
+            for (int i = 0; i < 13; i++) Rig.Child(graph);
+            lab.tuVRNoClickButtom = graph.GetChild(0);
+            lab.tuVRNoClickTop = graph.GetChild(1);
             lab.kaiguan01 = new GameObject("switch");
             lab.tuolaPosition01 = new GameObject("rest");
             lab.auxiliaryLine = new GameObject("guide");
             lab.jiazi = new GameObject("clip");
-            lab.jiazi.transform.position = new Vector3(0.3f, 0.5f, 0.3f);
             lab.linePositions = new System.Collections.Generic.List<Transform> { new GameObject("wire").transform };
             lab.positions = new System.Collections.Generic.List<Transform>();
             lab.index = -1;
+            lab.jiazi.transform.position = new Vector3(0.3f, 0.5f, 0.3f);
             lab.isDesideLength = true;
             Rig.Set(lab, "choseLine", true);
             Rig.Set(lab, "isjiazi", true);
             Lab3D.mouseState = 0;
+            return lab;
+        }
+
+        // A clip first put down at no wire's height has no wire to snap to and is put down as off
+        // the bench.
+        [Fact]
+        public void AClipPutDownAtNoWireIsLeftWithoutAWire()
+        {
+            phy_zenvano_032 lab = WireLab();
 
             Rig.Call(lab, "Update");
 
             Assert.False(Rig.Get<bool>(lab, "isjiazi"));
             Assert.False(lab.auxiliaryLine.activeSelf);
             Assert.Equal(new Vector3(0.3f, 0.5f, 0.3f), lab.jiazi.transform.position);
+        }
+
+        // Back from the headset view, which showed the graph's blockers and hid its children 5 to
+        // 12, the desktop view hides the blockers and shows those children again.
+        [Fact]
+        public void TheGraphIsUsableAgainAfterTheHeadsetView()
+        {
+            phy_zenvano_032 lab = WireLab();
+            Transform graph = lab.tuVRNoClickTop.parent;
+            for (int i = 5; i < 13; i++) graph.GetChild(i).gameObject.SetActive(false);
+
+            Rig.Call(lab, "Update");
+
+            Assert.False(lab.tuVRNoClickTop.gameObject.activeSelf);
+            Assert.False(lab.tuVRNoClickButtom.gameObject.activeSelf);
+            for (int i = 5; i < 13; i++) Assert.True(graph.GetChild(i).gameObject.activeSelf);
         }
     }
 }
