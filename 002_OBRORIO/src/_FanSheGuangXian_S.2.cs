@@ -79,13 +79,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
 
                         ray = new Ray(Ray_star, inDirection);
 
-                        JiGuangClone[JiGuangNumber] = GameObject.Find(gmeObjMain.name + "_LaZhu" + JiGuangNumber);
-                        if (JiGuangClone[JiGuangNumber] == null)
-                        {
-                            JiGuangClone[JiGuangNumber] = (GameObject)Instantiate(Resources.Load("Script_new/FireRengine_object/LaZhu_object"));
-                            JiGuangClone[JiGuangNumber].name = gmeObjMain.name + "_LaZhu" + JiGuangNumber;
-                            JiGuangClone[JiGuangNumber].transform.SetParent(ParentGamobj.transform);
-                        }
+                        JiGuangClone[JiGuangNumber] = FindOrCreate("_LaZhu", JiGuangNumber, "Script_new/FireRengine_object/LaZhu_object");
 
                         if (ShuaiJian)
                             ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.color = new Color(0, 0, 0, GuangXianTMD);
@@ -100,13 +94,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
 
                         if (JTBool)
                         {
-                            JianTou[JiGuangNumber] = GameObject.Find(gmeObjMain.name + "_JianTou" + JiGuangNumber);
-                            if (JianTou[JiGuangNumber] == null)
-                            {
-                                JianTou[JiGuangNumber] = (GameObject)Instantiate(Resources.Load("Script_new/FireRengine_object/JianTou"));
-                                JianTou[JiGuangNumber].name = gmeObjMain.name + "_JianTou" + JiGuangNumber;
-                                JianTou[JiGuangNumber].transform.SetParent(ParentGamobj.transform);
-                            }
+                            JianTou[JiGuangNumber] = FindOrCreate("_JianTou", JiGuangNumber, "Script_new/FireRengine_object/JianTou");
 
                             ((MeshRenderer)JianTou[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JTColor);
                             JianTou[JiGuangNumber].transform.position = ray.GetPoint(0.15f);

@@ -447,11 +447,6 @@ public class _GangXingGan_S : MonoBehaviour
                 continue;
             }
 
-            if (LabProgram.BLs[i].name.Substring(0, labObj.showName.Length) != labObj.showName)
-            {
-                continue;
-            }
-
             b = labObj.showName.Length;
             subName = LabProgram.BLs[i].name.Substring(b, LabProgram.BLs[i].name.Length - b);
 

@@ -20,8 +20,7 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
         //应用数据
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // Scale axes follow Awake: dLength goes to x, dWidth to y and dHeight to
-        // z.
+        // Scale axes follow Awake: dLength goes to x, dWidth to y and dHeight to z.
         gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
 

@@ -301,9 +301,9 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice
 
         if (zhi_zhen)
         {
-            Quaternion qu = zhi_zhen.transform.localRotation;
+            Vector3 qu = zhi_zhen.transform.localRotation.eulerAngles;
             
-            zhi_zhen.transform.localRotation = Quaternion.Euler(qu.eulerAngles.x, qu.eulerAngles.y, angle_current);
+            zhi_zhen.transform.localRotation = Quaternion.Euler(qu.x, qu.y, angle_current);
         }
 
         // 无电流时指针随仪器移动摆动
@@ -412,8 +412,8 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice
         }
         if (zhi_zhen)
         {
-            Quaternion qu = zhi_zhen.transform.localRotation;
-            zhi_zhen.transform.localRotation = Quaternion.Euler(qu.eulerAngles.x, qu.eulerAngles.y, angle_current);
+            Vector3 qu = zhi_zhen.transform.localRotation.eulerAngles;
+            zhi_zhen.transform.localRotation = Quaternion.Euler(qu.x, qu.y, angle_current);
         }
     }
 

@@ -308,10 +308,10 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 
         if (zhi_zhen)
         {
-            Quaternion q = zhi_zhen.transform.localRotation;
+            Vector3 q = zhi_zhen.transform.localRotation.eulerAngles;
 
             // Only the Z angle is driven.
-            zhi_zhen.transform.localRotation = Quaternion.Euler(q.eulerAngles.x, q.eulerAngles.y, angle_current);//控制表针角度
+            zhi_zhen.transform.localRotation = Quaternion.Euler(q.x, q.y, angle_current);//控制表针角度
         }
 
         SetParamText();

@@ -275,8 +275,8 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
 
         if (zhi_zhen)
         {
-            Quaternion q = zhi_zhen.transform.localRotation;
-            zhi_zhen.transform.localRotation = Quaternion.Euler(q.eulerAngles.x, q.eulerAngles.y, angle_current);
+            Vector3 q = zhi_zhen.transform.localRotation.eulerAngles;
+            zhi_zhen.transform.localRotation = Quaternion.Euler(q.x, q.y, angle_current);
         }
     }
     #endregion

@@ -108,7 +108,7 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice {
         float speedOutput;
         float force;
         float lastSpeed;
-        Quaternion zhi_zhen_rotation;
+        Vector3 zhi_zhen_rotation;
         labObj.intDates[0] = (int)Gear;
         labObj.floatDates[0] = fTiaoLing;
         labObj.boolDates[0] = isShowParam;
@@ -148,8 +148,8 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice {
             angle_current = motion.RangeMin;
         }
         if (zhi_zhen) {
-            zhi_zhen_rotation = zhi_zhen.transform.localRotation;
-            zhi_zhen.transform.localRotation = UnityEngine.Quaternion.Euler(zhi_zhen_rotation.eulerAngles.x, zhi_zhen_rotation.eulerAngles.y, angle_current);
+            zhi_zhen_rotation = zhi_zhen.transform.localRotation.eulerAngles;
+            zhi_zhen.transform.localRotation = UnityEngine.Quaternion.Euler(zhi_zhen_rotation.x, zhi_zhen_rotation.y, angle_current);
         }
     }
 

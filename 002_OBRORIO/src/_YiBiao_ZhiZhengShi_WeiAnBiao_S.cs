@@ -211,8 +211,8 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice {
             angle_current = motion.RangeMin;
 
         if (zhi_zhen) {
-            Quaternion vRot = zhi_zhen.transform.localRotation;
-            zhi_zhen.transform.localRotation = Quaternion.Euler(vRot.eulerAngles.x, vRot.eulerAngles.y, angle_current);
+            Vector3 vRot = zhi_zhen.transform.localRotation.eulerAngles;
+            zhi_zhen.transform.localRotation = Quaternion.Euler(vRot.x, vRot.y, angle_current);
         }
 
         SetParamText();

@@ -1070,8 +1070,8 @@ public class phy_zenvano_010_PanelCurveObject_S : MonoBehaviour
 	// 清空按钮
 	public void OnButtonClearClick()
 	{
-		// Removes the "BodyCurveCircle", "BodyCurveDot" and "BodyCurveLineCircle" children, then empties the
-		// samples of every curve, including "TABLE" curves.
+		// Removes the "BodyCurveCircle", "BodyCurveDot" and "BodyCurveLineCircle" children, then
+		// empties the samples of every curve, including "TABLE" curves.
 		int i, j, k;
 		// 清除画上去的曲线数据点圆点
 		for (j = 0; j < gmePanelBody.transform.childCount; j++)

@@ -275,7 +275,8 @@ public partial class phy_zenvano_048 : MonoBehaviour {
 
         ciTieC.position = new Vector3(-0.269f, ciTieC.position.y, ciTieC.position.z);
 
-        // Recentring fires the other sliders' callbacks, which recentre this one, so its value and tilt are applied again.
+        // Recentring fires the other sliders' callbacks, which recentre this one, so its value and
+        // tilt are applied again.
         leftRightSlider.value = f;
         vrleftRightSlider.value = f;
         line.eulerAngles = new Vector3(90 + (0.5f - f) * 8, 90, 90);
@@ -307,7 +308,8 @@ public partial class phy_zenvano_048 : MonoBehaviour {
 
         ciTieC.position = new Vector3(-0.269f, ciTieC.position.y, ciTieC.position.z);
 
-        // Recentring fires the other sliders' callbacks, which recentre this one, so its value and tilt are applied again.
+        // Recentring fires the other sliders' callbacks, which recentre this one, so its value and
+        // tilt are applied again.
         forwardBackSlider.value = f;
         vrforwardBackSlider.value = f;
         line.eulerAngles = new Vector3(90 + (0.5f - f) * 8, 0, 0);
@@ -343,8 +345,8 @@ public partial class phy_zenvano_048 : MonoBehaviour {
 
         ciTieC.position = new Vector3(-0.269f, ciTieC.position.y, ciTieC.position.z);
 
-        // Recentring fires the other sliders' callbacks, which recentre this one, so its value is set again, and
-        // with it the coil height.
+        // Recentring fires the other sliders' callbacks, which recentre this one, so its value is
+        // set again, and with it the coil height.
         upDownSlider.value = f;
         vrupDownSlider.value = f;
     }
