@@ -42,7 +42,7 @@ public class phy_zenvano_060_ShouMove : MonoBehaviour
                 //将手获取出来
                 Vector3 pos = shou.transform.position;
                 //如果手的位置大于0.28的话
-                if (pos.y > 0.28f)
+                if (pos.y > 0.28f && speed > 0)
                 {
                     //手往下走
                     speed = -0.2f;
