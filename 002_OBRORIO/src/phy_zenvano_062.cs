@@ -414,7 +414,7 @@ public partial class phy_zenvano_062 : MonoBehaviour
                 }
                 else
                 {
-                    liangtong.transform.GetChild(5).GetComponent<TextMesh>().text = hours.ToString("0") + "ml" + minutes.ToString("0") + "cm";
+                    liangtong.transform.GetChild(5).GetComponent<TextMesh>().text = (hours - hourFraction).ToString("0") + "ml" + minutes.ToString("0") + "cm";
                 }
             }
             else
