@@ -943,10 +943,16 @@ public class phy_zenvano_063 : MonoBehaviour
         // The slider value sets the texture side, e.g. 0.5 gives 1024. A value of 0 would ask for
         // a zero-size texture.
         int texture = (int)(slider_Texture.value * 2048);
+        RenderTexture old = camera_XianWeiJing.targetTexture;
         RenderTexture rt = new RenderTexture(texture, texture, 16);
         camera_XianWeiJing.targetTexture = rt;
         Debug.Log(texture);
         image.texture = rt;
+        if (old != null)
+        {
+            old.Release();
+            Destroy(old);
+        }
     }
     public void UI_Choose30()
     {
