@@ -305,6 +305,14 @@ public partial class phy_zenvano_064 : MonoBehaviour
     {
         isPutJiuJing = true;
 
+        if (isMoving_JiuJing)
+        {
+            isMoving_JiuJing = false;
+
+            go_JiuJing.gameObject.layer = 0;
+            ShowLine.UseObj = null;
+        }
+
         go_JiuJing_Animator.SetFloat("Animator", 0);
 
         StartStep3();
