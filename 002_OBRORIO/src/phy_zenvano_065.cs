@@ -443,7 +443,7 @@ public partial class phy_zenvano_065 : MonoBehaviour
             // lands in a gap left by a delete.
             if (ceLiangNum < 6)
             {
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < 6 && ceLiangNum < 6; i++)
                 {
                     if (phy_zenvano_065_DataSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[ceLiangNum].fDataX < 0)
                     {
