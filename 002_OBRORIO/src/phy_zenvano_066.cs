@@ -284,6 +284,7 @@ public partial class phy_zenvano_066 : MonoBehaviour
         for (int r = 1; r < Line3.childCount; ++r)
         {
             string text = Line3.GetChild(r).GetChild(0).GetComponent<InputField>().text;
+            int value;
             if (text != string.Empty)
             {
                 // A field starting with "Prefix" marks that row as empty again with the sentinel
@@ -293,9 +294,9 @@ public partial class phy_zenvano_066 : MonoBehaviour
                     data[r - 1] = -10000;
                     UpdateData();
                 }
-                else if (int.Parse(text) >= 0 && data[r - 1] != int.Parse(text))
+                else if (int.TryParse(text, out value) && value >= 0 && data[r - 1] != value)
                 {
-                    data[r - 1] = int.Parse(text);
+                    data[r - 1] = value;
                     UpdateData();
                 }
             }
