@@ -30,6 +30,7 @@ public partial class phy_zenvano_067 : MonoBehaviour
 
     public bool isHold;
     public bool isReset;
+    bool resetYuanTongRunning;
 
     public int dotCurNum;
     public int onTaiChengCount;
@@ -224,8 +225,9 @@ public partial class phy_zenvano_067 : MonoBehaviour
 
             // Reaching zero children means every bead has been moved out of dotTra, so the
             // cylinder is put back after a delay.
-            if (dotTra.childCount == 0)
+            if (dotTra.childCount == 0 && !resetYuanTongRunning)
             {
+                resetYuanTongRunning = true;
                 base.StartCoroutine("ResetYuanTong");
             }
         }
@@ -390,6 +392,7 @@ public partial class phy_zenvano_067 : MonoBehaviour
 
         yuanTong.rotation = Quaternion.identity;
         Lab3D.UpdatePlayerAndPlayerControl();
+        resetYuanTongRunning = false;
     }
 
     IEnumerator OnChongJiCountSetZero()
