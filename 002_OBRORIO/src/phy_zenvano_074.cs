@@ -24,11 +24,11 @@ public class phy_zenvano_074 : MonoBehaviour
     private float MaxLocalY = 0;
     public float AddLocalY;
     public float TotalAddY;
-    float OffestY;
+    float OffestY = -13.5f;
 
     private float PerTimeDG;
     float PerTimePS;
-    float PerTimeShakeSLP;
+    float PerTimeShakeSLP = 1f;
     float PerTimeEffectOne;
     float ShapePingSaiScaleZ = 1.4f;
 
