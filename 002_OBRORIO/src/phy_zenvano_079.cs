@@ -608,6 +608,7 @@ public partial class phy_zenvano_079 : MonoBehaviour {
                         timeTs[numClears[0]] = time / num;
                     }
                     data.transform.GetChild(2).GetComponent<Text>().text = (time / num).ToString("0.00##") + "秒";
+                    vrData.transform.GetChild(2).GetComponent<Text>().text = (time / num).ToString("0.00##") + "秒";
                     smallBallDir.GetComponent<SphereCollider>().enabled = true;
                     isCeliang = false;
                     isRefush = true;
