@@ -382,6 +382,7 @@ public class phy_zenvano_079_TableData : MonoBehaviour
                 phy_zenvano_079.instance.numClears[i] = phy_zenvano_079.instance.numClears[i - 1];
             }
             phy_zenvano_079.instance.numClears[0] = num;
+            clearNums++;
         }
 
         // With a measurement in progress, index 0 is the row being filled. It is left out of the
