@@ -1076,9 +1076,8 @@ public partial class phy_zenvano_083 : MonoBehaviour
         if (isRunning_Step)
             return;
 
-        // In step 2 the first width change schedules, after 5 s, a slider re-read, which only
-        // re-applies the current width; the step itself does not advance here.
-        Invoke("UI_ChangeJianJu", 5f);
+        // In step 2 the first width change schedules, after 5 s, the move on to step 3.
+        Invoke("StartStep3", 5f);
         isRunning_Step = true;
     }
     void SetZhangAiWu(float value)
@@ -1115,7 +1114,7 @@ public partial class phy_zenvano_083 : MonoBehaviour
         if (isRunning_Step == true)
             return;
 
-        Invoke("UI_ChangeJianJu", 5f);
+        Invoke("StartStep7", 5f);
         isRunning_Step = true;
     }
 
