@@ -1126,6 +1126,34 @@ public partial class phy_zenvano_084 : MonoBehaviour
             return;
         }
 
+        if (a * b > 0 && a < 0)//两个波同向向下
+        {
+            delta0.GetChild(0).localPosition = new Vector3(0, sy + g, 0);
+            delta0.GetChild(1).localPosition = new Vector3(0, sy, 0);
+            euler = Mathf.Abs(g) > 0.03f ? new Vector3(0, 0, -90) : new Vector3(0, 180, -90);
+            delta0.GetChild(0).GetChild(1).localEulerAngles = euler;
+            delta0.GetChild(1).GetChild(1).localEulerAngles = euler;
+            delta0.GetChild(2).localPosition = new Vector3(0.042f, sy + g * 0.5f, 0);
+            delta0.GetChild(2).GetChild(0).GetComponent<TextMesh>().text = string.Format("{0:0.00}", g);
+
+            delta1.GetChild(0).localPosition = new Vector3(-0.025f, sy + f, 0);
+            delta1.GetChild(1).localPosition = new Vector3(-0.025f, sy, 0);
+            euler = Mathf.Abs(f) > 0.03f ? new Vector3(0, 0, -90) : new Vector3(0, 180, -90);
+            delta1.GetChild(0).GetChild(1).localEulerAngles = euler;
+            delta1.GetChild(1).GetChild(1).localEulerAngles = euler;
+            delta1.GetChild(2).localPosition = new Vector3(-0.042f, sy + f * 0.5f, 0);
+            delta1.GetChild(2).GetChild(0).GetComponent<TextMesh>().text = string.Format("{0:0.00}", f);
+
+            delta2.GetChild(0).localPosition = new Vector3(0.055f, sy + a + b, 0);
+            delta2.GetChild(1).localPosition = new Vector3(0.055f, sy, 0);
+            euler = Mathf.Abs(a + b) > 0.03f ? new Vector3(0, 0, -90) : new Vector3(0, 180, -90);
+            delta2.GetChild(0).GetChild(1).localEulerAngles = euler;
+            delta2.GetChild(1).GetChild(1).localEulerAngles = euler;
+            delta2.GetChild(2).localPosition = new Vector3(0.098f, sy + (a + b) * 0.5f, 0);
+            delta2.GetChild(2).GetChild(0).GetComponent<TextMesh>().text = string.Format("{0:0.00}", a + b);
+            return;
+        }
+
         // With opposite signs, f is the negative pulse and g the positive one. delta0 spans the
         // net sum, and it is drawn downward when the net is negative.
         if (a * b < 0)//两个波反向
