@@ -843,12 +843,12 @@ public partial class phy_zenvano_085 : MonoBehaviour
             go.GetComponent<phy_zenvano_085_Circle>().doesLoop = false;
         }
 
-        // Position and scale are reset before re-parenting, so a reused ring does not keep its old
+        // Position and scale are reset after re-parenting, so a reused ring does not keep its old
         // size.
+        go.transform.SetParent(parent);
         go.transform.localPosition = Vector3.zero;
         go.transform.localScale = Vector3.one;
         go.GetComponent<Renderer>().material.color = color;
-        go.transform.SetParent(parent);
 
         go.transform.GetComponent<Animator>().SetFloat("speed", 1);
         go.SetActive(true);
@@ -1700,21 +1700,21 @@ public partial class phy_zenvano_085 : MonoBehaviour
     /// </summary>
     private void TiShiTwo(float delta)
     {
-        TiShiCtrl.instance.TiShiMess(String.Format("titleNaNuan", delta / length_Wave), 120);
+        TiShiCtrl.instance.TiShiMess(String.Format(Lab3D.languagesDic["titleNaNuan"], delta / length_Wave), 120);
     }
 
     private void TiShiThree(float delta)
     {
-        TiShiCtrl.instance.TiShiMess(String.Format("titlePingjun", delta / length_Wave), 120);
+        TiShiCtrl.instance.TiShiMess(String.Format(Lab3D.languagesDic["titlePingjun"], delta / length_Wave), 120);
     }
 
     private void TiShiFour(float delta)
     {
-        TiShiCtrl.instance.TiShiMess(String.Format("titleNuanNan", -delta / length_Wave), 120);
+        TiShiCtrl.instance.TiShiMess(String.Format(Lab3D.languagesDic["titleNuanNan"], -delta / length_Wave), 120);
     }
 
     private void TiShiFive(float delta)
     {
-        TiShiCtrl.instance.TiShiMess(String.Format("titlePingman", -delta / length_Wave), 120);
+        TiShiCtrl.instance.TiShiMess(String.Format(Lab3D.languagesDic["titlePingman"], -delta / length_Wave), 120);
     }
 }
