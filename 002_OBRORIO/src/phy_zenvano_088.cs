@@ -303,6 +303,7 @@ public class phy_zenvano_088 : MonoBehaviour
             // because BooSliderValueChange is already true, so N is not changed twice. Update
             // clears both flags on the first frame after the mouse is released.
             ZSL_sliderVR.value = ZSL_slider.value;
+            ZSL_ValueVR = ZSL_sliderVR.value;
             ZSL_text.text = Lab3D.languagesDic["6"] + Lab3D.languagesDic["7"] + _BanYuanBoliZhuan.GetComponent<ZheSheLv_S>().N.ToString("f3");
             ZSL_textVR.text = Lab3D.languagesDic["6"] + Lab3D.languagesDic["7"] + _BanYuanBoliZhuan.GetComponent<ZheSheLv_S>().N.ToString("f3");
         }
@@ -329,6 +330,7 @@ public class phy_zenvano_088 : MonoBehaviour
             // Setting the desktop slider here is absorbed by the early return on
             // BooSliderValueChangeVR in SliderValueChange.
             ZSL_slider.value = ZSL_sliderVR.value;
+            ZSL_Value = ZSL_slider.value;
             ZSL_text.text = Lab3D.languagesDic["6"] + Lab3D.languagesDic["7"] + _BanYuanBoliZhuan.GetComponent<ZheSheLv_S>().N.ToString("f3");
             ZSL_textVR.text = Lab3D.languagesDic["6"] + Lab3D.languagesDic["7"] + _BanYuanBoliZhuan.GetComponent<ZheSheLv_S>().N.ToString("f3");
         }
