@@ -144,9 +144,8 @@ public class phy_zenvano_090 : MonoBehaviour
                     // A fixed length of -20 is the unobstructed beam length, also used when the
                     // ray hits nothing or the container is not draining.
                     lineperfab.transform.localScale = new Vector3(linescale, linescale, -20);
-                    return;
                 }
-                if (hit.collider.gameObject.name == "Ovens(Clone)")
+                else if (hit.collider.gameObject.name == "Ovens(Clone)")
                 {
                     if (DrawOffWater)
                     {
@@ -460,7 +459,7 @@ public class phy_zenvano_090 : MonoBehaviour
         Vector3 recordscale = SLPwater.transform.localScale;
         // A container that was already full when the hole was made moves on to step three and
         // frees the plug. Otherwise the hint for step two is shown.
-        if (recordscale.y >= 1.929f)
+        if (recordscale.y >= 1.92f)
         {
             BuZhouSan();
             if (MuSai.activeSelf)
