@@ -242,9 +242,10 @@ public partial class phy_zenvano_091 : MonoBehaviour {
             if (MoveObj_Z.layer == 8)
             {
                 IsMoveZByZ = true;
-                // Drag mode starts from the current mouse position so the first MoveZ step
-                // measures movement from the press, not from the last drag.
-                DownPosZ = UnityEngine.Input.mousePosition;
+                // Drag mode starts from the current mouse position (the knob's position in the
+                // changed camera mode) so the first MoveZ step measures movement from the press,
+                // not from the last drag.
+                DownPosZ = CameraMain_S.IsChange == true ? MoveObj_Z.transform.localPosition : UnityEngine.Input.mousePosition;
                 MoveObj_Z.layer = 0;
                 ShowLine.UseObj = null;
             }
