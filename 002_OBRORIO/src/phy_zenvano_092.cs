@@ -510,8 +510,8 @@ public partial class phy_zenvano_092 : MonoBehaviour
                                 TiShiAnZhuangDanFeng();
                             }
                             // The red filter is reparented to the slit tube even when it was
-                            // refused, unlike green and blue. Green and blue instead return from
-                            // Update before the shared cleanup below runs.
+                            // refused, unlike green and blue. Green and blue instead leave the
+                            // switch early when refused and are not reparented.
                             Obj_LvSePianHong.transform.SetParent(Obj_DanFengGuan.transform);
                             if (YiQiIsWell())
                             {
@@ -527,7 +527,8 @@ public partial class phy_zenvano_092 : MonoBehaviour
                             if (!Obj_DanFeng.activeSelf)
                             {
                                 TiShiAnZhuangDanFeng();
-                                return;
+                                Obj_LvSePianX.SetActive(false);
+                                break;
                             }
                             Obj_LvSePianLv.SetActive(true);
                             Instance092.instance.BuZhouFive();
@@ -548,7 +549,8 @@ public partial class phy_zenvano_092 : MonoBehaviour
                             if (!Obj_DanFeng.activeSelf)
                             {
                                 TiShiAnZhuangDanFeng();
-                                return;
+                                Obj_LvSePianX.SetActive(false);
+                                break;
                             }
                             Obj_LvSePianLan.SetActive(true);
                             Instance092.instance.BuZhouFive();
