@@ -166,6 +166,7 @@ public class phy_zenvano_093 : MonoBehaviour
 		{
 			rayLight = new Ray(LightObj.transform.position, RightWall.transform.position - ShouDianTong.transform.position);
 			HitLight = Physics.RaycastAll(rayLight, 1000, Mask);
+			System.Array.Sort(HitLight, (a, b) => a.distance.CompareTo(b.distance));
 			// The list is rebuilt every frame. Only hits on the two sheets and the wall are kept,
 			// matched by object name, so other colliders on the mask never count.
 			HitLightTrue = new List<RaycastHit>();
@@ -250,8 +251,8 @@ public class phy_zenvano_093 : MonoBehaviour
 			PianZhenPianTCOne.Refresh();
 
 			Vector3 pianZhenPian002 = PianZhenPian2.transform.localPosition;
-			PianZhenPianTCTwo.min = new Vector3(pianZhenPian002.x, -10, 0.004f);
-			PianZhenPianTCTwo.max = new Vector3(pianZhenPian002.x, 10, 0.004f);
+			PianZhenPianTCTwo.min = new Vector3(pianZhenPian002.x, -10, -0.004f);
+			PianZhenPianTCTwo.max = new Vector3(pianZhenPian002.x, 10, -0.004f);
 			PianZhenPianTCTwo.Refresh();
 		}
 	}
