@@ -141,6 +141,7 @@ public partial class phy_zenvano_096 : MonoBehaviour
         // from one loop to the next. The a field is never set here, so every strip starts with
         // alpha 0 until its alpha is assigned elsewhere.
         GameObject cube = null;
+        r = 255;
 
         //第一个颜色饱和度很大的光
         for (int i = 0; i < 6; i++)

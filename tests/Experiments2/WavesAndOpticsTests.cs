@@ -96,8 +96,8 @@ namespace Tests.Experiments2
             Assert.Equal(50f, Rig.Get<float>(pol, "Angle"), 3);
         }
             // phy_zenvano_096, white light through a prism: 26 strips along -z, one gap apart, whose
-        // colours change one channel at a time in fifths (green up, red down, blue up, green
-        // down, red up).
+        // colours start red and change one channel at a time in fifths (green up, red down, blue
+        // up, green down, red up).
         [Fact]
         public void SpectrumStripsChangeOneChannelAtATime()
         {
@@ -113,7 +113,7 @@ namespace Tests.Experiments2
 
             Assert.Equal(26, prism.ListCube.Count);
             Color Strip(int i) => prism.ListCube[i].GetComponent<Renderer>().material.color;
-            Assert.Equal(new Color(0, 1, 0, 0), Strip(5));
+            Assert.Equal(new Color(1, 1, 0, 0), Strip(5));
             Assert.Equal(new Color(0.8f, 1, 0, 0), Strip(6));
             Assert.Equal(new Color(0, 1, 1, 0), Strip(15));
             Assert.Equal(new Color(0, 0, 1, 0), Strip(20));
