@@ -258,7 +258,7 @@ public partial class phy_zenvano_097_PanelShow_S : MonoBehaviour
         {
             fDeltaX = fTemp;
         }
-        else if (tp > fMaxWidth)
+        else if (tp >= fMaxWidth)
         {
             fDeltaX = fTemp;
         }
@@ -307,7 +307,7 @@ public partial class phy_zenvano_097_PanelShow_S : MonoBehaviour
         {
             fDeltaX = fTemp;
         }
-        else if (tp > fMaxWidth)
+        else if (tp >= fMaxWidth)
         {
             fDeltaX = fTemp;
         }
@@ -351,7 +351,7 @@ public partial class phy_zenvano_097_PanelShow_S : MonoBehaviour
             fDeltaY = fTemp;
 
         }
-        else if ((tp > fMaxHeight))
+        else if ((tp >= fMaxHeight))
         {
             fDeltaY = fTemp;
         }
@@ -395,7 +395,7 @@ public partial class phy_zenvano_097_PanelShow_S : MonoBehaviour
             fDeltaY = fTemp;
 
         }
-        else if ((tp > fMaxHeight))
+        else if ((tp >= fMaxHeight))
         {
             fDeltaY = fTemp;
         }
@@ -469,7 +469,7 @@ public partial class phy_zenvano_097_PanelShow_S : MonoBehaviour
         {
             fDeltaX = fTemp;
         }
-        else if ((tp > fMaxWidth))
+        else if ((tp >= fMaxWidth))
         {
             fDeltaX = fTemp;
         }
@@ -482,7 +482,7 @@ public partial class phy_zenvano_097_PanelShow_S : MonoBehaviour
             fDeltaY = fTemp2;
 
         }
-        else if ((th > fMaxHeight))
+        else if ((th >= fMaxHeight))
         {
             fDeltaY = fTemp2;
         }
@@ -541,7 +541,7 @@ public partial class phy_zenvano_097_PanelShow_S : MonoBehaviour
         {
             fDeltaX = fTemp;
         }
-        else if ((tp > fMaxWidth))
+        else if ((tp >= fMaxWidth))
         {
             fDeltaX = fTemp;
         }
@@ -554,7 +554,7 @@ public partial class phy_zenvano_097_PanelShow_S : MonoBehaviour
             fDeltaY = fTemp2;
 
         }
-        else if ((th > fMaxHeight))
+        else if ((th >= fMaxHeight))
         {
             fDeltaY = fTemp2;
         }
