@@ -422,7 +422,7 @@ public partial class phy_zenvano_098 : MonoBehaviour
             smallCount = 0;
 
             Vector3 a = ballIn.position;
-            if (a.x > 0.01f * mSlider.value)
+            if (a.x > 0.01f * (0.5f + mSlider.value / 2))
             {
                 //右边小球
                 isDropRight = true;
