@@ -62,13 +62,13 @@ public class phy_zenvano_100_LeftCollision : MonoBehaviour
                         {
                             phy_zenvano_100.instance.leftJiLuleft = false;
 
-                            Vector3 vector3_1 = phy_zenvano_100.instance.rightRigid.velocity;
-                            // This reads the same velocity as the x > 0 check above, so v2Late is
-                            // only written if the velocity changed between the two reads.
+                            Vector3 vector3_1 = phy_zenvano_100.instance.leftRigid.velocity;
+                            // v2Late is only taken from the left cart when it moves in -x; otherwise
+                            // the previous value stays.
                             if (vector3_1.x < 0)
                             {
-                                //右侧的速度
-                                Vector3 vector3_3 = phy_zenvano_100.instance.rightRigid.velocity;
+                                //左侧的速度
+                                Vector3 vector3_3 = phy_zenvano_100.instance.leftRigid.velocity;
 
                                 phy_zenvano_100.instance.v2Late = vector3_3.x;
                             }
@@ -105,7 +105,7 @@ public class phy_zenvano_100_LeftCollision : MonoBehaviour
                         }
                         else
                         {
-                            phy_zenvano_100.instance.rightJiLuleft = false;
+                            phy_zenvano_100.instance.rightJiLuleft = true;
                         }
                     }
                     else
