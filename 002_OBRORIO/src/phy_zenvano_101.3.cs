@@ -164,7 +164,7 @@ public partial class phy_zenvano_101 : MonoBehaviour
                     {
                         leftTc.max = new Vector3(leftTc.max.x, rightUpPosY, 0);
                         t21 += Time.deltaTime / 2;
-                        leftText2.text = string.Format(CheckUsedTag.AiVF0Wc6T(281330), t22);
+                        leftText2.text = string.Format(CheckUsedTag.AiVF0Wc6T(281330), t21);
                     }
                     else
                     {
