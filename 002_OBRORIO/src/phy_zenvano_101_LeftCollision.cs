@@ -67,7 +67,7 @@ public class phy_zenvano_101_LeftCollision : MonoBehaviour {
                 // opposite gate.
                 if (phy_zenvano_101.instance.leftRigid.velocity.x < 0)
                 {
-                    if (phy_zenvano_101.instance.left.position.x - phy_zenvano_101.instance.zheGuangPian * 0.5f > phy_zenvano_101.instance.rightJiGuang.position.x)
+                    if (phy_zenvano_101.instance.right.position.x - phy_zenvano_101.instance.zheGuangPian * 0.5f > phy_zenvano_101.instance.rightJiGuang.position.x)
                     {
 
                         phy_zenvano_101.instance.leftJiLuleft = true;
@@ -79,7 +79,7 @@ public class phy_zenvano_101_LeftCollision : MonoBehaviour {
                 }
                 else if (phy_zenvano_101.instance.rightRigid.velocity.x < 0)
                 {
-                    if (phy_zenvano_101.instance.right.position.x - phy_zenvano_101.instance.zheGuangPian * 0.5f > phy_zenvano_101.instance.leftJiGuang.position.x)
+                    if (phy_zenvano_101.instance.left.position.x - phy_zenvano_101.instance.zheGuangPian * 0.5f > phy_zenvano_101.instance.leftJiGuang.position.x)
                     {
                         phy_zenvano_101.instance.rightJiLuleft = true;
                     }
