@@ -241,8 +241,8 @@ public class phy_zenvano_103 : MonoBehaviour {
         Time.timeScale = 1;
         PlaySpeedSlider.value = 1f;
         PlaySpeedSliderVR.value = 1f;
-        PlaySpeedText.text = Lab3D.languagesDic["101002"] + "1" + PlaySpeedSlider.value.ToString("0.0");
-        PlaySpeedTextVR.text = Lab3D.languagesDic["101002"] + "1" + PlaySpeedSliderVR.value.ToString("0.0");
+        PlaySpeedText.text = Lab3D.languagesDic["101002"] + PlaySpeedSlider.value.ToString("0.0");
+        PlaySpeedTextVR.text = Lab3D.languagesDic["101002"] + PlaySpeedSliderVR.value.ToString("0.0");
         StartBtnText.text = Lab3D.languagesDic["101024"];
         StartBtnTextVR.text = Lab3D.languagesDic["101024"];
     }
@@ -267,8 +267,8 @@ public class phy_zenvano_103 : MonoBehaviour {
         // Update clears both flags when mouseState is 0.
         booSliderValueChange = true;
         Time.timeScale = PlaySpeedSlider.value;
-        PlaySpeedText.text = Lab3D.languagesDic["101002"] + "1" + PlaySpeedSlider.value.ToString("0.0");
-        PlaySpeedTextVR.text = Lab3D.languagesDic["101002"] + "1" + PlaySpeedSlider.value.ToString("0.0");
+        PlaySpeedText.text = Lab3D.languagesDic["101002"] + PlaySpeedSlider.value.ToString("0.0");
+        PlaySpeedTextVR.text = Lab3D.languagesDic["101002"] + PlaySpeedSlider.value.ToString("0.0");
         PlaySpeedSliderVR.value = PlaySpeedSlider.value;
     }
     public void SliderVRValueChange()
@@ -279,8 +279,8 @@ public class phy_zenvano_103 : MonoBehaviour {
         }
         booSliderVRValueChange = true;
         Time.timeScale = PlaySpeedSliderVR.value;
-        PlaySpeedText.text = Lab3D.languagesDic["101002"] + "1" + PlaySpeedSliderVR.value.ToString("0.0");
-        PlaySpeedTextVR.text = Lab3D.languagesDic["101002"] + "1" + PlaySpeedSliderVR.value.ToString("0.0");
+        PlaySpeedText.text = Lab3D.languagesDic["101002"] + PlaySpeedSliderVR.value.ToString("0.0");
+        PlaySpeedTextVR.text = Lab3D.languagesDic["101002"] + PlaySpeedSliderVR.value.ToString("0.0");
         PlaySpeedSlider.value = PlaySpeedSliderVR.value;
     }
     public void OnDestroy()
