@@ -44,7 +44,11 @@ public partial class phy_zenvano_DianXian : MonoBehaviour
             }
             // Only colliders on "LineLayer" are hit. On a miss, hit keeps its earlier value, so
             // the end stays at the last hit point.
-            Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer("LineLayer"));
+            RaycastHit newHit;
+            if (Physics.Raycast(ray, out newHit, Mathf.Infinity, 1 << LayerMask.NameToLayer("LineLayer")))
+            {
+                hit = newHit;
+            }
             curLine.transform.GetChild(0).GetChild(1).position = hit.point;
         }
     }
