@@ -65,7 +65,7 @@ public class phy_zenvano_TestMeshTiXing : MonoBehaviour {
 
 
         mesh.triangles = new int[]{
-                    0,2,1,
+                    0,1,2,
                     0,2,3,
                     4,5,6,
                     4,6,7,
