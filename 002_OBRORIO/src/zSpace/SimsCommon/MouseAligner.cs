@@ -34,7 +34,7 @@ namespace zSpace.SimsCommon
         /// <summary>
         /// Gets or sets the _scroll sensitivity.
         /// </summary>
-        private float _scrollSensitivity;
+        private float _scrollSensitivity = 0.01f;
 
 
         // MonoBehaviour Messages
