@@ -67,9 +67,9 @@ namespace zSpace.SimsCommon
             Vector3 viewCenter = _zCore.GetViewportWorldCenter();
             Quaternion rotation = _zCore.GetViewportWorldRotation();
 
-            // Offset is multiplied by viewer scale only when IgnoreViewerScale is set; otherwise
+            // Offset is multiplied by viewer scale unless IgnoreViewerScale is set; in that case
             // it is used as is.
-            float scalar = _zCore && IgnoreViewerScale ? _zCore.ViewerScale : 1.0f;
+            float scalar = _zCore && !IgnoreViewerScale ? _zCore.ViewerScale : 1.0f;
 
             // Offset is in viewport space. Rotating it first keeps it fixed relative to the screen
             // however the viewport is turned.
