@@ -145,11 +145,12 @@ namespace VPlayerData
         {
             for (int i = 0; i < Enum.GetNames(typeof(StorageMethod)).Length; i++)
             {
-                string path = SavingLocation + "." + ((StorageMethod)i).ToString().ToLower();
+                string path = SavingLocation + "/*." + ((StorageMethod)i).ToString().ToLower();
 
                 try
                 {
-                    File.Delete(path);
+                    foreach (string file in Directory.GetFiles(SavingLocation, Path.GetFileName(path)))
+                        File.Delete(file);
                 }
                 catch (Exception e)
                 {
