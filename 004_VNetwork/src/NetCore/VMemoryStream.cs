@@ -161,10 +161,9 @@ namespace VNetwork.NetCore
         }
         public void EndWriteBlob()
         {
-            // Steps back four bytes from the recorded start and wraps below zero; with Length 100
-            // and start 2 the offset becomes 98.
-            var tempOffset = mWriteBlobStartTailPos - 4;
-            Tail = tempOffset;
+            // Blob length is Tail minus the recorded start minus the four-byte prefix, wrapped
+            // below zero; Tail itself does not move.
+            var tempOffset = Tail - mWriteBlobStartTailPos - 4;
             if (tempOffset < 0) tempOffset += (int)Length;
             WriteInt32NotMoveTail(tempOffset,ref mWriteBlobStartTailPos);
         }
@@ -181,11 +180,14 @@ namespace VNetwork.NetCore
             Write(mTmpWriteBuf,0,1);
         }
         /// <summary>
-        /// Copies four bytes of the scratch buffer as they stand; the argument i is not written
-        /// into them.
+        /// Writes i as four little-endian bytes through the scratch buffer.
         /// </summary>
         public void WriteInt32(int i)
         {
+            mTmpWriteBuf[0] = (byte)i;
+            mTmpWriteBuf[1] = (byte)(i >> 8);
+            mTmpWriteBuf[2] = (byte)(i >> 16);
+            mTmpWriteBuf[3] = (byte)(i >> 24);
             Write(mTmpWriteBuf,0,4);
         }
         /// <summary>
@@ -223,8 +225,7 @@ namespace VNetwork.NetCore
             return readLength;
         }
         /// <summary>
-        /// Returns 0 rather than -1 when nothing is readable, so an empty stream cannot be told
-        /// apart from a zero byte.
+        /// Returns -1 when nothing is readable.
         /// </summary>
         public override int ReadByte()
         {
@@ -233,7 +234,7 @@ namespace VNetwork.NetCore
 
             int tmpStart = Header;
             int readLength = CopyBuffer(mTmpReaderBuf_Thread2, 0, 1, ref tmpStart, endPos);
-            if(readLength != 1) return 0;
+            if(readLength != 1) return -1;
             
             Header = tmpStart;
             return mTmpReaderBuf_Thread2[0];
@@ -432,8 +433,10 @@ namespace VNetwork.NetCore
             }
             else
             {
-                result = encode.GetString(m_buf, offset, Math.Min(m_buf.Length - offset,fistLength));
-                result += encode.GetString(m_buf, 0, Math.Min(m_buf.Length,stringLength - fistLength));
+                var joined = new byte[stringLength];
+                Buffer.BlockCopy(m_buf, offset, joined, 0, fistLength);
+                Buffer.BlockCopy(m_buf, 0, joined, fistLength, stringLength - fistLength);
+                result = encode.GetString(joined, 0, stringLength);
             }
             offset += stringLength;
             offset %= (int)this.Length;
@@ -443,9 +446,8 @@ namespace VNetwork.NetCore
         // 求某个区间的数据长度
         public int GetLength(int from, int to)
         {
-            // When to equals from this returns Length, not 0, so equal positions are read as a
-            // full span.
-            int unRead = to <= from ? ((int)Length - from + to) : to - from;
+            // When to equals from this returns 0, so equal positions are read as empty.
+            int unRead = to < from ? ((int)Length - from + to) : to - from;
             return unRead;
         }
     }
