@@ -76,7 +76,10 @@ namespace VNetwork.NetCore
             if (e.IsBinary)
             {
                 var data = e.RawData;
-                mReceiveBufferStream.Write(data, 0, data.Length);
+                lock (mReceiveCallbackLock)
+                {
+                    mReceiveBufferStream.Write(data, 0, data.Length);
+                }
             }
         }
         
@@ -107,6 +110,13 @@ namespace VNetwork.NetCore
             if (isConnecting)
             {
                 return;
+            }
+            if (mSocket != null)
+            {
+                mSocket.OnOpen -= OnOpen;
+                mSocket.OnMessage -= OnMessage;
+                mSocket.OnError -= OnWebsocketError;
+                mSocket.OnClose -= OnSocketClose;
             }
             Close(true);
             mSocket = new WebSocket(url);
@@ -256,8 +266,9 @@ namespace VNetwork.NetCore
         }
 
         /// <summary>
-        /// On failure it reconnects to the last URL unless a deliberate Close(false) cleared
-        /// needReconnect; listeners are notified in both cases.
+        /// On failure it readies a new socket for the last URL unless a deliberate Close(false)
+        /// cleared needReconnect; listeners are notified in both cases, and their retry (Connect)
+        /// connects that socket.
         /// </summary>
         public void OnConnected(bool success)
         {
@@ -303,11 +314,17 @@ namespace VNetwork.NetCore
         {
             while (mReceiveBufferStream.Header != mReceiveBufferStream.Tail)
             {
-                int offset = mReceiveBufferStream.Header;
-                ushort msgId = (ushort)IPAddress.NetworkToHostOrder((short)mReceiveBufferStream.GetUint16(ref offset));
-                ushort protocolLen = (ushort)IPAddress.NetworkToHostOrder((short)mReceiveBufferStream.GetUint16(ref offset));
-                var data = new byte[protocolLen];
-                mReceiveBufferStream.GetBuffer(ref offset, data, 0, protocolLen);
+                int offset;
+                ushort msgId;
+                byte[] data;
+                lock (mReceiveCallbackLock)
+                {
+                    offset = mReceiveBufferStream.Header;
+                    msgId = (ushort)IPAddress.NetworkToHostOrder((short)mReceiveBufferStream.GetUint16(ref offset));
+                    ushort protocolLen = (ushort)IPAddress.NetworkToHostOrder((short)mReceiveBufferStream.GetUint16(ref offset));
+                    data = new byte[protocolLen];
+                    mReceiveBufferStream.GetBuffer(ref offset, data, 0, protocolLen);
+                }
                 var parser = mOwner.GetNetMessageParserById(msgId);
                 var msgType = mOwner.GetMessageTypeById(msgId);
                 if (msgType != null)
@@ -323,7 +340,10 @@ namespace VNetwork.NetCore
                 {
                     Debug.LogError("Unknow message id:"+msgId);
                 }
-                mReceiveBufferStream.Header = offset;
+                lock (mReceiveCallbackLock)
+                {
+                    mReceiveBufferStream.Header = offset;
+                }
             }
         }
     }
