@@ -33,7 +33,7 @@ namespace Tests.Experiments
 
         // phy_zenvano_088, refraction in a half-round glass block: the slider moves the block's
         // refractive index by a hundredth of each change (the block and its inner part alike),
-        // and the VR slider follows.
+        // and the VR slider follows; each slider goes on from where the other left it.
         [Fact]
         public void RefractiveIndexMovesByAHundredthOfTheSliderChange()
         {
@@ -58,6 +58,12 @@ namespace Tests.Experiments
             Assert.Equal(1.8f, lab._BanYuanBoliZhuan.transform.GetChild(0).GetComponent<ZheSheLv_S>().N, 4);
             Assert.Equal(50f, vr.value);
             Assert.Equal("n=1.800", Rig.Get<Text>(lab, "ZSL_text").text);
+
+            // Released, then the VR slider moves on from where the desktop one left it.
+            Rig.Set(lab, "BooSliderValueChange", false);
+            vr.value = 60f;
+            lab.SliderValueChangeVR();
+            Assert.Equal(1.9f, lab._BanYuanBoliZhuan.GetComponent<ZheSheLv_S>().N, 4);
         }
     }
 }
