@@ -307,5 +307,34 @@ namespace Tests.Experiments2
                 InputDevice.Clear();
             }
         }
+
+        // phy_zenvano_097's chart window: dragged past its maximum size, the window stops at it and
+        // its far edges stay where they were (right edge for the left edge, bottom for the top).
+        [Fact]
+        public void AWindowDraggedPastItsMaximumKeepsItsFarEdges()
+        {
+            Engine.Reset();
+            GameObject go = new GameObject("window");
+            go.AddComponent<RectTransform>().sizeDelta = new Vector2(400f, 300f);
+            go.transform.position = new Vector3(600f, 400f, 0f);
+            var window = go.AddComponent<phy_zenvano_097_PanelShow_S>();
+            window.fMinWidth = 200f; window.fMinHeight = 200f; window.fMaxWidth = 500f; window.fMaxHeight = 350f;
+            try
+            {
+                InputDevice.MousePosition = new Vector3(400f, 550f, 0f);
+                window.PanelSizeControlDown();
+                InputDevice.MousePosition = new Vector3(200f, 750f, 0f);
+                window.PanelSizeControlLeftDrag();
+                Assert.Equal(500f, go.GetComponent<RectTransform>().rect.width);
+                Assert.Equal(800f, go.transform.position.x + 250f, 3);
+                window.PanelSizeControlTopDrag();
+                Assert.Equal(350f, go.GetComponent<RectTransform>().rect.height);
+                Assert.Equal(250f, go.transform.position.y - 175f, 3);
+            }
+            finally
+            {
+                InputDevice.Clear();
+            }
+        }
     }
 }
