@@ -113,5 +113,36 @@ namespace Tests.Experiments
             Assert.Equal(0.46f, lab.v1Slider.value, 5);
             Assert.Equal(0.46f, lab.vrv1Slider.value, 5);
         }
+
+        // phy_zenvano_100, the carts parting at the left cart: the right cart leaves moving right
+        // and the left cart, short of the left gate, rebounds to the left; v1Late takes the right
+        // cart's speed and v2Late the left cart's.
+        [Fact]
+        public void PartingCartsKeepBothSpeedsAfterTheCollision()
+        {
+            phy_zenvano_100 lab = Rig.Controller<phy_zenvano_100>();
+            lab.enabled = false;
+            phy_zenvano_100.instance = lab;
+            lab.leftRigid = new GameObject("leftCart").AddComponent<Rigidbody>();
+            lab.rightRigid = new GameObject("rightCart").AddComponent<Rigidbody>();
+            lab.left = lab.leftRigid.transform;
+            lab.right = lab.rightRigid.transform;
+            lab.right.position = new Vector3(0.2f, 0, 0);
+            lab.leftJiGuang = new GameObject("leftGate").transform;
+            lab.leftJiGuang.position = new Vector3(0.5f, 0, 0);
+            lab.zheGuangPian = 0.02f;
+            lab.isStart = true;
+            lab.isFirstCollision = false;
+            lab.leftRigid.velocity = new Vector3(-0.2f, 0, 0);
+            lab.rightRigid.velocity = new Vector3(0.3f, 0, 0);
+            GameObject leftCart = lab.leftRigid.gameObject;
+            leftCart.tag = "left";
+
+            lab.rightRigid.gameObject.AddComponent<phy_zenvano_100_LeftCollision>()
+                .OnCollisionExit(new Collision { collider = leftCart.AddComponent<BoxCollider>() });
+
+            Assert.Equal(0.3f, lab.v1Late, 5);
+            Assert.Equal(-0.2f, lab.v2Late, 5);
+        }
     }
 }
