@@ -94,5 +94,29 @@ namespace Tests.Experiments2
             }
             finally { Time.timeScale = 1; }
         }
+
+        // phy_zenvano_098's start, the size slider at half, the left ball pulled aside and the
+        // right ball hanging at rest: the left ball is the one let go, and its height over the
+        // track's bottom gives the top speed.
+        [Fact]
+        public void StartLetsGoThePulledBallNotTheOneAtRest()
+        {
+            phy_zenvano_098 track = Rig.Controller<phy_zenvano_098>();
+            track.enabled = false;
+            track.mSlider = Rig.Slider();
+            track.mSlider.value = 0.5f;
+            track.ballIn = new GameObject("right").AddComponent<Rigidbody>().transform;
+            track.ballOut = new GameObject("left").AddComponent<Rigidbody>().transform;
+            track.ballIn.position = new Vector3(0.01f * (0.5f + 0.5f / 2), 0.3318f, 0);
+            track.ballOut.position = new Vector3(-0.05f, 0.3818f, 0);
+            track.startButtonText = Rig.Text(); track.vrstartButtonText = Rig.Text();
+            Lab3D.languagesDic["100009"] = "pause";
+
+            track.OnClickStartButton();
+
+            Assert.False(track.isDropRight);
+            Assert.Equal(0.05f, track.dropH, 4);
+            Assert.Equal(Mathf.Sqrt(2 * 9.81f * 0.05f), track.maxV, 4);
+        }
     }
 }
