@@ -273,7 +273,11 @@ public partial class phy_zenvano_092 : MonoBehaviour
             // Dragged items follow the point where the ray hits the desk layer, which is why the
             // desk is enabled while dragging. If the ray misses, hit keeps its previous value and
             // the object stays put.
-            Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer("桌面"));
+            RaycastHit newHit;
+            if (Physics.Raycast(ray, out newHit, Mathf.Infinity, 1 << LayerMask.NameToLayer("桌面")))
+            {
+                hit = newHit;
+            }
             if (IsDragedDanFengGuan)
             {
                 Obj_DanFengGuan.transform.position = hit.point;
