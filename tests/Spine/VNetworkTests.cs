@@ -41,6 +41,11 @@ namespace Tests.Spine
             Assert.Equal(6, ring.Read(read, 0, 8));
             Assert.Equal(second, read.Take(6).ToArray());
             Assert.Equal(ring.Tail, ring.Header);
+
+            // Nothing is left unread, so the receive path's GetBuffer copies nothing.
+            int offset = ring.Header;
+            ring.GetBuffer(ref offset, read, 0, 2);
+            Assert.Equal(ring.Tail, offset);
         }
 
         [Fact]
