@@ -107,5 +107,29 @@ namespace Tests.Spine
                 }
             }
         }
+
+        [Fact]
+        public void ConnectingAgainWhileConnectedReportsNoFailure()
+        {
+            using (var server = new WebSocketEchoServer())
+            {
+                INetworkManager net = Getter.NetworkManager(server.Address, server.Port, false);
+                try
+                {
+                    int up = 0, down = 0;
+                    net.RegisterConnectListeners(ok => { if (ok) up++; else down++; });
+                    net.Connect(server.Address, server.Port);
+                    WaitFor(() => up == 1);
+                    // What VRClientNetProxy.Wakeup does when called again.
+                    net.ReConnect(server.Address, server.Port);
+                    WaitFor(() => up == 2);
+                    Assert.Equal(0, down);
+                }
+                finally
+                {
+                    Getter.Release(net);
+                }
+            }
+        }
     }
 }
