@@ -147,11 +147,9 @@ namespace Tests.Experiments2
             Assert.Equal(3, lab.goodData);
             Assert.Equal(2, lab.ceLiangNum);
         }
-            // phy_zenvano_065's chart: 301 points of p = 2 / V from V = 1 to 4, drawn by its panel's
-        // table pass at data * pixels-per-unit / units-per-tick from the origin, and joined by
-        // lines from the second point on.
-        [Fact]
-        public void BoyleCurveIsDrawnAtItsScaledPoints()
+
+        // phy_zenvano_065's chart, set up by its data setting and started.
+        static _PanelCurveObject_S BoyleChart()
         {
             Lab3D.languagesDic["密度符号"] = "ρ";
             GameObject chart = new GameObject("chart");
@@ -164,6 +162,44 @@ namespace Tests.Experiments2
 
             Rig.Call(setting, "Start");
             panel.Start();
+            return panel;
+        }
+
+        // phy_zenvano_065: a reading into the one gap left in a full table fills that row, and the
+        // next row to measure stops at the table's end.
+        [Fact]
+        public void AReadingIntoTheLastGapStopsAtTheTableEnd()
+        {
+            phy_zenvano_065 lab = Rig.Controller<phy_zenvano_065>();
+            var panel = BoyleChart();
+            var rows = panel.labObjCurve.curves[0].curveDatas;
+            rows.Clear();
+            foreach (float x in new[] { 1.2f, 1.5f, -10000f, 2.0f, 2.5f, 3.0f })
+                rows.Add(new LabObjectCurve.Curve.CurveData { fDataX = x, fDataY = 1f });
+            lab.biaoPanelBody = new GameObject("table").transform;
+            for (int c = 0; c < 7; c++)
+            {
+                Transform column = Rig.Child(lab.biaoPanelBody);
+                for (int r = 0; r < 7; r++) Rig.Child(Rig.Child(column)).gameObject.AddComponent<InputField>();
+            }
+            lab.isPV = true;
+            lab.v = 0.5f;
+            lab.p = 2f;
+            lab.UpdateCeLiangNum();
+
+            lab.OnClickBiaoRecordButton();
+
+            Assert.Equal(1f, rows[2].fDataX);
+            Assert.Equal("1.00", lab.biaoPanelBody.GetChild(3).GetChild(3).GetChild(0).GetComponent<InputField>().text);
+            Assert.Equal(6, lab.ceLiangNum);
+        }
+            // phy_zenvano_065's chart: 301 points of p = 2 / V from V = 1 to 4, drawn by its panel's
+        // table pass at data * pixels-per-unit / units-per-tick from the origin, and joined by
+        // lines from the second point on.
+        [Fact]
+        public void BoyleCurveIsDrawnAtItsScaledPoints()
+        {
+            var panel = BoyleChart();
             panel.ReFreshCurveTable();
 
             Transform body = panel.gmePanelBody.transform;
