@@ -1,4 +1,4 @@
-// Stand-in for the server that 004_VNetwork's websocket client talks to, which is not in these
+// Stand-in for the server that VNetwork's websocket client talks to, which is not in these
 // sources: on 127.0.0.1, at the client's path /ws, it sends every binary message back as it got
 // it and keeps a copy of each. WebSocketSharp's own server does the socket work.
 using System;
