@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The step that reads the mouse and the keys each frame and hands on to CameraMain_S's own members
-// (issue 16): the mouse position (tmpMouseX/Y), the drag of a picked object (MoveGameObjectByMouse),
+// The step that reads the mouse and the keys each frame and hands on to CameraMain_S's own members:
+// the mouse position (tmpMouseX/Y), the drag of a picked object (MoveGameObjectByMouse),
 // the lifted toolbox button (OnPanelQJXButtonsMouseDown) and its drop, the orbit (speed_SP), the
 // arrow keys (speedLeftArrow/speedFrontArrow) and the frame-rate check (Init_Frame/Update_Frame).
 public partial class CameraMain_S : MonoBehaviour

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The members of Lab3D.LabObject that the labs use and no file declares (issue 5): whether the
+/// The members of Lab3D.LabObject that the labs use and no file declares: whether the
 /// object is shown and takes part when a run is reset (RunNewton_S puts isVisible/isEnable back to
 /// these), the local pose of a chart object in a lab file of the newer format, and the name a
 /// lab file gives its records.
