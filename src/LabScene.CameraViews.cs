@@ -1,5 +1,5 @@
 // The members of LabScene that the lab core's files (CameraMain_S, RunNewton_S, RunOptics_S,
-// RunElectrics_S) use and that no file of the scripts declares (issue 5).
+// RunElectrics_S) use and that no file of the scripts declares.
 using UnityEngine;
 
 public partial class LabScene

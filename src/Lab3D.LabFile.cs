@@ -1,5 +1,5 @@
-// Members of Lab3D that the lab's files use and that no file of the scripts declares (issue 5,
-// the lab core), written from their callers.
+// Members of Lab3D that the lab's files use and that no file of the scripts declares,
+// written from their callers.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // The members of _CanvasMain_S that the labs (RunNewton_S, RunOptics_S) use and that no file
-// declares (issue 5, the lab core): the light toggle, the module-button panel, and the toolbar's
+// declares: the light toggle, the module-button panel, and the toolbar's
 // 2D-view, move and rotate buttons, which hand over to the running lab.
 public partial class _CanvasMain_S : MonoBehaviour
 {

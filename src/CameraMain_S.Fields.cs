@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// CameraMain_S's fields that its pieces use and that no file declares (issue 5, the lab core).
+// CameraMain_S's fields that its pieces use and that no file declares.
 public partial class CameraMain_S : MonoBehaviour
 {
     /// <summary>Set to write the current view to rotation_&lt;scene&gt;_..._Mouse.txt on the next Update.</summary>

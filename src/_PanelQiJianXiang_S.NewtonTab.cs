@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // The toolbox tab of the Newton lab's objects, which RunNewton_S opens when the lab starts; no
-// file declares it (issue 5). Like the electric tabs, it names the sub-panel its buttons carry
+// file declares it. Like the electric tabs, it names the sub-panel its buttons carry
 // (most of LoadNewtonQJX's buttons: "Torque_QJX") and builds them.
 public partial class _PanelQiJianXiang_S : MonoBehaviour
 {
