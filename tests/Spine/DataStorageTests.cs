@@ -3,7 +3,7 @@ using System.IO;
 using VPlayerData;
 using Xunit;
 
-namespace Tests
+namespace Tests.Spine
 {
     [Serializable]
     public class SavedPlayer

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-namespace Tests.Experiments2
+namespace Tests.Experiments
 {
     [Collection("Unity")]
     public class WavesAndOpticsTests

@@ -3,7 +3,7 @@ using Tests.Experiments;
 using UnityEngine;
 using Xunit;
 
-namespace Tests.Experiments2
+namespace Tests.Experiments
 {
     [Collection("Unity")]
     public class TimersAndMetersTests

@@ -5,7 +5,7 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-namespace Tests.Experiments2
+namespace Tests.Experiments
 {
     [Collection("Unity")]
     public class CurvePanelTests

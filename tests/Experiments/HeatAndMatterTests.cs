@@ -2,7 +2,7 @@ using Tests.Experiments;
 using UnityEngine;
 using Xunit;
 
-namespace Tests.Experiments2
+namespace Tests.Experiments
 {
     [Collection("Unity")]
     public class HeatAndMatterTests
