@@ -668,7 +668,7 @@ public partial class GuangXianCtrl : MonoBehaviour {
         {
             // t runs from 0 to 1 inclusive over LineSize + 1 points, so LineSize must be positive.
             float t = (float)j / LineSize;
-            Vector3 BesPos = CalculateCubicBezierPoint(t, controlPoints_R[0], controlPoints_R[1], controlPoints_R[2]);
+            Vector3 BesPos = CalculateQuadraticBezierPoint(t, controlPoints_R[0], controlPoints_R[1], controlPoints_R[2]);
             AngleLineRenderer_R[FZXNumber].SetPosition(j, BesPos);
         }
     }
@@ -678,12 +678,12 @@ public partial class GuangXianCtrl : MonoBehaviour {
         for (int j = 0; j <= LineSize; j++)
         {
             float t = (float)j / LineSize;
-            Vector3 BesPos = CalculateCubicBezierPoint(t, controlPoints_F[0], controlPoints_F[1], controlPoints_F[2]);
+            Vector3 BesPos = CalculateQuadraticBezierPoint(t, controlPoints_F[0], controlPoints_F[1], controlPoints_F[2]);
             AngleLineRenderer_F[FZXNumber].SetPosition(j, BesPos);
         }
     }
     //二次贝塞尔曲线上的点
-    private Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    private Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         // Quadratic Bézier (1−t)²p0 + 2(1−t)t·p1 + t²p2: the curve starts at p0, ends at p2 and
         // bends toward p1, and t = 0.5 gives 0.25p0 + 0.5p1 + 0.25p2.

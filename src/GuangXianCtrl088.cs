@@ -374,7 +374,7 @@ public partial class GuangXianCtrl088 : MonoBehaviour
         {
             float t = i / (float)LineSize;
             int index = 0;
-            Vector3 pointOnCurve = CalculateCubicBezierPoint(t, controlPoints_R[index], controlPoints_R[index + 1], controlPoints_R[index + 2]);
+            Vector3 pointOnCurve = CalculateQuadraticBezierPoint(t, controlPoints_R[index], controlPoints_R[index + 1], controlPoints_R[index + 2]);
             this.AngleLineRenderer_R[FZXNumber].SetPosition(i, pointOnCurve);
         }
     }
@@ -386,13 +386,13 @@ public partial class GuangXianCtrl088 : MonoBehaviour
         {
             float t = i / (float)LineSize;
             int index = 0;
-            Vector3 pointOnCurve = CalculateCubicBezierPoint(t, controlPoints_F[index], controlPoints_F[index + 1], controlPoints_F[index + 2]);
+            Vector3 pointOnCurve = CalculateQuadraticBezierPoint(t, controlPoints_F[index], controlPoints_F[index + 1], controlPoints_F[index + 2]);
             AngleLineRenderer_F[FZXNumber].SetPosition(i, pointOnCurve);
         }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         // Computes (1−t)²·p0 + 2(1−t)t·p1 + t²·p2. At t = 0 it returns p0, and at t = 1 it returns
         // p2.

@@ -132,7 +132,7 @@ public class JD_Tools
 		}
 		if (tra.position != endPos)
 		{
-			tra.position = JD_Tools.CalculateCubicBezierPoint(JD_Tools.t, startPos, midPos, endPos);
+			tra.position = JD_Tools.CalculateQuadraticBezierPoint(JD_Tools.t, startPos, midPos, endPos);
 			return;
 		}
 		if (endFun != null)
@@ -145,7 +145,7 @@ public class JD_Tools
 	/// This is a three-point curve: (1-t)²p0 + 2(1-t)t·p1 + t²p2. At t = 0.5 it gives 0.25p0 +
 	/// 0.5p1 + 0.25p2.
 	/// </summary>
-	private static Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+	private static Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
 	{
 		float u = 1f - t;
 		float tt = t * t;

@@ -424,13 +424,13 @@ public partial class phy_zenvano_011_TanHuang : MonoBehaviour
             int m = 0;
 
             //计算
-            var point = CalculateCubicBezierPoint(t, controlPoints[m], controlPoints[m + 1], controlPoints[m + 2]);
+            var point = CalculateQuadraticBezierPoint(t, controlPoints[m], controlPoints[m + 1], controlPoints[m + 2]);
             l.SetPosition(i, point);
 
         }
     }
     //射线计算
-    Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         float u = 1 - t;
         float tt = t * t;
