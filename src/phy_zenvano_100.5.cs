@@ -1,6 +1,0 @@
-using UnityEngine;
-
-public partial class phy_zenvano_100 : MonoBehaviour
-{
-
-}
