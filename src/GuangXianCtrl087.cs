@@ -617,7 +617,7 @@ public partial class GuangXianCtrl087 : MonoBehaviour
         for (int i = 0; i <= LineSize; i++)
         {
             float t = (float)i / (float)LineSize;
-            Vector3 point = CalculateCubicBezierPoint(t, controlPoints_R[0], controlPoints_R[1], controlPoints_R[2]);
+            Vector3 point = CalculateQuadraticBezierPoint(t, controlPoints_R[0], controlPoints_R[1], controlPoints_R[2]);
 
             AngleLineRenderer_R[FZXNumber].SetPosition(i, point);
         }
@@ -628,14 +628,14 @@ public partial class GuangXianCtrl087 : MonoBehaviour
         for (int i = 0; i <= LineSize; i++)
         {
             float t = (float)i / (float)LineSize;
-            Vector3 point = CalculateCubicBezierPoint(t, controlPoints_F[0], controlPoints_F[1], controlPoints_F[2]);
+            Vector3 point = CalculateQuadraticBezierPoint(t, controlPoints_F[0], controlPoints_F[1], controlPoints_F[2]);
 
             AngleLineRenderer_F[FZXNumber].SetPosition(i, point);
         }
     }
 
     //起始位置  结束位置
-    private Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    private Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         float oneMinusT = 1 - t;
         float tSquared = t * t;

@@ -48,7 +48,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
 			float num2 = (float)num / (float)LineSize;
 			int index = 0;
 			// Only the first three control points are read.
-			Vector3 point = CalculateCubicBezierPoint(num2, controlPoints_R[index], controlPoints_R[index + 1], controlPoints_R[index + 2]);
+			Vector3 point = CalculateQuadraticBezierPoint(num2, controlPoints_R[index], controlPoints_R[index + 1], controlPoints_R[index + 2]);
 			AngleLineRenderer_R[FZXNumber].SetPosition(num, point);
 		}
 	}
@@ -59,12 +59,12 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
 		{
 			float num2 = (float)num / (float)LineSize;
 			int index = 0;
-			Vector3 point = CalculateCubicBezierPoint(num2, controlPoints_F[index], controlPoints_F[index + 1], controlPoints_F[index + 2]);
+			Vector3 point = CalculateQuadraticBezierPoint(num2, controlPoints_F[index], controlPoints_F[index + 1], controlPoints_F[index + 2]);
 			AngleLineRenderer_F[FZXNumber].SetPosition(num, point);
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+	private Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
 	{
 		// This is a quadratic Bezier, (1-t)²p0 + 2(1-t)t·p1 + t²p2. At t = 0.5 the weights are
 		// 0.25, 0.5 and 0.25.

@@ -438,7 +438,7 @@ public partial class _GUangXian_S : MonoBehaviour {
     /// <param name="p1">实际控制点</param>
     /// <param name="p2">终止点</param>
     /// <returns>t对应的贝塞尔曲线上点</returns>
-    private Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    private Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         float u = 1 - t;
         float tt = t * t;
@@ -456,7 +456,7 @@ public partial class _GUangXian_S : MonoBehaviour {
             // vertices, which matches SetVertexCount.
             float rt = (float)t / (float)LineSize;
             int i = 0;
-            Vector3 point = CalculateCubicBezierPoint(rt, controlPoints_R[i], controlPoints_R[i + 1], controlPoints_R[i + 2]);
+            Vector3 point = CalculateQuadraticBezierPoint(rt, controlPoints_R[i], controlPoints_R[i + 1], controlPoints_R[i + 2]);
             AngleLineRenderer_R[FZXNumber].SetPosition(t, point);
         }
     }
@@ -466,7 +466,7 @@ public partial class _GUangXian_S : MonoBehaviour {
         {
             float rt = (float)t / (float)LineSize;
             int i = 0;
-            Vector3 point = CalculateCubicBezierPoint(rt, controlPoints_F[i], controlPoints_F[i + 1], controlPoints_F[i + 2]);
+            Vector3 point = CalculateQuadraticBezierPoint(rt, controlPoints_F[i], controlPoints_F[i + 1], controlPoints_F[i + 2]);
             AngleLineRenderer_F[FZXNumber].SetPosition(t, point);
         }
     }

@@ -12,7 +12,7 @@ public partial class _GuangXian_S : MonoBehaviour
             float t = (float)pointIndex / LineSize;
             int controlIndex = 0;
             // Only the first three control points shape the curve.
-            Vector3 point = CalculateCubicBezierPoint(t, controlPoints_R[controlIndex], controlPoints_R[controlIndex + 1], controlPoints_R[controlIndex + 2]);
+            Vector3 point = CalculateQuadraticBezierPoint(t, controlPoints_R[controlIndex], controlPoints_R[controlIndex + 1], controlPoints_R[controlIndex + 2]);
             AngleLineRenderer_R[FZXNumber].SetPosition(pointIndex, point);
         }
     }
@@ -24,7 +24,7 @@ public partial class _GuangXian_S : MonoBehaviour
         {
             float t = (float)pointIndex / LineSize;
             int controlIndex = 0;
-            Vector3 point = CalculateCubicBezierPoint(t, controlPoints_F[controlIndex], controlPoints_F[controlIndex + 1], controlPoints_F[controlIndex + 2]);
+            Vector3 point = CalculateQuadraticBezierPoint(t, controlPoints_F[controlIndex], controlPoints_F[controlIndex + 1], controlPoints_F[controlIndex + 2]);
             AngleLineRenderer_F[FZXNumber].SetPosition(pointIndex, point);
         }
     }
@@ -33,7 +33,7 @@ public partial class _GuangXian_S : MonoBehaviour
     /// Blends three points with weights u², 2ut and t², which always sum to 1. At t = 0.5 they are
     /// 0.25, 0.5 and 0.25.
     /// </summary>
-    Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         float u;
         u = 1 - t;

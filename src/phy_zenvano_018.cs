@@ -739,7 +739,7 @@ public partial class phy_zenvano_018 : MonoBehaviour
         for (int i = 0; i <= LineSize; i++)
         {
             float t = (float)i / LineSize;
-            Vector3 point = CalculateCubicBezierPoint(t, Pos0_θ, Pos1_θ, Pos2_θ);
+            Vector3 point = CalculateQuadraticBezierPoint(t, Pos0_θ, Pos1_θ, Pos2_θ);
             AngleLineθ.SetPosition(i, point);
         }
     }
@@ -747,7 +747,7 @@ public partial class phy_zenvano_018 : MonoBehaviour
     /// This is a quadratic (three-point) Bézier, as the formula shows. t = 0 returns p0, t = 1
     /// returns p2, and t = 0.5 returns 0.25·p0 + 0.5·p1 + 0.25·p2.
     /// </summary>
-    Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         //B(t)=sum P k Bernstein(k,n) 0<=k<=n,t∈[0,1]
         //B(t)=P0 * (1-t)^2+ 2P1*t*(1-t)+P2*T^2

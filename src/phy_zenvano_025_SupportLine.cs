@@ -362,13 +362,13 @@ public partial class phy_zenvano_025_SupportLine : MonoBehaviour
         {
             float t = i / (float)LineSize;
 
-            Vector3 point = CalculateCubicBezierPoint(t, controlPoints[0], controlPoints[1], controlPoints[2]);
+            Vector3 point = CalculateQuadraticBezierPoint(t, controlPoints[0], controlPoints[1], controlPoints[2]);
             line.SetPosition(i, point);
         }
     }
 
     //画线计算方式                       
-    private Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    private Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         Vector3 p = new Vector3();
         //参数法表达式
