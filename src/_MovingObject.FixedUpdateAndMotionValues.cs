@@ -95,7 +95,7 @@ public partial class _MovingObject : MonoBehaviour
 		r = Math.Sqrt(labObj.ax * labObj.ax + labObj.az * labObj.az);
 		// Elevation in degrees above the x-z plane; with no horizontal part it is ±90 by the sign
 		// of ay, or 0 for a zero vector.
-		if (r != 0.0) labObj.aFYJ = Math.Atan2(labObj.ay, r) * 180 / 3.1415926535897931;
+		if (r != 0.0) labObj.aFYJ = Math.Atan2(labObj.ay, r) * 180 / Math.PI;
 		else
 		{
 			if (labObj.ay > 0.0) labObj.aFYJ = 90.0;
@@ -107,7 +107,7 @@ public partial class _MovingObject : MonoBehaviour
 		{
 			// Acos gives 0..180 from +x, and the sign of az picks the side, so azimuth runs
 			// -180..180. For ax = 0, az = -3 it is -90.
-			labObj.aFWJ = Math.Acos(labObj.ax / r) * 180 / 3.1415926535897931;
+			labObj.aFWJ = Math.Acos(labObj.ax / r) * 180 / Math.PI;
 			if (labObj.az < 0) labObj.aFWJ = -labObj.aFWJ;
 		}
 		else labObj.aFWJ = 0.0;
@@ -126,7 +126,7 @@ public partial class _MovingObject : MonoBehaviour
 			labObj.pR0 = System.Math.Sqrt(labObj.x0 * labObj.x0 + labObj.y0 * labObj.y0 + labObj.z0 * labObj.z0);
 
 			tmpB = Math.Sqrt(labObj.x0 * labObj.x0 + labObj.z0 * labObj.z0);
-			if (tmpB != 0.0) labObj.pFYJ0 = Math.Atan2(labObj.y0, tmpB) * 180 / 3.1415926535897931;
+			if (tmpB != 0.0) labObj.pFYJ0 = Math.Atan2(labObj.y0, tmpB) * 180 / Math.PI;
 			else
 			{
 				if (labObj.y0 > 0.0) labObj.pFYJ0 = 90.0;//고도자세 플러스*
@@ -136,7 +136,7 @@ public partial class _MovingObject : MonoBehaviour
 
 			if (tmpB != 0.0)
 			{
-				labObj.pFWJ0 = Math.Acos(labObj.x0 / tmpB) * 180 / 3.1415926535897931;
+				labObj.pFWJ0 = Math.Acos(labObj.x0 / tmpB) * 180 / Math.PI;
 				if (labObj.z0 < 0) labObj.pFWJ0 = -labObj.pFWJ0;
 			}
 			else labObj.pFWJ0 = 0.0;
@@ -144,7 +144,7 @@ public partial class _MovingObject : MonoBehaviour
 			labObj.vR0 = System.Math.Sqrt(labObj.vx0 * labObj.vx0 + labObj.vy0 * labObj.vy0 + labObj.vz0 * labObj.vz0);
 
 			tmpB = Math.Sqrt(labObj.vx0 * labObj.vx0 + labObj.vz0 * labObj.vz0);
-			if (tmpB != 0.0) labObj.vFYJ0 = Math.Atan2(labObj.vy0, tmpB) * 180 / 3.1415926535897931;
+			if (tmpB != 0.0) labObj.vFYJ0 = Math.Atan2(labObj.vy0, tmpB) * 180 / Math.PI;
 			else
 			{
 				if (labObj.vy0 > 0.0) labObj.vFYJ0 = 90.0;
@@ -154,7 +154,7 @@ public partial class _MovingObject : MonoBehaviour
 
 			if (tmpB != 0.0)
 			{
-				labObj.vFWJ0 = Math.Acos(labObj.vx0 / tmpB) * 180 / 3.1415926535897931;
+				labObj.vFWJ0 = Math.Acos(labObj.vx0 / tmpB) * 180 / Math.PI;
 				if (labObj.vz0 < 0.0) labObj.vFWJ0 = -labObj.vFWJ0;
 			}
 			else labObj.vFWJ0 = 0.0;
@@ -176,7 +176,7 @@ public partial class _MovingObject : MonoBehaviour
 		labObj.pR = Math.Sqrt(labObj.x * labObj.x + labObj.y * labObj.y + labObj.z * labObj.z);
 
 		tmpC = Math.Sqrt(labObj.x * labObj.x + labObj.z * labObj.z);
-		if (tmpC != 0.0) labObj.pFYJ = Math.Atan2(labObj.y, tmpC) * 180 / 3.1415926535897931;
+		if (tmpC != 0.0) labObj.pFYJ = Math.Atan2(labObj.y, tmpC) * 180 / Math.PI;
 		else
 		{
 			if (labObj.y > 0.0) labObj.pFYJ = 90.0;//고도자세 플러스*
@@ -186,7 +186,7 @@ public partial class _MovingObject : MonoBehaviour
 
 		if (tmpC != 0.0)
 		{
-			labObj.pFWJ = Math.Acos(labObj.x / tmpC) * 180 / 3.1415926535897931;
+			labObj.pFWJ = Math.Acos(labObj.x / tmpC) * 180 / Math.PI;
 			if (labObj.z < 0) labObj.pFWJ = -labObj.pFWJ;
 		}
 		else labObj.pFWJ = 0.0;
@@ -194,7 +194,7 @@ public partial class _MovingObject : MonoBehaviour
 		labObj.vR = System.Math.Sqrt(labObj.vx * labObj.vx + labObj.vy * labObj.vy + labObj.vz * labObj.vz);
 
 		tmpC = Math.Sqrt(labObj.vx * labObj.vx + labObj.vz * labObj.vz);
-		if (tmpC != 0.0) labObj.vFYJ = Math.Atan2(labObj.vy, tmpC) * 180 / 3.1415926535897931;
+		if (tmpC != 0.0) labObj.vFYJ = Math.Atan2(labObj.vy, tmpC) * 180 / Math.PI;
 		else
 		{
 			if (labObj.vy > 0.0) labObj.vFYJ = 90;
@@ -204,7 +204,7 @@ public partial class _MovingObject : MonoBehaviour
 
 		if (tmpC != 0.0)
 		{
-			labObj.vFWJ = Math.Acos(labObj.vx / tmpC) * 180 / 3.1415926535897931;
+			labObj.vFWJ = Math.Acos(labObj.vx / tmpC) * 180 / Math.PI;
 			if (labObj.vz < 0.0) labObj.vFWJ = -labObj.vFWJ;
 		}
 		else labObj.vFWJ = 0.0;

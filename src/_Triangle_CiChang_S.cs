@@ -423,8 +423,8 @@ public class _Triangle_CiChang_S : MonoBehaviour
         float fLength = (float)(labObj.dLength / NewtonCommon.dScale);
         float fBottomLeft = -fLength / 2f;
         float fBottomRight = fLength / 2f;
-        float fRadLeft = (float)labObj.dLeftDeg * 0.017453292f;
-        float fRadRight = (float)labObj.dRightDeg * 0.017453292f;
+        float fRadLeft = (float)labObj.dLeftDeg * Mathf.Deg2Rad;
+        float fRadRight = (float)labObj.dRightDeg * Mathf.Deg2Rad;
         // Apex x is where the left edge (rising from fBottomLeft at dLeftDeg) meets the right edge
         // (rising from fBottomRight at dRightDeg), using cot = cos/sin of each angle. With length
         // 8 and both angles 45°, both cotangents are 1, so fTopX = (-4 + 4) / 2 = 0.

@@ -150,8 +150,7 @@ public class garteria_XianWeiJing : MonoBehaviour {
         line3.SetPosition(0, line1Dot2.position);
         line3.SetPosition(1, wuJingJiaoDian.position);
         a = Vector3.Angle(Vector3.left, wuJingJiaoDian.position - line1Dot2.position);
-        // 0.017453292 converts degrees to radians.
-        b = Mathf.Atan(a * 0.017453292f);
+        b = Mathf.Atan(a * Mathf.Deg2Rad);
         c = b * fWu;
         // The ray bends at the objective's x position, at height c relative to this object.
         line3.SetPosition(2, new Vector3(jingTong.position.x, c + base.transform.position.y, 0f));

@@ -100,7 +100,7 @@ public partial class phy_zenvano_002 : MonoBehaviour
 			// angle.
 			float dir_HuaKuai = -Mathf.Sign(this.curDeg_DaoGui);
 			// Converts degrees to radians; a = g*sin(angle).
-			float a_HuaKuai = this.g * Mathf.Sin(Mathf.Abs(this.curDeg_DaoGui) * 0.017453292f);
+			float a_HuaKuai = this.g * Mathf.Sin(Mathf.Abs(this.curDeg_DaoGui) * Mathf.Deg2Rad);
 			float t_Slip = 0f;
 			float s_HuaKuai = 0f;
 			float maxX_HuaKuai = 0.705f;

@@ -351,7 +351,7 @@ public class phy_zenvano_033 : MonoBehaviour
             // Length grows with the clip's x position: x = -0.5 gives 0, x = 0.5 gives 1.
             length = jiazi.transform.position.x + 0.5f;
             // Area = π·(d/2)². Example: d = 0.0002 gives about 3.14e-8.
-            seare = 3.1415927f * zhijing / 2 * zhijing / 2;  // 面积=π*半径^2
+            seare = Mathf.PI * zhijing / 2 * zhijing / 2;  // 面积=π*半径^2
             // R = ρ·L/A. Example: ρ = 1e-6, L = 0.5, A = 3.14e-8 gives about 15.92.
             dianzu = dianzulv * length / seare;
             gI = u / (r + dianzu);
