@@ -294,7 +294,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
             propertySet.isdMinMax = true;
             propertySet.dmin = 0.0;
             propertySet.isdminInclude = true;
-            propertySet.dmax = 3.4028234663852886E+38;
+            propertySet.dmax = float.MaxValue;
             propertySet.isdmaxInclude = true;
             Lab3D.propertySets.Add(propertySet);
         }
@@ -308,7 +308,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
         propertySet.isdMinMax = true;
         propertySet.dmin = 0.0;
         propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38;
+        propertySet.dmax = float.MaxValue;
         propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
         propertySet = new PropertySet();
@@ -321,7 +321,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
         propertySet.isdMinMax = true;
         propertySet.dmin = 0.0;
         propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38;
+        propertySet.dmax = float.MaxValue;
         propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
         propertySet = new PropertySet();
@@ -334,7 +334,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
         propertySet.isdMinMax = true;
         propertySet.dmin = 0.0;
         propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38;
+        propertySet.dmax = float.MaxValue;
         propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
         propertySet = new PropertySet();
@@ -348,7 +348,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
         propertySet.isdMinMax = true;
         propertySet.dmin = 0.0;
         propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38;
+        propertySet.dmax = float.MaxValue;
         propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
         propertySet = new PropertySet();

@@ -490,7 +490,7 @@ public class _YinLiZhiXin_S : MonoBehaviour
         propertySetNow.isdMinMax = true;
         propertySetNow.dmin = 0;
         propertySetNow.isdminInclude = false;
-        propertySetNow.dmax = 3.402823466E+38f;
+        propertySetNow.dmax = float.MaxValue;
         propertySetNow.isdmaxInclude = true;
 
         Lab3D.propertySets.Add(propertySetNow);
@@ -528,9 +528,9 @@ public class _YinLiZhiXin_S : MonoBehaviour
         propertySetNow.dProperty = double.Parse(labObj.x0.ToString(Lab3D.strNumberRule));
         propertySetNow.isStrCannotEmpty = true;
         propertySetNow.isdMinMax = true;
-        propertySetNow.dmin = -3.402823466E+38f;
+        propertySetNow.dmin = -float.MaxValue;
         propertySetNow.isdminInclude = true;
-        propertySetNow.dmax = 3.402823466E+38f;
+        propertySetNow.dmax = float.MaxValue;
         propertySetNow.isdmaxInclude = true;
 
         Lab3D.propertySets.Add(propertySetNow);
@@ -543,9 +543,9 @@ public class _YinLiZhiXin_S : MonoBehaviour
         propertySetNow.dProperty = double.Parse(labObj.y0.ToString(Lab3D.strNumberRule));
         propertySetNow.isStrCannotEmpty = true;
         propertySetNow.isdMinMax = true;
-        propertySetNow.dmin = -3.402823466E+38f;
+        propertySetNow.dmin = -float.MaxValue;
         propertySetNow.isdminInclude = true;
-        propertySetNow.dmax = 3.402823466E+38f;
+        propertySetNow.dmax = float.MaxValue;
         propertySetNow.isdmaxInclude = true;
 
         Lab3D.propertySets.Add(propertySetNow);
@@ -558,9 +558,9 @@ public class _YinLiZhiXin_S : MonoBehaviour
         propertySetNow.dProperty = double.Parse(labObj.z0.ToString(Lab3D.strNumberRule));
         propertySetNow.isStrCannotEmpty = true;
         propertySetNow.isdMinMax = true;
-        propertySetNow.dmin = -3.402823466E+38f;
+        propertySetNow.dmin = -float.MaxValue;
         propertySetNow.isdminInclude = true;
-        propertySetNow.dmax = 3.402823466E+38f;
+        propertySetNow.dmax = float.MaxValue;
         propertySetNow.isdmaxInclude = true;
 
         Lab3D.propertySets.Add(propertySetNow);
