@@ -22,17 +22,17 @@ public partial class _TanHuang_S : MonoBehaviour
 			this.labObj.dNewtonDatas[0] = this.labObj.dNewtonDatas0[0];
 			this.labObj.dNewtonDatas0[1] = Lab3D.propertySets[i++].dProperty;
 			this.labObj.dNewtonDatas[1] = this.labObj.dNewtonDatas0[1];
-			string text = Lab3D.propertySets[i++].strProperty;
+			string optionText = Lab3D.propertySets[i++].strProperty;
 			// If the text matches none of the three options, intDates[0] keeps its previous value.
-			if (text == "気銀イ住買割制添ていせ")
+			if (optionText == "気銀イ住買割制添ていせ")
 			{
 				this.labObj.intDates[0] = 0;
 			}
-			else if (text == "気銀イ住買割制添におせ")
+			else if (optionText == "気銀イ住買割制添におせ")
 			{
 				this.labObj.intDates[0] = 1;
 			}
-			else if (text == "気銀イ住買割制添その")
+			else if (optionText == "気銀イ住買割制添その")
 			{
 				this.labObj.intDates[0] = 2;
 			}
@@ -47,10 +47,10 @@ public partial class _TanHuang_S : MonoBehaviour
 			// 0.7.
 			this.labObj.floatDates[1] = 1f - Lab3D.propertySets[i++].fProperty;
 			i++;
-			string text2 = Lab3D.propertySets[i++].strProperty;
-			if (Lab3D.FindLabObjectByShowName(text2) != null)
+			string linkShowName = Lab3D.propertySets[i++].strProperty;
+			if (Lab3D.FindLabObjectByShowName(linkShowName) != null)
 			{
-				this.labObj.strDates[0] = Lab3D.FindLabObjectByShowName(text2).name;
+				this.labObj.strDates[0] = Lab3D.FindLabObjectByShowName(linkShowName).name;
 			}
 			else
 			{
@@ -59,10 +59,10 @@ public partial class _TanHuang_S : MonoBehaviour
 			// The panel shows display names, but the stored link is the object's internal name. An
 			// unknown display name stores an empty link.
 			this.labObjOther1 = (Lab3D.FindLabObjectByName(this.labObj.strDates[0]) as LabObjectNewton);
-			double num2 = Lab3D.propertySets[i++].dProperty;
-			double num3 = Lab3D.propertySets[i++].dProperty;
-			double num4 = Lab3D.propertySets[i++].dProperty;
-			this.labObj.dNewtonVector0[0] = new Vector3((float)num2, (float)num3, (float)num4);
+			double vectorX = Lab3D.propertySets[i++].dProperty;
+			double vectorY = Lab3D.propertySets[i++].dProperty;
+			double vectorZ = Lab3D.propertySets[i++].dProperty;
+			this.labObj.dNewtonVector0[0] = new Vector3((float)vectorX, (float)vectorY, (float)vectorZ);
 			this.labObj.dNewtonVector[0] = this.labObj.dNewtonVector0[0];
 			i++;
 			i++;
@@ -77,57 +77,57 @@ public partial class _TanHuang_S : MonoBehaviour
 		}
 		else if (this.iType == 2)
 		{
-			int num = 0;
-			num++;
-			this.labObj.showName = Lab3D.propertySets[num++].strProperty;
-			this.labObj.dNewtonDatas0[0] = Lab3D.propertySets[num++].dProperty;
+			int i = 0;
+			i++;
+			this.labObj.showName = Lab3D.propertySets[i++].strProperty;
+			this.labObj.dNewtonDatas0[0] = Lab3D.propertySets[i++].dProperty;
 			this.labObj.dNewtonDatas[0] = this.labObj.dNewtonDatas0[0];
-			this.labObj.dNewtonDatas0[1] = Lab3D.propertySets[num++].dProperty;
+			this.labObj.dNewtonDatas0[1] = Lab3D.propertySets[i++].dProperty;
 			this.labObj.dNewtonDatas[1] = this.labObj.dNewtonDatas0[1];
-			string text = Lab3D.propertySets[num++].strProperty;
-			if (text == "気銀イ住買割制添ていせ")
+			string optionText = Lab3D.propertySets[i++].strProperty;
+			if (optionText == "気銀イ住買割制添ていせ")
 			{
 				this.labObj.intDates[0] = 0;
 			}
-			else if (text == "気銀イ住買割制添におせ")
+			else if (optionText == "気銀イ住買割制添におせ")
 			{
 				this.labObj.intDates[0] = 1;
 			}
-			else if (text == "気銀イ住買割制添その")
+			else if (optionText == "気銀イ住買割制添その")
 			{
 				this.labObj.intDates[0] = 2;
 			}
 			// Type 2 reads no separate colour row before colObject. From this point its indices
 			// run one row behind type 1.
-			this.labObj.dNewtonDatas0[3] = (double)Lab3D.propertySets[num++].fProperty;
+			this.labObj.dNewtonDatas0[3] = (double)Lab3D.propertySets[i++].fProperty;
 			this.labObj.dNewtonDatas[3] = this.labObj.dNewtonDatas0[3];
-			num++;
-			this.labObj.colObject = Lab3D.propertySets[num++].colProperty;
-			this.labObj.floatDates[0] = Lab3D.propertySets[num++].fProperty;
-			this.labObj.floatDates[2] = Lab3D.propertySets[num++].fProperty;
-			this.labObj.floatDates[1] = 1f - Lab3D.propertySets[num++].fProperty;
-			num++;
-			string text2 = Lab3D.propertySets[num++].strProperty;
-			if (Lab3D.FindLabObjectByShowName(text2) != null)
+			i++;
+			this.labObj.colObject = Lab3D.propertySets[i++].colProperty;
+			this.labObj.floatDates[0] = Lab3D.propertySets[i++].fProperty;
+			this.labObj.floatDates[2] = Lab3D.propertySets[i++].fProperty;
+			this.labObj.floatDates[1] = 1f - Lab3D.propertySets[i++].fProperty;
+			i++;
+			string link1ShowName = Lab3D.propertySets[i++].strProperty;
+			if (Lab3D.FindLabObjectByShowName(link1ShowName) != null)
 			{
-				this.labObj.strDates[0] = Lab3D.FindLabObjectByShowName(text2).name;
+				this.labObj.strDates[0] = Lab3D.FindLabObjectByShowName(link1ShowName).name;
 			}
 			else
 			{
 				this.labObj.strDates[0] = string.Empty;
 			}
 			this.labObjOther1 = (Lab3D.FindLabObjectByName(this.labObj.strDates[0]) as LabObjectNewton);
-			double num5 = Lab3D.propertySets[num++].dProperty;
-			double num6 = Lab3D.propertySets[num++].dProperty;
-			double num7 = Lab3D.propertySets[num++].dProperty;
-			this.labObj.dNewtonVector0[0] = new Vector3((float)num5, (float)num6, (float)num7);
+			double vectorX = Lab3D.propertySets[i++].dProperty;
+			double vectorY = Lab3D.propertySets[i++].dProperty;
+			double vectorZ = Lab3D.propertySets[i++].dProperty;
+			this.labObj.dNewtonVector0[0] = new Vector3((float)vectorX, (float)vectorY, (float)vectorZ);
 			this.labObj.dNewtonVector[0] = this.labObj.dNewtonVector0[0];
-			num++;
-			num++;
-			string text3 = Lab3D.propertySets[num++].strProperty;
-			if (Lab3D.FindLabObjectByShowName(text3) != null)
+			i++;
+			i++;
+			string link2ShowName = Lab3D.propertySets[i++].strProperty;
+			if (Lab3D.FindLabObjectByShowName(link2ShowName) != null)
 			{
-				this.labObj.strDates[1] = Lab3D.FindLabObjectByShowName(text3).name;
+				this.labObj.strDates[1] = Lab3D.FindLabObjectByShowName(link2ShowName).name;
 			}
 			else
 			{
@@ -141,10 +141,10 @@ public partial class _TanHuang_S : MonoBehaviour
 				this.labObj.strDates[1] = string.Empty;
 				this.labObjOther2 = null;
 			}
-			num5 = Lab3D.propertySets[num++].dProperty;
-			num6 = Lab3D.propertySets[num++].dProperty;
-			num7 = Lab3D.propertySets[num++].dProperty;
-			this.labObj.dNewtonVector0[1] = new Vector3((float)num5, (float)num6, (float)num7);
+			vectorX = Lab3D.propertySets[i++].dProperty;
+			vectorY = Lab3D.propertySets[i++].dProperty;
+			vectorZ = Lab3D.propertySets[i++].dProperty;
+			this.labObj.dNewtonVector0[1] = new Vector3((float)vectorX, (float)vectorY, (float)vectorZ);
 			this.labObj.dNewtonVector[1] = this.labObj.dNewtonVector0[1];
 			this.DealObjDatasInUpdate_Stop();
 		}

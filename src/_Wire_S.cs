@@ -128,12 +128,12 @@ public class _Wire_S : MonoBehaviour
             labObj = new LabObject();
             Lab3D.labObjs.Add(labObj);
         }
-        GameObject obj = GameObject.Find("Lab3DSystem");
-        if (obj == null)
+        GameObject lab3DSystem = GameObject.Find("Lab3DSystem");
+        if (lab3DSystem == null)
         {
             UnityEngine.Debug.LogError("ERROR_NEW_LAB_OBJ_WIRE");
         }
-        RunElectrics = obj.GetComponent<RunElectrics_S>();
+        RunElectrics = lab3DSystem.GetComponent<RunElectrics_S>();
         MeshObject = base.transform.Find("Mesh_Obj/MeshObject").gameObject;
         MeshObject.GetComponent<MeshRenderer>().material.color = wireColor;
         SetWireCollider(false);
@@ -187,27 +187,27 @@ public class _Wire_S : MonoBehaviour
         int count = labObj.intDates[2];
         for (int i = 0; i < count; i++)
         {
-            GameObject item = UnityEngine.Object.Instantiate(ControlPt, labObj.vector3Dates[i + 2], Quaternion.identity);
-            item.transform.parent = base.gameObject.transform;
-            item.name = string.Empty + i;
-            item.SetActive(false);
-            acrossPtObjs.Add(item);
+            GameObject handle = UnityEngine.Object.Instantiate(ControlPt, labObj.vector3Dates[i + 2], Quaternion.identity);
+            handle.transform.parent = base.gameObject.transform;
+            handle.name = string.Empty + i;
+            handle.SetActive(false);
+            acrossPtObjs.Add(handle);
             AcrossPts.Add(labObj.vector3Dates[i + 2]);
         }
 
         CurvySpline spline = Spline;
         // Spline order is from-terminal, bends, to-terminal. With 2 bends the array holds 4
         // points.
-        Vector3[] array = new Vector3[count + 2];
-        array[0] = labObj.vector3Dates[0];
+        Vector3[] splinePoints = new Vector3[count + 2];
+        splinePoints[0] = labObj.vector3Dates[0];
         for (int j = 0; j < count; j++)
         {
-            array[j + 1] = labObj.vector3Dates[j + 2];
+            splinePoints[j + 1] = labObj.vector3Dates[j + 2];
         }
-        array[count + 1] = labObj.vector3Dates[1];
-        for (int k = 0; k < array.Length; k++)
+        splinePoints[count + 1] = labObj.vector3Dates[1];
+        for (int k = 0; k < splinePoints.Length; k++)
         {
-            spline.Add(array[k]);
+            spline.Add(splinePoints[k]);
         }
 
         wireColor = labObj.colorDates[0];
@@ -245,69 +245,69 @@ public class _Wire_S : MonoBehaviour
             return;
         }
 
-        List<Vector3> list = (JieXianZhuFrom != null) ? JieXianZhuFrom.Points : new List<Vector3>(0);
-        List<Vector3> list2 = (JieXianZhuTo != null) ? JieXianZhuTo.Points : new List<Vector3>(0);
-        List<Vector3> list3 = new List<Vector3>();
-        list3.Clear();
-        list3.AddRange(list);
-        list3.AddRange(AcrossPts);
-        list3.AddRange(list2);
+        List<Vector3> fromPoints = (JieXianZhuFrom != null) ? JieXianZhuFrom.Points : new List<Vector3>(0);
+        List<Vector3> toPoints = (JieXianZhuTo != null) ? JieXianZhuTo.Points : new List<Vector3>(0);
+        List<Vector3> pathPoints = new List<Vector3>();
+        pathPoints.Clear();
+        pathPoints.AddRange(fromPoints);
+        pathPoints.AddRange(AcrossPts);
+        pathPoints.AddRange(toPoints);
 
         // A bare two-point wire gets a middle point at the higher of the two heights. Start
         // (0,1,0) and end (2,3,4) give middle (1,3,2).
-        if (list3.Count == 2)
+        if (pathPoints.Count == 2)
         {
-            Vector3 start = list3[0];
-            Vector3 end = list3[list3.Count - 1];
+            Vector3 start = pathPoints[0];
+            Vector3 end = pathPoints[pathPoints.Count - 1];
             float y = (start.y > end.y) ? start.y : end.y;
             Vector3 middle = new Vector3((start.x + end.x) / 2f, y, (start.z + end.z) / 2f);
-            list3.Clear();
-            list3.Add(start);
-            list3.Add(middle);
-            list3.Add(end);
+            pathPoints.Clear();
+            pathPoints.Add(start);
+            pathPoints.Add(middle);
+            pathPoints.Add(end);
         }
-        else if (list3.Count > 2)
+        else if (pathPoints.Count > 2)
         {
             List<Vector3> endBend = new List<Vector3>();
             List<Vector3> startBend = new List<Vector3>();
-            float lastY = list3[list3.Count - 1].y;
-            float secondLastY = list3[list3.Count - 2].y;
+            float lastY = pathPoints[pathPoints.Count - 1].y;
+            float secondLastY = pathPoints[pathPoints.Count - 2].y;
             // A start bend is inserted only when the from-terminal is above the next point. It
             // uses the same midpoint rule and sits right after the terminal.
-            if (list3[0].y > list3[1].y)
+            if (pathPoints[0].y > pathPoints[1].y)
             {
-                Vector3 first = list3[0];
-                Vector3 second = list3[1];
+                Vector3 first = pathPoints[0];
+                Vector3 second = pathPoints[1];
                 float y = (first.y > second.y) ? first.y : second.y;
                 startBend.Add(new Vector3((first.x + second.x) / 2f, y, (first.z + second.z) / 2f));
-                list3.Clear();
-                list3.AddRange(list);
-                list3.AddRange(startBend);
-                list3.AddRange(AcrossPts);
-                list3.AddRange(list2);
+                pathPoints.Clear();
+                pathPoints.AddRange(fromPoints);
+                pathPoints.AddRange(startBend);
+                pathPoints.AddRange(AcrossPts);
+                pathPoints.AddRange(toPoints);
             }
             // These heights are read before the start bend is inserted, so the comparison uses the
             // original last two points.
             if (lastY > secondLastY)
             {
-                Vector3 last = list3[list3.Count - 1];
-                Vector3 secondLast = list3[list3.Count - 2];
+                Vector3 last = pathPoints[pathPoints.Count - 1];
+                Vector3 secondLast = pathPoints[pathPoints.Count - 2];
                 float y = (last.y > secondLast.y) ? last.y : secondLast.y;
                 Vector3 bend = new Vector3((last.x + secondLast.x) / 2f, y, (last.z + secondLast.z) / 2f);
                 endBend.Clear();
                 endBend.Add(bend);
-                list3.Clear();
-                list3.AddRange(list);
-                list3.AddRange(startBend);
-                list3.AddRange(AcrossPts);
+                pathPoints.Clear();
+                pathPoints.AddRange(fromPoints);
+                pathPoints.AddRange(startBend);
+                pathPoints.AddRange(AcrossPts);
                 // The end bend is left out when the object name begins with this prefix. LinkTo
                 // names wires TypeName + prefix + number, so this matches only when TypeName is
                 // empty.
                 if (!base.gameObject.name.StartsWith("导线"))
                 {
-                    list3.AddRange(endBend);
+                    pathPoints.AddRange(endBend);
                 }
-                list3.AddRange(list2);
+                pathPoints.AddRange(toPoints);
             }
         }
 
@@ -315,20 +315,20 @@ public class _Wire_S : MonoBehaviour
         // deleted from the end downward, so the indexes still to be deleted stay valid.
         CurvySpline spline = Spline;
         int n = 0;
-        for (; n < list3.Count && n < spline.ControlPointCount; n++)
+        for (; n < pathPoints.Count && n < spline.ControlPointCount; n++)
         {
-            spline.ControlPoints[n].Position = list3[n];
+            spline.ControlPoints[n].Position = pathPoints[n];
         }
-        if (list3.Count > spline.ControlPointCount)
+        if (pathPoints.Count > spline.ControlPointCount)
         {
-            for (; n < list3.Count; n++)
+            for (; n < pathPoints.Count; n++)
             {
-                spline.Add(list3[n]);
+                spline.Add(pathPoints[n]);
             }
         }
         else
         {
-            for (int id = spline.ControlPointCount - 1; id >= list3.Count; id--)
+            for (int id = spline.ControlPointCount - 1; id >= pathPoints.Count; id--)
             {
                 spline.Delete(spline.ControlPoints[id]);
             }
@@ -456,10 +456,10 @@ public class _Wire_S : MonoBehaviour
             {
                 if (j % 4 == 0 && j < iOldCurvyClonePath_ChildCount - 2)
                 {
-                    GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Lab3DPrefabs/ElectircsPrefabs/ElectircsArrow"), CurvyClonePath.transform.GetChild(j).position, Quaternion.identity) as GameObject;
-                    gameObject.transform.SetParent(CurvyClonePath.transform.GetChild(j));
-                    gameObject.transform.eulerAngles = CurvyClonePath.transform.GetChild(j).eulerAngles;
-                    gmeArrows.Add(gameObject);
+                    GameObject arrow = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Lab3DPrefabs/ElectircsPrefabs/ElectircsArrow"), CurvyClonePath.transform.GetChild(j).position, Quaternion.identity) as GameObject;
+                    arrow.transform.SetParent(CurvyClonePath.transform.GetChild(j));
+                    arrow.transform.eulerAngles = CurvyClonePath.transform.GetChild(j).eulerAngles;
+                    gmeArrows.Add(arrow);
                 }
             }
         }
@@ -590,15 +590,15 @@ public class _Wire_S : MonoBehaviour
         {
             for (int i = 0; i < AcrossPts.Count; i++)
             {
-                GameObject item = UnityEngine.Object.Instantiate(ControlPt, AcrossPts[i], Quaternion.identity);
-                item.transform.parent = base.gameObject.transform;
+                GameObject handle = UnityEngine.Object.Instantiate(ControlPt, AcrossPts[i], Quaternion.identity);
+                handle.transform.parent = base.gameObject.transform;
                 // Handles are named by their index. OnMouseDragHandle parses its flag as an index
                 // into AcrossPts and acrossPtObjs.
-                item.name = string.Empty + i;
-                item.tag = tag + "_Across";
-                item.AddComponent<VRGameObject>();
-                item.SetActive(false);
-                acrossPtObjs.Add(item);
+                handle.name = string.Empty + i;
+                handle.tag = tag + "_Across";
+                handle.AddComponent<VRGameObject>();
+                handle.SetActive(false);
+                acrossPtObjs.Add(handle);
             }
         }
         else
