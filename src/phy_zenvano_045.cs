@@ -1145,13 +1145,13 @@ public partial class phy_zenvano_045 : MonoBehaviour
             isTouchingFangXiang = true;
             // A click cycles the switch: from -1 or 1 it goes to neutral 0, remembering the side
             // it left in doesZheng; from 0 it goes to the opposite side of the last one.
-            int num = curFangXiang;
-            if (num == -1)
+            int prevFangXiang = curFangXiang;
+            if (prevFangXiang == -1)
             {
                 SetFangXiangValue(0);
                 doesZheng = true;
             }
-            else if (num == 0)
+            else if (prevFangXiang == 0)
             {
                 if (doesZheng)
                 {
@@ -1162,7 +1162,7 @@ public partial class phy_zenvano_045 : MonoBehaviour
                     SetFangXiangValue(-1);
                 }
             }
-            else if (num == 1)
+            else if (prevFangXiang == 1)
             {
                 SetFangXiangValue(0);
                 doesZheng = false;
@@ -1430,8 +1430,8 @@ public partial class phy_zenvano_045 : MonoBehaviour
                 {
                     // Radius grows with speed and falls with current. For example, speed 250 gives
                     // 250, and current 100 gives divisor 1, so the radius is k*250, capped at 10.
-                    float num = curSpeed * 0.5f + 125;
-                    ridusLine = k * num / (curQiangDu * 0.01f);
+                    float speedFactor = curSpeed * 0.5f + 125;
+                    ridusLine = k * speedFactor / (curQiangDu * 0.01f);
                     ridusLine = Mathf.Clamp(ridusLine, 0, 10);
                     if (curFangXiang == -1)
                     {
@@ -1448,8 +1448,8 @@ public partial class phy_zenvano_045 : MonoBehaviour
                 }
                 else
                 {
-                    float num = curSpeed * 0.5f + 125;
-                    ridusLine = k * num / (curQiangDu * 0.01f);
+                    float speedFactor = curSpeed * 0.5f + 125;
+                    ridusLine = k * speedFactor / (curQiangDu * 0.01f);
                     ridusLine = Mathf.Clamp(ridusLine, 0, 10);
                     SetPoints_LuoXuan(0);
                 }
@@ -1478,11 +1478,11 @@ public partial class phy_zenvano_045 : MonoBehaviour
             // Straight beam: pointNum - 1 equal steps along -x cover exactly lengthStraight, so
             // the last point lands on the bulb wall. pointNum must be at least 2 or this divides
             // by zero.
-            Vector3 vector = new Vector3(-lengthStraight, 0, 0) / (float)(pointNum - 1);
+            Vector3 pointStep = new Vector3(-lengthStraight, 0, 0) / (float)(pointNum - 1);
             points[0] = startPos.localPosition;
             for (int i = 1; i < pointNum; i++)
             {
-                points[i] = points[i - 1] + vector;
+                points[i] = points[i - 1] + pointStep;
             }
             lengthLine = lengthStraight;
         }
@@ -1601,11 +1601,11 @@ public partial class phy_zenvano_045 : MonoBehaviour
     {
         if (value == -1)
         {
-            Vector3 vector = new Vector3(-Mathf.Cos(curRotDeg * Mathf.Deg2Rad), 0, Mathf.Sin(curRotDeg * Mathf.Deg2Rad)) * lengthStraight / (float)(pointNum - 1);
+            Vector3 pointStep = new Vector3(-Mathf.Cos(curRotDeg * Mathf.Deg2Rad), 0, Mathf.Sin(curRotDeg * Mathf.Deg2Rad)) * lengthStraight / (float)(pointNum - 1);
             points[0] = startPos.localPosition;
             for (int i = 1; i < pointNum; i++)
             {
-                points[i] = points[i - 1] + vector;
+                points[i] = points[i - 1] + pointStep;
             }
             lengthLine = lengthStraight;
         }
@@ -2066,8 +2066,8 @@ public partial class phy_zenvano_045 : MonoBehaviour
     {
         Vector3 previousPoint = new Vector3(10, 0, 0);
         float ridusLine = 0.1f;
-        int num = 501;
-        Vector3[] points = new Vector3[num];
+        int pointCount = 501;
+        Vector3[] points = new Vector3[pointCount];
         float rad;
         float offsetDeg = 360f / (points.Length - 1);
         Vector3 offset2;

@@ -792,48 +792,48 @@ public partial class phy_zenvano_099 : MonoBehaviour
 	//核心数值设置当前光电门或者计时器数值
 	private void SetNumber(float value)
 	{
-		char[] array = new char[5];
+		char[] digits = new char[5];
 		if (value > 999.9f)
 		{
-			int num = (int)value;
-			array = num.ToString().ToCharArray();
-			ShowNumber(0, int.Parse(array[0].ToString()));
-			ShowNumber(1, int.Parse(array[1].ToString()));
-			ShowNumber(2, int.Parse(array[2].ToString()));
-			ShowNumber(3, int.Parse(array[3].ToString()));
+			int wholePart = (int)value;
+			digits = wholePart.ToString().ToCharArray();
+			ShowNumber(0, int.Parse(digits[0].ToString()));
+			ShowNumber(1, int.Parse(digits[1].ToString()));
+			ShowNumber(2, int.Parse(digits[2].ToString()));
+			ShowNumber(3, int.Parse(digits[3].ToString()));
 			point1.gameObject.SetActive(false);
 			point2.gameObject.SetActive(false);
 			point3.gameObject.SetActive(false);
 		}
 		else if (value > 99.99f)
 		{
-			array = value.ToString("#.0").ToCharArray();
-			ShowNumber(0, int.Parse(array[0].ToString()));
-			ShowNumber(1, int.Parse(array[1].ToString()));
-			ShowNumber(2, int.Parse(array[2].ToString()));
-			ShowNumber(3, int.Parse(array[4].ToString()));
+			digits = value.ToString("#.0").ToCharArray();
+			ShowNumber(0, int.Parse(digits[0].ToString()));
+			ShowNumber(1, int.Parse(digits[1].ToString()));
+			ShowNumber(2, int.Parse(digits[2].ToString()));
+			ShowNumber(3, int.Parse(digits[4].ToString()));
 			point1.gameObject.SetActive(false);
 			point2.gameObject.SetActive(false);
 			point3.gameObject.SetActive(true);
 		}
 		else if (value > 9.999f)
 		{
-			array = value.ToString("#.00").ToCharArray();
-			ShowNumber(0, int.Parse(array[0].ToString()));
-			ShowNumber(1, int.Parse(array[1].ToString()));
-			ShowNumber(2, int.Parse(array[3].ToString()));
-			ShowNumber(3, int.Parse(array[4].ToString()));
+			digits = value.ToString("#.00").ToCharArray();
+			ShowNumber(0, int.Parse(digits[0].ToString()));
+			ShowNumber(1, int.Parse(digits[1].ToString()));
+			ShowNumber(2, int.Parse(digits[3].ToString()));
+			ShowNumber(3, int.Parse(digits[4].ToString()));
 			point1.gameObject.SetActive(false);
 			point2.gameObject.SetActive(true);
 			point3.gameObject.SetActive(false);
 		}
 		else
 		{
-			array = value.ToString("0.000").ToCharArray();
-			ShowNumber(0, int.Parse(array[0].ToString()));
-			ShowNumber(1, int.Parse(array[2].ToString()));
-			ShowNumber(2, int.Parse(array[3].ToString()));
-			ShowNumber(3, int.Parse(array[4].ToString()));
+			digits = value.ToString("0.000").ToCharArray();
+			ShowNumber(0, int.Parse(digits[0].ToString()));
+			ShowNumber(1, int.Parse(digits[2].ToString()));
+			ShowNumber(2, int.Parse(digits[3].ToString()));
+			ShowNumber(3, int.Parse(digits[4].ToString()));
 			point1.gameObject.SetActive(true);
 			point2.gameObject.SetActive(false);
 			point3.gameObject.SetActive(false);
@@ -842,23 +842,23 @@ public partial class phy_zenvano_099 : MonoBehaviour
 	//这一段就是数字显示文字对应跟上数字
 	private void ShowNumber(int count, int number)
 	{
-		Transform transform = go_Num_JiShi.transform.GetChild(count);
+		Transform digitSegments = go_Num_JiShi.transform.GetChild(count);
 		for (int i = 0; i <= 6; i++)
 		{
-			GameObject gameObject = transform.GetChild(i).gameObject;
+			GameObject segment = digitSegments.GetChild(i).gameObject;
 			if (record_Numbers[number, i])
 			{
-				if (!gameObject.activeSelf)
+				if (!segment.activeSelf)
 				{
-					gameObject.SetActive(true);
+					segment.SetActive(true);
 				}
 				continue;
 			}
-			if (!gameObject.activeSelf)
+			if (!segment.activeSelf)
 			{
 				continue;
 			}
-			gameObject.SetActive(false);
+			segment.SetActive(false);
 		}
 	}
 	//开始实验按钮
@@ -973,8 +973,8 @@ public partial class phy_zenvano_099 : MonoBehaviour
 			{
 				// Row 7 holds the momentum sum m1v1 + m2v2. Because v1 is negative, it is near 0
 				// when momentum is kept.
-				float num = m1Slider.value * v1Late + m2Slider.value * v2Late;
-				cell.text = num.ToString("0.0000");
+				float momentumSum = m1Slider.value * v1Late + m2Slider.value * v2Late;
+				cell.text = momentumSum.ToString("0.0000");
 			}
 		}
 		for (int l = 1; l < 3; l++)
@@ -987,8 +987,8 @@ public partial class phy_zenvano_099 : MonoBehaviour
 			else
 			{
 				// Row 9 holds m·v² summed, which is twice the kinetic energy.
-				float num2 = m1Slider.value * v1Late * v1Late + m2Slider.value * v2Late * v2Late;
-				cell.text = num2.ToString("0.0000");
+				float mvSquaredSum = m1Slider.value * v1Late * v1Late + m2Slider.value * v2Late * v2Late;
+				cell.text = mvSquaredSum.ToString("0.0000");
 			}
 		}
 		for (int n = 1; n < 3; n++)
@@ -1001,8 +1001,8 @@ public partial class phy_zenvano_099 : MonoBehaviour
 			else
 			{
 				// Row 11 holds v/m summed, for comparison.
-				float num3 = v1Late / m1Slider.value + v2Late / m2Slider.value;
-				cell.text = num3.ToString("0.0000");
+				float vOverMSum = v1Late / m1Slider.value + v2Late / m2Slider.value;
+				cell.text = vOverMSum.ToString("0.0000");
 			}
 		}
 	}
