@@ -43,23 +43,23 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
         // objName is the part of prefabPath after the last separator; if the separator is absent,
         // LastIndexOf gives -1 and the whole path is used.
         string objName = prefabPath.Substring(prefabPath.LastIndexOf(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(2324)) + 1, prefabPath.Length - prefabPath.LastIndexOf(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(2324)) - 1);
-        GameObject gameObject = Lab3D.GetChildGameObjectStartsWith(base.gameObject.transform.parent.gameObject, objName);
+        GameObject propertyPanel = Lab3D.GetChildGameObjectStartsWith(base.gameObject.transform.parent.gameObject, objName);
         this.SetPropertyPanel();
         // The property panel is instantiated only once; later clicks reuse the existing child
         // found by name prefix.
-        if (gameObject == null)
+        if (propertyPanel == null)
         {
-            gameObject = UnityEngine.Object.Instantiate(Resources.Load(prefabPath), Vector3.zero, Quaternion.identity) as GameObject;
-            gameObject.transform.SetParent(base.gameObject.transform.parent);
-            gameObject.transform.localScale = new Vector3(Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
-            RectTransform component = gameObject.GetComponent<RectTransform>();
+            propertyPanel = UnityEngine.Object.Instantiate(Resources.Load(prefabPath), Vector3.zero, Quaternion.identity) as GameObject;
+            propertyPanel.transform.SetParent(base.gameObject.transform.parent);
+            propertyPanel.transform.localScale = new Vector3(Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
+            RectTransform panelRect = propertyPanel.GetComponent<RectTransform>();
             Rect rect = base.gameObject.transform.parent.gameObject.GetComponent<RectTransform>().rect;
-            component.anchoredPosition = new Vector2(-rect.width / 2f, 0f);
+            panelRect.anchoredPosition = new Vector2(-rect.width / 2f, 0f);
         }
         // In 3D and VR modes the panel's local z is zeroed so it lies flat in its parent's plane.
         if (CameraMain_S.Is3D || CameraMain_S.IsVR)
         {
-            gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, 0f);
+            propertyPanel.transform.localPosition = new Vector3(propertyPanel.transform.localPosition.x, propertyPanel.transform.localPosition.y, 0f);
         }
     }
 
@@ -108,9 +108,9 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
                     // The number written after the header is the format version; LoadDLTFormFile
                     // accepts only values up to 3, so raising it here makes saved files unreadable
                     // by that check.
-                    int num = 3;
+                    int fileVersion = 3;
                     binaryWriter.Write(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(23854));
-                    binaryWriter.Write(num);
+                    binaryWriter.Write(fileVersion);
                     this.labObjDianLuTu.Save(binaryWriter);
                     binaryWriter.Write(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(23948));
                     binaryWriter.Flush();
@@ -137,13 +137,13 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
         bool isShowGrid = this.labObjDianLuTu.isShowGrid;
         // The leading header string is read only to advance the stream; its content is not
         // compared.
-        string text = binaryReader.ReadString();
+        string header = binaryReader.ReadString();
         string strFileVersion = Lab3D.strNowFileVersion;
-        int num3 = binaryReader.ReadInt32();
+        int fileVersion = binaryReader.ReadInt32();
         // Lab3D.strNowFileVersion is set to the file's version while Load runs and restored below,
         // so the global value only changes for the duration of this read.
-        Lab3D.strNowFileVersion = num3.ToString();
-        if (num3 <= 3)
+        Lab3D.strNowFileVersion = fileVersion.ToString();
+        if (fileVersion <= 3)
         {
             this.labObjDianLuTu.Load(binaryReader);
             string strEnd = binaryReader.ReadString();

@@ -15,10 +15,10 @@ public partial class phy_zenvano_021 : MonoBehaviour
         Time.fixedDeltaTime = 0.02f;
         if (OnOffIsOpen)
         {
-            Vector3 vector = Car.transform.localPosition;
+            Vector3 carPosition = Car.transform.localPosition;
             // Dots are marked only while the cart is at z >= 0.2 and knocking is enabled. Once
             // this fails, knocking is turned off and stays off until the next release.
-            if (vector.z >= 0.2f && TheCarKnock)
+            if (carPosition.z >= 0.2f && TheCarKnock)
             {
                 KnockAtPaper();
             }
@@ -31,12 +31,12 @@ public partial class phy_zenvano_021 : MonoBehaviour
         {
             return;
         }
-        Vector3 vector2 = ReleaseCarObj.transform.localPosition;
+        Vector3 releasePosition = ReleaseCarObj.transform.localPosition;
         // The exact comparison works because MoveTowards lands exactly on the target, so the
         // release part stops moving.
-        if (vector2.x != -0.0187f)
+        if (releasePosition.x != -0.0187f)
         {
-            ReleaseCarObj.transform.localPosition = new Vector3(Mathf.MoveTowards(vector2.x, -0.0187f, 0.1f), -0.0216f, 1.2137f);
+            ReleaseCarObj.transform.localPosition = new Vector3(Mathf.MoveTowards(releasePosition.x, -0.0187f, 0.1f), -0.0216f, 1.2137f);
         }
         if (MethordIsChange)
         {
@@ -49,10 +49,10 @@ public partial class phy_zenvano_021 : MonoBehaviour
         CarRigid.AddForce(-Car.transform.right * TotalSpringForce);
         if (TotalSpringForce > 0.0f)
         {
-            Vector3 vector3 = CarRigid.velocity;
+            Vector3 carVelocity = CarRigid.velocity;
             // The springs keep pushing only until the cart reaches the target speed for this
             // spring count. After that the force is dropped to zero at once.
-            if (vector3.magnitude < ListTheCarLastSpeed[SpringNum - 1])
+            if (carVelocity.magnitude < ListTheCarLastSpeed[SpringNum - 1])
             {
                 TotalSpringForce -= DeletForcePerframe;
                 // Rounding to two decimals after each step lets the force reach exactly 0, so the
@@ -77,10 +77,10 @@ public partial class phy_zenvano_021 : MonoBehaviour
     public void HandPushCarAnim()
     {
         hand.transform.position = Vector3.Lerp(hand.transform.position, handDestPostion, Time.deltaTime * 4);
-        float num2 = handDestPostion.x;
-        Vector3 vector = hand.transform.position;
+        float targetX = handDestPostion.x;
+        Vector3 handPosition = hand.transform.position;
         // Lerp only approaches the target, so a 0.001 threshold is used to end the animation.
-        if (Mathf.Abs(num2 - vector.x) < 0.001f)
+        if (Mathf.Abs(targetX - handPosition.x) < 0.001f)
         {
             isClickHand = false;
             CanShowTiShi = true;

@@ -109,18 +109,18 @@ public class phy_zenvano_025_Qidianji : MonoBehaviour
 		{
 			beilv = phy_zenvano_025.instance.m_slider.value;
 		}
-		float num3 = speed1 * Time.deltaTime * beilv;
-		rotateCenter.RotateAround(rotateCenter.position, rotateCenter.up, num3);
-		xiaqianlun.RotateAround(xiaqianlun.position, xiaqianlun.up, num3);
-		xiahoulun.RotateAround(xiahoulun.position, xiahoulun.up, num3);
-		float num2 = speed2 * Time.deltaTime * beilv;
+		float lowerWheelAngle = speed1 * Time.deltaTime * beilv;
+		rotateCenter.RotateAround(rotateCenter.position, rotateCenter.up, lowerWheelAngle);
+		xiaqianlun.RotateAround(xiaqianlun.position, xiaqianlun.up, lowerWheelAngle);
+		xiahoulun.RotateAround(xiahoulun.position, xiahoulun.up, lowerWheelAngle);
+		float upperWheelAngle = speed2 * Time.deltaTime * beilv;
 		// The two upper wheels turn in opposite directions, and the belt textures scroll opposite
 		// ways to match.
-		shangqianlun.RotateAround(shangqianlun.position, shangqianlun.up, 0f - num2);
-		shanghoulun.RotateAround(shanghoulun.position, shanghoulun.up, num2);
-		float num4 = speed3 * Time.deltaTime * beilv;
-		qianlvdai.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(num4, 0f);
-		houlvdai.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(0f - num4, 0f);
+		shangqianlun.RotateAround(shangqianlun.position, shangqianlun.up, 0f - upperWheelAngle);
+		shanghoulun.RotateAround(shanghoulun.position, shanghoulun.up, upperWheelAngle);
+		float beltOffset = speed3 * Time.deltaTime * beilv;
+		qianlvdai.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(beltOffset, 0f);
+		houlvdai.GetComponent<Renderer>().material.mainTextureOffset += new Vector2(0f - beltOffset, 0f);
 		// Layer 8 while mouseState is 1 means this handle is being dragged; the z is pinned to the
 		// shaft's z so LookAt turns the shaft only in its own plane.
 		if (right_dir.gameObject.layer == 8 && Lab3D.mouseState == 1)
@@ -157,11 +157,11 @@ public class phy_zenvano_025_Qidianji : MonoBehaviour
 			rotate_dir.position = yaogan.position;
 			rotate_dir.rotation = yaogan.rotation;
 		}
-		float num5 = Vector3.Distance(zuochudian.position, youchudian.position);
+		float electrodeGap = Vector3.Distance(zuochudian.position, youchudian.position);
 		// Three gap bands: above maxdistance_flash the capacitors charge with no spark, between
 		// 0.0125 and maxdistance_flash a spark shows and charging goes on, and at 0.0125 or less
 		// the electrodes count as touching and both charges reset.
-		if (num5 <= maxdistance_flash && num5 > 0.0125f)
+		if (electrodeGap <= maxdistance_flash && electrodeGap > 0.0125f)
 		{
 			// In the spark band a stopped crank (beilv at 0, from whichever slider is active)
 			// discharges both capacitors and returns early, so the charge clamps below are skipped
@@ -182,8 +182,7 @@ public class phy_zenvano_025_Qidianji : MonoBehaviour
 			// Each index holds for 8 calls to Update, so the four spark lines cycle every 32
 			// frames; e.g. countNum 8..15 gives 1 and shows line 1. shandianLines needs at least
 			// four entries.
-			int num = countNum / 8 % 4;
-			switch (num)
+			switch (countNum / 8 % 4)
 			{
 			case 0:
 				shandianLines[0].SetActive(true);
@@ -217,7 +216,7 @@ public class phy_zenvano_025_Qidianji : MonoBehaviour
 			left_dianrong_dianliang = ((left_dianrong_dianliang > left_max_dianliang) ? left_max_dianliang : left_dianrong_dianliang);
 			right_dianrong_dianliang = ((right_dianrong_dianliang < right_max_dianliang) ? right_max_dianliang : right_dianrong_dianliang);
 		}
-		else if (num5 > maxdistance_flash)
+		else if (electrodeGap > maxdistance_flash)
 		{
 			fangdian.SetActive(false);
 			fangdian.transform.GetComponent<AudioSource>().enabled = false;
@@ -226,7 +225,7 @@ public class phy_zenvano_025_Qidianji : MonoBehaviour
 			left_dianrong_dianliang = ((left_dianrong_dianliang > left_max_dianliang) ? left_max_dianliang : left_dianrong_dianliang);
 			right_dianrong_dianliang = ((right_dianrong_dianliang < right_max_dianliang) ? right_max_dianliang : right_dianrong_dianliang);
 		}
-		else if (num5 <= 0.0125f)
+		else if (electrodeGap <= 0.0125f)
 		{
 			left_dianrong_dianliang = 0f;
 			right_dianrong_dianliang = 0f;
