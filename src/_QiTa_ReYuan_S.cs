@@ -43,13 +43,13 @@ public class _QiTa_ReYuan_S : MonoBehaviour
         this.labObj.labMenu.iMenuState = new int[1];
         this.labObj.labMenu.iMenuState[0] = 2;
         this.labObj.isSeparateXZ = true;
-        Rigidbody component = this.labObj.gmeObj.GetComponent<Rigidbody>();
-        if (component != null)
+        Rigidbody body = this.labObj.gmeObj.GetComponent<Rigidbody>();
+        if (body != null)
         {
             this.labObj.isRigidbody = true;
-            this.labObj.mass = component.mass;
-            this.labObj.isUseGravity = component.useGravity;
-            this.labObj.isKinematic = component.isKinematic;
+            this.labObj.mass = body.mass;
+            this.labObj.isUseGravity = body.useGravity;
+            this.labObj.isKinematic = body.isKinematic;
         }
         else
         {
@@ -64,7 +64,7 @@ public class _QiTa_ReYuan_S : MonoBehaviour
 
     private void Start()
     {
-        float num;
+        float grey;
         if (ShowLine.IsCreating)
         {
             this.IsVRCreating = true;
@@ -78,12 +78,12 @@ public class _QiTa_ReYuan_S : MonoBehaviour
         this.Spotlight.intensity = 4.5f * this.labObj.fSwitch1;
         // The clamp keeps the base grey at least 0.5. For fSwitch1 in 0..1 the raw value is at
         // most 0.5, so the colour is 0.5 grey.
-        num = 0.5f * (1f - this.labObj.fSwitch1);
-        if (num < 0.5f)
+        grey = 0.5f * (1f - this.labObj.fSwitch1);
+        if (grey < 0.5f)
         {
-            num = 0.5f;
+            grey = 0.5f;
         }
-        this.gmeDianReSi.GetComponent<MeshRenderer>().material.color = new Color(num, num, num);
+        this.gmeDianReSi.GetComponent<MeshRenderer>().material.color = new Color(grey, grey, grey);
         // Emission scales linearly with fSwitch1. For example, 0.5 gives (0.5, 0.1287, 0.1287) on
         // the element.
         this.gmeDianReSi.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(1f * this.labObj.fSwitch1, 0.2573529f * this.labObj.fSwitch1, 0.2573529f * this.labObj.fSwitch1));
@@ -94,7 +94,7 @@ public class _QiTa_ReYuan_S : MonoBehaviour
 
     private void Update()
     {
-        float num;
+        float grey;
         if (this.IsVRCreating)
         {
             // Waits until creation ends, then performs the deferred setup once.
@@ -114,12 +114,12 @@ public class _QiTa_ReYuan_S : MonoBehaviour
             this.oldSwitch1 = this.labObj.fSwitch1;
             this.Spotlight.intensity = 4.5f * this.labObj.fSwitch1;
             // Same clamp as in Start, keeping the grey at least 0.5.
-            num = 0.5f * (1f - this.labObj.fSwitch1);
-            if (num < 0.5f)
+            grey = 0.5f * (1f - this.labObj.fSwitch1);
+            if (grey < 0.5f)
             {
-                num = 0.5f;
+                grey = 0.5f;
             }
-            this.gmeDianReSi.GetComponent<MeshRenderer>().material.color = new Color(num, num, num);
+            this.gmeDianReSi.GetComponent<MeshRenderer>().material.color = new Color(grey, grey, grey);
             this.gmeDianReSi.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(1f * this.labObj.fSwitch1, 0.2573529f * this.labObj.fSwitch1, 0.2573529f * this.labObj.fSwitch1));
             this.gmeFanSheJing.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(0.65f * this.labObj.fSwitch1, 0.186397f * this.labObj.fSwitch1, 0.186397f * this.labObj.fSwitch1));
         }

@@ -54,8 +54,8 @@ public class _ShouDianTong_green_S : MonoBehaviour
 		// number, not the one used in the object name.
 		base.gameObject.name = sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(30176) + Lab3D.ObjNameNO++;
 		labObj.name = base.gameObject.name;
-		int num = 0;
-		labObj.showName = sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(30220) + (Lab3D.ObjNameNO + num);
+		int nameOffset = 0;
+		labObj.showName = sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(30220) + (Lab3D.ObjNameNO + nameOffset);
 		// Keeps adding one to the suffix until no other registered object has the same display
 		// name. Setting i to -1 restarts the scan after each clash, so a name freed earlier in the
 		// list is still checked again.
@@ -63,8 +63,8 @@ public class _ShouDianTong_green_S : MonoBehaviour
 		{
 			if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
 			{
-				num++;
-				labObj.showName = sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(30220) + (Lab3D.ObjNameNO + num);
+				nameOffset++;
+				labObj.showName = sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(30220) + (Lab3D.ObjNameNO + nameOffset);
 				i = -1;
 			}
 		}
@@ -246,14 +246,14 @@ public class _ShouDianTong_green_S : MonoBehaviour
 					// weakens the spot light and widens its cone, so a 4-unit path takes 2 off the
 					// intensity.
 					Distance = Vector3.Distance(dianTongRay.transform.position, hit.point) / 2f;
-					Vector3 vector = hit.point - dianTongRay.transform.position;
-					angle = Vector3.Angle(vector, hit.normal) - 90f;
+					Vector3 incoming = hit.point - dianTongRay.transform.position;
+					angle = Vector3.Angle(incoming, hit.normal) - 90f;
 					// Reflects the incoming direction about the surface. Vector3.Angle gives a
 					// value between 0 and 180, so subtracting 90 gives the tilt from the surface
 					// plane, and rotating by twice that toward the normal turns the ray back. For
 					// example, an incidence angle of 135 degrees gives 45, and a 90-degree turn
 					// toward the normal.
-					inDirection = Vector3.RotateTowards(vector, hit.normal, 2f * angle * ((float)Math.PI / 180f), 0f);
+					inDirection = Vector3.RotateTowards(incoming, hit.normal, 2f * angle * ((float)Math.PI / 180f), 0f);
 					Ray_star = hit.point;
 					Hit_Point = hit.point;
 					ray = new Ray(Ray_star, inDirection);
@@ -519,18 +519,18 @@ public class _ShouDianTong_green_S : MonoBehaviour
 	/// </summary>
 	private void ApplyPropertyPanel()
 	{
-		int num = 0;
-		num++;
-		labObj.showName = Lab3D.propertySets[num++].strProperty;
-		labObj.colorDates[0] = Lab3D.propertySets[num++].colProperty;
-		num += 6;
-		labObj.x0 = Lab3D.propertySets[num++].dProperty;
-		labObj.y0 = Lab3D.propertySets[num++].dProperty;
-		labObj.z0 = Lab3D.propertySets[num++].dProperty;
-		num++;
-		labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-		labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-		labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+		int row = 0;
+		row++;
+		labObj.showName = Lab3D.propertySets[row++].strProperty;
+		labObj.colorDates[0] = Lab3D.propertySets[row++].colProperty;
+		row += 6;
+		labObj.x0 = Lab3D.propertySets[row++].dProperty;
+		labObj.y0 = Lab3D.propertySets[row++].dProperty;
+		labObj.z0 = Lab3D.propertySets[row++].dProperty;
+		row++;
+		labObj.rx0 = Lab3D.propertySets[row++].dProperty;
+		labObj.ry0 = Lab3D.propertySets[row++].dProperty;
+		labObj.rz0 = Lab3D.propertySets[row++].dProperty;
 		// Pushes the edited values onto the transform, materials and beam light right away.
 		PreparObjDatasForRun();
 	}

@@ -21,20 +21,20 @@ public class _SpaceScaleSetting_S : MonoBehaviour
 
     public void OnButtonOKClick()
     {
-        double num;
-        if (!double.TryParse(InputField3DScale.text, out num))
+        double newScale;
+        if (!double.TryParse(InputField3DScale.text, out newScale))
         {
             Lab3D.ShowMessageBox("T3D", "<color=#ff0000>Incorrect input", 0, InputField3DScale);
             return;
         }
-        if (num <= 0.0)
+        if (newScale <= 0.0)
         {
             Lab3D.ShowMessageBox("T3D", "<color=#ff0000>Incorrect input", 0, InputField3DScale);
             return;
         }
         // Only a parsed, strictly positive value reaches here, which keeps the later divisions by
         // dScale finite.
-        dScale = num;
+        dScale = newScale;
         Destroy(base.gameObject);
     }
 
@@ -47,16 +47,16 @@ public class _SpaceScaleSetting_S : MonoBehaviour
             NewtonCommon.iNewState = 1;
             NewtonCommon.labCoordinate3D.dScale = this.dScale;
             NewtonCommon.dScale = this.dScale;
-            GameObject obj2 = GameObject.Find("Coordinate");
-            if (obj2 != null)
+            GameObject coordinate = GameObject.Find("Coordinate");
+            if (coordinate != null)
             {
                 // DestroyImmediate so the old grid is gone before Find or the new one reuses the
                 // name "Coordinate".
-                GameObject.DestroyImmediate(obj2);
+                GameObject.DestroyImmediate(coordinate);
             }
-            obj2 = Instantiate(Resources.Load("Prefabs/3D/_Meter1"), Vector3.zero, Quaternion.identity) as GameObject;
-            obj2.name = "Coordinate";
-            NewtonCommon.gmeCoordinate = obj2;
+            coordinate = Instantiate(Resources.Load("Prefabs/3D/_Meter1"), Vector3.zero, Quaternion.identity) as GameObject;
+            coordinate.name = "Coordinate";
+            NewtonCommon.gmeCoordinate = coordinate;
             // Both derived values must follow any change of dScale or dTimeScale; e.g. scale 2,
             // time scale 3 gives 4.5 and about 0.667.
             NewtonCommon.dFDTime_TS = ((1.0 / NewtonCommon.dScale) * NewtonCommon.dTimeScale) * NewtonCommon.dTimeScale;
@@ -66,15 +66,15 @@ public class _SpaceScaleSetting_S : MonoBehaviour
         {
             NewtonCommon.labCoordinate3D.dScale = this.dScale;
             NewtonCommon.dScale = this.dScale;
-            GameObject obj3 = GameObject.Find("Coordinate");
-            if (obj3 != null)
+            GameObject coordinate = GameObject.Find("Coordinate");
+            if (coordinate != null)
             {
-                GameObject.DestroyImmediate(obj3);
+                GameObject.DestroyImmediate(coordinate);
             }
-            obj3 = Instantiate(Resources.Load("Prefabs/3D/_Meter1"), Vector3.zero, Quaternion.identity) as GameObject;
-            obj3.name = "Coordinate";
-            obj3.GetComponent<_Coordinate_S>().gmeCube.SetActive(false);
-            NewtonCommon.gmeCoordinate = obj3;
+            coordinate = Instantiate(Resources.Load("Prefabs/3D/_Meter1"), Vector3.zero, Quaternion.identity) as GameObject;
+            coordinate.name = "Coordinate";
+            coordinate.GetComponent<_Coordinate_S>().gmeCube.SetActive(false);
+            NewtonCommon.gmeCoordinate = coordinate;
             NewtonCommon.dFDTime_TS = ((1.0 / NewtonCommon.dScale) * NewtonCommon.dTimeScale) * NewtonCommon.dTimeScale;
             NewtonCommon.d_dScale_dTimeScale = NewtonCommon.dScale / NewtonCommon.dTimeScale;
             // Bodies are told of the new scale only when iPlayStation is 0.

@@ -16,40 +16,40 @@ public class _TimeScaleSetting_S : MonoBehaviour
 
     public void OnButtonOKClick()
     {
-        double num2;
-        if (!double.TryParse(InputFieldTimeScale.text, out num2))
+        double newTimeScale;
+        if (!double.TryParse(InputFieldTimeScale.text, out newTimeScale))
         {
             Lab3D.ShowMessageBox("T3D", "<color=#ff0000>Incorrect input", 0, InputFieldTimeScale);
             return;
         }
-        if (num2 <= 0.0)
+        if (newTimeScale <= 0.0)
         {
             Lab3D.ShowMessageBox("T3D", "<color=#ff0000>Incorrect input", 0, InputFieldTimeScale);
             return;
         }
         // Value is known positive here, so dividing dScale by it is finite.
-        NewtonCommon.dTimeScale = num2;
+        NewtonCommon.dTimeScale = newTimeScale;
         NewtonCommon.dFDTime_TS = ((1.0 / NewtonCommon.dScale) * NewtonCommon.dTimeScale) * NewtonCommon.dTimeScale;
         NewtonCommon.d_dScale_dTimeScale = NewtonCommon.dScale / NewtonCommon.dTimeScale;
         // Only when iPlayStation is 1 or 2 are live rigidbody speeds rescaled; e.g. vx 6 with
         // dScale 2, time scale 3 becomes 9.
         if (Lab3D.iPlayStation == 1 || Lab3D.iPlayStation == 2)
         {
-            foreach (LabObject obj2 in Lab3D.labObjs)
+            foreach (LabObject labObj in Lab3D.labObjs)
             {
-                LabObjectNewton obj3 = obj2 as LabObjectNewton;
-                if (obj3 == null)
+                LabObjectNewton newtonObj = labObj as LabObjectNewton;
+                if (newtonObj == null)
                 {
                     continue;
                 }
                 // Only objects whose name starts with "_MovingObject" get their velocities
                 // rewritten.
-                if (!obj3.name.StartsWith("_MovingObject"))
+                if (!newtonObj.name.StartsWith("_MovingObject"))
                 {
                     continue;
                 }
-                obj3.gmeObj.GetComponent<Rigidbody>().velocity = new Vector3((float)(obj3.vx / NewtonCommon.d_dScale_dTimeScale), (float)(obj3.vy / NewtonCommon.d_dScale_dTimeScale), (float)(obj3.vz / NewtonCommon.d_dScale_dTimeScale));
-                obj3.gmeObj.GetComponent<Rigidbody>().angularVelocity = new Vector3((float)(obj3.wx * NewtonCommon.dTimeScale), (float)(obj3.wy * NewtonCommon.dTimeScale), (float)(obj3.wz * NewtonCommon.dTimeScale));
+                newtonObj.gmeObj.GetComponent<Rigidbody>().velocity = new Vector3((float)(newtonObj.vx / NewtonCommon.d_dScale_dTimeScale), (float)(newtonObj.vy / NewtonCommon.d_dScale_dTimeScale), (float)(newtonObj.vz / NewtonCommon.d_dScale_dTimeScale));
+                newtonObj.gmeObj.GetComponent<Rigidbody>().angularVelocity = new Vector3((float)(newtonObj.wx * NewtonCommon.dTimeScale), (float)(newtonObj.wy * NewtonCommon.dTimeScale), (float)(newtonObj.wz * NewtonCommon.dTimeScale));
             }
         }
         GameObject.Find("Canvas").GetComponent<Canvas_S>().RefreshButtonTime();

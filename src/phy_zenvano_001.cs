@@ -958,7 +958,7 @@ public partial class phy_zenvano_001 : MonoBehaviour
                 startNum = instance.weiZhiDianNum;
             }
 
-            int num1 = 0;
+            int labelIndex = 0;
             for (int k = 0; k < dotTra.childCount; k++)
             {
                 if (!dotTra.GetChild(k).GetChild(0).gameObject.activeSelf)
@@ -966,7 +966,7 @@ public partial class phy_zenvano_001 : MonoBehaviour
                     continue;
                 }
 
-                if (num1 >= startNum)
+                if (labelIndex >= startNum)
                 {
                     float tempDis = 0;
                     float tempVel = 0;
@@ -984,18 +984,18 @@ public partial class phy_zenvano_001 : MonoBehaviour
                         tempDis = dotTra.GetChild(dotTra.childCount - 1).localPosition.x - dotTra.GetChild(k + ceLiangDianOffset[0]).localPosition.x;
                         tempVel = 0.02f * (1 - ceLiangDianOffset[0]);
                     }
-                    tra.GetChild(2).GetChild(num1 + 1).GetChild(0).GetComponent<InputField>().text = tempDis.ToString();
-                    tra.GetChild(3).GetChild(num1 + 1).GetChild(0).GetComponent<InputField>().text = tempVel.ToString();
+                    tra.GetChild(2).GetChild(labelIndex + 1).GetChild(0).GetComponent<InputField>().text = tempDis.ToString();
+                    tra.GetChild(3).GetChild(labelIndex + 1).GetChild(0).GetComponent<InputField>().text = tempVel.ToString();
                     // Speed is divided by the same interval that was written to the time column.
-                    tra.GetChild(4).GetChild(num1 + 1).GetChild(0).GetChild(1).GetComponent<Text>().text = (tempDis / tempVel).ToString();
+                    tra.GetChild(4).GetChild(labelIndex + 1).GetChild(0).GetChild(1).GetComponent<Text>().text = (tempDis / tempVel).ToString();
                 }
-                num1++;
+                labelIndex++;
             }
             weiZhiDianNum = 6;
         }
         else
         {
-            int num2 = 0;
+            int row = 0;
             for (int k = 0; k < dotTra.childCount; k++)
             {
                 if (dotTra.GetChild(k).GetChild(0).gameObject.activeSelf)
@@ -1003,11 +1003,11 @@ public partial class phy_zenvano_001 : MonoBehaviour
                     // Uses the neighbours of a labelled dot, so a label on the first or last dot
                     // would read outside the children.
                     float tempDis = dotTra.GetChild(k + 1).localPosition.x - dotTra.GetChild(k - 1).localPosition.x;
-                    num2++;
-                    tra.GetChild(2).GetChild(num2).GetChild(0).GetComponent<InputField>().text = tempDis.ToString();
+                    row++;
+                    tra.GetChild(2).GetChild(row).GetChild(0).GetComponent<InputField>().text = tempDis.ToString();
                     // Neighbour dots are two ticks apart: 2 × 0.02 = 0.04 s.
-                    tra.GetChild(3).GetChild(num2).GetChild(0).GetComponent<InputField>().text = "0.04";
-                    tra.GetChild(4).GetChild(num2).GetChild(0).GetChild(1).GetComponent<Text>().text = (tempDis / 0.04f).ToString();
+                    tra.GetChild(3).GetChild(row).GetChild(0).GetComponent<InputField>().text = "0.04";
+                    tra.GetChild(4).GetChild(row).GetChild(0).GetChild(1).GetComponent<Text>().text = (tempDis / 0.04f).ToString();
                 }
             }
         }
@@ -1135,14 +1135,14 @@ public partial class phy_zenvano_001 : MonoBehaviour
         }
         phy_zenvano_001_Dot.greenDotNum = 0;
 
-        int num1 = 0;
+        int labelCount = 0;
         for (int k1 = 0; k1 < instance.dotTra.childCount; k1++)
         {
             if (instance.dotTra.GetChild(k1).GetChild(0).gameObject.activeSelf)
             {
-                num1++;
+                labelCount++;
                 // The labelled dot of the row just recorded is dimmed to show it is done.
-                if (num1 == weiZhiDianNum)
+                if (labelCount == weiZhiDianNum)
                 {
                     instance.dotTra.GetChild(k1).GetChild(0).GetChild(0).GetComponent<TextMesh>().color = new Color(0.3f, 0, 0);
                 }

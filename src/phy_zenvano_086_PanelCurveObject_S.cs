@@ -614,9 +614,9 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 // The toggles stack downward from the top left, 15 units apart.
                 gmeTemp.GetComponent<RectTransform>().anchoredPosition = new Vector2(4, -10 - 15 * i);
 
-                Text text = Lab3D.GetChildGameObjectByName(gmeTemp, "Label").GetComponent<Text>();
-                text.text = labObjCurve.curves[i].strShowName;
-                text.color = labObjCurve.curves[i].colFront;
+                Text label = Lab3D.GetChildGameObjectByName(gmeTemp, "Label").GetComponent<Text>();
+                label.text = labObjCurve.curves[i].strShowName;
+                label.color = labObjCurve.curves[i].colFront;
 
                 gmeTemp.GetComponent<Toggle>().isOn = labObjCurve.curves[i].isShow;
             }
@@ -636,13 +636,13 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 // the widest label is known.
                 gmeTemp.GetComponent<RectTransform>().anchoredPosition = new Vector2(4, 0);
 
-                Text text = Lab3D.GetChildGameObjectByName(gmeTemp, "Label").GetComponent<Text>();
-                text.text = labObjCurve.curves[i].strShowName;
-                text.color = labObjCurve.curves[i].colFront;
+                Text label = Lab3D.GetChildGameObjectByName(gmeTemp, "Label").GetComponent<Text>();
+                label.text = labObjCurve.curves[i].strShowName;
+                label.color = labObjCurve.curves[i].colFront;
 
                 gmeTemp.GetComponent<Toggle>().isOn = labObjCurve.curves[i].isShow;
 
-                float fTextWidth = text.preferredWidth;
+                float fTextWidth = label.preferredWidth;
                 if (fTextWidth > wid)
                 {
                     wid = fTextWidth;
@@ -680,9 +680,9 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 // edge.
                 gmeTemp.GetComponent<RectTransform>().anchoredPosition = new Vector2(4, -oldHeight + 10 + 15 * i);
 
-                Text text = Lab3D.GetChildGameObjectByName(gmeTemp, "Label").GetComponent<Text>();
-                text.text = labObjCurve.curves[i].strShowName;
-                text.color = labObjCurve.curves[i].colFront;
+                Text label = Lab3D.GetChildGameObjectByName(gmeTemp, "Label").GetComponent<Text>();
+                label.text = labObjCurve.curves[i].strShowName;
+                label.color = labObjCurve.curves[i].colFront;
 
                 gmeTemp.GetComponent<Toggle>().isOn = labObjCurve.curves[i].isShow;
             }
@@ -700,13 +700,13 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 gmeTemp.transform.localScale = gmeToggleIsShow.transform.localScale;
                 gmeTemp.GetComponent<RectTransform>().anchoredPosition = new Vector2(4, 0);
 
-                Text text = Lab3D.GetChildGameObjectByName(gmeTemp, "Label").GetComponent<Text>();
-                text.text = labObjCurve.curves[i].strShowName;
-                text.color = labObjCurve.curves[i].colFront;
+                Text label = Lab3D.GetChildGameObjectByName(gmeTemp, "Label").GetComponent<Text>();
+                label.text = labObjCurve.curves[i].strShowName;
+                label.color = labObjCurve.curves[i].colFront;
 
                 gmeTemp.GetComponent<Toggle>().isOn = labObjCurve.curves[i].isShow;
 
-                float fTextWidth = text.preferredWidth;
+                float fTextWidth = label.preferredWidth;
                 if (fTextWidth > wid)
                 {
                     wid = fTextWidth;
