@@ -253,7 +253,7 @@ public class _ShouDianTong_green_S : MonoBehaviour
 					// plane, and rotating by twice that toward the normal turns the ray back. For
 					// example, an incidence angle of 135 degrees gives 45, and a 90-degree turn
 					// toward the normal.
-					inDirection = Vector3.RotateTowards(incoming, hit.normal, 2f * angle * ((float)Math.PI / 180f), 0f);
+					inDirection = Vector3.RotateTowards(incoming, hit.normal, 2f * angle * Mathf.Deg2Rad, 0f);
 					Ray_star = hit.point;
 					Hit_Point = hit.point;
 					ray = new Ray(Ray_star, inDirection);
@@ -284,7 +284,7 @@ public class _ShouDianTong_green_S : MonoBehaviour
 				Distance = (Distance + Vector3.Distance(Hit_Point, hit.point)) / 2f;
 				MonoBehaviour.print(Distance);
 				angle = Vector3.Angle(inDirection, hit.normal) - 90f;
-				inDirection = Vector3.RotateTowards(inDirection, hit.normal, 2f * angle * ((float)Math.PI / 180f), 0f);
+				inDirection = Vector3.RotateTowards(inDirection, hit.normal, 2f * angle * Mathf.Deg2Rad, 0f);
 				Ray_star = hit.point;
 				Hit_Point = hit.point;
 				ray = new Ray(Ray_star, inDirection);
