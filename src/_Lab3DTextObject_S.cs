@@ -258,19 +258,19 @@ public class _Lab3DTextObject_S : MonoBehaviour
     // the text. For example, with textSize 2 and an x extent of 1.5, width = 3 / 2 + 0.1 = 1.6.
     this.gmeCube.transform.localScale = new Vector3(bounds.extents.x * 2f / this.gameObject.transform.localScale.x + 0.1f, bounds.extents.y * 2f / this.gameObject.transform.localScale.y + 0.06f, 0.01f);
     this.gameObject.transform.eulerAngles = savedEulerAngles;
-    string text = this.labObj.textString;
+    string shownText = this.labObj.textString;
     // Each "<name>" in the text is replaced by that variable's value, formatted with
     // strNumberRule; a value that is not numeric is shown as it is.
     for (int index = 0; index < LabProgram.BLs.Count; index++)
     {
-      if (text.Contains("<" + LabProgram.BLs[index].name + ">"))
+      if (shownText.Contains("<" + LabProgram.BLs[index].name + ">"))
       {
         float value;
         string valueText = float.TryParse(LabProgram.BLs[index].strValue, out value) ? value.ToString(Lab3D.strNumberRule) : LabProgram.BLs[index].strValue;
-        text = text.Replace("<" + LabProgram.BLs[index].name + ">", valueText);
+        shownText = shownText.Replace("<" + LabProgram.BLs[index].name + ">", valueText);
       }
     }
-    this.textMeshNow.text = text;
+    this.textMeshNow.text = shownText;
     // Type 0 leaves the current rotation unchanged; type 3 matches the main camera's rotation
     // every frame.
     switch (this.labObj.iTextLookAtType)

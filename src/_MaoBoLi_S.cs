@@ -320,21 +320,21 @@ public class _MaoBoLi_S : MonoBehaviour
 
 	private void ApplyPropertyPanel()
 	{
-		int num = 0;
-		num++;
+		int row = 0;
+		row++;
 		// Indices must follow the row order built in SetPropertyPanel: 0 heading, 1 name, 2
 		// divider, 3 heading, 4 to 6 position, 7 heading, 8 to 10 angles. Inserting or removing a
 		// row there shifts every read here.
-		this.labObj.showName = Lab3D.propertySets[num++].strProperty;
-		num++;
-		num++;
-		this.labObj.x0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.y0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.z0 = Lab3D.propertySets[num++].dProperty;
-		num++;
-		this.labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+		this.labObj.showName = Lab3D.propertySets[row++].strProperty;
+		row++;
+		row++;
+		this.labObj.x0 = Lab3D.propertySets[row++].dProperty;
+		this.labObj.y0 = Lab3D.propertySets[row++].dProperty;
+		this.labObj.z0 = Lab3D.propertySets[row++].dProperty;
+		row++;
+		this.labObj.rx0 = Lab3D.propertySets[row++].dProperty;
+		this.labObj.ry0 = Lab3D.propertySets[row++].dProperty;
+		this.labObj.rz0 = Lab3D.propertySets[row++].dProperty;
 		// Applying the panel moves the object to the new start pose straight away.
 		this.PreparObjDatasForRun();
 	}

@@ -31,12 +31,11 @@ public class _Moon_S : MonoBehaviour
 
 	private void Update()
 	{
-		float num = 3.33333325E-06f;
-		this.RotSpeed += num;
+		this.RotSpeed += 3.33333325E-06f;
 		// Growth is per frame, not scaled by time. After 1000 frames the turn is about 0.167
 		// degrees per frame.
-		float num2 = this.RotSpeed * 50f;
-		RoutZero.transform.Rotate(0f, num2, 0f, Space.Self);
+		float turnDegrees = this.RotSpeed * 50f;
+		RoutZero.transform.Rotate(0f, turnDegrees, 0f, Space.Self);
 	}
 
 	internal static bool AlwaysTrue()

@@ -49,10 +49,10 @@ public partial class _MovingObject : MonoBehaviour {
 				// strValue is formatted as a float when it parses in the current culture;
 				// otherwise the raw text is shown as it is.
 				float fValue;
-				string text = float.TryParse(LabProgram.BLs[i].strValue, out fValue) ? fValue.ToString(Lab3D.strNumberRule) : LabProgram.BLs[i].strValue;
+				string valueText = float.TryParse(LabProgram.BLs[i].strValue, out fValue) ? fValue.ToString(Lab3D.strNumberRule) : LabProgram.BLs[i].strValue;
 				// Every occurrence of the same placeholder is replaced at once; names with no
 				// matching variable stay in the text unchanged.
-				strText = strText.Replace("##" + LabProgram.BLs[i].name + "##", text);
+				strText = strText.Replace("##" + LabProgram.BLs[i].name + "##", valueText);
 			}
 		}
         textMesh.text = strText;

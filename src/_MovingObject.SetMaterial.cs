@@ -20,9 +20,9 @@ public partial class _MovingObject : MonoBehaviour
 		// A null preset name skips the whole texture step, and the textures already on the
 		// material stay as they were. The colour, metal, gloss and glow values below are still
 		// applied.
-		string text = labObj.strAlbedo;
-		int num;
-		if (text != null)
+		string albedoName = labObj.strAlbedo;
+		int presetIndex;
+		if (albedoName != null)
 		{
 			if (albedoIndex == null)
 			{
@@ -58,9 +58,9 @@ public partial class _MovingObject : MonoBehaviour
 			}
 			// An unknown preset name also falls through with no texture change. It is not an
 			// error.
-			if (albedoIndex.TryGetValue(text, out num))
+			if (albedoIndex.TryGetValue(albedoName, out presetIndex))
 			{
-				switch (num)
+				switch (presetIndex)
 				{
 				// Each preset writes up to four texture slots. The first two slots always receive
 				// the same loaded resource. The other two are either cleared or filled with a

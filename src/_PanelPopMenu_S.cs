@@ -21,11 +21,11 @@ public class _PanelPopMenu_S : MonoBehaviour
                 {
                     if (labObj.labMenu.iMenuState[i] == 1 || labObj.labMenu.iMenuState[i] == 3)
                     {
-                        GameObject obj = (GameObject)Instantiate(Resources.Load(labObj.labMenu.strMenu[i]), Vector3.zero, Quaternion.identity);
-                        obj.transform.SetParent(this.transform);
-                        obj.transform.localEulerAngles = Vector3.zero;
-                        obj.transform.localScale = new Vector3(1, 1, 1);
-                        obj.transform.localPosition = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y, 0);
+                        GameObject menuItem = (GameObject)Instantiate(Resources.Load(labObj.labMenu.strMenu[i]), Vector3.zero, Quaternion.identity);
+                        menuItem.transform.SetParent(this.transform);
+                        menuItem.transform.localEulerAngles = Vector3.zero;
+                        menuItem.transform.localScale = new Vector3(1, 1, 1);
+                        menuItem.transform.localPosition = new Vector3(menuItem.transform.localPosition.x, menuItem.transform.localPosition.y, 0);
                         ++iMenuCount;
                     }
                 }
@@ -33,10 +33,10 @@ public class _PanelPopMenu_S : MonoBehaviour
                 {
                     if (labObj.labMenu.iMenuState[i] == 1 || labObj.labMenu.iMenuState[i] == 2)
                     {
-                        GameObject obj = (GameObject)Instantiate(Resources.Load(labObj.labMenu.strMenu[i]), Vector3.zero, Quaternion.identity);
-                        obj.transform.SetParent(this.transform);
-                        obj.transform.localScale = new Vector3(1, 1, 1);
-                        obj.transform.localPosition = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y, 0);
+                        GameObject menuItem = (GameObject)Instantiate(Resources.Load(labObj.labMenu.strMenu[i]), Vector3.zero, Quaternion.identity);
+                        menuItem.transform.SetParent(this.transform);
+                        menuItem.transform.localScale = new Vector3(1, 1, 1);
+                        menuItem.transform.localPosition = new Vector3(menuItem.transform.localPosition.x, menuItem.transform.localPosition.y, 0);
                         ++iMenuCount;
                     }
                 }
