@@ -374,26 +374,26 @@ public class _QiuGreen_S : MonoBehaviour
 
 	private void ApplyPropertyPanel()
 	{
-		int num = 0;
-		num++;
-		labObj.showName = Lab3D.propertySets[num++].strProperty;
+		int row = 0;
+		row++;
+		labObj.showName = Lab3D.propertySets[row++].strProperty;
 		// Each read must sit at the same index SetPropertyPanel used. The layout is 0 header, 1
 		// name, 2 colour, 3-7 spacers, 8 header, 9-11 x/y/z, 12 header, 13-15 rx/ry/rz. Adding or
 		// removing an entry there shifts every index after it here.
-		labObj.colorDates[0] = Lab3D.propertySets[num++].colProperty;
-		num++;
-		num++;
-		num++;
-		num++;
-		num++;
-		num++;
-		labObj.x0 = Lab3D.propertySets[num++].dProperty;
-		labObj.y0 = Lab3D.propertySets[num++].dProperty;
-		labObj.z0 = Lab3D.propertySets[num++].dProperty;
-		num++;
-		labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-		labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-		labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+		labObj.colorDates[0] = Lab3D.propertySets[row++].colProperty;
+		row++;
+		row++;
+		row++;
+		row++;
+		row++;
+		row++;
+		labObj.x0 = Lab3D.propertySets[row++].dProperty;
+		labObj.y0 = Lab3D.propertySets[row++].dProperty;
+		labObj.z0 = Lab3D.propertySets[row++].dProperty;
+		row++;
+		labObj.rx0 = Lab3D.propertySets[row++].dProperty;
+		labObj.ry0 = Lab3D.propertySets[row++].dProperty;
+		labObj.rz0 = Lab3D.propertySets[row++].dProperty;
 		// This writes the edited values into the transform straight away. Without it, the next
 		// DealObjDatasInUpdate_RuningAndPause would copy the old transform back over the edited
 		// x0..rz0.

@@ -134,14 +134,15 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
 
     private void FixedUpdate()
     {
-        // Voltage is negated so that num >= 0 means forward bias; negative num is reverse bias.
-        float num = -this.cells[0].u;
-        if (num >= 0.0f)
+        // Voltage is negated so that forwardVoltage >= 0 means forward bias; a negative value is
+        // reverse bias.
+        float forwardVoltage = -this.cells[0].u;
+        if (forwardVoltage >= 0.0f)
         {
             this.cells[0].r = this.resistance;
             this.cells[0].value = this.resistance;
         }
-        else if (num < this.breakdown_back_V)
+        else if (forwardVoltage < this.breakdown_back_V)
         {
             // A 1E+08 resistance makes the cell effectively open while the message is shown.
             this.cells[0].r = 1E+08f;

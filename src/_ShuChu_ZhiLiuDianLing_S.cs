@@ -70,8 +70,7 @@ public class _ShuChu_ZhiLiuDianLing_S : ElectricsDevice
 
         //取得铁锤的Transform
         tfTieChui = transform.Find("SM_Prop_Hammer_01");
-        int num = 2;
-        nodes = new CircuitNode[num];
+        nodes = new CircuitNode[2];
         nodes[0] = new CircuitNode();
         nodes[1] = new CircuitNode();
 

@@ -12,7 +12,7 @@ public partial class _TanHuang_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void WriteBLToObj(string strSubBL)
 	{
-		int num;
+		int keyIndex;
 		// The key tables hold prefixed names, so the prefix is added before any lookup; the null
 		// checks below therefore never trigger.
 		strSubBL = StringTable.Get(9514) + strSubBL;
@@ -40,11 +40,11 @@ public partial class _TanHuang_S : MonoBehaviour
 					{ StringTable.Get(30784), 9 }
 				};
 			}
-			if (!_TanHuang_S.fg.TryGetValue(strSubBL, out num))
+			if (!_TanHuang_S.fg.TryGetValue(strSubBL, out keyIndex))
 			{
 				return;
 			}
-			switch (num)
+			switch (keyIndex)
 			{
 			// Any value of 0.5 or more counts as true, so "1" enables and "0" or "0.4" disables.
 			// float.Parse throws on text that is not a number, and this happens before any field
@@ -203,11 +203,11 @@ public partial class _TanHuang_S : MonoBehaviour
 					{ StringTable.Get(37228), 9 }
 				};
 			}
-			if (!_TanHuang_S.fh.TryGetValue(strSubBL, out num))
+			if (!_TanHuang_S.fh.TryGetValue(strSubBL, out keyIndex))
 			{
 				return;
 			}
-			switch (num)
+			switch (keyIndex)
 			{
 			// Same rules as the iType 1 table: 0.5 or more is true, and nothing is refreshed.
 			case 0:

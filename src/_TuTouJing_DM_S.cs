@@ -44,16 +44,16 @@ public class _TuTouJing_DM_S : MonoBehaviour
         labObj.gmeObj = base.gameObject;
         base.gameObject.name = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31750) + Lab3D.ObjNameNO++;
         labObj.name = base.gameObject.name;
-        int num = 0;
+        int nameOffset = 0;
         // The show name is seeded from the counter after it was already incremented for the object
         // name. The suffix therefore starts one above the number used in gameObject.name.
-        labObj.showName = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31782) + (Lab3D.ObjNameNO + num);
+        labObj.showName = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31782) + (Lab3D.ObjNameNO + nameOffset);
         for (int i = 0; i < Lab3D.labObjs.Count; i++)
         {
             if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
             {
-                num++;
-                labObj.showName = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31782) + (Lab3D.ObjNameNO + num);
+                nameOffset++;
+                labObj.showName = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31782) + (Lab3D.ObjNameNO + nameOffset);
                 // Restarting at -1 makes the loop begin again at index 0 after the increment. This
                 // rechecks every registered object against the new candidate, so the loop ends
                 // only when no other object shares the show name.
@@ -396,19 +396,19 @@ public class _TuTouJing_DM_S : MonoBehaviour
         // Index walk must mirror the row order built in SetPropertyPanel: 0 header, 1 name, 2
         // refractive index, 3 separator, 4 header, 5-7 x/y/z, 8 header, 9-11 rx/ry/rz. Adding,
         // removing or reordering a row there shifts every read here.
-        int num = 0;
-        num++;
-        labObj.showName = Lab3D.propertySets[num++].strProperty;
-        labObj.zheSheLv0 = Lab3D.propertySets[num++].dProperty;
-        num++;
-        num++;
-        labObj.x0 = Lab3D.propertySets[num++].dProperty;
-        labObj.y0 = Lab3D.propertySets[num++].dProperty;
-        labObj.z0 = Lab3D.propertySets[num++].dProperty;
-        num++;
-        labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-        labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-        labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+        int row = 0;
+        row++;
+        labObj.showName = Lab3D.propertySets[row++].strProperty;
+        labObj.zheSheLv0 = Lab3D.propertySets[row++].dProperty;
+        row++;
+        row++;
+        labObj.x0 = Lab3D.propertySets[row++].dProperty;
+        labObj.y0 = Lab3D.propertySets[row++].dProperty;
+        labObj.z0 = Lab3D.propertySets[row++].dProperty;
+        row++;
+        labObj.rx0 = Lab3D.propertySets[row++].dProperty;
+        labObj.ry0 = Lab3D.propertySets[row++].dProperty;
+        labObj.rz0 = Lab3D.propertySets[row++].dProperty;
         // The new start values only reach the transform and the lens material once they are copied
         // into the live fields, so this call must come after all the reads.
         PreparObjDatasForRun();
