@@ -81,10 +81,10 @@ public class _YiBiao_ShuZiShi_OuMuBiao_S : ElectricsDevice {
 
 	protected override void SetParamText()
 	{
-		string text = Str.f40730 + voltage.ToString() + Str.f34302;
-		text = text + Str.f40744 + resistance.ToString() + Str.f32866;
-		text = text + Str.f35850 + over_i.ToString() + Str.f35868;
-		SetParamText(text);
+		string paramText = Str.f40730 + voltage.ToString() + Str.f34302;
+		paramText = paramText + Str.f40744 + resistance.ToString() + Str.f32866;
+		paramText = paramText + Str.f35850 + over_i.ToString() + Str.f35868;
+		SetParamText(paramText);
 	}
 
 	public override void Start()

@@ -143,7 +143,7 @@ public class phy_zenvano_001_InputField : MonoBehaviour
                 }
             }
         }
-        int num = 0;
+        int labelCount = 0;
         for (int j = 0; j < phy_zenvano_001.instance.dotTra.childCount; j++)
         {
             // Counts only dots whose first child is active, to mark the label of the point just
@@ -152,8 +152,8 @@ public class phy_zenvano_001_InputField : MonoBehaviour
             {
                 continue;
             }
-            num++;
-            if (num == phy_zenvano_001.instance.weiZhiDianNum)
+            labelCount++;
+            if (labelCount == phy_zenvano_001.instance.weiZhiDianNum)
             {
                 phy_zenvano_001.instance.dotTra.GetChild(j).GetChild(0).GetChild(0).GetComponent<TextMesh>().color = new Color(0.3f, 0, 0);
             }

@@ -601,15 +601,15 @@ public partial class phy_zenvano_002 : MonoBehaviour
     {
         //设置数字计时器数字
         char[] numbers;
-        int num;
+        int wholePart;
         // Each range picks where the decimal point falls among the four digits. Above 999.9 the
         // value is cut to an integer with no point.
         if (value > 999.9f)
         {
-            num = (int)value;
+            wholePart = (int)value;
             // The "0000" format pads to four digits. A value of 10000 or more gives five, and the
             // fifth digit is dropped.
-            numbers = num.ToString("0000").ToCharArray();
+            numbers = wholePart.ToString("0000").ToCharArray();
             ShowNumber(0, int.Parse(numbers[0].ToString()));
             ShowNumber(1, int.Parse(numbers[1].ToString()));
             ShowNumber(2, int.Parse(numbers[2].ToString()));
@@ -657,26 +657,26 @@ public partial class phy_zenvano_002 : MonoBehaviour
     void ShowNumber(int count, int number)
     {
         var parent = go_Num_JiShi.transform.GetChild(count);
-        GameObject num;
+        GameObject segment;
         // Each digit has seven segment children, indexes 0 to 6. record_Numbers[number, i] says
         // whether segment i is lit for that digit.
         for (int i = 0; i <= 6; i++)
         {
-            num = parent.GetChild(i).gameObject;
+            segment = parent.GetChild(i).gameObject;
             if (record_Numbers[number, i])
             {
                 // Only segments whose state changes are toggled, which avoids redundant SetActive
                 // calls.
-                if (!num.activeSelf)
+                if (!segment.activeSelf)
                 {
-                    num.SetActive(true);
+                    segment.SetActive(true);
                 }
             }
             else
             {
-                if (num.activeSelf)
+                if (segment.activeSelf)
                 {
-                    num.SetActive(false);
+                    segment.SetActive(false);
                 }
             }
         }

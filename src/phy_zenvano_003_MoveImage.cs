@@ -35,13 +35,13 @@ public class phy_zenvano_003_MoveImage : MonoBehaviour
 
     public void OnMoveImageClick()
     {
-        int num;
+        int cellValue;
         phy_zenvano_003.instance.canclick = false;
-        // Unparsable text leaves num at 0, which is then stored as the selected cell value.
-        int.TryParse(transform.parent.GetComponent<InputField>().text, out num);
-        phy_zenvano_003_MoveImage.num = num;
+        // Unparsable text leaves cellValue at 0, which is then stored as the selected cell value.
+        int.TryParse(transform.parent.GetComponent<InputField>().text, out cellValue);
+        phy_zenvano_003_MoveImage.num = cellValue;
         canclick = false;
-        phy_zenvano_003.instance.numClear = num;
+        phy_zenvano_003.instance.numClear = cellValue;
 
         image.SetActive(true);
         image.transform.position = transform.position;
