@@ -229,25 +229,25 @@ public partial class phy_zenvano_012 : MonoBehaviour
     //清空表格1数据
     public void ClearBiao1()
     {
-        Transform obj = biao1.Find("CommonPic1Base104");
-        obj.GetChild(1).GetChild(1).GetChild(1).GetComponent<InputField>().text = string.Empty;
-        obj.GetChild(1).GetChild(2).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Empty;
-        obj.GetChild(2).GetChild(1).GetChild(1).GetComponent<InputField>().text = string.Empty;
-        obj.GetChild(3).GetChild(1).GetChild(1).GetComponent<InputField>().text = string.Empty;
-        obj.GetChild(3).GetChild(2).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Empty;
+        Transform table = biao1.Find("CommonPic1Base104");
+        table.GetChild(1).GetChild(1).GetChild(1).GetComponent<InputField>().text = string.Empty;
+        table.GetChild(1).GetChild(2).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Empty;
+        table.GetChild(2).GetChild(1).GetChild(1).GetComponent<InputField>().text = string.Empty;
+        table.GetChild(3).GetChild(1).GetChild(1).GetComponent<InputField>().text = string.Empty;
+        table.GetChild(3).GetChild(2).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Empty;
     }
 
 
     //清空表格2数据
     public void ClearBiao2()
     {
-        Transform obj = biao2.Find("CommonPic1Base104");
+        Transform table = biao2.Find("CommonPic1Base104");
         // Rows 1 to 6 are the data rows; row 0 is skipped.
         for (int i = 1; i < 7; i++)
         {
-            obj.GetChild(2).GetChild(i).GetChild(0).GetComponent<InputField>().text = string.Empty;
-            obj.GetChild(3).GetChild(i).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Empty;
-            obj.GetChild(4).GetChild(i).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Empty;
+            table.GetChild(2).GetChild(i).GetChild(0).GetComponent<InputField>().text = string.Empty;
+            table.GetChild(3).GetChild(i).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Empty;
+            table.GetChild(4).GetChild(i).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Empty;
         }
         //清除曲线上值
         for (int i = 0; i < 7; i++)

@@ -529,15 +529,15 @@ public partial class phy_zenvano_017 : MonoBehaviour
             if (ball.position.y > huaCao.position.y + 0.005f && zeroZero.position.y >= ball.position.y)
             {
                 float dropTime = Mathf.Sqrt(2 * (zeroZero.position.y - ball.position.y) / 9.81f);
-                GameObject obj = Instantiate(virtualBall);
-                obj.SetActive(true);
+                GameObject flashBall = Instantiate(virtualBall);
+                flashBall.SetActive(true);
                 if (isShowFlash == false)
                 {
-                    obj.GetComponent<BoxCollider>().enabled = false;
-                    obj.transform.GetChild(3).gameObject.SetActive(false);
+                    flashBall.GetComponent<BoxCollider>().enabled = false;
+                    flashBall.transform.GetChild(3).gameObject.SetActive(false);
                 }
-                obj.transform.position = new Vector3(zeroZero.position.x + ballRigid.velocity.x * dropTime, ball.position.y, ball.position.z);
-                obj.transform.SetParent(flashTra);
+                flashBall.transform.position = new Vector3(zeroZero.position.x + ballRigid.velocity.x * dropTime, ball.position.y, ball.position.z);
+                flashBall.transform.SetParent(flashTra);
                 Lab3D.UpdatePlayerAndPlayerControl();
             }
         }

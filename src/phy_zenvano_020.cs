@@ -431,27 +431,27 @@ public partial class phy_zenvano_020 : MonoBehaviour
             // the previous point.
             if (j > 0)
             {
-                GameObject gameObject = Object.Instantiate<GameObject>(phy_zenvano_020_DataSetting.instance.panelSetting.gmePanelBaseLine);
-                gameObject.SetActive(true);
-                gameObject.transform.SetParent(phy_zenvano_020_DataSetting.instance.panelSetting.gmePanelBody.transform);
-                gameObject.name = "ActiveLine" + phy_zenvano_020_DataSetting.instance.panelSetting.labObjCurve.curves[0].strShowName + "_" + j;
-                gameObject.GetComponent<Image>().color = phy_zenvano_020_DataSetting.instance.panelSetting.labObjCurve.curves[0].colFront;
+                GameObject segmentLine = Object.Instantiate<GameObject>(phy_zenvano_020_DataSetting.instance.panelSetting.gmePanelBaseLine);
+                segmentLine.SetActive(true);
+                segmentLine.transform.SetParent(phy_zenvano_020_DataSetting.instance.panelSetting.gmePanelBody.transform);
+                segmentLine.name = "ActiveLine" + phy_zenvano_020_DataSetting.instance.panelSetting.labObjCurve.curves[0].strShowName + "_" + j;
+                segmentLine.GetComponent<Image>().color = phy_zenvano_020_DataSetting.instance.panelSetting.labObjCurve.curves[0].colFront;
                 float dx = x - lastX;
                 float dy = y - lastY;
                 float length = Mathf.Sqrt(dx * dx + dy * dy);
                 float angle = Math3D.XYToRad(dx, dy);
-                gameObject.transform.localRotation = Quaternion.identity;
+                segmentLine.transform.localRotation = Quaternion.identity;
                 // XYToRad returns radians, and 57.29578 converts them to degrees for the z
                 // rotation.
-                gameObject.transform.Rotate(0f, 0f, angle * 57.29578f);
+                segmentLine.transform.Rotate(0f, 0f, angle * 57.29578f);
                 // The segment is a thin bar as long as the distance between the points, placed at
                 // their midpoint below.
-                gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(length, 1.3f);
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-                gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector3((x + lastX) * 0.5f, (y + lastY) * 0.5f);
-                RectTransform component = gameObject.transform.GetComponent<RectTransform>();
+                segmentLine.GetComponent<RectTransform>().sizeDelta = new Vector2(length, 1.3f);
+                segmentLine.transform.localScale = new Vector3(1f, 1f, 1f);
+                segmentLine.GetComponent<RectTransform>().anchoredPosition = new Vector3((x + lastX) * 0.5f, (y + lastY) * 0.5f);
+                RectTransform segmentRect = segmentLine.transform.GetComponent<RectTransform>();
                 // Z is forced to 0 so the bar stays in the panel plane after reparenting.
-                component.localPosition = new Vector3(component.localPosition.x, component.localPosition.y, 0f);
+                segmentRect.localPosition = new Vector3(segmentRect.localPosition.x, segmentRect.localPosition.y, 0f);
             }
             lastX = x;
             lastY = y;

@@ -133,18 +133,18 @@ public class phy_zenvano_024_YanDianQi : MonoBehaviour
                     // Maps distance into five bands, 1 at maxDistance up to 5 just past
                     // minDistance, e.g. max 2, min 1, distance 1.5 gives (0.5/1*5)+1 = 3; exactly
                     // minDistance gives 6, which ShowChild ignores.
-                    int num = (int)((maxDistance - distance) / length * 5) + 1;
-                    ShowChild(upFu, num);
+                    int band = (int)((maxDistance - distance) / length * 5) + 1;
+                    ShowChild(upFu, band);
                     // Leaf signs are capped at four in the band nearest the ball.
-                    if (num == 5)
+                    if (band == 5)
                     {
                         ShowChild(leftZheng, 4);
                         ShowChild(rightZheng, 4);
                     }
                     else
                     {
-                        ShowChild(leftZheng, num);
-                        ShowChild(rightZheng, num);
+                        ShowChild(leftZheng, band);
+                        ShowChild(rightZheng, band);
                     }
                     // Induced angle spans 0 to 30 degrees across the range; the clamp to 60 never
                     // binds here.

@@ -24,7 +24,7 @@ public class phy_zenvano_033_AddData : MonoBehaviour
     {
         // If the text does not parse, sa stays 0 and is then rejected by the sa <= 0 check.
         float sa;
-        int num = 0;
+        int rowNumber = 0;
         //设置电阻串判断规则
         if (!phy_zenvano_033.instance.isRotate)
         {
@@ -35,7 +35,7 @@ public class phy_zenvano_033_AddData : MonoBehaviour
         float.TryParse(transform.GetComponent<InputField>().text, out sa);
         // The row number is read from the first cell of this row, so it is 1-based; an unparsable
         // cell gives 0 and t becomes -1.
-        int.TryParse(transform.parent.parent.GetChild(0).GetChild(0).GetComponent<InputField>().text, out num);
+        int.TryParse(transform.parent.parent.GetChild(0).GetChild(0).GetComponent<InputField>().text, out rowNumber);
         if (sa <= 0)
         {
             phy_zenvano_033.TiShiZhengQueShuZhi();
@@ -44,7 +44,7 @@ public class phy_zenvano_033_AddData : MonoBehaviour
         }
         // Every earlier row must already hold a resistance, so readings fill the table in order
         // with no gaps.
-        int t = num - 1;//获取此列数
+        int t = rowNumber - 1;//获取此列数
         //前面的列必须已录入数据
         for (int i = 0; i < t; i++)
         {

@@ -1380,10 +1380,10 @@ public class phy_zenvano_035 : MonoBehaviour
                 ohmBoxButtons = dictionary;
             }
 
-            int num;
-            if (ohmBoxButtons.TryGetValue(name, out num))
+            int buttonIndex;
+            if (ohmBoxButtons.TryGetValue(name, out buttonIndex))
             {
-                switch (num)
+                switch (buttonIndex)
                 {
                     case 0:
                         // Each click turns the dial one of ten 36-degree positions. The digit

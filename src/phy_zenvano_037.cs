@@ -926,7 +926,7 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 		WorkOutCylinderL();
 		// The force term is B*I*L scaled by -0.25. Angle = asin(F / (m*9.8)) in degrees, where
 		// 57.29578 = 180/π. Mathf.Asin gives NaN when the ratio leaves [-1, 1].
-		float num = B * I * CylinderL * -0.25f;
+		float force = B * I * CylinderL * -0.25f;
 		// The sign of the terminal difference and the field-direction flag together pick the swing
 		// direction. Flipping either one flips the sign. When the two records are equal, Angle is
 		// left unchanged.
@@ -934,7 +934,7 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 		{
 			if (CiChangDirectionIsChange)
 			{
-				Angle = -Mathf.Asin(num / (DaoXianMass * 9.8f)) * 57.29578f;
+				Angle = -Mathf.Asin(force / (DaoXianMass * 9.8f)) * 57.29578f;
 				if (Angle >= 7.8f)
 				{
 					Angle = 7.8f;
@@ -942,18 +942,18 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 			}
 			else
 			{
-				Angle = Mathf.Asin(num / (DaoXianMass * 9.8f)) * 57.29578f;
+				Angle = Mathf.Asin(force / (DaoXianMass * 9.8f)) * 57.29578f;
 			}
 		}
 		else if (RecordJXZTwo - RecordJXZOne < 0f)
 		{
 			if (CiChangDirectionIsChange)
 			{
-				Angle = Mathf.Asin(num / (DaoXianMass * 9.8f)) * 57.29578f;
+				Angle = Mathf.Asin(force / (DaoXianMass * 9.8f)) * 57.29578f;
 			}
 			else
 			{
-				Angle = -Mathf.Asin(num / (DaoXianMass * 9.8f)) * 57.29578f;
+				Angle = -Mathf.Asin(force / (DaoXianMass * 9.8f)) * 57.29578f;
 				if (Angle >= 7.8f)
 				{
 					Angle = 7.8f;
@@ -1066,13 +1066,13 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 		{
 			return;
 		}
-		Vector3 vector;
+		Vector3 magnetPosition;
 		if (CiChangDirectionIsChange)
 		{
 			// Rotations are set for the new direction before the flag flips: 270 or 180 deg yaw
 			// when reverting, 180 deg roll when reversing, chosen by table or bracket position.
-			vector = CT_Left.transform.localPosition;
-			if (Mathf.Approximately(vector.z, -0.3f))
+			magnetPosition = CT_Left.transform.localPosition;
+			if (Mathf.Approximately(magnetPosition.z, -0.3f))
 			{
 				CT_Left.transform.localEulerAngles = new Vector3(0f, 270f, 0f);
 			}
@@ -1080,8 +1080,8 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 			{
 				CT_Left.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
 			}
-			vector = CT_Mid.transform.localPosition;
-			if (Mathf.Approximately(vector.z, -0.3f))
+			magnetPosition = CT_Mid.transform.localPosition;
+			if (Mathf.Approximately(magnetPosition.z, -0.3f))
 			{
 				CT_Mid.transform.localEulerAngles = new Vector3(0f, 270f, 0f);
 			}
@@ -1089,8 +1089,8 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 			{
 				CT_Mid.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
 			}
-			vector = CT_Right.transform.localPosition;
-			if (Mathf.Approximately(vector.z, -0.3f))
+			magnetPosition = CT_Right.transform.localPosition;
+			if (Mathf.Approximately(magnetPosition.z, -0.3f))
 			{
 				CT_Right.transform.localEulerAngles = new Vector3(0f, 270f, 0f);
 			}
@@ -1101,8 +1101,8 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 		}
 		else
 		{
-			vector = CT_Left.transform.localPosition;
-			if (Mathf.Approximately(vector.z, -0.3f))
+			magnetPosition = CT_Left.transform.localPosition;
+			if (Mathf.Approximately(magnetPosition.z, -0.3f))
 			{
 				CT_Left.transform.localEulerAngles = new Vector3(0f, 90f, 180f);
 			}
@@ -1110,8 +1110,8 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 			{
 				CT_Left.transform.localEulerAngles = new Vector3(0f, 0f, 180f);
 			}
-			vector = CT_Mid.transform.localPosition;
-			if (Mathf.Approximately(vector.z, -0.3f))
+			magnetPosition = CT_Mid.transform.localPosition;
+			if (Mathf.Approximately(magnetPosition.z, -0.3f))
 			{
 				CT_Mid.transform.localEulerAngles = new Vector3(0f, 90f, 180f);
 			}
@@ -1119,8 +1119,8 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 			{
 				CT_Mid.transform.localEulerAngles = new Vector3(0f, 0f, 180f);
 			}
-			vector = CT_Right.transform.localPosition;
-			if (Mathf.Approximately(vector.z, -0.3f))
+			magnetPosition = CT_Right.transform.localPosition;
+			if (Mathf.Approximately(magnetPosition.z, -0.3f))
 			{
 				CT_Right.transform.localEulerAngles = new Vector3(0f, 90f, 180f);
 			}
