@@ -623,7 +623,7 @@ public partial class phy_zenvano_062 : MonoBehaviour
     /// </summary>
     public void OnRembererButtonClick()
     {
-        GameObject obj;
+        GameObject copy;
 
         Material materia;
         Material materiac;
@@ -633,7 +633,7 @@ public partial class phy_zenvano_062 : MonoBehaviour
         {
             if (liangtongs.Count < 10)
             {
-                obj = GameObject.Instantiate(liangtong, new Vector3(0, liangtong.transform.position.y, 0.3f), Quaternion.identity);
+                copy = GameObject.Instantiate(liangtong, new Vector3(0, liangtong.transform.position.y, 0.3f), Quaternion.identity);
 
                 // Each copy gets its own material instances so later changes to the live
                 // cylinder's colour and stripe scale do not alter recorded snapshots.
@@ -641,14 +641,14 @@ public partial class phy_zenvano_062 : MonoBehaviour
                 materiac = Instantiate(liangtong.transform.GetChild(4).GetChild(0).GetChild(2).GetComponent<MeshRenderer>().material);
                 materiae = Instantiate(liangtong.transform.GetChild(4).GetChild(0).GetChild(3).GetComponent<MeshRenderer>().material);
 
-                obj.transform.GetChild(4).GetChild(1).GetChild(0).GetComponent<MeshRenderer>().material = materia;
-                obj.transform.GetChild(4).GetChild(0).GetChild(2).GetComponent<MeshRenderer>().material = materiac;
-                obj.transform.GetChild(4).GetChild(0).GetChild(3).GetComponent<MeshRenderer>().material = materiae;
+                copy.transform.GetChild(4).GetChild(1).GetChild(0).GetComponent<MeshRenderer>().material = materia;
+                copy.transform.GetChild(4).GetChild(0).GetChild(2).GetComponent<MeshRenderer>().material = materiac;
+                copy.transform.GetChild(4).GetChild(0).GetChild(3).GetComponent<MeshRenderer>().material = materiae;
 
-                obj.transform.GetChild(5).gameObject.SetActive(true);
+                copy.transform.GetChild(5).gameObject.SetActive(true);
 
-                obj.tag = "HengLiang01";
-                liangtongs.Add(obj);
+                copy.tag = "HengLiang01";
+                liangtongs.Add(copy);
 
                 // liangtongNums holds indices into liangtongs; only the index order gets sorted,
                 // the object list keeps insertion order.

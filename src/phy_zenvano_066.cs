@@ -283,18 +283,18 @@ public partial class phy_zenvano_066 : MonoBehaviour
         // actually changes.
         for (int r = 1; r < Line3.childCount; ++r)
         {
-            string text = Line3.GetChild(r).GetChild(0).GetComponent<InputField>().text;
+            string cellText = Line3.GetChild(r).GetChild(0).GetComponent<InputField>().text;
             int value;
-            if (text != string.Empty)
+            if (cellText != string.Empty)
             {
                 // A field starting with "Prefix" marks that row as empty again with the sentinel
                 // -10000, which UpdateData does not count as good data.
-                if (text.StartsWith("Prefix"))
+                if (cellText.StartsWith("Prefix"))
                 {
                     data[r - 1] = -10000;
                     UpdateData();
                 }
-                else if (int.TryParse(text, out value) && value >= 0 && data[r - 1] != value)
+                else if (int.TryParse(cellText, out value) && value >= 0 && data[r - 1] != value)
                 {
                     data[r - 1] = value;
                     UpdateData();
@@ -493,23 +493,23 @@ public partial class phy_zenvano_066 : MonoBehaviour
             }
         }
 
-        int num = 0;
+        int belowCount = 0;
         for (int i = 0; i < data.Length; ++i)
         {
             // This counts how many values sit below twice the scale. When all five do, the scale
             // halves and the scan restarts, but it never halves at or below 5. Setting i to 0
-            // means the rescan starts again at index 1 after ++i, while num has been reset to
-            // count afresh.
+            // means the rescan starts again at index 1 after ++i, while belowCount has been reset
+            // to count afresh.
             if (data[i] < phy_zenvano_066_DataSetting.instance.panelSetting.labObjCurve.fScaleY * 2)
             {
-                num++;
-                if (num == 5)
+                belowCount++;
+                if (belowCount == 5)
                 {
                     if (phy_zenvano_066_DataSetting.instance.panelSetting.labObjCurve.fScaleY > 5)
                     {
                         phy_zenvano_066_DataSetting.instance.panelSetting.labObjCurve.fScaleY /= 2;
                     }
-                    num = 0;
+                    belowCount = 0;
                     i = 0;
                 }
             }

@@ -368,8 +368,7 @@ public partial class phy_zenvano_068 : MonoBehaviour
                 yanShiQi.gameObject.layer = 0;
                 yanShiQi.position = Vector3.Lerp(yanShiQi.position, targetPos, moveSpeed * Time.deltaTime);
                 yanShiQi.rotation = Quaternion.Lerp(yanShiQi.rotation, targetRot, moveSpeed * Time.deltaTime);
-                Vector3 vector31 = yanShiQi.position - targetPos;
-                if (vector31.magnitude < 0.001f)
+                if ((yanShiQi.position - targetPos).magnitude < 0.001f)
                 {
                     yanShiQi.position = targetPos;
                     yanShiQi.rotation = targetRot;

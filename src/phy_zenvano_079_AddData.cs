@@ -25,13 +25,13 @@ public class phy_zenvano_079_AddData : MonoBehaviour
     public void OnAddData(string s)
     {
         float v = 0;
-        int num = 0;
-        int num3 = 0;
+        int row = 0;
+        int rowNumber = 0;
         // Unparsable text leaves v at 0, so it is caught by the non-positive check further down.
         float.TryParse(transform.GetComponent<InputField>().text, out v);
-        // The row number is read from the first cell of the same row and is 1-based; num3 - 1 is
-        // the index into lengths.
-        int.TryParse(transform.parent.parent.GetChild(0).GetChild(0).GetComponent<InputField>().text, out num3);
+        // The row number is read from the first cell of the same row and is 1-based;
+        // rowNumber - 1 is the index into lengths.
+        int.TryParse(transform.parent.parent.GetChild(0).GetChild(0).GetComponent<InputField>().text, out rowNumber);
 
         // While isChiMove is false no new measurement is accepted; the cell is reset to what is
         // already stored and a hint is shown.
@@ -39,7 +39,7 @@ public class phy_zenvano_079_AddData : MonoBehaviour
         {
             // A row at or beyond the table count has no stored entry, so every non-zero stored
             // length is rewritten into its row instead.
-            if (num3 - 1 >= phy_zenvano_079_TableData.instance.num)
+            if (rowNumber - 1 >= phy_zenvano_079_TableData.instance.num)
             {
                 if (phy_zenvano_079.instance.lengths.Count > 0)
                 {
@@ -58,13 +58,13 @@ public class phy_zenvano_079_AddData : MonoBehaviour
                     transform.GetComponent<InputField>().text = string.Empty;
                 }
             }
-            else if (phy_zenvano_079.instance.lengths[num3 - 1] == 0)
+            else if (phy_zenvano_079.instance.lengths[rowNumber - 1] == 0)
             {
                 transform.GetComponent<InputField>().text = string.Empty;
             }
             else
             {
-                transform.GetComponent<InputField>().text = phy_zenvano_079.instance.lengths[num3 - 1].ToString();
+                transform.GetComponent<InputField>().text = phy_zenvano_079.instance.lengths[rowNumber - 1].ToString();
             }
 
             phy_zenvano_079.TiShiXianCeLiang();
@@ -73,21 +73,21 @@ public class phy_zenvano_079_AddData : MonoBehaviour
 
         // Only the row recorded in remeberNum may be edited; typing in any other row restores
         // stored values and shows a position hint.
-        if (phy_zenvano_079.instance.remeberNum != num3 - 1)
+        if (phy_zenvano_079.instance.remeberNum != rowNumber - 1)
         {
-            if (phy_zenvano_079_TableData.instance.num <= num3)
+            if (phy_zenvano_079_TableData.instance.num <= rowNumber)
             {
                 transform.GetComponent<InputField>().text = string.Empty;
             }
             else
             {
-                for (num = 0; num < phy_zenvano_079_TableData.instance.num; num++)
+                for (row = 0; row < phy_zenvano_079_TableData.instance.num; row++)
                 {
-                    if (phy_zenvano_079.instance.lengths[num] == 0)
+                    if (phy_zenvano_079.instance.lengths[row] == 0)
                     {
                         continue;
                     }
-                    phy_zenvano_079_TableData.instance.transform.GetChild(2).GetChild(0).GetChild(0).GetChild(num).GetChild(1).GetChild(0).GetComponent<InputField>().text = phy_zenvano_079.instance.lengths[num].ToString();
+                    phy_zenvano_079_TableData.instance.transform.GetChild(2).GetChild(0).GetChild(0).GetChild(row).GetChild(1).GetChild(0).GetComponent<InputField>().text = phy_zenvano_079.instance.lengths[row].ToString();
                 }
             }
 
