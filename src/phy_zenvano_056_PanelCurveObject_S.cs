@@ -961,8 +961,8 @@ public class phy_zenvano_056_PanelCurveObject_S : MonoBehaviour
             txt.color = labObjCurve.colFront;
             // The label value is the tick index times the value per major tick, for example 3 *
             // 0.5 gives "1.5".
-            float val = t * labObjCurve.fScaleY;
-            txt.text = val.ToString();
+            float tickValue = t * labObjCurve.fScaleY;
+            txt.text = tickValue.ToString();
         }
 
         //  纵向网格线与X轴刻度值
@@ -1059,8 +1059,8 @@ public class phy_zenvano_056_PanelCurveObject_S : MonoBehaviour
                 gmePortray.GetComponent<RectTransform>().anchoredPosition = new Vector2(-x_WidthPixel / 2 + centerX + labObjCurve.fScalePixelX * z, -4);
                 txt = gmePortray.GetComponent<Text>();
                 txt.color = labObjCurve.colFront;
-                float val = z * labObjCurve.fScaleX;
-                txt.text = val.ToString();
+                float tickValue = z * labObjCurve.fScaleX;
+                txt.text = tickValue.ToString();
             }
         }
     }

@@ -138,11 +138,11 @@ public class phy_zenvano_079_PanelCurveObject_S : MonoBehaviour
                 {
                     continue;
                 }
-                LabObjectCurve.Curve.CurveData item = new LabObjectCurve.Curve.CurveData();
+                LabObjectCurve.Curve.CurveData sample = new LabObjectCurve.Curve.CurveData();
                 // The name "时间" selects the recording clock instead of a lab variable.
                 if (curve.strNameX == "时间")
                 {
-                    item.fDataX = this.fRecordTime;
+                    sample.fDataX = this.fRecordTime;
                 }
                 else
                 {
@@ -151,35 +151,35 @@ public class phy_zenvano_079_PanelCurveObject_S : MonoBehaviour
                     int indexX = LabProgram.NameToIndex(curve.strNameX);
                     if (indexX == -1)
                     {
-                        item.fDataX = 0f;
+                        sample.fDataX = 0f;
                     }
                     else
                     {
                         // float.Parse runs with the current culture and throws on text it cannot
                         // read, which ends this Update call partway through the curve loop.
-                        item.fDataX = float.Parse(LabProgram.BLs[indexX].strValue);
+                        sample.fDataX = float.Parse(LabProgram.BLs[indexX].strValue);
                     }
                 }
                 if (curve.strNameY == "时间")
                 {
-                    item.fDataY = this.fRecordTime;
+                    sample.fDataY = this.fRecordTime;
                 }
                 else
                 {
                     int indexY = LabProgram.NameToIndex(curve.strNameY);
                     if (indexY == -1)
                     {
-                        item.fDataY = 0f;
+                        sample.fDataY = 0f;
                     }
                     else
                     {
-                        item.fDataY = float.Parse(LabProgram.BLs[indexY].strValue);
+                        sample.fDataY = float.Parse(LabProgram.BLs[indexY].strValue);
                     }
                 }
                 // fTime is kept even when neither axis is time, so every point still has its
                 // sample time.
-                item.fTime = this.fRecordTime;
-                curve.curveDatas.Add(item);
+                sample.fTime = this.fRecordTime;
+                curve.curveDatas.Add(sample);
                 int count = curve.curveDatas.Count;
                 // The first point has nothing to join to, so only a dot is drawn. The dot's name
                 // ends in a fixed "_0", not the data index.

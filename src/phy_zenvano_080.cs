@@ -484,9 +484,9 @@ public partial class phy_zenvano_080 : MonoBehaviour
 
             // The angle is stored on the sliders as a fraction of a full turn, so 180 degrees
             // becomes 0.5.
-            float num = anglexuanniu / 360f;
-            sliderNum.value = num;
-            vrSliderNum.value = num;
+            float turnFraction = anglexuanniu / 360f;
+            sliderNum.value = turnFraction;
+            vrSliderNum.value = turnFraction;
 
             // Speed runs linearly from 16000 at 0 degrees to 32000 at 360 degrees. For example,
             // 180 degrees gives 24000.

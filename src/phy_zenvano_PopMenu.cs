@@ -260,15 +260,15 @@ public partial class phy_zenvano_PopMenu : MonoBehaviour
 
             if (Physics.Raycast(ray, out hit, 1e30f, finalLayer))
             {
-                GameObject obj = hit.collider.gameObject;
+                GameObject hitObject = hit.collider.gameObject;
 
                 // Climbs to the hierarchy root, because worldCanvasOwner is compared against the
                 // top-level object, not the collider's object. A hit collider with no parent is
                 // compared as it stands.
-                if (obj.transform.parent != null)
-                    obj = CheckParent(obj.transform.parent);
+                if (hitObject.transform.parent != null)
+                    hitObject = CheckParent(hitObject.transform.parent);
 
-                if (DoesClickGameObject(obj))
+                if (DoesClickGameObject(hitObject))
                 {
                     //重置Cavas
                     CloseAllWorldCanvas();
