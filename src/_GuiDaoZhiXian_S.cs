@@ -513,44 +513,44 @@ public class _GuiDaoZhiXian_S : MonoBehaviour {
             if (LabProgram.BLs[a].name.Substring(0, LabProgram.BLs[a].name.IndexOf("„")) != labObj.showName)
                 continue;
 
-            int b = LabProgram.BLs[a].name.IndexOf("„");
+            int separatorIndex = LabProgram.BLs[a].name.IndexOf("„");
             // The key keeps its leading "„", which is why the dictionary keys start with it.
             // Example: "A„对象长度" gives "„对象长度".
-            string c = LabProgram.BLs[a].name.Substring(LabProgram.BLs[a].name.IndexOf("„"), LabProgram.BLs[a].name.Length - b);
+            string key = LabProgram.BLs[a].name.Substring(LabProgram.BLs[a].name.IndexOf("„"), LabProgram.BLs[a].name.Length - separatorIndex);
 
             // The lab time is stamped on every variable of this object, even one whose key is not
             // in the map.
             LabProgram.BLs[a].dLabTime = NewtonCommon.dNewtonTimeNow;
 
-            if (c == null)
+            if (key == null)
                 continue;
 
             //将BL的key写入至字典，便于快速匹配
             if (dicRefreshBLIndex == null)
             {
-                Dictionary<string, int> g = new Dictionary<string, int>(12);
-                g.Add("„对象弹性", 0);
-                g.Add("„对象静摩擦系数", 1);
-                g.Add("„对象动摩擦系数", 2);
-                g.Add("„对象X坐标", 3);
-                g.Add("„对象Y坐标", 4);
-                g.Add("„对象Z坐标", 5);
-                g.Add("„对象绕X轴的角度", 6);
-                g.Add("„对象绕Y轴的角度", 7);
-                g.Add("„对象绕Z轴的角度", 8);
-                g.Add("„对象长度", 9);
-                g.Add("„对象是否启用", 10);
-                g.Add("„对象是否显示", 11);
-                dicRefreshBLIndex = g;
+                Dictionary<string, int> keyTable = new Dictionary<string, int>(12);
+                keyTable.Add("„对象弹性", 0);
+                keyTable.Add("„对象静摩擦系数", 1);
+                keyTable.Add("„对象动摩擦系数", 2);
+                keyTable.Add("„对象X坐标", 3);
+                keyTable.Add("„对象Y坐标", 4);
+                keyTable.Add("„对象Z坐标", 5);
+                keyTable.Add("„对象绕X轴的角度", 6);
+                keyTable.Add("„对象绕Y轴的角度", 7);
+                keyTable.Add("„对象绕Z轴的角度", 8);
+                keyTable.Add("„对象长度", 9);
+                keyTable.Add("„对象是否启用", 10);
+                keyTable.Add("„对象是否显示", 11);
+                dicRefreshBLIndex = keyTable;
             }
 
-            int h;
-            if (!dicRefreshBLIndex.TryGetValue(c, out h))
+            int keyIndex;
+            if (!dicRefreshBLIndex.TryGetValue(key, out keyIndex))
                 continue;
 
             // Each case number maps to a dNewtonDatas index or field. The map must stay in step
             // with the names built in Start.
-            switch (h)
+            switch (keyIndex)
             {
                 case 0:
                     LabProgram.BLs[a].strValue = labObj.dNewtonDatas[4].ToString();
@@ -606,27 +606,27 @@ public class _GuiDaoZhiXian_S : MonoBehaviour {
         //将BL的key写入至字典，便于快速匹配
         if (dicWriteBLIndex == null)
         {
-            Dictionary<string, int> a = new Dictionary<string, int>(12);
-            a.Add("„对象是否启用", 0);
-            a.Add("„对象是否显示", 1);
-            a.Add("„对象弹性", 2);
-            a.Add("„对象静摩擦系数", 3);
-            a.Add("„对象动摩擦系数", 4);
-            a.Add("„对象X坐标", 5);
-            a.Add("„对象Y坐标", 6);
-            a.Add("„对象Z坐标", 7);
-            a.Add("„对象绕X轴的角度", 8);
-            a.Add("„对象绕Y轴的角度", 9);
-            a.Add("„对象绕Z轴的角度", 10);
-            a.Add("„对象长度", 11);
-            dicWriteBLIndex = a;
+            Dictionary<string, int> keyTable = new Dictionary<string, int>(12);
+            keyTable.Add("„对象是否启用", 0);
+            keyTable.Add("„对象是否显示", 1);
+            keyTable.Add("„对象弹性", 2);
+            keyTable.Add("„对象静摩擦系数", 3);
+            keyTable.Add("„对象动摩擦系数", 4);
+            keyTable.Add("„对象X坐标", 5);
+            keyTable.Add("„对象Y坐标", 6);
+            keyTable.Add("„对象Z坐标", 7);
+            keyTable.Add("„对象绕X轴的角度", 8);
+            keyTable.Add("„对象绕Y轴的角度", 9);
+            keyTable.Add("„对象绕Z轴的角度", 10);
+            keyTable.Add("„对象长度", 11);
+            dicWriteBLIndex = keyTable;
         }
 
-        int b;
-        if (!dicWriteBLIndex.TryGetValue(strSubBL, out b))
+        int keyIndex;
+        if (!dicWriteBLIndex.TryGetValue(strSubBL, out keyIndex))
             return;
 
-        switch (b)
+        switch (keyIndex)
         {
             case 0:
                 // Numeric truth test: 0.5 or more means enabled. This matches the 是/否 text written

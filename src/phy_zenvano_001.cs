@@ -1254,8 +1254,8 @@ public partial class phy_zenvano_001 : MonoBehaviour
         float xx = 0;
         float yy = 0;
 
-        int num = 1;
-        for (int k = 0; k < dotTra.childCount && num <= goodData; k++)
+        int row = 1;
+        for (int k = 0; k < dotTra.childCount && row <= goodData; k++)
         {
             if (dotTra.GetChild(k).GetComponent<phy_zenvano_001_Dot>().isRed)
             {
@@ -1269,23 +1269,23 @@ public partial class phy_zenvano_001 : MonoBehaviour
                 }
 
                 // The first red dot is the time origin at t = 0.
-                if (num == 1)
+                if (row == 1)
                 {
-                    float.TryParse(tra2.GetChild(3).GetChild(num).GetChild(0).GetChild(1).GetComponent<Text>().text, out xx);
-                    phy_zenvano_001_QuXianSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[num - 1].fDataY = xx;
-                    phy_zenvano_001_QuXianSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[num - 1].fDataX = 0f;
-                    tra2.GetChild(2).GetChild(num).GetChild(0).GetChild(1).GetComponent<Text>().text = "";
+                    float.TryParse(tra2.GetChild(3).GetChild(row).GetChild(0).GetChild(1).GetComponent<Text>().text, out xx);
+                    phy_zenvano_001_QuXianSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[row - 1].fDataY = xx;
+                    phy_zenvano_001_QuXianSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[row - 1].fDataX = 0f;
+                    tra2.GetChild(2).GetChild(row).GetChild(0).GetChild(1).GetComponent<Text>().text = "";
                 }
                 else
                 {
-                    float.TryParse(tra2.GetChild(3).GetChild(num).GetChild(0).GetChild(1).GetComponent<Text>().text, out yy);
-                    phy_zenvano_001_QuXianSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[num - 1].fDataY = yy;
+                    float.TryParse(tra2.GetChild(3).GetChild(row).GetChild(0).GetChild(1).GetComponent<Text>().text, out yy);
+                    phy_zenvano_001_QuXianSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[row - 1].fDataY = yy;
                     // Time is measured from the first red dot, e.g. a red dot 10 ticks later plots
                     // at 0.2 s.
-                    phy_zenvano_001_QuXianSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[num - 1].fDataX = 0.02f * (right - front);
-                    tra2.GetChild(2).GetChild(num).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Format("{0}", 0.02f * (right - front));
+                    phy_zenvano_001_QuXianSetting.instance.panelSetting.labObjCurve.curves[0].curveDatas[row - 1].fDataX = 0.02f * (right - front);
+                    tra2.GetChild(2).GetChild(row).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Format("{0}", 0.02f * (right - front));
                 }
-                num++;
+                row++;
             }
         }
 
