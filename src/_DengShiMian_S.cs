@@ -33,10 +33,10 @@ public class _DengShiMian_S : _CubeArea2D_S
 		labObj.gmeObj = base.gameObject;
 		base.gameObject.name = "E5" + Lab3D.ObjNameNO++;
 		labObj.name = base.gameObject.name;
-		int num = 0;
+		int clashCount = 0;
 		// ObjNameNO was already incremented above, so subtracting 1 reuses the number just given
 		// to the GameObject name.
-		labObj.showName = "Distribution" + (Lab3D.ObjNameNO - 1 + num);
+		labObj.showName = "Distribution" + (Lab3D.ObjNameNO - 1 + clashCount);
 		// Raises the number suffix until no other registered object shares the display name.
 		// Setting i to -1 restarts the scan from the first object after each rename, because a new
 		// name can collide with an entry that was already checked.
@@ -44,8 +44,8 @@ public class _DengShiMian_S : _CubeArea2D_S
 		{
 			if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
 			{
-				num++;
-				labObj.showName = "Distribution" + (Lab3D.ObjNameNO - 1 + num);
+				clashCount++;
+				labObj.showName = "Distribution" + (Lab3D.ObjNameNO - 1 + clashCount);
 				i = -1;
 			}
 		}
@@ -316,10 +316,10 @@ public class _DengShiMian_S : _CubeArea2D_S
 			{
 				continue;
 			}
-			int num = item.name.IndexOf("_");
+			int underscoreIndex = item.name.IndexOf("_");
 			// The suffix keeps its leading underscore, for example "_Length", to match the
 			// dictionary keys.
-			string text = item.name.Substring(item.name.IndexOf("_"), item.name.Length - num);
+			string suffix = item.name.Substring(item.name.IndexOf("_"), item.name.Length - underscoreIndex);
 			item.dLabTime = NewtonCommon.dNewtonTimeNow;
 			// The lookup table is static and built on first use, so all instances share it.
 			if (ep == null)
@@ -339,7 +339,7 @@ public class _DengShiMian_S : _CubeArea2D_S
 				ep = dictionary;
 			}
 			int value;
-			if (!ep.TryGetValue(text, out value))
+			if (!ep.TryGetValue(suffix, out value))
 			{
 				continue;
 			}
@@ -585,76 +585,76 @@ public class _DengShiMian_S : _CubeArea2D_S
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	private void Refresh()
 	{
-		float num = 0.001953125f;
+		float texelSize = 0.001953125f;
 		// The 512x512 texture is split into 128x128 cells of 4x4 texels. Each call samples two
 		// texels per cell, so one call evaluates the potential 32768 times.
 		for (int i = 0; i < 128; i++)
 		{
 			for (int j = 0; j < 128; j++)
 			{
-				int num2 = 0;
-				int num3 = 0;
-				int num4 = 0;
-				int num5 = 0;
+				int x1 = 0;
+				int y1 = 0;
+				int x2 = 0;
+				int y2 = 0;
 				// The eight iStep patterns pick two of the sixteen texels in each cell, and
 				// together they visit all sixteen exactly once. After steps 0 to 7 every texel
 				// holds its own sample.
 				switch (iStep)
 				{
 				case 0:
-					num2 = i * 4;
-					num3 = j * 4;
-					num4 = i * 4 + 2;
-					num5 = j * 4 + 2;
+					x1 = i * 4;
+					y1 = j * 4;
+					x2 = i * 4 + 2;
+					y2 = j * 4 + 2;
 					break;
 				case 1:
-					num2 = i * 4;
-					num3 = j * 4 + 2;
-					num4 = i * 4 + 2;
-					num5 = j * 4;
+					x1 = i * 4;
+					y1 = j * 4 + 2;
+					x2 = i * 4 + 2;
+					y2 = j * 4;
 					break;
 				case 2:
-					num2 = i * 4 + 1;
-					num3 = j * 4 + 1;
-					num4 = i * 4 + 3;
-					num5 = j * 4 + 3;
+					x1 = i * 4 + 1;
+					y1 = j * 4 + 1;
+					x2 = i * 4 + 3;
+					y2 = j * 4 + 3;
 					break;
 				case 3:
-					num2 = i * 4 + 1;
-					num3 = j * 4 + 3;
-					num4 = i * 4 + 3;
-					num5 = j * 4 + 1;
+					x1 = i * 4 + 1;
+					y1 = j * 4 + 3;
+					x2 = i * 4 + 3;
+					y2 = j * 4 + 1;
 					break;
 				case 4:
-					num2 = i * 4;
-					num3 = j * 4 + 1;
-					num4 = i * 4 + 2;
-					num5 = j * 4 + 3;
+					x1 = i * 4;
+					y1 = j * 4 + 1;
+					x2 = i * 4 + 2;
+					y2 = j * 4 + 3;
 					break;
 				case 5:
-					num2 = i * 4;
-					num3 = j * 4 + 3;
-					num4 = i * 4 + 2;
-					num5 = j * 4 + 1;
+					x1 = i * 4;
+					y1 = j * 4 + 3;
+					x2 = i * 4 + 2;
+					y2 = j * 4 + 1;
 					break;
 				case 6:
-					num2 = i * 4 + 1;
-					num3 = j * 4 + 2;
-					num4 = i * 4 + 3;
-					num5 = j * 4;
+					x1 = i * 4 + 1;
+					y1 = j * 4 + 2;
+					x2 = i * 4 + 3;
+					y2 = j * 4;
 					break;
 				case 7:
-					num2 = i * 4 + 1;
-					num3 = j * 4;
-					num4 = i * 4 + 3;
-					num5 = j * 4 + 2;
+					x1 = i * 4 + 1;
+					y1 = j * 4;
+					x2 = i * 4 + 3;
+					y2 = j * 4 + 2;
 					break;
 				}
 				// Texel index n maps to quad-local (n - 256) / 512, so 0 lands on -0.5 and 511 on
 				// just under +0.5. This covers a unit quad centred on its pivot, with one texel
 				// being 1/512 = 0.001953125 units.
-				Vector3 vector = gmeQuad.transform.TransformPoint(new Vector3((num2 - 256f) * num, (num3 - 256f) * num, 0f));
-				double num6 = 0.0;
+				Vector3 point = gmeQuad.transform.TransformPoint(new Vector3((x1 - 256f) * texelSize, (y1 - 256f) * texelSize, 0f));
+				double potential = 0.0;
 				// The potential is the sum of dK * q / r over every listed object. Type 1100
 				// contributes its dNewtonDatas[0], and types 100 to 130 contribute dE. Sources
 				// with zero charge are skipped, but a sample point that coincides with a source
@@ -663,22 +663,22 @@ public class _DengShiMian_S : _CubeArea2D_S
 				{
 					if (newtonObject.iNewtonType == 1100 && newtonObject.dNewtonDatas[0] != 0.0)
 					{
-						num6 += NewtonCommon.dK * newtonObject.dNewtonDatas[0] / Vector3.Distance(vector, newtonObject.gmeObj.transform.position);
+						potential += NewtonCommon.dK * newtonObject.dNewtonDatas[0] / Vector3.Distance(point, newtonObject.gmeObj.transform.position);
 					}
 					else if (newtonObject.iNewtonType >= 100 && newtonObject.iNewtonType <= 130 && newtonObject.dE != 0.0)
 					{
-						num6 += NewtonCommon.dK * newtonObject.dE / Vector3.Distance(vector, newtonObject.gmeObj.transform.position);
+						potential += NewtonCommon.dK * newtonObject.dE / Vector3.Distance(point, newtonObject.gmeObj.transform.position);
 					}
 				}
 				// The potential is folded into [0, 1) by the step size i. For example, with i = 5
 				// a potential of 12 gives 12 % 5 = 2 and 2 / 5 = 0.4, and -12 gives |-2 / 5| =
 				// 0.4. The result repeats every i units, which draws the equipotential bands. When
 				// i is 0 the result is NaN.
-				num6 = System.Math.Abs(num6 % labObj.dNewtonDatas[0] / labObj.dNewtonDatas[0]);
+				potential = System.Math.Abs(potential % labObj.dNewtonDatas[0] / labObj.dNewtonDatas[0]);
 				// The same fraction scales both the RGB and the alpha, so points just past a
 				// multiple of i come out dark and transparent.
-				Color color = new Color((float)num6 * labObj.colObject.r, (float)num6 * labObj.colObject.g, (float)num6 * labObj.colObject.b, (float)num6);
-				texture2D.SetPixel(num2, num3, color);
+				Color color = new Color((float)potential * labObj.colObject.r, (float)potential * labObj.colObject.g, (float)potential * labObj.colObject.b, (float)potential);
+				texture2D.SetPixel(x1, y1, color);
 				// On step 0 the first sample is copied into the seven unsampled texels of the
 				// cell's upper-left half, and the second sample fills the other seven. This gives
 				// a coarse but complete image on the first frame, which later steps sharpen.
@@ -692,22 +692,22 @@ public class _DengShiMian_S : _CubeArea2D_S
 					texture2D.SetPixel(i * 4 + 2, j * 4 + 1, color);
 					texture2D.SetPixel(i * 4 + 3, j * 4 + 1, color);
 				}
-				vector = gmeQuad.transform.TransformPoint(new Vector3((num4 - 256f) * num, (num5 - 256f) * num, 0f));
-				num6 = 0.0;
+				point = gmeQuad.transform.TransformPoint(new Vector3((x2 - 256f) * texelSize, (y2 - 256f) * texelSize, 0f));
+				potential = 0.0;
 				foreach (LabObjectNewton newtonObject2 in NewtonCommon.labObjNewtons)
 				{
 					if (newtonObject2.iNewtonType == 1100 && newtonObject2.dNewtonDatas[0] != 0.0)
 					{
-						num6 += NewtonCommon.dK * newtonObject2.dNewtonDatas[0] / Vector3.Distance(vector, newtonObject2.gmeObj.transform.position);
+						potential += NewtonCommon.dK * newtonObject2.dNewtonDatas[0] / Vector3.Distance(point, newtonObject2.gmeObj.transform.position);
 					}
 					else if (newtonObject2.iNewtonType >= 100 && newtonObject2.iNewtonType <= 130 && newtonObject2.dE != 0.0)
 					{
-						num6 += NewtonCommon.dK * newtonObject2.dE / Vector3.Distance(vector, newtonObject2.gmeObj.transform.position);
+						potential += NewtonCommon.dK * newtonObject2.dE / Vector3.Distance(point, newtonObject2.gmeObj.transform.position);
 					}
 				}
-				num6 = System.Math.Abs(num6 % labObj.dNewtonDatas[0] / labObj.dNewtonDatas[0]);
-				color = new Color((float)num6 * labObj.colObject.r, (float)num6 * labObj.colObject.g, (float)num6 * labObj.colObject.b, (float)num6);
-				texture2D.SetPixel(num4, num5, color);
+				potential = System.Math.Abs(potential % labObj.dNewtonDatas[0] / labObj.dNewtonDatas[0]);
+				color = new Color((float)potential * labObj.colObject.r, (float)potential * labObj.colObject.g, (float)potential * labObj.colObject.b, (float)potential);
+				texture2D.SetPixel(x2, y2, color);
 				if (iStep == 0)
 				{
 					texture2D.SetPixel(i * 4 + 2, j * 4 + 3, color);
@@ -901,25 +901,25 @@ public class _DengShiMian_S : _CubeArea2D_S
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	private void ApplyPropertyPanel()
 	{
-		// Each bare num++ skips a header row ("NB") that SetPropertyPanel inserted, so the index
+		// Each bare index++ skips a header row ("NB") that SetPropertyPanel inserted, so the index
 		// stays aligned with the data rows.
-		int num = 0;
-		num++;
-		labObj.showName = Lab3D.propertySets[num++].strProperty;
-		labObj.dNewtonDatas0[0] = Lab3D.propertySets[num++].dProperty;
-		num++;
-		labObj.colObject = Lab3D.propertySets[num++].colProperty;
-		num++;
-		labObj.dLength0 = Lab3D.propertySets[num++].dProperty;
-		labObj.dWidth0 = Lab3D.propertySets[num++].dProperty;
-		num++;
-		labObj.x0 = Lab3D.propertySets[num++].dProperty;
-		labObj.y0 = Lab3D.propertySets[num++].dProperty;
-		labObj.z0 = Lab3D.propertySets[num++].dProperty;
-		num++;
-		labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-		labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-		labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+		int index = 0;
+		index++;
+		labObj.showName = Lab3D.propertySets[index++].strProperty;
+		labObj.dNewtonDatas0[0] = Lab3D.propertySets[index++].dProperty;
+		index++;
+		labObj.colObject = Lab3D.propertySets[index++].colProperty;
+		index++;
+		labObj.dLength0 = Lab3D.propertySets[index++].dProperty;
+		labObj.dWidth0 = Lab3D.propertySets[index++].dProperty;
+		index++;
+		labObj.x0 = Lab3D.propertySets[index++].dProperty;
+		labObj.y0 = Lab3D.propertySets[index++].dProperty;
+		labObj.z0 = Lab3D.propertySets[index++].dProperty;
+		index++;
+		labObj.rx0 = Lab3D.propertySets[index++].dProperty;
+		labObj.ry0 = Lab3D.propertySets[index++].dProperty;
+		labObj.rz0 = Lab3D.propertySets[index++].dProperty;
 		base.gameObject.transform.position = new Vector3((float)(labObj.x0 / NewtonCommon.dScale), (float)(labObj.y0 / NewtonCommon.dScale), (float)(labObj.z0 / NewtonCommon.dScale));
 		base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx0, (float)labObj.ry0, (float)labObj.rz0);
 		// The depth set here is 0, unlike the 0.0001 used in PreparObjDatasForRun.
