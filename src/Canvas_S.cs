@@ -99,29 +99,29 @@ public partial class Canvas_S : MonoBehaviour {
     }
     //--------------------------------------------
     public void OnButtonTimeClick() {
-        GameObject obj;
+        GameObject timerPanel;
 
         // Only creates the timer panel when the canvas has no child whose name starts with this
         // prefix, so repeated clicks never stack panels.
-        obj = Lab3D.GetChildGameObjectStartsWith(this.gameObject, StringDefSetA.ReadLine(36892));
+        timerPanel = Lab3D.GetChildGameObjectStartsWith(this.gameObject, StringDefSetA.ReadLine(36892));
 
-        if (obj == null) {
+        if (timerPanel == null) {
 
-            obj = Instantiate(Resources.Load(StringDefSetA.ReadLine(37200)), Vector3.zero, Quaternion.identity) as GameObject;
+            timerPanel = Instantiate(Resources.Load(StringDefSetA.ReadLine(37200)), Vector3.zero, Quaternion.identity) as GameObject;
 
-            obj.transform.SetParent(GameObject.Find(StringDefSetA.ReadLine(8038)).transform);
+            timerPanel.transform.SetParent(GameObject.Find(StringDefSetA.ReadLine(8038)).transform);
 
             // Scale is the base divided by the current panel scale; for a base of 1 and a current
             // scale of 2 the panel gets 0.5 on every axis.
-            obj.transform.localScale = new Vector3(Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale,
+            timerPanel.transform.localScale = new Vector3(Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale,
                 Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
 
             if (CameraMain_S.Is3D || CameraMain_S.IsVR) {
-                obj.transform.localPosition = new Vector3(obj.transform.localPosition.x, 0, 0);
+                timerPanel.transform.localPosition = new Vector3(timerPanel.transform.localPosition.x, 0, 0);
             }
             else {
                 // Outside 3D and VR the panel is placed at the centre of the screen in pixels.
-                obj.transform.position = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+                timerPanel.transform.position = new Vector3(Screen.width / 2, Screen.height / 2, 0);
             }
         }
 
