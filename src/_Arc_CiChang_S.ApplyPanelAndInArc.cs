@@ -20,42 +20,42 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 
 	private void ApplyPropertyPanel()
 	{
-		// Each read advances num by one, and bare increments skip panel entries. The order of
+		// Each read advances index by one, and bare increments skip panel entries. The order of
 		// reads must match the panel layout exactly, or every later field shifts.
-		int num = 0;
-		num++;
-		this.labObj.showName = Lab3D.propertySets[num++].strProperty;
-		double dProperty = Lab3D.propertySets[num++].dProperty;
-		double dProperty2 = Lab3D.propertySets[num++].dProperty;
-		double dProperty3 = Lab3D.propertySets[num++].dProperty;
+		int index = 0;
+		index++;
+		this.labObj.showName = Lab3D.propertySets[index++].strProperty;
+		double dProperty = Lab3D.propertySets[index++].dProperty;
+		double dProperty2 = Lab3D.propertySets[index++].dProperty;
+		double dProperty3 = Lab3D.propertySets[index++].dProperty;
 		this.labObj.dNewtonVector0[0] = new Vector3((float)dProperty, (float)dProperty2, (float)dProperty3);
 		this.labObj.dNewtonVector[0] = this.labObj.dNewtonVector0[0];
-		num++;
-		num++;
-		this.labObj.colorDates[0] = Lab3D.propertySets[num++].colProperty;
-		this.labObj.boolDates[0] = Lab3D.propertySets[num++].bProperty;
-		this.labObj.floatDates[0] = 1f / Lab3D.propertySets[num++].fProperty;
-		this.labObj.boolDates[1] = Lab3D.propertySets[num++].bProperty;
-		this.labObj.boolDates[2] = Lab3D.propertySets[num++].bProperty;
-		num++;
-		num++;
-		num++;
-		this.labObj.x0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.y0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.z0 = Lab3D.propertySets[num++].dProperty;
+		index++;
+		index++;
+		this.labObj.colorDates[0] = Lab3D.propertySets[index++].colProperty;
+		this.labObj.boolDates[0] = Lab3D.propertySets[index++].bProperty;
+		this.labObj.floatDates[0] = 1f / Lab3D.propertySets[index++].fProperty;
+		this.labObj.boolDates[1] = Lab3D.propertySets[index++].bProperty;
+		this.labObj.boolDates[2] = Lab3D.propertySets[index++].bProperty;
+		index++;
+		index++;
+		index++;
+		this.labObj.x0 = Lab3D.propertySets[index++].dProperty;
+		this.labObj.y0 = Lab3D.propertySets[index++].dProperty;
+		this.labObj.z0 = Lab3D.propertySets[index++].dProperty;
 		this.labObj.x = this.labObj.x0;
 		this.labObj.y = this.labObj.y0;
 		this.labObj.z = this.labObj.z0;
-		num++;
-		this.labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+		index++;
+		this.labObj.rx0 = Lab3D.propertySets[index++].dProperty;
+		this.labObj.ry0 = Lab3D.propertySets[index++].dProperty;
+		this.labObj.rz0 = Lab3D.propertySets[index++].dProperty;
 		this.labObj.rx = this.labObj.rx0;
 		this.labObj.ry = this.labObj.ry0;
 		this.labObj.rz = this.labObj.rz0;
-		num++;
-		this.labObj.dLength0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.dR0 = Lab3D.propertySets[num++].dProperty;
+		index++;
+		this.labObj.dLength0 = Lab3D.propertySets[index++].dProperty;
+		this.labObj.dR0 = Lab3D.propertySets[index++].dProperty;
 		// Keep dR0 as the smaller value: if the panel gives the inner radius larger than dLength0,
 		// the two are swapped.
 		if (this.labObj.dR0 > this.labObj.dLength0)
@@ -70,9 +70,9 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 			// example, 2 and 2 become 2 and 2.002.
 			this.labObj.dLength0 = this.labObj.dR0 * 1.0010000467300415;
 		}
-		this.labObj.dWidth0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.dLeftDeg0 = Lab3D.propertySets[num++].dProperty;
-		this.labObj.dRightDeg0 = Lab3D.propertySets[num++].dProperty;
+		this.labObj.dWidth0 = Lab3D.propertySets[index++].dProperty;
+		this.labObj.dLeftDeg0 = Lab3D.propertySets[index++].dProperty;
+		this.labObj.dRightDeg0 = Lab3D.propertySets[index++].dProperty;
 		this.labObj.dLength = this.labObj.dLength0;
 		this.labObj.dR = this.labObj.dR0;
 		this.labObj.dWidth = this.labObj.dWidth0;
@@ -125,19 +125,19 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 
 	public bool IsInArc_Vector3(Vector3 worldPosition)
 	{
-		Vector3 vector = base.transform.InverseTransformPoint(worldPosition);
+		Vector3 localPoint = base.transform.InverseTransformPoint(worldPosition);
 		// Local z is scaled back to lab units and compared with half the width, so the slab is
 		// centred on the local XY plane.
-		if (!(Mathf.Abs(vector.z * (float)NewtonCommon.dScale) <= this.labObj.dWidth * 0.5))
+		if (!(Mathf.Abs(localPoint.z * (float)NewtonCommon.dScale) <= this.labObj.dWidth * 0.5))
 		{
 			return false;
 		}
-		float num2 = Mathf.Sqrt(vector.x * vector.x + vector.y * vector.y);
-		if (!(num2 >= this.fr))
+		float radius = Mathf.Sqrt(localPoint.x * localPoint.x + localPoint.y * localPoint.y);
+		if (!(radius >= this.fr))
 		{
 			return false;
 		}
-		if (!(num2 <= this.fR))
+		if (!(radius <= this.fR))
 		{
 			return false;
 		}
@@ -147,24 +147,24 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 			return true;
 		}
 		// Angle of the point in the local XY plane, converted from radians to degrees.
-		float num3 = Math3D.XYToRad(vector.x, vector.y) * 57.29578f;
+		float angle = Math3D.XYToRad(localPoint.x, localPoint.y) * 57.29578f;
 		// Negative bounds are compared against the angle minus 360. When the range crosses zero,
 		// it is split into a negative part and a positive part.
 		if (this.labObj.dRightDeg > this.labObj.dLeftDeg)
 		{
 			if (this.labObj.dLeftDeg >= 0.0)
 			{
-				return num3 >= this.labObj.dLeftDeg && num3 <= this.labObj.dRightDeg;
+				return angle >= this.labObj.dLeftDeg && angle <= this.labObj.dRightDeg;
 			}
 			if (this.labObj.dRightDeg < 0.0)
 			{
-				return num3 - 360f >= this.labObj.dLeftDeg && num3 - 360f <= this.labObj.dRightDeg;
+				return angle - 360f >= this.labObj.dLeftDeg && angle - 360f <= this.labObj.dRightDeg;
 			}
-			if (num3 - 360f >= this.labObj.dLeftDeg)
+			if (angle - 360f >= this.labObj.dLeftDeg)
 			{
 				return true;
 			}
-			return num3 < this.labObj.dRightDeg;
+			return angle < this.labObj.dRightDeg;
 		}
 		else
 		{
@@ -172,30 +172,30 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 			// not matter.
 			if (this.labObj.dRightDeg >= 0.0)
 			{
-				return num3 >= this.labObj.dRightDeg && num3 <= this.labObj.dLeftDeg;
+				return angle >= this.labObj.dRightDeg && angle <= this.labObj.dLeftDeg;
 			}
 			if (this.labObj.dLeftDeg < 0.0)
 			{
-				return num3 - 360f <= this.labObj.dLeftDeg && num3 - 360f >= this.labObj.dRightDeg;
+				return angle - 360f <= this.labObj.dLeftDeg && angle - 360f >= this.labObj.dRightDeg;
 			}
-			if (num3 - 360f >= this.labObj.dRightDeg)
+			if (angle - 360f >= this.labObj.dRightDeg)
 			{
 				return true;
 			}
-			return num3 < this.labObj.dLeftDeg;
+			return angle < this.labObj.dLeftDeg;
 		}
 	}
 
 	public bool IsInArc_OnlyWith_Z_R_Vector3(Vector3 worldPosition)
 	{
-		Vector3 vector = base.transform.InverseTransformPoint(worldPosition);
-		if (!(Mathf.Abs(vector.z * (float)NewtonCommon.dScale) <= this.labObj.dWidth * 0.5))
+		Vector3 localPoint = base.transform.InverseTransformPoint(worldPosition);
+		if (!(Mathf.Abs(localPoint.z * (float)NewtonCommon.dScale) <= this.labObj.dWidth * 0.5))
 		{
 			return false;
 		}
-		float num = Mathf.Sqrt(vector.x * vector.x + vector.y * vector.y);
+		float radius = Mathf.Sqrt(localPoint.x * localPoint.x + localPoint.y * localPoint.y);
 		// Only width and outer radius are tested; the inner radius and angles are ignored.
-		return num <= this.fR;
+		return radius <= this.fR;
 	}
 
 	public bool IsInArea(float x, float y, float z)
