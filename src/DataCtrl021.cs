@@ -500,41 +500,41 @@ public class DataCtrl021 : MonoBehaviour {
         Content.transform.GetComponent<RectTransform>().sizeDelta =
             new Vector2(Content.transform.GetComponent<RectTransform>().rect.width + 31, Content.transform.GetComponent<RectTransform>().rect.height);
         // 实例化物体到panel中
-        GameObject obj = Instantiate(CopyIndexThree);
-        obj.transform.name = "Title";
-        obj.transform.Find("Text").GetComponent<Text>().text = Index.ToString();
+        GameObject column = Instantiate(CopyIndexThree);
+        column.transform.name = "Title";
+        column.transform.Find("Text").GetComponent<Text>().text = Index.ToString();
         // 每一条距离的父物体等于Content 
-        obj.transform.parent = Content.transform;
-        obj.transform.localScale = Vector3.one;
-        obj.transform.localEulerAngles = Vector3.zero;
+        column.transform.parent = Content.transform;
+        column.transform.localScale = Vector3.one;
+        column.transform.localEulerAngles = Vector3.zero;
         // Column x = UI_PosX + 31 * (Index - 5). For example, Index 7 gives UI_PosX + 62.
-        obj.transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(UI_PosX + 31 * (Index - 5), 32);
+        column.transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(UI_PosX + 31 * (Index - 5), 32);
         // Zeroes local z, which setting the parent and anchored position can leave non-zero.
-        obj.transform.localPosition = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y, 0);
+        column.transform.localPosition = new Vector3(column.transform.localPosition.x, column.transform.localPosition.y, 0);
         // 没有记录数据时新行置空
         if (!IsRecordData)
         {
             // Runs before the new fields are appended to the lists. So the GetChild writes reach
             // the new row, while the list-based writes in AddText reach the row that was last
             // until now.
-            AddText(obj);
+            AddText(column);
         }
 
         #region 距离和速度
         // 数据集合添加一条距离数据
-        List_JuLi.Add(obj.transform.Find("_PanelJL/InputField").GetComponent<InputField>());
+        List_JuLi.Add(column.transform.Find("_PanelJL/InputField").GetComponent<InputField>());
         // 数据集合添加一条速度数据
-        List_SuDu.Add(obj.transform.Find("_PanelSU/InputField").GetComponent<InputField>());
+        List_SuDu.Add(column.transform.Find("_PanelSU/InputField").GetComponent<InputField>());
         #endregion
         #region 动能和势能
         // 数据集合添加一条动能数据
-        List_DongNeng.Add(obj.transform.Find("_PanelDE/InputField").GetComponent<InputField>());
+        List_DongNeng.Add(column.transform.Find("_PanelDE/InputField").GetComponent<InputField>());
         // 数据集合添加一条势能数据
-        List_ShiNeng.Add(obj.transform.Find("_PanelSN/InputField").GetComponent<InputField>());
+        List_ShiNeng.Add(column.transform.Find("_PanelSN/InputField").GetComponent<InputField>());
         #endregion
         // The new potential cell follows the current view. It is visible when WVBtn is shown and
         // hidden when WV2Btn is shown.
-        obj.transform.Find("_PanelSN/InputField").gameObject.SetActive(WVBtn.gameObject.activeSelf);
+        column.transform.Find("_PanelSN/InputField").gameObject.SetActive(WVBtn.gameObject.activeSelf);
     }
     #endregion
     /// <summary>
