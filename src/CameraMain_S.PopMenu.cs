@@ -57,7 +57,7 @@ public partial class CameraMain_S : MonoBehaviour {
 			}
 		}
 
-		bool flag = false;
+		bool menuShown = false;
 		if (Lab3D.mouseState == 1 || Lab3D.mouseState == 2)
 		{
 			foreach (LabObject labObject in Lab3D.labObjs)
@@ -90,7 +90,7 @@ public partial class CameraMain_S : MonoBehaviour {
 				{
 					continue;
 				}
-				flag = true;
+				menuShown = true;
 				// Switching show type forces isShowing false first, so the block below reassigns
 				// menuLabObject and reopens the menu in the new mode.
 				if (labObject.labMenu.iShowType != 2)
@@ -107,17 +107,17 @@ public partial class CameraMain_S : MonoBehaviour {
 				{
 					// Shifts the menu 0.03 units along world X so it does not sit directly on the
 					// hit point.
-					Vector3 position = L_E.WorldToScreenPoint(labObject.gmeObj.transform.position + hitoffset + new Vector3(0.03f, 0f, 0f));
+					Vector3 screenPoint = L_E.WorldToScreenPoint(labObject.gmeObj.transform.position + hitoffset + new Vector3(0.03f, 0f, 0f));
 					// The difference between the eye and UI camera positions is subtracted from
 					// the screen point to move it into the UI camera's view. The depth stays that
 					// of the original screen point.
-					Vector3 vector = L_E.transform.position - L_UI.transform.position;
-					Vector3 vector2 = position - vector;
-					Vector3 vector3 = L_UI.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(vector2.x, vector2.y, position.z));
+					Vector3 vectorToCamera = L_E.transform.position - L_UI.transform.position;
+					Vector3 vectorToScreenPoint = screenPoint - vectorToCamera;
+					Vector3 positionOfButtonInWorld = L_UI.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(vectorToScreenPoint.x, vectorToScreenPoint.y, screenPoint.z));
 				}
 			}
 
-			if (!flag)
+			if (!menuShown)
 			{
 				foreach (GameObject controller in Lab3D.PlayerControllers)
 				{
@@ -133,7 +133,7 @@ public partial class CameraMain_S : MonoBehaviour {
 					{
 						continue;
 					}
-					flag = true;
+					menuShown = true;
 					if (labObject.labMenu.iShowType != 2)
 					{
 						labObject.labMenu.iShowType = 2;
@@ -146,16 +146,16 @@ public partial class CameraMain_S : MonoBehaviour {
 					}
 					if (Is3D)
 					{
-						Vector3 position2 = L_E.WorldToScreenPoint(labObject.gmeObj.transform.position + hitoffset + new Vector3(0.03f, 0f, 0f));
-						Vector3 vector4 = L_E.transform.position - L_UI.transform.position;
-						Vector3 vector5 = position2 - vector4;
-						Vector3 vector6 = L_UI.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(vector5.x, vector5.y, position2.z));
+						Vector3 screenPoint = L_E.WorldToScreenPoint(labObject.gmeObj.transform.position + hitoffset + new Vector3(0.03f, 0f, 0f));
+						Vector3 vectorToCamera = L_E.transform.position - L_UI.transform.position;
+						Vector3 vectorToScreenPoint = screenPoint - vectorToCamera;
+						Vector3 positionOfButtonInWorld = L_UI.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(vectorToScreenPoint.x, vectorToScreenPoint.y, screenPoint.z));
 					}
 				}
 			}
 		}
 
-		if (flag)
+		if (menuShown)
 		{
 			return;
 		}
@@ -187,10 +187,10 @@ public partial class CameraMain_S : MonoBehaviour {
 			}
 			if (Is3D)
 			{
-				Vector3 position3 = L_E.WorldToScreenPoint(labObject.gmeObj.transform.position + hitoffset + new Vector3(0.03f, 0f, 0f));
-				Vector3 vector7 = L_E.transform.position - L_UI.transform.position;
-				Vector3 vector8 = position3 - vector7;
-				Vector3 vector9 = L_UI.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(vector8.x, vector8.y, position3.z));
+				Vector3 screenPoint = L_E.WorldToScreenPoint(labObject.gmeObj.transform.position + hitoffset + new Vector3(0.03f, 0f, 0f));
+				Vector3 vectorToCamera = L_E.transform.position - L_UI.transform.position;
+				Vector3 vectorToScreenPoint = screenPoint - vectorToCamera;
+				Vector3 positionOfButtonInWorld = L_UI.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(vectorToScreenPoint.x, vectorToScreenPoint.y, screenPoint.z));
 			}
 			else if (IsVR)
 			{
@@ -211,7 +211,7 @@ public partial class CameraMain_S : MonoBehaviour {
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void SetChildLayer(GameObject tmpGmeObj, string str)
+	private void SetChildLayer(GameObject tmpGmeObj, string layerName)
 	{
 		// The enumerator is walked by hand, and the finally block disposes it if it is
 		// IDisposable, as foreach would.
@@ -220,16 +220,16 @@ public partial class CameraMain_S : MonoBehaviour {
 		{
 			while (enumerator.MoveNext())
 			{
-				Transform transform = (Transform)enumerator.Current;
+				Transform child = (Transform)enumerator.Current;
 				// Untagged children stop the recursion, so their subtrees keep their layers even
 				// if they hold tagged descendants.
-				if (!(transform.gameObject.tag == "RecvLayer"))
+				if (!(child.gameObject.tag == "RecvLayer"))
 				{
 					continue;
 				}
 				// An unknown layer name makes NameToLayer return -1.
-				transform.gameObject.layer = LayerMask.NameToLayer(str);
-				SetChildLayer(transform.gameObject, str);
+				child.gameObject.layer = LayerMask.NameToLayer(layerName);
+				SetChildLayer(child.gameObject, layerName);
 			}
 		}
 		finally
