@@ -389,8 +389,8 @@ public static partial class Lab3D
             // Lists are appended to, not cleared, so loading into an object that already holds
             // entries keeps the old ones ahead of the loaded ones. A negative count skips the
             // loop.
-            int num = br.ReadInt32();
-            for (int i = 0; i < num; i++)
+            int linkByPropertyCount = br.ReadInt32();
+            for (int i = 0; i < linkByPropertyCount; i++)
             {
                 // A fresh instance is built for each entry before its Load consumes that entry's
                 // bytes.
@@ -398,54 +398,54 @@ public static partial class Lab3D
                 linkByProperty.Load(br);
                 linkByPropertys.Add(linkByProperty);
             }
-            int num2 = br.ReadInt32();
-            for (int i = 0; i < num2; i++)
+            int linkToPropertyCount = br.ReadInt32();
+            for (int i = 0; i < linkToPropertyCount; i++)
             {
                 LinkToProperty linkToProperty = new LinkToProperty();
                 linkToProperty.Load(br);
                 linkToPropertys.Add(linkToProperty);
             }
-            int num3 = br.ReadInt32();
-            for (int i = 0; i < num3; i++)
+            int linkedByCount = br.ReadInt32();
+            for (int i = 0; i < linkedByCount; i++)
             {
                 LinkedBy linkedBy = new LinkedBy();
                 linkedBy.Load(br);
                 linkedBys.Add(linkedBy);
             }
-            int num4 = br.ReadInt32();
-            for (int i = 0; i < num4; i++)
+            int linkedToCount = br.ReadInt32();
+            for (int i = 0; i < linkedToCount; i++)
             {
                 LinkedTo linkedTo = new LinkedTo();
                 linkedTo.Load(br);
                 linkedTos.Add(linkedTo);
             }
-            int num5 = br.ReadInt32();
-            for (int i = 0; i < num5; i++)
+            int intCount = br.ReadInt32();
+            for (int i = 0; i < intCount; i++)
             {
                 int item = br.ReadInt32();
                 intDates.Add(item);
             }
-            int num6 = br.ReadInt32();
-            for (int i = 0; i < num6; i++)
+            int floatCount = br.ReadInt32();
+            for (int i = 0; i < floatCount; i++)
             {
                 float item = br.ReadSingle();
                 floatDates.Add(item);
             }
-            int num7 = br.ReadInt32();
-            for (int i = 0; i < num7; i++)
+            int stringCount = br.ReadInt32();
+            for (int i = 0; i < stringCount; i++)
             {
                 // Each string is length-prefixed, as written by BinaryWriter.Write(string).
                 string item = br.ReadString();
                 strDates.Add(item);
             }
-            int num8 = br.ReadInt32();
-            for (int i = 0; i < num8; i++)
+            int vector3Count = br.ReadInt32();
+            for (int i = 0; i < vector3Count; i++)
             {
                 Lab3D.LoadVector3(br, out Vector3 item);
                 vector3Dates.Add(item);
             }
-            int num9 = br.ReadInt32();
-            for (int i = 0; i < num9; i++)
+            int colorCount = br.ReadInt32();
+            for (int i = 0; i < colorCount; i++)
             {
                 Lab3D.LoadColor(br, out Color item);
                 colorDates.Add(item);
