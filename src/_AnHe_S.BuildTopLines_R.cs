@@ -24,18 +24,18 @@ public partial class _AnHe_S : MonoBehaviour
         this.TopLine_R[0].transform.SetParent(this.Top_EMP_R.transform);
         // The endpoints are in the line's own space and use local positions, so the markers must
         // share a parent frame for the span to match them. z is forced to 0.
-        TCControler component = this.TopLine_R[0].GetComponent<TCControler>();
+        TCControler controller0 = this.TopLine_R[0].GetComponent<TCControler>();
         Vector3 localPosition = this.CubLine_0.transform.localPosition;
-        float x = localPosition.x;
+        float beginX0 = localPosition.x;
         localPosition = this.CubLine_0.transform.localPosition;
-        component.lineBegin = new Vector3(x, localPosition.y, 0f);
-        component = this.TopLine_R[0].GetComponent<TCControler>();
+        controller0.lineBegin = new Vector3(beginX0, localPosition.y, 0f);
+        controller0 = this.TopLine_R[0].GetComponent<TCControler>();
         localPosition = this.CubLine_6.transform.localPosition;
-        float x2 = localPosition.x;
+        float endX0 = localPosition.x;
         // The end takes CubLine_6's x but CubLine_0's y, so the line stays level even if CubLine_6
         // sits higher or lower.
         localPosition = this.CubLine_0.transform.localPosition;
-        component.lineEnd = new Vector3(x2, localPosition.y, 0f);
+        controller0.lineEnd = new Vector3(endX0, localPosition.y, 0f);
         // Refresh has to come after both endpoints are set, or the line is drawn with stale ends.
         this.TopLine_R[0].GetComponent<TCControler>().Refresh();
         // JianTou is overwritten by every block. After the method it refers only to line 4's
@@ -58,16 +58,16 @@ public partial class _AnHe_S : MonoBehaviour
         this.TopLine_R[1].transform.localPosition = new Vector3(this.CubLine_0.transform.position.x + 0.1f, this.CubLine_0.transform.position.y, (this.CubLine_0.transform.position.z + this.CubLine_1.transform.position.z) / 2f);
         this.TopLine_R[1].transform.localEulerAngles = new Vector3(90f, 90f, 0f);
         this.TopLine_R[1].transform.SetParent(this.Top_EMP_R.transform);
-        TCControler component2 = this.TopLine_R[1].GetComponent<TCControler>();
+        TCControler controller1 = this.TopLine_R[1].GetComponent<TCControler>();
         localPosition = this.CubLine_0.transform.localPosition;
-        float x3 = localPosition.x;
+        float beginX1 = localPosition.x;
         localPosition = this.CubLine_0.transform.localPosition;
-        component2.lineBegin = new Vector3(x3, localPosition.y, 0f);
-        component2 = this.TopLine_R[1].GetComponent<TCControler>();
+        controller1.lineBegin = new Vector3(beginX1, localPosition.y, 0f);
+        controller1 = this.TopLine_R[1].GetComponent<TCControler>();
         localPosition = this.CubLine_6.transform.localPosition;
-        float x4 = localPosition.x;
+        float endX1 = localPosition.x;
         localPosition = this.CubLine_0.transform.localPosition;
-        component2.lineEnd = new Vector3(x4, localPosition.y, 0f);
+        controller1.lineEnd = new Vector3(endX1, localPosition.y, 0f);
         this.TopLine_R[1].GetComponent<TCControler>().Refresh();
         this.JianTou = Lab3D.GetChildGameObjectStartsWith(this.TopLine_R[1], TCHelper.DecryptString(16256902.0, TCHelper.DecryptString(16257445.0, "\a0\u0005\u0013Gh}\a\a\u0012_Hls\0\u00010 ")));
         // Line 1 gets a magenta arrowhead.
@@ -82,16 +82,16 @@ public partial class _AnHe_S : MonoBehaviour
         this.TopLine_R[2].transform.localPosition = new Vector3(this.CubLine_0.transform.position.x + 0.2f, this.CubLine_0.transform.position.y, (this.CubLine_0.transform.position.z + this.CubLine_1.transform.position.z) / 2f);
         this.TopLine_R[2].transform.localEulerAngles = new Vector3(90f, 90f, 0f);
         this.TopLine_R[2].transform.SetParent(this.Top_EMP_R.transform);
-        TCControler component3 = this.TopLine_R[2].GetComponent<TCControler>();
+        TCControler controller2 = this.TopLine_R[2].GetComponent<TCControler>();
         localPosition = this.CubLine_0.transform.localPosition;
-        float x5 = localPosition.x;
+        float beginX2 = localPosition.x;
         localPosition = this.CubLine_0.transform.localPosition;
-        component3.lineBegin = new Vector3(x5, localPosition.y, 0f);
-        component3 = this.TopLine_R[2].GetComponent<TCControler>();
+        controller2.lineBegin = new Vector3(beginX2, localPosition.y, 0f);
+        controller2 = this.TopLine_R[2].GetComponent<TCControler>();
         localPosition = this.CubLine_6.transform.localPosition;
-        float x6 = localPosition.x;
+        float endX2 = localPosition.x;
         localPosition = this.CubLine_0.transform.localPosition;
-        component3.lineEnd = new Vector3(x6, localPosition.y, 0f);
+        controller2.lineEnd = new Vector3(endX2, localPosition.y, 0f);
         this.TopLine_R[2].GetComponent<TCControler>().Refresh();
         this.JianTou = Lab3D.GetChildGameObjectStartsWith(this.TopLine_R[2], TCHelper.DecryptString(16256902.0, TCHelper.DecryptString(16257445.0, "\a0\u0005\u0013Gh}\a\a\u0012_Hls\0\u00010 ")));
         // Line 2 gets a blue arrowhead.
@@ -104,26 +104,26 @@ public partial class _AnHe_S : MonoBehaviour
         this.TopLine_R[3] = Instantiate(Resources.Load("VoxelDes/FaliHandStal/TopLine")) as GameObject;
         // Same placement as the other lines, split into steps. The x offset is 0.3 and z is again
         // the midpoint of CubLine_0 and CubLine_1.
-        Vector3 localPosition2 = this.CubLine_0.transform.position;
-        float num = localPosition2.x + 0.3f;
-        localPosition2 = this.CubLine_0.transform.position;
-        float y = localPosition2.y;
-        localPosition2 = this.CubLine_0.transform.position;
-        float num2 = localPosition2.z;
-        localPosition2 = this.CubLine_1.transform.position;
-        this.TopLine_R[3].transform.localPosition = new Vector3(num, y, (num2 + localPosition2.z) / 2f);
+        Vector3 worldPosition3 = this.CubLine_0.transform.position;
+        float lineX3 = worldPosition3.x + 0.3f;
+        worldPosition3 = this.CubLine_0.transform.position;
+        float lineY3 = worldPosition3.y;
+        worldPosition3 = this.CubLine_0.transform.position;
+        float cubLine0Z3 = worldPosition3.z;
+        worldPosition3 = this.CubLine_1.transform.position;
+        this.TopLine_R[3].transform.localPosition = new Vector3(lineX3, lineY3, (cubLine0Z3 + worldPosition3.z) / 2f);
         this.TopLine_R[3].transform.localEulerAngles = new Vector3(90f, 90f, 0f);
         this.TopLine_R[3].transform.SetParent(this.Top_EMP_R.transform);
-        TCControler component4 = this.TopLine_R[3].GetComponent<TCControler>();
+        TCControler controller3 = this.TopLine_R[3].GetComponent<TCControler>();
         localPosition = this.CubLine_0.transform.localPosition;
-        float x7 = localPosition.x;
+        float beginX3 = localPosition.x;
         localPosition = this.CubLine_0.transform.localPosition;
-        component4.lineBegin = new Vector3(x7, localPosition.y, 0f);
-        component4 = this.TopLine_R[3].GetComponent<TCControler>();
+        controller3.lineBegin = new Vector3(beginX3, localPosition.y, 0f);
+        controller3 = this.TopLine_R[3].GetComponent<TCControler>();
         localPosition = this.CubLine_6.transform.localPosition;
-        float x8 = localPosition.x;
+        float endX3 = localPosition.x;
         localPosition = this.CubLine_0.transform.localPosition;
-        component4.lineEnd = new Vector3(x8, localPosition.y, 0f);
+        controller3.lineEnd = new Vector3(endX3, localPosition.y, 0f);
         this.TopLine_R[3].GetComponent<TCControler>().Refresh();
         this.JianTou = Lab3D.GetChildGameObjectStartsWith(this.TopLine_R[3], TCHelper.DecryptString(16256902.0, TCHelper.DecryptString(16257445.0, "\a0\u0005\u0013Gh}\a\a\u0012_Hls\0\u00010 ")));
         // Line 3 gets a green arrowhead.
@@ -134,27 +134,27 @@ public partial class _AnHe_S : MonoBehaviour
         this.TopLine_R_Star[3] = this.AnglPoint;
 
         this.TopLine_R[4] = Instantiate(Resources.Load("VoxelDes/FaliHandStal/TopLine")) as GameObject;
-        Vector3 localPosition3 = this.CubLine_0.transform.position;
+        Vector3 worldPosition4 = this.CubLine_0.transform.position;
         // The last line has offset 0.4. If CubLine_0 is at x 2.0, this line sits at x 2.4.
-        float num3 = localPosition3.x + 0.4f;
-        localPosition3 = this.CubLine_0.transform.position;
-        float y2 = localPosition3.y;
-        localPosition3 = this.CubLine_0.transform.position;
-        float num4 = localPosition3.z;
-        localPosition3 = this.CubLine_1.transform.position;
-        this.TopLine_R[4].transform.localPosition = new Vector3(num3, y2, (num4 + localPosition3.z) / 2f);
+        float lineX4 = worldPosition4.x + 0.4f;
+        worldPosition4 = this.CubLine_0.transform.position;
+        float lineY4 = worldPosition4.y;
+        worldPosition4 = this.CubLine_0.transform.position;
+        float cubLine0Z4 = worldPosition4.z;
+        worldPosition4 = this.CubLine_1.transform.position;
+        this.TopLine_R[4].transform.localPosition = new Vector3(lineX4, lineY4, (cubLine0Z4 + worldPosition4.z) / 2f);
         this.TopLine_R[4].transform.localEulerAngles = new Vector3(90f, 90f, 0f);
         this.TopLine_R[4].transform.SetParent(this.Top_EMP_R.transform);
-        TCControler component5 = this.TopLine_R[4].GetComponent<TCControler>();
+        TCControler controller4 = this.TopLine_R[4].GetComponent<TCControler>();
         localPosition = this.CubLine_0.transform.localPosition;
-        float x9 = localPosition.x;
+        float beginX4 = localPosition.x;
         localPosition = this.CubLine_0.transform.localPosition;
-        component5.lineBegin = new Vector3(x9, localPosition.y, 0f);
-        component5 = this.TopLine_R[4].GetComponent<TCControler>();
+        controller4.lineBegin = new Vector3(beginX4, localPosition.y, 0f);
+        controller4 = this.TopLine_R[4].GetComponent<TCControler>();
         localPosition = this.CubLine_6.transform.localPosition;
-        float x10 = localPosition.x;
+        float endX4 = localPosition.x;
         localPosition = this.CubLine_0.transform.localPosition;
-        component5.lineEnd = new Vector3(x10, localPosition.y, 0f);
+        controller4.lineEnd = new Vector3(endX4, localPosition.y, 0f);
         this.TopLine_R[4].GetComponent<TCControler>().Refresh();
         this.JianTou = Lab3D.GetChildGameObjectStartsWith(this.TopLine_R[4], TCHelper.DecryptString(16256902.0, TCHelper.DecryptString(16257445.0, "\a0\u0005\u0013Gh}\a\a\u0012_Hls\0\u00010 ")));
         // Line 4 gets a white arrowhead.
