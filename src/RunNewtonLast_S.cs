@@ -55,13 +55,13 @@ public class RunNewtonLast_S : UnityEngine.MonoBehaviour
                         // name on another moving object is averaged and cleared.
                         if(script_MovingObject.strName_F_SZGGL[j] == script_MovingObject2.strName_F_SZGGL[k])
                         {
-                            float num2 = script_MovingObject.vctF_SZGGL[j].magnitude;
-                            float num3 = script_MovingObject2.vctF_SZGGL[k].magnitude;
+                            float magnitude = script_MovingObject.vctF_SZGGL[j].magnitude;
+                            float partnerMagnitude = script_MovingObject2.vctF_SZGGL[k].magnitude;
                             // Both paired forces get the mean of their magnitudes but keep their
                             // own directions. For example, magnitudes 4 and 6 both become 5.
-                            float num4 = (num2 + num3) * 0.5f;
-                            script_MovingObject.vctF_SZGGL[j] = script_MovingObject.vctDirect_SZGGL[j] * num4;
-                            script_MovingObject2.vctF_SZGGL[k] = script_MovingObject2.vctDirect_SZGGL[k] * num4;
+                            float meanMagnitude = (magnitude + partnerMagnitude) * 0.5f;
+                            script_MovingObject.vctF_SZGGL[j] = script_MovingObject.vctDirect_SZGGL[j] * meanMagnitude;
+                            script_MovingObject2.vctF_SZGGL[k] = script_MovingObject2.vctDirect_SZGGL[k] * meanMagnitude;
                             // Zeroing both types stops the pair from being matched again in this
                             // pass. Later indices only match entries still typed 602 or 702.
                             script_MovingObject.iType_F_SZGGL[j] = 0;
