@@ -97,28 +97,28 @@ public partial class YLscripts : MonoBehaviour
 			}
 			for (int k = 0; k < hitpointlist.Count - hitcountrecord; k++)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(lineperfab);
+				GameObject segment = UnityEngine.Object.Instantiate(lineperfab);
 				int index = hitcountrecord + k;
-				gameObject.transform.position = hitpointlist[index];
+				segment.transform.position = hitpointlist[index];
 				// Only the last new piece is the open-ended tail; the others span between
 				// consecutive hits.
 				if (k >= hitpointlist.Count - hitcountrecord - 1)
 				{
-					gameObject.transform.forward = rayNew.GetPoint(1f);
-					gameObject.transform.localScale = new Vector3(linescale, linescale, -20f);
+					segment.transform.forward = rayNew.GetPoint(1f);
+					segment.transform.localScale = new Vector3(linescale, linescale, -20f);
 				}
 				else if (hitcountrecord <= 0)
 				{
-					gameObject.transform.forward = hitpointlist[1] - hitpointlist[0];
-					gameObject.transform.localScale = new Vector3(linescale, linescale, Vector3.Distance(hitpointlist[1], hitpointlist[0]) * 2.5f);
+					segment.transform.forward = hitpointlist[1] - hitpointlist[0];
+					segment.transform.localScale = new Vector3(linescale, linescale, Vector3.Distance(hitpointlist[1], hitpointlist[0]) * 2.5f);
 				}
 				else
 				{
-					gameObject.transform.forward = hitpointlist[index] - hitpointlist[index - 1];
-					gameObject.transform.localScale = new Vector3(linescale, linescale, Vector3.Distance(hitpointlist[index], hitpointlist[index - 1]) * 2.5f);
+					segment.transform.forward = hitpointlist[index] - hitpointlist[index - 1];
+					segment.transform.localScale = new Vector3(linescale, linescale, Vector3.Distance(hitpointlist[index], hitpointlist[index - 1]) * 2.5f);
 				}
-				gameObject.transform.SetParent(jgb);
-				linelist.Add(gameObject);
+				segment.transform.SetParent(jgb);
+				linelist.Add(segment);
 			}
 			hitcountrecord = hitpointlist.Count;
 		}
@@ -178,8 +178,8 @@ public partial class YLscripts : MonoBehaviour
 		reflectcount = 0;
 		if (isneedreflect())
 		{
-			float num = Vector3.Distance(vecA, vecB);
-			lineperfab.transform.localScale = new Vector3(linescale, linescale, 0f - num * 2.5f);
+			float distance = Vector3.Distance(vecA, vecB);
+			lineperfab.transform.localScale = new Vector3(linescale, linescale, 0f - distance * 2.5f);
 			drawreflectline();
 		}
 		else
@@ -213,30 +213,30 @@ public partial class YLscripts : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void drawreflectline()
 	{
-		Vector3 vector = vecB - vecA;
-		float num2 = Vector3.Angle(vector, hit.normal) - 90f;
-		GameObject gameObject = UnityEngine.Object.Instantiate(lineperfab);
-		gameObject.transform.SetParent(jgb);
-		gameObject.transform.position = vecB;
-		gameObject.SetActive(value: true);
+		Vector3 incoming = vecB - vecA;
+		float turnAngle = Vector3.Angle(incoming, hit.normal) - 90f;
+		GameObject segment = UnityEngine.Object.Instantiate(lineperfab);
+		segment.transform.SetParent(jgb);
+		segment.transform.position = vecB;
+		segment.SetActive(value: true);
 		// Turning the incoming direction toward the normal by twice (angle − 90°) mirrors it about
 		// the wall plane. For example, hitting at 120° from the normal rotates it by 60°, giving
 		// the reflected ray.
-		indirection = Vector3.RotateTowards(vector, hit.normal, num2 * 2f * ((float)Math.PI / 180f), 0f);
+		indirection = Vector3.RotateTowards(incoming, hit.normal, turnAngle * 2f * Mathf.Deg2Rad, 0f);
 		ray = new Ray(hit.point, indirection);
-		gameObject.transform.LookAt(ray.GetPoint(1f));
+		segment.transform.LookAt(ray.GetPoint(1f));
 		if (++reflectcount < maxreflectcount && isneedreflect())
 		{
-			float b = Vector3.Distance(vecA, vecB);
-			gameObject.transform.localScale = new Vector3(linescale, linescale, b * 2.5f);
-			gameObject.transform.LookAt(ray.GetPoint(1f));
+			float distance = Vector3.Distance(vecA, vecB);
+			segment.transform.localScale = new Vector3(linescale, linescale, distance * 2.5f);
+			segment.transform.LookAt(ray.GetPoint(1f));
 			drawreflectline();
 		}
 		else
 		{
-			gameObject.transform.localScale = new Vector3(linescale, linescale, 20f);
+			segment.transform.localScale = new Vector3(linescale, linescale, 20f);
 		}
-		linelist.Add(gameObject);
+		linelist.Add(segment);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -294,11 +294,11 @@ public partial class YLscripts : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void AddHitPoint()
 	{
-		Vector3 value = vecN - vecM;
-		float value_ = Vector3.Angle(value, hitNew.normal) - 90f;
+		Vector3 incoming = vecN - vecM;
+		float turnAngle = Vector3.Angle(incoming, hitNew.normal) - 90f;
 		// Same mirror step as drawreflectline: rotating the segment direction toward hitNew.normal
 		// by 2 × (angle − 90°) degrees, converted to radians, yields the bounce direction.
-		indirectionNew = Vector3.RotateTowards(value, hitNew.normal, value_ * 2f * ((float)Math.PI / 180f), 0f);
+		indirectionNew = Vector3.RotateTowards(incoming, hitNew.normal, turnAngle * 2f * Mathf.Deg2Rad, 0f);
 		rayNew = new Ray(hitNew.point, indirectionNew);
 		// The recursion runs until a raycast misses or hits something other than "SS Walls". Two
 		// walls facing each other squarely keep returning hits, so the hit count is capped at maxreflectcount.
