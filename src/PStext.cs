@@ -31,7 +31,7 @@ public partial class PStext : MonoBehaviour
         safelengh = ParticlePhysicsExtensions.GetSafeCollisionEventSize(part);
         collisionEvent = new ParticleCollisionEvent[safelengh];
 
-        int num = part.GetCollisionEvents(other, collisionEvent);
+        int eventCount = part.GetCollisionEvents(other, collisionEvent);
         LightSoptPos = collisionEvent[0].intersection;
        
     }
