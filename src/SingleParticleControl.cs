@@ -26,11 +26,11 @@ public class SingleParticleControl : MonoBehaviour
     {
         parry = new ParticleSystem.Particle[pars.maxParticles];
 
-        int num = pars.GetParticles(parry), index ;
+        int particleCount = pars.GetParticles(parry), index ;
 
         // Moves each live particle onto the matching vertex, scaled out by 10%. If there are more
         // particles than vertices, the extra particles are left where they are.
-        for (index = 0; index < Mathf.Min(num, vertices.Length); index++)
+        for (index = 0; index < Mathf.Min(particleCount, vertices.Length); index++)
         {
             parry[index].position = vertices[index] * 1.1f;
         }
