@@ -11,8 +11,8 @@ public class VRKeyBoard : MonoBehaviour
    public static bool isLookAt=true;
     public void KeyBoardBtnDown(Button b)
     {
-        int num = b.transform.childCount;
-        for (int i = 0; i < num; i++)
+        int childCount = b.transform.childCount;
+        for (int i = 0; i < childCount; i++)
         {
             b.transform.GetChild(i).GetComponent<Text>().color = Color.white;
         }
@@ -26,8 +26,8 @@ public class VRKeyBoard : MonoBehaviour
     public void KeyBoardBtnExit(Image image)
     {
         image.GetComponent<Image>().color = Color.black;
-        int num = image.transform.childCount;
-        for (int i = 0; i < num; i++)
+        int childCount = image.transform.childCount;
+        for (int i = 0; i < childCount; i++)
         {
             image.transform.GetChild(i).GetComponent<Text>().color = new Color(0, 255, 255, 255);
         }
@@ -35,8 +35,8 @@ public class VRKeyBoard : MonoBehaviour
     public void KeyBoardBtnEnter(Image image)
     {
         image.GetComponent<Image>().color = Color.white;
-        int num = image.transform.childCount;
-        for (int i = 0; i < num; i++)
+        int childCount = image.transform.childCount;
+        for (int i = 0; i < childCount; i++)
         {
             image.transform.GetChild(i).GetComponent<Text>().color = Color.white;
         }
