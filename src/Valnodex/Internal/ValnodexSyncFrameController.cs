@@ -8,11 +8,11 @@ namespace Valnodex.Internal
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Start()
 		{
-			bool flag = ValnodexViewer.Instance.GetDevice().IsSyncFrameSupported();
+			bool supported = ValnodexViewer.Instance.GetDevice().IsSyncFrameSupported();
 			// apiStatus is optional; without it the support check still runs but nothing is shown.
 			if (this.apiStatus != null)
 			{
-				this.apiStatus.text = "Supported: " + (flag ? "true" : "false");
+				this.apiStatus.text = "Supported: " + (supported ? "true" : "false");
 			}
 		}
 
