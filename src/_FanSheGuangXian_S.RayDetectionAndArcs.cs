@@ -43,24 +43,24 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
 	{
 		// The loop runs LineSize + 1 times, so the line renderer needs at least that many
 		// positions. For example, LineSize 10 gives t = 0, 0.1, … 1.
-		for (int num = 0; num <= LineSize; num++)
+		for (int i = 0; i <= LineSize; i++)
 		{
-			float num2 = (float)num / (float)LineSize;
+			float t = (float)i / (float)LineSize;
 			int index = 0;
 			// Only the first three control points are read.
-			Vector3 point = CalculateQuadraticBezierPoint(num2, controlPoints_R[index], controlPoints_R[index + 1], controlPoints_R[index + 2]);
-			AngleLineRenderer_R[FZXNumber].SetPosition(num, point);
+			Vector3 point = CalculateQuadraticBezierPoint(t, controlPoints_R[index], controlPoints_R[index + 1], controlPoints_R[index + 2]);
+			AngleLineRenderer_R[FZXNumber].SetPosition(i, point);
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void Subline_F()
 	{
-		for (int num = 0; num <= LineSize; num++)
+		for (int i = 0; i <= LineSize; i++)
 		{
-			float num2 = (float)num / (float)LineSize;
+			float t = (float)i / (float)LineSize;
 			int index = 0;
-			Vector3 point = CalculateQuadraticBezierPoint(num2, controlPoints_F[index], controlPoints_F[index + 1], controlPoints_F[index + 2]);
-			AngleLineRenderer_F[FZXNumber].SetPosition(num, point);
+			Vector3 point = CalculateQuadraticBezierPoint(t, controlPoints_F[index], controlPoints_F[index + 1], controlPoints_F[index + 2]);
+			AngleLineRenderer_F[FZXNumber].SetPosition(i, point);
 		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
