@@ -54,8 +54,7 @@ public class ZhiDing : MonoBehaviour
 		uint lParam = (uint)Process.GetCurrentProcess().Id;
 		// The callback stops enumeration by returning false, which also makes EnumWindows return
 		// false. It clears the last error first, so only a nonzero error counts as a failure.
-		bool flag = ZhiDing.EnumWindows(new ZhiDing.WNDENUMPROC(finder.OnEnumWindow), lParam);
-		if (!flag)
+		if (!ZhiDing.EnumWindows(new ZhiDing.WNDENUMPROC(finder.OnEnumWindow), lParam))
 		{
 			if (Marshal.GetLastWin32Error() != 0)
 			{
