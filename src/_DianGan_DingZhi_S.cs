@@ -33,17 +33,17 @@ public class _DianGan_DingZhi_S : ElectricsDevice
       // kept. The numbering starts at ObjNameNO-1 and counts up until no other lab object has the
       // name. For example, with ObjNameNO=5 and parts numbered 4 and 5 already present, the name
       // ends in 6.
-      int num3 = 0;
+      int clashCount = 0;
       bool isDuplicate = true;
       while (isDuplicate)
       {
         isDuplicate = false;
-        this.labObj.showName = "储能器件" + (Lab3D.ObjNameNO - 1 + num3);
-        for (int num2 = 0; num2 < Lab3D.labObjs.Count; ++num2)
+        this.labObj.showName = "储能器件" + (Lab3D.ObjNameNO - 1 + clashCount);
+        for (int i = 0; i < Lab3D.labObjs.Count; ++i)
         {
-          if (Lab3D.labObjs[num2] != this.labObj && this.labObj.showName == Lab3D.labObjs[num2].showName)
+          if (Lab3D.labObjs[i] != this.labObj && this.labObj.showName == Lab3D.labObjs[i].showName)
           {
-            ++num3;
+            ++clashCount;
             isDuplicate = true;
             break;
           }
@@ -108,16 +108,16 @@ public class _DianGan_DingZhi_S : ElectricsDevice
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void WriteBLToObj(string strSubBL)
   {
-    for (int num = 0; num < LabProgram.BLs.Count; ++num)
+    for (int i = 0; i < LabProgram.BLs.Count; ++i)
     {
       // Only the text before the first "." is compared with showName. A variable therefore matches
       // only when its whole prefix equals this part's name.
-      if (LabProgram.BLs[num].name.Contains(".")
-          && LabProgram.BLs[num].name.Substring(0, LabProgram.BLs[num].name.IndexOf(".")) == this.labObj.showName
-          && LabProgram.BLs[num].name.EndsWith(".IL"))
+      if (LabProgram.BLs[i].name.Contains(".")
+          && LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(".")) == this.labObj.showName
+          && LabProgram.BLs[i].name.EndsWith(".IL"))
       {
         // float.Parse throws on text that is not a number. Negative inductance is clamped to 0.
-        this.henry = float.Parse(LabProgram.BLs[num].strValue);
+        this.henry = float.Parse(LabProgram.BLs[i].strValue);
         if ((double) this.henry < 0.0)
           this.henry = 0.0f;
         this.cells[0].value = this.henry;
@@ -139,18 +139,18 @@ public class _DianGan_DingZhi_S : ElectricsDevice
     this.SetShowParam(this.isShowParam);
     // The published variables are refreshed after each circuit step. IL gets the inductance, UL
     // the cell current i, and RL the cell voltage u.
-    for (int num = 0; num < LabProgram.BLs.Count; ++num)
+    for (int i = 0; i < LabProgram.BLs.Count; ++i)
     {
-      if (!LabProgram.BLs[num].name.Contains("."))
+      if (!LabProgram.BLs[i].name.Contains("."))
         continue;
-      if (!(LabProgram.BLs[num].name.Substring(0, LabProgram.BLs[num].name.IndexOf(".")) == this.labObj.showName))
+      if (!(LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(".")) == this.labObj.showName))
         continue;
-      if (LabProgram.BLs[num].name.EndsWith(".IL"))
-        LabProgram.BLs[num].strValue = this.henry.ToString();
-      else if (LabProgram.BLs[num].name.EndsWith(".UL"))
-        LabProgram.BLs[num].strValue = this.cells[0].i.ToString();
-      else if (LabProgram.BLs[num].name.EndsWith(".RL"))
-        LabProgram.BLs[num].strValue = this.cells[0].u.ToString();
+      if (LabProgram.BLs[i].name.EndsWith(".IL"))
+        LabProgram.BLs[i].strValue = this.henry.ToString();
+      else if (LabProgram.BLs[i].name.EndsWith(".UL"))
+        LabProgram.BLs[i].strValue = this.cells[0].i.ToString();
+      else if (LabProgram.BLs[i].name.EndsWith(".RL"))
+        LabProgram.BLs[i].strValue = this.cells[0].u.ToString();
     }
   }
 
@@ -206,12 +206,12 @@ public class _DianGan_DingZhi_S : ElectricsDevice
   [MethodImpl(MethodImplOptions.NoInlining)]
   protected override void ApplyPropertyPanel()
   {
-    int num1 = 0;
+    int index = 0;
     // Entries are read by position, so this order must match the order in which SetPropertyPanel
     // adds them: name, inductance, show flag.
-    this.labObj.showName = Lab3D.propertySets[num1++].strProperty;
-    this.henry = (float) Lab3D.propertySets[num1++].fProperty;
-    this.isShowParam = (bool) Lab3D.propertySets[num1++].bProperty;
+    this.labObj.showName = Lab3D.propertySets[index++].strProperty;
+    this.henry = Lab3D.propertySets[index++].fProperty;
+    this.isShowParam = Lab3D.propertySets[index++].bProperty;
     if (this.cells.Length > 0)
       this.cells[0].value = this.henry;
     // Marking the circuit changed makes the new inductance take effect.
