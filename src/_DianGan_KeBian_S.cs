@@ -144,8 +144,8 @@ public class _DianGan_KeBian_S : ElectricsDevice
 			}
 			if (LabProgram.BLs[i].name.EndsWith(sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(32828)))
 			{
-				float num = henry_min + (henry_max - henry_min) * percent;
-				LabProgram.BLs[i].strValue = num.ToString();
+				float inductance = henry_min + (henry_max - henry_min) * percent;
+				LabProgram.BLs[i].strValue = inductance.ToString();
 			}
 			else if (LabProgram.BLs[i].name.EndsWith(sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(32544)))
 			{
@@ -160,8 +160,8 @@ public class _DianGan_KeBian_S : ElectricsDevice
 
 	protected override void SetParamText()
 	{
-		float num = henry_min + (henry_max - henry_min) * percent;
-		string paramText = sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(33950) + num.ToString(sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(7252)) + sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(33990);
+		float inductance = henry_min + (henry_max - henry_min) * percent;
+		string paramText = sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(33950) + inductance.ToString(sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(7252)) + sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(33990);
 		SetParamText(paramText);
 	}
 
@@ -235,19 +235,19 @@ public class _DianGan_KeBian_S : ElectricsDevice
 
 	protected override void ApplyPropertyPanel()
 	{
-		int num = 0;
-		labObj.showName = Lab3D.propertySets[num++].strProperty;
-		henry_min = Lab3D.propertySets[num++].fProperty;
-		henry_max = Lab3D.propertySets[num++].fProperty;
-		percent = Lab3D.propertySets[num++].fProperty * 0.01f;
-		isShowParam = Lab3D.propertySets[num++].bProperty;
+		int index = 0;
+		labObj.showName = Lab3D.propertySets[index++].strProperty;
+		henry_min = Lab3D.propertySets[index++].fProperty;
+		henry_max = Lab3D.propertySets[index++].fProperty;
+		percent = Lab3D.propertySets[index++].fProperty * 0.01f;
+		isShowParam = Lab3D.propertySets[index++].bProperty;
 		// Swaps reversed bounds so the interpolation always runs from the smaller to the larger
 		// value.
 		if (henry_min > henry_max)
 		{
-			float num2 = henry_max;
+			float oldMax = henry_max;
 			henry_max = henry_min;
-			henry_min = num2;
+			henry_min = oldMax;
 		}
 		labObj.fSwitch1 = percent;
 		gmeTieXin.transform.localPosition = new Vector3(0f, 0.05f - 0.019f * percent, 0f);
