@@ -390,31 +390,31 @@ public class _CaiSeQiu_S : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     void ApplyPropertyPanel()
     {
-        // Each num++ with no read skips a label or divider entry. Inserting or reordering entries
+        // Each index++ with no read skips a label or divider entry. Inserting or reordering entries
         // in SetPropertyPanel must be mirrored here, or values land in the wrong fields.
-        int num = 0;
+        int index = 0;
         //
-        num++;
+        index++;
         //
-        labObj.showName = Lab3D.propertySets[num++].strProperty;
+        labObj.showName = Lab3D.propertySets[index++].strProperty;
         //
-        num++;
+        index++;
         //
-        num++;
+        index++;
         //
-        labObj.x0 = Lab3D.propertySets[num++].dProperty;
+        labObj.x0 = Lab3D.propertySets[index++].dProperty;
         //
-        labObj.y0 = Lab3D.propertySets[num++].dProperty;
+        labObj.y0 = Lab3D.propertySets[index++].dProperty;
         //
-        labObj.z0 = Lab3D.propertySets[num++].dProperty;
+        labObj.z0 = Lab3D.propertySets[index++].dProperty;
         //
-        num++;
+        index++;
         //
-        labObj.rx0 = Lab3D.propertySets[num++].dProperty;
+        labObj.rx0 = Lab3D.propertySets[index++].dProperty;
         //
-        labObj.ry0 = Lab3D.propertySets[num++].dProperty;
+        labObj.ry0 = Lab3D.propertySets[index++].dProperty;
         //
-        labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+        labObj.rz0 = Lab3D.propertySets[index++].dProperty;
         //
         PreparObjDatasForRun();
     }
