@@ -89,8 +89,8 @@ public class _GuangQian_S : MonoBehaviour
 		// above the number used in the scene name.
 		base.gameObject.name = $"{JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26040)}{Lab3D.ObjNameNO++}";
 		labObj.name = base.gameObject.name;
-		int num = 0;
-		labObj.showName = $"{JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26064)}{Lab3D.ObjNameNO + num}";
+		int clashCount = 0;
+		labObj.showName = $"{JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26064)}{Lab3D.ObjNameNO + clashCount}";
 		int i = 0;
 		// Re-scans from the start after every rename, so the chosen suffix clashes with no other
 		// object's showName. Example: ObjNameNO 5 with "5" and "6" taken ends at suffix 7 after
@@ -99,8 +99,8 @@ public class _GuangQian_S : MonoBehaviour
 		{
 			if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
 			{
-				num++;
-				labObj.showName = $"{JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26064)}{Lab3D.ObjNameNO + num}";
+				clashCount++;
+				labObj.showName = $"{JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(26064)}{Lab3D.ObjNameNO + clashCount}";
 				i = 0;
 			}
 			else
@@ -458,18 +458,18 @@ public class _GuangQian_S : MonoBehaviour
 	/// </summary>
 	private void ApplyPropertyPanel()
 	{
-		int num = 0;
-		num++;
-		labObj.showName = Lab3D.propertySets[num++].strProperty;
-		num++;
-		num++;
-		labObj.x0 = Lab3D.propertySets[num++].dProperty;
-		labObj.y0 = Lab3D.propertySets[num++].dProperty;
-		labObj.z0 = Lab3D.propertySets[num++].dProperty;
-		num++;
-		labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-		labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-		labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+		int index = 0;
+		index++;
+		labObj.showName = Lab3D.propertySets[index++].strProperty;
+		index++;
+		index++;
+		labObj.x0 = Lab3D.propertySets[index++].dProperty;
+		labObj.y0 = Lab3D.propertySets[index++].dProperty;
+		labObj.z0 = Lab3D.propertySets[index++].dProperty;
+		index++;
+		labObj.rx0 = Lab3D.propertySets[index++].dProperty;
+		labObj.ry0 = Lab3D.propertySets[index++].dProperty;
+		labObj.rz0 = Lab3D.propertySets[index++].dProperty;
 		// Applies the edited 0 values right away, moving the object and rebuilding its end parts.
 		PreparObjDatasForRun();
 	}
