@@ -72,14 +72,14 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 			// A fresh object, not one being loaded, gets the next sequential name. On a collision
 			// the counter is bumped and the scan restarts from the beginning (i = -1), so the
 			// chosen name is unique among all lab objects.
-			int num = 0;
-			labObj.showName = Lab3D.labObjNl + (Lab3D.ObjNameNO - 1 + num);
+			int clashCount = 0;
+			labObj.showName = Lab3D.labObjNl + (Lab3D.ObjNameNO - 1 + clashCount);
 			for (int i = 0; i < Lab3D.labObjs.Count; i++)
 			{
 				if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
 				{
-					num++;
-					labObj.showName = Lab3D.labObjNl + (Lab3D.ObjNameNO - 1 + num);
+					clashCount++;
+					labObj.showName = Lab3D.labObjNl + (Lab3D.ObjNameNO - 1 + clashCount);
 					i = -1;
 				}
 			}
@@ -283,13 +283,13 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		}
 		else if (!_diaoluo)
 		{
-			float num = speed;
+			float oldSpeed = speed;
 			speed += fA * Time.deltaTime;
 			float x = gmeObjJinShuBang.transform.localPosition.x;
 			// Trapezoidal step: the position advances by the average of the old and new speed
 			// times deltaTime. For example, speeds 1 and 1.2 m/s with dt = 0.02 s move the rod
 			// 0.022 m.
-			x += (num + speed) / 2f * Time.deltaTime;
+			x += (oldSpeed + speed) / 2f * Time.deltaTime;
 			// Hitting either end stop clamps x and zeroes the speed, so the rod does not bounce or
 			// keep accumulating velocity against the stop. minPosX and maxPosX are never assigned
 			// here, so both stay at 0 unless set elsewhere.
@@ -539,14 +539,14 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 	/// </summary>
 	protected override void ApplyPropertyPanel()
 	{
-		int num = 0;
-		labObj.showName = Lab3D.propertySets[num++].strProperty;
-		resistance = Lab3D.propertySets[num++].fProperty;
-		fTPower = Lab3D.propertySets[num++].fProperty;
-		length = Lab3D.propertySets[num++].fProperty;
-		fMass = Lab3D.propertySets[num++].fProperty;
+		int index = 0;
+		labObj.showName = Lab3D.propertySets[index++].strProperty;
+		resistance = Lab3D.propertySets[index++].fProperty;
+		fTPower = Lab3D.propertySets[index++].fProperty;
+		length = Lab3D.propertySets[index++].fProperty;
+		fMass = Lab3D.propertySets[index++].fProperty;
 		// Any dropdown text other than the first option is treated as the flipped magnet.
-		if (Lab3D.propertySets[num++].strProperty == Lab3D.strAttribute[3, 7])
+		if (Lab3D.propertySets[index++].strProperty == Lab3D.strAttribute[3, 7])
 		{
 			ci_tie = 0;
 		}
@@ -554,9 +554,9 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		{
 			ci_tie = 1;
 		}
-		isShowCurrentArrow = Lab3D.propertySets[num++].bProperty;
-		isShowForceArrow = Lab3D.propertySets[num++].bProperty;
-		isShowParam = Lab3D.propertySets[num++].bProperty;
+		isShowCurrentArrow = Lab3D.propertySets[index++].bProperty;
+		isShowForceArrow = Lab3D.propertySets[index++].bProperty;
+		isShowParam = Lab3D.propertySets[index++].bProperty;
 		if (cells.Length > 0)
 		{
 			cells[0].r = resistance;
