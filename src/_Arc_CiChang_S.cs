@@ -192,11 +192,11 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 		labObj.gmeObj = base.gameObject;
 		((Object)base.gameObject).name = RingUtils.Sun(27014) + Lab3D.ObjNameNO++;
 		labObj.name = base.gameObject.name;
-		// num offsets the display number past names already taken; it starts at zero so the first
+		// clashCount offsets the display number past names already taken; it starts at zero so the first
 		// try matches the object name's number.
-		int num = 0;
-		labObj.showName = RingUtils.Sun(27044) + (Lab3D.ObjNameNO - 1 + num);
-		// Resolves showName collisions: on a clash num grows and i resets to -1 so the scan
+		int clashCount = 0;
+		labObj.showName = RingUtils.Sun(27044) + (Lab3D.ObjNameNO - 1 + clashCount);
+		// Resolves showName collisions: on a clash clashCount grows and i resets to -1 so the scan
 		// restarts from the first object, since the new name may match one already passed.
 		// Example: counter gives 5, "…5" and "…6" exist, so the name settles on "…7".
 		for (int i = 0; i < Lab3D.labObjs.Count; i++)
@@ -209,8 +209,8 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 			}
 			if (labObj.showName == Lab3D.labObjs[i].showName)
 			{
-				num++;
-				labObj.showName = RingUtils.Sun(27044) + (Lab3D.ObjNameNO - 1 + num);
+				clashCount++;
+				labObj.showName = RingUtils.Sun(27044) + (Lab3D.ObjNameNO - 1 + clashCount);
 				i = -1;
 			}
 		}
