@@ -104,7 +104,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
 
     void RefreshBL()
     {
-        int num;
+        int hashIndex;
         string name;
 
         // Only entries named "<showName>#..." belong to this object. Entries with no '#' or with a
@@ -120,9 +120,9 @@ public partial class _Arc_DianChang_S : MonoBehaviour
                 continue;
             }
 
-            num = LabProgram.BLs[i].name.IndexOf("#");
+            hashIndex = LabProgram.BLs[i].name.IndexOf("#");
             // The substring drops the '#' itself. It runs from just after the '#' to the end of the name.
-            name = LabProgram.BLs[i].name.Substring(LabProgram.BLs[i].name.IndexOf("#") + 1, LabProgram.BLs[i].name.Length - num - 1);
+            name = LabProgram.BLs[i].name.Substring(LabProgram.BLs[i].name.IndexOf("#") + 1, LabProgram.BLs[i].name.Length - hashIndex - 1);
             // The timestamp is written before the key is matched, so it is set even when no case
             // below applies.
             LabProgram.BLs[i].dLabTime = NewtonCommon.dNewtonTimeNow;
