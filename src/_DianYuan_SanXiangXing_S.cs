@@ -294,16 +294,16 @@ public class _DianYuan_SanXiangXing_S : ElectricsDevice
             Vector3 angles = gmeObjCiTieTF.localRotation.eulerAngles;
 
             //弧度
-            float flag = fHZ * 2 * Mathf.PI * Lab3D.fdeltaTime * 1;
+            float phaseStep = fHZ * 2 * Mathf.PI * Lab3D.fdeltaTime * 1;
 
             // Above this per-frame step, the rotation advances by a fixed 50 degrees per frame
             // instead of following the phase angle.
-            if (flag > 0.43633235f)
+            if (phaseStep > 0.43633235f)
             {
                 gmeObjCiTieTF.localRotation = Quaternion.Euler(angles.x,
                     gmeObjCiTieTF.localEulerAngles.y + 50, angles.z);
             }
-            else if (flag < -0.43633235f)
+            else if (phaseStep < -0.43633235f)
             {
                 gmeObjCiTieTF.localRotation = Quaternion.Euler(angles.x,
                     gmeObjCiTieTF.localEulerAngles.y - 50, angles.z);
