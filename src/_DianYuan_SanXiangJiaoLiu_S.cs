@@ -175,7 +175,7 @@ public class _DianYuan_SanXiangJiaoLiu_S : ElectricsDevice
         bl.strNote = "W";
         bl.strType = "a";
         // Heat power is I²R per phase, e.g. 2 A through 5 Ω gives 20 W.
-        float num = cells[0].i * cells[0].i * resistance; bl.strInitValue = num.ToString();
+        float heatPower = cells[0].i * cells[0].i * resistance; bl.strInitValue = heatPower.ToString();
         bl.strValue = bl.strInitValue;
         LabProgram.BLs.Add(bl);
 
@@ -183,7 +183,7 @@ public class _DianYuan_SanXiangJiaoLiu_S : ElectricsDevice
         bl.name = labObj.showName + ".热功率2";
         bl.strNote = "W";
         bl.strType = "a";
-        num = cells[1].i * cells[1].i * resistance; bl.strInitValue = num.ToString();
+        heatPower = cells[1].i * cells[1].i * resistance; bl.strInitValue = heatPower.ToString();
         bl.strValue = bl.strInitValue;
         LabProgram.BLs.Add(bl);
 
@@ -191,7 +191,7 @@ public class _DianYuan_SanXiangJiaoLiu_S : ElectricsDevice
         bl.name = labObj.showName + ".热功率3";
         bl.strNote = "W";
         bl.strType = "a";
-        num = cells[2].i * cells[2].i * resistance; bl.strInitValue = num.ToString();
+        heatPower = cells[2].i * cells[2].i * resistance; bl.strInitValue = heatPower.ToString();
         bl.strValue = bl.strInitValue;
         LabProgram.BLs.Add(bl);
     }
