@@ -416,20 +416,20 @@ public partial class _CanvasMain_S : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/系统菜单画布/Image_Button_Logo"), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+		GameObject logo = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/系统菜单画布/Image_Button_Logo"), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
 		GameObject canvas = GameObject.Find("CanvasMain_S");
-		gameObject.transform.SetParent(canvas.transform);
+		logo.transform.SetParent(canvas.transform);
 		// The logo is placed second to last among the canvas children, so only the last child
 		// draws above it.
-		gameObject.transform.SetSiblingIndex(gameObject.transform.parent.childCount - 2);
-		gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, 0f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject.transform.localRotation = Quaternion.identity;
-		RectTransform component = gameObject.GetComponent<RectTransform>();
+		logo.transform.SetSiblingIndex(logo.transform.parent.childCount - 2);
+		logo.transform.localPosition = new Vector3(logo.transform.localPosition.x, logo.transform.localPosition.y, 0f);
+		logo.transform.localScale = new Vector3(1f, 1f, 1f);
+		logo.transform.localRotation = Quaternion.identity;
+		RectTransform logoRect = logo.GetComponent<RectTransform>();
 		Rect rect = canvas.GetComponent<RectTransform>().rect;
 		// Anchoring at minus half the canvas width puts the logo's pivot on the left edge,
 		// vertically centred.
-		component.anchoredPosition = new Vector2(0f - rect.width / 2f, 0f);
+		logoRect.anchoredPosition = new Vector2(0f - rect.width / 2f, 0f);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -521,8 +521,8 @@ public partial class _CanvasMain_S : MonoBehaviour
 		{
 			Application.Quit();
 		}
-		GameObject gameObject = Lab3D.GetChildGameObjectByName(base.gameObject, "缩放锁定按钮");
-		if (gameObject == null)
+		GameObject lockButton = Lab3D.GetChildGameObjectByName(base.gameObject, "缩放锁定按钮");
+		if (lockButton == null)
 		{
 			Debug.LogError("缺少锁定按钮引用.");
 			return;
@@ -532,14 +532,14 @@ public partial class _CanvasMain_S : MonoBehaviour
 		if (Lab3D.isCameraLocked)
 		{
 			Lab3D.isCameraLocked = false;
-			GameObject gameObject2 = Lab3D.GetChildGameObjectByName(base.gameObject, "缩放解锁按钮");
-			gameObject.GetComponent<Button>().GetComponent<Image>().sprite = gameObject2.GetComponent<Button>().GetComponent<Image>().sprite;
+			GameObject unlockedButton = Lab3D.GetChildGameObjectByName(base.gameObject, "缩放解锁按钮");
+			lockButton.GetComponent<Button>().GetComponent<Image>().sprite = unlockedButton.GetComponent<Button>().GetComponent<Image>().sprite;
 		}
 		else
 		{
 			Lab3D.isCameraLocked = true;
-			GameObject gameObject3 = Lab3D.GetChildGameObjectByName(base.gameObject, "锁定按钮");
-			gameObject.GetComponent<Button>().GetComponent<Image>().sprite = gameObject3.GetComponent<Button>().GetComponent<Image>().sprite;
+			GameObject lockedButton = Lab3D.GetChildGameObjectByName(base.gameObject, "锁定按钮");
+			lockButton.GetComponent<Button>().GetComponent<Image>().sprite = lockedButton.GetComponent<Button>().GetComponent<Image>().sprite;
 		}
 	}
 
@@ -851,7 +851,7 @@ public partial class _CanvasMain_S : MonoBehaviour
 		// the rest check in Update so no tooltip is drawn into the capture.
 		Lab3D.mouseX = -3000000f;
 		Lab3D.mouseY = -3000000f;
-		string text = string.Empty;
+		string path = string.Empty;
 		OpenFileName openFileName = new OpenFileName();
 		// structSize has to hold the marshalled size of the struct for the native save dialog to
 		// accept it.
@@ -869,11 +869,11 @@ public partial class _CanvasMain_S : MonoBehaviour
 		openFileName.flags = 530952;
 		if (WinDll.GetSaveFileName(openFileName))
 		{
-			text = openFileName.file;
+			path = openFileName.file;
 			// A cancelled dialog returns false. An empty path starts no capture.
-			if (text != string.Empty)
+			if (path != string.Empty)
 			{
-				StartCoroutine(Lab3D.getScreenTexture(text));
+				StartCoroutine(Lab3D.getScreenTexture(path));
 			}
 		}
 		// This is cleared on every path past the early returns, whether or not a file was saved.
