@@ -252,7 +252,7 @@ public class _GuangJuZuo_S : MonoBehaviour
         //光源
         {
             GuangYuan = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "GuangYuan");
-            ((GameObject)GuangYuan).name = "光源" + Lab3D.ObjNameNO++;
+            GuangYuan.name = "光源" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -270,7 +270,7 @@ public class _GuangJuZuo_S : MonoBehaviour
             }
 
             DengJia = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "灯架");
-            ((GameObject)DengJia).name = "灯架" + Lab3D.ObjNameNO++;
+            DengJia.name = "灯架" + Lab3D.ObjNameNO++;
 
             ZhaiFenTou = Lab3D.GetChildGameObjectStartsWith(this.gameObject, "摘奋头");
 
@@ -303,7 +303,7 @@ public class _GuangJuZuo_S : MonoBehaviour
 
             RayStar = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "RayStar");
 
-            ((GameObject)LaZhu).name = "LaZhu" + Lab3D.ObjNameNO++;
+            LaZhu.name = "LaZhu" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -325,7 +325,7 @@ public class _GuangJuZuo_S : MonoBehaviour
             S1_ = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "S_1");
             S2_ = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "S_2");
 
-            ((GameObject)ZhuTai).name = "ZhuTai" + Lab3D.ObjNameNO++;
+            ZhuTai.name = "ZhuTai" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -344,7 +344,7 @@ public class _GuangJuZuo_S : MonoBehaviour
         //三棱镜
         {
             SanLengJing = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "SanLengJing");
-            ((GameObject)SanLengJing).name = "三棱镜" +  Lab3D.ObjNameNO++;
+            SanLengJing.name = "三棱镜" +  Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -360,7 +360,7 @@ public class _GuangJuZuo_S : MonoBehaviour
             }
 
             SanLengJingJia = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "SanLengJingJia");
-            ((GameObject)SanLengJingJia).name = "三棱镜架_1" +  Lab3D.ObjNameNO++;
+            SanLengJingJia.name = "三棱镜架_1" +  Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -379,7 +379,7 @@ public class _GuangJuZuo_S : MonoBehaviour
         //一字板
         {
             YiZiBan = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "YiZiBan");
-            ((GameObject)YiZiBan).name = "YiZiBan" + Lab3D.ObjNameNO++;
+            YiZiBan.name = "YiZiBan" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -395,7 +395,7 @@ public class _GuangJuZuo_S : MonoBehaviour
             }
 
             YiZiBanZuo = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "YiZiBanZuo");
-            ((GameObject)YiZiBanZuo).name = "YiZiBanZuo" + Lab3D.ObjNameNO++;
+            YiZiBanZuo.name = "YiZiBanZuo" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -414,7 +414,7 @@ public class _GuangJuZuo_S : MonoBehaviour
         //窄缝板
         {
             ZhaiFengBan = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "ZhaiFengBan");
-            ((GameObject)ZhaiFengBan).name = "ZhaiFengBan" + Lab3D.ObjNameNO++;
+            ZhaiFengBan.name = "ZhaiFengBan" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -430,7 +430,7 @@ public class _GuangJuZuo_S : MonoBehaviour
             }
 
             ZhaiFengBanZuo = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "ZhaiFengBanZuo");
-            ((GameObject)ZhaiFengBanZuo).name = "ZhaiFengBanZuo" + Lab3D.ObjNameNO++; 
+            ZhaiFengBanZuo.name = "ZhaiFengBanZuo" + Lab3D.ObjNameNO++; 
 
             //添加平移控制
             {
@@ -449,7 +449,7 @@ public class _GuangJuZuo_S : MonoBehaviour
         //磨砂玻璃
         {
             MoShaBoLi = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "MoShaBoLi");
-            ((GameObject)MoShaBoLi).name = "MoShaBoLi" + Lab3D.ObjNameNO++;
+            MoShaBoLi.name = "MoShaBoLi" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -465,7 +465,7 @@ public class _GuangJuZuo_S : MonoBehaviour
             }
 
             MoShaBoLiZuo = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "MoShaBoLiZuo");
-            ((GameObject)MoShaBoLiZuo).name = "MoShaBoLiZuo" + Lab3D.ObjNameNO++;
+            MoShaBoLiZuo.name = "MoShaBoLiZuo" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -487,7 +487,7 @@ public class _GuangJuZuo_S : MonoBehaviour
 
             Ping_ = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "Ping_");
 
-            ((GameObject)GuangPing).name = "GuangPing" + Lab3D.ObjNameNO++;
+            GuangPing.name = "GuangPing" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -517,7 +517,7 @@ public class _GuangJuZuo_S : MonoBehaviour
             FireCloneMatYuanPian_ = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "YuanPian_Mat_59_2").GetComponent<MeshRenderer>().material;
             FireCloneMatYuanPian_.renderQueue = 4000;
 
-            ((GameObject)GuangPingZuo).name = "GuangPingZuo" + Lab3D.ObjNameNO++;
+            GuangPingZuo.name = "GuangPingZuo" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -541,7 +541,7 @@ public class _GuangJuZuo_S : MonoBehaviour
             // to that same object.
             YuanPian_0 = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "TuTouJing");
 
-            ((GameObject)TuTouJing).name = "TuTouJing" + Lab3D.ObjNameNO++;
+            TuTouJing.name = "TuTouJing" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -563,7 +563,7 @@ public class _GuangJuZuo_S : MonoBehaviour
             JiaoDianSphere_0 = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "JiaoDianSphere_0");
             JiaoDianSphere_1 = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "JiaoDianSphere_1");
 
-            ((GameObject)TuTouJingZuo).name = "TuTouJingZuo" + Lab3D.ObjNameNO++;
+            TuTouJingZuo.name = "TuTouJingZuo" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -582,7 +582,7 @@ public class _GuangJuZuo_S : MonoBehaviour
         //凹透镜
         {
             AoTouJing = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "AoTouJing");
-            ((GameObject)AoTouJing).name = "AoTouJing" + Lab3D.ObjNameNO++;
+            AoTouJing.name = "AoTouJing" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
@@ -598,7 +598,7 @@ public class _GuangJuZuo_S : MonoBehaviour
             }
 
             AoTouJingZuo = Lab3D.GetChildGameObjectStartsWith(base.gameObject, "AoTouJingZuo");
-            ((GameObject)AoTouJingZuo).name = "AoTouJingZuo" + Lab3D.ObjNameNO++;
+            AoTouJingZuo.name = "AoTouJingZuo" + Lab3D.ObjNameNO++;
 
             //添加平移控制
             {
