@@ -60,7 +60,7 @@ public class _DianRong_KeBian_S : ElectricsDevice
             {
                 // Skip this part's own entry, otherwise its name always matches itself and the
                 // loop never ends.
-                if ((object)Lab3D.labObjs[i] == (object)labObj) //找自己
+                if (Lab3D.labObjs[i] == labObj) //找自己
                 {
                     continue;
                 }

@@ -26,7 +26,7 @@ public class _F_S : MonoBehaviour
 			// itself. On any clash the suffix grows and the scan restarts from the first entry, so
 			// the final name differs from every registered showName. Example: if ObjNameNO+0 and
 			// ObjNameNO+1 are both taken, suffix ends at 2.
-			if ((object)Lab3D.labObjs[i] != (object)labObj && labObj.showName == Lab3D.labObjs[i].showName)
+			if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
 			{
 				suffix++;
 				labObj.showName = StringTable.AiVF0Wc6T(22920) + (Lab3D.ObjNameNO + suffix);

@@ -247,7 +247,7 @@ public class _FuSeJiGuangBi_S : MonoBehaviour {
         // rename means another full pass.
         for (int i = 0; i < Lab3D.labObjs.Count; i++)
         {
-            if ((object)Lab3D.labObjs[i] == labObj)
+            if (Lab3D.labObjs[i] == labObj)
             {
                 continue;
             }

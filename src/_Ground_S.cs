@@ -28,7 +28,7 @@ public override void Awake(){
 	labObj.showName = "平面" + (Lab3D.ObjNameNO - 1 + iNameAdd);
 	for(i=0;i<Lab3D.labObjs.Count;i++){
 	    // Skips this object itself by reference, so it never clashes with its own name.
-	    if((object)Lab3D.labObjs[i]==(object)labObj) continue;
+	    if(Lab3D.labObjs[i]==labObj) continue;
 	    if(labObj.showName==Lab3D.labObjs[i].showName){
 	        iNameAdd++;
 	        labObj.showName = "平面" + (Lab3D.ObjNameNO - 1 + iNameAdd);
@@ -526,7 +526,7 @@ public void SetPhysicalMaterial(){
     pm = gmeBody.GetComponent<BoxCollider>().material;
     gmeBody.GetComponent<BoxCollider>().material.bounciness = (float)labObj.dTXXS;
     if(gmeBody.GetComponent<BoxCollider>().material.bounciness <= 0)
-        gmeBody.GetComponent<BoxCollider>().material.bounciness = (float)NewtonCommon.fTXXS_Min;
+        gmeBody.GetComponent<BoxCollider>().material.bounciness = NewtonCommon.fTXXS_Min;
     pm.staticFriction = (float)labObj.dJFC;
     pm.dynamicFriction = (float)labObj.dDFC;
 }
