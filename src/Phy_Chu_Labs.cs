@@ -40,7 +40,7 @@ public static class Phy_Chu_Labs
 		// Reached for any identifier not in the table, including null and empty input. The error
 		// is logged and the caller gets an empty string, so callers cannot tell a missing entry
 		// from a label that trims to nothing.
-		Debug.LogError((object)("检测的值出错了：" + unityNO));
+		Debug.LogError("检测的值出错了：" + unityNO);
 		return string.Empty;
 	}
 

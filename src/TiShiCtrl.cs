@@ -107,7 +107,7 @@ public partial class TiShiCtrl : MonoBehaviour
         canvas = GameObject.Find("Canvas/FSpaceCanvas");
         // The message panels are moved last so they draw over every other child of the VR canvas.
         VR_MessageBuZhou.transform.SetAsLastSibling();
-        ((Component)VR_Message).transform.SetAsLastSibling();
+        VR_Message.transform.SetAsLastSibling();
     }
 
     void Start()

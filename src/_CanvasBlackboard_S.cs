@@ -123,7 +123,7 @@ public class _CanvasBlackboard_S : MonoBehaviour
 		{
 			// The notes asset must exist under this Resources path, or ToString is called on null
 			// and throws.
-			string notes = ((object)Resources.Load(Lab3D.currentSceneNotesName)).ToString();
+			string notes = Resources.Load(Lab3D.currentSceneNotesName).ToString();
 			string firstSeparator = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(192284);
 			int index = notes.IndexOf(firstSeparator);
 			while (index != -1)

@@ -715,7 +715,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
         }
         JiGuangFanXiang[YCXNumber].transform.position = Ray_star;//光线出射点
         JiGuangFanXiang[YCXNumber].transform.LookAt(FanXiangRay.GetPoint(1));//设置光线反射朝向
-        JiGuangFanXiang[YCXNumber].transform.localScale = new Vector3((float)scale * 3, (float)scale * 3, FanXiangLength);
+        JiGuangFanXiang[YCXNumber].transform.localScale = new Vector3(scale * 3, scale * 3, FanXiangLength);
     }
 
     //法线、偏角与角度文字
@@ -741,7 +741,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
         controlPoints_R[1] = Pos1_R;
         controlPoints_R[2] = Pos2_R;
         Subline_R();
-        AngleLineRenderer_R[FZXNumber].SetWidth((float)scale / 100, (float)scale / 100);
+        AngleLineRenderer_R[FZXNumber].SetWidth(scale / 100, scale / 100);
 
         string textNameR = gmeObjMain.name + "_Angle_Text_R" + FZXNumber;
         R_Text[FZXNumber] = GameObject.Find(textNameR);
@@ -767,7 +767,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
         controlPoints_F[1] = Pos1_F;
         controlPoints_F[2] = Pos2_F;
         Subline_F();
-        AngleLineRenderer_F[FZXNumber].SetWidth((float)scale / 100, (float)scale / 100);
+        AngleLineRenderer_F[FZXNumber].SetWidth(scale / 100, scale / 100);
         AngleLineRenderer_F[FZXNumber].material.color = lineColorF;
 
         string textNameF = gmeObjMain.name + "_Angle_Text_F" + FZXNumber;
