@@ -21,7 +21,7 @@ public static class Arithmetic
         {
             // Starting at 180° places the first point at x = length-independent offset 0 when i is
             // 0.
-            float angle = (i * 5f + 180f) * 3.14159274f / 180f;
+            float angle = (i * 5f + 180f) * Mathf.PI / 180f;
             float cos = Mathf.Cos(angle);
             float sin = Mathf.Sin(angle);
             // The radius shrinks where cos is large, flattening the loops horizontally: at cos ±1

@@ -391,7 +391,7 @@ public static partial class LabMesh
         // The small epsilon stops 360/degStep from truncating to one below when the quotient is
         // just under an integer.
         int angleCount = (int)(360f / degStep + 0.00001f);
-        float angleStep = degStep * 0.017453292f;
+        float angleStep = degStep * Mathf.Deg2Rad;
         float topH = Mathf.Sqrt((1f + topR * topR * c) * a);
         // Allocates one row per radius step from topR down to about 0. The rounding matches the
         // loop's stop at -L/2, so the last ring lands near the axis.
@@ -601,7 +601,7 @@ public static partial class LabMesh
         Vector2[] uvs = initMesh.uv;
         int[] triangles = initMesh.triangles;
         int angleCount = (int)(360f / degStep + 0.00001f);
-        float angleStep = degStep * 0.017453292f;
+        float angleStep = degStep * Mathf.Deg2Rad;
         // Recovers the ring count from the vertex count. The integer division drops the bottom-cap
         // vertices.
         int ringCount = initMesh.vertexCount / (angleCount * 6) + 1;

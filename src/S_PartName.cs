@@ -42,7 +42,7 @@ public class S_PartName : MonoBehaviour {
         ControlSingleAngle("UNKNOWN_PART", 40, 60);
 
         // Degrees to radians, e.g. 30 degrees gives about 0.5236.
-        float angle = Angle * 0.017453292f;
+        float angle = Angle * Mathf.Deg2Rad;
         string s = transform.GetChild(2).GetComponent<Text>().text;
 
         // Underline is 2 units wider than the text's preferred width, so it must be sized before

@@ -1552,9 +1552,9 @@ public class _GuangJuZuo_S : MonoBehaviour
             {
                 Vector3 toSource = ZhaiFenTou.transform.position - Point;
 
-                // 0.0174532925 converts degrees to radians. Entering the glass, sin(out) =
+                // Mathf.Deg2Rad converts degrees to radians. Entering the glass, sin(out) =
                 // sin(in)/N, so the ray bends toward the normal.
-                float sinIn = Mathf.Sin(Vector3.Angle(toSource, Deng_hit.normal) * 0.0174532925f);
+                float sinIn = Mathf.Sin(Vector3.Angle(toSource, Deng_hit.normal) * Mathf.Deg2Rad);
 
                 float angleOut = Mathf.Asin(sinIn / N) * Mathf.Rad2Deg;
 
@@ -1563,7 +1563,7 @@ public class _GuangJuZuo_S : MonoBehaviour
                 // The direction toward the source is negated to get the travel direction. It is
                 // then turned toward the inward normal by the difference between the incident and
                 // refracted angles.
-                Vector3 dir = Vector3.RotateTowards(-toSource, -Deng_hit.normal, turnAngle * 0.0174532925f, 0);
+                Vector3 dir = Vector3.RotateTowards(-toSource, -Deng_hit.normal, turnAngle * Mathf.Deg2Rad, 0);
 
                 // The new ray starts 0.0001 past the hit point along the lamp ray, so the next
                 // raycast does not immediately strike the same face again.
@@ -1584,7 +1584,7 @@ public class _GuangJuZuo_S : MonoBehaviour
                 {
                     Vector3 toPoint = Point - hit.point;
 
-                    float sinIn = Mathf.Sin(Vector3.Angle(toPoint, hit.normal) * 0.0174532925f);
+                    float sinIn = Mathf.Sin(Vector3.Angle(toPoint, hit.normal) * Mathf.Deg2Rad);
 
                     // Leaving the glass, the ratio is inverted: sin(out) = sin(in)·N. If sin(in)·N
                     // exceeds 1, Asin returns NaN and the direction that follows is not a number.
@@ -1592,7 +1592,7 @@ public class _GuangJuZuo_S : MonoBehaviour
 
                     float turnAngle = angleOut - Vector3.Angle(toPoint, hit.normal);
 
-                    Vector3 dir = Vector3.RotateTowards(-toPoint, hit.normal, turnAngle * 0.0174532925f, 0);
+                    Vector3 dir = Vector3.RotateTowards(-toPoint, hit.normal, turnAngle * Mathf.Deg2Rad, 0);
 
                     Vector3 start = ray.GetPoint(Vector3.Distance(Point, hit.point) + 0.0001f);
 

@@ -109,9 +109,9 @@ public partial class _GuangXian_S : MonoBehaviour {
                         }
 
                         Vector3 toStart = StarPos - hit.point;
-                        // 0.0174532924 converts degrees to radians, and 57.29578 converts radians
+                        // Mathf.Deg2Rad converts degrees to radians, and 57.29578 converts radians
                         // back to degrees.
-                        float sinIn = Mathf.Sin(Vector3.Angle(toStart, hit.normal) * 0.0174532924F);//射线和法线夹角的Sin值
+                        float sinIn = Mathf.Sin(Vector3.Angle(toStart, hit.normal) * Mathf.Deg2Rad);//射线和法线夹角的Sin值
                         // Snell's law: sin r = sin i · N_Pie / N, where N_Pie is the index of the
                         // medium being left. When the product exceeds 1, Asin gives NaN, so
                         // refractAngle is only used on the refracting path.
@@ -145,7 +145,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                             // 2i mirrors it. With i = 30°, the travel direction sits 150° from the
                             // normal; rotating by 120° leaves it 30° from the normal on the
                             // incident side.
-                            inDirection = Vector3.RotateTowards(-toStart, hit.normal, (180f - 2f * Vector3.Angle(toStart, hit.normal)) * 0.0174532924F, 0.0F);
+                            inDirection = Vector3.RotateTowards(-toStart, hit.normal, (180f - 2f * Vector3.Angle(toStart, hit.normal)) * Mathf.Deg2Rad, 0.0F);
                             FSIndirection = inDirection;
 
                             if (ShuaiJian)
@@ -193,10 +193,10 @@ public partial class _GuangXian_S : MonoBehaviour {
                             // The travel direction is turned toward −normal by the difference i −
                             // r. With i = 30° and r ≈ 19.5°, the turn is about 10.5°.
                             angle = Vector3.Angle(toStart, hit.normal) - refractAngle;//须要折射的角度
-                            inDirection = Vector3.RotateTowards(-toStart, -hit.normal, angle * 0.0174532924F, 0.0F);//旋转射线
+                            inDirection = Vector3.RotateTowards(-toStart, -hit.normal, angle * Mathf.Deg2Rad, 0.0F);//旋转射线
                             // The mirrored direction is kept even when refracting, so the partial
                             // reflected branch can start along it.
-                            FSIndirection = Vector3.RotateTowards(-toStart, hit.normal, (180f - 2f * Vector3.Angle(toStart, hit.normal)) * 0.0174532924F, 0.0F);
+                            FSIndirection = Vector3.RotateTowards(-toStart, hit.normal, (180f - 2f * Vector3.Angle(toStart, hit.normal)) * Mathf.Deg2Rad, 0.0F);
                             Angle_Z = refractAngle;
                             // The medium just entered becomes the incident medium for the next
                             // surface.
@@ -253,17 +253,17 @@ public partial class _GuangXian_S : MonoBehaviour {
 
                         // Bisects the incidence angle so the arc label can sit midway between the
                         // incoming ray and the normal.
-                        AngleRay_R = Vector3.RotateTowards(toStart, OldNomal, Vector3.Angle(toStart, OldNomal) * 0.0174532924F / 2f, 0.0F);
+                        AngleRay_R = Vector3.RotateTowards(toStart, OldNomal, Vector3.Angle(toStart, OldNomal) * Mathf.Deg2Rad / 2f, 0.0F);
 
                         if (IsQuanFanShe)
                         {
                             // Under total reflection the outgoing ray stays on the incident side,
                             // so its bisector turns toward +normal instead of −normal.
-                            AngleRay_F = Vector3.RotateTowards(inDirection, OldNomal, Angle_Z / 2f * 0.0174532924F, 0.0F);//角度旋转
+                            AngleRay_F = Vector3.RotateTowards(inDirection, OldNomal, Angle_Z / 2f * Mathf.Deg2Rad, 0.0F);//角度旋转
                         }
                         else
                         {
-                            AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, Angle_Z / 2f * 0.0174532924F, 0.0F);//角度旋转
+                            AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, Angle_Z / 2f * Mathf.Deg2Rad, 0.0F);//角度旋转
                         }
 
                         Normal_Ray = new Ray(Hit_Point, OldNomal);
@@ -690,7 +690,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                             Normal = HitPoint - hit.collider.gameObject.transform.position;
                         }
 
-                        float cx = Mathf.Sin(Vector3.Angle(co, Normal) * 0.0174532924F);//射线和法线夹角的Sin值
+                        float cx = Mathf.Sin(Vector3.Angle(co, Normal) * Mathf.Deg2Rad);//射线和法线夹角的Sin值
                         // On this first entry the incident index is taken as 1, so sin r = sin i /
                         // N. N_Pie is not used here.
                         float cy = Mathf.Asin(cx / N) * 57.29578F;//射线从折射率为n的物体内折射后与垂直线的夹角的度
@@ -700,7 +700,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                         angle = Vector3.Angle(co, Normal) - cy;//须要折射的角度
                         // Turns the travel direction toward −Normal by i − r to give the refracted
                         // ray.
-                        inDirection = Vector3.RotateTowards(-co, -Normal, angle * 0.0174532924F, 0.0F);//旋转射线
+                        inDirection = Vector3.RotateTowards(-co, -Normal, angle * Mathf.Deg2Rad, 0.0F);//旋转射线
 
                         // The next ray starts 0.0001 past the hit along the old direction.
                         Ray_star = ray.GetPoint(Vector3.Distance(JiGuangClone[JiGuangNumber].transform.position, hit.point) + 0.0001f);
@@ -726,8 +726,8 @@ public partial class _GuangXian_S : MonoBehaviour {
 
                         // Label bisectors here use the collider's own normal in OldNomal, not the
                         // sphere normal used for refraction.
-                        AngleRay_R = Vector3.RotateTowards(co, OldNomal, Vector3.Angle(co, OldNomal) * 0.0174532924F / 2f, 0.0F);
-                        AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, cy / 2f * 0.0174532924F, 0.0F);//角度旋转
+                        AngleRay_R = Vector3.RotateTowards(co, OldNomal, Vector3.Angle(co, OldNomal) * Mathf.Deg2Rad / 2f, 0.0F);
+                        AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, cy / 2f * Mathf.Deg2Rad, 0.0F);//角度旋转
 
                         Normal_Ray = new Ray(Hit_Point, OldNomal);
                         R_Half_Ray = new Ray(Hit_Point, AngleRay_R);
@@ -1183,7 +1183,7 @@ public partial class _GuangXian_S : MonoBehaviour {
 
                         // nb is the sine of the angle between the reversed travel direction and
                         // the normal. nbAngle is that angle in degrees, from 0 to 90.
-                        float nb = Mathf.Sin(Vector3.Angle(-inDirection, hit.normal) * 0.0174532924F);
+                        float nb = Mathf.Sin(Vector3.Angle(-inDirection, hit.normal) * Mathf.Deg2Rad);
                         float nbAngle = Mathf.Asin(nb) * 57.29578F;
                         float refractAngle = Mathf.Asin(nb * (N_Pie / N)) * 57.29578F;
                         // This is the signed turn that takes the travel direction from the
@@ -1202,7 +1202,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                             IsQuanFanShe = true;
                             // This is the same 180 − 2i mirroring as on the first pass, applied to
                             // inDirection directly.
-                            inDirection = Vector3.RotateTowards(inDirection, hit.normal, (180f - 2f * Vector3.Angle(-inDirection, hit.normal)) * 0.0174532924F, 0.0F);
+                            inDirection = Vector3.RotateTowards(inDirection, hit.normal, (180f - 2f * Vector3.Angle(-inDirection, hit.normal)) * Mathf.Deg2Rad, 0.0F);
                             FSIndirection = inDirection;
 
                             if (ShuaiJian)
@@ -1213,8 +1213,8 @@ public partial class _GuangXian_S : MonoBehaviour {
                             CreatFS = false;
                             // This bisector offset is built from the complement of the incidence
                             // angle, so the arc sits on the incident side after reflection.
-                            AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (2f * (90f - nbAngle) + nbAngle / 2f) * 0.0174532924F, 0.0F);
-                            AngleRay_F = Vector3.RotateTowards(inDirection, hit.normal, nbAngle / 2f * 0.0174532924F, 0.0F);
+                            AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (2f * (90f - nbAngle) + nbAngle / 2f) * Mathf.Deg2Rad, 0.0F);
+                            AngleRay_F = Vector3.RotateTowards(inDirection, hit.normal, nbAngle / 2f * Mathf.Deg2Rad, 0.0F);
                         }
                         else
                         {
@@ -1242,12 +1242,12 @@ public partial class _GuangXian_S : MonoBehaviour {
                             IsQuanFanShe = false;
                             // The mirrored direction must be taken before inDirection is
                             // overwritten on the next line.
-                            FSIndirection = Vector3.RotateTowards(inDirection, hit.normal, (180f - 2f * Vector3.Angle(-inDirection, hit.normal)) * 0.0174532924F, 0.0F);
-                            inDirection = Vector3.RotateTowards(inDirection, hit.normal, angle * 0.0174532924F, 0.0F);
+                            FSIndirection = Vector3.RotateTowards(inDirection, hit.normal, (180f - 2f * Vector3.Angle(-inDirection, hit.normal)) * Mathf.Deg2Rad, 0.0F);
+                            inDirection = Vector3.RotateTowards(inDirection, hit.normal, angle * Mathf.Deg2Rad, 0.0F);
                             // This uses the already refracted inDirection, so the turn adds angle
                             // back to reach the incoming side's bisector.
-                            AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (nbAngle / 2f + angle) * 0.0174532924F, 0.0F);
-                            AngleRay_F = Vector3.RotateTowards(inDirection, -hit.normal, refractAngle / 2f * 0.0174532924F, 0.0F);
+                            AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (nbAngle / 2f + angle) * Mathf.Deg2Rad, 0.0F);
+                            AngleRay_F = Vector3.RotateTowards(inDirection, -hit.normal, refractAngle / 2f * Mathf.Deg2Rad, 0.0F);
                             N_Pie = N;
                         }
 
@@ -1653,7 +1653,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                                 N = HuanJingPoint[HJPointNum].GetComponent<ZSLSphere>().ZSL * Value_;
                             }
 
-                            float nu = Mathf.Sin(Vector3.Angle(-inDirection, Normal) * 0.0174532924F);
+                            float nu = Mathf.Sin(Vector3.Angle(-inDirection, Normal) * Mathf.Deg2Rad);
                             float nuAngle = Mathf.Asin(nu) * 57.29578F;
                             float refractAngle = Mathf.Asin(nu * (N_Pie / N)) * 57.29578F;
                             angle = refractAngle - nuAngle;
@@ -1669,12 +1669,12 @@ public partial class _GuangXian_S : MonoBehaviour {
                             {
                                 //全反射
                                 IsQuanFanShe = true;
-                                inDirection = Vector3.RotateTowards(inDirection, Normal, (180f - 2f * Vector3.Angle(-inDirection, Normal)) * 0.0174532924F, 0.0F);
+                                inDirection = Vector3.RotateTowards(inDirection, Normal, (180f - 2f * Vector3.Angle(-inDirection, Normal)) * Mathf.Deg2Rad, 0.0F);
                             }
                             else
                             {
                                 IsQuanFanShe = false;
-                                inDirection = Vector3.RotateTowards(inDirection, Normal, angle * 0.0174532924F, 0.0F);
+                                inDirection = Vector3.RotateTowards(inDirection, Normal, angle * Mathf.Deg2Rad, 0.0F);
                             }
 
                             Ray_star = ray.GetPoint(Vector3.Distance(Hit_Point, hit.point) + 0.0001f);
@@ -1689,8 +1689,8 @@ public partial class _GuangXian_S : MonoBehaviour {
                             ray = new Ray(Ray_star, inDirection);
                             Physics.Raycast(ray, out hit, 1000F, (int)Mask);
 
-                            AngleRay_R = Vector3.RotateTowards(-inDirection, OldNomal, (nuAngle / 2f + angle) * 0.0174532924F, 0.0F);
-                            AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, refractAngle / 2f * 0.0174532924F, 0.0F);
+                            AngleRay_R = Vector3.RotateTowards(-inDirection, OldNomal, (nuAngle / 2f + angle) * Mathf.Deg2Rad, 0.0F);
+                            AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, refractAngle / 2f * Mathf.Deg2Rad, 0.0F);
 
                             Normal_Ray = new Ray(Hit_Point, OldNomal);
                             R_Half_Ray = new Ray(Hit_Point, AngleRay_R);
