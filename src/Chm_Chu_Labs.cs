@@ -26,16 +26,16 @@ public static class Chm_Chu_Labs
 		// Linear scan returning the first match in index order, so if two slots hold the same
 		// scene number the lower index wins. Until init has run every slot is null, so no non-null
 		// argument can match and the call falls through to the error path.
-		for(int num=0;num<strUnityNO.Length;num++)
+		for(int i=0;i<strUnityNO.Length;i++)
 			{
 			// String equality compares by value. A null argument matches only a slot that is still
 			// null, and then the Substring call on the null title throws NullReferenceException.
-			if(strUnityNO[num]==unityNO)
+			if(strUnityNO[i]==unityNO)
 				{
 				// Drops the first three characters of the stored title; a stored title shorter
 				// than three characters throws ArgumentOutOfRangeException here instead of
 				// returning.
-				return strLabName[num].Substring(3,strLabName[num].Length-3);
+				return strLabName[i].Substring(3,strLabName[i].Length-3);
 				}
 			}
 		// A miss is logged, not thrown; callers receive string.Empty and must treat it as "not
