@@ -41,16 +41,16 @@ public class Common_Digit_4_S : MonoBehaviour
     /// </summary>
     GameObject GetChild(string childName)//传入子节点名称
     {
-        GameObject obj = null;
+        GameObject match = null;
         foreach (Transform child in gameObject.transform)
         {
             if (child.gameObject.name == childName)//比较
             {
-                obj = child.gameObject;
+                match = child.gameObject;
                 break;
             }
         }
-        return obj;
+        return match;
     }
 
     //切换成4位无符号显示
