@@ -309,27 +309,27 @@ public class DateCtrl022 : MonoBehaviour
         // spacing below all grow by 31.
         Content.transform.GetComponent<RectTransform>().sizeDelta = new Vector2(Content.transform.GetComponent<RectTransform>().rect.width + 31, Content.transform.GetComponent<RectTransform>().rect.height);
         #endregion
-        GameObject obj = GameObject.Instantiate(Resources.Load("_Entry") as GameObject);
-        obj.transform.name = "_Entry(Clone)";
-        obj.transform.Find("Text").GetComponent<Text>().text = Index.ToString();
+        GameObject column = GameObject.Instantiate(Resources.Load("_Entry") as GameObject);
+        column.transform.name = "_Entry(Clone)";
+        column.transform.Find("Text").GetComponent<Text>().text = Index.ToString();
         // Setting parent keeps world scale, so the local scale is reset to 1 afterwards.
-        obj.transform.parent = Content.transform;
-        obj.transform.localScale = Vector3.one;
+        column.transform.parent = Content.transform;
+        column.transform.localScale = Vector3.one;
         // Columns are spaced 31 apart. For example, with Index = 6 the x offset is UI_PosX + 31.
-        obj.transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(UI_PosX + (31) * (Index - 5), 32);
+        column.transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(UI_PosX + (31) * (Index - 5), 32);
         // Z is zeroed so the column sits flat on the canvas after reparenting.
-        obj.transform.localPosition = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y, 0);
+        column.transform.localPosition = new Vector3(column.transform.localPosition.x, column.transform.localPosition.y, 0);
         // AddText runs before the new fields are appended to the lists. Its List[Count-1]
-        // therefore refers to the previous last column, not to obj.
+        // therefore refers to the previous last column, not to the new one.
         if (!IsRecordData)
         {
-            AddText(obj);
+            AddText(column);
         }
         // The prefab must contain children with these exact names.
-        List_JuLi.Add(obj.transform.Find("JuLi_Input").GetComponent<InputField>());
-        List_SuDu.Add(obj.transform.Find("SuDu_Input").GetComponent<InputField>());
-        List_DongNeng.Add(obj.transform.Find("DongNeng_Input").GetComponent<InputField>());
-        List_ShiNeng.Add(obj.transform.Find("ShiNeng_Input").GetComponent<InputField>());
+        List_JuLi.Add(column.transform.Find("JuLi_Input").GetComponent<InputField>());
+        List_SuDu.Add(column.transform.Find("SuDu_Input").GetComponent<InputField>());
+        List_DongNeng.Add(column.transform.Find("DongNeng_Input").GetComponent<InputField>());
+        List_ShiNeng.Add(column.transform.Find("ShiNeng_Input").GetComponent<InputField>());
         // Once step five is done, RecordAddText is left unchanged.
         if (Instance022.instance.BuZhouFive)
         {
