@@ -142,7 +142,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour
             GameObject.Find(name).SendMessageUpwards("fuyuan");
         }
     }
-    private void CreateUIText(string text, int num)//创建文本
+    private void CreateUIText(string text, int row)//创建文本
     {
         GameObject panel;
         RectTransform rect;
@@ -155,14 +155,14 @@ public class ElecDevPropertyPanel_S : MonoBehaviour
         rect.anchorMax = new Vector2(0, 1);
         // Rows are 22 units apart below a 26-unit top offset. Row 0 sits at y = -26 and row 3 at y
         // = -92. The label column spans x 2 to 108 and the control column spans x 108 to 198.
-        rect.anchoredPosition3D = new Vector3(2, -26 - num * 22, 0);
+        rect.anchoredPosition3D = new Vector3(2, -26 - row * 22, 0);
         rect.sizeDelta = new Vector2(106, 22);
         rect.localScale = new Vector3(1, 1, 1);
 
         t = panel.GetComponent<Text>();
         t.text = text;
     }
-    private void CreateUIInputField(ElecPropertyItemInputFloat item, int num)//创建input
+    private void CreateUIInputField(ElecPropertyItemInputFloat item, int row)//创建input
     {
         RectTransform rect;
         GameObject panel;
@@ -174,7 +174,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour
         rect.pivot = new Vector2(0, 1);
         rect.anchorMin = new Vector2(0, 1);
         rect.anchorMax = new Vector2(0, 1);
-        rect.anchoredPosition3D = new Vector3(108, -26 - num * 22, 0); 
+        rect.anchoredPosition3D = new Vector3(108, -26 - row * 22, 0); 
         rect.sizeDelta = new Vector2(90, 22);
         rect.localScale = new Vector3(1, 1, 1);
 
@@ -199,7 +199,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour
             field.text = item.Value.ToString();
         };
     }
-    private void CreateUIToggle(ElecPropertyItemToggle item, int num)//创建toggle
+    private void CreateUIToggle(ElecPropertyItemToggle item, int row)//创建toggle
     {
         Toggle tg;
         //初始化toggle
@@ -211,7 +211,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour
         rect.pivot = new Vector2(0, 1);
         rect.anchorMin = new Vector2(0, 1);
         rect.anchorMax = new Vector2(0, 1);
-        rect.anchoredPosition3D = new Vector3(108, -26 - num * 22, 0);
+        rect.anchoredPosition3D = new Vector3(108, -26 - row * 22, 0);
         rect.sizeDelta = new Vector2(90, 22);
         rect.localScale = new Vector3(1, 1, 1);
 
@@ -230,7 +230,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour
                 tg.isOn = item.Value;
         };
     }
-    private void CreateUISlider(ElecPropertyItemSliderFloat item, int num)//创建Slider
+    private void CreateUISlider(ElecPropertyItemSliderFloat item, int row)//创建Slider
     {
         Slider slider;
         GameObject panel = Instantiate(TempletSlider);
@@ -242,7 +242,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour
         rect.pivot = new Vector2(0, 1);
         rect.anchorMin = new Vector2(0, 1);
         rect.anchorMax = new Vector2(0, 1);
-        rect.anchoredPosition3D = new Vector3(108, -26 - num * 22, 0);
+        rect.anchoredPosition3D = new Vector3(108, -26 - row * 22, 0);
         rect.sizeDelta = new Vector2(90, 22);
         rect.localScale = new Vector3(1, 1, 1);
 
@@ -265,7 +265,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour
                 slider.value = item.Value;
         };
     }
-    private void CreateUIDropdown(ElecPropertyItemDropdown item, int num)//创建Dropdown
+    private void CreateUIDropdown(ElecPropertyItemDropdown item, int row)//创建Dropdown
     {
         Dropdown dropdown;
         GameObject panel = Instantiate(TempletDropdown);
@@ -277,7 +277,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour
         rect.pivot = new Vector2(0, 1);
         rect.anchorMin = new Vector2(0, 1);
         rect.anchorMax = new Vector2(0, 1);
-        rect.anchoredPosition3D = new Vector3(108, -26 - num * 22, 0);
+        rect.anchoredPosition3D = new Vector3(108, -26 - row * 22, 0);
         rect.sizeDelta = new Vector2(90, 22);
         rect.localScale = new Vector3(1, 1, 1);
 
@@ -318,7 +318,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour
             }
         };
     }
-    private void CreateUIButton(ElecOperationItem item, int num)
+    private void CreateUIButton(ElecOperationItem item, int row)
     {
         GameObject panel;
 
@@ -332,7 +332,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour
         rect.anchorMax = new Vector2(0, 1);
         // A button spans both columns: it starts at x = 2 and is 196 wide, ending at x = 198 like
         // the controls.
-        rect.anchoredPosition3D = new Vector3(2, -26 - num * 22, 0);
+        rect.anchoredPosition3D = new Vector3(2, -26 - row * 22, 0);
         rect.sizeDelta = new Vector2(196, 22);
         rect.localScale = new Vector3(1, 1, 1);
 
