@@ -40,8 +40,8 @@ namespace OBRORIO
                     // below then dereferences it.
                     if (OBRORIO_Manager.IsInitFinish)
                     {
-                        GameObject obj = GameObject.FindGameObjectWithTag(OBRORIO_ID.Tag_OBRORIO);
-                        ins = OBRORIO_Kit.FindChild<OBRORIO_Col>(obj, "OBRORIO");
+                        GameObject taggedRoot = GameObject.FindGameObjectWithTag(OBRORIO_ID.Tag_OBRORIO);
+                        ins = OBRORIO_Kit.FindChild<OBRORIO_Col>(taggedRoot, "OBRORIO");
                     }
                     else
                     {
@@ -136,8 +136,8 @@ namespace OBRORIO
 
         private static void Init()
         {
-            GameObject obj = GameObject.FindGameObjectWithTag(OBRORIO_ID.Tag_OBRORIO);
-            ins = OBRORIO_Kit.FindChild<OBRORIO_Col>(obj, "OBRORIO");
+            GameObject taggedRoot = GameObject.FindGameObjectWithTag(OBRORIO_ID.Tag_OBRORIO);
+            ins = OBRORIO_Kit.FindChild<OBRORIO_Col>(taggedRoot, "OBRORIO");
             // The instance is assigned before OnInit runs, so code called from OnInit can already
             // use Ins.
             OBRORIO_Manager.OnInit();
