@@ -450,17 +450,17 @@ public class PartNameShow : MonoBehaviour
         {
             // The orange normal colour marks the button as being in show-all state. Grey marks the
             // return to single-label mode.
-            ColorBlock a = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
-            a.normalColor = new Color(241f / 255f, 143f / 255f, 56f / 255f, 255f / 255f);
-            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = a;
+            ColorBlock colors = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
+            colors.normalColor = new Color(241f / 255f, 143f / 255f, 56f / 255f, 255f / 255f);
+            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = colors;
             NotShowall = false;
         }
         else
         {
 
-            ColorBlock a = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
-            a.normalColor = new Color(201f / 255f, 201f / 255f, 201f / 255f, 255f / 255f);
-            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = a;
+            ColorBlock colors = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
+            colors.normalColor = new Color(201f / 255f, 201f / 255f, 201f / 255f, 255f / 255f);
+            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = colors;
             for (int i = 0; i < num; i++)
             {
                 PartNameobj[i].SetActive(false);
@@ -503,9 +503,9 @@ public class PartNameShow : MonoBehaviour
                     PartNameobjvr[i].SetActive(true);
                 }
             }
-            ColorBlock a = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
-            a.normalColor = new Color(241f / 255f, 143f / 255f, 56f / 255f, 255f / 255f);
-            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = a;
+            ColorBlock colors = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
+            colors.normalColor = new Color(241f / 255f, 143f / 255f, 56f / 255f, 255f / 255f);
+            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = colors;
             NotShowall = false;
         }
         else
@@ -516,9 +516,9 @@ public class PartNameShow : MonoBehaviour
                 PartNameobj[i].SetActive(false);
                 PartNameobjvr[i].SetActive(false);
             }
-            ColorBlock a = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
-            a.normalColor = new Color(201f / 255f, 201f / 255f, 201f / 255f, 255f / 255f);
-            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = a;
+            ColorBlock colors = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
+            colors.normalColor = new Color(201f / 255f, 201f / 255f, 201f / 255f, 255f / 255f);
+            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = colors;
             NotShowall = true;
         }
     }
@@ -552,9 +552,9 @@ public class PartNameShow : MonoBehaviour
                     PartNameobjvr[i].SetActive(true);
                 }
             }
-            ColorBlock a = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
-            a.normalColor = new Color(241f / 255f, 143f / 255f, 56f / 255f, 255f / 255f);
-            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = a;
+            ColorBlock colors = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
+            colors.normalColor = new Color(241f / 255f, 143f / 255f, 56f / 255f, 255f / 255f);
+            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = colors;
             NotShowall = false;
         }
         else
@@ -564,9 +564,9 @@ public class PartNameShow : MonoBehaviour
                 PartNameobj[i].SetActive(false);
                 PartNameobjvr[i].SetActive(false);
             }
-            ColorBlock a = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
-            a.normalColor = new Color(201f / 255f, 201f / 255f, 201f / 255f, 255f / 255f);
-            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = a;
+            ColorBlock colors = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
+            colors.normalColor = new Color(201f / 255f, 201f / 255f, 201f / 255f, 255f / 255f);
+            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = colors;
             NotShowall = true;
         }
     }
@@ -600,9 +600,9 @@ public class PartNameShow : MonoBehaviour
                     PartNameobjvr[i].SetActive(true);
                 }
             }
-            ColorBlock a = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
-            a.normalColor = new Color(241f / 255f, 143f / 255f, 56f / 255f, 255f / 255f);
-            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = a;
+            ColorBlock colors = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
+            colors.normalColor = new Color(241f / 255f, 143f / 255f, 56f / 255f, 255f / 255f);
+            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = colors;
             NotShowall = false;
         }
         else
@@ -612,9 +612,9 @@ public class PartNameShow : MonoBehaviour
                 PartNameobj[i].SetActive(false);
                 PartNameobjvr[i].SetActive(false);
             }
-            ColorBlock a = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
-            a.normalColor = new Color(201f / 255f, 201f / 255f, 201f / 255f, 255f / 255f);
-            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = a;
+            ColorBlock colors = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
+            colors.normalColor = new Color(201f / 255f, 201f / 255f, 201f / 255f, 255f / 255f);
+            GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = colors;
             NotShowall = true;
         }
     }
