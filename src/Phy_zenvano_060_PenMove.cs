@@ -60,9 +60,9 @@ public class Phy_zenvano_060_PenMove : MonoBehaviour
                 // 0.2-long side the pen needs about 100 frames.
                 pen.transform.position = Vector3.MoveTowards(pen.transform.position, position1.position, 0.002f);
                 // Distance is never negative, so only the upper bound of this check can fail.
-                float a = Vector3.Distance(pen.transform.position, position1.position);
+                float distance = Vector3.Distance(pen.transform.position, position1.position);
                 //到达位置1的时候,让num的值变为1
-                if (a < 0.01f && a > -0.01f)
+                if (distance < 0.01f && distance > -0.01f)
                 {
                     // Assigning here lets the next block run in the same frame, so the pen starts
                     // toward position2 without a pause.
@@ -73,9 +73,9 @@ public class Phy_zenvano_060_PenMove : MonoBehaviour
             if (num == 1)
             {
                 pen.transform.position = Vector3.MoveTowards(pen.transform.position, position2.position, 0.002f);
-                float b = Vector3.Distance(pen.transform.position, position2.position);
+                float distance = Vector3.Distance(pen.transform.position, position2.position);
                 //到达位置2的时候,让num的值变为2
-                if (b < 0.01f && b > -0.01f)
+                if (distance < 0.01f && distance > -0.01f)
                 {
                     num = 2;
                 }
@@ -86,9 +86,9 @@ public class Phy_zenvano_060_PenMove : MonoBehaviour
                 // Same per-frame step as the first side; the pen hands over once it is within 0.01
                 // of position3.
                 pen.transform.position = Vector3.MoveTowards(pen.transform.position, position3.position, 0.002f);
-                float c = Vector3.Distance(pen.transform.position, position3.position);
+                float distance = Vector3.Distance(pen.transform.position, position3.position);
                 //到达位置3的时候,让num的值变为3
-                if (c < 0.01f && c > -0.01f)
+                if (distance < 0.01f && distance > -0.01f)
                 {
                     num = 3;
                 }
@@ -99,9 +99,9 @@ public class Phy_zenvano_060_PenMove : MonoBehaviour
                 // The last side uses a tighter 0.001 threshold, so the pen settles closer to
                 // position0 before num becomes 4.
                 pen.transform.position = Vector3.MoveTowards(pen.transform.position, position0.position, 0.002f);
-                float d = Vector3.Distance(pen.transform.position, position0.position);
+                float distance = Vector3.Distance(pen.transform.position, position0.position);
                 //回到位置0的时候,让num的值变为4
-                if (d < 0.001f && d > -0.001f)
+                if (distance < 0.001f && distance > -0.001f)
                 {
                     // num 4 is handled in this same frame, firing the marker and reset exactly
                     // once.
