@@ -200,12 +200,12 @@ public partial class RunOptics_S : MonoBehaviour
         if (File.Exists(fileName) == false || fileName == string.Empty || !fileName.ToLower().EndsWith(".xml"))
         {
             Lab3D.ShowMessageBox("", "文件不存在!", 0, null);
-            GameObject obj = GameObject.Find("btnPanelQJXSet");
-            if (obj != null)
+            GameObject setPanel = GameObject.Find("btnPanelQJXSet");
+            if (setPanel != null)
             {
                 // A listener is added on every failed call, so repeated failures stack several
                 // identical listeners on "btnLoad".
-                obj.transform.Find("btnLoad").GetComponent<Button>().onClick.AddListener(delegate
+                setPanel.transform.Find("btnLoad").GetComponent<Button>().onClick.AddListener(delegate
                 {
                     Application.Quit();
                 });
