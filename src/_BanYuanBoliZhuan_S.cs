@@ -73,8 +73,8 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
         labObj.type = "_BanYuanBoliZhuan_S";
         labObj.prefabName = "BanYuanBoliZhuan";
         labObj.parentName = string.Empty;
-        int b = 0;
-        labObj.showName = "反射镜" + (Lab3D.ObjNameNO + b);
+        int clashCount = 0;
+        labObj.showName = "反射镜" + (Lab3D.ObjNameNO + clashCount);
         // The name is made unique against every registered object. After each bump, n = -1
         // restarts the scan from the start so that names checked earlier are rechecked against the
         // new suffix. labObj is not yet in the list (it is added at line 139), so the self check
@@ -83,8 +83,8 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
         {
             if (labObj != Lab3D.labObjs[n] && labObj.showName == Lab3D.labObjs[n].showName)
             {
-                b++;
-                labObj.showName = "反射镜" + (Lab3D.ObjNameNO + b);
+                clashCount++;
+                labObj.showName = "反射镜" + (Lab3D.ObjNameNO + clashCount);
                 n = -1;
             }
         }
