@@ -185,15 +185,15 @@ public class _CanvasBlackboard_S_WebGL : MonoBehaviour
 
             // The section is wrapped as <judge> ... <judge/>, where the judge string is the
             // localized heading text from Start. Only the first pair of tags is used.
-            int a = sss.IndexOf("<" + Lab3D.languageSYMDJudgeStr + ">");
-            int b = sss.IndexOf("<" + Lab3D.languageSYMDJudgeStr + "/>");
-            if (a != -1)
+            int openTag = sss.IndexOf("<" + Lab3D.languageSYMDJudgeStr + ">");
+            int closeTag = sss.IndexOf("<" + Lab3D.languageSYMDJudgeStr + "/>");
+            if (openTag != -1)
             {
                 // Skips the opening tag plus seven more characters and ends one character before
                 // the closing tag. Example: tag at 0, judge string length 5, closing tag at 40
                 // gives start 14, length 25, so indexes 14 to 38 are shown. If the closing tag is
-                // missing, b is -1, the length goes negative and Substring throws.
-                sss = sss.Substring(a + 9 + Lab3D.languageSYMDJudgeStr.Length, b - a - 10 - Lab3D.languageSYMDJudgeStr.Length);
+                // missing, closeTag is -1, the length goes negative and Substring throws.
+                sss = sss.Substring(openTag + 9 + Lab3D.languageSYMDJudgeStr.Length, closeTag - openTag - 10 - Lab3D.languageSYMDJudgeStr.Length);
             }
             else
             {
