@@ -65,7 +65,7 @@ public class _GangXingGan_S : MonoBehaviour
 
         labObj.name = name;
 
-        int a = 0;
+        int clashCount = 0;
         bool isShowNameUsed = true;
         // Looks for a display name that no other registered object uses. It starts from the number
         // just used for the internal name and counts upward. With the counter now at 6, it tries
@@ -74,11 +74,11 @@ public class _GangXingGan_S : MonoBehaviour
         {
             if (iType == 1)
             {
-                labObj.showName = "GangXingGan_" + (Lab3D.ObjNameNO - 1 + a);
+                labObj.showName = "GangXingGan_" + (Lab3D.ObjNameNO - 1 + clashCount);
             }
             else if (iType == 2)
             {
-                labObj.showName = "DoubleGangXingGan_" + (Lab3D.ObjNameNO - 1 + a);
+                labObj.showName = "DoubleGangXingGan_" + (Lab3D.ObjNameNO - 1 + clashCount);
             }
 
             isShowNameUsed = false;
@@ -101,7 +101,7 @@ public class _GangXingGan_S : MonoBehaviour
             // The loop ends as soon as one candidate matches no other object.
             if (isShowNameUsed)
             {
-                a++;
+                clashCount++;
             }
         }
 
@@ -437,7 +437,7 @@ public class _GangXingGan_S : MonoBehaviour
     void RefreshBL()
     {
         int i;
-        int b;
+        int prefixLength;
         string subName;
 
         for (i = 0; i < LabProgram.BLs.Count; i++)
@@ -447,8 +447,8 @@ public class _GangXingGan_S : MonoBehaviour
                 continue;
             }
 
-            b = labObj.showName.Length;
-            subName = LabProgram.BLs[i].name.Substring(b, LabProgram.BLs[i].name.Length - b);
+            prefixLength = labObj.showName.Length;
+            subName = LabProgram.BLs[i].name.Substring(prefixLength, LabProgram.BLs[i].name.Length - prefixLength);
 
             LabProgram.BLs[i].dLabTime = NewtonCommon.dNewtonTimeNow;
 
@@ -1096,7 +1096,7 @@ public class _GangXingGan_S : MonoBehaviour
     {
         int a;
         int c;
-        string str;
+        string linkedName;
 
         isNeedRefresh = true;
 
@@ -1106,11 +1106,11 @@ public class _GangXingGan_S : MonoBehaviour
             a++;
             labObj.showName = Lab3D.propertySets[a++].strProperty;
 
-            str = Lab3D.propertySets[a++].strProperty;
+            linkedName = Lab3D.propertySets[a++].strProperty;
             // A display name that no object has, including "None", clears the link.
-            if (Lab3D.FindLabObjectByShowName(str) != null)
+            if (Lab3D.FindLabObjectByShowName(linkedName) != null)
             {
-                labObj.strDates[0] = Lab3D.FindLabObjectByShowName(str).name;
+                labObj.strDates[0] = Lab3D.FindLabObjectByShowName(linkedName).name;
             }
             else
             {
@@ -1147,10 +1147,10 @@ public class _GangXingGan_S : MonoBehaviour
             c++;
             labObj.showName = Lab3D.propertySets[c++].strProperty;
 
-            str = Lab3D.propertySets[c++].strProperty;
-            if (Lab3D.FindLabObjectByShowName(str) != null)
+            linkedName = Lab3D.propertySets[c++].strProperty;
+            if (Lab3D.FindLabObjectByShowName(linkedName) != null)
             {
-                labObj.strDates[0] = Lab3D.FindLabObjectByShowName(str).name;
+                labObj.strDates[0] = Lab3D.FindLabObjectByShowName(linkedName).name;
             }
             else
             {
@@ -1158,10 +1158,10 @@ public class _GangXingGan_S : MonoBehaviour
             }
             labObjOther1 = Lab3D.FindLabObjectByName(labObj.strDates[0]) as LabObjectNewton;
 
-            str = Lab3D.propertySets[c++].strProperty;
-            if (Lab3D.FindLabObjectByShowName(str) != null)
+            linkedName = Lab3D.propertySets[c++].strProperty;
+            if (Lab3D.FindLabObjectByShowName(linkedName) != null)
             {
-                labObj.strDates[1] = Lab3D.FindLabObjectByShowName(str).name;
+                labObj.strDates[1] = Lab3D.FindLabObjectByShowName(linkedName).name;
             }
             else
             {
