@@ -171,19 +171,19 @@ public partial class CameraMain_S : MonoBehaviour
                 // at scale 0.0035 gives 1.575 / 0.577, about 2.73 units behind.
                 Cl_UICamera = (GameObject)Instantiate(Resources.Load("UI_Cameral"), gmeCanvas.transform.position + new Vector3(0, 0, -(gmeCanvas.GetComponent<RectTransform>().rect.height / 2 * gmeCanvas.transform.localScale.y) / Mathf.Tan(30 * Mathf.Deg2Rad)), Quaternion.identity);
 
-                foreach (Transform obj in Cl_UICamera.transform)
+                foreach (Transform child in Cl_UICamera.transform)
                 {
-                    if (L_UI == null && obj.transform.name.Equals("L_UINew"))
+                    if (L_UI == null && child.transform.name.Equals("L_UINew"))
                     {
-                        L_UI = obj.gameObject;
+                        L_UI = child.gameObject;
                         L_UI.GetComponent<Camera>().targetTexture = (RenderTexture)Resources.Load("Texture2D_S_L");
-                        obj.gameObject.SetActive(false);
+                        child.gameObject.SetActive(false);
                     }
-                    else if (R_UI == null && obj.transform.name.Equals("CharSelect"))
+                    else if (R_UI == null && child.transform.name.Equals("CharSelect"))
                     {
-                        R_UI = obj.gameObject;
+                        R_UI = child.gameObject;
                         R_UI.GetComponent<Camera>().targetTexture = (RenderTexture)Resources.Load("Texture2D_S_R");
-                        obj.gameObject.SetActive(false);
+                        child.gameObject.SetActive(false);
                     }
                 }
             }
@@ -298,16 +298,16 @@ public partial class CameraMain_S : MonoBehaviour
 
     }
 
-    private void ChangeUICanvas(GameObject obj)
+    private void ChangeUICanvas(GameObject canvas)
     {
-        if(obj == null)
+        if(canvas == null)
         {
             return;
         }
-        obj.GetComponent<GraphicRaycaster>().enabled = !IsChange;
-        obj.GetComponent<WorldCanvasRaycast>().enabled = IsChange;
+        canvas.GetComponent<GraphicRaycaster>().enabled = !IsChange;
+        canvas.GetComponent<WorldCanvasRaycast>().enabled = IsChange;
         // worldCamera is always set to the UI camera, whatever the value of IsChange.
-        obj.GetComponent<Canvas>().worldCamera = Cl_UICamera.GetComponent<Camera>();
+        canvas.GetComponent<Canvas>().worldCamera = Cl_UICamera.GetComponent<Camera>();
     }
     #endregion
 
