@@ -166,17 +166,17 @@ public partial class GuangXianCtrl087 : MonoBehaviour
                 length = Vector3.Distance(JiGuangClone[JiGuangNumber].transform.position, hit.point);
                 JiGuangClone[JiGuangNumber].transform.localScale = new Vector3(scale, scale, length);
 
-                Vector3 b = StarPos - hit.point;
-                float c = Mathf.Sin(Vector3.Angle(b, hit.normal) * Mathf.Deg2Rad);
+                Vector3 toStart = StarPos - hit.point;
+                float sinIn = Mathf.Sin(Vector3.Angle(toStart, hit.normal) * Mathf.Deg2Rad);
                 // Snell's law going into the object: sin(r) = sin(i) / n. For example, i = 30° and
                 // n = 1.5 give 0.5 / 1.5 = 0.333, so r = 19.47°.
-                float d = Mathf.Asin(c / ZSL) * 57.29578f;
-                Angle_R = Vector3.Angle(b, hit.normal);
-                Angle_Z = d;
+                float refractAngle = Mathf.Asin(sinIn / ZSL) * 57.29578f;
+                Angle_R = Vector3.Angle(toStart, hit.normal);
+                Angle_Z = refractAngle;
                 // This is the deviation, i - r. In the example it is 30 - 19.47 = 10.53°, and the
-                // incoming direction -b is turned by that much toward -normal.
-                this.angle = Vector3.Angle(b, hit.normal) - d;// 折射的角度
-                inDirection = Vector3.RotateTowards(-b, -hit.normal, this.angle * Mathf.Deg2Rad, 0);
+                // incoming direction -toStart is turned by that much toward -normal.
+                this.angle = Vector3.Angle(toStart, hit.normal) - refractAngle;// 折射的角度
+                inDirection = Vector3.RotateTowards(-toStart, -hit.normal, this.angle * Mathf.Deg2Rad, 0);
                 //初始点
                 Ray_star = ray.GetPoint(Vector3.Distance(JiGuangClone[JiGuangNumber].transform.position, hit.point) + 0.0001f);
                 Hit_Point = hit.point;
@@ -185,11 +185,11 @@ public partial class GuangXianCtrl087 : MonoBehaviour
                 JiGuangNumber++;
                 //计算反射角度和折射角度的预设的存储
                 FZXNumber++;
-                // Objects whose names start with "JiA" let the beam go on straight along -b,
+                // Objects whose names start with "JiA" let the beam go on straight along -toStart,
                 // without bending it.
                 if (hit.collider.name.Substring(0, 3) == "JiA")
                 {
-                    ray = new Ray(Ray_star, -b);
+                    ray = new Ray(Ray_star, -toStart);
                 }
                 else
                 {
@@ -197,12 +197,12 @@ public partial class GuangXianCtrl087 : MonoBehaviour
                 }
                 // This direction halves the angle between the incoming ray and the normal. It is
                 // the middle control point of the angle arc.
-                AngleRay_R = Vector3.RotateTowards(b, OldNormal, Vector3.Angle(b, OldNormal) * Mathf.Deg2Rad / 2f, 0);
-                AngleRay_F = Vector3.RotateTowards(inDirection, -OldNormal, d / 2f * Mathf.Deg2Rad, 0);
+                AngleRay_R = Vector3.RotateTowards(toStart, OldNormal, Vector3.Angle(toStart, OldNormal) * Mathf.Deg2Rad / 2f, 0);
+                AngleRay_F = Vector3.RotateTowards(inDirection, -OldNormal, refractAngle / 2f * Mathf.Deg2Rad, 0);
 
                 Normal_Ray = new Ray(Hit_Point, OldNormal);
                 R_Half_Ray = new Ray(Hit_Point, AngleRay_R);
-                R_Ray = new Ray(Hit_Point, b);
+                R_Ray = new Ray(Hit_Point, toStart);
                 F_Half_Ray = new Ray(Hit_Point, AngleRay_F);
                 F_Ray = new Ray(Hit_Point, inDirection);
                 // Hit_Point was set to hit.point above, so e is always 0 and the clamps below
