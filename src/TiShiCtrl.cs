@@ -347,14 +347,14 @@ public partial class TiShiCtrl : MonoBehaviour
             // Panels are turned only once the VR head has been found.
             if (vrCamera != null)
             {
-                Transform transform1 = VR_MessageBuZhou.transform;
+                Transform stepPanel = VR_MessageBuZhou.transform;
                 // The look target is the panel's position plus a unit vector pointing away from a
                 // point at the panel's x and the camera's y and z. The direction therefore has no
                 // x component, and the panel turns only about its x axis to face away from the
                 // viewer. The up hint also drops x so it stays in the same plane.
-                transform1.LookAt((transform1.position - new Vector3(transform1.position.x, vrCamera.position.y, vrCamera.position.z)).normalized + transform1.position, new Vector3(0, vrCamera.up.y, vrCamera.up.z));
-                Transform transform2 = VR_Message.transform;
-                transform2.LookAt((transform2.position - new Vector3(transform2.position.x, vrCamera.position.y, vrCamera.position.z)).normalized + transform2.position, new Vector3(0, vrCamera.up.y, vrCamera.up.z));
+                stepPanel.LookAt((stepPanel.position - new Vector3(stepPanel.position.x, vrCamera.position.y, vrCamera.position.z)).normalized + stepPanel.position, new Vector3(0, vrCamera.up.y, vrCamera.up.z));
+                Transform messagePanel = VR_Message.transform;
+                messagePanel.LookAt((messagePanel.position - new Vector3(messagePanel.position.x, vrCamera.position.y, vrCamera.position.z)).normalized + messagePanel.position, new Vector3(0, vrCamera.up.y, vrCamera.up.z));
             }
         }
     }
