@@ -9,7 +9,7 @@ namespace UnityEngine
         public const float Infinity = float.PositiveInfinity;
         public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = PI / 180f;
-        public const float Rad2Deg = 180f / PI;
+        public const float Rad2Deg = 1f / Deg2Rad;   // 57.29578f, as in Unity (180f / PI is a step lower)
         public static readonly float Epsilon = float.Epsilon;
 
         public static int Min(int a, int b) => a < b ? a : b;
