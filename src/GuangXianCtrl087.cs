@@ -170,7 +170,7 @@ public partial class GuangXianCtrl087 : MonoBehaviour
                 float sinIn = Mathf.Sin(Vector3.Angle(toStart, hit.normal) * Mathf.Deg2Rad);
                 // Snell's law going into the object: sin(r) = sin(i) / n. For example, i = 30° and
                 // n = 1.5 give 0.5 / 1.5 = 0.333, so r = 19.47°.
-                float refractAngle = Mathf.Asin(sinIn / ZSL) * 57.29578f;
+                float refractAngle = Mathf.Asin(sinIn / ZSL) * Mathf.Rad2Deg;
                 Angle_R = Vector3.Angle(toStart, hit.normal);
                 Angle_Z = refractAngle;
                 // This is the deviation, i - r. In the example it is 30 - 19.47 = 10.53°, and the
@@ -280,8 +280,8 @@ public partial class GuangXianCtrl087 : MonoBehaviour
                 // 30° and n = 1.5 give 0.75, so out = 48.59° and angle = 48.59 - 30 = 18.59°. When
                 // f * ZSL > 1, Asin returns NaN, so g and angle are NaN and only the
                 // non-reflecting branch may use them.
-                float g = Mathf.Asin(f * ZSL) * 57.29578f;
-                this.angle = g - Mathf.Asin(f) * 57.29578f;
+                float g = Mathf.Asin(f * ZSL) * Mathf.Rad2Deg;
+                this.angle = g - Mathf.Asin(f) * Mathf.Rad2Deg;
                 R_Ray = new Ray(hit.point, -inDirection);
 
                 // If sin(in) * n is above 1 there is no refracted ray, so this is total internal
@@ -292,14 +292,14 @@ public partial class GuangXianCtrl087 : MonoBehaviour
                     // Turning toward the normal by 180 - 2θ mirrors the direction about the
                     // surface, which gives the reflected ray.
                     inDirection = Vector3.RotateTowards(inDirection, hit.normal, (180 - 2 * Vector3.Angle(-inDirection, hit.normal)) * Mathf.Deg2Rad, 0);
-                    AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (2 * (90 - Mathf.Asin(f) * 57.29578f) + Mathf.Asin(f) * 57.29578f / 2) * Mathf.Deg2Rad, 0);
-                    AngleRay_F = Vector3.RotateTowards(inDirection, hit.normal, (Mathf.Asin(f) * 57.29578f / 2) * Mathf.Deg2Rad, 0);
+                    AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (2 * (90 - Mathf.Asin(f) * Mathf.Rad2Deg) + Mathf.Asin(f) * Mathf.Rad2Deg / 2) * Mathf.Deg2Rad, 0);
+                    AngleRay_F = Vector3.RotateTowards(inDirection, hit.normal, (Mathf.Asin(f) * Mathf.Rad2Deg / 2) * Mathf.Deg2Rad, 0);
                 }
                 else if (f * ZSL != 1)
                 {
                     IsQuanFanShe = false;
                     inDirection = Vector3.RotateTowards(inDirection, hit.normal, this.angle * Mathf.Deg2Rad, 0);
-                    AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (Mathf.Asin(f) * 57.29578f / 2 + this.angle) * Mathf.Deg2Rad, 0);
+                    AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (Mathf.Asin(f) * Mathf.Rad2Deg / 2 + this.angle) * Mathf.Deg2Rad, 0);
                     AngleRay_F = Vector3.RotateTowards(inDirection, -hit.normal, g / 2 * Mathf.Deg2Rad, 0);
                 }
 
@@ -356,7 +356,7 @@ public partial class GuangXianCtrl087 : MonoBehaviour
                 }
                 TurnText(R_Text[FZXNumber], ObjName_2);
                 // The label shows the inside angle of incidence, asin(f), in degrees.
-                R_text[FZXNumber].text = (Mathf.Asin(f) * 57.29578f).ToString(AngleFormat) + "°";
+                R_text[FZXNumber].text = (Mathf.Asin(f) * Mathf.Rad2Deg).ToString(AngleFormat) + "°";
 
                 CreateAngleLine_F();
 
@@ -371,7 +371,7 @@ public partial class GuangXianCtrl087 : MonoBehaviour
                 {
                     // On total reflection the reflected angle equals the incident angle, so both
                     // labels show asin(f).
-                    F_text[FZXNumber].text = (Mathf.Asin(f) * 57.29578f).ToString(AngleFormat) + "°";
+                    F_text[FZXNumber].text = (Mathf.Asin(f) * Mathf.Rad2Deg).ToString(AngleFormat) + "°";
                 }
                 else
                 {
@@ -518,7 +518,7 @@ public partial class GuangXianCtrl087 : MonoBehaviour
             return angle * 2;
         }
         // This is the critical angle, asin(1/n). For n = 1.5 it is 41.81°.
-        float Critical_angle = Mathf.Asin(1 / n) * 57.29578f;//临界角
+        float Critical_angle = Mathf.Asin(1 / n) * Mathf.Rad2Deg;//临界角
         return 60 + ((angle - 30) * (195f / (Critical_angle - 30)));
     }
 

@@ -171,8 +171,8 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 Vector2 vct2End = drawObjs[drawObjs.Count - 1].penDots[drawObjs[drawObjs.Count - 1].penDots.Count - 1];
                 float fLength = Vector2.Distance(vct2Start, vct2End);
                 float fRad = Math3D.XYToRad(vct2End.x - vct2Start.x, vct2End.y - vct2Start.y);
-                // 57.29578 is 180/π and turns radians into degrees for the z rotation.
-                float fAngle = fRad * 57.29578f;
+                // Mathf.Rad2Deg is 180/π and turns radians into degrees for the z rotation.
+                float fAngle = fRad * Mathf.Rad2Deg;
 
                 if (strLineType == "实线")
                 {
@@ -340,7 +340,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 Vector2 vct2End = drawObjs[drawObjs.Count - 1].penDots[drawObjs[drawObjs.Count - 1].penDots.Count - 1];
                 float fLength = Vector2.Distance(vct2Start, vct2End);
                 float fRad = Math3D.XYToRad(vct2End.x - vct2Start.x, vct2End.y - vct2Start.y);
-                float fAngle = fRad * 57.29578f;
+                float fAngle = fRad * Mathf.Rad2Deg;
 
                 // Lengths are recorded only on the frame the second point is added, so penLengths
                 // holds the starting 0 and one length, not one per frame.
@@ -451,7 +451,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 // head keep the same angle.
                 vct2End = vct2Start + (vct2Arrow - vct2Start).normalized * fLength;
                 float fRad = Math3D.XYToRad(vct2End.x - vct2Start.x, vct2End.y - vct2Start.y);
-                float fAngle = fRad * 57.29578f;
+                float fAngle = fRad * Mathf.Rad2Deg;
 
                 if (isCreated == false)
                 {
@@ -582,7 +582,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                     }
                     float fLength = Vector2.Distance(vct2Start, vct2End);
                     float fRad = Math3D.XYToRad(vct2End.x - vct2Start.x, vct2End.y - vct2Start.y);
-                    float fAngle = fRad * 57.29578f;
+                    float fAngle = fRad * Mathf.Rad2Deg;
 
                     if (isCreated == false)
                     {
@@ -696,7 +696,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                     }
                     float fLength = Vector2.Distance(vct2Start, vct2End);
                     float fRad = Math3D.XYToRad(vct2End.x - vct2Start.x, vct2End.y - vct2Start.y);
-                    float fAngle = fRad * 57.29578f;
+                    float fAngle = fRad * Mathf.Rad2Deg;
 
                     if (strLineType == "实线")
                     {

@@ -147,7 +147,7 @@ public partial class _Arc_CiChang_S : MonoBehaviour
 			return true;
 		}
 		// Angle of the point in the local XY plane, converted from radians to degrees.
-		float angle = Math3D.XYToRad(localPoint.x, localPoint.y) * 57.29578f;
+		float angle = Math3D.XYToRad(localPoint.x, localPoint.y) * Mathf.Rad2Deg;
 		// Negative bounds are compared against the angle minus 360. When the range crosses zero,
 		// it is split into a negative part and a positive part.
 		if (this.labObj.dRightDeg > this.labObj.dLeftDeg)

@@ -130,7 +130,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
 
             // Converts radians to degrees. The branches below compare both deg and deg - 360
             // against the limits, which covers limits given as negative angles.
-            float deg = Math3D.XYToRad(localPosition.x, localPosition.y) * 57.29578f;
+            float deg = Math3D.XYToRad(localPosition.x, localPosition.y) * Mathf.Rad2Deg;
 
             if (labObj.dRightDeg > labObj.dLeftDeg)
             {

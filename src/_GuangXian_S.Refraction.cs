@@ -109,13 +109,13 @@ public partial class _GuangXian_S : MonoBehaviour {
                         }
 
                         Vector3 toStart = StarPos - hit.point;
-                        // Mathf.Deg2Rad converts degrees to radians, and 57.29578 converts radians
+                        // Mathf.Deg2Rad converts degrees to radians, and Mathf.Rad2Deg converts radians
                         // back to degrees.
                         float sinIn = Mathf.Sin(Vector3.Angle(toStart, hit.normal) * Mathf.Deg2Rad);//射线和法线夹角的Sin值
                         // Snell's law: sin r = sin i · N_Pie / N, where N_Pie is the index of the
                         // medium being left. When the product exceeds 1, Asin gives NaN, so
                         // refractAngle is only used on the refracting path.
-                        float refractAngle = Mathf.Asin(sinIn * (N_Pie / N)) * 57.29578F;
+                        float refractAngle = Mathf.Asin(sinIn * (N_Pie / N)) * Mathf.Rad2Deg;
                         // Angle_R is the incidence angle in degrees, measured between the
                         // direction back to the source and the surface normal.
                         Angle_R = Vector3.Angle(toStart, hit.normal);//射线和法线的夹角以度为单位
@@ -693,7 +693,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                         float cx = Mathf.Sin(Vector3.Angle(co, Normal) * Mathf.Deg2Rad);//射线和法线夹角的Sin值
                         // On this first entry the incident index is taken as 1, so sin r = sin i /
                         // N. N_Pie is not used here.
-                        float cy = Mathf.Asin(cx / N) * 57.29578F;//射线从折射率为n的物体内折射后与垂直线的夹角的度
+                        float cy = Mathf.Asin(cx / N) * Mathf.Rad2Deg;//射线从折射率为n的物体内折射后与垂直线的夹角的度
                         Angle_R = Vector3.Angle(co, Normal);//射线和法线的夹角以度为单位
                         Angle_Z = cy;
 
@@ -1184,8 +1184,8 @@ public partial class _GuangXian_S : MonoBehaviour {
                         // nb is the sine of the angle between the reversed travel direction and
                         // the normal. nbAngle is that angle in degrees, from 0 to 90.
                         float nb = Mathf.Sin(Vector3.Angle(-inDirection, hit.normal) * Mathf.Deg2Rad);
-                        float nbAngle = Mathf.Asin(nb) * 57.29578F;
-                        float refractAngle = Mathf.Asin(nb * (N_Pie / N)) * 57.29578F;
+                        float nbAngle = Mathf.Asin(nb) * Mathf.Rad2Deg;
+                        float refractAngle = Mathf.Asin(nb * (N_Pie / N)) * Mathf.Rad2Deg;
                         // This is the signed turn that takes the travel direction from the
                         // incidence angle to the refraction angle.
                         angle = refractAngle - nbAngle;
@@ -1654,8 +1654,8 @@ public partial class _GuangXian_S : MonoBehaviour {
                             }
 
                             float nu = Mathf.Sin(Vector3.Angle(-inDirection, Normal) * Mathf.Deg2Rad);
-                            float nuAngle = Mathf.Asin(nu) * 57.29578F;
-                            float refractAngle = Mathf.Asin(nu * (N_Pie / N)) * 57.29578F;
+                            float nuAngle = Mathf.Asin(nu) * Mathf.Rad2Deg;
+                            float refractAngle = Mathf.Asin(nu * (N_Pie / N)) * Mathf.Rad2Deg;
                             angle = refractAngle - nuAngle;
                             R_Ray = new Ray(HitPoint, -inDirection);
 

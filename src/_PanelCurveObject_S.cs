@@ -255,8 +255,8 @@ public class _PanelCurveObject_S : MonoBehaviour
                             // Rotation is reset first, so Rotate sets the angle instead of adding
                             // to the prefab's rotation.
                             gmeBL.transform.rotation = Quaternion.identity;
-                            // 57.29578 converts radians to degrees, since Rotate takes degrees.
-                            gmeBL.transform.Rotate(new Vector3(0, 0, angle * 57.29578f));
+                            // Mathf.Rad2Deg converts radians to degrees, since Rotate takes degrees.
+                            gmeBL.transform.Rotate(new Vector3(0, 0, angle * Mathf.Rad2Deg));
 
                             gmeBL.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
                             gmeBL.GetComponent<RectTransform>().anchoredPosition = new Vector3((posx1 + posx2) * 0.5f, (posy1 + posy2) * 0.5f);
@@ -511,7 +511,7 @@ public class _PanelCurveObject_S : MonoBehaviour
                     float angleCur = Math3D.XYToRad(posOffX, posOffY);
                     curveCur.GetComponent<RectTransform>().sizeDelta = new Vector2(scaleCur, 1.3f);
                     curveCur.transform.rotation = Quaternion.identity;
-                    curveCur.transform.Rotate(new Vector3(0, 0, angleCur * 57.29578f));
+                    curveCur.transform.Rotate(new Vector3(0, 0, angleCur * Mathf.Rad2Deg));
                     curveCur.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
                     curveCur.GetComponent<RectTransform>().anchoredPosition = new Vector3((posx + curPosX) * 0.5f, (posy + curPosY) * 0.5f);
                 }
@@ -607,7 +607,7 @@ public class _PanelCurveObject_S : MonoBehaviour
                     float scaleCur = Mathf.Sqrt(posOffX * posOffX + posOffY * posOffY);
                     float angleCur = Math3D.XYToRad(posOffX, posOffY);
                     curveCur.transform.rotation = Quaternion.identity;
-                    curveCur.transform.Rotate(new Vector3(0, 0, angleCur * 57.29578f));
+                    curveCur.transform.Rotate(new Vector3(0, 0, angleCur * Mathf.Rad2Deg));
                     curveCur.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
                     curveCur.GetComponent<RectTransform>().sizeDelta = new Vector2(scaleCur, 1.3f);
                     curveCur.GetComponent<RectTransform>().anchoredPosition = new Vector3((posx + curPosX) * 0.5f, (posy + curPosY) * 0.5f);

@@ -248,7 +248,7 @@ public class phy_zenvano_012_PanelCurveObject_S : MonoBehaviour
 
                             gmeCurveData.GetComponent<RectTransform>().sizeDelta = new Vector2(width, 1.3f);
                             gmeCurveData.transform.rotation = Quaternion.identity;
-                            gmeCurveData.transform.Rotate(0, 0, zRotation * 57.2957801f);  //弧度 -> 角度
+                            gmeCurveData.transform.Rotate(0, 0, zRotation * Mathf.Rad2Deg);  //弧度 -> 角度
                             gmeCurveData.GetComponent<Image>().color = labObjCurve.curves[idxCurve].colFront;
                             gmeCurveData.GetComponent<RectTransform>().anchoredPosition = new Vector3((x2 + x1) * 0.5f, (y2 + y1) * 0.5f);
                         }
@@ -548,7 +548,7 @@ public class phy_zenvano_012_PanelCurveObject_S : MonoBehaviour
 
                         gmeCurveLine.GetComponent<RectTransform>().sizeDelta = new Vector2(width, 1.3f);
                         gmeCurveLine.transform.localRotation = Quaternion.identity;
-                        gmeCurveLine.transform.Rotate(0, 0, zRotation * 57.2957801f);  //弧度 -> 角度
+                        gmeCurveLine.transform.Rotate(0, 0, zRotation * Mathf.Rad2Deg);  //弧度 -> 角度
                         gmeCurveLine.GetComponent<Image>().color = labObjCurve.curves[idxCurve].colFront;
                         gmeCurveLine.GetComponent<RectTransform>().anchoredPosition = new Vector3((x + oldX) * 0.5f, (y + oldY) * 0.5f);
                     }
@@ -620,7 +620,7 @@ public class phy_zenvano_012_PanelCurveObject_S : MonoBehaviour
 
                     gmeCurveBL.GetComponent<RectTransform>().sizeDelta = new Vector2(width, 1.3f);
                     gmeCurveBL.transform.localRotation = Quaternion.identity;
-                    gmeCurveBL.transform.Rotate(0, 0, q * 57.2957801f);  //弧度 -> 角度
+                    gmeCurveBL.transform.Rotate(0, 0, q * Mathf.Rad2Deg);  //弧度 -> 角度
                     gmeCurveBL.GetComponent<Image>().color = labObjCurve.curves[idxCurve].colFront;
                     gmeCurveBL.GetComponent<RectTransform>().pivot = new Vector2(0, 0.5f);
 
@@ -732,7 +732,7 @@ public class phy_zenvano_012_PanelCurveObject_S : MonoBehaviour
                     float zRotation = Math3D.XYToRad(x3, y3);
 
                     gmeCurveData.transform.rotation = Quaternion.identity;
-                    gmeCurveData.transform.Rotate(0, 0, zRotation * 57.2957801f);  //弧度 -> 角度
+                    gmeCurveData.transform.Rotate(0, 0, zRotation * Mathf.Rad2Deg);  //弧度 -> 角度
                     gmeCurveData.GetComponent<Image>().color = labObjCurve.curves[idxCurve].colFront;
                     gmeCurveData.GetComponent<RectTransform>().sizeDelta = new Vector2(width, 1.3f);
                     gmeCurveData.GetComponent<RectTransform>().anchoredPosition = new Vector3((x2 + x1) * 0.5f, (y2 + y1) * 0.5f);

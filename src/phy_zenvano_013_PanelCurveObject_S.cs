@@ -278,8 +278,8 @@ public class phy_zenvano_013_PanelCurveObject_S : MonoBehaviour
 
                         gmeLine.GetComponent<RectTransform>().sizeDelta = new Vector2(d, 1.3f);
                         gmeLine.transform.localRotation = Quaternion.identity;
-                        // 57.29578 converts radians to degrees for Rotate.
-                        gmeLine.transform.Rotate(0f, 0f, rad * 57.29578f);
+                        // Mathf.Rad2Deg converts radians to degrees for Rotate.
+                        gmeLine.transform.Rotate(0f, 0f, rad * Mathf.Rad2Deg);
                         gmeLine.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
                         // The line is a rectangle centred on the segment midpoint, with length d
                         // and rotated to the segment angle. For example, (0,0)→(30,40) gives d =
@@ -545,7 +545,7 @@ public class phy_zenvano_013_PanelCurveObject_S : MonoBehaviour
 
                     gmeLine.GetComponent<RectTransform>().sizeDelta = new Vector2(d, 1.3f);
                     gmeLine.transform.rotation = Quaternion.identity;
-                    gmeLine.transform.Rotate(0f, 0f, rad * 57.29578f);
+                    gmeLine.transform.Rotate(0f, 0f, rad * Mathf.Rad2Deg);
                     gmeLine.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
                     gmeLine.GetComponent<RectTransform>().anchoredPosition = new Vector2((x + oldX) * 0.5f, (y + oldY) * 0.5f);
                 }
@@ -675,7 +675,7 @@ public class phy_zenvano_013_PanelCurveObject_S : MonoBehaviour
                     float rad = Math3D.XYToRad(l, w);
 
                     gmeLine.transform.rotation = Quaternion.identity;
-                    gmeLine.transform.Rotate(0f, 0f, rad * 57.29578f);
+                    gmeLine.transform.Rotate(0f, 0f, rad * Mathf.Rad2Deg);
                     gmeLine.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
                     gmeLine.GetComponent<RectTransform>().sizeDelta = new Vector2(d, 1.3f);
                     gmeLine.GetComponent<RectTransform>().anchoredPosition = new Vector2((x + oldX) * 0.5f, (y + oldY) * 0.5f);

@@ -441,9 +441,9 @@ public partial class phy_zenvano_020 : MonoBehaviour
                 float length = Mathf.Sqrt(dx * dx + dy * dy);
                 float angle = Math3D.XYToRad(dx, dy);
                 segmentLine.transform.localRotation = Quaternion.identity;
-                // XYToRad returns radians, and 57.29578 converts them to degrees for the z
+                // XYToRad returns radians, and Mathf.Rad2Deg converts them to degrees for the z
                 // rotation.
-                segmentLine.transform.Rotate(0f, 0f, angle * 57.29578f);
+                segmentLine.transform.Rotate(0f, 0f, angle * Mathf.Rad2Deg);
                 // The segment is a thin bar as long as the distance between the points, placed at
                 // their midpoint below.
                 segmentLine.GetComponent<RectTransform>().sizeDelta = new Vector2(length, 1.3f);

@@ -308,10 +308,10 @@ public partial class phy_zenvano_030 : MonoBehaviour
                 // The phase speed scales with the learner's frequency slider and the global speed
                 // field. A frequency of 0 freezes the sweep at its current value.
                 LineSinX += Time.deltaTime * gmeSliderX.value * speed;
-                // LineSinX * 180 is read as degrees and divided by 57.29578 (degrees per radian),
+                // LineSinX * 180 is read as degrees and divided by Mathf.Rad2Deg (degrees per radian),
                 // so one full sine cycle runs while LineSinX goes from 0 to 2. Example: LineSinX =
                 // 0.5 gives 90 degrees, sin = 1, slider value 3.
-                SliderLeftOrRight.value = Mathf.Sin(LineSinX * 180 / 57.29578f) * 3;
+                SliderLeftOrRight.value = Mathf.Sin(LineSinX * 180 / Mathf.Rad2Deg) * 3;
                 // While a mode drives the slider, it is locked so dragging cannot fight the
                 // animation.
                 SliderLeftOrRight.interactable = false;
@@ -363,7 +363,7 @@ public partial class phy_zenvano_030 : MonoBehaviour
                 LineSinY += Time.deltaTime * gmeSliderY.value * speed;
                 // Same degree-to-radian conversion as the horizontal axis, giving a vertical
                 // deflection between -3 and 3.
-                SliderUpOrDown.value = Mathf.Sin(LineSinY * 180 / 57.29578f) * 3;
+                SliderUpOrDown.value = Mathf.Sin(LineSinY * 180 / Mathf.Rad2Deg) * 3;
                 SliderUpOrDown.interactable = false;
                 if (!gmeSliderY.gameObject.activeSelf)
                 {

@@ -285,9 +285,9 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                     gme.GetComponent<RectTransform>().sizeDelta = new Vector2(fLength, 1.3f);
 
                     gme.transform.localRotation = Quaternion.identity;
-                    // Converts radians from Math3D.XYToRad into degrees for Rotate (57.29578 ≈
+                    // Converts radians from Math3D.XYToRad into degrees for Rotate (Mathf.Rad2Deg ≈
                     // 180/π).
-                    gme.transform.Rotate(0, 0, fAngle0 * 57.29578f);
+                    gme.transform.Rotate(0, 0, fAngle0 * Mathf.Rad2Deg);
                     gme.GetComponent<Image>().color = labObjCurve.curves[iCurve].colFront;
 
                     gme.GetComponent<RectTransform>().anchoredPosition = new Vector2((fDataXOld + fDataX) * 0.5f, (fDataYOld + fDataY) * 0.5f);
@@ -570,7 +570,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                 fAngle0 = Math3D.XYToRad(labObjCurve.fScalePixelX / labObjCurve.fScaleX, fSlope * labObjCurve.fScalePixelY / labObjCurve.fScaleY);
                 gme.GetComponent<RectTransform>().sizeDelta = new Vector2(fLength, 1.3f);
                 gme.transform.localRotation = Quaternion.identity;
-                gme.transform.Rotate(0, 0, fAngle0 * 57.29578f);
+                gme.transform.Rotate(0, 0, fAngle0 * Mathf.Rad2Deg);
                 gme.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
                 // A left-edge pivot anchors the line at the origin instead of at its midpoint.
                 gme.GetComponent<RectTransform>().pivot = new Vector2(0f, 0.5f);
@@ -631,7 +631,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                         fAngle0 = Math3D.XYToRad(fPosX - fPosXOld, fPosY - fPosYOld);
                         gme.GetComponent<RectTransform>().sizeDelta = new Vector2(fLength, 1.3f);
                         gme.transform.localRotation = Quaternion.identity;
-                        gme.transform.Rotate(0, 0, fAngle0 * 57.29578f);
+                        gme.transform.Rotate(0, 0, fAngle0 * Mathf.Rad2Deg);
                         gme.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
                         gme.GetComponent<RectTransform>().pivot = new Vector2(0.5f, 0.5f);
                         gme.GetComponent<RectTransform>().anchoredPosition = new Vector2((fPosX + fPosXOld) * 0.5f, (fPosY + fPosYOld) * 0.5f);
@@ -669,7 +669,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                     fAngle0 = Math3D.XYToRad(labObjCurve.fScalePixelX / labObjCurve.fScaleX, fSlope * labObjCurve.fScalePixelY / labObjCurve.fScaleY);
                     gme.GetComponent<RectTransform>().sizeDelta = new Vector2(fLength, 1.3f);
                     gme.transform.localRotation = Quaternion.identity;
-                    gme.transform.Rotate(0, 0, fAngle0 * 57.29578f);
+                    gme.transform.Rotate(0, 0, fAngle0 * Mathf.Rad2Deg);
                     gme.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
                     gme.GetComponent<RectTransform>().pivot = new Vector2(0f, 0.5f);
                     gme.GetComponent<RectTransform>().anchoredPosition = new Vector2(centerX, centerY);
@@ -784,7 +784,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                     // Sets world rotation here, whereas Update resets local rotation. They match
                     // only when the body is not rotated.
                     gme.transform.rotation = Quaternion.identity;
-                    gme.transform.Rotate(0, 0, fAngle0 * 57.29578f);
+                    gme.transform.Rotate(0, 0, fAngle0 * Mathf.Rad2Deg);
                     gme.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
                     gme.GetComponent<RectTransform>().sizeDelta = new Vector2(fLength, 1.3f);
                     gme.GetComponent<RectTransform>().anchoredPosition = new Vector2((fPosX + fDataXOld) * 0.5f, (fPosY + fDataYOld) * 0.5f);

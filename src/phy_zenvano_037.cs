@@ -925,7 +925,7 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 	{
 		WorkOutCylinderL();
 		// The force term is B*I*L scaled by -0.25. Angle = asin(F / (m*9.8)) in degrees, where
-		// 57.29578 = 180/π. Mathf.Asin gives NaN when the ratio leaves [-1, 1].
+		// Mathf.Rad2Deg = 180/π. Mathf.Asin gives NaN when the ratio leaves [-1, 1].
 		float force = B * I * CylinderL * -0.25f;
 		// The sign of the terminal difference and the field-direction flag together pick the swing
 		// direction. Flipping either one flips the sign. When the two records are equal, Angle is
@@ -934,7 +934,7 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 		{
 			if (CiChangDirectionIsChange)
 			{
-				Angle = -Mathf.Asin(force / (DaoXianMass * 9.8f)) * 57.29578f;
+				Angle = -Mathf.Asin(force / (DaoXianMass * 9.8f)) * Mathf.Rad2Deg;
 				if (Angle >= 7.8f)
 				{
 					Angle = 7.8f;
@@ -942,18 +942,18 @@ public partial class phy_zenvano_037 : MonoBehaviour//应用公式求解磁极�
 			}
 			else
 			{
-				Angle = Mathf.Asin(force / (DaoXianMass * 9.8f)) * 57.29578f;
+				Angle = Mathf.Asin(force / (DaoXianMass * 9.8f)) * Mathf.Rad2Deg;
 			}
 		}
 		else if (RecordJXZTwo - RecordJXZOne < 0f)
 		{
 			if (CiChangDirectionIsChange)
 			{
-				Angle = Mathf.Asin(force / (DaoXianMass * 9.8f)) * 57.29578f;
+				Angle = Mathf.Asin(force / (DaoXianMass * 9.8f)) * Mathf.Rad2Deg;
 			}
 			else
 			{
-				Angle = -Mathf.Asin(force / (DaoXianMass * 9.8f)) * 57.29578f;
+				Angle = -Mathf.Asin(force / (DaoXianMass * 9.8f)) * Mathf.Rad2Deg;
 				if (Angle >= 7.8f)
 				{
 					Angle = 7.8f;

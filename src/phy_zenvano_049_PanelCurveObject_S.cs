@@ -245,14 +245,14 @@ public class phy_zenvano_049_PanelCurveObject_S : MonoBehaviour
                         float dy = (ynp1 - yn);
                         // The line image is stretched to the length between the two points and 1.3
                         // px thick, then placed at their midpoint and rotated to the direction
-                        // from the first point to the second. 57.29578 converts radians to
+                        // from the first point to the second. Mathf.Rad2Deg converts radians to
                         // degrees.
                         float sqr = Mathf.Sqrt(dx * dx + dy * dy);
                         float sqrAngle = Math3D.XYToRad(dx, dy);
 
                         gmePanelLine.GetComponent<RectTransform>().sizeDelta = new Vector2(sqr, 1.3f);
                         gmePanelLine.transform.localRotation = Quaternion.identity;
-                        gmePanelLine.transform.Rotate(0, 0, (sqrAngle) * 57.29578f);
+                        gmePanelLine.transform.Rotate(0, 0, (sqrAngle) * Mathf.Rad2Deg);
                         gmePanelLine.GetComponent<Image>().color = curve.colFront;
                         gmePanelLine.GetComponent<RectTransform>().anchoredPosition = new Vector3((xn + xnp1) * 0.5f, (yn + ynp1) * 0.5f);
                         Vector3 localPos = gmePanelLine.GetComponent<RectTransform>().localPosition;
@@ -488,7 +488,7 @@ public class phy_zenvano_049_PanelCurveObject_S : MonoBehaviour
 
             gmePanelLine.GetComponent<RectTransform>().sizeDelta = new Vector2(sqr, 1.3f);
             gmePanelLine.transform.rotation = Quaternion.identity;
-            gmePanelLine.transform.Rotate(0, 0, (sqrAngle) * 57.29578f);
+            gmePanelLine.transform.Rotate(0, 0, (sqrAngle) * Mathf.Rad2Deg);
             gmePanelLine.GetComponent<Image>().color = curve.colFront;
 
             //-截距
@@ -585,7 +585,7 @@ public class phy_zenvano_049_PanelCurveObject_S : MonoBehaviour
                     float sqrAngle = Math3D.XYToRad(dx, dy);
 
                     poBaseLine2.transform.rotation = Quaternion.identity;
-                    poBaseLine2.transform.Rotate(0, 0, (sqrAngle) * 57.29578f);
+                    poBaseLine2.transform.Rotate(0, 0, (sqrAngle) * Mathf.Rad2Deg);
                     poBaseLine2.GetComponent<Image>().color = curve.colFront;
                     poBaseLine2.GetComponent<RectTransform>().sizeDelta = new Vector2(sqr, 1.3f);
                     poBaseLine2.GetComponent<RectTransform>().anchoredPosition = new Vector3((xnp1 + xn) * 0.5f, (ynp1 + yn) * 0.5f);

@@ -224,10 +224,10 @@ public partial class phy_zenvano_069 : MonoBehaviour
                     && (TieSiHuan.transform.localPosition.y - 0.065f >= 0f)
                     && (SongChiXianHuan.transform.localEulerAngles.y < 360f))
                 {
-                    // Maps ring height to thread angle in degrees, using 57.29578 per radian. At y
+                    // Maps ring height to thread angle in degrees, using Mathf.Rad2Deg per radian. At y
                     // = 0.065 the ratio is 0 and the angle is 270 + 90 = 360. At y = 0.079 the
                     // ratio is 0.5 and the angle is 270 + 60 = 330. At y = 0.093 the angle is 270.
-                    SongChiXianHuan.transform.localEulerAngles = new Vector3(0, 270 + Mathf.Acos((TieSiHuan.transform.localPosition.y - 0.065f) / 0.028f) * 57.29578f, 345);
+                    SongChiXianHuan.transform.localEulerAngles = new Vector3(0, 270 + Mathf.Acos((TieSiHuan.transform.localPosition.y - 0.065f) / 0.028f) * Mathf.Rad2Deg, 345);
                 }
             }
 

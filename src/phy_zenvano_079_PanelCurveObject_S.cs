@@ -253,9 +253,9 @@ public class phy_zenvano_079_PanelCurveObject_S : MonoBehaviour
                         float relativeRotationZ = Math3D.XYToRad(deltaX, deltaY);
                         line.GetComponent<RectTransform>().sizeDelta = new Vector2(length, 1.3f);
                         line.transform.localRotation = Quaternion.identity;
-                        // 57.29578 converts the radians from Math3D.XYToRad into the degrees
+                        // Mathf.Rad2Deg converts the radians from Math3D.XYToRad into the degrees
                         // Rotate expects.
-                        line.transform.Rotate(0f, 0f, relativeRotationZ * 57.29578f);
+                        line.transform.Rotate(0f, 0f, relativeRotationZ * Mathf.Rad2Deg);
                         line.GetComponent<Image>().color = curve.colFront;
                         line.GetComponent<RectTransform>().anchoredPosition = new Vector2((lastX + prevX) * 0.5f, (lastY + prevY) * 0.5f);
                     }
@@ -487,7 +487,7 @@ public class phy_zenvano_079_PanelCurveObject_S : MonoBehaviour
                     float relativeRotationZ = Math3D.XYToRad(deltaX, deltaY);
                     line.GetComponent<RectTransform>().sizeDelta = new Vector2(length, 1.3f);
                     line.transform.localRotation = Quaternion.identity;
-                    line.transform.Rotate(0f, 0f, relativeRotationZ * 57.29578f);
+                    line.transform.Rotate(0f, 0f, relativeRotationZ * Mathf.Rad2Deg);
                     line.GetComponent<Image>().color = curve.colFront;
                     line.GetComponent<RectTransform>().anchoredPosition = new Vector2((pointX + prevX) * 0.5f, (pointY + prevY) * 0.5f);
                     prevX = pointX;
@@ -524,7 +524,7 @@ public class phy_zenvano_079_PanelCurveObject_S : MonoBehaviour
                 float relativeRotationZ = Math3D.XYToRad(deltaX, deltaY);
                 line.GetComponent<RectTransform>().sizeDelta = new Vector2(length, 1.3f);
                 line.transform.localRotation = Quaternion.identity;
-                line.transform.Rotate(0f, 0f, relativeRotationZ * 57.29578f);
+                line.transform.Rotate(0f, 0f, relativeRotationZ * Mathf.Rad2Deg);
                 line.GetComponent<Image>().color = curve.colFront;
                 line.GetComponent<RectTransform>().anchoredPosition = new Vector2((endX + startX) * 0.5f, (endY + startY) * 0.5f);
                 line.transform.localPosition = new Vector3(line.transform.localPosition.x, line.transform.localPosition.y, 0f);
@@ -598,7 +598,7 @@ public class phy_zenvano_079_PanelCurveObject_S : MonoBehaviour
                     float length = Mathf.Sqrt(deltaX * deltaX + deltaY * deltaY);
                     float relativeRotationZ = Math3D.XYToRad(deltaX, deltaY);
                     line.transform.localRotation = Quaternion.identity;
-                    line.transform.Rotate(0f, 0f, relativeRotationZ * 57.29578f);
+                    line.transform.Rotate(0f, 0f, relativeRotationZ * Mathf.Rad2Deg);
                     line.GetComponent<Image>().color = curve.colFront;
                     line.GetComponent<RectTransform>().sizeDelta = new Vector2(length, 1.3f);
                     line.GetComponent<RectTransform>().anchoredPosition = new Vector2((dataX + prevX) * 0.5f, (dataY + prevY) * 0.5f);

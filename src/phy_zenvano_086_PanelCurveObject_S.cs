@@ -237,9 +237,9 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                     RectTransform rectTran = gmeTemp.GetComponent<RectTransform>();
                     rectTran.sizeDelta = new Vector2(fDistance, 1.3f);
                     gmeTemp.transform.localRotation = Quaternion.identity;
-                    // 57.29578 is 180/π, which converts the radians from XYToRad into the degrees
+                    // Mathf.Rad2Deg is 180/π, which converts the radians from XYToRad into the degrees
                     // that Rotate expects.
-                    gmeTemp.transform.Rotate(0, 0, fAngle * 57.29578f);
+                    gmeTemp.transform.Rotate(0, 0, fAngle * Mathf.Rad2Deg);
                     gmeTemp.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
 
                     rectTran.anchoredPosition = new Vector3((fx + oldX) * 0.5f, (fy + oldY) * 0.5f);
@@ -477,7 +477,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
 
             gmeLine.GetComponent<RectTransform>().sizeDelta = new Vector2(fLength, 1.3f);
             gmeLine.transform.rotation = Quaternion.identity;
-            gmeLine.transform.Rotate(0, 0, r * 57.29578f);
+            gmeLine.transform.Rotate(0, 0, r * Mathf.Rad2Deg);
             gmeLine.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
 
             //截距
@@ -575,7 +575,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                     float fAngle = Math3D.XYToRad(fDeltaX, fDeltaY);
 
                     gmeTemp.transform.localRotation = Quaternion.identity;
-                    gmeTemp.transform.Rotate(0, 0, fAngle * 57.29578f);
+                    gmeTemp.transform.Rotate(0, 0, fAngle * Mathf.Rad2Deg);
                     gmeTemp.GetComponent<Image>().color = labObjCurve.curves[i].colFront;
                     gmeTemp.GetComponent<RectTransform>().sizeDelta = new Vector2(fDistance, 1.3f);
                     gmeTemp.GetComponent<RectTransform>().anchoredPosition = new Vector3((dataX + oldDataX) * 0.5f, (dataY + oldDataY) * 0.5f);

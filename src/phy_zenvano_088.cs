@@ -435,16 +435,16 @@ public class phy_zenvano_088 : MonoBehaviour
         if (_SIY.y < 180)
         {
             // Pre-tilts the pen so the ray meets the curved face at the critical angle asin(1/N),
-            // converted to degrees by 57.29578. For example, N = 1.5 gives about 41.81°, set to
+            // converted to degrees by Mathf.Rad2Deg. For example, N = 1.5 gives about 41.81°, set to
             // 41.71° because of the 0.1° margin. N must be at least 1, or Asin gets an argument
             // above 1 and returns NaN.
-            JiGuangBi.transform.localEulerAngles = new Vector3(0, Mathf.Asin(1 / _BanYuanBoliZhuan.GetComponent<ZheSheLv_S>().N) * 57.29578F - 0.1f, 0);
+            JiGuangBi.transform.localEulerAngles = new Vector3(0, Mathf.Asin(1 / _BanYuanBoliZhuan.GetComponent<ZheSheLv_S>().N) * Mathf.Rad2Deg - 0.1f, 0);
         }
         else
         {
             // This is the mirror of the branch above. The 0.1° margin is added here, so in both
             // branches the pen sits just inside the critical angle.
-            JiGuangBi.transform.localEulerAngles = new Vector3(0, -Mathf.Asin(1 / _BanYuanBoliZhuan.GetComponent<ZheSheLv_S>().N) * 57.29578F + 0.1F, 0);
+            JiGuangBi.transform.localEulerAngles = new Vector3(0, -Mathf.Asin(1 / _BanYuanBoliZhuan.GetComponent<ZheSheLv_S>().N) * Mathf.Rad2Deg + 0.1F, 0);
         }
     }
     #endregion
