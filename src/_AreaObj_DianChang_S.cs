@@ -443,8 +443,8 @@ public class _AreaObj_DianChang_S : _CubeArea_S
         }
 
         // Redraws the arrows only when visibility or box size changed. The negation defeats
-        // ReFreshArrow's own scale check. Line 425 then stores the real scale, so the next frame
-        // does not redraw again.
+        // ReFreshArrow's own scale check. The snapshot at the end of Update then stores the real
+        // scale, so the next frame does not redraw again.
         if (bOldVisible != labObj.isVisible
             || VecOldScale != gmeBody.transform.localScale
            )

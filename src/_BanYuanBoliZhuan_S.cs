@@ -77,8 +77,8 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
         labObj.showName = "反射镜" + (Lab3D.ObjNameNO + clashCount);
         // The name is made unique against every registered object. After each bump, n = -1
         // restarts the scan from the start so that names checked earlier are rechecked against the
-        // new suffix. labObj is not yet in the list (it is added at line 139), so the self check
-        // never matches here.
+        // new suffix. labObj is not yet in the list (it is added at the end of Awake), so the self
+        // check never matches here.
         for (int n = 0; n < Lab3D.labObjs.Count; n++)
         {
             if (labObj != Lab3D.labObjs[n] && labObj.showName == Lab3D.labObjs[n].showName)
@@ -117,14 +117,15 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
         labObj.rz0 = gameObject.transform.eulerAngles.z;
         labObj.scale0 = gameObject.transform.localScale;
         // The refractive index is rounded to six decimals through a string round trip. The panel
-        // at line 530 uses the same rounding.
+        // in SetPropertyPanel uses the same rounding.
         labObj.zheSheLv0 = double.Parse(BanYuanBoLiZhuan.GetComponent<ZheSheLv_S>().N.ToString("#0.000000"));
         labObj.dLength0 = gameObject.transform.localScale.x;
         labObj.dHeight0 = gameObject.transform.localScale.y;
         labObj.dWidth0 = gameObject.transform.localScale.z;
 
         // vector3Dates layout: indices 0–3 are marker world positions and 4–7 are marker local
-        // scales. Lines 148, 473 and 490 rely on this order.
+        // scales. Start, PreparObjDatasForRun and DealObjDatasInUpdate_RuningAndPause rely on this
+        // order.
         labObj.vector3Dates.Add(CubLine_1.transform.position);
         labObj.vector3Dates.Add(CubLine_2.transform.position);
         labObj.vector3Dates.Add(CubLine_3.transform.position);
@@ -284,8 +285,8 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
                 if (obj.layer == LayerMask.NameToLayer("LineLayer"))
                 {
                     DrawMash = true;
-                    // The root Z is recorded at mouse press so the release at line 290 can put it
-                    // back.
+                    // The root Z is recorded at mouse press so the release in the
+                    // GetMouseButtonUp branch below can put it back.
                     Pos_Z = gameObject.transform.position.z;
                 }
             }
@@ -316,8 +317,9 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
                 CubLine_4.transform.SetParent(BanYuanBoLiZhuan.transform);
                 gameObject.transform.position = Localpos.transform.position;
                 BanYuanBoLiZhuan.transform.SetParent(gameObject.transform);
-                // The mouse path restores the Z captured at press (line 263), so a drag cannot
-                // shift the object in depth. The VR branch below does not do this.
+                // The mouse path restores the Z captured at press (in the GetMouseButtonDown
+                // branch), so a drag cannot shift the object in depth. The VR branch below does
+                // not do this.
                 gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, Pos_Z);
             }
         }
@@ -364,8 +366,8 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
                     TC.enabled = true;
                     TC.tcRotate = new Vector3(90, this.transform.eulerAngles.y, 0);
                     // The TC line runs along local x from the opposite marker, 10 units out to
-                    // 0.01 away. Markers 3 and 4 use the negative side (lines 384 and 413) because
-                    // they sit on the other end.
+                    // 0.01 away. Markers 3 and 4 use the negative side (in the CubLine_3 and
+                    // CubLine_4 branches below) because they sit on the other end.
                     TC.lineBegin = CubLine_3.transform.localPosition + new Vector3(10, 0, 0);
                     TC.lineEnd = CubLine_3.transform.localPosition + new Vector3(0.01f, 0, 0);
                     TC.Refresh();
@@ -522,8 +524,8 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
         labObj.dWidth = labObj.dWidth0;
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // The scale is built as (dLength, dHeight, dWidth), matching the order in which lines
-        // 487–489 read it back.
+        // The scale is built as (dLength, dHeight, dWidth), matching the order in which
+        // DealObjDatasInUpdate_RuningAndPause reads it back.
         gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
         BanYuanBoLiZhuan.GetComponent<ZheSheLv_S>().N = (float)labObj.zheSheLv;
         BoLi_1.GetComponent<ZheSheLv_S>().N = (float)labObj.zheSheLv;

@@ -170,9 +170,10 @@ public class _DenYaoSanLengJin_S : MonoBehaviour {
         labObj.name = this.gameObject.name;
 
         int nameNo = 0;
-        // showName takes the next value of the counter, which line 92 has already incremented.
-        // Each time a clash is found, m = -1 restarts the scan, so the final name differs from
-        // every other entry. Example: if _5 and _6 are both taken, the loop ends at _7.
+        // showName takes the next value of the counter, which the root naming above
+        // (ObjNameNO++) has already incremented. Each time a clash is found, m = -1 restarts the
+        // scan, so the final name differs from every other entry. Example: if _5 and _6 are both
+        // taken, the loop ends at _7.
         labObj.showName = "LightMirror3_" + (Lab3D.ObjNameNO + nameNo);  //在Lab個物件選單顯示的Title
         for (int m = 0; m < Lab3D.labObjs.Count; m++) {
             if (Lab3D.labObjs[m] == labObj) {
@@ -408,8 +409,8 @@ public class _DenYaoSanLengJin_S : MonoBehaviour {
         } else if ((Input.GetMouseButtonUp(0) || (CameraMain_S.IsVR && ShowLine.TriggerReleasedThisFrame)) && DrawMash) {
             //結束拖移
             DrawMash = false;
-            // TC is set only by the drag branch below. Line 352 runs only after DrawMash was set,
-            // so TC has been assigned by the time it is disabled here.
+            // TC is set only by the drag branch below. This release branch runs only after DrawMash
+            // was set, so TC has been assigned by the time it is disabled here.
             TC.enabled = false;
             BoLi_1.transform.SetParent(EmptyGam.transform);
             BoLi_2.transform.SetParent(EmptyGam.transform);

@@ -95,8 +95,8 @@ public partial class _GuangXian_S : MonoBehaviour {
                         // This first applies the same 2·angle rotation that produces the reflected
                         // ray, then adds half the incidence angle. The result is the bisector
                         // between the reflected ray and the normal, used for the F arc and label.
-                        // It must match the rotation on line 49, or the arc will not touch the
-                        // outgoing beam.
+                        // It must match the inDirection rotation above, or the arc will not touch
+                        // the outgoing beam.
                         AngleRay_F = Vector3.RotateTowards(lineDir, OldNomal, 2f * angle * Mathf.Deg2Rad + (90f - angle) * Mathf.Deg2Rad / 2f, 0f);
                         Normal_Ray = new Ray(Hit_Point, OldNomal);
                         R_Half_Ray = new Ray(Hit_Point, AngleRay_R);
@@ -271,7 +271,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                             // The arrow is placed halfway between this bounce and the next surface
                             // that the refreshed hit reports. A distance of exactly zero falls
                             // back to a fixed 0.15 along the ray. The size uses the same clamp as
-                            // line 41, so a zero distance gives the minimum 0.006.
+                            // the first-pass arrow, so a zero distance gives the minimum 0.006.
                             float headDistance = Vector3.Distance(Hit_Point, hit.point);
                             if (headDistance != 0f)
                             {
@@ -668,7 +668,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                         }
                         // On later flat bounces the incoming direction is inDirection itself, so
                         // the angle and both bisectors must be computed before it is overwritten
-                        // on line 543.
+                        // by the reflection below.
                         angle = Vector3.Angle(inDirection, hit.normal) - 90f;
                         AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (90f - angle) * Mathf.Deg2Rad / 2f, 0f);
                         AngleRay_F = Vector3.RotateTowards(inDirection, hit.normal, 2f * angle * Mathf.Deg2Rad + (90f - angle) * Mathf.Deg2Rad / 2f, 0f);
@@ -1039,7 +1039,7 @@ public partial class _GuangXian_S : MonoBehaviour {
 
                         // Only after the arcs are built does the start move to the solved point.
                         // Hit_Point keeps the collider point, and the new segment is placed there
-                        // on line 929.
+                        // below.
                         Ray_star = HitPoint;
                         Hit_Point = hit.point;
                         ray = new Ray(Ray_star, inDirection);

@@ -225,7 +225,7 @@ public partial class _PanelMovingObjectSetting_S : MonoBehaviour
         }
 
         // Value 1 means the position is entered as a distance and two angles instead of X, Y and
-        // Z. The same dropdown chooses the conversion at line 537.
+        // Z. The same dropdown chooses the conversion below, where x0, y0 and z0 are set.
         if (DropdownChuWeiYi.value == 1)
         {
             if (!double.TryParse(InputFieldWYR.text, out a))
@@ -291,7 +291,7 @@ public partial class _PanelMovingObjectSetting_S : MonoBehaviour
         }
 
         // Value 1 means velocity is entered as a speed and two angles instead of components. The
-        // same choice is read again at line 560.
+        // same choice is read again below, where vx0, vy0 and vz0 are set.
         if (DropdownChuSuDu.value == 1)
         {
             if (!double.TryParse(InputFieldSDV.text, out a))

@@ -129,8 +129,8 @@ public partial class _PanelMovingObjectSetting_S : MonoBehaviour
       
         GameObject gmeFormBL = null;
 
-        // The window is found by its fixed name, which is set on line 141 so this lookup can see
-        // it.
+        // The window is found by its fixed name, which is set after the Instantiate below so this
+        // lookup can see it.
         gmeFormBL = GameObject.Find("左视图坐标窗口m");
 
         if (gmeFormBL != null)

@@ -10,7 +10,8 @@ public partial class _ShengZi_S : MonoBehaviour
         // link to exist.
         if (this.iType == 1 || (this.iType == 2 && labObjOther1 == null && labObjOther2 == null))
         {
-            // Scene units are multiplied by dScale; line 60 divides by it again.
+            // Scene units are multiplied by dScale; the transform.position write-back below
+            // divides by it again.
             labObj.x = (transform.position.x) * NewtonCommon.dScale;
 
             labObj.y = (transform.position.y) * NewtonCommon.dScale;

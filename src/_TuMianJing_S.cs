@@ -68,9 +68,9 @@ public class _TuMianJing_S : MonoBehaviour
         labObj.name = this.gameObject.name;
 
         int i = 0;
-        // ObjNameNO was already incremented on line 64, so the number in showName is one higher
-        // than the one in the GameObject name. A counter of 3 gives a name ending 3 and a showName
-        // ending 4.
+        // ObjNameNO was already incremented when the GameObject was named above, so the number in
+        // showName is one higher than the one in the GameObject name. A counter of 3 gives a name
+        // ending 3 and a showName ending 4.
         labObj.showName = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(31674) + (Lab3D.ObjNameNO + i);
         // This makes showName unique among the registered objects. Setting j to -1 restarts the
         // scan after each bump, because the new number may clash with an entry already passed. The

@@ -93,8 +93,8 @@ public partial class phy_zenvano_011_GouMa : MonoBehaviour
 			if(topHangTra.name == FSDebug.getLower(233918))
 			{
 				// The rotation is chosen by the parity of the side count when this weight hangs.
-				// canRotation makes it apply only once per hanging, and the re-check on release at
-				// line 277 corrects it.
+				// canRotation makes it apply only once per hanging, and the re-check on release
+				// (the curGoumaNum parity check at the end of Update) corrects it.
 				if(phy_zenvano_011.instance.leftGouMaNum % 2 == 1)
 				{
 					if(canRotation)

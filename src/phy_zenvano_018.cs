@@ -227,9 +227,9 @@ public partial class phy_zenvano_018 : MonoBehaviour
 
         EndRotataBtnTextVR = GameObject.Find("VRCanvasView").transform.Find("执行恢复/执行恢复_Text").GetComponent<Text>();
 
-        // Line 444 divides by 100 because it assumes this 0.01 s step. Changing the step here
-        // changes the on-screen spin rate, so the two must change together. OnDestroy puts the
-        // step back to 0.02.
+        // The RotateAround in FixedUpdate divides by 100 because it assumes this 0.01 s step.
+        // Changing the step here changes the on-screen spin rate, so the two must change together.
+        // OnDestroy puts the step back to 0.02.
         Time.fixedDeltaTime = 0.01f;
 
         CanvasRule = GameObject.Find("Game_UI/Rule_UI").gameObject;
@@ -296,8 +296,8 @@ public partial class phy_zenvano_018 : MonoBehaviour
             Instance018.instances._DataCtrl018.List_TableFive[Instance018.instances._DataCtrl018.RecordIndex].text = string.Empty;
 
             // Order matters here. A ball that was left rotated wipes the old ring. A finished ring
-            // is copied before its rotation is zeroed on line 298. Any ring that is not complete
-            // is cleared.
+            // is copied before its rotation is zeroed below. Any ring that is not complete is
+            // cleared.
             if (JinShuSphere.transform.localEulerAngles.y != 0)
             {
                 CopyImage.fillAmount = 0;
@@ -386,7 +386,7 @@ public partial class phy_zenvano_018 : MonoBehaviour
                         RuleMove = true;
                         RecordClickRulePos = gangzhichi1M.transform.position;
                         // Reacts only on the first held frame. booIsFirstFrameDown is cleared here
-                        // and re-set on lines 654–656 after release.
+                        // and re-set at the end of FixedUpdate after release.
                         if (booIsFirstFrameDown)
                         {
                             booIsFirstFrameDown = false;
@@ -519,7 +519,8 @@ public partial class phy_zenvano_018 : MonoBehaviour
                 }
             }
 
-            // Reported height is the pivot's y minus 0.01. Line 904 records the same offset.
+            // Reported height is the pivot's y minus 0.01. SphereTriggerCtrl records the same
+            // offset in RecordImageRoundH.
             h_textdata.text = (UpSphere.transform.position.y - 0.01f).ToString("") + "";
             r_textdata.text = Mathf.Abs(JinShuSphere.transform.position.x).ToString("");
 
@@ -528,7 +529,7 @@ public partial class phy_zenvano_018 : MonoBehaviour
             CubeB.transform.position = new Vector3(CubeB.transform.position.x, 0.8f * Mathf.Cos(Vector3.Angle(LineCylinder.transform.forward, -UpSphere.transform.up) * Mathf.Deg2Rad) + 0.02f, CubeB.transform.position.z);
 
             // Stretches the vertical line to the pivot height. The y − 0.01 offset matches the
-            // height shown on line 487.
+            // height shown in h_textdata above.
             NormalLine.transform.localScale = new Vector3(50f, 50f, (-UpSphere.transform.position.y + 0.01f) * 1000);
 
             // Ring scale is the radius over its bucket size from RoundImageCtrl. For example, x =
@@ -540,10 +541,10 @@ public partial class phy_zenvano_018 : MonoBehaviour
             angle_textdata.text = θ.ToString("") + "";
 
             // Speed of a conical pendulum: ω = √(g·tanθ / r) in rad/s, converted to degrees per
-            // second. Line 444 applies RotateSpeed/100 each physics step, which matches the 0.01 s
-            // step set in Start. For example, θ = 30° and r = 0.4 give √(9.8·0.577/0.4) ≈ 3.76
-            // rad/s ≈ 215°/s, so about 2.15° per step. When r is 0, the division by zero makes the
-            // speed infinite or NaN.
+            // second. The RotateAround above applies RotateSpeed/100 each physics step, which
+            // matches the 0.01 s step set in Start. For example, θ = 30° and r = 0.4 give
+            // √(9.8·0.577/0.4) ≈ 3.76 rad/s ≈ 215°/s, so about 2.15° per step. When r is 0, the
+            // division by zero makes the speed infinite or NaN.
             RotateSpeed = Mathf.Sqrt(9.8f * Mathf.Tan(θ * Mathf.Deg2Rad) / Mathf.Abs(JinShuSphere.transform.position.x)) * Mathf.Rad2Deg;
 
             Text_i.SetActive(false);
@@ -651,9 +652,9 @@ public partial class phy_zenvano_018 : MonoBehaviour
         {
             ray_0 = new Ray(NormalLine.transform.position, -base.transform.up);
             ray_2 = new Ray(LineCylinder.transform.position, LineCylinder.transform.forward);
-            // Points halfway, by angle, between straight down and the string direction. Line 597
-            // uses it as the middle control point of the θ arc, and line 618 uses it to place the
-            // angle label along the bisector.
+            // Points halfway, by angle, between straight down and the string direction. Pos1_θ
+            // below uses it as the middle control point of the θ arc, and CanvassAngle.position
+            // uses it to place the angle label along the bisector.
             ray1_Direction = Vector3.RotateTowards(-base.transform.up, LineCylinder.transform.forward, Vector3.Angle(LineCylinder.transform.forward, -UpSphere.transform.up) * Mathf.Deg2Rad / 2, 0);
             ray_1 = new Ray(NormalLine.transform.position, ray1_Direction);
 
@@ -682,8 +683,8 @@ public partial class phy_zenvano_018 : MonoBehaviour
             CanvassAngle.position = ray_1.GetPoint(0.18f);
         }
 
-        // Runs once per release. booIsFirstFrameUp is set on lines 661–663 while the button is
-        // held and is cleared here.
+        // Runs once per release. booIsFirstFrameUp is set at the end of FixedUpdate while the
+        // button is held and is cleared here.
         if (Lab3D.mouseState == 0 && booIsFirstFrameUp)
         {
             booIsFirstFrameUp = false;
@@ -1004,7 +1005,7 @@ public partial class phy_zenvano_018 : MonoBehaviour
             Instance018.instances.RecordImageRoundTime = float.Parse((Instance018.instances._TimeCtrl.MinHand.transform.localEulerAngles.z / 0.4f).ToString(""));
             Instance018.instances.RecordImageRoundIndex = Index;
             Instance018.instances.RecordImageRoundAngle = θ;
-            // The table stores the period 0.02 lower than the value computed on line 903.
+            // The table stores the period 0.02 lower than the value of T computed above.
             Instance018.instances.RecordImageRoundT = T - 0.02f;
 
             StartRotation(true);

@@ -8,8 +8,8 @@ public partial class phy_zenvano_026 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The same expand button gets two listeners, here and at line 36, so one click starts both
-        // the index-2 refresh and the rotation nudge.
+        // The same expand button gets two listeners, here and for RefreshTongBuTiQHQT below, so
+        // one click starts both the index-2 refresh and the rotation nudge.
         if (page2_1.Find("无界主界面/核心界面组/当前装置模型/设置树/设置树展开按钮").GetComponent<Button>() != null)
         {
             page2_1.Find("无界主界面/核心界面组/当前装置模型/设置树/设置树展开按钮").GetComponent<Button>().onClick.AddListener(()=> {

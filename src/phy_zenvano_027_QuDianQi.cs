@@ -105,7 +105,8 @@ public class phy_zenvano_027_QuDianQi : MonoBehaviour
                 }
                 phy_zenvano_027.instance.faLaDiBoxLeft.localEulerAngles = new Vector3(-90 + 2 * (Mathf.Abs(phy_zenvano_027.instance.quDianQiQ) + 1) * (0.08f - (transform.position - phy_zenvano_027.instance.faLaDiSmallBall.position).magnitude) / 0.07f, 90, -90);
                 // This right leaf uses the cup's 0.08/0.07 scale against the electroscope
-                // distance, unlike line 63, so the angle set there is overwritten in this frame.
+                // distance, unlike its angle at the start of this branch, so the angle set there
+                // is overwritten in this frame.
                 phy_zenvano_027.instance.yanDianQiBoxRight.localEulerAngles = new Vector3(-90 + 2 * (Mathf.Abs(phy_zenvano_027.instance.quDianQiQ) + 1) * (0.08f - (transform.position - phy_zenvano_027.instance.yanDianQiBall.position).magnitude) / 0.07f, -90, 90);
             }
             else
@@ -137,8 +138,8 @@ public class phy_zenvano_027_QuDianQi : MonoBehaviour
                 phy_zenvano_027.instance.yanDianQiRightFu.gameObject.SetActive(false);
                 if (phy_zenvano_027.instance.quDianQiQ < 0)
                 {
-                    // The angle object faLaDiBoxRight is passed to SetZhengFu here, while line 123
-                    // sets its rotation directly.
+                    // The angle object faLaDiBoxRight is passed to SetZhengFu here, while the else
+                    // below (probe within 0.06) sets its rotation directly.
                     phy_zenvano_027.instance.SetZhengFu(phy_zenvano_027.instance.faLaDiBoxRight, (0.08f - (transform.position - phy_zenvano_027.instance.faLaDiSmallBall.position).magnitude) / 0.07f * phy_zenvano_027.instance.quDianQiQMax, phy_zenvano_027.instance.quDianQiQMax);
                 }
             }
@@ -273,8 +274,8 @@ public class phy_zenvano_027_QuDianQi : MonoBehaviour
                 if (phy_zenvano_027.instance.buZhouNum == 1)
                 {
                     // Charge is added only when the probe holds its full charge, so a partly
-                    // discharged probe transfers nothing here, though the sharing on line 249
-                    // still applies.
+                    // discharged probe transfers nothing here, though the sharing after this
+                    // check still applies.
                     if (Mathf.Abs(phy_zenvano_027.instance.quDianQiQ) == phy_zenvano_027.instance.quDianQiQMax)
                     {
                         if (phy_zenvano_027.instance.quDianQiQ > 0)

@@ -34,14 +34,15 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
     /// The checks run in a fixed order: box rotation, then the probe at rest, then distance to the
     /// electroscope ball, then which markers are already active, then the signs of the charges.
     /// Many branches read activeSelf of markers that earlier branches set. Reordering these blocks
-    /// changes which state the next frame sees. The block from line 336 runs after the electroscope
-    /// block every frame, so where both touch the same marker, its settings win.
+    /// changes which state the next frame sees. The block at the end, for a probe left of
+    /// jinShuKuang on x, runs after the electroscope block every frame, so where both touch the
+    /// same marker, its settings win.
     /// </summary>
     void Update()
     {
         // Float equality on an Euler angle. The near-ball logic runs only while the left box's z
-        // rotation is exactly 0. The else branch at 333 sets z to -90, so once it has run, this
-        // test stays false until something elsewhere resets that rotation.
+        // rotation is exactly 0. The else branch of this test sets z to -90, so once it has run,
+        // this test stays false until something elsewhere resets that rotation.
         if(phy_zenvano_028.instance.yanDianQiBoxLeft.localEulerAngles.z == 0)
         {
             // Exact comparison with Vector3.zero. Any residual drift or sleep jitter keeps the
@@ -75,8 +76,8 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                             // contact radius.
                             phy_zenvano_028.instance.yanDianQiRightZheng.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.yanDianQiQMax * (0.118f - (phy_zenvano_028.instance.zuoChuDian.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
                             phy_zenvano_028.instance.jinShuKuangGanYingFu.gameObject.SetActive(true);
-                            // The same angle as jinShuKuangGanYingZheng on line 33, so both
-                            // induced markers turn together for a positive probe.
+                            // The same angle as jinShuKuangGanYingZheng above, so both induced
+                            // markers turn together for a positive probe.
                             phy_zenvano_028.instance.jinShuKuangGanYingFu.localEulerAngles = new Vector3(-90 + Mathf.Abs(phy_zenvano_028.instance.jinShuKuangQMax * 2.5f) + 3, phy_zenvano_028.instance.quDianQiQ * (0.4f - Mathf.Abs(transform.position.x - phy_zenvano_028.instance.jinShuKuang.position.x)) / 0.1f, 0);
                             phy_zenvano_028.instance.yanDianQiRightFu.gameObject.SetActive(true);
                             // The minus sign makes this marker turn opposite to the probe charge.
@@ -105,8 +106,9 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                             phy_zenvano_028.instance.yanDianQiRightZheng.gameObject.SetActive(false);
                             phy_zenvano_028.instance.yanDianQiRightZheng.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.yanDianQiQMax * (0.118f - (phy_zenvano_028.instance.zuoChuDian.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
                             phy_zenvano_028.instance.yanDianQiRightFu.gameObject.SetActive(true);
-                            // Without the negation used on line 39, so for a negative probe this
-                            // marker turns negative: Q = -10 at distance 0.018 gives -10 degrees.
+                            // Without the negation used for this marker in the positive branch
+                            // above, so for a negative probe this marker turns negative: Q = -10
+                            // at distance 0.018 gives -10 degrees.
                             phy_zenvano_028.instance.yanDianQiRightFu.transform.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.quDianQiQ * (0.118f - (transform.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
                             phy_zenvano_028.instance.jinShuQiuFu.gameObject.SetActive(true);
                             phy_zenvano_028.instance.jinShuQiuFu.localEulerAngles = new Vector3(0f, -phy_zenvano_028.instance.quDianQiQ * (0.118f - (transform.position - phy_zenvano_028.instance.jinShuKuangBall.position).magnitude) / 0.1f, 0f);
@@ -115,7 +117,7 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                             phy_zenvano_028.instance.yanDianQiZheng.gameObject.SetActive(false);
                             phy_zenvano_028.instance.yanDianQiFu.gameObject.SetActive(false);
                             // Both main cage markers are hidden only on the negative contact path.
-                            // The positive path at 30 leaves them as they were.
+                            // The positive path above leaves them as they were.
                             phy_zenvano_028.instance.jinShuKuangFu.gameObject.SetActive(false);
                             phy_zenvano_028.instance.jinShuKuangZheng.gameObject.SetActive(false);
                         }
@@ -146,8 +148,9 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                         // OnTriggerEnter, before the approach display responds.
                         if (phy_zenvano_028.instance.jinShuKuangQ != 0)
                         {
-                            // Always true here, because the branch at 26 already caught distances
-                            // under 0.118. The else at 210 cannot be reached from this path.
+                            // Always true here, because the contact branch above already caught
+                            // distances under 0.118. The else of this test cannot be reached from
+                            // this path.
                             if (((transform.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude > 0.018f))
                             {
                                 if(phy_zenvano_028.instance.jinShuKuangNeiFu.gameObject.activeSelf)
@@ -165,14 +168,15 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                         // probe, so this angle does not change as the probe
                                         // approaches.
                                         phy_zenvano_028.instance.yanDianQiLeftZheng.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.yanDianQiQMax * (0.318f - (phy_zenvano_028.instance.zuoChuDian.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.3f, 0f);
-                                        // Hidden on line 97 and shown again here after setting its
+                                        // Hidden above and shown again here after setting its
                                         // angle. The net result in the frame is visible.
                                         phy_zenvano_028.instance.yanDianQiLeftZheng.gameObject.SetActive(true);
                                         phy_zenvano_028.instance.yanDianQiLeftFu.gameObject.SetActive(true);
                                         // The left box tilt is driven by the probe charge: Q = 10
                                         // gives -90 + 25 + 3 = -62 degrees. The right box is set
                                         // level. This nonzero x angle on the left box does not
-                                        // change z, so the gate at 22 still holds.
+                                        // change z, so the z == 0 gate at the top of Update still
+                                        // holds.
                                         phy_zenvano_028.instance.yanDianQiBoxLeft.localEulerAngles = new Vector3(-90 + Mathf.Abs(phy_zenvano_028.instance.quDianQiQ * 2.5f) + 3, 90, -90);
                                         phy_zenvano_028.instance.yanDianQiBoxRight.localEulerAngles = new Vector3(0, 0, 0);
                                     }
@@ -194,12 +198,13 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                         phy_zenvano_028.instance.yanDianQiRightFu.transform.localEulerAngles = new Vector3(0f, -phy_zenvano_028.instance.quDianQiQ * (0.118f - (transform.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
                                         phy_zenvano_028.instance.yanDianQiLeftFu.transform.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.quDianQiQ * (0.118f - (phy_zenvano_028.instance.zuoChuDian.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
                                         // Shown-then-hidden markers end the frame hidden. Only
-                                        // their rotations from lines 110 and 114 carry over.
+                                        // their rotations set above carry over.
                                         phy_zenvano_028.instance.yanDianQiLeftZheng.gameObject.SetActive(false);
                                         phy_zenvano_028.instance.yanDianQiLeftFu.gameObject.SetActive(false);
                                         // The right box tilts by the electroscope charge here,
-                                        // unlike line 101, which uses the probe charge. The left
-                                        // box is levelled.
+                                        // unlike the left box tilt in the yanDianQiQ > 0 branch
+                                        // above, which uses the probe charge. The left box is
+                                        // levelled.
                                         phy_zenvano_028.instance.yanDianQiBoxRight.localEulerAngles = new Vector3(-90 + Mathf.Abs(phy_zenvano_028.instance.yanDianQiQ * 2.5f) + 3, -90, 90);
                                         phy_zenvano_028.instance.yanDianQiBoxLeft.localEulerAngles = new Vector3(0, 0, 0);
                                     }
@@ -208,7 +213,7 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                 {
                                     // This is the path where jinShuKuangNeiFu is hidden. The sign
                                     // of the electroscope charge picks the layout, and a zero
-                                    // charge is excluded at 81.
+                                    // charge is excluded by the yanDianQiQ != 0 test above.
                                     if(phy_zenvano_028.instance.yanDianQiQ > 0)
                                     {
                                         phy_zenvano_028.instance.yanDianQiRightFu.gameObject.SetActive(false);
@@ -228,8 +233,8 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                         phy_zenvano_028.instance.yanDianQiLeftZheng.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.yanDianQiQ * (0.118f - (transform.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
                                         phy_zenvano_028.instance.yanDianQiZheng.gameObject.SetActive(false);
                                         phy_zenvano_028.instance.yanDianQiFu.gameObject.SetActive(false);
-                                        // The nested probe-sign split. The else at 157 also takes
-                                        // a probe charge of 0.
+                                        // The nested probe-sign split. Its else also takes a probe
+                                        // charge of 0.
                                         if(phy_zenvano_028.instance.quDianQiQ > 0)
                                         {
                                             phy_zenvano_028.instance.jinShuKuangGanYingZheng.gameObject.SetActive(true);
@@ -258,8 +263,9 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                             phy_zenvano_028.instance.jinShuQiuFu.gameObject.SetActive(false);
                                             phy_zenvano_028.instance.jinShuQiuZheng.gameObject.SetActive(true);
                                             // Negated probe charge on the Zheng marker here, while
-                                            // line 41 used the positive charge. The two paths turn
-                                            // it in opposite directions for the same probe.
+                                            // the positive contact branch above used the positive
+                                            // charge. The two paths turn it in opposite directions
+                                            // for the same probe.
                                             phy_zenvano_028.instance.jinShuQiuZheng.localEulerAngles = new Vector3(0f, -phy_zenvano_028.instance.quDianQiQ * (0.118f - (transform.position - phy_zenvano_028.instance.jinShuKuangBall.position).magnitude) / 0.1f, 0f);
                                         }
                                         else
@@ -267,28 +273,29 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                             phy_zenvano_028.instance.jinShuKuangGanYingZheng.gameObject.SetActive(false);
                                             phy_zenvano_028.instance.jinShuKuangGanYingFu.gameObject.SetActive(true);
                                             // Negated so that a negative probe gives a positive
-                                            // angle, as on line 50.
+                                            // angle, as in the negative contact branch above.
                                             phy_zenvano_028.instance.jinShuKuangGanYingFu.localEulerAngles = new Vector3(-90 + Mathf.Abs(phy_zenvano_028.instance.jinShuKuangQMax * 2.5f) + 3, -phy_zenvano_028.instance.quDianQiQ * (0.4f - Mathf.Abs(transform.position.x - phy_zenvano_028.instance.jinShuKuang.position.x)) / 0.1f, 0);
                                             phy_zenvano_028.instance.yanDianQiZheng.gameObject.SetActive(true);
                                             phy_zenvano_028.instance.yanDianQiZheng.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.yanDianQiQMax * (0.318f - (phy_zenvano_028.instance.zuoChuDian.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.3f, 0f);
                                             phy_zenvano_028.instance.jinShuQiuFu.gameObject.SetActive(true);
                                             phy_zenvano_028.instance.jinShuQiuFu.localEulerAngles = new Vector3(0f, -phy_zenvano_028.instance.quDianQiQ * (0.118f - (transform.position - phy_zenvano_028.instance.jinShuKuangBall.position).magnitude) / 0.1f, 0f);
                                             phy_zenvano_028.instance.yanDianQiFu.gameObject.SetActive(true);
-                                            // Divided by 0.3 here against 0.2 on line 150, so the
-                                            // negative case swings less. With Q = -10 at distance
-                                            // 0.218: -10 * 0.1 / 0.3 = -3.33 degrees.
+                                            // Divided by 0.3 here against 0.2 in the positive-probe
+                                            // branch above, so the negative case swings less. With
+                                            // Q = -10 at distance 0.218: -10 * 0.1 / 0.3 = -3.33
+                                            // degrees.
                                             phy_zenvano_028.instance.yanDianQiFu.transform.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.quDianQiQ * (0.318f - (transform.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.3f, 0f);
                                             phy_zenvano_028.instance.jinShuQiuZheng.gameObject.SetActive(false);
-                                            // Set twice in this branch (lines 164 and 169). The
-                                            // rotation from line 170 overrides the one from line
-                                            // 165, and the two have opposite signs.
+                                            // Set twice in this branch (above and here). The
+                                            // rotation below overrides the earlier one, and the
+                                            // two have opposite signs.
                                             phy_zenvano_028.instance.jinShuQiuFu.gameObject.SetActive(true);
                                             phy_zenvano_028.instance.jinShuQiuFu.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.quDianQiQ * (0.118f - (transform.position - phy_zenvano_028.instance.jinShuKuangBall.position).magnitude) / 0.1f, 0f);
                                             phy_zenvano_028.instance.yanDianQiZheng.gameObject.SetActive(false);
                                         }
                                         // Runs after either probe-sign branch, so
                                         // jinShuKuangGanYingFu always ends visible on this path,
-                                        // even when line 147 hid it.
+                                        // even when the 0.5 height gate above hid it.
                                         phy_zenvano_028.instance.jinShuKuangGanYingFu.gameObject.SetActive(true);
                                     }
                                     else if (phy_zenvano_028.instance.yanDianQiQ < 0)
@@ -301,7 +308,7 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                         phy_zenvano_028.instance.yanDianQiZheng.gameObject.SetActive(false);
                                         phy_zenvano_028.instance.yanDianQiFu.gameObject.SetActive(false);
 
-                                        // Visibility set here is overridden on line 196 for
+                                        // Visibility set here is overridden just below for
                                         // jinShuKuangGanYingFu, so only jinShuKuangGanYingZheng
                                         // keeps the result of this split.
                                         if(phy_zenvano_028.instance.quDianQiQ > 0)
@@ -335,9 +342,9 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                             }
                             else
                             {
-                                // This block mirrors 89–207 but tests jinShuKuangNeiZheng. It is
-                                // only entered at distances of 0.018 or less, which line 26
-                                // already takes.
+                                // This block mirrors the jinShuKuangNeiFu if/else above but
+                                // tests jinShuKuangNeiZheng. It is only entered at distances of
+                                // 0.018 or less, which the contact branch already takes.
                                 if (phy_zenvano_028.instance.jinShuKuangNeiZheng.gameObject.activeSelf)
                                 {
                                     if (phy_zenvano_028.instance.yanDianQiQ > 0)
@@ -415,8 +422,9 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                             phy_zenvano_028.instance.jinShuQiuFu.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.quDianQiQ * (0.118f - (transform.position - phy_zenvano_028.instance.jinShuKuangBall.position).magnitude) / 0.1f, 0f);
                                             phy_zenvano_028.instance.yanDianQiZheng.gameObject.SetActive(false);
                                         }
-                                        // As on line 173, this forces jinShuKuangGanYingFu visible
-                                        // after the probe-sign split.
+                                        // As in the jinShuKuangNeiFu-hidden path above, this
+                                        // forces jinShuKuangGanYingFu visible after the probe-sign
+                                        // split.
                                         phy_zenvano_028.instance.jinShuKuangGanYingFu.gameObject.SetActive(true);
                                     }
                                     else if (phy_zenvano_028.instance.yanDianQiQ < 0)
@@ -440,8 +448,8 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                             phy_zenvano_028.instance.jinShuKuangGanYingFu.gameObject.SetActive(false);
                                         }
 
-                                        // As on line 196, this hides jinShuKuangGanYingFu whatever
-                                        // the sign set above.
+                                        // As in the jinShuKuangNeiFu-hidden path above, this
+                                        // hides jinShuKuangGanYingFu whatever the sign set above.
                                         phy_zenvano_028.instance.jinShuKuangGanYingFu.gameObject.SetActive(false);
 
                                         phy_zenvano_028.instance.yanDianQiBoxRight.localEulerAngles = new Vector3(-90 + Mathf.Abs(phy_zenvano_028.instance.quDianQiQ * 2.5f) + 3, -90, 90);
@@ -486,7 +494,7 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
             if(Mathf.Abs(transform.position.x - phy_zenvano_028.instance.jinShuKuang.position.x) < 0.3f)
             {
                 // Requires a charged cage and, on the next line, a charged electroscope. Otherwise
-                // only the non-contact path at 605 runs.
+                // only the non-contact path in this test's else (uncharged cage) runs.
                 if(phy_zenvano_028.instance.jinShuKuangQ != 0)
                 {
                     if(phy_zenvano_028.instance.yanDianQiQ != 0)
@@ -520,7 +528,7 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                     if(phy_zenvano_028.instance.quDianQiQ > 1)
                                     {
                                         phy_zenvano_028.instance.jinShuKuangGanYingZheng.gameObject.SetActive(true);
-                                        // The same 0.5 height gate as on line 140.
+                                        // The same 0.5 height gate as in the approach zone above.
                                         if (phy_zenvano_028.instance.jinShuKuang.position.y < 0.5f)
                                         {
                                             phy_zenvano_028.instance.jinShuKuangGanYingFu.gameObject.SetActive(true);
@@ -542,8 +550,8 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                     phy_zenvano_028.instance.yanDianQiRightFu.gameObject.SetActive(false);
 
                                     phy_zenvano_028.instance.yanDianQiRightZheng.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.yanDianQiQMax * (0.118f - (phy_zenvano_028.instance.zuoChuDian.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
-                                    // Set to visible after being hidden at 364, so jinShuQiuFu
-                                    // ends visible with the rotation from line 365.
+                                    // Set to visible after being hidden above, so jinShuQiuFu
+                                    // ends visible with the rotation set just after that.
                                     phy_zenvano_028.instance.jinShuQiuFu.gameObject.SetActive(true);
 
                                     phy_zenvano_028.instance.yanDianQiLeftFu.gameObject.SetActive(false);
@@ -560,7 +568,7 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                     phy_zenvano_028.instance.yanDianQiRightZheng.gameObject.SetActive(false);
 
                                     // Overridden on the next lines: jinShuKuangGanYingFu is hidden
-                                    // on line 413 whatever the sign, so only
+                                    // right after this split whatever the sign, so only
                                     // jinShuKuangGanYingZheng keeps this result.
                                     if(phy_zenvano_028.instance.quDianQiQ > 0)
                                     {
@@ -578,8 +586,8 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                     phy_zenvano_028.instance.yanDianQiBoxRight.localEulerAngles = new Vector3(-90 + Mathf.Abs(phy_zenvano_028.instance.quDianQiQ * 2.5f) + 3, -90, 90);
 
                                     phy_zenvano_028.instance.jinShuQiuZheng.gameObject.SetActive(false);
-                                    // Shown then hidden on line 421, so jinShuQiuFu ends hidden on
-                                    // this path.
+                                    // Shown then hidden two lines below, so jinShuQiuFu ends hidden
+                                    // on this path.
                                     phy_zenvano_028.instance.jinShuQiuFu.gameObject.SetActive(true);
                                     phy_zenvano_028.instance.jinShuKuangFu.gameObject.SetActive(false);
                                     phy_zenvano_028.instance.jinShuQiuFu.gameObject.SetActive(false);
@@ -590,7 +598,7 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                             }
                             else
                             {
-                                // This tests the electroscope sign, as the else-if at 462 does.
+                                // This tests the electroscope sign, as the else-if below does.
                                 // The sign of the electroscope charge picks the layout.
                                 if(phy_zenvano_028.instance.yanDianQiQ > 0)
                                 {
@@ -625,8 +633,8 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                     }
                                     phy_zenvano_028.instance.yanDianQiRightZheng.gameObject.SetActive(false);
                                     phy_zenvano_028.instance.yanDianQiLeftZheng.gameObject.SetActive(false);
-                                    // The distance here is the probe's, not zuoChuDian's as on
-                                    // line 423.
+                                    // The distance here is the probe's, not zuoChuDian's as at
+                                    // the end of the jinShuKuangNeiFu-visible layout above.
                                     phy_zenvano_028.instance.yanDianQiRightZheng.localEulerAngles = new Vector3(0f, phy_zenvano_028.instance.yanDianQiQMax * (0.118f - (transform.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.1f, 0f);
                                     phy_zenvano_028.instance.yanDianQiLeftFu.gameObject.SetActive(false);
                                     phy_zenvano_028.instance.jinShuQiuFu.transform.localEulerAngles = new Vector3(0f, -phy_zenvano_028.instance.quDianQiQ * (0.118f - (transform.position - phy_zenvano_028.instance.jinShuKuangBall.position).magnitude) / 0.1f, 0f);
@@ -680,7 +688,8 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                         else
                         {
                             // Reached only when the probe is within 0.018 of the ball. It mirrors
-                            // 350–494 keyed on jinShuKuangNeiZheng.
+                            // the jinShuKuangNeiFu if/else in the > 0.018 branch above, keyed on
+                            // jinShuKuangNeiZheng.
                             if(phy_zenvano_028.instance.jinShuKuangNeiZheng.gameObject.activeSelf)
                             {
                                 if(phy_zenvano_028.instance.yanDianQiQ > 0)
@@ -697,8 +706,9 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                                     phy_zenvano_028.instance.jinShuQiuZheng.gameObject.SetActive(false);
                                     phy_zenvano_028.instance.jinShuQiuFu.gameObject.SetActive(false);
                                     phy_zenvano_028.instance.jinShuQiuFu.localEulerAngles = new Vector3(0f, -phy_zenvano_028.instance.quDianQiQ * (0.118f - (transform.position - phy_zenvano_028.instance.jinShuKuangBall.position).magnitude) / 0.1f, 0);
-                                    // Threshold 0 here against 1 on line 366, so a probe charge in
-                                    // (0, 1] lays out differently on the two paths.
+                                    // Threshold 0 here against 1 in the jinShuKuangNeiFu-visible
+                                    // layout above, so a probe charge in (0, 1] lays out
+                                    // differently on the two paths.
                                     if(phy_zenvano_028.instance.quDianQiQ > 0)
                                     {
                                         phy_zenvano_028.instance.jinShuKuangGanYingZheng.gameObject.SetActive(true);
@@ -811,9 +821,9 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                             phy_zenvano_028.instance.yanDianQiFu.gameObject.SetActive(true);
                             phy_zenvano_028.instance.jinShuQiuFu.gameObject.SetActive(true);
 
-                            // Negated probe charge, as on line 339. The rotation is set before the
-                            // marker is shown on the next line so it does not appear with a stale
-                            // pose.
+                            // Negated probe charge, as at the top of this jinShuKuang block. The
+                            // rotation is set before the marker is shown on the next line so it
+                            // does not appear with a stale pose.
                             phy_zenvano_028.instance.jinShuKuangGanYingZheng.localEulerAngles = new Vector3(-90 + Mathf.Abs(phy_zenvano_028.instance.jinShuKuangQMax * 2.5f) + 3, -phy_zenvano_028.instance.quDianQiQ * (0.4f - Mathf.Abs(transform.position.x - phy_zenvano_028.instance.jinShuKuang.position.x)) / 0.1f, 0);
                             phy_zenvano_028.instance.jinShuKuangGanYingZheng.gameObject.SetActive(true);
                         }
@@ -822,7 +832,7 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
                             phy_zenvano_028.instance.yanDianQiRightFu.gameObject.SetActive(false);
                             phy_zenvano_028.instance.yanDianQiLeftFu.transform.localEulerAngles = new Vector3(0f, -phy_zenvano_028.instance.quDianQiQ * (0.318f - (transform.position - phy_zenvano_028.instance.yanDianQiBall.position).magnitude) / 0.2f, 0f);
                             // The negative probe clears most markers, then re-shows only
-                            // jinShuQiuFu at 642 and tilts the right box.
+                            // jinShuQiuFu near the end of this branch and tilts the right box.
                             phy_zenvano_028.instance.jinShuQiuFu.gameObject.SetActive(false);
                             phy_zenvano_028.instance.jinShuQiuZheng.gameObject.SetActive(false);
                             phy_zenvano_028.instance.yanDianQiLeftZheng.gameObject.SetActive(false);
@@ -875,12 +885,12 @@ public class phy_zenvano_028_QuDianQi : MonoBehaviour
             // compounds the split.
             phy_zenvano_028.instance.yanDianQiQ = (phy_zenvano_028.instance.yanDianQiQ+phy_zenvano_028.instance.quDianQiQ)*2/3;
             // The probe keeps half the new electroscope value, 3.33 in the example above. This
-            // line must stay after 667 because it reads the updated value.
+            // line must stay after the one above because it reads the updated value.
             phy_zenvano_028.instance.quDianQiQ = phy_zenvano_028.instance.yanDianQiQ/2;
         }
         else if(other.name == sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(247842))
         {
-            // The same two-thirds rule as line 667, applied to the cage charge.
+            // The same two-thirds rule as for yanDianQiQ above, applied to the cage charge.
             phy_zenvano_028.instance.jinShuKuangQ = (phy_zenvano_028.instance.jinShuKuangQ+phy_zenvano_028.instance.quDianQiQ)*2/3;
             // Reads the just-updated cage charge, so the order of these two lines matters.
             phy_zenvano_028.instance.quDianQiQ = phy_zenvano_028.instance.jinShuKuangQ/2;

@@ -197,7 +197,7 @@ public partial class phy_zenvano_069 : MonoBehaviour
         }
 
         // The ring only responds to dragging while it is on the KeChuanTouUI layer. Setting it to
-        // UI at line 180 ends that until FixedUpdate re-enables it.
+        // UI in the drop branch below ends that until FixedUpdate re-enables it.
         if (TieSiHuan.layer == LayerMask.NameToLayer("KeChuanTouUI"))
         {
             if ((TieSiHuan.transform.localPosition.x <= 0.14f) && (TieSiHuan.transform.localPosition.x >= -0.14f))

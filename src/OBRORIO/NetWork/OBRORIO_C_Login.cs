@@ -84,7 +84,7 @@ namespace OBRORIO.NetWork
             {
                 _back = _data.GetData(OBRORIO_Protocol.NW_LoginSync);
                 // ClientInfo.Data is replaced only when the reply carries login sync data;
-                // otherwise the line 311 log uses the previous value.
+                // otherwise the "ThisClient:" log below uses the previous value.
                 OBRORIO_Client.ClientInfo.Data = _back;
             }
             if (_data.CheckData(OBRORIO_Protocol.NW_Server))
