@@ -401,10 +401,10 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
                 gme.transform.localScale = new Vector3(fLengthStep, 0.0f, fWidth);
 
                 float fZ = -0.5f * fDistanceZ * Mathf.Cos(fPhase);
-                // r90 is the tilt of the local slope in degrees. It compares the Z offset half a
+                // fTilt is the tilt of the local slope in degrees. It compares the Z offset half a
                 // phase step ahead with the one half a step behind, over one segment length. The
                 // walls are turned by it about their own Y axis so they follow the ramp.
-                float r90 = Mathf.Atan2((-0.5f * fDistanceZ * Mathf.Cos(fPhase + fPhaseStep / 2))
+                float fTilt = Mathf.Atan2((-0.5f * fDistanceZ * Mathf.Cos(fPhase + fPhaseStep / 2))
                     - (-0.5f * fDistanceZ * Mathf.Cos(fPhase - fPhaseStep / 2)), fLengthStep) * Mathf.Rad2Deg;
 
                 gme.transform.localPosition = new Vector3(fRMin * Mathf.Cos(rad), fRMin * Mathf.Sin(rad), fZ);
@@ -425,7 +425,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
                     // The two walls sit at ±fWidth/2 in Z, one on each edge of the track width.
                     gme1.transform.localPosition = new Vector3(fX, fY, fZ - fWidth / 2);
                     gme1.transform.localEulerAngles = new Vector3(0.0f, 0.0f, (rad * Mathf.Rad2Deg + 90.0f));
-                    gme1.transform.Rotate(0, -r90, 0, Space.Self);
+                    gme1.transform.Rotate(0, -fTilt, 0, Space.Self);
 
                     GameObject gme2 = Instantiate<GameObject>(gmeColliderSide);
                     gme2.name = "side_2";
@@ -434,7 +434,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
                     gme2.transform.localScale = new Vector3(fLengthStep, fHeightSide, 0.001f);
                     gme2.transform.localPosition = new Vector3(fX, fY, fZ + fWidth / 2);
                     gme2.transform.localEulerAngles = new Vector3(0.0f, 0.0f, (rad * Mathf.Rad2Deg + 90.0f));
-                    gme2.transform.Rotate(0, -r90, 0, Space.Self);
+                    gme2.transform.Rotate(0, -fTilt, 0, Space.Self);
                 }
 
                 rad += fRadStep;
@@ -489,7 +489,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
                 gme.transform.localScale = new Vector3(fLengthStep, fHeight * 1.01f, fWidth * 1.01f);
 
                 float fZ = -0.5f * fDistanceZ * Mathf.Cos(fPhase);
-                float r90 = Mathf.Atan2((-0.5f * fDistanceZ * Mathf.Cos(fPhase + fPhaseStep / 2))
+                float fTilt = Mathf.Atan2((-0.5f * fDistanceZ * Mathf.Cos(fPhase + fPhaseStep / 2))
                     - (-0.5f * fDistanceZ * Mathf.Cos(fPhase - fPhaseStep / 2)), fLengthStep) * Mathf.Rad2Deg;
 
                 gme.transform.localPosition = new Vector3(fR * Mathf.Cos(rad), fR * Mathf.Sin(rad), fZ);
@@ -507,7 +507,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
                     float fY = fR * Mathf.Sin(rad);
                     gme1.transform.localPosition = new Vector3(fX, fY, fZ - fWidth / 2);
                     gme1.transform.localEulerAngles = new Vector3(0.0f, 0.0f, (rad * Mathf.Rad2Deg + 90.0f));
-                    gme1.transform.Rotate(0, -r90, 0, Space.Self);
+                    gme1.transform.Rotate(0, -fTilt, 0, Space.Self);
 
                     GameObject gme2 = Instantiate<GameObject>(gmeShowSide);
                     gme2.name = "show_wall_2";
@@ -517,7 +517,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
                     gme2.transform.localScale = new Vector3(fLengthSide, fHeightSide, 0.003f);
                     gme2.transform.localPosition = new Vector3(fX, fY, fZ + fWidth / 2);
                     gme2.transform.localEulerAngles = new Vector3(0.0f, 0.0f, (rad * Mathf.Rad2Deg + 90.0f));
-                    gme2.transform.Rotate(0, -r90, 0, Space.Self);
+                    gme2.transform.Rotate(0, -fTilt, 0, Space.Self);
                 }
 
                 rad += fRadStep;
@@ -554,13 +554,13 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
             // The 1.5 and 1.3 factors make the pick-up blocks larger than the track they cover.
             gme.transform.localScale = new Vector3(fLengthStep, fHeightPlayer * 1.5f, fWidth * 1.3f);
 
-            float r90 = Mathf.Atan2((-0.5f * fDistanceZ * Mathf.Cos(fPhase + fPhaseStep / 2))
+            float fTilt = Mathf.Atan2((-0.5f * fDistanceZ * Mathf.Cos(fPhase + fPhaseStep / 2))
                 - (-0.5f * fDistanceZ * Mathf.Cos(fPhase - fPhaseStep / 2)), fLengthStep) * Mathf.Rad2Deg;
 
             gme.transform.localPosition = new Vector3(fRPlayer * Mathf.Cos(rad), fRPlayer * Mathf.Sin(rad),
                 -0.5f * fDistanceZ * Mathf.Cos(fPhase));
             // Unlike the walls, the slope tilt is put straight into the Euler Y angle here.
-            gme.transform.localEulerAngles = new Vector3(0.0f, r90, (rad * Mathf.Rad2Deg + 90.0f));
+            gme.transform.localEulerAngles = new Vector3(0.0f, fTilt, (rad * Mathf.Rad2Deg + 90.0f));
 
             rad += fRadStep;
             fPhase += fPhaseStep;
@@ -627,7 +627,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
     /// </summary>
     void RefreshBL()
     {
-        string str = string.Empty;
+        string strSuffix = string.Empty;
 
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
@@ -636,9 +636,9 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
 
             int pos = LabProgram.BLs[i].name.IndexOf(".");
             // The suffix keeps its leading '.', which is why the case labels start with '.'.
-            str = LabProgram.BLs[i].name.Substring(LabProgram.BLs[i].name.IndexOf("."), LabProgram.BLs[i].name.Length - pos);
+            strSuffix = LabProgram.BLs[i].name.Substring(LabProgram.BLs[i].name.IndexOf("."), LabProgram.BLs[i].name.Length - pos);
             LabProgram.BLs[i].dLabTime = NewtonCommon.dNewtonTimeNow;
-            switch (str)
+            switch (strSuffix)
             {
                 case ".反彈力":
                     LabProgram.BLs[i].strValue = labObj.dNewtonDatas[4].ToString();
