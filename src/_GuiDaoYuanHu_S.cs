@@ -1029,10 +1029,10 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.strName = "靜摩擦力"; propertySet.strEnd = string.Empty; propertySet.strType = "F"; propertySet.strPlaceholder = string.Empty;
         propertySet.dProperty = labObj.dNewtonDatas0[5];
         propertySet.isStrCannotEmpty = true;
-        // The value 3.4028234663852886E+38 is float.MaxValue, used here as "no upper limit".
+        // float.MaxValue is used here as "no upper limit".
         propertySet.isdMinMax = true;//必须先设置成true
         propertySet.dmin = 0; propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = true;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
 
         propertySet = new PropertySet();
@@ -1041,7 +1041,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true;//必须先设置成true
         propertySet.dmin = 0; propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = true;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
 
         propertySet = new PropertySet();
@@ -1080,7 +1080,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true; //必须先设置成true
         propertySet.dmin = 0; propertySet.isdminInclude = false;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = false;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = false;
         Lab3D.propertySets.Add(propertySet);
 
         propertySet = new PropertySet();
@@ -1089,7 +1089,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true; //必须先设置成true
         propertySet.dmin = 0; propertySet.isdminInclude = false;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = false;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = false;
         Lab3D.propertySets.Add(propertySet);
 
         propertySet = new PropertySet();
@@ -1098,7 +1098,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true; //必须先设置成true
         propertySet.dmin = 0; propertySet.isdminInclude = false;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = false;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = false;
         Lab3D.propertySets.Add(propertySet);
 
         propertySet = new PropertySet();
@@ -1106,8 +1106,8 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.dProperty = double.Parse(labObj.dNewtonDatas0[7].ToString(Lab3D.strNumberRule));
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true; //必须先设置成true
-        propertySet.dmin = -3.4028234663852886E+38; propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = true;
+        propertySet.dmin = -float.MaxValue; propertySet.isdminInclude = true;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
 
         propertySet = new PropertySet();
@@ -1116,7 +1116,7 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true; //必须先设置成true
         propertySet.dmin = 0; propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = false;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = false;
         Lab3D.propertySets.Add(propertySet);
 
         propertySet = new PropertySet();
@@ -1124,8 +1124,8 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.dProperty = double.Parse(labObj.dNewtonDatas0[8].ToString(Lab3D.strNumberRule));
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true; //必须先设置成true
-        propertySet.dmin = -3.4028234663852886E+38; propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = true;
+        propertySet.dmin = -float.MaxValue; propertySet.isdminInclude = true;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
 
         propertySet = new PropertySet();
@@ -1133,8 +1133,8 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.dProperty = double.Parse(labObj.dNewtonDatas0[9].ToString(Lab3D.strNumberRule));
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true; //必须先设置成true
-        propertySet.dmin = -3.4028234663852886E+38; propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = true;
+        propertySet.dmin = -float.MaxValue; propertySet.isdminInclude = true;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
 
         // 标题
@@ -1147,8 +1147,8 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.dProperty = double.Parse(labObj.x0.ToString(Lab3D.strNumberRule));
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true;//必须先设置成true
-        propertySet.dmin = -3.4028234663852886E+38; propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = true;
+        propertySet.dmin = -float.MaxValue; propertySet.isdminInclude = true;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
 
         propertySet = new PropertySet();
@@ -1156,8 +1156,8 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.dProperty = double.Parse(labObj.y0.ToString(Lab3D.strNumberRule));
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true;//必须先设置成true
-        propertySet.dmin = -3.4028234663852886E+38; propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = true;
+        propertySet.dmin = -float.MaxValue; propertySet.isdminInclude = true;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
 
         propertySet = new PropertySet();
@@ -1165,8 +1165,8 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
         propertySet.dProperty = double.Parse(labObj.z0.ToString(Lab3D.strNumberRule));
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true;//必须先设置成true
-        propertySet.dmin = -3.4028234663852886E+38; propertySet.isdminInclude = true;
-        propertySet.dmax = 3.4028234663852886E+38; propertySet.isdmaxInclude = true;
+        propertySet.dmin = -float.MaxValue; propertySet.isdminInclude = true;
+        propertySet.dmax = float.MaxValue; propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
 
         // 分隔线
