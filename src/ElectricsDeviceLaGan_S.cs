@@ -97,8 +97,8 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour {
 
 		angleSaved = angle;
 			
-		var q = handle.localRotation.eulerAngles;
-		handle.localRotation = Quaternion.Euler(q.x, q.y, angle);
+		var euler = handle.localRotation.eulerAngles;
+		handle.localRotation = Quaternion.Euler(euler.x, euler.y, angle);
 
 		// The device is given the z component of the lever's own Z-turn quaternion, not the degrees.
 		angle = Quaternion.Euler(0, 0, angle).z;
@@ -133,8 +133,8 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour {
 
 		angleSaved = angle;
 		
-		var q = handle.localRotation.eulerAngles;
-		handle.localRotation = Quaternion.Euler(q.x, q.y, angle);
+		var euler = handle.localRotation.eulerAngles;
+		handle.localRotation = Quaternion.Euler(euler.x, euler.y, angle);
 
 		angle = Quaternion.Euler(0, 0, angle).z;
 		device.TrunLaGan( name, angle);	
@@ -144,7 +144,7 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour {
 	void Update () {
 
 		float		angle;
-		float		r;
+		float		rayAngle;
 
 		if(!CameraMain_S.IsVR)
 			return;
@@ -161,22 +161,22 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour {
 			Lab3D.isFreeze	= true;
 			angleSaved = handle.localRotation.eulerAngles.z;
 
-			r = CalRotateAngleforRay();
-			if(r > 180f)
+			rayAngle = CalRotateAngleforRay();
+			if(rayAngle > 180f)
 				return;
 
-			offset = r - angleSaved;
+			offset = rayAngle - angleSaved;
 			// Claims the press so the hold and release branches below run for this lever only.
 			ShowLine.TriggerByVR = 2;
 		}
 
 		if(ShowLine.isTriggerPressed && ShowLine.TriggerByVR == 2)
 		{
-			r = CalRotateAngleforRay();
-			if(r > 180f)
+			rayAngle = CalRotateAngleforRay();
+			if(rayAngle > 180f)
 				return;
 
-			angle =  r - offset ;
+			angle =  rayAngle - offset ;
 			
 			if(AdsorbAngles != null && AdsorbAngles.Length > 0)
 			{
@@ -207,11 +207,11 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour {
 		Lab3D.isFreeze	= saved;
 		ShowLine.TriggerByVR = 0;
 
-		r = CalRotateAngleforRay();
-		if(r > 180f)
+		rayAngle = CalRotateAngleforRay();
+		if(rayAngle > 180f)
 			return;
 
-		angle = r - offset;
+		angle = rayAngle - offset;
 
 		if(AdsorbAngles != null && AdsorbAngles.Length > 0 && IsAdsorb)
 		{
@@ -251,37 +251,37 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour {
 	{
 		// Projects the mouse at the handle's view depth so the world point lies near the lever's
 		// plane.
-		Vector3		ui_pos = Camera.main.transform.InverseTransformPoint( AnJianTou.transform.position );
-		Vector3		MouseScreenPosZ = new Vector3(Input.mousePosition.x, Input.mousePosition.y, ui_pos.z) ;
+		Vector3		anJianTouInCamera = Camera.main.transform.InverseTransformPoint( AnJianTou.transform.position );
+		Vector3		MouseScreenPosZ = new Vector3(Input.mousePosition.x, Input.mousePosition.y, anJianTouInCamera.z) ;
 
 		Vector3		mousePos   = Camera.main.ScreenToWorldPoint(MouseScreenPosZ);
-		Vector3		mousePosInWorld = transform.InverseTransformPoint( mousePos );
+		Vector3		mousePosLocal = transform.InverseTransformPoint( mousePos );
 
-		Vector3		vv = new Vector3( mousePosInWorld.x, mousePosInWorld.y, 0);
+		Vector3		mouseInPlane = new Vector3( mousePosLocal.x, mousePosLocal.y, 0);
 
-		Vector3		vvv = Vector3.Cross(LaGanVector, vv);
+		Vector3		cross = Vector3.Cross(LaGanVector, mouseInPlane);
 
-		if(vvv.z > 0 )
-			return	Vector3.Angle( LaGanVector, vv );
+		if(cross.z > 0 )
+			return	Vector3.Angle( LaGanVector, mouseInPlane );
 		else
-			return	360f - Vector3.Angle( LaGanVector, vv );
+			return	360f - Vector3.Angle( LaGanVector, mouseInPlane );
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	float	CalRotateAngleforRay()
 	{		
-		Vector3 p = RunElectrics_S.CalPlaneLineIntersectPoint(new Vector3(0,0,1), transform.position, ShowLine.VRcontroller_dir, ShowLine.VRcontroller_pos);
+		Vector3 hitPoint = RunElectrics_S.CalPlaneLineIntersectPoint(new Vector3(0,0,1), transform.position, ShowLine.VRcontroller_dir, ShowLine.VRcontroller_pos);
 
-		Vector3 v = Vector3.Cross(new Vector3(1,0,0), p - rot.position);		//按右手螺旋定则计算
+		Vector3 cross = Vector3.Cross(new Vector3(1,0,0), hitPoint - rot.position);		//按右手螺旋定则计算
 		
 		// Hit points below the x axis are pushed to the nearer end, 0 or 180, so the lever cannot
 		// wrap past its ends.
-		if(v.z >= 0)
-			return	 Vector3.Angle( new Vector3(1,0,0), p - rot.position );
+		if(cross.z >= 0)
+			return	 Vector3.Angle( new Vector3(1,0,0), hitPoint - rot.position );
 		else
 		{
-			float t = Vector3.Angle( new Vector3(1,0,0), p - rot.position );
-			if(t >= 0 && t <= 90)
+			float angle = Vector3.Angle( new Vector3(1,0,0), hitPoint - rot.position );
+			if(angle >= 0 && angle <= 90)
 				return 0;
 			else
 				return	180f;
