@@ -401,10 +401,10 @@ public static partial class Lab3D
             }
             else
             {
-                GameObject gme2 = GetChildGameObjectStartsWith(trans.gameObject, startsWith);
-                if (gme2 != null)
+                GameObject found = GetChildGameObjectStartsWith(trans.gameObject, startsWith);
+                if (found != null)
                 {
-                    return gme2;
+                    return found;
                 }
             }
         }
@@ -484,10 +484,10 @@ public static partial class Lab3D
             }
             else
             {
-                GameObject gme2 = GetChildGameObjectByName(trans.gameObject, childName);
-                if (gme2 != null)
+                GameObject found = GetChildGameObjectByName(trans.gameObject, childName);
+                if (found != null)
                 {
-                    return gme2;
+                    return found;
                 }
             }
         }
@@ -1860,16 +1860,16 @@ public static partial class Lab3D
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static IEnumerator getScreenTexture(string fileName)
     {
-        Texture2D btt = null;
-        byte[] btu;
+        Texture2D screenshot = null;
+        byte[] pngBytes;
         // The frame has to finish rendering before ReadPixels, or the capture is incomplete. This
         // is a coroutine and must be started with StartCoroutine.
         yield return new WaitForEndOfFrame();
-        btt = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
-        btt.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, false);
-        btt.Apply();
-        btu = ImageConversion.EncodeToPNG(btt);
-        File.WriteAllBytes(fileName, btu);
+        screenshot = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
+        screenshot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, false);
+        screenshot.Apply();
+        pngBytes = ImageConversion.EncodeToPNG(screenshot);
+        File.WriteAllBytes(fileName, pngBytes);
         Debug.Log("Screenshot saved: " + fileName);
     }
 
@@ -1897,9 +1897,9 @@ public static partial class Lab3D
 	[MethodImpl(MethodImplOptions.NoInlining)]
     public static int GetChildCount(GameObject fatherGmeObj)
     {
-        int i;
+        int activeCount;
 
-        i = 0;
+        activeCount = 0;
 
         foreach (Transform transform in fatherGmeObj.transform)
         {
@@ -1907,11 +1907,11 @@ public static partial class Lab3D
             // counted.
             if (transform.gameObject.activeSelf)
             {
-                i++;
+                activeCount++;
             }
         }
 
-        return i;
+        return activeCount;
     }
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
