@@ -44,8 +44,8 @@ public class _DianYuan_SanXiangSanJiao_S : ElectricsDevice
 
         if (!Lab3D.isLoading)
         {
-            int ObjNameNO = 0;
-            labObj.showName = "三相电源" + (Lab3D.ObjNameNO - 1 + ObjNameNO);
+            int nameOffset = 0;
+            labObj.showName = "三相电源" + (Lab3D.ObjNameNO - 1 + nameOffset);
 
             for (int i = 0; i < Lab3D.labObjs.Count; i++)
             {
@@ -56,8 +56,8 @@ public class _DianYuan_SanXiangSanJiao_S : ElectricsDevice
                 }
                 if (labObj.showName == theObj.showName)
                 {
-                    ObjNameNO++;
-                    labObj.showName = "三相电源" + (Lab3D.ObjNameNO - 1 + ObjNameNO);
+                    nameOffset++;
+                    labObj.showName = "三相电源" + (Lab3D.ObjNameNO - 1 + nameOffset);
                     // After a rename the scan restarts from the first object. This rechecks
                     // objects already passed against the new number, and it ends only when no
                     // other object has the same name.
@@ -218,34 +218,33 @@ public class _DianYuan_SanXiangSanJiao_S : ElectricsDevice
 
             //线圈速度
             Vector3 rotation = gmeObjCiTieTF.localRotation.eulerAngles;
-            float c = (fHZ * 2 * Mathf.PI * Lab3D.fdeltaTime * 1);
-            float y = 0;
+            float phaseStep = (fHZ * 2 * Mathf.PI * Lab3D.fdeltaTime * 1);
+            float fixedStep = 0;
 
             // If the coil's phase advances more than 25° in one frame, following the true phase
             // would look jumpy or seem to stand still. In that case the coil turns a fixed 50° per
-            // frame instead. At 50 Hz with a 0.02 s frame, c = 2π·50·0.02 ≈ 6.28 rad, well above
-            // 25° (≈0.436 rad), so the fixed step is used. At 0.1 Hz, c ≈ 0.0126 rad, so the coil
-            // angle tracks the phase directly.
-            if (c > 25f * Mathf.Deg2Rad)
+            // frame instead. At 50 Hz with a 0.02 s frame, phaseStep = 2π·50·0.02 ≈ 6.28 rad, well
+            // above 25° (≈0.436 rad), so the fixed step is used. At 0.1 Hz, phaseStep ≈ 0.0126 rad,
+            // so the coil angle tracks the phase directly.
+            if (phaseStep > 25f * Mathf.Deg2Rad)
             {
-                y = 50;
+                fixedStep = 50;
             }
-            else if (c < -25f * Mathf.Deg2Rad)
+            else if (phaseStep < -25f * Mathf.Deg2Rad)
             {
-                y = -50;
+                fixedStep = -50;
             }
             else
             {
                 gmeObjCiTieTF.localRotation =
                  Quaternion.Euler(rotation.x, fHZ * 2 * Mathf.PI * time * 1 * Mathf.Rad2Deg, rotation.z);
             }
-            // y stays 0 when the coil follows the phase in the branch above, so the fixed step
-            // applies only when the frame step was too large.
-            if (y != 0)
+            // fixedStep stays 0 when the coil follows the phase in the branch above, so the fixed
+            // step applies only when the frame step was too large.
+            if (fixedStep != 0)
             {
-                Transform t = gmeObjCiTieTF;
                 gmeObjCiTieTF.localRotation =
-                    Quaternion.Euler(rotation.x, y + t.localEulerAngles.y, rotation.z);
+                    Quaternion.Euler(rotation.x, fixedStep + gmeObjCiTieTF.localEulerAngles.y, rotation.z);
             }
 
             // The setting is treated as an RMS value and √2 turns it into the peak: 220 V gives
@@ -466,7 +465,7 @@ public class _DianYuan_SanXiangSanJiao_S : ElectricsDevice
     protected override void ApplyPropertyPanel()
     {
         int i = 0;
-        string strTemp;
+        string strSwitch;
 
         // Indices follow the order the rows were added in SetPropertyPanel.
         labObj.showName = Lab3D.propertySets[i++].strProperty;
@@ -474,9 +473,9 @@ public class _DianYuan_SanXiangSanJiao_S : ElectricsDevice
         resistance = Lab3D.propertySets[i++].fProperty;
         fHZ = Lab3D.propertySets[i++].fProperty;
 
-        strTemp = Lab3D.propertySets[i++].strProperty;
+        strSwitch = Lab3D.propertySets[i++].strProperty;
         // Any value other than "开启" turns the source off.
-        if ("开启" == strTemp)
+        if ("开启" == strSwitch)
         {
             isOn = true;
         }
