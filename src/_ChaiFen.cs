@@ -37,10 +37,10 @@ public class _ChaiFen : MonoBehaviour
       
         // Direct children named with the BJ prefix are markers for split positions, not parts, so
         // they are left out of Playgme.
-        foreach (Transform tmp in this.transform)
+        foreach (Transform child in this.transform)
         {
-            if (!tmp.name.StartsWith("BJ"))
-                Playgme.Add(tmp.gameObject);
+            if (!child.name.StartsWith("BJ"))
+                Playgme.Add(child.gameObject);
             
         }
         PartCount = Playgme.Count;
@@ -64,11 +64,11 @@ public class _ChaiFen : MonoBehaviour
         int i = 0;
         int j = 0;
 
-        foreach (var tmp in Playgme)
+        foreach (var part in Playgme)
         {
             // bujianros is not cleared here, only in Awake, so it is filled after Playgme is
             // complete.
-            bujianros.Add(tmp.transform.eulerAngles);//记录零件的起始角度
+            bujianros.Add(part.transform.eulerAngles);//记录零件的起始角度
         }
         bujianpos.Clear();
         for (i = 0; i < PartCount; i++)
@@ -112,7 +112,7 @@ public class _ChaiFen : MonoBehaviour
         //拆分控制
         int i = 0;
        
-        UnityEngine.UI.ColorBlock cbizfenzu;
+        UnityEngine.UI.ColorBlock buttonColors;
 
         if (isFen == false)
         {
@@ -135,11 +135,11 @@ public class _ChaiFen : MonoBehaviour
             }
 
             //拆分效果按钮的颜色恢复为正常状态
-            cbizfenzu = GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors;
+            buttonColors = GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors;
             // Grey normal colour marks the assembled state; orange (241, 143, 55) marks the split
             // state.
-            cbizfenzu.normalColor = new Color(201 / 255f, 201 / 255f, 201 / 255f, 1);
-            GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors = cbizfenzu;
+            buttonColors.normalColor = new Color(201 / 255f, 201 / 255f, 201 / 255f, 1);
+            GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors = buttonColors;
 
             isFen = true;
             isChaifen = true;
@@ -160,9 +160,9 @@ public class _ChaiFen : MonoBehaviour
                 iTween.MoveTo(Playgme[i], iTween.Hash("position", mbpos[i], "time", 0.5f, "easeType", iTween.EaseType.easeInOutCubic));
             }
 
-            cbizfenzu = GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors;
-            cbizfenzu.normalColor = new Color(241 / 255f, 143 / 255f, 55 / 255f, 1);
-            GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors = cbizfenzu;
+            buttonColors = GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors;
+            buttonColors.normalColor = new Color(241 / 255f, 143 / 255f, 55 / 255f, 1);
+            GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors = buttonColors;
 
             // isFen and isChaifen are always set together, so Cf and ChaiFenFun each read the
             // state the other leaves behind.
@@ -183,7 +183,7 @@ public class _ChaiFen : MonoBehaviour
      {
 
         int i = 0;
-        UnityEngine.UI.ColorBlock cbizfenzu;
+        UnityEngine.UI.ColorBlock buttonColors;
 
         this.gameObject.tag = "Switch";
         if (isChaifen == true)
@@ -203,10 +203,10 @@ public class _ChaiFen : MonoBehaviour
 
             Lab3D.UpdatePlayerAndPlayerControl();
 
-            UnityEngine.UI.Button bb = GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>();
-            cbizfenzu = bb.colors;
-            cbizfenzu.normalColor = new Color(241 / 255f, 143 / 255f, 55 / 255f, 1);
-            bb.colors = cbizfenzu;
+            UnityEngine.UI.Button chaiFenButton = GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>();
+            buttonColors = chaiFenButton.colors;
+            buttonColors.normalColor = new Color(241 / 255f, 143 / 255f, 55 / 255f, 1);
+            chaiFenButton.colors = buttonColors;
 
             isChaifen = false;
             isFen = false;
@@ -226,9 +226,9 @@ public class _ChaiFen : MonoBehaviour
             Lab3D.UpdatePlayerAndPlayerControl();
 
             //拆分效果按钮的颜色恢复为正常状态
-            cbizfenzu = GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors;
-            cbizfenzu.normalColor = new Color(201 / 255f, 201 / 255f, 201 / 255f, 1);
-            GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors = cbizfenzu;
+            buttonColors = GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors;
+            buttonColors.normalColor = new Color(201 / 255f, 201 / 255f, 201 / 255f, 1);
+            GameObject.Find("PanelChaifen/Panel_Bazi/Button_ChaiFen").GetComponent<Button>().colors = buttonColors;
 
             isChaifen = true;
             isFen = true;
