@@ -957,12 +957,12 @@ public class AudioContent_internal : MonoBehaviour
     /// </summary>
     public AudioClip GetLocalAudioClipByFlag(string Flag)
     {
-        AudioClip c = null;
+        AudioClip clip = null;
         if (AudioCache != null && !string.IsNullOrEmpty(Flag))
         {
-            AudioCache.TryGetValue(Flag, out c);
+            AudioCache.TryGetValue(Flag, out clip);
         }
-        return c;
+        return clip;
     }
 
     /// <summary>
@@ -1350,9 +1350,9 @@ public class AudioContent_internal : MonoBehaviour
         if (path_dir != null && path_dir.Exists)
         {
             var allWavFile = path_dir.GetFiles("*.wav", SearchOption.TopDirectoryOnly);
-            foreach (FileInfo f in allWavFile)
+            foreach (FileInfo file in allWavFile)
             {
-                resultList.Add("file://" + f.FullName);
+                resultList.Add("file://" + file.FullName);
             }
         }
         return resultList;

@@ -279,14 +279,14 @@ public class ElectricsDevice : MonoBehaviour
         }
         else if (this.labObj.gmeObj != null)
         {
-            Rigidbody r = labObj.gmeObj.GetComponent<Rigidbody>();
-            if (r != null)
+            Rigidbody body = labObj.gmeObj.GetComponent<Rigidbody>();
+            if (body != null)
             {
-                r.isKinematic = false;
-                r.useGravity = labObj.isUseGravity;
+                body.isKinematic = false;
+                body.useGravity = labObj.isUseGravity;
                 // Horizontal velocity is cleared while vertical is kept, so a released device can
                 // settle onto the bench without sliding.
-                r.velocity = new Vector3(0, r.velocity.y, 0);
+                body.velocity = new Vector3(0, body.velocity.y, 0);
             }
         }
         // Position and velocity limits are reapplied every frame after the Rigidbody changes,
@@ -486,17 +486,17 @@ public class ElectricsDevice : MonoBehaviour
     {
         if (meshParamText != null)
         {
-            string s = string.Empty;
+            string labelText = string.Empty;
             // The message comes before the parameter text, joined with no separator.
             if (isShowMsg)
             {
-                s += strMsg;
+                labelText += strMsg;
             }
             if (isShowParam)
             {
-                s += strParam;
+                labelText += strParam;
             }
-            meshParamText.text = s;
+            meshParamText.text = labelText;
         }
     }
 

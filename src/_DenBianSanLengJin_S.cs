@@ -162,16 +162,16 @@ public class _DenBianSanLengJin_S : MonoBehaviour
         // Bumps the numeric suffix until no other lab object has the same showName. Setting m to
         // -1 restarts the scan after each bump, because a new suffix may clash with an entry that
         // was already passed.
-        int l = 0;
-        labObj.showName = "等边三棱镜" + (Lab3D.ObjNameNO + l);
+        int nameOffset = 0;
+        labObj.showName = "等边三棱镜" + (Lab3D.ObjNameNO + nameOffset);
         for (int m = 0; m < Lab3D.labObjs.Count; m++)
         {
             if (Lab3D.labObjs[m] == labObj)
                 continue;
             if (labObj.showName == Lab3D.labObjs[m].showName)
             {
-                l++;
-                labObj.showName = "等边三棱镜" + (Lab3D.ObjNameNO + l);
+                nameOffset++;
+                labObj.showName = "等边三棱镜" + (Lab3D.ObjNameNO + nameOffset);
                 m = -1;
             }
         }
@@ -1133,23 +1133,23 @@ public class _DenBianSanLengJin_S : MonoBehaviour
     {
         // Walks the rows in the order SetPropertyPanel added them; each bare increment skips a
         // header or a blank row.
-        int intn = 0;
+        int index = 0;
 
-        intn++;
-        labObj.showName = Lab3D.propertySets[intn++].strProperty;
-        labObj.floatDates[0] = (float)Lab3D.propertySets[intn++].dProperty;
-        intn++;
-        intn++;
+        index++;
+        labObj.showName = Lab3D.propertySets[index++].strProperty;
+        labObj.floatDates[0] = (float)Lab3D.propertySets[index++].dProperty;
+        index++;
+        index++;
 
         ///////外部坐标顺序
-        labObj.x0 = Lab3D.propertySets[intn++].dProperty;
-        labObj.y0 = Lab3D.propertySets[intn++].dProperty;
-        labObj.z0 = Lab3D.propertySets[intn++].dProperty;
-        intn++;
+        labObj.x0 = Lab3D.propertySets[index++].dProperty;
+        labObj.y0 = Lab3D.propertySets[index++].dProperty;
+        labObj.z0 = Lab3D.propertySets[index++].dProperty;
+        index++;
 
-        labObj.rx0 = Lab3D.propertySets[intn++].dProperty;
-        labObj.ry0 = Lab3D.propertySets[intn++].dProperty;
-        labObj.rz0 = Lab3D.propertySets[intn++].dProperty;
+        labObj.rx0 = Lab3D.propertySets[index++].dProperty;
+        labObj.ry0 = Lab3D.propertySets[index++].dProperty;
+        labObj.rz0 = Lab3D.propertySets[index++].dProperty;
 
         // Applies the edited values to the transform and the index at once.
         PreparObjDatasForRun();
