@@ -195,8 +195,7 @@ public partial class _Arc_DianChang_S : MonoBehaviour
     public bool IsInArea(float x, float y, float z)
     {
         // The three values are passed on as a world position, not a local one.
-        Vector3 localPosition = new Vector3(x, y, z);
-        return IsInArc_Vector3(localPosition);
+        return IsInArc_Vector3(new Vector3(x, y, z));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

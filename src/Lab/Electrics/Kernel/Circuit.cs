@@ -29,14 +29,12 @@ namespace Lab.Electrics.Kernel
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString()
 		{
-			string text = "CircuitCell:";
-			CircuitCellType type = this.Type;
 			// The id is appended straight after the type name with no separator, so type Resistor
 			// and id 2 read "Resistor2".
 			return string.Concat(new object[]
 			{
-				text,
-				type.ToString(),
+				"CircuitCell:",
+				this.Type.ToString(),
 				this.xID,
 				" R:",
 				this.r,
