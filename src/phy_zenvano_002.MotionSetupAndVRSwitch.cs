@@ -11,46 +11,46 @@ public partial class phy_zenvano_002 : MonoBehaviour {
         // The uniform-motion layout stacks the controls 45 units apart at x = -50: switch at 70,
         // slider at 25, push button at -20, again button at -60. The desktop and VR copies share
         // each position.
-        if (!((Component)slider_KaiGuan).gameObject.activeSelf)
-            ((Component)slider_KaiGuan).gameObject.SetActive(true);
-        ((Component)slider_KaiGuan).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 70f);
+        if (!slider_KaiGuan.gameObject.activeSelf)
+            slider_KaiGuan.gameObject.SetActive(true);
+        slider_KaiGuan.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 70f);
 
-        if (!((Component)slider_KaiGuanVR).gameObject.activeSelf)
-            ((Component)slider_KaiGuanVR).gameObject.SetActive(true);
-        ((Component)slider_KaiGuanVR).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 70f);
+        if (!slider_KaiGuanVR.gameObject.activeSelf)
+            slider_KaiGuanVR.gameObject.SetActive(true);
+        slider_KaiGuanVR.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 70f);
 
-        if (!((Component)slider_HuaKuai).gameObject.activeSelf)
-            ((Component)slider_HuaKuai).gameObject.SetActive(true);
-        ((Component)slider_HuaKuai).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 25f);
+        if (!slider_HuaKuai.gameObject.activeSelf)
+            slider_HuaKuai.gameObject.SetActive(true);
+        slider_HuaKuai.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 25f);
 
-        if (!((Component)slider_HuaKuaiVR).gameObject.activeSelf)
-            ((Component)slider_HuaKuaiVR).gameObject.SetActive(true);
-        ((Component)slider_HuaKuaiVR).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 25f);
+        if (!slider_HuaKuaiVR.gameObject.activeSelf)
+            slider_HuaKuaiVR.gameObject.SetActive(true);
+        slider_HuaKuaiVR.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 25f);
 
-        if (!((Component)button_HuaKuai).gameObject.activeSelf)
-            ((Component)button_HuaKuai).gameObject.SetActive(true);
-        ((Component)button_HuaKuai).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, -20f);
+        if (!button_HuaKuai.gameObject.activeSelf)
+            button_HuaKuai.gameObject.SetActive(true);
+        button_HuaKuai.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, -20f);
 
-        if (!((Component)button_HuaKuaiVR).gameObject.activeSelf)
-            ((Component)button_HuaKuaiVR).gameObject.SetActive(true);
-        ((Component)button_HuaKuaiVR).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, -20f);
+        if (!button_HuaKuaiVR.gameObject.activeSelf)
+            button_HuaKuaiVR.gameObject.SetActive(true);
+        button_HuaKuaiVR.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, -20f);
 
-        if (!((Component)againButton).gameObject.activeSelf)
-            ((Component)againButton).gameObject.SetActive(true);
+        if (!againButton.gameObject.activeSelf)
+            againButton.gameObject.SetActive(true);
         againButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, -60f);
 
-        if (!((Component)vragainButton).gameObject.activeSelf)
-            ((Component)vragainButton).gameObject.SetActive(true);
-        ((Component)vragainButton).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, -60f);
+        if (!vragainButton.gameObject.activeSelf)
+            vragainButton.gameObject.SetActive(true);
+        vragainButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, -60f);
 
-        if (((Component)button_XiTiao).gameObject.activeSelf)
-            ((Component)button_XiTiao).gameObject.SetActive(false);
-        if (((Component)button_XiTiaoVR).gameObject.activeSelf)
-            ((Component)button_XiTiaoVR).gameObject.SetActive(false);
-        if (((Component)slider_Play).gameObject.activeSelf)
-            ((Component)slider_Play).gameObject.SetActive(false);
-        if (((Component)slider_PlayVR).gameObject.activeSelf)
-            ((Component)slider_PlayVR).gameObject.SetActive(false);
+        if (button_XiTiao.gameObject.activeSelf)
+            button_XiTiao.gameObject.SetActive(false);
+        if (button_XiTiaoVR.gameObject.activeSelf)
+            button_XiTiaoVR.gameObject.SetActive(false);
+        if (slider_Play.gameObject.activeSelf)
+            slider_Play.gameObject.SetActive(false);
+        if (slider_PlayVR.gameObject.activeSelf)
+            slider_PlayVR.gameObject.SetActive(false);
 
         SetButtonText_HuaKuai(s_TuiDong);
 
@@ -130,42 +130,42 @@ public partial class phy_zenvano_002 : MonoBehaviour {
         // The step state is set first, ahead of the calls below that reset the apparatus.
         state_FenBu = FunBuState.JiaSu;
 
-        if (!((Component)slider_KaiGuan).gameObject.activeSelf)
-            ((Component)slider_KaiGuan).gameObject.SetActive(true);
-        ((Component)slider_KaiGuan).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 40f);
+        if (!slider_KaiGuan.gameObject.activeSelf)
+            slider_KaiGuan.gameObject.SetActive(true);
+        slider_KaiGuan.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 40f);
 
-        if (!((Component)slider_KaiGuanVR).gameObject.activeSelf)
-            ((Component)slider_KaiGuanVR).gameObject.SetActive(true);
-        ((Component)slider_KaiGuanVR).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 40f);
+        if (!slider_KaiGuanVR.gameObject.activeSelf)
+            slider_KaiGuanVR.gameObject.SetActive(true);
+        slider_KaiGuanVR.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 40f);
 
-        if (!((Component)button_HuaKuai).gameObject.activeSelf)
-            ((Component)button_HuaKuai).gameObject.SetActive(true);
-        ((Component)button_HuaKuai).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 0f);
+        if (!button_HuaKuai.gameObject.activeSelf)
+            button_HuaKuai.gameObject.SetActive(true);
+        button_HuaKuai.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, 0f);
 
-        if (!((Component)button_HuaKuaiVR).gameObject.activeSelf)
-            ((Component)button_HuaKuaiVR).gameObject.SetActive(true);
-        ((Component)button_HuaKuaiVR).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50, 0);
+        if (!button_HuaKuaiVR.gameObject.activeSelf)
+            button_HuaKuaiVR.gameObject.SetActive(true);
+        button_HuaKuaiVR.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50, 0);
 
-        if (!((Component)againButton).gameObject.activeSelf)
-            ((Component)againButton).gameObject.SetActive(true);
+        if (!againButton.gameObject.activeSelf)
+            againButton.gameObject.SetActive(true);
         againButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, -40f);
 
-        if (!((Component)vragainButton).gameObject.activeSelf)
-            ((Component)vragainButton).gameObject.SetActive(true);
-        ((Component)vragainButton).GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, -40f);
+        if (!vragainButton.gameObject.activeSelf)
+            vragainButton.gameObject.SetActive(true);
+        vragainButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50f, -40f);
 
-        if (((Component)slider_HuaKuai).gameObject.activeSelf)
-            ((Component)slider_HuaKuai).gameObject.SetActive(false);
-        if (((Component)slider_HuaKuaiVR).gameObject.activeSelf)
-            ((Component)slider_HuaKuaiVR).gameObject.SetActive(false);
-        if (((Component)slider_Play).gameObject.activeSelf)
-            ((Component)slider_Play).gameObject.SetActive(false);
-        if (((Component)slider_PlayVR).gameObject.activeSelf)
-            ((Component)slider_PlayVR).gameObject.SetActive(false);
-        if (((Component)button_XiTiao).gameObject.activeSelf)
-            ((Component)button_XiTiao).gameObject.SetActive(false);
-        if (((Component)button_XiTiaoVR).gameObject.activeSelf)
-            ((Component)button_XiTiaoVR).gameObject.SetActive(false);
+        if (slider_HuaKuai.gameObject.activeSelf)
+            slider_HuaKuai.gameObject.SetActive(false);
+        if (slider_HuaKuaiVR.gameObject.activeSelf)
+            slider_HuaKuaiVR.gameObject.SetActive(false);
+        if (slider_Play.gameObject.activeSelf)
+            slider_Play.gameObject.SetActive(false);
+        if (slider_PlayVR.gameObject.activeSelf)
+            slider_PlayVR.gameObject.SetActive(false);
+        if (button_XiTiao.gameObject.activeSelf)
+            button_XiTiao.gameObject.SetActive(false);
+        if (button_XiTiaoVR.gameObject.activeSelf)
+            button_XiTiaoVR.gameObject.SetActive(false);
 
         // The slider button shows s_ShiFang here, where the uniform-motion setup uses s_TuiDong.
         SetButtonText_HuaKuai(s_ShiFang);
@@ -247,7 +247,7 @@ public partial class phy_zenvano_002 : MonoBehaviour {
                 isVR = true;
                 Switch2VR();
             }
-            ((Behaviour)((Component)vrcanvas).GetComponent<WorldCanvasRaycast>()).enabled = true;
+            vrcanvas.GetComponent<WorldCanvasRaycast>().enabled = true;
         }
         else
         {
@@ -256,7 +256,7 @@ public partial class phy_zenvano_002 : MonoBehaviour {
                 isVR = false;
                 Switch2PC();
             }
-            ((Behaviour)((Component)vrcanvas).GetComponent<WorldCanvasRaycast>()).enabled = false;
+            vrcanvas.GetComponent<WorldCanvasRaycast>().enabled = false;
         }
         #endregion
     }
@@ -267,17 +267,17 @@ public partial class phy_zenvano_002 : MonoBehaviour {
     /// </summary>
     void Switch2PC()
     {
-        ((Behaviour)((Component)canvas_ZheGuangPian).GetComponent<WorldCanvasRaycast>()).enabled = false;
-        ((Behaviour)((Component)canvas_ZheGuangPian).GetComponent<GraphicRaycaster>()).enabled = true;
-        ((Behaviour)canvas_ShiYiTu.GetComponent<GraphicRaycaster>()).enabled = true;
-        ((Behaviour)canvas_ShiYiTu.GetComponent<WorldCanvasRaycast>()).enabled = false;
+        canvas_ZheGuangPian.GetComponent<WorldCanvasRaycast>().enabled = false;
+        canvas_ZheGuangPian.GetComponent<GraphicRaycaster>().enabled = true;
+        canvas_ShiYiTu.GetComponent<GraphicRaycaster>().enabled = true;
+        canvas_ShiYiTu.GetComponent<WorldCanvasRaycast>().enabled = false;
     }
     void Switch2VR()
     {
-        ((Behaviour)canvas_ZheGuangPian.GetComponent<GraphicRaycaster>()).enabled = false;
-        ((Behaviour)((Component)canvas_ZheGuangPian).GetComponent<WorldCanvasRaycast>()).enabled = true;
-        ((Behaviour)canvas_ShiYiTu.GetComponent<WorldCanvasRaycast>()).enabled = true;
-        ((Behaviour)canvas_ShiYiTu.GetComponent<GraphicRaycaster>()).enabled = false;
+        canvas_ZheGuangPian.GetComponent<GraphicRaycaster>().enabled = false;
+        canvas_ZheGuangPian.GetComponent<WorldCanvasRaycast>().enabled = true;
+        canvas_ShiYiTu.GetComponent<WorldCanvasRaycast>().enabled = true;
+        canvas_ShiYiTu.GetComponent<GraphicRaycaster>().enabled = false;
     }
 
 
