@@ -295,41 +295,41 @@ public class _AreaObj_ZuNiJieZhi_S : _CubeArea_S
 		// Border lines and the highlight mesh are shown or hidden together, following isVisible.
 		if (labObj.isVisible == true)
 		{
-			((LineRenderer)gmeEdgeXY1.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY2.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY3.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY4.GetComponent<LineRenderer>()).enabled = true;
+			gmeEdgeXY1.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY2.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY3.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY4.GetComponent<LineRenderer>().enabled = true;
 
-			((LineRenderer)gmeEdgeXY_1.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY_2.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY_3.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY_4.GetComponent<LineRenderer>()).enabled = true;
+			gmeEdgeXY_1.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY_2.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY_3.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY_4.GetComponent<LineRenderer>().enabled = true;
 
-			((LineRenderer)gmeEdgeYZ1.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeYZ2.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeYZ3.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeYZ4.GetComponent<LineRenderer>()).enabled = true;
+			gmeEdgeYZ1.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeYZ2.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeYZ3.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeYZ4.GetComponent<LineRenderer>().enabled = true;
 
-			((MeshRenderer)gmeCubeHighLight.GetComponent<MeshRenderer>()).enabled = true;
+			gmeCubeHighLight.GetComponent<MeshRenderer>().enabled = true;
 		}
 		else
 		{
-			((LineRenderer)gmeEdgeXY1.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY2.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY3.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY4.GetComponent<LineRenderer>()).enabled = false;
+			gmeEdgeXY1.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY2.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY3.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY4.GetComponent<LineRenderer>().enabled = false;
 
-			((LineRenderer)gmeEdgeXY_1.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY_2.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY_3.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY_4.GetComponent<LineRenderer>()).enabled = false;
+			gmeEdgeXY_1.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY_2.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY_3.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY_4.GetComponent<LineRenderer>().enabled = false;
 
-			((LineRenderer)gmeEdgeYZ1.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeYZ2.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeYZ3.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeYZ4.GetComponent<LineRenderer>()).enabled = false;
+			gmeEdgeYZ1.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeYZ2.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeYZ3.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeYZ4.GetComponent<LineRenderer>().enabled = false;
 
-			((MeshRenderer)gmeCubeHighLight.GetComponent<MeshRenderer>()).enabled = false;
+			gmeCubeHighLight.GetComponent<MeshRenderer>().enabled = false;
 		}
 		#endregion
 	}
@@ -393,39 +393,39 @@ public class _AreaObj_ZuNiJieZhi_S : _CubeArea_S
 		// program or the panel appears without any extra call.
 		if (labObj.isVisible)
 		{
-			((LineRenderer)gmeEdgeXY1.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY2.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY3.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY4.GetComponent<LineRenderer>()).enabled = true;
+			gmeEdgeXY1.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY2.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY3.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY4.GetComponent<LineRenderer>().enabled = true;
 
-			((LineRenderer)gmeEdgeXY_1.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY_2.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY_3.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeXY_4.GetComponent<LineRenderer>()).enabled = true;
+			gmeEdgeXY_1.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY_2.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY_3.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeXY_4.GetComponent<LineRenderer>().enabled = true;
 
-			((LineRenderer)gmeEdgeYZ1.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeYZ2.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeYZ3.GetComponent<LineRenderer>()).enabled = true;
-			((LineRenderer)gmeEdgeYZ4.GetComponent<LineRenderer>()).enabled = true;
-			((MeshRenderer)gmeCubeHighLight.GetComponent<MeshRenderer>()).enabled = true;
+			gmeEdgeYZ1.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeYZ2.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeYZ3.GetComponent<LineRenderer>().enabled = true;
+			gmeEdgeYZ4.GetComponent<LineRenderer>().enabled = true;
+			gmeCubeHighLight.GetComponent<MeshRenderer>().enabled = true;
 		}
 		else
 		{
-			((LineRenderer)gmeEdgeXY1.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY2.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY3.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY4.GetComponent<LineRenderer>()).enabled = false;
+			gmeEdgeXY1.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY2.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY3.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY4.GetComponent<LineRenderer>().enabled = false;
 
-			((LineRenderer)gmeEdgeXY_1.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY_2.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY_3.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeXY_4.GetComponent<LineRenderer>()).enabled = false;
+			gmeEdgeXY_1.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY_2.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY_3.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeXY_4.GetComponent<LineRenderer>().enabled = false;
 
-			((LineRenderer)gmeEdgeYZ1.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeYZ2.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeYZ3.GetComponent<LineRenderer>()).enabled = false;
-			((LineRenderer)gmeEdgeYZ4.GetComponent<LineRenderer>()).enabled = false;
-			((MeshRenderer)gmeCubeHighLight.GetComponent<MeshRenderer>()).enabled = false;
+			gmeEdgeYZ1.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeYZ2.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeYZ3.GetComponent<LineRenderer>().enabled = false;
+			gmeEdgeYZ4.GetComponent<LineRenderer>().enabled = false;
+			gmeCubeHighLight.GetComponent<MeshRenderer>().enabled = false;
 		}
 	}
 	/// <summary>
@@ -757,42 +757,42 @@ public class _AreaObj_ZuNiJieZhi_S : _CubeArea_S
 	private void ReFreshArrow()
 	{
 		#region XY_1
-		((LineRenderer)gmeEdgeXY_1.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeXY_1.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 		#region XY_2
-		((LineRenderer)gmeEdgeXY_2.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeXY_2.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 		#region XY_3
-		((LineRenderer)gmeEdgeXY_3.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeXY_3.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 		#region XY_4
-		((LineRenderer)gmeEdgeXY_4.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeXY_4.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 
 		#region YZ_1
-		((LineRenderer)gmeEdgeYZ1.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeYZ1.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 		#region YZ_2
-		((LineRenderer)gmeEdgeYZ2.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeYZ2.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 		#region YZ_3
-		((LineRenderer)gmeEdgeYZ3.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeYZ3.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 		#region YZ_4
-		((LineRenderer)gmeEdgeYZ4.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeYZ4.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 
 		#region XY1
-		((LineRenderer)gmeEdgeXY1.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeXY1.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 		#region XY2
-		((LineRenderer)gmeEdgeXY2.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeXY2.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 		#region XY3
-		((LineRenderer)gmeEdgeXY3.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeXY3.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 		#region XY4
-		((LineRenderer)gmeEdgeXY4.GetComponent<LineRenderer>()).material.color = labObj.colorDates[0];
+		gmeEdgeXY4.GetComponent<LineRenderer>().material.color = labObj.colorDates[0];
 		#endregion
 	}
 
