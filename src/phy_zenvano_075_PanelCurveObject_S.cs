@@ -551,7 +551,7 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 		{
 			for(i = 0; i < labObjCurve.curves.Count; ++i)
 			{
-				newToggle = Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+				newToggle = Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
 				newToggle.SetActive(true);
 				newToggle.name = "列表 线对象" + labObjCurve.curves[i].strShowName;
 				
@@ -570,7 +570,7 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 
 			for(i = 0; i < labObjCurve.curves.Count; ++i)
 			{
-				newToggle = Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+				newToggle = Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
 				newToggle.SetActive(true);
 				newToggle.name = "列表 线对象" + labObjCurve.curves[i].strShowName;
 				
@@ -609,7 +609,7 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 		{
 			for(i = 0; i < labObjCurve.curves.Count; ++i)
 			{
-				newToggle = Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+				newToggle = Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
 				newToggle.SetActive(true);
 				newToggle.name = "列表 线对象" + labObjCurve.curves[i].strShowName;
 				
@@ -629,7 +629,7 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 
 			for(i = 0; i < labObjCurve.curves.Count; ++i)
 			{
-				newToggle = Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+				newToggle = Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
 				newToggle.SetActive(true);
 				newToggle.name = "列表 线对象" + labObjCurve.curves[i].strShowName;
 				
@@ -667,18 +667,18 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 
 		GameObject newDot;
 
-		((Graphic)gmePanelX.GetComponent<Image>()).color = labObjCurve.colFront;
-		((Graphic)gmePanelXCross.GetComponent<Image>()).color = labObjCurve.colFront;
-		((Graphic)gmePixelScaleX.GetComponent<Image>()).color = labObjCurve.colFront;
+		gmePanelX.GetComponent<Image>().color = labObjCurve.colFront;
+		gmePanelXCross.GetComponent<Image>().color = labObjCurve.colFront;
+		gmePixelScaleX.GetComponent<Image>().color = labObjCurve.colFront;
 
-		((Graphic)textX).color = labObjCurve.colFront;
+		textX.color = labObjCurve.colFront;
 		textX.text = labObjCurve.strX;
 
-		((Graphic)gmePanelY.GetComponent<Image>()).color = labObjCurve.colFront;
-		((Graphic)gmePanelYCross.GetComponent<Image>()).color = labObjCurve.colFront;
-		((Graphic)gmePixelScaleY.GetComponent<Image>()).color = labObjCurve.colFront;
+		gmePanelY.GetComponent<Image>().color = labObjCurve.colFront;
+		gmePanelYCross.GetComponent<Image>().color = labObjCurve.colFront;
+		gmePixelScaleY.GetComponent<Image>().color = labObjCurve.colFront;
 
-		((Graphic)textY).color = labObjCurve.colFront;
+		textY.color = labObjCurve.colFront;
 		textY.text = labObjCurve.strY;
 	
 		// The drag handles sit exactly one unit interval (fScalePixel) from the origin along each
@@ -752,13 +752,13 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 				{
 					for(i = 1; i <= 9; i++)
 					{
-						newDot = Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+						newDot = Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation);
 						newDot.name = "Y的分格线" + cY;
 						newDot.SetActive(true);
 						newDot.transform.SetParent(gmePanelXSub.transform.parent);
 						newDot.transform.localScale = new Vector3(1, 0.3f, 1);
 						
-						((Graphic)newDot.GetComponent<Image>()).color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
+						newDot.GetComponent<Image>().color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
 						
 						newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, labObjCurve.fScalePixelY * cY - labObjCurve.fScalePixelY / 10 * i);
 						newDot.GetComponent<RectTransform>().sizeDelta = new Vector2(w, 1);
@@ -774,13 +774,13 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 				{
 					for(i = 1; i <= 9; i++)
 					{
-						newDot = Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+						newDot = Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation);
 						newDot.name = "Y的分格线" + cY;
 						newDot.SetActive(true);
 						newDot.transform.SetParent(gmePanelXSub.transform.parent);
 						newDot.transform.localScale = new Vector3(1, 0.3f, 1);
 						
-						((Graphic)newDot.GetComponent<Image>()).color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
+						newDot.GetComponent<Image>().color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
 						
 						newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, labObjCurve.fScalePixelY * cY + labObjCurve.fScalePixelY / 10 * i);
 						newDot.GetComponent<RectTransform>().sizeDelta = new Vector2(w, 1);
@@ -789,13 +789,13 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 			}
 			else if(labObjCurve.isShowGrid)
 			{
-				newDot = Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+				newDot = Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation);
 				newDot.name = "Y的分格线" + cY;
 				newDot.SetActive(true);
 				newDot.transform.SetParent(gmePanelXSub.transform.parent);
 				newDot.transform.localScale = new Vector3(1, 1, 1);
 				
-				((Graphic)newDot.GetComponent<Image>()).color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.25f);
+				newDot.GetComponent<Image>().color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.25f);
 				
 				newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, labObjCurve.fScalePixelY * cY);
 				newDot.GetComponent<RectTransform>().sizeDelta = new Vector2(w, 1);
@@ -804,13 +804,13 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 				{
 					for(i = 1; i <= 9; i++)
 					{
-						newDot = Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+						newDot = Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation);
 						newDot.name = "Y的分格线" + cY;
 						newDot.SetActive(true);
 						newDot.transform.SetParent(gmePanelXSub.transform.parent);
 						newDot.transform.localScale = new Vector3(1, 0.3f, 1);
 						
-						((Graphic)newDot.GetComponent<Image>()).color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
+						newDot.GetComponent<Image>().color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
 						
 						newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, labObjCurve.fScalePixelY * cY + labObjCurve.fScalePixelY / 10 * i);
 						newDot.GetComponent<RectTransform>().sizeDelta = new Vector2(w, 1);
@@ -819,18 +819,18 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 			}
 			else if(cY != 1)
 			{
-				newDot = Instantiate(gmePanelXSubDot, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+				newDot = Instantiate(gmePanelXSubDot, Vector3.zero, gmePanelXSub.transform.rotation);
 				newDot.name = "Y的细网格点" + cY;
 				newDot.SetActive(true);
 				newDot.transform.SetParent(gmePanelXSub.transform.parent);
 				newDot.transform.localScale = new Vector3(1, 1, 1);
 
-				((Graphic)newDot.GetComponent<Image>()).color = labObjCurve.colFront;
+				newDot.GetComponent<Image>().color = labObjCurve.colFront;
 				
 				newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(centerX + 1, labObjCurve.fScalePixelY * cY);
 			}
 
- 			newDot = Instantiate(textYNumber.gameObject, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+ 			newDot = Instantiate(textYNumber.gameObject, Vector3.zero, gmePanelXSub.transform.rotation);
 			newDot.SetActive(true);
  			newDot.name = "Y的对应坐标位值" + cY;
  			newDot.transform.SetParent(textYNumber.transform.parent);
@@ -838,7 +838,7 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 			// The -h/2 shift converts from the axis-origin frame to the label parent's frame. The
 			// -9 offsets the text beneath its tick.
 			newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(-4, -h / 2 - 9 + centerY + labObjCurve.fScalePixelY * cY);
-			((Graphic)newDot.GetComponent<Text>()).color = labObjCurve.colFront;
+			newDot.GetComponent<Text>().color = labObjCurve.colFront;
 			// Labels show index * fScale, so the value at each major line stays consistent with
 			// the data mapping: fScalePixel pixels per fScale units.
 			newDot.GetComponent<Text>().text = "" + (cY * labObjCurve.fScaleY);
@@ -857,13 +857,13 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 				{
 					for(i = 1; i <= 9; i++)
 					{
-						newDot = Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+						newDot = Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation);
 						newDot.name = "X的分格线" + cX;
 						newDot.SetActive(true);
 						newDot.transform.SetParent(gmePanelYSub.transform.parent);
 						newDot.transform.localScale = new Vector3(0.3f, 1, 1);
 						
-						((Graphic)newDot.GetComponent<Image>()).color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
+						newDot.GetComponent<Image>().color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
 						
 						newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(labObjCurve.fScalePixelX * cX - labObjCurve.fScalePixelX / 10 * i, 0);
 						newDot.GetComponent<RectTransform>().sizeDelta = new Vector2(1, h);
@@ -877,13 +877,13 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 				{
 					for(i = 1; i <= 9; i++)
 					{
-						newDot = Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+						newDot = Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation);
 						newDot.name = "X的分格线" + cX;
 						newDot.SetActive(true);
 						newDot.transform.SetParent(gmePanelYSub.transform.parent);
 						newDot.transform.localScale = new Vector3(0.3f, 1, 1);
 						
-						((Graphic)newDot.GetComponent<Image>()).color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
+						newDot.GetComponent<Image>().color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
 						
 						newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(labObjCurve.fScalePixelX * cX + labObjCurve.fScalePixelX / 10 * i, 0);
 						newDot.GetComponent<RectTransform>().sizeDelta = new Vector2(1, h);
@@ -892,13 +892,13 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 			}
 			else if(labObjCurve.isShowGrid)
 			{
-				newDot = Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+				newDot = Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation);
 				newDot.name = "X的分格线" + cX;
 				newDot.SetActive(true);
 				newDot.transform.SetParent(gmePanelYSub.transform.parent);
 				newDot.transform.localScale = new Vector3(1, 1, 1);
 				
-				((Graphic)newDot.GetComponent<Image>()).color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.25f);
+				newDot.GetComponent<Image>().color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.25f);
 				
 				newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(labObjCurve.fScalePixelX * cX, 0);
 				newDot.GetComponent<RectTransform>().sizeDelta = new Vector2(1, h);
@@ -907,13 +907,13 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 				{
 					for(i = 1; i <= 9; i++)
 					{
-						newDot = Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+						newDot = Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation);
 						newDot.name = "X的分格线" + cX;
 						newDot.SetActive(true);
 						newDot.transform.SetParent(gmePanelYSub.transform.parent);
 						newDot.transform.localScale = new Vector3(0.3f, 1, 1);
 						
-						((Graphic)newDot.GetComponent<Image>()).color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
+						newDot.GetComponent<Image>().color = new Color(labObjCurve.colFront.r, labObjCurve.colFront.g, labObjCurve.colFront.b, 0.125f);
 						
 						newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(labObjCurve.fScalePixelX * cX + labObjCurve.fScalePixelX / 10 * i, 0);
 						newDot.GetComponent<RectTransform>().sizeDelta = new Vector2(1, h);
@@ -922,13 +922,13 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 			}
 			else if(cX != 1)
 			{
-				newDot = Instantiate(gmePanelYSubDot, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+				newDot = Instantiate(gmePanelYSubDot, Vector3.zero, gmePanelYSub.transform.rotation);
 				newDot.name = "X的细网格点" + cX;
 				newDot.SetActive(true);
 				newDot.transform.SetParent(gmePanelYSub.transform.parent);
 				newDot.transform.localScale = new Vector3(1, 1, 1);
 
-				((Graphic)newDot.GetComponent<Image>()).color = labObjCurve.colFront;
+				newDot.GetComponent<Image>().color = labObjCurve.colFront;
 				
 				newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(labObjCurve.fScalePixelX * cX, centerY + 1);
 			}
@@ -936,13 +936,13 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 			// The x label at 0 is skipped because the y axis already labels the origin.
 			if(cX != 0)
 			{
-				newDot = Instantiate(textXNumber.gameObject, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+				newDot = Instantiate(textXNumber.gameObject, Vector3.zero, gmePanelYSub.transform.rotation);
 				newDot.SetActive(true);
 				newDot.name = "X的对应坐标位值" + cX;
 				newDot.transform.SetParent(textXNumber.transform.parent);
 				newDot.transform.localScale = new Vector3(0.5f, 0.5f, 1);
 				newDot.GetComponent<RectTransform>().anchoredPosition = new Vector2(-w / 2 + centerX + labObjCurve.fScalePixelX * cX, -4);
-				((Graphic)newDot.GetComponent<Text>()).color = labObjCurve.colFront;
+				newDot.GetComponent<Text>().color = labObjCurve.colFront;
 				newDot.GetComponent<Text>().text = "" + (cX * labObjCurve.fScaleX);
 			}
 		}
@@ -959,10 +959,10 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 		// and from PAUSED the run resumes.
 		if(labObjCurve.iRecordState == LabProgram._RECORD_STATE.RECODING) return;
 
-		((Selectable)gmeButtonSetting.GetComponent<Button>()).interactable = false;
-		((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = false;
-		((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = true;
-		((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = true;
+		gmeButtonSetting.GetComponent<Button>().interactable = false;
+		gmeButtonRecord.GetComponent<Button>().interactable = false;
+		gmeButtonPause.GetComponent<Button>().interactable = true;
+		gmeButtonStop.GetComponent<Button>().interactable = true;
 
 		if(labObjCurve.iRecordState == LabProgram._RECORD_STATE.STOPED)
 		{
@@ -993,9 +993,9 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 
 	public void OnButtonPauseClick()
 	{
-		((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = false;
-		((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = true;
-		((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = true;
+		gmeButtonRecord.GetComponent<Button>().interactable = false;
+		gmeButtonPause.GetComponent<Button>().interactable = true;
+		gmeButtonStop.GetComponent<Button>().interactable = true;
 
 		// A single button toggles between pause and resume, and its label is swapped to match the
 		// new state.
@@ -1020,10 +1020,10 @@ public class phy_zenvano_075_PanelCurveObject_S : MonoBehaviour
 	
 	public void OnButtonStopClick() 
 	{
-		((Selectable)gmeButtonSetting.GetComponent<Button>()).interactable = true;
-		((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = true;
-		((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = false;
-		((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = false;
+		gmeButtonSetting.GetComponent<Button>().interactable = true;
+		gmeButtonRecord.GetComponent<Button>().interactable = true;
+		gmeButtonPause.GetComponent<Button>().interactable = false;
+		gmeButtonStop.GetComponent<Button>().interactable = false;
 
 		// Stop keeps the recorded data. Only Clear or a new Record empties it.
 		if(this.labObjCurve.iRecordState == LabProgram._RECORD_STATE.RECODING || this.labObjCurve.iRecordState == LabProgram._RECORD_STATE.PAUSED)
