@@ -207,7 +207,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
 
                     if (labObjCurve.curves[iCurve].strDrawType.Contains("0") && labObjCurve.curves[iCurve].isShow)
                     {
-                        gme = Instantiate(gmePanelBaseDot) as GameObject;
+                        gme = Instantiate(gmePanelBaseDot);
                         gme.SetActive(true);
                         // The underscore in the name marks this as incremental output that
                         // ReFreshCurveBL deletes and rebuilds. The constant "_0" suffix means the
@@ -258,7 +258,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
 
                 if (labObjCurve.curves[iCurve].strDrawType.Contains("0") && labObjCurve.curves[iCurve].isShow)
                 {
-                    gme = Instantiate(gmePanelBaseDot) as GameObject;
+                    gme = Instantiate(gmePanelBaseDot);
                     gme.SetActive(true);
                     gme.name = "gmePanelBaseDot_" + labObjCurve.curves[iCurve].strShowName + "_" + 0;
                     gme.transform.SetParent(gmePanelBody.transform);
@@ -271,7 +271,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
 
                 if (labObjCurve.curves[iCurve].strDrawType.Contains("1") && labObjCurve.curves[iCurve].isShow)
                 {
-                    gme = Instantiate(gmePanelBaseLine) as GameObject;
+                    gme = Instantiate(gmePanelBaseLine);
                     gme.SetActive(true);
                     gme.name = "gmePanelBaseLine_" + labObjCurve.curves[iCurve].strShowName + "_" + iIndex2;
                     gme.transform.SetParent(gmePanelBody.transform);
@@ -515,7 +515,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                 fPosX = fPosX * labObjCurve.fScalePixelX / labObjCurve.fScaleX + centerX;
                 fPosY = fPosY * labObjCurve.fScalePixelY / labObjCurve.fScaleY + centerY;
 
-                gme = Instantiate(gmePanelBaseDot) as GameObject;
+                gme = Instantiate(gmePanelBaseDot);
                 gme.SetActive(true);
                 // No underscore after the prefix, so ReFreshCurveBL's cleanup leaves these dots in
                 // place unless strShowName itself starts with "_".
@@ -557,7 +557,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                 // fCount is 0 and the result is NaN.
                 fSlope = (fSumY / fCount) / (fSumX / fCount);
 
-                gme = Instantiate(gmePanelBaseLine) as GameObject;
+                gme = Instantiate(gmePanelBaseLine);
                 gme.SetActive(true);
                 gme.name = "gmePanelBaseLine" + labObjCurve.curves[i].strShowName + "_" + 1;
                 gme.transform.SetParent(gmePanelBody.transform);
@@ -621,7 +621,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                         fPosX = fPosX * labObjCurve.fScalePixelX / labObjCurve.fScaleX + centerX;
                         fPosY = fPosY * labObjCurve.fScalePixelY / labObjCurve.fScaleY + centerY;
 
-                        gme = Instantiate(gmePanelBaseLine) as GameObject;
+                        gme = Instantiate(gmePanelBaseLine);
                         gme.SetActive(true);
                         gme.name = "gmePanelBaseLine" + labObjCurve.curves[i].strShowName + "_" + j;
                         gme.transform.SetParent(gmePanelBody.transform);
@@ -660,7 +660,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                     // inverse x axis.
                     fSlope = (fSumY / fCount) / (fSumX / fCount);
 
-                    gme = Instantiate(gmePanelBaseLine) as GameObject;
+                    gme = Instantiate(gmePanelBaseLine);
                     gme.SetActive(true);
                     gme.name = "gmePanelBaseLine" + labObjCurve.curves[i].strShowName + "_" + 1;
                     gme.transform.SetParent(gmePanelBody.transform);
@@ -753,7 +753,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
 
                 if (labObjCurve.curves[i].strDrawType.Contains("0"))
                 {
-                    gme = Instantiate(gmePanelBaseDot) as GameObject;
+                    gme = Instantiate(gmePanelBaseDot);
                     gme.SetActive(true);
                     gme.name = "gmePanelBaseDot_" + labObjCurve.curves[i].strShowName + "_" + j;
                     gme.transform.SetParent(gmePanelBody.transform);
@@ -773,7 +773,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
 
                 if (!isOutside && j > 0 && labObjCurve.curves[i].strDrawType.Contains("1"))
                 {
-                    gme = Instantiate(gmePanelBaseLine) as GameObject;
+                    gme = Instantiate(gmePanelBaseLine);
                     gme.SetActive(true);
                     gme.name = "gmePanelBaseLine_" + labObjCurve.curves[i].strShowName + "_" + j;
                     gme.transform.SetParent(gmePanelBody.transform);
@@ -823,7 +823,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
         {
             for (i = 0; i < labObjCurve.curves.Count; i++)
             {
-                gme = Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+                gme = Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
                 gme.SetActive(true);
                 gme.name = "toggleIsShow_" + labObjCurve.curves[i].strShowName;
                 gme.transform.SetParent(gmeToggleIsShow.transform.parent);
@@ -840,7 +840,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
             fValueMax = 0;
             for (i = 0; i < labObjCurve.curves.Count; i++)
             {
-                gme = Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+                gme = Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
                 gme.SetActive(true);
                 gme.name = "toggleIsShow_" + labObjCurve.curves[i].strShowName;
                 gme.transform.SetParent(gmeToggleIsShow.transform.parent);
@@ -879,7 +879,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
         {
             for (i = 0; i < labObjCurve.curves.Count; i++)
             {
-                gme = Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+                gme = Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
                 gme.SetActive(true);
                 gme.name = "toggleIsShow_" + labObjCurve.curves[i].strShowName;
                 gme.transform.SetParent(gmeToggleIsShow.transform.parent);
@@ -896,7 +896,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
             fValueMax = 0;
             for (i = 0; i < labObjCurve.curves.Count; i++)
             {
-                gme = Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+                gme = Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
                 gme.SetActive(true);
                 gme.name = "toggleIsShow_" + labObjCurve.curves[i].strShowName;
                 gme.transform.SetParent(gmeToggleIsShow.transform.parent);
@@ -940,7 +940,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
     {
         GameObject gme;
 
-        gme = Object.Instantiate(gmeSource, Vector3.zero, gmeSub.transform.rotation) as GameObject;
+        gme = Object.Instantiate(gmeSource, Vector3.zero, gmeSub.transform.rotation);
         gme.name = strName;
         gme.SetActive(true);
         gme.transform.SetParent(gmeSub.transform.parent);
@@ -1087,7 +1087,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
                     new Vector2(centerX + 1, labObjCurve.fScalePixelY * k));
             }
 
-            gmeText = Instantiate(textYNumber.gameObject, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+            gmeText = Instantiate(textYNumber.gameObject, Vector3.zero, gmePanelXSub.transform.rotation);
             gmeText.SetActive(true);
             gmeText.name = "gmePanelY_" + k;
             gmeText.transform.SetParent(textYNumber.transform.parent);
@@ -1154,7 +1154,7 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
             // Skips k == 0 on the X axis so the origin is labelled only once, by the Y axis.
             if (k != 0)
             {
-                gmeText = Instantiate(textXNumber.gameObject, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+                gmeText = Instantiate(textXNumber.gameObject, Vector3.zero, gmePanelYSub.transform.rotation);
                 gmeText.SetActive(true);
                 gmeText.name = "gmePanelX_" + k;
                 gmeText.transform.SetParent(textXNumber.transform.parent);
@@ -1178,10 +1178,10 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
             return;
         }
 
-        ((UnityEngine.UI.Selectable)gmeButtonSetting.GetComponent<UnityEngine.UI.Button>()).interactable = false;
-        ((UnityEngine.UI.Selectable)gmeButtonRecord.GetComponent<UnityEngine.UI.Button>()).interactable = false;
-        ((UnityEngine.UI.Selectable)gmeButtonPause.GetComponent<UnityEngine.UI.Button>()).interactable = true;
-        ((UnityEngine.UI.Selectable)gmeButtonStop.GetComponent<UnityEngine.UI.Button>()).interactable = true;
+        gmeButtonSetting.GetComponent<UnityEngine.UI.Button>().interactable = false;
+        gmeButtonRecord.GetComponent<UnityEngine.UI.Button>().interactable = false;
+        gmeButtonPause.GetComponent<UnityEngine.UI.Button>().interactable = true;
+        gmeButtonStop.GetComponent<UnityEngine.UI.Button>().interactable = true;
 
         switch (labObjCurve.iRecordState)
         {
@@ -1219,9 +1219,9 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
     {
         float fDeltaTime;
 
-        ((UnityEngine.UI.Selectable)gmeButtonRecord.GetComponent<UnityEngine.UI.Button>()).interactable = false;
-        ((UnityEngine.UI.Selectable)gmeButtonPause.GetComponent<UnityEngine.UI.Button>()).interactable = true;
-        ((UnityEngine.UI.Selectable)gmeButtonStop.GetComponent<UnityEngine.UI.Button>()).interactable = true;
+        gmeButtonRecord.GetComponent<UnityEngine.UI.Button>().interactable = false;
+        gmeButtonPause.GetComponent<UnityEngine.UI.Button>().interactable = true;
+        gmeButtonStop.GetComponent<UnityEngine.UI.Button>().interactable = true;
 
         // Toggles between recording (1) and paused (2). In state 0 it changes only the button
         // states.
@@ -1248,10 +1248,10 @@ public class phy_zenvano_032_PanelCurveObject_S : MonoBehaviour
     /// </summary>
     public void OnButtonStopClick()
     {
-        ((UnityEngine.UI.Selectable)gmeButtonSetting.GetComponent<UnityEngine.UI.Button>()).interactable = true;
-        ((UnityEngine.UI.Selectable)gmeButtonRecord.GetComponent<UnityEngine.UI.Button>()).interactable = true;
-        ((UnityEngine.UI.Selectable)gmeButtonPause.GetComponent<UnityEngine.UI.Button>()).interactable = false;
-        ((UnityEngine.UI.Selectable)gmeButtonStop.GetComponent<UnityEngine.UI.Button>()).interactable = false;
+        gmeButtonSetting.GetComponent<UnityEngine.UI.Button>().interactable = true;
+        gmeButtonRecord.GetComponent<UnityEngine.UI.Button>().interactable = true;
+        gmeButtonPause.GetComponent<UnityEngine.UI.Button>().interactable = false;
+        gmeButtonStop.GetComponent<UnityEngine.UI.Button>().interactable = false;
 
         if (labObjCurve.iRecordState == 1 || labObjCurve.iRecordState == 2)
         {
