@@ -53,7 +53,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                             float arrowScale = Mathf.Clamp(length / 25f, 0.006f, 0.016f);
                             JianTou[JiGuangNumber].transform.localScale = new Vector3(arrowScale, arrowScale, arrowScale);
                             JianTou[JiGuangNumber].transform.LookAt(hit.point);
-                            ((MeshRenderer)JianTou[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JTColor);
+                            JianTou[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor(TransColorName, JTColor);
                         }
 
                         Vector3 toHit = hit.point - JiGuangClone[JiGuangNumber].transform.position;
@@ -82,11 +82,11 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                         JiGuangClone[JiGuangNumber] = FindOrCreate("_LaZhu", JiGuangNumber, "Script_new/FireRengine_object/LaZhu_object");
 
                         if (ShuaiJian)
-                            ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.color = new Color(0, 0, 0, GuangXianTMD);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0, 0, 0, GuangXianTMD);
                         else
-                            ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.color = new Color(0, 0, 0, 1);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0, 0, 0, 1);
 
-                        ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JGColor);
+                        JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor(TransColorName, JGColor);
 
                         JiGuangClone[JiGuangNumber].transform.position = Ray_star;
                         JiGuangClone[JiGuangNumber].transform.LookAt(ray.GetPoint(1f));
@@ -96,7 +96,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                         {
                             JianTou[JiGuangNumber] = FindOrCreate("_JianTou", JiGuangNumber, "Script_new/FireRengine_object/JianTou");
 
-                            ((MeshRenderer)JianTou[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JTColor);
+                            JianTou[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor(TransColorName, JTColor);
                             JianTou[JiGuangNumber].transform.position = ray.GetPoint(0.15f);
                             JianTou[JiGuangNumber].transform.LookAt(ray.GetPoint(10));
                         }
@@ -111,7 +111,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
 
                         foreach (Transform child in JiGuangFanXiang[YCXNumber].transform)
                         {
-                            ((MeshRenderer)child.GetComponent<MeshRenderer>()).material.color = new Color(JGColor.r, JGColor.g, JGColor.b, 1f);
+                            child.GetComponent<MeshRenderer>().material.color = new Color(JGColor.r, JGColor.g, JGColor.b, 1f);
                         }
 
                         JiGuangFanXiang[YCXNumber].transform.position = Ray_star;
@@ -226,7 +226,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                             float arrowScale = Mathf.Clamp(length / 25f, 0.006f, 0.016f);
                             JianTou[JiGuangNumber].transform.localScale = new Vector3(arrowScale, arrowScale, arrowScale);
                             JianTou[JiGuangNumber].transform.LookAt(hit.point);
-                            ((MeshRenderer)JianTou[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JTColor);
+                            JianTou[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor(TransColorName, JTColor);
                         }
 
                         // The incoming vector is taken from the emitter to the point on the ideal
@@ -392,11 +392,11 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                         // The segment's alpha follows the remaining transmittance only when
                         // attenuation is on. Otherwise it is fully opaque.
                         if (ShuaiJian)
-                            ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.color = new Color(0, 0, 0, GuangXianTMD);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0, 0, 0, GuangXianTMD);
                         else
-                            ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.color = new Color(0, 0, 0, 1);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0, 0, 0, 1);
 
-                        ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JGColor);
+                        JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor(TransColorName, JGColor);
 
                         // The new segment starts at the bounce point and faces along the reflected
                         // ray.
@@ -418,7 +418,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                                 JianTou[JiGuangNumber].transform.SetParent(ParentGamobj.transform);
                             }
 
-                            ((MeshRenderer)JianTou[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JTColor);
+                            JianTou[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor(TransColorName, JTColor);
 
                             // hit now refers to what the reflected ray struck, so this is the
                             // length of the new segment. It is 0 when that cast missed and left
@@ -451,7 +451,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
 
                             foreach (Transform child in JiGuangFanXiang[YCXNumber].transform)
                             {
-                                ((MeshRenderer)child.GetComponent<MeshRenderer>()).material.color = new Color(JGColor.r, JGColor.g, JGColor.b, 1f);
+                                child.GetComponent<MeshRenderer>().material.color = new Color(JGColor.r, JGColor.g, JGColor.b, 1f);
                             }
 
                             JiGuangFanXiang[YCXNumber].transform.position = Ray_star;
@@ -605,11 +605,11 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                         }
 
                         if (ShuaiJian)
-                            ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.color = new Color(0, 0, 0, GuangXianTMD);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0, 0, 0, GuangXianTMD);
                         else
-                            ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.color = new Color(0, 0, 0, 1);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0, 0, 0, 1);
 
-                        ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JGColor);
+                        JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor(TransColorName, JGColor);
 
                         JiGuangClone[JiGuangNumber].transform.position = Ray_star;
 
@@ -627,7 +627,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                                 JianTou[JiGuangNumber].transform.SetParent(ParentGamobj.transform);
                             }
 
-                            ((MeshRenderer)JianTou[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JTColor);
+                            JianTou[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor(TransColorName, JTColor);
 
                             // With the next hit known, the arrow sits at the middle of the new
                             // segment.
@@ -656,7 +656,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
 
                             foreach (Transform child in JiGuangFanXiang[YCXNumber].transform)
                             {
-                                ((MeshRenderer)child.GetComponent<MeshRenderer>()).material.color = new Color(JGColor.r, JGColor.g, JGColor.b, 1f);
+                                child.GetComponent<MeshRenderer>().material.color = new Color(JGColor.r, JGColor.g, JGColor.b, 1f);
                             }
 
                             JiGuangFanXiang[YCXNumber].transform.position = Ray_star;
@@ -866,11 +866,11 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                         }
 
                         if (ShuaiJian)
-                            ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.color = new Color(0, 0, 0, GuangXianTMD);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0, 0, 0, GuangXianTMD);
                         else
-                            ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.color = new Color(0, 0, 0, 1);
+                            JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.color = new Color(0, 0, 0, 1);
 
-                        ((MeshRenderer)JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JGColor);
+                        JiGuangClone[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor(TransColorName, JGColor);
 
                         // The segment starts at the collider hit, while the ray it faces along
                         // starts at the sphere point.
@@ -890,7 +890,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
                                 JianTou[JiGuangNumber].transform.SetParent(ParentGamobj.transform);
                             }
 
-                            ((MeshRenderer)JianTou[JiGuangNumber].GetComponent<MeshRenderer>()).material.SetColor(TransColorName, JTColor);
+                            JianTou[JiGuangNumber].GetComponent<MeshRenderer>().material.SetColor(TransColorName, JTColor);
 
                             float hitDistance = Vector3.Distance(Hit_Point, hit.point);
                             if (hitDistance != 0)
@@ -917,7 +917,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour {
 
                             foreach (Transform child in JiGuangFanXiang[YCXNumber].transform)
                             {
-                                ((MeshRenderer)child.GetComponent<MeshRenderer>()).material.color = new Color(JGColor.r, JGColor.g, JGColor.b, 1f);
+                                child.GetComponent<MeshRenderer>().material.color = new Color(JGColor.r, JGColor.g, JGColor.b, 1f);
                             }
 
                             JiGuangFanXiang[YCXNumber].transform.position = Ray_star;
