@@ -199,7 +199,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 //创建点
                 if (labObjCurve.curves[i].strDrawType.Contains("点") && labObjCurve.curves[i].isShow)
                 {
-                    GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelBaseDot) as GameObject;
+                    GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelBaseDot);
                     gmeTemp.SetActive(true);
                     // The dot counts from 0 here but from its data index in ReFreshCurveBL. Either
                     // way the "CurveDataPoint_" prefix lets the rebuild find and delete it.
@@ -221,7 +221,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 //创建线
                 if (labObjCurve.curves[i].strDrawType.Contains("线") && labObjCurve.curves[i].isShow)
                 {
-                    GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelBaseLine) as GameObject;
+                    GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelBaseLine);
                     gmeTemp.SetActive(true);
                     gmeTemp.name = "CurveDataTrack_" + labObjCurve.curves[i].strShowName + "_" + iCount;
                     gmeTemp.transform.SetParent(gmePanelBody.transform);
@@ -413,7 +413,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 float dataX = labObjCurve.curves[i].curveDatas[j].fDataX;
                 float dataY = labObjCurve.curves[i].curveDatas[j].fDataY;
 
-                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelBaseDot) as GameObject;
+                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelBaseDot);
                 // Points with a negative X or Y are still created but left inactive, so only the
                 // first quadrant shows.
                 if (dataX < 0 || dataY < 0)
@@ -445,7 +445,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
             float fGapX = -10000;
             float fGapF = -10000;
 
-            GameObject gmeLine = UnityEngine.Object.Instantiate(gmePanelBaseLine) as GameObject;
+            GameObject gmeLine = UnityEngine.Object.Instantiate(gmePanelBaseLine);
             gmeLine.SetActive(phy_zenvano_009.instance.isLineShow[i]);
             gmeLine.name = "PanelDataTrack" + labObjCurve.curves[i].strShowName + "_";
             gmeLine.transform.SetParent(gmePanelBody.transform);
@@ -543,7 +543,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 //画点
                 if (labObjCurve.curves[i].strDrawType.Contains("点"))
                 {
-                    GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelBaseDot) as GameObject;
+                    GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelBaseDot);
                     gmeTemp.SetActive(true);
                     gmeTemp.name = "CurveDataPoint_" + labObjCurve.curves[i].strShowName + "_" + j;
                     gmeTemp.transform.SetParent(gmePanelBody.transform);
@@ -563,7 +563,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 //画线
                 if (!isOut && j > 0 && labObjCurve.curves[i].strDrawType.Contains("线"))
                 {
-                    GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelBaseLine) as GameObject;
+                    GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelBaseLine);
                     gmeTemp.SetActive(true);
                     gmeTemp.name = "CurveDataTrack_" + labObjCurve.curves[i].strShowName + "_" + j;
                     gmeTemp.transform.SetParent(gmePanelBody.transform);
@@ -606,7 +606,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
         {
             for (int i = 0; i < labObjCurve.curves.Count; i++)
             {
-                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
                 gmeTemp.SetActive(true);
                 gmeTemp.name = "CurveDataIsShow_" + labObjCurve.curves[i].strShowName;
                 gmeTemp.transform.SetParent(gmeToggleIsShow.transform.parent);
@@ -627,7 +627,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
 
             for (int i = 0; i < labObjCurve.curves.Count; i++)
             {
-                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
                 gmeTemp.SetActive(true);
                 gmeTemp.name = "CurveDataIsShow_" + labObjCurve.curves[i].strShowName;
                 gmeTemp.transform.SetParent(gmeToggleIsShow.transform.parent);
@@ -671,7 +671,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
         {
             for (int i = 0; i < labObjCurve.curves.Count; i++)
             {
-                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
                 gmeTemp.SetActive(true);
                 gmeTemp.name = "CurveDataIsShow_" + labObjCurve.curves[i].strShowName;
                 gmeTemp.transform.SetParent(gmeToggleIsShow.transform.parent);
@@ -693,7 +693,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
 
             for (int i = 0; i < labObjCurve.curves.Count; i++)
             {
-                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation) as GameObject;
+                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmeToggleIsShow, Vector3.zero, gmeToggleIsShow.transform.rotation);
                 gmeTemp.SetActive(true);
                 gmeTemp.name = "CurveDataIsShow_" + labObjCurve.curves[i].strShowName;
                 gmeTemp.transform.SetParent(gmeToggleIsShow.transform.parent);
@@ -819,7 +819,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                     // The nine sub lines split one step into tenths, at m/10 of fScalePixelY.
                     for (int m = 1; m <= 9; m++)
                     {
-                        GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+                        GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation);
                         gmeTemp.name = "CurveGridY_" + k;
                         gmeTemp.SetActive(true);
                         gmeTemp.transform.SetParent(gmePanelXSub.transform.parent);
@@ -839,7 +839,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 {
                     for (int m = 1; m <= 9; m++)
                     {
-                        GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+                        GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation);
                         gmeTemp.name = "CurveGridY_" + k;
                         gmeTemp.SetActive(true);
                         gmeTemp.transform.SetParent(gmePanelXSub.transform.parent);
@@ -853,7 +853,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
             else if (labObjCurve.isShowGrid)
             {
                 //主网格线
-                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation);
                 gmeTemp.name = "CurveGridY_" + k;
                 gmeTemp.SetActive(true);
                 gmeTemp.transform.SetParent(gmePanelXSub.transform.parent);
@@ -867,7 +867,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 {
                     for (int m = 1; m <= 9; m++)
                     {
-                        gmeTemp = UnityEngine.Object.Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+                        gmeTemp = UnityEngine.Object.Instantiate(gmePanelXSub, Vector3.zero, gmePanelXSub.transform.rotation);
                         gmeTemp.name = "CurveGridY_" + k;
                         gmeTemp.SetActive(true);
                         gmeTemp.transform.SetParent(gmePanelXSub.transform.parent);
@@ -881,7 +881,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
             else if (k != 1)
             {
                 //刻度点
-                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelXSubDot, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelXSubDot, Vector3.zero, gmePanelXSub.transform.rotation);
                 gmeTemp.name = "PanelYDataPoint_" + k;
                 gmeTemp.SetActive(true);
                 gmeTemp.transform.SetParent(gmePanelXSub.transform.parent);
@@ -891,7 +891,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
             }
 
             //刻度文本
-            GameObject gmeText = UnityEngine.Object.Instantiate(textYNumber.gameObject, Vector3.zero, gmePanelXSub.transform.rotation) as GameObject;
+            GameObject gmeText = UnityEngine.Object.Instantiate(textYNumber.gameObject, Vector3.zero, gmePanelXSub.transform.rotation);
             gmeText.SetActive(true);
             gmeText.name = "PanelYDataNumber_" + k;
             gmeText.transform.SetParent(textYNumber.transform.parent);
@@ -926,7 +926,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 {
                     for (int m = 1; m <= 9; m++)
                     {
-                        GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+                        GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation);
                         gmeTemp.name = "CurveGridX_" + p;
                         gmeTemp.SetActive(true);
                         gmeTemp.transform.SetParent(gmePanelYSub.transform.parent);
@@ -946,7 +946,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 {
                     for (int m = 1; m <= 9; m++)
                     {
-                        GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+                        GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation);
                         gmeTemp.name = "CurveGridX_" + p;
                         gmeTemp.SetActive(true);
                         gmeTemp.transform.SetParent(gmePanelYSub.transform.parent);
@@ -960,7 +960,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
             else if (labObjCurve.isShowGrid)
             {
                 //主网格线
-                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation);
                 gmeTemp.name = "CurveGridX_" + p;
                 gmeTemp.SetActive(true);
                 gmeTemp.transform.SetParent(gmePanelYSub.transform.parent);
@@ -974,7 +974,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
                 {
                     for (int m = 1; m <= 9; m++)
                     {
-                        gmeTemp = UnityEngine.Object.Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+                        gmeTemp = UnityEngine.Object.Instantiate(gmePanelYSub, Vector3.zero, gmePanelYSub.transform.rotation);
                         gmeTemp.name = "CurveGridX_" + p;
                         gmeTemp.SetActive(true);
                         gmeTemp.transform.SetParent(gmePanelYSub.transform.parent);
@@ -988,7 +988,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
             else if (p != 1)
             {
                 //刻度点
-                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelYSubDot, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+                GameObject gmeTemp = UnityEngine.Object.Instantiate(gmePanelYSubDot, Vector3.zero, gmePanelYSub.transform.rotation);
                 gmeTemp.name = "PanelXDataPoint_" + p;
                 gmeTemp.SetActive(true);
                 gmeTemp.transform.SetParent(gmePanelYSub.transform.parent);
@@ -1000,7 +1000,7 @@ public class phy_zenvano_086_PanelCurveObject_S : MonoBehaviour
             //刻度文本
             if (p != 0)
             {
-                GameObject gmeText = UnityEngine.Object.Instantiate(textXNumber.gameObject, Vector3.zero, gmePanelYSub.transform.rotation) as GameObject;
+                GameObject gmeText = UnityEngine.Object.Instantiate(textXNumber.gameObject, Vector3.zero, gmePanelYSub.transform.rotation);
                 gmeText.SetActive(true);
                 gmeText.name = "PanelXDataNumber_" + p;
                 gmeText.transform.SetParent(textXNumber.transform.parent);
