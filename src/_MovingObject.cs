@@ -223,42 +223,42 @@ public partial class _MovingObject : MonoBehaviour
         float fFrictionScale = 1f * labObj.dFC_Adjust;
         if (labObj.iNewtonType == 100)
         {
-            ((Collider)gmeBody.GetComponent<SphereCollider>()).material.bounciness = (float)labObj.dTXXS;
+            gmeBody.GetComponent<SphereCollider>().material.bounciness = (float)labObj.dTXXS;
             // A bounciness of zero or below is raised to NewtonCommon.fTXXS_Min, so the collider
             // never ends up with a non-positive value even when the setting is 0.
-            if (((Collider)gmeBody.GetComponent<SphereCollider>()).material.bounciness <= 0f)
+            if (gmeBody.GetComponent<SphereCollider>().material.bounciness <= 0f)
             {
-                ((Collider)gmeBody.GetComponent<SphereCollider>()).material.bounciness = NewtonCommon.fTXXS_Min;
+                gmeBody.GetComponent<SphereCollider>().material.bounciness = NewtonCommon.fTXXS_Min;
             }
-            ((Collider)gmeBody.GetComponent<SphereCollider>()).material.staticFriction = (float)labObj.dJFC * fFrictionScale;
-            ((Collider)gmeBody.GetComponent<SphereCollider>()).material.dynamicFriction = (float)labObj.dDFC * fFrictionScale;
+            gmeBody.GetComponent<SphereCollider>().material.staticFriction = (float)labObj.dJFC * fFrictionScale;
+            gmeBody.GetComponent<SphereCollider>().material.dynamicFriction = (float)labObj.dDFC * fFrictionScale;
             // With collision disabled the collider becomes a trigger: it still reports overlaps
             // but no longer produces contact forces.
             if (!labObj.isEnableCollision)
             {
-                ((Collider)gmeBody.GetComponent<SphereCollider>()).isTrigger = true;
+                gmeBody.GetComponent<SphereCollider>().isTrigger = true;
             }
             else
             {
-                ((Collider)gmeBody.GetComponent<SphereCollider>()).isTrigger = false;
+                gmeBody.GetComponent<SphereCollider>().isTrigger = false;
             }
         }
         else if (labObj.iNewtonType == 110 || labObj.iNewtonType == 120)
         {
-            ((Collider)gmeBody.GetComponent<BoxCollider>()).material.bounciness = (float)labObj.dTXXS;
-            if (((Collider)gmeBody.GetComponent<BoxCollider>()).material.bounciness <= 0f)
+            gmeBody.GetComponent<BoxCollider>().material.bounciness = (float)labObj.dTXXS;
+            if (gmeBody.GetComponent<BoxCollider>().material.bounciness <= 0f)
             {
-                ((Collider)gmeBody.GetComponent<BoxCollider>()).material.bounciness = NewtonCommon.fTXXS_Min;
+                gmeBody.GetComponent<BoxCollider>().material.bounciness = NewtonCommon.fTXXS_Min;
             }
-            ((Collider)gmeBody.GetComponent<BoxCollider>()).material.staticFriction = (float)labObj.dJFC * fFrictionScale;
-            ((Collider)gmeBody.GetComponent<BoxCollider>()).material.dynamicFriction = (float)labObj.dDFC * fFrictionScale;
+            gmeBody.GetComponent<BoxCollider>().material.staticFriction = (float)labObj.dJFC * fFrictionScale;
+            gmeBody.GetComponent<BoxCollider>().material.dynamicFriction = (float)labObj.dDFC * fFrictionScale;
             if (!labObj.isEnableCollision)
             {
-                ((Collider)gmeBody.GetComponent<BoxCollider>()).isTrigger = true;
+                gmeBody.GetComponent<BoxCollider>().isTrigger = true;
             }
             else
             {
-                ((Collider)gmeBody.GetComponent<BoxCollider>()).isTrigger = false;
+                gmeBody.GetComponent<BoxCollider>().isTrigger = false;
             }
         }
         else if (labObj.iNewtonType == 130)
@@ -268,20 +268,20 @@ public partial class _MovingObject : MonoBehaviour
             // apply.
             if (gmeBody.GetComponent<MeshCollider>() != null)
             {
-                ((Collider)gmeBody.GetComponent<MeshCollider>()).material.bounciness = (float)labObj.dTXXS;
-                if (((Collider)gmeBody.GetComponent<MeshCollider>()).material.bounciness <= 0f)
+                gmeBody.GetComponent<MeshCollider>().material.bounciness = (float)labObj.dTXXS;
+                if (gmeBody.GetComponent<MeshCollider>().material.bounciness <= 0f)
                 {
-                    ((Collider)gmeBody.GetComponent<MeshCollider>()).material.bounciness = NewtonCommon.fTXXS_Min;
+                    gmeBody.GetComponent<MeshCollider>().material.bounciness = NewtonCommon.fTXXS_Min;
                 }
-                ((Collider)gmeBody.GetComponent<MeshCollider>()).material.staticFriction = (float)labObj.dJFC * fFrictionScale;
-                ((Collider)gmeBody.GetComponent<MeshCollider>()).material.dynamicFriction = (float)labObj.dDFC * fFrictionScale;
+                gmeBody.GetComponent<MeshCollider>().material.staticFriction = (float)labObj.dJFC * fFrictionScale;
+                gmeBody.GetComponent<MeshCollider>().material.dynamicFriction = (float)labObj.dDFC * fFrictionScale;
                 if (!labObj.isEnableCollision)
                 {
-                    ((Collider)gmeBody.GetComponent<MeshCollider>()).isTrigger = true;
+                    gmeBody.GetComponent<MeshCollider>().isTrigger = true;
                 }
                 else
                 {
-                    ((Collider)gmeBody.GetComponent<MeshCollider>()).isTrigger = false;
+                    gmeBody.GetComponent<MeshCollider>().isTrigger = false;
                 }
             }
         }
