@@ -70,15 +70,15 @@ public class _QiuRed_S : MonoBehaviour
 		//--------------------
 		if (Camera.main.orthographic)
 		{
-			labObj.limitPXType = (int)Lab3D.LimitType.NONE;
-			labObj.limitPYType = (int)Lab3D.LimitType.NONE;
-			labObj.limitPZType = (int)Lab3D.LimitType.NONE;
+			labObj.limitPXType = Lab3D.LimitType.NONE;
+			labObj.limitPYType = Lab3D.LimitType.NONE;
+			labObj.limitPZType = Lab3D.LimitType.NONE;
 		}
 		else
 		{
-			labObj.limitPXType = (int)Lab3D.LimitType.LIMITED;
-			labObj.limitPYType = (int)Lab3D.LimitType.LIMITED;
-			labObj.limitPZType = (int)Lab3D.LimitType.LIMITED;
+			labObj.limitPXType = Lab3D.LimitType.LIMITED;
+			labObj.limitPYType = Lab3D.LimitType.LIMITED;
+			labObj.limitPZType = Lab3D.LimitType.LIMITED;
 		}
 		// Insets the bounds from the desktop edges. Example: with desktopMin.y at 0 the lowest
 		// allowed y is 2.025, and with desktopMax.x at 10 the largest allowed x is 9.
@@ -91,9 +91,9 @@ public class _QiuRed_S : MonoBehaviour
 			Lab3D.labScene.desktopMax.y - 1f,
 			Lab3D.labScene.desktopMax.z - 1.25f);
 		//--------------------
-		labObj.limitEXType = (int)Lab3D.LimitType.NONE;
-		labObj.limitEYType = (int)Lab3D.LimitType.NONE;
-		labObj.limitEZType = (int)Lab3D.LimitType.NONE;
+		labObj.limitEXType = Lab3D.LimitType.NONE;
+		labObj.limitEYType = Lab3D.LimitType.NONE;
+		labObj.limitEZType = Lab3D.LimitType.NONE;
 		//--------------------
 		this.labObj.colorDates.Add(new Color(1, 0, 0));
 		//--------------------
@@ -220,9 +220,9 @@ public class _QiuRed_S : MonoBehaviour
 			if (Is3D)
 			{
 				// 设置各个对象的坐标系限制使用哪组约束。
-				labObj.limitPXType = (int)Lab3D.LimitType.LIMITED;
-				labObj.limitPYType = (int)Lab3D.LimitType.LIMITED;
-				labObj.limitPZType = (int)Lab3D.LimitType.LIMITED;
+				labObj.limitPXType = Lab3D.LimitType.LIMITED;
+				labObj.limitPYType = Lab3D.LimitType.LIMITED;
+				labObj.limitPZType = Lab3D.LimitType.LIMITED;
 				Is3D = false;
 				Is2D = true;
 			}
@@ -232,9 +232,9 @@ public class _QiuRed_S : MonoBehaviour
 			if (Is2D)
 			{
 				// 设置各个对象的坐标系限制使用哪组约束。
-				labObj.limitPXType = (int)Lab3D.LimitType.NONE;
-				labObj.limitPYType = (int)Lab3D.LimitType.NONE;
-				labObj.limitPZType = (int)Lab3D.LimitType.NONE;
+				labObj.limitPXType = Lab3D.LimitType.NONE;
+				labObj.limitPYType = Lab3D.LimitType.NONE;
+				labObj.limitPZType = Lab3D.LimitType.NONE;
 				Is3D = true;
 				Is2D = false;
 			}
