@@ -317,15 +317,15 @@ public partial class _Arc_DianChang_S : MonoBehaviour
     public void DealObjDatasInUpdate_RuningAndPause()
     {
         //物理
-        labObj.x = (float)base.transform.position.x * NewtonCommon.dScale;
-        labObj.y = (float)base.transform.position.y * NewtonCommon.dScale;
-        labObj.z = (float)base.transform.position.z * NewtonCommon.dScale;
+        labObj.x = base.transform.position.x * NewtonCommon.dScale;
+        labObj.y = base.transform.position.y * NewtonCommon.dScale;
+        labObj.z = base.transform.position.z * NewtonCommon.dScale;
         
         // Unity returns Euler angles in the range 0 to 360, so a rotation entered as -30 reads
         // back as 330.
-        labObj.rx = (float)base.gameObject.transform.eulerAngles.x;
-        labObj.ry = (float)base.gameObject.transform.eulerAngles.y;
-        labObj.rz = (float)base.gameObject.transform.eulerAngles.z;
+        labObj.rx = base.gameObject.transform.eulerAngles.x;
+        labObj.ry = base.gameObject.transform.eulerAngles.y;
+        labObj.rz = base.gameObject.transform.eulerAngles.z;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -333,12 +333,12 @@ public partial class _Arc_DianChang_S : MonoBehaviour
     {
         // While stopped, moving the object in the scene rewrites the starting state, so the next
         // run starts from the dragged position.
-        labObj.x0 = (float)base.transform.position.x * NewtonCommon.dScale;
-        labObj.y0 = (float)base.transform.position.y * NewtonCommon.dScale;
-        labObj.z0 = (float)base.transform.position.z * NewtonCommon.dScale;
+        labObj.x0 = base.transform.position.x * NewtonCommon.dScale;
+        labObj.y0 = base.transform.position.y * NewtonCommon.dScale;
+        labObj.z0 = base.transform.position.z * NewtonCommon.dScale;
 
-        labObj.rx0 = (float)base.gameObject.transform.eulerAngles.x;
-        labObj.ry0 = (float)base.gameObject.transform.eulerAngles.y;
-        labObj.rz0 = (float)base.gameObject.transform.eulerAngles.z;
+        labObj.rx0 = base.gameObject.transform.eulerAngles.x;
+        labObj.ry0 = base.gameObject.transform.eulerAngles.y;
+        labObj.rz0 = base.gameObject.transform.eulerAngles.z;
     }
 }
