@@ -1035,10 +1035,10 @@ public class _PanelCurveObject_S : MonoBehaviour
             return;
         }
 
-        ((Selectable)gmeButtonSetting.GetComponent<Button>()).interactable = false;
-        ((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = false;
-        ((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = true;
+        gmeButtonSetting.GetComponent<Button>().interactable = false;
+        gmeButtonRecord.GetComponent<Button>().interactable = false;
+        gmeButtonPause.GetComponent<Button>().interactable = true;
+        gmeButtonStop.GetComponent<Button>().interactable = true;
 
         // Recording again from a stop clears only the time-sourced curves. "全部" curves keep their
         // data.
@@ -1072,9 +1072,9 @@ public class _PanelCurveObject_S : MonoBehaviour
     /// </summary>
     public void OnButtonPauseClick()
     {
-        ((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = false;
-        ((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = true;
+        gmeButtonRecord.GetComponent<Button>().interactable = false;
+        gmeButtonPause.GetComponent<Button>().interactable = true;
+        gmeButtonStop.GetComponent<Button>().interactable = true;
 
         if (labObjCurve.iRecordState == 1)
         {
@@ -1099,10 +1099,10 @@ public class _PanelCurveObject_S : MonoBehaviour
     /// </summary>
     public void OnButtonStopClick()
     {
-        ((Selectable)gmeButtonSetting.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = false;
-        ((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = false;
+        gmeButtonSetting.GetComponent<Button>().interactable = true;
+        gmeButtonRecord.GetComponent<Button>().interactable = true;
+        gmeButtonPause.GetComponent<Button>().interactable = false;
+        gmeButtonStop.GetComponent<Button>().interactable = false;
 
         // Stop keeps all recorded data. Only Clear or a new recording removes it.
         if (labObjCurve.iRecordState == 1)
