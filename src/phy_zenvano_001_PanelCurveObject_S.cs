@@ -893,10 +893,10 @@ public class phy_zenvano_001_PanelCurveObject_S : MonoBehaviour
         // 正在记录时不处理
         if (labObjCurve.iRecordState == 1) return;
 
-        ((Selectable)gmeButtonSetting.GetComponent<Button>()).interactable = false;
-        ((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = false;
-        ((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = true;
+        gmeButtonSetting.GetComponent<Button>().interactable = false;
+        gmeButtonRecord.GetComponent<Button>().interactable = false;
+        gmeButtonPause.GetComponent<Button>().interactable = true;
+        gmeButtonStop.GetComponent<Button>().interactable = true;
 
         // 启动记录
         if (labObjCurve.iRecordState == 0)
@@ -926,9 +926,9 @@ public class phy_zenvano_001_PanelCurveObject_S : MonoBehaviour
     }
     public void OnButtonPauseClick()
     {
-        ((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = false;  //暂停后，只能停止
-        ((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = true;
+        gmeButtonRecord.GetComponent<Button>().interactable = false;  //暂停后，只能停止
+        gmeButtonPause.GetComponent<Button>().interactable = true;
+        gmeButtonStop.GetComponent<Button>().interactable = true;
 
         // The one button toggles between pausing (1 to 2) and resuming (2 to 1), relabeling itself
         // each time.
@@ -948,10 +948,10 @@ public class phy_zenvano_001_PanelCurveObject_S : MonoBehaviour
     }
     public void OnButtonStopClick()
     {
-        ((Selectable)gmeButtonSetting.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonRecord.GetComponent<Button>()).interactable = true;
-        ((Selectable)gmeButtonStop.GetComponent<Button>()).interactable = false;
-        ((Selectable)gmeButtonPause.GetComponent<Button>()).interactable = false;
+        gmeButtonSetting.GetComponent<Button>().interactable = true;
+        gmeButtonRecord.GetComponent<Button>().interactable = true;
+        gmeButtonStop.GetComponent<Button>().interactable = false;
+        gmeButtonPause.GetComponent<Button>().interactable = false;
 
         // Stopping keeps the recorded data, so the curves stay on screen until Clear or the next
         // Record.
