@@ -1074,10 +1074,10 @@ public class phy_zenvano_033_PanelCurveObject_S : MonoBehaviour
             return;
         }
 
-        ((Button)gmeButtonSetting.GetComponent<Button>()).interactable = false;
-        ((Button)gmeButtonRecord.GetComponent<Button>()).interactable = false;
-        ((Button)gmeButtonPause.GetComponent<Button>()).interactable = true;
-        ((Button)gmeButtonStop.GetComponent<Button>()).interactable = true;
+        gmeButtonSetting.GetComponent<Button>().interactable = false;
+        gmeButtonRecord.GetComponent<Button>().interactable = false;
+        gmeButtonPause.GetComponent<Button>().interactable = true;
+        gmeButtonStop.GetComponent<Button>().interactable = true;
 
         if (labObjCurve.iRecordState == 0)
         {
@@ -1112,9 +1112,9 @@ public class phy_zenvano_033_PanelCurveObject_S : MonoBehaviour
     /// </summary>
     public void OnButtonPauseClick()
     {
-        ((Button)gmeButtonRecord.GetComponent<Button>()).interactable = false;
-        ((Button)gmeButtonPause.GetComponent<Button>()).interactable = true;
-        ((Button)gmeButtonStop.GetComponent<Button>()).interactable = true;
+        gmeButtonRecord.GetComponent<Button>().interactable = false;
+        gmeButtonPause.GetComponent<Button>().interactable = true;
+        gmeButtonStop.GetComponent<Button>().interactable = true;
 
         if (labObjCurve.iRecordState == 1)
         {
@@ -1134,10 +1134,10 @@ public class phy_zenvano_033_PanelCurveObject_S : MonoBehaviour
 
     public void OnButtonStopClick()
     {
-        ((Button)gmeButtonSetting.GetComponent<Button>()).interactable = true;
-        ((Button)gmeButtonRecord.GetComponent<Button>()).interactable = true;
-        ((Button)gmeButtonPause.GetComponent<Button>()).interactable = false;
-        ((Button)gmeButtonStop.GetComponent<Button>()).interactable = false;
+        gmeButtonSetting.GetComponent<Button>().interactable = true;
+        gmeButtonRecord.GetComponent<Button>().interactable = true;
+        gmeButtonPause.GetComponent<Button>().interactable = false;
+        gmeButtonStop.GetComponent<Button>().interactable = false;
 
         // Stopping keeps the samples on screen; they are cleared only on the next fresh record or
         // on Clear.
