@@ -1008,10 +1008,10 @@ public class phy_zenvano_049_PanelCurveObject_S : MonoBehaviour
             return;
         }
 
-        ((Button)gmeButtonSetting.GetComponent<Button>()).interactable = false;
-        ((Button)gmeButtonRecord.GetComponent<Button>()).interactable = false;
-        ((Button)gmeButtonPause.GetComponent<Button>()).interactable = true;
-        ((Button)gmeButtonStop.GetComponent<Button>()).interactable = true;
+        gmeButtonSetting.GetComponent<Button>().interactable = false;
+        gmeButtonRecord.GetComponent<Button>().interactable = false;
+        gmeButtonPause.GetComponent<Button>().interactable = true;
+        gmeButtonStop.GetComponent<Button>().interactable = true;
 
         if (labObjCurve.iRecordState == 0)
         {
@@ -1040,9 +1040,9 @@ public class phy_zenvano_049_PanelCurveObject_S : MonoBehaviour
     }
     public void OnButtonPauseClick()
     {
-        ((Button)gmeButtonRecord.GetComponent<Button>()).interactable = false;
-        ((Button)gmeButtonPause.GetComponent<Button>()).interactable = true;
-        ((Button)gmeButtonStop.GetComponent<Button>()).interactable = true;
+        gmeButtonRecord.GetComponent<Button>().interactable = false;
+        gmeButtonPause.GetComponent<Button>().interactable = true;
+        gmeButtonStop.GetComponent<Button>().interactable = true;
 
         if (labObjCurve.iRecordState == 1)//点击了暂停
         {
@@ -1063,10 +1063,10 @@ public class phy_zenvano_049_PanelCurveObject_S : MonoBehaviour
     //提供Stop控制功能按钮的设置
     public void OnButtonStopClick()
     {
-        ((Button)gmeButtonSetting.GetComponent<Button>()).interactable = true;
-        ((Button)gmeButtonRecord.GetComponent<Button>()).interactable = true;
-        ((Button)gmeButtonPause.GetComponent<Button>()).interactable = false;
-        ((Button)gmeButtonStop.GetComponent<Button>()).interactable = false;
+        gmeButtonSetting.GetComponent<Button>().interactable = true;
+        gmeButtonRecord.GetComponent<Button>().interactable = true;
+        gmeButtonPause.GetComponent<Button>().interactable = false;
+        gmeButtonStop.GetComponent<Button>().interactable = false;
 
         if (labObjCurve.iRecordState == 1 || labObjCurve.iRecordState == 2)//正在记录状态或者是暂停状态都可以停止
         {
