@@ -115,7 +115,7 @@ public class phy_zenvano_074 : MonoBehaviour
                         // A click only starts a squeeze when the texture offset is 0.5 and
                         // ShapePingSaiScaleZ is above 0.2. Starting from 1.4 and losing 0.1 each
                         // time, that allows at most about 12 squeezes.
-                        if (UnityEngine.Mathf.Approximately(((Renderer)WaterCylinderMats).material.mainTextureOffset.y, 0.5f) && ShapePingSaiScaleZ > 0.2)
+                        if (UnityEngine.Mathf.Approximately(WaterCylinderMats.material.mainTextureOffset.y, 0.5f) && ShapePingSaiScaleZ > 0.2)
                         {
                             ShapePingSaiScaleZ -= 0.1f;
                             IsDummy004ScaleChange = true;
@@ -132,7 +132,7 @@ public class phy_zenvano_074 : MonoBehaviour
                 {
                     if (IsDummy004ScaleChange == false)
                     {
-                        if (UnityEngine.Mathf.Approximately(((Renderer)WaterCylinderMats).material.mainTextureOffset.y, 0.5f) && ShapePingSaiScaleZ > 0.2)
+                        if (UnityEngine.Mathf.Approximately(WaterCylinderMats.material.mainTextureOffset.y, 0.5f) && ShapePingSaiScaleZ > 0.2)
                         {
                             ShapePingSaiScaleZ -= 0.1f;
                             IsDummy004ScaleChange = true;
@@ -279,8 +279,8 @@ public class phy_zenvano_074 : MonoBehaviour
         if (IsScaleReturn)
         {
             Dummy004.transform.localScale = new UnityEngine.Vector3(UnityEngine.Mathf.MoveTowards(Dummy004.transform.localScale.x, 4f, 0.1f), Dummy004.transform.localScale.y, Dummy004.transform.localScale.z);
-            ((Renderer)WaterCylinderMats).material.SetTextureOffset("_MainTex", new UnityEngine.Vector2(0f, 0.5f - (Dummy004.transform.localScale.x - 0.8f) * 4.375f));
-            Material m = ((Renderer)WaterCylinderMats2).material;
+            WaterCylinderMats.material.SetTextureOffset("_MainTex", new UnityEngine.Vector2(0f, 0.5f - (Dummy004.transform.localScale.x - 0.8f) * 4.375f));
+            Material m = WaterCylinderMats2.material;
             m.SetTextureOffset("_MainTex", new UnityEngine.Vector2(0f, 0.5f - (Dummy004.transform.localScale.x - 0.8f) * 4.375f));
             ShapePiSai.transform.localScale = new UnityEngine.Vector3(0.3f, 0.3f, UnityEngine.Mathf.MoveTowards(ShapePiSai.transform.localScale.z, ShapePingSaiScaleZ, 0.005f));
             if (UnityEngine.Mathf.Approximately(Dummy004.transform.localScale.x, 4f))
@@ -324,13 +324,13 @@ public class phy_zenvano_074 : MonoBehaviour
                     Dummy004Parent.layer = LayerMask.NameToLayer("NONE");
                     Dummy004Parent.SetActive(false);
                     Dummy004InSLPParent.SetActive(true);
-                    ((Renderer)Dummy004CylinderInSLP.GetComponent<MeshRenderer>()).material.SetTextureOffset("_MainTex", new Vector2(0f, -13.5f));
-                    ((Renderer)Dummy004CylinderInSLP2.GetComponent<MeshRenderer>()).material.SetTextureOffset("_MainTex", new Vector2(0f, -13.5f));
+                    Dummy004CylinderInSLP.GetComponent<MeshRenderer>().material.SetTextureOffset("_MainTex", new Vector2(0f, -13.5f));
+                    Dummy004CylinderInSLP2.GetComponent<MeshRenderer>().material.SetTextureOffset("_MainTex", new Vector2(0f, -13.5f));
                     Dummy004TC.min = new Vector3(0f, 0f, 0f);
                     Dummy004TC.max = new Vector3(0f, 0f, 0f);
                     Dummy004TC.Refresh();
-                    ((Renderer)WaterCylinderMats).material.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
-                    ((Renderer)WaterCylinderMats2).material.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
+                    WaterCylinderMats.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
+                    WaterCylinderMats2.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
                     if (IsClickDiGuan == false)
                     {
                         IsClickDiGuan = true;
@@ -350,8 +350,8 @@ public class phy_zenvano_074 : MonoBehaviour
             {
                 PerTimeDG -= Time.deltaTime;
                 OffestY += Time.deltaTime * 10f;
-                ((Renderer)Dummy004CylinderInSLP.GetComponent<MeshRenderer>()).material.SetTextureOffset("_MainTex", new Vector2(0f, OffestY));
-                ((Renderer)Dummy004CylinderInSLP2.GetComponent<MeshRenderer>()).material.SetTextureOffset("_MainTex", new Vector2(0f, OffestY));
+                Dummy004CylinderInSLP.GetComponent<MeshRenderer>().material.SetTextureOffset("_MainTex", new Vector2(0f, OffestY));
+                Dummy004CylinderInSLP2.GetComponent<MeshRenderer>().material.SetTextureOffset("_MainTex", new Vector2(0f, OffestY));
                 Dummy004InSLP.transform.localScale = new UnityEngine.Vector3(UnityEngine.Mathf.MoveTowards(Dummy004InSLP.transform.localScale.x, 0.2f, 0.005f), Dummy004InSLP.transform.localScale.y, Dummy004InSLP.transform.localScale.z);
                 if (PerTimeDG <= 0)
                 {
@@ -519,7 +519,7 @@ public class phy_zenvano_074 : MonoBehaviour
 
         // An offset below -13 means the squeeze has finished and the texture sits near -13.5, so
         // the dropper keeps its 0.5 upward drag limit; otherwise both limits are zeroed.
-        if (((Renderer)WaterCylinderMats).material.mainTextureOffset.y < -13)
+        if (WaterCylinderMats.material.mainTextureOffset.y < -13)
         {
             Dummy004TC.max = new Vector3(0f, 0.5f, 0f);
         }
