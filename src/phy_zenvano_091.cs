@@ -220,8 +220,8 @@ public partial class phy_zenvano_091 : MonoBehaviour {
                         ChildCylinder.SetActive(false);
                         GuangXian002.SetActive(false);
                         ListLightSpotObj.SetActive(false);
-                        ((Component)r_rawImage).gameObject.SetActive(false);
-                        ((Component)r_rawImageVR).gameObject.SetActive(false);
+                        r_rawImage.gameObject.SetActive(false);
+                        r_rawImageVR.gameObject.SetActive(false);
                     }
                 }
             }
@@ -431,10 +431,10 @@ public partial class phy_zenvano_091 : MonoBehaviour {
                     Instance091.instance._phy_zenvano_091.ListRightLight[i].gameObject.SetActive(true);
                 }
             }
-            if (((Component)r_rawImage).gameObject.activeSelf == false)
+            if (r_rawImage.gameObject.activeSelf == false)
             {
-                ((Component)r_rawImage).gameObject.SetActive(true);
-                ((Component)r_rawImageVR).gameObject.SetActive(true);
+                r_rawImage.gameObject.SetActive(true);
+                r_rawImageVR.gameObject.SetActive(true);
             }
 
             Ray lightRay = new Ray(GuangXian002.transform.position, GuangXian002.transform.forward);
@@ -457,17 +457,17 @@ public partial class phy_zenvano_091 : MonoBehaviour {
             if (MoveObj.transform.localPosition.z >= 0.002f && MoveObj.transform.localPosition.z <= 0.004f)
             {
                 ShuangFengPosText.text = Lab3D.languagesDic["guangpingdaiting"] + "2";
-                ((Component)ShuangFengPosText).gameObject.SetActive(true);
+                ShuangFengPosText.gameObject.SetActive(true);
             }
             if (MoveObj.transform.localPosition.z >= -0.008f && MoveObj.transform.localPosition.z <= -0.006f)
             {
                 ShuangFengPosText.text = Lab3D.languagesDic["guangpingdaiting"] + "5";
-                ((Component)ShuangFengPosText).gameObject.SetActive(true);
+                ShuangFengPosText.gameObject.SetActive(true);
             }
             if (MoveObj.transform.localPosition.z >= -0.018f && MoveObj.transform.localPosition.z <= -0.016f)
             {
                 ShuangFengPosText.text = Lab3D.languagesDic["guangpingdaiting"] + "3";
-                ((Component)ShuangFengPosText).gameObject.SetActive(true);
+                ShuangFengPosText.gameObject.SetActive(true);
             }
         }
         else
@@ -477,8 +477,8 @@ public partial class phy_zenvano_091 : MonoBehaviour {
             if (ListLightSpotObj.activeSelf == true)
             {  
                 ListLightSpotObj.SetActive(false);
-                ((Component)r_rawImage).gameObject.SetActive(false);
-                ((Component)r_rawImageVR).gameObject.SetActive(false);
+                r_rawImage.gameObject.SetActive(false);
+                r_rawImageVR.gameObject.SetActive(false);
 
                 foreach (GameObject i in Instance091.instance._ArcEffectCtrl.ListDownImage)
                 {
@@ -509,7 +509,7 @@ public partial class phy_zenvano_091 : MonoBehaviour {
                 WallImageLeft.SetActive(false);
                 WallImageLeftVR.SetActive(false);
             }
-            ((Component)ShuangFengPosText).gameObject.SetActive(false);
+            ShuangFengPosText.gameObject.SetActive(false);
         }
     }
 
