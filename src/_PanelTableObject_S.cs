@@ -606,13 +606,13 @@ public class _PanelTableObject_S : MonoBehaviour {
 				if (f1 < -gmeViewPort.GetComponent<RectTransform> ().rect.height)
 					f1 = -gmeViewPort.GetComponent<RectTransform> ().rect.height;
 				gmePanelBottomLine.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (gmeTableContent.GetComponent<RectTransform> ().anchoredPosition.x, f1);
-				((Image)(gmePanelBottomLine.GetComponent<Image> ())).color = new Color (labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
+				gmePanelBottomLine.GetComponent<Image> ().color = new Color (labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
 
 				gmePanelTopLine.GetComponent<RectTransform> ().sizeDelta = new Vector2 (gmeTableContent.GetComponent<RectTransform> ().rect.width, 1);
 				// y = 30 is the top of the 30-high title bar, and the same height is used for the
 				// vertical lines below.
 				gmePanelTopLine.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (gmeTableContent.GetComponent<RectTransform> ().anchoredPosition.x, 30f);
-				((Image)(gmePanelTopLine.GetComponent<Image> ())).color = new Color (labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
+				gmePanelTopLine.GetComponent<Image> ().color = new Color (labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
 			} else {
 				gmePanelBottomLine.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (0f, 100f);
 				gmePanelTopLine.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (0f, 100f);
@@ -627,15 +627,15 @@ public class _PanelTableObject_S : MonoBehaviour {
 				// −79.5), and the right end of the scrolled content.
 				gmePanelBottomLine_H.GetComponent<RectTransform> ().sizeDelta = new Vector2 (1f, gmeTableContent_H.GetComponent<RectTransform> ().anchoredPosition.y + gmeTableContent_H.GetComponent<RectTransform> ().rect.height);
 				gmePanelBottomLine_H.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (0f, 0f);
-				((Image)(gmePanelBottomLine_H.GetComponent<Image> ())).color = new Color (labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
+				gmePanelBottomLine_H.GetComponent<Image> ().color = new Color (labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
 
 				gmePanelBottomLine_H1.GetComponent<RectTransform> ().sizeDelta = new Vector2 (1f, gmeTableContent_H.GetComponent<RectTransform> ().anchoredPosition.y + gmeTableContent_H.GetComponent<RectTransform> ().rect.height);
 				gmePanelBottomLine_H1.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (-79.5f, 0);
-				((Image)(gmePanelBottomLine_H1.GetComponent<Image> ())).color = new Color (labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
+				gmePanelBottomLine_H1.GetComponent<Image> ().color = new Color (labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
 
 				gmePanelBottomLine_H2.GetComponent<RectTransform> ().sizeDelta = new Vector2 (1f, gmeTableContent_H.GetComponent<RectTransform> ().anchoredPosition.y + gmeTableContent_H.GetComponent<RectTransform> ().rect.height);
 				gmePanelBottomLine_H2.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (gmeTableContent_H.GetComponent<RectTransform> ().anchoredPosition.x+ gmeTableContent_H.GetComponent<RectTransform> ().rect.width, 0);
-				((Image)(gmePanelBottomLine_H2.GetComponent<Image> ())).color = new Color (labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
+				gmePanelBottomLine_H2.GetComponent<Image> ().color = new Color (labObjTable.ColTitleFont.r * 0.8f, labObjTable.ColTitleFont.g * 0.8f, labObjTable.ColTitleFont.b * 0.8f, labObjTable.ColTitleFont.a);
 			} else {
 				gmePanelBottomLine_H.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (-100f, 0f);
 				gmePanelBottomLine_H1.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (-100f, 0f);
@@ -663,7 +663,7 @@ public class _PanelTableObject_S : MonoBehaviour {
 			if (fHeight - 30f > gmeScrollView.GetComponent<RectTransform> ().rect.height)
 				fHeight = 30f + gmeScrollView.GetComponent<RectTransform> ().rect.height;
 			//序号列左侧
-			GameObject gmeV = Instantiate (gmePanelVLineSource, Vector3.zero, gmePanelVLineSource.transform.rotation) as GameObject;
+			GameObject gmeV = Instantiate (gmePanelVLineSource, Vector3.zero, gmePanelVLineSource.transform.rotation);
 			gmeV.transform.SetParent (gmePanelVLines.transform);
 			gmeV.transform.localScale = new Vector3 (1f, 1f, 1f);
 			gmeV.GetComponent<Image> ().color = new Color (labObjTable.ColTitleFont.r*0.8f, labObjTable.ColTitleFont.g*0.8f, labObjTable.ColTitleFont.b*0.8f, labObjTable.ColTitleFont.a);
@@ -671,7 +671,7 @@ public class _PanelTableObject_S : MonoBehaviour {
 			gmeV.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (gmeTableContent.GetComponent<RectTransform> ().anchoredPosition.x, 30f);
 			//各数据列右侧
 			for (int i = 0; i <= labObjTable.columns.Count; i++) {
-				gmeV = Instantiate (gmePanelVLineSource, Vector3.zero, gmePanelVLineSource.transform.rotation) as GameObject;
+				gmeV = Instantiate (gmePanelVLineSource, Vector3.zero, gmePanelVLineSource.transform.rotation);
 				gmeV.transform.SetParent (gmePanelVLines.transform);
 				gmeV.transform.localScale = new Vector3 (1f, 1f, 1f);
 				gmeV.GetComponent<Image> ().color = new Color (labObjTable.ColTitleFont.r*0.8f, labObjTable.ColTitleFont.g*0.8f, labObjTable.ColTitleFont.b*0.8f, labObjTable.ColTitleFont.a);
@@ -688,7 +688,7 @@ public class _PanelTableObject_S : MonoBehaviour {
 				fLength = 80f + gmeScrollView.GetComponent<RectTransform> ().rect.width;
 			//标题行上方及各数据行下方
 			for (int i = 0; i <= labObjTable.columns.Count + 1; i++) {
-				GameObject gmeV = Instantiate (gmePanelVLineSource_H, Vector3.zero, gmePanelVLineSource_H.transform.rotation) as GameObject;
+				GameObject gmeV = Instantiate (gmePanelVLineSource_H, Vector3.zero, gmePanelVLineSource_H.transform.rotation);
 				gmeV.transform.SetParent (gmePanelVLines_H.transform);
 				gmeV.transform.localScale = new Vector3 (1f, 1f, 1f);
 				gmeV.GetComponent<Image> ().color = new Color (labObjTable.ColTitleFont.r*0.8f, labObjTable.ColTitleFont.g*0.8f, labObjTable.ColTitleFont.b*0.8f, labObjTable.ColTitleFont.a);
