@@ -23,17 +23,17 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
         // The device type is taken from the GameObject name; it sets the default resistance and
         // later selects the glow colour. Name checks are ordered, so a name containing "DC" wins
         // over the others.
-        if (((UnityEngine.Object)this.labObj.gmeObj).name.Contains("DC"))
+        if (this.labObj.gmeObj.name.Contains("DC"))
         {
             this.strType = "DC";
             this.resistance = 220f;
         }
-        else if (((UnityEngine.Object)this.labObj.gmeObj).name.Contains("HL"))
+        else if (this.labObj.gmeObj.name.Contains("HL"))
         {
             this.strType = "HL";
             this.resistance = 310f;
         }
-        else if (((UnityEngine.Object)this.labObj.gmeObj).name.Contains("uk_AC"))
+        else if (this.labObj.gmeObj.name.Contains("uk_AC"))
         {
             this.strType = "AC";
             this.resistance = 170f;
@@ -71,7 +71,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
             // showName.
             do
             {
-                if (((UnityEngine.Object)this.labObj.gmeObj).name.Contains("uk_AC"))
+                if (this.labObj.gmeObj.name.Contains("uk_AC"))
                     this.labObj.showName = "耐压测试仪器" + (object)(Lab3D.ObjNameNO - 1 + index);
                 else
                     this.labObj.showName = "耐压测试仪器" + (object)(Lab3D.ObjNameNO - 1 + index);
@@ -269,7 +269,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
         // including the optional "uk_AC" entry.
         Lab3D.propertySets.Clear();
         // The "uk_AC" panel is taller to fit the extra current-range row.
-        if (((UnityEngine.Object)this.labObj.gmeObj).name.Contains("uk_AC"))
+        if (this.labObj.gmeObj.name.Contains("uk_AC"))
             Lab3D.rectPropertyRect = new Rect(0f, 0f, 230f, 230f);
         else
             Lab3D.rectPropertyRect = new Rect(0f, 0f, 230f, 205f);
@@ -283,7 +283,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
         propertySet.isStrCannotEmpty = true;
         propertySet.isNameOrder = true;
         Lab3D.propertySets.Add(propertySet);
-        if (((UnityEngine.Object)this.labObj.gmeObj).name.Contains("uk_AC"))
+        if (this.labObj.gmeObj.name.Contains("uk_AC"))
         {
             propertySet = new PropertySet();
             propertySet.strName = "电流范围";
@@ -365,7 +365,7 @@ public class _ShuChu_FaGuangErJiGuan_S : ElectricsDevice
         // Entries are read by running index in the order SetPropertyPanel added them; the
         // QiLiangDianliu row exists only for "uk_AC" objects.
         this.labObj.showName = Lab3D.propertySets[index++].strProperty;
-        if (((UnityEngine.Object)this.labObj.gmeObj).name.Contains("uk_AC"))
+        if (this.labObj.gmeObj.name.Contains("uk_AC"))
             this.QiLiangDianliu = Lab3D.propertySets[index++].fProperty;
         this.resistance = Lab3D.propertySets[index++].fProperty;
         this.resistance_fx = Lab3D.propertySets[index++].fProperty;
