@@ -389,15 +389,15 @@ public class _ChaSeBoLi_S : MonoBehaviour
 		i++;
 		i++;
 
-		labObj.x0 = (double)(Lab3D.propertySets[i++].dProperty);
-		labObj.y0 = (double)(Lab3D.propertySets[i++].dProperty);
-		labObj.z0 = (double)(Lab3D.propertySets[i++].dProperty);
+		labObj.x0 = Lab3D.propertySets[i++].dProperty;
+		labObj.y0 = Lab3D.propertySets[i++].dProperty;
+		labObj.z0 = Lab3D.propertySets[i++].dProperty;
 
 		i++;
 
-		labObj.rx0 = (double)(Lab3D.propertySets[i++].dProperty);
-		labObj.ry0 = (double)(Lab3D.propertySets[i++].dProperty);
-		labObj.rz0 = (double)(Lab3D.propertySets[i++].dProperty);
+		labObj.rx0 = Lab3D.propertySets[i++].dProperty;
+		labObj.ry0 = Lab3D.propertySets[i++].dProperty;
+		labObj.rz0 = Lab3D.propertySets[i++].dProperty;
 
 		// Reapplying pushes the edited *0 values onto the transform right away.
 		PreparObjDatasForRun();
