@@ -37,8 +37,8 @@ public partial class _MovingObject : MonoBehaviour
         base.transform.position = new Vector3((float)(labObj.x * __NewtonCommon_dScale), (float)(labObj.y * __NewtonCommon_dScale), (float)(labObj.z * __NewtonCommon_dScale));
         myRigidbody.position = base.transform.position;
         myRigidbody.rotation = base.transform.rotation;
-        myRigidbody.velocity = new Vector3((float)((double)labObj.vx * __NewtonCommon_dScale * NewtonCommon.dTimeScale), (float)((double)labObj.vy * __NewtonCommon_dScale * NewtonCommon.dTimeScale), (float)((double)labObj.vz * __NewtonCommon_dScale * NewtonCommon.dTimeScale));
-        myRigidbody.angularVelocity = new Vector3((float)((double)labObj.wx * NewtonCommon.dTimeScale), (float)((double)labObj.wy * NewtonCommon.dTimeScale), (float)((double)labObj.wz * NewtonCommon.dTimeScale));
+        myRigidbody.velocity = new Vector3((float)(labObj.vx * __NewtonCommon_dScale * NewtonCommon.dTimeScale), (float)(labObj.vy * __NewtonCommon_dScale * NewtonCommon.dTimeScale), (float)(labObj.vz * __NewtonCommon_dScale * NewtonCommon.dTimeScale));
+        myRigidbody.angularVelocity = new Vector3((float)(labObj.wx * NewtonCommon.dTimeScale), (float)(labObj.wy * NewtonCommon.dTimeScale), (float)(labObj.wz * NewtonCommon.dTimeScale));
         labObj.vx_old_mc = labObj.vx;
         labObj.vy_old_mc = labObj.vy;
         labObj.vz_old_mc = labObj.vz;
