@@ -272,12 +272,12 @@ public class phy_zenvano_093 : MonoBehaviour
 		// both sheets are in place.
 		if (HitLightTrue.Count == 1)
 		{
-			((MeshRenderer)LightSpot.transform.GetComponent<MeshRenderer>()).material.color = new Color(1, 1, 1, 0.78431374f);
+			LightSpot.transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.78431374f);
 		}
 		else if(HitLightTrue.Count == 2)
 		{
-			((MeshRenderer)LightObjList[0].transform.GetComponent<MeshRenderer>()).material.color = new Color(1, 1, 1, 0.47058824f);
-			((MeshRenderer)LightSpot.transform.GetComponent<MeshRenderer>()).material.color = new Color(1, 1, 1, 0.47058824f);
+			LightObjList[0].transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.47058824f);
+			LightSpot.transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.47058824f);
 			// Step two is shown only once, the first time a sheet enters the beam.
 			if (!BuZhouTwo)
 			{
@@ -287,10 +287,10 @@ public class phy_zenvano_093 : MonoBehaviour
 		}
 		else if(HitLightTrue.Count == 3)
 		{
-			((MeshRenderer)LightObjList[0].transform.GetComponent<MeshRenderer>()).material.color = new Color(1, 1, 1, 0.47058824f);
-			((MeshRenderer)LightObjList[1].transform.GetComponent<MeshRenderer>()).material.color = new Color(1, 1, 1, 0.28235295f);
+			LightObjList[0].transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.47058824f);
+			LightObjList[1].transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.28235295f);
 			DoAngle();
-			((MeshRenderer)LightSpot.transform.GetComponent<MeshRenderer>()).material.color = new Color(1, 1, 1, (72 - Angle * 0.8f) / 255);
+			LightSpot.transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, (72 - Angle * 0.8f) / 255);
 			if (!BuZhouTwo)
 			{
 				BuZhouEr();
