@@ -60,7 +60,7 @@ public partial class _GuangXian_S : MonoBehaviour
 				N_Pie = HuanJingPoint[HJPointNum].GetComponent<ZSLSphere>().ZSL;
 				if (IsAnHe)
 				{
-					((Renderer)base.gameObject.GetComponent<MeshRenderer>()).material.color = new Color(0f, 0f, 0f, 1f);
+					base.gameObject.GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f, 1f);
 				}
 				ZheSheLine(base.gameObject.transform.position);
 			}
@@ -68,7 +68,7 @@ public partial class _GuangXian_S : MonoBehaviour
 			{
 				if (IsAnHe)
 				{
-					((Renderer)base.gameObject.GetComponent<MeshRenderer>()).material.color = new Color(0f, 0f, 0f, 1f);
+					base.gameObject.GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f, 1f);
 				}
 				FanSheLine();
 			}
@@ -101,7 +101,7 @@ public partial class _GuangXian_S : MonoBehaviour
 				}
 				if (IsAnHe)
 				{
-					((Renderer)base.gameObject.GetComponent<MeshRenderer>()).material.color = new Color(0f, 0f, 0f, 0f);
+					base.gameObject.GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f, 0f);
 				}
 			}
 		}
@@ -112,7 +112,7 @@ public partial class _GuangXian_S : MonoBehaviour
 			JiGuangClone[JiGuangNumber].transform.localScale = new Vector3(scale, scale, 1000f);
 			if (IsAnHe)
 			{
-				((Renderer)base.gameObject.GetComponent<MeshRenderer>()).material.color = new Color(0f, 0f, 0f, 0f);
+				base.gameObject.GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f, 0f);
 			}
 		}
 		// Raise each high-water mark to this frame's count first, so the cleanup loops below cover

@@ -86,8 +86,8 @@ public partial class _TanHuang_S : MonoBehaviour
                     gmeCollider.transform.localScale = new Vector3(fRadius * 2, fRadius * 2, (float)labObj.dNewtonDatas[1] / (float)NewtonCommon.dScale);
                 }
 
-                ((Renderer)this.gmeSpring.GetComponent<LineRenderer>()).material.color = labObj.colObject;
-                ((Renderer)gmeCube.GetComponent<MeshRenderer>()).material.color = labObj.colorDates[0];
+                this.gmeSpring.GetComponent<LineRenderer>().material.color = labObj.colObject;
+                gmeCube.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
             }
 
             if (labObjOther1 != null)
@@ -176,7 +176,7 @@ public partial class _TanHuang_S : MonoBehaviour
                 // this is overridden below.
                 gmeSpring.transform.LookAt(v3Start + new Vector3(0, -1, 0), Vector3.forward);
                 gmeCollider.transform.localScale = new Vector3(fRadius * 2, fRadius * 2, (float)labObj.dNewtonDatas[1] / (float)NewtonCommon.dScale);
-                ((Renderer)this.gmeSpring.GetComponent<LineRenderer>()).material.color = labObj.colObject;
+                this.gmeSpring.GetComponent<LineRenderer>().material.color = labObj.colObject;
             }
 
             if (labObjOther1 != null && labObjOther2 != null)

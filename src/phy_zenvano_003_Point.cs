@@ -38,14 +38,14 @@ public class phy_zenvano_003_Point : MonoBehaviour {
             {
                 if (num == 0)
                 {
-                    ((Renderer)GetComponent<MeshRenderer>()).material = new Material(red);
+                    GetComponent<MeshRenderer>().material = new Material(red);
                     num = 1;
                     transform.GetChild(0).gameObject.SetActive(true);
                     phy_zenvano_003.instance.chosePoints.Add(gameObject);
                 }
                 else if (num == 1)
                 {
-                    ((Renderer)GetComponent<MeshRenderer>()).material = new Material(black);
+                    GetComponent<MeshRenderer>().material = new Material(black);
                     num = 0;
                     transform.GetChild(0).gameObject.SetActive(false);
                     transform.GetChild(0).GetComponent<TextMesh>().text = string.Empty;
@@ -99,7 +99,7 @@ public class phy_zenvano_003_Point : MonoBehaviour {
         {
             if (num1 == 0)
             {
-                ((Renderer)GetComponent<MeshRenderer>()).material = new Material(green);
+                GetComponent<MeshRenderer>().material = new Material(green);
                 num1 = 1;
                 phy_zenvano_003.instance.celiangPoints.Add(gameObject);
             }
@@ -109,11 +109,11 @@ public class phy_zenvano_003_Point : MonoBehaviour {
                 // selection state.
                 if (num == 1)
                 {
-                    ((Renderer)GetComponent<MeshRenderer>()).material = new Material(red);
+                    GetComponent<MeshRenderer>().material = new Material(red);
                 }
                 else
                 {
-                    ((Renderer)GetComponent<MeshRenderer>()).material = new Material(black);
+                    GetComponent<MeshRenderer>().material = new Material(black);
                 }
                 phy_zenvano_003.instance.celiangPoints.Remove(gameObject);
                 num1 = 0;

@@ -173,10 +173,10 @@ public class phy_zenvano_088 : MonoBehaviour
         //笔记
         Lab3D.currentSceneNotesName = "phy_zenvano_088";
         Lab3D.titleNamePY = "guangdezhesheguilvsyan";
-        ((Renderer)_BanYuanBoliZhuan.transform.GetChild(1).GetComponent<Renderer>()).material.renderQueue = 3500; ;
-        ((Renderer)_BanYuanBoliZhuan.transform.GetChild(3).GetComponent<Renderer>()).material.renderQueue = 3500; ;
-        ((Renderer)_BanYuanBoliZhuan.transform.GetChild(2).GetComponent<Renderer>()).material.renderQueue = 3500; ;
-        ((Renderer)AngleSphere.transform.GetComponent<Renderer>()).material.renderQueue = 2999; ;
+        _BanYuanBoliZhuan.transform.GetChild(1).GetComponent<Renderer>().material.renderQueue = 3500; ;
+        _BanYuanBoliZhuan.transform.GetChild(3).GetComponent<Renderer>().material.renderQueue = 3500; ;
+        _BanYuanBoliZhuan.transform.GetChild(2).GetComponent<Renderer>().material.renderQueue = 3500; ;
+        AngleSphere.transform.GetComponent<Renderer>().material.renderQueue = 2999; ;
         Lab3D.labScene.iniTCamrea(GameObject.Find("Camera").GetComponent<Camera>(), 1);
         Lab3D.labScene.initCameraPosition1 = new Vector3(0, 0.35f, -1);
         Lab3D.labScene.initLookAtPosition1 = new Vector3(0, 0.25f, 0);
@@ -382,7 +382,7 @@ public class phy_zenvano_088 : MonoBehaviour
             JGB_Open_SliderVR.value = 1;
             IsChanging = false;
             JgbCylinder.transform.localScale = new Vector3(0.1f, 0.02f, 0.1f);
-            ((Renderer)JgbCylinder.GetComponent<MeshRenderer>()).material.color = new Color(1f, 0f, 0f);
+            JgbCylinder.GetComponent<MeshRenderer>().material.color = new Color(1f, 0f, 0f);
         }
 
     }

@@ -78,7 +78,7 @@ public class phy_zenvano_TestMeshTiXing : MonoBehaviour {
         // The UV count must equal the vertex count (12), and the vertices must already be
         // assigned.
         mesh.uv = uvs;
-        ((Renderer)gameObject.GetComponent<MeshRenderer>()).material = mat;
+        gameObject.GetComponent<MeshRenderer>().material = mat;
 
 
 
