@@ -14,7 +14,7 @@ public partial class CameraMain_S
     public void ShowColorBox(GameObject gmeReturn, Color color)
     {
         Lab3D.lastSelectedGmeObjName = null;
-        GameObject gme = Instantiate(Resources.Load("UIPrefabs/Other/ColorPanel_P") as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject gme = Instantiate(Resources.Load("UIPrefabs/Other/ColorPanel_P") as GameObject, Vector3.zero, Quaternion.identity);
         gme.transform.SetParent(gme_CanvasMain.transform);
         gme.transform.localScale = new Vector3(Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
         gme.GetComponent<RectTransform>().anchoredPosition = new Vector2(-gme_CanvasMain.GetComponent<RectTransform>().rect.width / 2, 0);

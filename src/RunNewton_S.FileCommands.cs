@@ -261,7 +261,7 @@ public partial class RunNewton_S : MonoBehaviour {
             DestroyImmediate(gmeTmp);
         }
 
-        gmeTmp = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/37ToolBox/Prefabs/For Player Move") as GameObject, Vector3.zero, Quaternion.identity);  
+        gmeTmp = GameObject.Instantiate(Resources.Load("Prefabs/37ToolBox/Prefabs/For Player Move") as GameObject, Vector3.zero, Quaternion.identity);  
 
         gmeTmp.name = "For Player Move";
 
@@ -271,7 +271,7 @@ public partial class RunNewton_S : MonoBehaviour {
 
         if (gmeScietificExpsCanvas == null)
         {
-            gmeScietificExpsCanvas = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/37ToolBox/Prefabs/Panel_Sphere_back") as GameObject, Vector3.zero, Quaternion.identity); 
+            gmeScietificExpsCanvas = GameObject.Instantiate(Resources.Load("Prefabs/37ToolBox/Prefabs/Panel_Sphere_back") as GameObject, Vector3.zero, Quaternion.identity); 
 
             gmeScietificExpsCanvas.transform.SetParent(gmeCanvasMain.transform);
 

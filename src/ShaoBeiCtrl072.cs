@@ -29,7 +29,7 @@ public partial class ShaoBeiCtrl072 : MonoBehaviour
 		HotWaterGasObj = base.transform.Find("Main_Fog").gameObject;
 		// The clone is parented under the pouring animation, so it is shown only when that
 		// animation object is active.
-		CopyNeiDan = (UnityEngine.Object.Instantiate(ShaoBeiNeiDan)as GameObject);
+		CopyNeiDan = UnityEngine.Object.Instantiate(ShaoBeiNeiDan);
 		CopyNeiDan.transform.SetParent(ShaoBeiDaoShuiAni.transform);
 		CopyNeiDan.transform.localEulerAngles = new Vector3(0f, 90f, 270f);
 		CopyNeiDan.transform.localScale = new Vector3(0.6432f, 0.71999997f, 0.869f);

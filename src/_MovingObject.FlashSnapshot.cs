@@ -27,7 +27,7 @@ public partial class _MovingObject : MonoBehaviour
         if (labObj.fFlashAlpha > 0)
         {
             // 生成虚影
-            gmeGeometry = GameObject.Instantiate(gmeBody, gmeBody.transform.position, Quaternion.identity) as GameObject;
+            gmeGeometry = GameObject.Instantiate(gmeBody, gmeBody.transform.position, Quaternion.identity);
             // The copy is made with identity rotation and then given the body's Euler angles, so
             // it matches the body's current pose.
             gmeGeometry.transform.eulerAngles = gmeBody.transform.eulerAngles;
@@ -585,7 +585,7 @@ public partial class _MovingObject : MonoBehaviour
         {
             // 生成值屏
             fScale = (float)NewtonCommon.dScale;
-            gmeText = GameObject.Instantiate(gme3DText, gme3DText.transform.position, Quaternion.identity) as GameObject;
+            gmeText = GameObject.Instantiate(gme3DText, gme3DText.transform.position, Quaternion.identity);
             gmeText.name = "Text" + gameObject.name;
             // The note is detached so it keeps its place while the object moves.
             gmeText.transform.SetParent(null);

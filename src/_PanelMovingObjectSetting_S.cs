@@ -621,7 +621,7 @@ public partial class _PanelMovingObjectSetting_S : MonoBehaviour
                 && LabProgram.BLs[j].name.Substring(0, LabProgram.BLs[j].name.IndexOf("_")) == labObj.showName)
             {
                 gmeNew = Instantiate((GameObject)Resources.Load("Prefab_SL/ItemMovingListSL"),
-                    new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                    new Vector3(0, 0, 0), Quaternion.identity);
 
                 gmeNew.transform.SetParent(gmeTableContent.transform);
                 // Z is reset to 0 after parenting so the row sits on the canvas plane, while the

@@ -102,7 +102,7 @@ public class _PanelTableObjectSetting_S : MonoBehaviour
 
         for (i = 0; i < colums.Count; i++)
         {
-            line = Instantiate(Resources.Load("UIPrefabs/Line/PanelTableObjectSettingLine_P") as GameObject, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            line = Instantiate(Resources.Load("UIPrefabs/Line/PanelTableObjectSettingLine_P") as GameObject, new Vector3(0, 0, 0), Quaternion.identity);
             line.name = "Line" + i;
             line.transform.SetParent(gmeContent.transform);
             line.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -238,7 +238,7 @@ public class _PanelTableObjectSetting_S : MonoBehaviour
 
         colums.Add(column);
 
-        line = Instantiate(Resources.Load("UIPrefabs/Line/PanelTableObjectSettingLine_P") as GameObject, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        line = Instantiate(Resources.Load("UIPrefabs/Line/PanelTableObjectSettingLine_P") as GameObject, new Vector3(0, 0, 0), Quaternion.identity);
         // Names here are one higher than the Start loop's "Line" + i; names are only labels, and
         // rows are found by child position.
         line.name = "Line" + colums.Count;
@@ -379,7 +379,7 @@ public class _PanelTableObjectSetting_S : MonoBehaviour
         }
         Lab3D.lastSelectedGmeObjName = null;
 
-        gme = Instantiate(Resources.Load("UIPrefabs/Other/ColorPanel_P") as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+        gme = Instantiate(Resources.Load("UIPrefabs/Other/ColorPanel_P") as GameObject, Vector3.zero, Quaternion.identity);
         gme.transform.SetParent(canvas.transform);
         // Scaling by PanelFormScaleBase / PanelFormScale cancels the current panel scale so the
         // picker keeps its base size.

@@ -916,7 +916,7 @@ public partial class phy_zenvano_025_Xiaoqiu : MonoBehaviour
                 bigBall = GameObject.Find("qiuti").transform.position;
                 smallBall_dianhe = current_daidian;
                 bigBall_dianhe = GameObject.Find("qiuti").GetComponent<phy_zenvano_025_Qiuti>().current_daidian;
-                GameObject thing = Instantiate(xiaoqiu_xuying) as GameObject;
+                GameObject thing = Instantiate(xiaoqiu_xuying);
                 // The ghost is drawn at 30% opacity so the real ball stays visible.
                 thing.GetComponent<Renderer>().material.color = new Color(1, 1, 1, 0.3f);
                 thing.transform.position = smallBall;
@@ -927,7 +927,7 @@ public partial class phy_zenvano_025_Xiaoqiu : MonoBehaviour
                 bigBall = GameObject.Find("qiuti").transform.position;
                 smallBall_dianhe = current_daidian;
                 bigBall_dianhe = GameObject.Find("qiuti").GetComponent<phy_zenvano_025_Qiuti>().current_daidian;
-                GameObject thing = Instantiate(xiaoqiu_xuying) as GameObject;
+                GameObject thing = Instantiate(xiaoqiu_xuying);
                 thing.GetComponent<Renderer>().material.color = new Color(1, 1, 1, 0.3f);
                 thing.transform.position = base.transform.position;
                 // isFlag marks that a ghost exists. It is cleared, and the ghost destroyed, once
