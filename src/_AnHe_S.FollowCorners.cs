@@ -8,8 +8,8 @@ public partial class _AnHe_S : UnityEngine.MonoBehaviour
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void CubFollow()
 	{
-		string name = ((UnityEngine.Object)obj).name;
-		string baseName = ((UnityEngine.Object)base.gameObject).name;
+		string name = obj.name;
+		string baseName = base.gameObject.name;
 		UnityEngine.Transform cub0 = this.CubLine_0.transform;
 		UnityEngine.Transform cub1 = this.CubLine_1.transform;
 		UnityEngine.Transform cub2 = this.CubLine_2.transform;

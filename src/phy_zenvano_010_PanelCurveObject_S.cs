@@ -97,7 +97,7 @@ public class phy_zenvano_010_PanelCurveObject_S : MonoBehaviour
         labObjCurve.iRecordState = 0;
         // 如果labObjCurve存在，就继续使用曲线对象
         this.gameObject.GetComponent<RectTransform>().anchoredPosition = labObjCurve.anchoredPosition;
-        ((GameObject)labObjCurve.gmeObj).name = labObjCurve.name;
+        labObjCurve.gmeObj.name = labObjCurve.name;
         // The first full build happens once the centre and size have been read.
         OnButtonRefreshClick();
     }

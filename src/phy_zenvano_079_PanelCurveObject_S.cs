@@ -101,7 +101,7 @@ public class phy_zenvano_079_PanelCurveObject_S : MonoBehaviour
         this.oldHeight = gmePanelBody.GetComponent<RectTransform>().rect.height;
         labObjCurve.iRecordState = 0;
         this.oldWidth = gmePanelBody.GetComponent<RectTransform>().rect.width;
-        ((UnityEngine.Object)labObjCurve.gmeObj).name = labObjCurve.name;
+        labObjCurve.gmeObj.name = labObjCurve.name;
         // Puts the panel back where labObjCurve says. Awake copied the value from this same
         // RectTransform, so anything that changes labObjCurve.anchoredPosition between Awake and
         // Start moves the panel here.
