@@ -36,7 +36,7 @@ public class Canvas3Script : MonoBehaviour
                         gmeTemp = Instantiate(Resources.Load(labObj.labMenu.strMenu[k]), Vector3.zero, Quaternion.identity) as GameObject;
                         gmeTemp.transform.SetParent(transform);
                         gmeTemp.transform.localScale = new Vector3(1, 1, 1);
-                        ((RectTransform)gmeTemp.GetComponent<RectTransform>()).transform.localRotation = Quaternion.identity;
+                        gmeTemp.GetComponent<RectTransform>().transform.localRotation = Quaternion.identity;
                         // Zero z keeps the item in the canvas plane whatever depth the prefab
                         // carried.
                         gmeTemp.transform.localPosition = new Vector3(gmeTemp.transform.localPosition.x, gmeTemp.transform.localPosition.y, 0);
@@ -50,7 +50,7 @@ public class Canvas3Script : MonoBehaviour
                         gmeButton = Instantiate(Resources.Load(labObj.labMenu.strMenu[k]), Vector3.zero, Quaternion.identity) as GameObject;
                         gmeButton.transform.SetParent(transform);
                         gmeButton.transform.localScale = new Vector3(1, 1, 1);
-                        ((RectTransform)gmeButton.GetComponent<RectTransform>()).transform.localRotation = Quaternion.identity;
+                        gmeButton.GetComponent<RectTransform>().transform.localRotation = Quaternion.identity;
                         gmeButton.transform.localPosition = new Vector3(gmeButton.transform.localPosition.x, gmeButton.transform.localPosition.y, 0);
                         j++;
                     }

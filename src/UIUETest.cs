@@ -33,7 +33,7 @@ public class UIUETest : MonoBehaviour
         cubeHighLighter = cube.GetComponent<HighlightingSystem.Highlighter>();
         BuZhouYi();
         GameObject.Find(ConvertData.ServicesUpLoadResults(78389)).SetActive(false);
-        ((GameObject)(GameObject.Find("Buttons"))).gameObject.SetActive(false);
+        GameObject.Find("Buttons").gameObject.SetActive(false);
         GameObject.Find(ConvertData.ServicesUpLoadResults(224004)).gameObject.SetActive(false);
     }
 

@@ -216,7 +216,7 @@ public class _ShuChu_ZhiLiuDianLing_S : ElectricsDevice
             {
                 isBurnout = true;
                 isRing = false;
-                ((UnityEngine.Behaviour)audioSrc).enabled = false;
+                audioSrc.enabled = false;
                 // With the cell removed, cells[0].i is no longer updated by the solver, so later
                 // readings show the last solved value.
                 RunElectrics.Circuit.RemoveCell(cells);
@@ -238,13 +238,13 @@ public class _ShuChu_ZhiLiuDianLing_S : ElectricsDevice
                 if (Mathf.Abs(cells[0].i) < rated_current)
                 {
                     isRing = false;
-                    ((UnityEngine.Behaviour)audioSrc).enabled = false;
+                    audioSrc.enabled = false;
                 }
             }
             else if (isBurnout == false && Mathf.Abs(cells[0].i) >= rated_current)
             {
                 isRing = true;
-                ((UnityEngine.Behaviour)audioSrc).enabled = true;
+                audioSrc.enabled = true;
             }
         }
 

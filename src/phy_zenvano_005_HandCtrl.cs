@@ -46,7 +46,7 @@ public partial class phy_zenvano_005_HandCtrl : MonoBehaviour
 		{
 			//跟随
 			transform.position = GangChi.instance.transform.position + offset;
-			((GangChi.instance.transform as Transform).GetComponent<Rigidbody>()).useGravity = false;
+			GangChi.instance.transform.GetComponent<Rigidbody>().useGravity = false;
 			StartButton.instance.catched = false;
 			StartButton.catchTime = 0;
 			StartButton.instance.startText.text = Lab3D.languagesDic["开始"];
