@@ -187,7 +187,7 @@ public partial class _CanvasHomeTongBu_S : MonoBehaviour
             }
             // The content is sized to the widest row plus 9 and is 20 units high for each row.
             // With no matching labs the height is 0.
-            gmeContentItems.GetComponent<RectTransform>().sizeDelta = new Vector2((float)(maxWeight / 2f + 9), (int)(20 * iRowCount));
+            gmeContentItems.GetComponent<RectTransform>().sizeDelta = new Vector2((float)(maxWeight / 2f + 9), 20 * iRowCount);
         }
         else if (_style == 0)
         {

@@ -163,7 +163,7 @@ public class _KaiGuan_BoDuan_S : ElectricsDevice
     private void gb()
     {
         // The dropdown state is 0-based like the knob index, so it gets the same +1 offset.
-        gear = (int)ElecDevKaiGuanHelper.GetStateBoDuan(itemGear.Value) + 1;
+        gear = ElecDevKaiGuanHelper.GetStateBoDuan(itemGear.Value) + 1;
         // This keeps the knob component's gear in step with a change made from the panel.
         XuanNiu.GetComponent<ElectricsDeviceXuanNiu_S>().Gear = ElecDevKaiGuanHelper.GetStateBoDuan(itemGear.Value);
         UpdateGear();

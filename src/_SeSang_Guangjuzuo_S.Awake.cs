@@ -93,8 +93,8 @@ public partial class _SeSang_Guangjuzuo_S : UnityEngine.MonoBehaviour
 		labObj.labMenu.iCount = 2;
 		// Both arrays are sized from iCount, so strMenu and iMenuState must stay the same length
 		// as the menu count; adding an entry means raising iCount first.
-		labObj.labMenu.strMenu=new string[(int)labObj.labMenu.iCount];   
-		labObj.labMenu.iMenuState = new int[(int)labObj.labMenu.iCount];
+		labObj.labMenu.strMenu=new string[labObj.labMenu.iCount];   
+		labObj.labMenu.iMenuState = new int[labObj.labMenu.iCount];
 		labObj.labMenu.strMenu[0] = "显示名称";
 		labObj.labMenu.strMenu[1] = "显示公式";					
 		labObj.labMenu.iMenuState[0]= 2;

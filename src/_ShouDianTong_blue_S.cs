@@ -461,7 +461,7 @@ public class _ShouDianTong_blue_S : MonoBehaviour
 
         beamLight.color = labObj.colorDates[0];
         // Intensity follows colour alpha: alpha 1 gives 3 and alpha 0.5 gives 1.5.
-        beamLight.intensity = (float)labObj.colorDates[0].a * 3;
+        beamLight.intensity = labObj.colorDates[0].a * 3;
 
         DengPao.GetComponent<MeshRenderer>().material.color
             = labObj.colorDates[0];

@@ -354,7 +354,7 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour {
 		
 		GuangXianScript.JGColor = labObj.colorDates[0];
 		
-		GuangXianScript.Value_ = (float)labObj.floatDates[1];
+		GuangXianScript.Value_ = labObj.floatDates[1];
 		
 		GuangXianScript.FZXBool = labObj.boolDates[1];
 		GuangXianScript.AngBool = labObj.boolDates[2];

@@ -200,7 +200,7 @@ public class phy_zenvano_026_JiaZi : MonoBehaviour {
     }
     else if (other.name == "DTDLJL") {
       // The sign of world X picks the side; exactly zero counts as positive.
-      float velocity = (float)(transform.position.x);
+      float velocity = transform.position.x;
       if (velocity >= 0) {
         phy_zenvano_026.instance.fuCp007.localPosition = phy_zenvano_026.instance.fuCp008.localPosition + new Vector3(-20, 20, 0);
         if (phy_zenvano_026.instance.showObj.name == "TYqiTong(Clone)") {

@@ -39,7 +39,7 @@ public partial class phy_zenvano_067_Dot : MonoBehaviour
 
 		// While a layer-8 ball is being dragged, gravity is off so it stays where it is held, and
 		// left of x 0.125 it cannot sink below 0.4.
-		if (Lab3D.mouseState == (int)MouseState.Down && gameObject.layer == 8){
+		if (Lab3D.mouseState == MouseState.Down && gameObject.layer == 8){
 			rigid.useGravity = false;
 
 			pos = transform.position;

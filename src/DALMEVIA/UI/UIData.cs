@@ -70,8 +70,8 @@ namespace DALMEVIA.UI
             {
                 imList.Add(spriteName);
             }
-            json.Add((float)size.x);
-            json.Add((float)size.y);
+            json.Add(size.x);
+            json.Add(size.y);
             json.Add(pos.x);
             json.Add(pos.y);
             json.Add(pos.z);
