@@ -202,7 +202,7 @@ public class _DianZu_GuangMin_S: ElectricsDevice
             else
             {
                 // 根据光源所在位置，求光照强度
-                float a = 0;
+                float lux = 0;
                 for (int i = 0; i < ElectricsCommon.QiTa_GuangYuans.Count; i++)
                 {
                     if (ElectricsCommon.QiTa_GuangYuans[i] == null)
@@ -226,21 +226,21 @@ public class _DianZu_GuangMin_S: ElectricsDevice
                         // Each light within 5 cm adds its intensity times a factor from 1 at zero
                         // distance down to 0 at 5 cm. For example, intensity 2 at 2.5 cm adds 2 *
                         // 0.025 * 20 = 1.
-                        a += ElectricsCommon.QiTa_GuangYuans[i].GetComponent<_QiTa_GuanYuan_S>().Spotlight.intensity
+                        lux += ElectricsCommon.QiTa_GuangYuans[i].GetComponent<_QiTa_GuanYuan_S>().Spotlight.intensity
                             * (0.05f - d) * 20;
                     }
                 }
                 // The light sum is capped at 2.35, the top of the range the resistance formula is
                 // built for; without the cap the curve would fall below Rmin.
-                if (a > 2.35f)
+                if (lux > 2.35f)
                 {
-                    a = 2.35f;
+                    lux = 2.35f;
                 }
                 // The resistance is only recomputed when the light changes by more than 0.01, so
                 // the solver is not flagged on every small change.
-                if (Mathf.Abs(a - fOldLux) > 0.01f)
+                if (Mathf.Abs(lux - fOldLux) > 0.01f)
                 {
-                    fOldLux = a;
+                    fOldLux = lux;
                     // 根据光照强度，改变光照电阻的值
                     if (resistanceMax > resistanceMin)
                     {
@@ -251,16 +251,16 @@ public class _DianZu_GuangMin_S: ElectricsDevice
                         // 那么:R = Y / (L + X)， Y，X均为常量
                         float y = 2.35f * resistanceMin * resistanceMax / (resistanceMax - resistanceMin);
                         float x = 2.35f * resistanceMin / (resistanceMax - resistanceMin);
-                        cells[0].r = y / (a + x);
+                        cells[0].r = y / (lux + x);
                     }
                     else
                     {
                         // Used when Rmax is not above Rmin, which would make the curve's divisor
                         // zero or negative. Resistance then moves in a straight line from Rmax at
-                        // no light to Rmin at a = 2.35; with equal limits it stays fixed.
+                        // no light to Rmin at lux = 2.35; with equal limits it stays fixed.
                         float t = resistanceMax;
                         float u = (resistanceMin - t) / 2.35f;
-                        cells[0].r = u * a + t;
+                        cells[0].r = u * lux + t;
                     }
                     cells[0].value = cells[0].r;
                     // This flag makes the circuit solve again with the new resistance.
@@ -292,7 +292,7 @@ public class _DianZu_GuangMin_S: ElectricsDevice
             //光照度
             else if (LabProgram.BLs[i].name.EndsWith("的照度"))
             {
-                // The light reading shown is taken as 1/R, not the summed light value a.
+                // The light reading shown is taken as 1/R, not the summed light value lux.
                 LabProgram.BLs[i].strValue = (1 / cells[0].r).ToString();
             }
             // 电流
