@@ -356,12 +356,12 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
     
     void ResetHuaKuaiPositon(float persent)
     {
-        Vector3 p = tfHuaKuai.localPosition;
+        Vector3 localPosition = tfHuaKuai.localPosition;
         // Maps slider percent to local x on the rail: 0% gives -0.0489, 50% gives 0, 100% gives
         // 0.0489. CalculationPostion uses the inverse of this formula, so both must change
         // together.
-        p.x = 0.0978f * persent/100 - 0.0489f;
-        tfHuaKuai.localPosition = p;
+        localPosition.x = 0.0978f * persent/100 - 0.0489f;
+        tfHuaKuai.localPosition = localPosition;
     }
     void CalculationPostion()
     {
@@ -369,11 +369,11 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
         {
             return;
         }
-        Vector3 XY_zhuanhuan = tfHuaKuai.localPosition;
+        Vector3 localPosition = tfHuaKuai.localPosition;
 
         // Skips recomputing when the slider has not moved, so the cells are not removed and
         // re-added to the circuit every frame.
-        if (Mathf.Abs(XY_zhuanhuan.x - rememberedPosX) < 0.000001f)
+        if (Mathf.Abs(localPosition.x - rememberedPosX) < 0.000001f)
         {
             return;
         }
