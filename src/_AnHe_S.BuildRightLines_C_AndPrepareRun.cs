@@ -21,20 +21,12 @@ public partial class _AnHe_S :MonoBehaviour
 		// SetParent keeps the world placement by default, so the position and the 90° yaw set
 		// above survive the parenting.
 		RightLine_C[0].transform.SetParent(Right_EMP_C.transform);
-		TCControler component = RightLine_C[0].GetComponent<TCControler>();
-		Vector3 localPosition = CubLine_6.transform.localPosition;
-		float x = localPosition.x;
-		Vector3 localPosition2 = CubLine_6.transform.localPosition;
 		// The line data uses CubLine_6's local x and y, with z left at 0, so the arrow spans the
 		// element's own frame, not world space.
-		component.lineBegin = new Vector3(x, localPosition2.y);
-		TCControler component2 = RightLine_C[0].GetComponent<TCControler>();
-		Vector3 localPosition3 = CubLine_6.transform.localPosition;
-		float x2 = localPosition3.x;
-		Vector3 localPosition4 = CubLine_4.transform.localPosition;
+		RightLine_C[0].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y);
 		// Begin and end share the same x, which makes a vertical line from CubLine_6's height to
 		// CubLine_4's height.
-		component2.lineEnd = new Vector3(x2, localPosition4.y);
+		RightLine_C[0].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y);
 		// Refresh runs only after both endpoints are assigned, so the line is rebuilt once with
 		// the final pair.
 		RightLine_C[0].GetComponent<TCControler>().Refresh();
@@ -54,16 +46,8 @@ public partial class _AnHe_S :MonoBehaviour
 		RightLine_C[1].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y - 0.3f, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 		RightLine_C[1].transform.localEulerAngles = new Vector3(0f, 90f, 0f);
 		RightLine_C[1].transform.SetParent(Right_EMP_C.transform);
-		TCControler component3 = RightLine_C[1].GetComponent<TCControler>();
-		Vector3 localPosition5 = CubLine_6.transform.localPosition;
-		float x3 = localPosition5.x;
-		Vector3 localPosition6 = CubLine_6.transform.localPosition;
-		component3.lineBegin = new Vector3(x3, localPosition6.y);
-		TCControler component4 = RightLine_C[1].GetComponent<TCControler>();
-		Vector3 localPosition7 = CubLine_6.transform.localPosition;
-		float x4 = localPosition7.x;
-		Vector3 localPosition8 = CubLine_4.transform.localPosition;
-		component4.lineEnd = new Vector3(x4, localPosition8.y);
+		RightLine_C[1].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y);
+		RightLine_C[1].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y);
 		RightLine_C[1].GetComponent<TCControler>().Refresh();
 		JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[1], "JianTou");
 		// Magenta.
@@ -76,16 +60,8 @@ public partial class _AnHe_S :MonoBehaviour
 		RightLine_C[2].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y - 0.2f, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 		RightLine_C[2].transform.localEulerAngles = new Vector3(0f, 90f, 0f);
 		RightLine_C[2].transform.SetParent(Right_EMP_C.transform);
-		TCControler component5 = RightLine_C[2].GetComponent<TCControler>();
-		Vector3 localPosition9 = CubLine_6.transform.localPosition;
-		float x5 = localPosition9.x;
-		Vector3 localPosition10 = CubLine_6.transform.localPosition;
-		component5.lineBegin = new Vector3(x5, localPosition10.y);
-		TCControler component6 = RightLine_C[2].GetComponent<TCControler>();
-		Vector3 localPosition11 = CubLine_6.transform.localPosition;
-		float x6 = localPosition11.x;
-		Vector3 localPosition12 = CubLine_4.transform.localPosition;
-		component6.lineEnd = new Vector3(x6, localPosition12.y);
+		RightLine_C[2].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y);
+		RightLine_C[2].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y);
 		RightLine_C[2].GetComponent<TCControler>().Refresh();
 		JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[2], "JianTou");
 		// Blue.
@@ -98,16 +74,8 @@ public partial class _AnHe_S :MonoBehaviour
 		RightLine_C[3].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y - 0.1f, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 		RightLine_C[3].transform.localEulerAngles = new Vector3(0f, 90f, 0f);
 		RightLine_C[3].transform.SetParent(Right_EMP_C.transform);
-		TCControler component7 = RightLine_C[3].GetComponent<TCControler>();
-		Vector3 localPosition13 = CubLine_6.transform.localPosition;
-		float x7 = localPosition13.x;
-		Vector3 localPosition14 = CubLine_6.transform.localPosition;
-		component7.lineBegin = new Vector3(x7, localPosition14.y);
-		TCControler component8 = RightLine_C[3].GetComponent<TCControler>();
-		Vector3 localPosition15 = CubLine_6.transform.localPosition;
-		float x8 = localPosition15.x;
-		Vector3 localPosition16 = CubLine_4.transform.localPosition;
-		component8.lineEnd = new Vector3(x8, localPosition16.y);
+		RightLine_C[3].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y);
+		RightLine_C[3].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y);
 		RightLine_C[3].GetComponent<TCControler>().Refresh();
 		JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[3], "JianTou");
 		// Green.
@@ -121,16 +89,8 @@ public partial class _AnHe_S :MonoBehaviour
 		RightLine_C[4].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 		RightLine_C[4].transform.localEulerAngles = new Vector3(0f, 90f, 0f);
 		RightLine_C[4].transform.SetParent(Right_EMP_C.transform);
-		TCControler component9 = RightLine_C[4].GetComponent<TCControler>();
-		Vector3 localPosition17 = CubLine_6.transform.localPosition;
-		float x9 = localPosition17.x;
-		Vector3 localPosition18 = CubLine_6.transform.localPosition;
-		component9.lineBegin = new Vector3(x9, localPosition18.y);
-		TCControler component10 = RightLine_C[4].GetComponent<TCControler>();
-		Vector3 localPosition19 = CubLine_6.transform.localPosition;
-		float x10 = localPosition19.x;
-		Vector3 localPosition20 = CubLine_4.transform.localPosition;
-		component10.lineEnd = new Vector3(x10, localPosition20.y);
+		RightLine_C[4].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y);
+		RightLine_C[4].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y);
 		RightLine_C[4].GetComponent<TCControler>().Refresh();
 		JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[4], "JianTou");
 		// White.
