@@ -24,18 +24,10 @@ public partial class _AnHe_S : MonoBehaviour
         this.TopLine_R[0].transform.SetParent(this.Top_EMP_R.transform);
         // The endpoints are in the line's own space and use local positions, so the markers must
         // share a parent frame for the span to match them. z is forced to 0.
-        TCControler controller0 = this.TopLine_R[0].GetComponent<TCControler>();
-        Vector3 localPosition = this.CubLine_0.transform.localPosition;
-        float beginX0 = localPosition.x;
-        localPosition = this.CubLine_0.transform.localPosition;
-        controller0.lineBegin = new Vector3(beginX0, localPosition.y, 0f);
-        controller0 = this.TopLine_R[0].GetComponent<TCControler>();
-        localPosition = this.CubLine_6.transform.localPosition;
-        float endX0 = localPosition.x;
+        this.TopLine_R[0].GetComponent<TCControler>().lineBegin = new Vector3(this.CubLine_0.transform.localPosition.x, this.CubLine_0.transform.localPosition.y, 0f);
         // The end takes CubLine_6's x but CubLine_0's y, so the line stays level even if CubLine_6
         // sits higher or lower.
-        localPosition = this.CubLine_0.transform.localPosition;
-        controller0.lineEnd = new Vector3(endX0, localPosition.y, 0f);
+        this.TopLine_R[0].GetComponent<TCControler>().lineEnd = new Vector3(this.CubLine_6.transform.localPosition.x, this.CubLine_0.transform.localPosition.y, 0f);
         // Refresh has to come after both endpoints are set, or the line is drawn with stale ends.
         this.TopLine_R[0].GetComponent<TCControler>().Refresh();
         // JianTou is overwritten by every block. After the method it refers only to line 4's
@@ -58,16 +50,8 @@ public partial class _AnHe_S : MonoBehaviour
         this.TopLine_R[1].transform.localPosition = new Vector3(this.CubLine_0.transform.position.x + 0.1f, this.CubLine_0.transform.position.y, (this.CubLine_0.transform.position.z + this.CubLine_1.transform.position.z) / 2f);
         this.TopLine_R[1].transform.localEulerAngles = new Vector3(90f, 90f, 0f);
         this.TopLine_R[1].transform.SetParent(this.Top_EMP_R.transform);
-        TCControler controller1 = this.TopLine_R[1].GetComponent<TCControler>();
-        localPosition = this.CubLine_0.transform.localPosition;
-        float beginX1 = localPosition.x;
-        localPosition = this.CubLine_0.transform.localPosition;
-        controller1.lineBegin = new Vector3(beginX1, localPosition.y, 0f);
-        controller1 = this.TopLine_R[1].GetComponent<TCControler>();
-        localPosition = this.CubLine_6.transform.localPosition;
-        float endX1 = localPosition.x;
-        localPosition = this.CubLine_0.transform.localPosition;
-        controller1.lineEnd = new Vector3(endX1, localPosition.y, 0f);
+        this.TopLine_R[1].GetComponent<TCControler>().lineBegin = new Vector3(this.CubLine_0.transform.localPosition.x, this.CubLine_0.transform.localPosition.y, 0f);
+        this.TopLine_R[1].GetComponent<TCControler>().lineEnd = new Vector3(this.CubLine_6.transform.localPosition.x, this.CubLine_0.transform.localPosition.y, 0f);
         this.TopLine_R[1].GetComponent<TCControler>().Refresh();
         this.JianTou = Lab3D.GetChildGameObjectStartsWith(this.TopLine_R[1], TCHelper.DecryptString(16256902.0, TCHelper.DecryptString(16257445.0, "\a0\u0005\u0013Gh}\a\a\u0012_Hls\0\u00010 ")));
         // Line 1 gets a magenta arrowhead.
@@ -82,16 +66,8 @@ public partial class _AnHe_S : MonoBehaviour
         this.TopLine_R[2].transform.localPosition = new Vector3(this.CubLine_0.transform.position.x + 0.2f, this.CubLine_0.transform.position.y, (this.CubLine_0.transform.position.z + this.CubLine_1.transform.position.z) / 2f);
         this.TopLine_R[2].transform.localEulerAngles = new Vector3(90f, 90f, 0f);
         this.TopLine_R[2].transform.SetParent(this.Top_EMP_R.transform);
-        TCControler controller2 = this.TopLine_R[2].GetComponent<TCControler>();
-        localPosition = this.CubLine_0.transform.localPosition;
-        float beginX2 = localPosition.x;
-        localPosition = this.CubLine_0.transform.localPosition;
-        controller2.lineBegin = new Vector3(beginX2, localPosition.y, 0f);
-        controller2 = this.TopLine_R[2].GetComponent<TCControler>();
-        localPosition = this.CubLine_6.transform.localPosition;
-        float endX2 = localPosition.x;
-        localPosition = this.CubLine_0.transform.localPosition;
-        controller2.lineEnd = new Vector3(endX2, localPosition.y, 0f);
+        this.TopLine_R[2].GetComponent<TCControler>().lineBegin = new Vector3(this.CubLine_0.transform.localPosition.x, this.CubLine_0.transform.localPosition.y, 0f);
+        this.TopLine_R[2].GetComponent<TCControler>().lineEnd = new Vector3(this.CubLine_6.transform.localPosition.x, this.CubLine_0.transform.localPosition.y, 0f);
         this.TopLine_R[2].GetComponent<TCControler>().Refresh();
         this.JianTou = Lab3D.GetChildGameObjectStartsWith(this.TopLine_R[2], TCHelper.DecryptString(16256902.0, TCHelper.DecryptString(16257445.0, "\a0\u0005\u0013Gh}\a\a\u0012_Hls\0\u00010 ")));
         // Line 2 gets a blue arrowhead.
@@ -114,16 +90,8 @@ public partial class _AnHe_S : MonoBehaviour
         this.TopLine_R[3].transform.localPosition = new Vector3(lineX3, lineY3, (cubLine0Z3 + worldPosition3.z) / 2f);
         this.TopLine_R[3].transform.localEulerAngles = new Vector3(90f, 90f, 0f);
         this.TopLine_R[3].transform.SetParent(this.Top_EMP_R.transform);
-        TCControler controller3 = this.TopLine_R[3].GetComponent<TCControler>();
-        localPosition = this.CubLine_0.transform.localPosition;
-        float beginX3 = localPosition.x;
-        localPosition = this.CubLine_0.transform.localPosition;
-        controller3.lineBegin = new Vector3(beginX3, localPosition.y, 0f);
-        controller3 = this.TopLine_R[3].GetComponent<TCControler>();
-        localPosition = this.CubLine_6.transform.localPosition;
-        float endX3 = localPosition.x;
-        localPosition = this.CubLine_0.transform.localPosition;
-        controller3.lineEnd = new Vector3(endX3, localPosition.y, 0f);
+        this.TopLine_R[3].GetComponent<TCControler>().lineBegin = new Vector3(this.CubLine_0.transform.localPosition.x, this.CubLine_0.transform.localPosition.y, 0f);
+        this.TopLine_R[3].GetComponent<TCControler>().lineEnd = new Vector3(this.CubLine_6.transform.localPosition.x, this.CubLine_0.transform.localPosition.y, 0f);
         this.TopLine_R[3].GetComponent<TCControler>().Refresh();
         this.JianTou = Lab3D.GetChildGameObjectStartsWith(this.TopLine_R[3], TCHelper.DecryptString(16256902.0, TCHelper.DecryptString(16257445.0, "\a0\u0005\u0013Gh}\a\a\u0012_Hls\0\u00010 ")));
         // Line 3 gets a green arrowhead.
@@ -145,16 +113,8 @@ public partial class _AnHe_S : MonoBehaviour
         this.TopLine_R[4].transform.localPosition = new Vector3(lineX4, lineY4, (cubLine0Z4 + worldPosition4.z) / 2f);
         this.TopLine_R[4].transform.localEulerAngles = new Vector3(90f, 90f, 0f);
         this.TopLine_R[4].transform.SetParent(this.Top_EMP_R.transform);
-        TCControler controller4 = this.TopLine_R[4].GetComponent<TCControler>();
-        localPosition = this.CubLine_0.transform.localPosition;
-        float beginX4 = localPosition.x;
-        localPosition = this.CubLine_0.transform.localPosition;
-        controller4.lineBegin = new Vector3(beginX4, localPosition.y, 0f);
-        controller4 = this.TopLine_R[4].GetComponent<TCControler>();
-        localPosition = this.CubLine_6.transform.localPosition;
-        float endX4 = localPosition.x;
-        localPosition = this.CubLine_0.transform.localPosition;
-        controller4.lineEnd = new Vector3(endX4, localPosition.y, 0f);
+        this.TopLine_R[4].GetComponent<TCControler>().lineBegin = new Vector3(this.CubLine_0.transform.localPosition.x, this.CubLine_0.transform.localPosition.y, 0f);
+        this.TopLine_R[4].GetComponent<TCControler>().lineEnd = new Vector3(this.CubLine_6.transform.localPosition.x, this.CubLine_0.transform.localPosition.y, 0f);
         this.TopLine_R[4].GetComponent<TCControler>().Refresh();
         this.JianTou = Lab3D.GetChildGameObjectStartsWith(this.TopLine_R[4], TCHelper.DecryptString(16256902.0, TCHelper.DecryptString(16257445.0, "\a0\u0005\u0013Gh}\a\a\u0012_Hls\0\u00010 ")));
         // Line 4 gets a white arrowhead.
