@@ -65,11 +65,10 @@ public class LightSpotCtrl : MonoBehaviour
 	/// </summary>
 	public void freshD_One()
 	{
-		Vector3 localPosition = GuangPing.transform.localPosition;
 		// The comparison is inclusive, so a spot exactly on a threshold counts as past it. Only
 		// the left lamp's state is checked, and the right lamp is set to match. A right lamp
 		// toggled elsewhere stays out of step until the left one changes.
-		if (localPosition.x <= -0.438f)
+		if (GuangPing.transform.localPosition.x <= -0.438f)
 		{
 			if (Instance091.instance._phy_zenvano_091.ListLeftLight[8].gameObject.activeSelf)
 			{
@@ -83,8 +82,7 @@ public class LightSpotCtrl : MonoBehaviour
 			Instance091.instance._phy_zenvano_091.ListRightLight[8].gameObject.SetActive(true);
 		}
 
-		Vector3 localPosition2 = GuangPing.transform.localPosition;
-		if (localPosition2.x <= -0.466f)
+		if (GuangPing.transform.localPosition.x <= -0.466f)
 		{
 			if (Instance091.instance._phy_zenvano_091.ListLeftLight[7].gameObject.activeSelf)
 			{
@@ -98,8 +96,7 @@ public class LightSpotCtrl : MonoBehaviour
 			Instance091.instance._phy_zenvano_091.ListRightLight[7].gameObject.SetActive(true);
 		}
 
-		Vector3 localPosition3 = GuangPing.transform.localPosition;
-		if (localPosition3.x <= -0.503f)
+		if (GuangPing.transform.localPosition.x <= -0.503f)
 		{
 			if (Instance091.instance._phy_zenvano_091.ListLeftLight[6].gameObject.activeSelf)
 			{
@@ -113,8 +110,7 @@ public class LightSpotCtrl : MonoBehaviour
 			Instance091.instance._phy_zenvano_091.ListRightLight[6].gameObject.SetActive(true);
 		}
 
-		Vector3 localPosition4 = GuangPing.transform.localPosition;
-		if (localPosition4.x <= -0.554f)
+		if (GuangPing.transform.localPosition.x <= -0.554f)
 		{
 			if (Instance091.instance._phy_zenvano_091.ListLeftLight[5].gameObject.activeSelf)
 			{
@@ -128,8 +124,7 @@ public class LightSpotCtrl : MonoBehaviour
 			Instance091.instance._phy_zenvano_091.ListRightLight[5].gameObject.SetActive(true);
 		}
 
-		Vector3 localPosition5 = GuangPing.transform.localPosition;
-		if (localPosition5.x <= -0.621)
+		if (GuangPing.transform.localPosition.x <= -0.621)
 		{
 			if (Instance091.instance._phy_zenvano_091.ListLeftLight[4].gameObject.activeSelf)
 			{
@@ -143,8 +138,7 @@ public class LightSpotCtrl : MonoBehaviour
 			Instance091.instance._phy_zenvano_091.ListRightLight[4].gameObject.SetActive(true);
 		}
 
-		Vector3 localPosition6 = GuangPing.transform.localPosition;
-		if (localPosition6.x <= -0.718)
+		if (GuangPing.transform.localPosition.x <= -0.718)
 		{
 			if (Instance091.instance._phy_zenvano_091.ListLeftLight[3].gameObject.activeSelf)
 			{
@@ -158,8 +152,7 @@ public class LightSpotCtrl : MonoBehaviour
 			Instance091.instance._phy_zenvano_091.ListRightLight[3].gameObject.SetActive(true);
 		}
 
-		Vector3 localPosition7 = GuangPing.transform.localPosition;
-		if (localPosition7.x <= -0.867)
+		if (GuangPing.transform.localPosition.x <= -0.867)
 		{
 			if (Instance091.instance._phy_zenvano_091.ListLeftLight[2].gameObject.activeSelf)
 			{
@@ -181,8 +174,7 @@ public class LightSpotCtrl : MonoBehaviour
 	/// </summary>
 	public void freshD_Two()
 	{
-		Vector3 localPosition = GuangPing.transform.localPosition;
-		if (localPosition.x <= -0.747)
+		if (GuangPing.transform.localPosition.x <= -0.747)
 		{
 			if (Instance091.instance._phy_zenvano_091.ListLeftLight[7].gameObject.activeSelf)
 			{
@@ -196,8 +188,7 @@ public class LightSpotCtrl : MonoBehaviour
 			Instance091.instance._phy_zenvano_091.ListRightLight[7].gameObject.SetActive(true);
 		}
 
-		Vector3 localPosition2 = GuangPing.transform.localPosition;
-		if (localPosition2.x <= -0.826)
+		if (GuangPing.transform.localPosition.x <= -0.826)
 		{
 			if (Instance091.instance._phy_zenvano_091.ListLeftLight[6].gameObject.activeSelf)
 			{
@@ -211,8 +202,7 @@ public class LightSpotCtrl : MonoBehaviour
 			Instance091.instance._phy_zenvano_091.ListRightLight[6].gameObject.SetActive(true);
 		}
 
-		Vector3 localPosition3 = GuangPing.transform.localPosition;
-		if (localPosition3.x <= -0.92)
+		if (GuangPing.transform.localPosition.x <= -0.92)
 		{
 			if (Instance091.instance._phy_zenvano_091.ListLeftLight[5].gameObject.activeSelf)
 			{
