@@ -512,8 +512,8 @@ public class phy_zenvano_025 : MonoBehaviour
         // check is gated by that value.
         if (buzhou != BuZhou.Seven && xiaoqiu.GetComponent<phy_zenvano_025_Xiaoqiu>().isFlag)
         {
-            float ar = xiaoqiu.position.x - GameObject.Find("BIAOJI_NAME").transform.position.x;
-            if (ar >= -0.0007f && ar <= 0.0007f && num02 == 1)
+            float offsetFromMarker = xiaoqiu.position.x - GameObject.Find("BIAOJI_NAME").transform.position.x;
+            if (offsetFromMarker >= -0.0007f && offsetFromMarker <= 0.0007f && num02 == 1)
             {
                 // A nonzero max_angleBang means the discharger is still touching, so only the
                 // "move the discharger away" prompt is shown.
@@ -546,7 +546,7 @@ public class phy_zenvano_025 : MonoBehaviour
                     checkBuZhou = false;
                 }
             }
-            else if ((ar < -0.0001f || ar > 0.0001f) && num02 == 0)
+            else if ((offsetFromMarker < -0.0001f || offsetFromMarker > 0.0001f) && num02 == 0)
             {
                 num02 = 1;
             }
@@ -646,11 +646,11 @@ public class phy_zenvano_025 : MonoBehaviour
                     BuZhouQi();
                     if (xiaoqiu.GetComponent<phy_zenvano_025_Xiaoqiu>().isFlag)
                     {
-                        float bw = xiaoqiu.position.x - GameObject.Find("BIAOJI_NAME").transform.position.x;
+                        float offsetFromMarker = xiaoqiu.position.x - GameObject.Find("BIAOJI_NAME").transform.position.x;
                         // The window is ±0.0007 to accept and ±0.0001 to re-arm. num07 must be
                         // re-armed by leaving the tighter band before another acceptance can
                         // happen.
-                        if (bw >= -0.0007f && bw <= 0.0007f && num07 == 1)
+                        if (offsetFromMarker >= -0.0007f && offsetFromMarker <= 0.0007f && num07 == 1)
                         {
                             TiShiYiKaiQuDianQi();
                             if (xiaoqiu.GetComponent<phy_zenvano_025_Xiaoqiu>().max_angleBang != 0)
@@ -668,7 +668,7 @@ public class phy_zenvano_025 : MonoBehaviour
                                 buzhou = BuZhou.Eight;
                             }
                         }
-                        else if ((bw < -0.0001f || bw > 0.0001f) && num07 == 0)
+                        else if ((offsetFromMarker < -0.0001f || offsetFromMarker > 0.0001f) && num07 == 0)
                         {
                             num07 = 1;
                         }
@@ -686,7 +686,7 @@ public class phy_zenvano_025 : MonoBehaviour
         if (CameraMain_S.IsChange && xiaoqiu.GetComponent<phy_zenvano_025_Xiaoqiu>().isFlag &&
             xiaoqiu.GetComponent<phy_zenvano_025_Xiaoqiu>().max_angleBang == 0)
         {
-            float cc = xiaoqiu.position.x - GameObject.Find("BIAOJI_NAME").transform.position.x;
+            float offsetFromMarker = xiaoqiu.position.x - GameObject.Find("BIAOJI_NAME").transform.position.x;
             if (speedT == 0)
             {
                 tiejiatai.GetComponent<BoxCollider>().enabled = true;
@@ -703,11 +703,11 @@ public class phy_zenvano_025 : MonoBehaviour
             // other states.
             if (Lab3D.mouseState == 0)
             {
-                if (cc > 0.0007f)
+                if (offsetFromMarker > 0.0007f)
                 {
                     speedT = -0.01f;
                 }
-                else if (cc < -0.0007f)
+                else if (offsetFromMarker < -0.0007f)
                 {
                     speedT = 0.01f;
                 }
