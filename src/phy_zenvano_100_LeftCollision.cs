@@ -39,15 +39,15 @@ public class phy_zenvano_100_LeftCollision : MonoBehaviour
                 {
                     // Velocity is read on exit, so the values stored here are post-impact
                     // velocities.
-                    Vector3 vector3 = phy_zenvano_100.instance.rightRigid.velocity;
-                    if(vector3.x > 0)
+                    Vector3 rightVelocity = phy_zenvano_100.instance.rightRigid.velocity;
+                    if(rightVelocity.x > 0)
                     {
                         //左侧碰撞点
                         Vector3 left = phy_zenvano_100.instance.left.position;
 
                         // A right cart moving in +x is what counts as a rebound here; otherwise
                         // nothing is recorded.
-                        phy_zenvano_100.instance.v1Late = vector3.x;
+                        phy_zenvano_100.instance.v1Late = rightVelocity.x;
 
                         phy_zenvano_100.instance.rightPengZhuangBackPosX = phy_zenvano_100.instance.right.position.x;
 
@@ -62,15 +62,13 @@ public class phy_zenvano_100_LeftCollision : MonoBehaviour
                         {
                             phy_zenvano_100.instance.leftJiLuleft = false;
 
-                            Vector3 vector3_1 = phy_zenvano_100.instance.leftRigid.velocity;
+                            Vector3 leftVelocity = phy_zenvano_100.instance.leftRigid.velocity;
                             // v2Late is only taken from the left cart when it moves in -x; otherwise
                             // the previous value stays.
-                            if (vector3_1.x < 0)
+                            if (leftVelocity.x < 0)
                             {
                                 //左侧的速度
-                                Vector3 vector3_3 = phy_zenvano_100.instance.leftRigid.velocity;
-
-                                phy_zenvano_100.instance.v2Late = vector3_3.x;
+                                phy_zenvano_100.instance.v2Late = phy_zenvano_100.instance.leftRigid.velocity.x;
                             }
                         }
                         else
@@ -84,13 +82,13 @@ public class phy_zenvano_100_LeftCollision : MonoBehaviour
                 else
                 {
                     //右侧速度
-                    Vector3 vector3 = phy_zenvano_100.instance.rightRigid.velocity;
+                    Vector3 rightVelocity = phy_zenvano_100.instance.rightRigid.velocity;
 
                     //左侧碰撞点
                     Vector3 left = phy_zenvano_100.instance.left.position;
 
                     //右侧速度方向是左侧
-                    if (vector3.x < 0)
+                    if (rightVelocity.x < 0)
                     {
                         phy_zenvano_100.instance.leftPengZhuangBackPosX = left.x;
 
@@ -121,9 +119,9 @@ public class phy_zenvano_100_LeftCollision : MonoBehaviour
             if (collision.gameObject.tag == "left2" && !phy_zenvano_100.instance.isPengZhuang)
             {
                 //右侧速度
-                Vector3 vector3 = phy_zenvano_100.instance.rightRigid.velocity;
+                Vector3 rightVelocity = phy_zenvano_100.instance.rightRigid.velocity;
 
-                if(vector3.x > 0)
+                if(rightVelocity.x > 0)
                 {
                     // Both rebound positions are zeroed before the new one is stored, so a stale
                     // left value never survives this branch.
@@ -135,7 +133,7 @@ public class phy_zenvano_100_LeftCollision : MonoBehaviour
                     //右侧碰撞点
                     Vector3 left = phy_zenvano_100.instance.left.position;
 
-                    phy_zenvano_100.instance.v1Late = vector3.x;
+                    phy_zenvano_100.instance.v1Late = rightVelocity.x;
 
                     phy_zenvano_100.instance.rightPengZhuangBackPosX = left.x;
 
@@ -147,13 +145,13 @@ public class phy_zenvano_100_LeftCollision : MonoBehaviour
                     if (left.x - phy_zenvano_100.instance.zheGuangPian * 0.5f > phy_zenvano_100.instance.leftJiGuang.position.x)
                     {
                         phy_zenvano_100.instance.leftJiLuleft = true;
-                        Vector3 vector3_1 = phy_zenvano_100.instance.leftRigid.velocity;
+                        Vector3 leftVelocity = phy_zenvano_100.instance.leftRigid.velocity;
 
                         // v2Late is only taken from the left cart when it moves in -x; otherwise
                         // the previous value stays.
-                        if (vector3_1.x < 0)
+                        if (leftVelocity.x < 0)
                         {
-                            phy_zenvano_100.instance.v2Late = vector3_1.x;
+                            phy_zenvano_100.instance.v2Late = leftVelocity.x;
                         }
                     }
                     else
