@@ -39,10 +39,9 @@ public partial class SceneIntroduce : MonoBehaviour
          
         if(out0)
         {
-            Vector3 v12 = rectTransform1.position;
             // Accelerates left until Canvas1 is half a scaled width left of Canvas, then brakes;
             // the clamp below keeps speed at least 30 leftward, so it never stalls or reverses.
-            if (v12.x - initPosition0.x > -width0 * scale0.x / 2)
+            if (rectTransform1.position.x - initPosition0.x > -width0 * scale0.x / 2)
             {
                 speed -= Time.deltaTime * 500;
             }
@@ -60,10 +59,9 @@ public partial class SceneIntroduce : MonoBehaviour
             // strip.
             rectTransform2.position = rectTransform1.position + new Vector3(width0 * scale0.x, 0, 0);
 
-            Vector3 v1 = rectTransform1.position;
             // Done once Canvas1 is a full scaled width left of Canvas; both panels snap exactly
             // into place to remove overshoot.
-            if (v1.x - initPosition0.x < -width0 * scale0.x)
+            if (rectTransform1.position.x - initPosition0.x < -width0 * scale0.x)
             {
                 out0 = false;
                 rectTransform2.position = initPosition0;
@@ -74,10 +72,9 @@ public partial class SceneIntroduce : MonoBehaviour
         }
         else if(in0)
         {
-            Vector3 v2 = rectTransform2.position;
             // Mirror of the slide-out: accelerates right to the halfway point, then brakes, never
             // below 30 rightward.
-            if (v2.x - initPosition0.x < width0 * scale0.x / 2)
+            if (rectTransform2.position.x - initPosition0.x < width0 * scale0.x / 2)
             {
                 speed += Time.deltaTime * 500;
             }
@@ -94,8 +91,7 @@ public partial class SceneIntroduce : MonoBehaviour
             rectTransform2.Translate(speed, 0, 0);
             rectTransform1.position = rectTransform2.position - new Vector3(width0 * scale0.x, 0, 0);
 
-            Vector3 v11 = rectTransform2.position;
-            if (v11.x - initPosition0.x > width0 * scale0.x)
+            if (rectTransform2.position.x - initPosition0.x > width0 * scale0.x)
             {
                 in0 = false;
                 rectTransform1.position = initPosition0;
@@ -115,10 +111,9 @@ public partial class SceneIntroduce : MonoBehaviour
             rectTransform1.position = rectTransform2.position - new Vector3(width0 * scale0.x, 0, 0);
         }  
 
-        Rect position22 = rectTransform2.rect;
         // The text is 200 narrower than Canvas2 up to a width of 1000, then fixed at 800; for
         // example a 900-wide panel gives 700.
-        if (position22.width < 1000)
+        if (rectTransform2.rect.width < 1000)
         { 
             Rect tempRect = rectTransform2.rect;
             rectTransformTextSYMD.sizeDelta = new Vector2(tempRect.width - 200, 30); 
@@ -143,13 +138,13 @@ public partial class SceneIntroduce : MonoBehaviour
             return;
         }
 
-        string sName = Lab3D.astPhy_Chu_Notes.LoadAsset("48566d").ToString();
-        int iIndex = sName.IndexOf("---<!");
-        int iIndex1 = sName.IndexOf("---EndScene");
+        string sNotes = Lab3D.astPhy_Chu_Notes.LoadAsset("48566d").ToString();
+        int iStart = sNotes.IndexOf("---<!");
+        int iEnd = sNotes.IndexOf("---EndScene");
         // The text starts 13 characters after the "---<!" marker and ends just before
         // "---EndScene"; both markers must be present in the asset.
-        string sName1 = "??????" + sName.Substring(iIndex + 13, iIndex1 - iIndex - 13);
-        gmeTextSYMD.GetComponent<Text>().text = sName1;
+        string sText = "??????" + sNotes.Substring(iStart + 13, iEnd - iStart - 13);
+        gmeTextSYMD.GetComponent<Text>().text = sText;
     }
 
     public void BackToIntroduce()
