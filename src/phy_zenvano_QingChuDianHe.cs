@@ -49,13 +49,13 @@ public class phy_zenvano_QingChuDianHe : MonoBehaviour
     {
         for (int i = 0; i < objectOfCanvas.Length; i++)
         {
-            Transform transform = objectOfCanvas[i].worldCanvasOwner.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(223258)).GetChild(0);
-            transform.GetComponent<Button>().onClick.AddListener(OnClick);
-            ColorBlock colors = transform.GetComponent<Button>().colors;
+            Transform buttonTransform = objectOfCanvas[i].worldCanvasOwner.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(223258)).GetChild(0);
+            buttonTransform.GetComponent<Button>().onClick.AddListener(OnClick);
+            ColorBlock colors = buttonTransform.GetComponent<Button>().colors;
             // Cyan highlight on every panel button. The struct is copied, changed, then assigned
             // back, because ColorBlock is a value type.
             colors.highlightedColor = new Color(0f, 1f, 1f, 1f);
-            transform.GetComponent<Button>().colors = colors;
+            buttonTransform.GetComponent<Button>().colors = colors;
         }
         cameraMain = GameObject.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(190060)).transform;
         if (hand != null)
@@ -159,22 +159,22 @@ public class phy_zenvano_QingChuDianHe : MonoBehaviour
         // turns even while it is hidden.
         if (curClickIndex != -1)
         {
-            Transform transform = objectOfCanvas[curClickIndex].worldCanvasOwner.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(223258));
+            Transform panel = objectOfCanvas[curClickIndex].worldCanvasOwner.Find(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(223258));
             // Mirrors the camera through the panel: panel + (panel - camera). LookAt on that point
             // makes the panel's forward axis point away from the camera, so a world-space canvas
             // reads the right way round. With the panel at (0,0,0) and the camera at (0,0,-5), it
             // looks at (0,0,5).
-            Vector3 vector = transform.position - cameraMain.position + transform.position;
-            transform.LookAt(vector);
+            Vector3 lookTarget = panel.position - cameraMain.position + panel.position;
+            panel.LookAt(lookTarget);
         }
 
         if (hand != null && isHandMoving)
         {
             hand.position = Vector3.MoveTowards(hand.position, objectOfCanvas[handFollowIndex].worldCanvasOwner.position + objectOfCanvas[handFollowIndex].endPos, moveSpeed * Time.deltaTime);
-            Vector3 vector2 = objectOfCanvas[handFollowIndex].worldCanvasOwner.position + objectOfCanvas[handFollowIndex].endPos - hand.position;
+            Vector3 handToTarget = objectOfCanvas[handFollowIndex].worldCanvasOwner.position + objectOfCanvas[handFollowIndex].endPos - hand.position;
             // Stops the hand within 0.01 units (squared 0.0001), so rounding in MoveTowards cannot
             // keep it moving forever.
-            if (vector2.sqrMagnitude <= 0.0001f)
+            if (handToTarget.sqrMagnitude <= 0.0001f)
             {
                 hand.gameObject.SetActive(false);
                 isHandMoving = false;
