@@ -44,10 +44,9 @@ public class phy_zenvano_043_PeiYangMing : MonoBehaviour
 	{
 		if (other.name == "PeiYangMing" && !phy_zenvano_043.instance.peiYangMingOn)
 		{
-			Vector3 position = base.transform.parent.position;
 			// Stay catches a dish that entered too high and settled later; it counts only below
 			// 0.06 in world y.
-			if (position.y < 0.06f)
+			if (base.transform.parent.position.y < 0.06f)
 			{
 				phy_zenvano_043.instance.peiYangMingOn = true;
 				base.transform.parent.gameObject.layer = 0;
@@ -57,8 +56,7 @@ public class phy_zenvano_043_PeiYangMing : MonoBehaviour
 		}
 		if (other.name == "PeiYangMingRunTest" && !phy_zenvano_043.instance.yuanHuanOn && phy_zenvano_043.instance.peiYangMingOn)
 		{
-			Vector3 position2 = phy_zenvano_043.instance.yuanHuan.position;
-			if (position2.y < 0.0675f)
+			if (phy_zenvano_043.instance.yuanHuan.position.y < 0.0675f)
 			{
 				phy_zenvano_043.instance.yuanHuanOn = true;
 				phy_zenvano_043.instance.yuanHuan.gameObject.layer = 0;
@@ -68,10 +66,10 @@ public class phy_zenvano_043_PeiYangMing : MonoBehaviour
 		}
 		if (other.name == "MiddleZhuZi" && !phy_zenvano_043.instance.middleOn && phy_zenvano_043.instance.peiYangMingOn)
 		{
-			Vector3 position3 = phy_zenvano_043.instance.middleZhuZi.position;
+			Vector3 middlePosition = phy_zenvano_043.instance.middleZhuZi.position;
 			// Also counts the column once it rests off x = -0.1 while mouseState is not 1, even
 			// above 0.105.
-			if (position3.y < 0.105f || (position3.x != -0.1f && Lab3D.mouseState != 1))
+			if (middlePosition.y < 0.105f || (middlePosition.x != -0.1f && Lab3D.mouseState != 1))
 			{
 				phy_zenvano_043.instance.middleOn = true;
 				phy_zenvano_043.instance.middleZhuZi.gameObject.layer = 0;
