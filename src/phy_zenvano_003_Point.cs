@@ -17,14 +17,12 @@ public class phy_zenvano_003_Point : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector3 v3;
         // Layer 8 with mouseState 1 means this point was clicked this frame.
         if (gameObject.layer == 8 && Lab3D.mouseState == 1 && phy_zenvano_003.instance.isNext)
         {
-            v3 = transform.position;
             // Rejects points too near the first one. An x offset of 0.5 gives 0.5 / 5 = 0.1, which
             // is below 0.15, so the point is refused and the click is used up.
-            if ((v3.x - phy_zenvano_003.instance.points[0].transform.position.x) / 5f < 0.15f)
+            if ((transform.position.x - phy_zenvano_003.instance.points[0].transform.position.x) / 5f < 0.15f)
             {
                 phy_zenvano_003.TiShiXuanQu15CMHouDeDian();
                 gameObject.layer = 0;
