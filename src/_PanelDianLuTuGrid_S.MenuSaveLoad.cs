@@ -53,8 +53,8 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
             propertyPanel.transform.SetParent(base.gameObject.transform.parent);
             propertyPanel.transform.localScale = new Vector3(Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
             RectTransform panelRect = propertyPanel.GetComponent<RectTransform>();
-            Rect rect = base.gameObject.transform.parent.gameObject.GetComponent<RectTransform>().rect;
-            panelRect.anchoredPosition = new Vector2(-rect.width / 2f, 0f);
+            Rect parentRect = base.gameObject.transform.parent.gameObject.GetComponent<RectTransform>().rect;
+            panelRect.anchoredPosition = new Vector2(-parentRect.width / 2f, 0f);
         }
         // In 3D and VR modes the panel's local z is zeroed so it lies flat in its parent's plane.
         if (CameraMain_S.Is3D || CameraMain_S.IsVR)
@@ -125,8 +125,8 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
         // Resources.Load returns null when no asset matches the name, and textAsset.bytes then
         // throws before any state is changed.
         TextAsset textAsset = Resources.Load(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(21100) + strFileName) as TextAsset;
-        MemoryStream input = new MemoryStream(textAsset.bytes);
-        BinaryReader binaryReader = new BinaryReader(input);
+        MemoryStream stream = new MemoryStream(textAsset.bytes);
+        BinaryReader binaryReader = new BinaryReader(stream);
         // The display colours and grid flag are captured before Load because Load overwrites them
         // from the file; they are written back afterwards so a loaded circuit keeps the current
         // look.
@@ -153,7 +153,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
             Lab3D.ShowMessageBox(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(5478), JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(23960), 0, null);
         }
         binaryReader.Close();
-        input.Close();
+        stream.Close();
         this.labObjDianLuTu.colBG = colBG;
         this.labObjDianLuTu.colFront = colFront;
         this.labObjDianLuTu.colObj = colObj;
