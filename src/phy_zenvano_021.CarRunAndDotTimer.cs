@@ -204,24 +204,24 @@ public partial class phy_zenvano_021 : MonoBehaviour
     /// </summary>
     public void KnockAtPaper()
     {
-        GameObject Instance = UnityEngine.Object.Instantiate(Point);
-        Instance.transform.localScale = new Vector3(0.001f, 0.00002f, 0.001f);
-        Instance.transform.SetParent(PaperTape.transform);
-        Instance.transform.position = Point.transform.position;
-        Instance.transform.localEulerAngles = new Vector3(0, 270, 0);
-        Instance.transform.GetComponent<PointIndexCtrl021>().PointIndex = PointIndex;
+        GameObject dot = UnityEngine.Object.Instantiate(Point);
+        dot.transform.localScale = new Vector3(0.001f, 0.00002f, 0.001f);
+        dot.transform.SetParent(PaperTape.transform);
+        dot.transform.position = Point.transform.position;
+        dot.transform.localEulerAngles = new Vector3(0, 270, 0);
+        dot.transform.GetComponent<PointIndexCtrl021>().PointIndex = PointIndex;
         if (!MethordIsChange)
         {
-            Instance.transform.GetComponent<PointIndexCtrl021>().PointText.transform.parent.GetComponent<RectTransform>().anchoredPosition = new Vector2(-6.5f, -1);
+            dot.transform.GetComponent<PointIndexCtrl021>().PointText.transform.parent.GetComponent<RectTransform>().anchoredPosition = new Vector2(-6.5f, -1);
         }
         // The first dot is raised slightly so it stands out as the starting point.
         if (PointIndex == 0)
         {
-            Vector3 localPosition = Instance.transform.localPosition;
-            Instance.transform.localPosition = new Vector3(localPosition.x, 0.00035f, localPosition.z);
+            Vector3 localPosition = dot.transform.localPosition;
+            dot.transform.localPosition = new Vector3(localPosition.x, 0.00035f, localPosition.z);
         }
-        PointList.Add(Instance);
-        Instance.SetActive(true);
+        PointList.Add(dot);
+        dot.SetActive(true);
         PointIndex++;
     }
 
