@@ -654,9 +654,9 @@ public partial class phy_zenvano_002 : MonoBehaviour
         }
     }
 
-    void ShowNumber(int count, int number)
+    void ShowNumber(int digitIndex, int number)
     {
-        var parent = go_Num_JiShi.transform.GetChild(count);
+        var parent = go_Num_JiShi.transform.GetChild(digitIndex);
         GameObject segment;
         // Each digit has seven segment children, indexes 0 to 6. record_Numbers[number, i] says
         // whether segment i is lit for that digit.
