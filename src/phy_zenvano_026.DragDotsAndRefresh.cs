@@ -94,10 +94,10 @@ public partial class phy_zenvano_026 : MonoBehaviour
     {
         if (CameraMain_S.IsChange == true)
         {
-            Vector3 linePos = moveCube.position;
+            Vector3 cubePos = moveCube.position;
             // The cube counts as dropped out when |x| > 0.5 or, failing that, when y < 1.2; for
             // example (0.3, 1.0) loads the model, while (0.3, 1.5) keeps the old one.
-            if (linePos.x > 0.5f || linePos.x < -0.5f)
+            if (cubePos.x > 0.5f || cubePos.x < -0.5f)
             {
                 OnEndDragToDo();
                 // ShowLine.UseObj is cleared only in the cube branch; the panel branch below
@@ -106,8 +106,7 @@ public partial class phy_zenvano_026 : MonoBehaviour
             }
             else
             {
-                Vector3 lineRota = moveCube.position;
-                if (lineRota.y < 1.2f)
+                if (moveCube.position.y < 1.2f)
                 {
                     OnEndDragToDo();
                     ShowLine.UseObj = null;
