@@ -39,10 +39,10 @@ public partial class phy_zenvano_012 : MonoBehaviour {
                     if (dotTra.childCount > 0 && dotTra.GetChild(dotTra.childCount - 1).position == dotPos)
                         return;
 
-                    Transform colsetDot = Instantiate(blackDot);
-                    colsetDot.gameObject.SetActive(true);
-                    colsetDot.position = dotPos;
-                    colsetDot.SetParent(dotTra);
+                    Transform newDot = Instantiate(blackDot);
+                    newDot.gameObject.SetActive(true);
+                    newDot.position = dotPos;
+                    newDot.SetParent(dotTra);
                 }
             }
             else {
