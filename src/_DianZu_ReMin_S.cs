@@ -293,7 +293,7 @@ public class _DianZu_ReMin_S : ElectricsDevice {
 		// All three numeric fields accept values from 0 up to float.MaxValue, both ends included.
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 
@@ -307,7 +307,7 @@ public class _DianZu_ReMin_S : ElectricsDevice {
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 
@@ -321,7 +321,7 @@ public class _DianZu_ReMin_S : ElectricsDevice {
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 
