@@ -763,7 +763,7 @@ public class _DengShiMian_S : _CubeArea2D_S
 		item.isdMinMax = true;
 		item.dmin = 0.0;
 		item.isdminInclude = false;
-		item.dmax = 3.4028234663852886E+38;
+		item.dmax = float.MaxValue;
 		item.isdmaxInclude = true;
 		Lab3D.propertySets.Add(item);
 		item = new PropertySet();
@@ -790,9 +790,9 @@ public class _DengShiMian_S : _CubeArea2D_S
 		item.dProperty = double.Parse(labObj.dLength0.ToString(Lab3D.strNumberRule));
 		item.isStrCannotEmpty = true;
 		item.isdMinMax = true;
-		item.dmin = -3.4028234663852886E+38;
+		item.dmin = -float.MaxValue;
 		item.isdminInclude = true;
-		item.dmax = 3.4028234663852886E+38;
+		item.dmax = float.MaxValue;
 		item.isdmaxInclude = true;
 		Lab3D.propertySets.Add(item);
 		item = new PropertySet();
@@ -803,9 +803,9 @@ public class _DengShiMian_S : _CubeArea2D_S
 		item.dProperty = double.Parse(labObj.dWidth0.ToString(Lab3D.strNumberRule));
 		item.isStrCannotEmpty = true;
 		item.isdMinMax = true;
-		item.dmin = -3.4028234663852886E+38;
+		item.dmin = -float.MaxValue;
 		item.isdminInclude = true;
-		item.dmax = 3.4028234663852886E+38;
+		item.dmax = float.MaxValue;
 		item.isdmaxInclude = true;
 		Lab3D.propertySets.Add(item);
 		item = new PropertySet();
@@ -821,9 +821,9 @@ public class _DengShiMian_S : _CubeArea2D_S
 		item.dProperty = double.Parse(labObj.x0.ToString(Lab3D.strNumberRule));
 		item.isStrCannotEmpty = true;
 		item.isdMinMax = true;
-		item.dmin = -3.4028234663852886E+38;
+		item.dmin = -float.MaxValue;
 		item.isdminInclude = true;
-		item.dmax = 3.4028234663852886E+38;
+		item.dmax = float.MaxValue;
 		item.isdmaxInclude = true;
 		Lab3D.propertySets.Add(item);
 		item = new PropertySet();
@@ -834,9 +834,9 @@ public class _DengShiMian_S : _CubeArea2D_S
 		item.dProperty = double.Parse(labObj.y0.ToString(Lab3D.strNumberRule));
 		item.isStrCannotEmpty = true;
 		item.isdMinMax = true;
-		item.dmin = -3.4028234663852886E+38;
+		item.dmin = -float.MaxValue;
 		item.isdminInclude = true;
-		item.dmax = 3.4028234663852886E+38;
+		item.dmax = float.MaxValue;
 		item.isdmaxInclude = true;
 		Lab3D.propertySets.Add(item);
 		item = new PropertySet();
@@ -847,9 +847,9 @@ public class _DengShiMian_S : _CubeArea2D_S
 		item.dProperty = double.Parse(labObj.z0.ToString(Lab3D.strNumberRule));
 		item.isStrCannotEmpty = true;
 		item.isdMinMax = true;
-		item.dmin = -3.4028234663852886E+38;
+		item.dmin = -float.MaxValue;
 		item.isdminInclude = true;
-		item.dmax = 3.4028234663852886E+38;
+		item.dmax = float.MaxValue;
 		item.isdmaxInclude = true;
 		Lab3D.propertySets.Add(item);
 		item = new PropertySet();

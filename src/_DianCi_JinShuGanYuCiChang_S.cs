@@ -458,7 +458,7 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();
@@ -471,7 +471,7 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();
@@ -484,7 +484,7 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();
@@ -497,7 +497,7 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();

@@ -197,7 +197,7 @@ public class _DianGan_KeBian_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();
@@ -210,7 +210,7 @@ public class _DianGan_KeBian_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();

@@ -899,7 +899,7 @@ public class _GangXingGan_S : MonoBehaviour
             propertySet.isdminInclude = true;
             // The upper bound is float.MaxValue held as a double, so lengths are limited to what a
             // float can hold.
-            propertySet.dmax = 3.4028234663852886E+38;
+            propertySet.dmax = float.MaxValue;
             propertySet.isdmaxInclude = true;
             Lab3D.propertySets.Add(propertySet);
 
@@ -954,9 +954,9 @@ public class _GangXingGan_S : MonoBehaviour
             propertySet.dProperty = double.Parse(labObj.x0.ToString(Lab3D.strNumberRule));
             propertySet.isStrCannotEmpty = true;
             propertySet.isdMinMax = true;
-            propertySet.dmin = -3.4028234663852886E+38;
+            propertySet.dmin = -float.MaxValue;
             propertySet.isdminInclude = true;
-            propertySet.dmax = 3.4028234663852886E+38;
+            propertySet.dmax = float.MaxValue;
             propertySet.isdmaxInclude = true;
             Lab3D.propertySets.Add(propertySet);
 
@@ -969,9 +969,9 @@ public class _GangXingGan_S : MonoBehaviour
             propertySet.dProperty = double.Parse(labObj.y0.ToString(Lab3D.strNumberRule));
             propertySet.isStrCannotEmpty = true;
             propertySet.isdMinMax = true;
-            propertySet.dmin = -3.4028234663852886E+38;
+            propertySet.dmin = -float.MaxValue;
             propertySet.isdminInclude = true;
-            propertySet.dmax = 3.4028234663852886E+38;
+            propertySet.dmax = float.MaxValue;
             propertySet.isdmaxInclude = true;
             Lab3D.propertySets.Add(propertySet);
 
@@ -984,9 +984,9 @@ public class _GangXingGan_S : MonoBehaviour
             propertySet.dProperty = double.Parse(labObj.z0.ToString(Lab3D.strNumberRule));
             propertySet.isStrCannotEmpty = true;
             propertySet.isdMinMax = true;
-            propertySet.dmin = -3.4028234663852886E+38;
+            propertySet.dmin = -float.MaxValue;
             propertySet.isdminInclude = true;
-            propertySet.dmax = 3.4028234663852886E+38;
+            propertySet.dmax = float.MaxValue;
             propertySet.isdmaxInclude = true;
             Lab3D.propertySets.Add(propertySet);
         }
