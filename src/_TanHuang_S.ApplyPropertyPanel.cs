@@ -1,10 +1,8 @@
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
-// Token: 0x0200013E RID: 318
 public partial class _TanHuang_S : MonoBehaviour
 {
-	// Token: 0x06000479 RID: 1145 RVA: 0x00036DF8 File Offset: 0x00034FF8
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ApplyPropertyPanel()
 	{
