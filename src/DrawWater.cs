@@ -59,14 +59,14 @@ public class DrawWater : MonoBehaviour
     /// </summary>
     Vector3 po(float t, GameObject v0, GameObject v1, GameObject a0)
     {
-        Vector3 vector3;
-        vector3.x = t * t * (v1.transform.position.x - 2 * a0.transform.position.x + v0.transform.position.x) +
+        Vector3 point;
+        point.x = t * t * (v1.transform.position.x - 2 * a0.transform.position.x + v0.transform.position.x) +
                     v0.transform.position.x + 2 * t * (a0.transform.position.x - v0.transform.position.x);
-        vector3.y = t * t * (v1.transform.position.y - 2 * a0.transform.position.y + v0.transform.position.y) +
+        point.y = t * t * (v1.transform.position.y - 2 * a0.transform.position.y + v0.transform.position.y) +
                     v0.transform.position.y + 2 * t * (a0.transform.position.y - v0.transform.position.y);
-        vector3.z = t * t * (v1.transform.position.z - 2 * a0.transform.position.z + v0.transform.position.z) +
+        point.z = t * t * (v1.transform.position.z - 2 * a0.transform.position.z + v0.transform.position.z) +
                     v0.transform.position.z + 2 * t * (a0.transform.position.z - v0.transform.position.z);
-        return vector3;
+        return point;
     }
 
     /// <summary>
