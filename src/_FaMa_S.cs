@@ -303,10 +303,10 @@ public class _FaMa_S : MonoBehaviour
                 labObj.gmeObj.GetComponent<Rigidbody>().Sleep();
                 labObj.gmeObj.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
 
-                Vector3 vector3 = gameObject.transform.position;
+                Vector3 position = gameObject.transform.position;
                 // A dragged part with any link is lifted to at least y 0.045 so its linked parts
                 // clear the desk; unlinked parts may go lower.
-                if (vector3.y < 0.045f)
+                if (position.y < 0.045f)
                 {
                     if (Lab3D.FindLinkedToByType(labObj, "炫彩LED共阳透光板") != null ||
                         Lab3D.FindLinkedToByType(labObj, "全彩LED显示屏") != null ||
