@@ -95,10 +95,10 @@ public partial class phy_zenvano_010_GouMa : MonoBehaviour
                 transform.position = resetPos;
             }
         }
-        Vector3 vector3 = transform.position;
+        Vector3 position = transform.position;
         // Near the track (|x| < 0.5) the lower limit y is 0.032, raised to 0.055 just ahead of the
         // cart; elsewhere it is 0.012.
-        if (vector3.x > -0.5f && vector3.x < 0.5f)
+        if (position.x > -0.5f && position.x < 0.5f)
         {
             Vector3 lastMin = tcControler.min;
             tcControler.min = new Vector3(-1, 0.032f, 0f);
