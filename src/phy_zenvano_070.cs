@@ -399,8 +399,8 @@ public partial class phy_zenvano_070 : MonoBehaviour
         // otherwise the click is ignored.
         if (!rightDownShuiDi.gameObject.activeSelf)
             return;
-        Vector3 vector = rightDownShuiDi.localPosition;
-        if (vector.z <= 0.05f)
+        Vector3 dropPosition = rightDownShuiDi.localPosition;
+        if (dropPosition.z <= 0.05f)
             return;
         this.isMove = true;
         anim.SetFloat("Speed", 1.5f);
