@@ -13,14 +13,14 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
 		{
 			return;
 		}
-		for (int num = 0; num < gmeElecObjs.transform.childCount; num++)
+		for (int childIndex = 0; childIndex < gmeElecObjs.transform.childCount; childIndex++)
 		{
-			if (gmeElecObjs.transform.GetChild(num).gameObject == gmeImageObjSelected)
+			if (gmeElecObjs.transform.GetChild(childIndex).gameObject == gmeImageObjSelected)
 			{
 				// The loop stops at the first match even when the flag cannot change.
-				if (labObjDianLuTu.elecObjs[num].isCanReplaceH)
+				if (labObjDianLuTu.elecObjs[childIndex].isCanReplaceH)
 				{
-					labObjDianLuTu.elecObjs[num].isReplaceH = !labObjDianLuTu.elecObjs[num].isReplaceH;
+					labObjDianLuTu.elecObjs[childIndex].isReplaceH = !labObjDianLuTu.elecObjs[childIndex].isReplaceH;
 					// Edits that keep the component list intact refresh with 1. Deletions refresh
 					// with 0.
 					ReFreshDianLuTu(1);
