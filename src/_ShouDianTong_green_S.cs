@@ -221,9 +221,9 @@ public class _ShouDianTong_green_S : MonoBehaviour
 		{
 			NamNymberEnd = NamNumber;
 		}
-		for (int num = NamNymberEnd; num > NamNumber; num--)
+		for (int lightCount = NamNymberEnd; lightCount > NamNumber; lightCount--)
 		{
-			Destroy(SportLit[num - 1]);
+			Destroy(SportLit[lightCount - 1]);
 		}
 	}
 
@@ -236,9 +236,9 @@ public class _ShouDianTong_green_S : MonoBehaviour
 	public void FanSheLit()
 	{
 		nReflections = 1;
-		for (int num = 0; num < nReflections && NamNumber < SportLit.Length; num++)
+		for (int pass = 0; pass < nReflections && NamNumber < SportLit.Length; pass++)
 		{
-			if (num == 0)
+			if (pass == 0)
 			{
 				if (hit.collider.name == sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(23026))
 				{
