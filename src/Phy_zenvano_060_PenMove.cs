@@ -14,7 +14,7 @@ public class Phy_zenvano_060_PenMove : MonoBehaviour
     public Transform position3;
     
     //指示当前笔的行动
-    private int num;
+    private int penStep;
     //标尺铅笔
     public GameObject pencial;
     public GameObject line0;//0-1
@@ -39,8 +39,8 @@ public class Phy_zenvano_060_PenMove : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        //初始化 num
-        num = 0;
+        //初始化 penStep
+        penStep = 0;
         // lineNum steps 0 to 4 through the four ring segments; it is not reset here, so a second
         // ring trace needs it cleared elsewhere.
         lineNum = 0;
@@ -54,62 +54,62 @@ public class Phy_zenvano_060_PenMove : MonoBehaviour
         if (phy_zenvano_060.instance.isPenMove)
         {
             //0 - 1
-            if (num == 0)
+            if (penStep == 0)
             {
                 // MoveTowards advances at most 0.002 per frame regardless of frame time, so on a
                 // 0.2-long side the pen needs about 100 frames.
                 pen.transform.position = Vector3.MoveTowards(pen.transform.position, position1.position, 0.002f);
                 // Distance is never negative, so only the upper bound of this check can fail.
                 float distance = Vector3.Distance(pen.transform.position, position1.position);
-                //到达位置1的时候,让num的值变为1
+                //到达位置1的时候,让penStep的值变为1
                 if (distance < 0.01f && distance > -0.01f)
                 {
                     // Assigning here lets the next block run in the same frame, so the pen starts
                     // toward position2 without a pause.
-                    num = 1;
+                    penStep = 1;
                 }
             }
             //1 - 2
-            if (num == 1)
+            if (penStep == 1)
             {
                 pen.transform.position = Vector3.MoveTowards(pen.transform.position, position2.position, 0.002f);
                 float distance = Vector3.Distance(pen.transform.position, position2.position);
-                //到达位置2的时候,让num的值变为2
+                //到达位置2的时候,让penStep的值变为2
                 if (distance < 0.01f && distance > -0.01f)
                 {
-                    num = 2;
+                    penStep = 2;
                 }
             }
             //2 - 3
-            if (num == 2)
+            if (penStep == 2)
             {
                 // Same per-frame step as the first side; the pen hands over once it is within 0.01
                 // of position3.
                 pen.transform.position = Vector3.MoveTowards(pen.transform.position, position3.position, 0.002f);
                 float distance = Vector3.Distance(pen.transform.position, position3.position);
-                //到达位置3的时候,让num的值变为3
+                //到达位置3的时候,让penStep的值变为3
                 if (distance < 0.01f && distance > -0.01f)
                 {
-                    num = 3;
+                    penStep = 3;
                 }
             }
             //3 - 0
-            if (num == 3)
+            if (penStep == 3)
             {
                 // The last side uses a tighter 0.001 threshold, so the pen settles closer to
-                // position0 before num becomes 4.
+                // position0 before penStep becomes 4.
                 pen.transform.position = Vector3.MoveTowards(pen.transform.position, position0.position, 0.002f);
                 float distance = Vector3.Distance(pen.transform.position, position0.position);
-                //回到位置0的时候,让num的值变为4
+                //回到位置0的时候,让penStep的值变为4
                 if (distance < 0.001f && distance > -0.001f)
                 {
-                    // num 4 is handled in this same frame, firing the marker and reset exactly
+                    // penStep 4 is handled in this same frame, firing the marker and reset exactly
                     // once.
-                    num = 4;
+                    penStep = 4;
                 }
             }
             //笔回到起点之后
-            if (num == 4)
+            if (penStep == 4)
             {
                 //按照当前的颜色激活光点
                 if (phy_zenvano_060.instance.changeNum == 0)
@@ -135,10 +135,10 @@ public class Phy_zenvano_060_PenMove : MonoBehaviour
                 phy_zenvano_060.instance.fanggezhi.GetComponent<BoxCollider>().enabled = true;
                 //笔回到初始位置
                 pen.transform.localEulerAngles = new Vector3(0, 0, 0);
-                // Moving to a fixed world position and setting num to 5 stops every branch, so the
-                // pen stays parked until num is reset elsewhere.
+                // Moving to a fixed world position and setting penStep to 5 stops every branch, so
+                // the pen stays parked until penStep is reset elsewhere.
                 pen.transform.position = new Vector3(0.48f, 0, 0.23f);
-                num = 5;
+                penStep = 5;
             }
         }
 
