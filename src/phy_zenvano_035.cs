@@ -127,7 +127,7 @@ public class phy_zenvano_035 : MonoBehaviour
     public float dianzuEZ = 2000;
     private float dianzuEF = 200;
     private float dianzuCurrent;  //电阻当前的读数
-    private int num;
+    private int clipState;
     private float voltage;
     public int buzhouNum = 0;
 
@@ -208,7 +208,7 @@ public class phy_zenvano_035 : MonoBehaviour
 
         isChange01 = false;
         isChange02 = false;
-        num = 0;
+        clipState = 0;
         
         instance = this;
 
@@ -447,26 +447,26 @@ public class phy_zenvano_035 : MonoBehaviour
             ShowLine.UseObj = null;
         }
 
-        // num = 0 means at most one clip is in a socket; 1 means both are in the same socket
+        // clipState = 0 means at most one clip is in a socket; 1 means both are in the same socket
         // (probes shorted); 2 means they are in different sockets, which is the only case that
         // takes a real reading.
         if (jiazi01Num > 0 && jiazi02Num > 0)
         {
             if (jiazi01Num == jiazi02Num)
             {
-                num = 1;
+                clipState = 1;
             }
             else
             {
-                num = 2;
+                clipState = 2;
             }
         }
         else
         {
-            num = 0;
+            clipState = 0;
         }
 
-        if (num == 0 || num == 1)
+        if (clipState == 0 || clipState == 1)
         {
             text.SetActive(false);
             if (xuanNiuGear == XuanNiuGear.Rx1 || xuanNiuGear == XuanNiuGear.Rx10 || xuanNiuGear == XuanNiuGear.Rx100 || xuanNiuGear == XuanNiuGear.Rx1K)
@@ -494,7 +494,7 @@ public class phy_zenvano_035 : MonoBehaviour
                 lightDiedo.transform.GetChild(1).gameObject.SetActive(false);
             }
         }
-        else if (num == 2)
+        else if (clipState == 2)
         {
             #region 欧姆挡
             if (xuanNiuGear == XuanNiuGear.Rx1 || xuanNiuGear == XuanNiuGear.Rx10 || xuanNiuGear == XuanNiuGear.Rx100 || xuanNiuGear == XuanNiuGear.Rx1K)
@@ -687,8 +687,8 @@ public class phy_zenvano_035 : MonoBehaviour
             #endregion
         }
 
-        // This check runs after the num branches. The AC-voltage ranges and OFF therefore always
-        // end with no current and hidden text, whatever the probes are doing.
+        // This check runs after the clipState branches. The AC-voltage ranges and OFF therefore
+        // always end with no current and hidden text, whatever the probes are doing.
         if (xuanNiuGear == XuanNiuGear.AV2_5 || xuanNiuGear == XuanNiuGear.AV10 || xuanNiuGear == XuanNiuGear.AV50 || xuanNiuGear == XuanNiuGear.AV250 || xuanNiuGear == XuanNiuGear.AV500 || xuanNiuGear == XuanNiuGear.OFF)
         {
             gI = 0;
