@@ -31,10 +31,10 @@ public class phy_zenvano_040_Button : MonoBehaviour
     /// 0 while lines and arrows are shown, 1 while hidden; OnShowButtonCLick toggles it and Update
     /// reads it before re-showing the arrows.
     /// </summary>
-    int num;
+    int linesHidden;
 	// Use this for initialization
 	void Start () {
-        num = 0;
+        linesHidden = 0;
 	}
 	
 	// Update is called once per frame
@@ -44,8 +44,8 @@ public class phy_zenvano_040_Button : MonoBehaviour
         // Both switch sliders must sit at exactly 1; any other value hides the arrows and hand.
         if (phy_zenvano_040.instance.kaiguan1.GetComponent<Slider>().value == 1 && phy_zenvano_040.instance.kaiguanD1.GetComponent<Slider>().value == 1)
         {
-            // Skipped while num is 1, so a hidden display is not re-shown each frame.
-            if (num == 0)
+            // Skipped while linesHidden is 1, so a hidden display is not re-shown each frame.
+            if (linesHidden == 0)
             {
                 dianliufangxiang.SetActive(true);
                 hand.SetActive(true);
@@ -63,7 +63,7 @@ public class phy_zenvano_040_Button : MonoBehaviour
                     dianliu02Line.SetActive(true);
                     force01Line.SetActive(true);
                     force02Line.SetActive(false);
-                    hand.SetActive(num == 0);
+                    hand.SetActive(linesHidden == 0);
                     hand.transform.eulerAngles = new Vector3(0, 180, 180);
                 }
                 else
@@ -72,7 +72,7 @@ public class phy_zenvano_040_Button : MonoBehaviour
                     dianliu02Line.SetActive(false);
                     force01Line.SetActive(false);
                     force02Line.SetActive(true);
-                    hand.SetActive(num == 0);
+                    hand.SetActive(linesHidden == 0);
                     hand.transform.eulerAngles = new Vector3(0, 0, 180);
                 }
             }
@@ -84,7 +84,7 @@ public class phy_zenvano_040_Button : MonoBehaviour
                     dianliu02Line.SetActive(true);
                     force01Line.SetActive(false);
                     force02Line.SetActive(true);
-                    hand.SetActive(num == 0);
+                    hand.SetActive(linesHidden == 0);
                     hand.transform.eulerAngles = new Vector3(0, 180, 0);
                 }
                 else
@@ -93,7 +93,7 @@ public class phy_zenvano_040_Button : MonoBehaviour
                     dianliu02Line.SetActive(false);
                     force01Line.SetActive(true);
                     force02Line.SetActive(false);
-                    hand.SetActive(num == 0);
+                    hand.SetActive(linesHidden == 0);
                     hand.transform.eulerAngles = new Vector3(0, 0, 0);
                 }
             }
@@ -192,7 +192,7 @@ public class phy_zenvano_040_Button : MonoBehaviour
     }
     public void OnShowButtonCLick()
     {
-        if (num == 0)
+        if (linesHidden == 0)
         {
             // The button shows the action it will take next, so hiding the lines labels it "show".
             showText.GetComponentInChildren<Text>().text = Lab3D.languagesDic[MultiLanguageTitle.SHOW_MAGNETIC_LINE]; 
@@ -201,7 +201,7 @@ public class phy_zenvano_040_Button : MonoBehaviour
             dianliufangxiang.SetActive(false);
             hand.SetActive(false);
             forceLine.SetActive(false);
-            num = 1;
+            linesHidden = 1;
         }
         else
         {
@@ -211,7 +211,7 @@ public class phy_zenvano_040_Button : MonoBehaviour
             dianliufangxiang.SetActive(true);
             hand.SetActive(true);
             forceLine.SetActive(true);
-            num = 0;
+            linesHidden = 0;
         }
     }
     public void OnHideLine()
