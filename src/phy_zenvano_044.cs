@@ -89,7 +89,7 @@ public partial class phy_zenvano_044 : MonoBehaviour
 
 	public List<float> dianzisZ;
 
-	private int num;
+	private int clipIndex;
 
 	private int numP;
 
@@ -185,7 +185,7 @@ public partial class phy_zenvano_044 : MonoBehaviour
 		isDianyuan = false;
 		isKaiguan = false;
 		cichangB = 0f;
-		num = 0;
+		clipIndex = 0;
 		numP = 0;
 		refush = true;
 		refushFirst = true;
@@ -496,7 +496,7 @@ public partial class phy_zenvano_044 : MonoBehaviour
 
 		if (dianziLine.activeSelf && refush)
 		{
-			num = 0;
+			clipIndex = 0;
 			// Finds the first point within 0.05 of the magnet's x. If none matches, numP keeps its
 			// value from the previous refresh.
 			for (int i = 0; i < dianzis.Count; i++)
@@ -526,18 +526,18 @@ public partial class phy_zenvano_044 : MonoBehaviour
 			{
 				if (dianzis[i].transform.position.y < 0.2177f && !isRotate)
 				{
-					num++;
+					clipIndex++;
 				}
 				if (dianzis[i].transform.position.y > 0.1685f && isRotate)
 				{
-					num++;
+					clipIndex++;
 				}
 			}
-			// Every point from num on is collapsed onto point num, so the spline ends where the
+			// Every point from clipIndex on is collapsed onto point clipIndex, so the spline ends where the
 			// beam is clipped instead of running past that limit.
-			for (int i = num; i < dianzis.Count; i++)
+			for (int i = clipIndex; i < dianzis.Count; i++)
 			{
-				dianzis[i].transform.position = dianzis[num].transform.position;
+				dianzis[i].transform.position = dianzis[clipIndex].transform.position;
 			}
 			dianziLine.transform.GetChild(0).GetComponent<SplinePathMeshBuilder>().Refresh();
 			refush = false;
