@@ -19,10 +19,10 @@ public class phy_zenvano_044_Button : MonoBehaviour {
     /// Show-button state: 0 while field lines are visible, 1 while hidden; Start sets 0, so
     /// cichangLine should begin active.
     /// </summary>
-    private int num;
+    private int linesHidden;
     // Use this for initialization
     void Start () {
-        num = 0;
+        linesHidden = 0;
     }
 	
 	// Update is called once per frame
@@ -124,19 +124,19 @@ public class phy_zenvano_044_Button : MonoBehaviour {
     public void OnShowButtonClick()
     {
         // The label names the view the next press will switch to, looked up in the language table.
-        if (num == 0)
+        if (linesHidden == 0)
         {
             showButton.GetComponentInChildren<Text>().text = Lab3D.languagesDic["泥土粒子"];
             vrshowButton.GetComponentInChildren<Text>().text = Lab3D.languagesDic["泥土粒子"];
             cichangLine.SetActive(false);
-            num = 1;
+            linesHidden = 1;
         }
         else
         {
             showButton.GetComponentInChildren<Text>().text = Lab3D.languagesDic["磁场"];
             vrshowButton.GetComponentInChildren<Text>().text = Lab3D.languagesDic["磁场"];
             cichangLine.SetActive(true);
-            num = 0;
+            linesHidden = 0;
         }
     }
 
