@@ -1,25 +1,25 @@
 using UnityEngine;
 /// <summary>
-/// Drives the hand's up-and-down strokes while isShouMove is set; each top turnaround advances num
-/// by one and with it the powder texture, so photoFeis needs at least seven entries (indices 0 to
-/// 6).
+/// Drives the hand's up-and-down strokes while isShouMove is set; each top turnaround advances
+/// strokeCount by one and with it the powder texture, so photoFeis needs at least seven entries
+/// (indices 0 to 6).
 /// </summary>
 public class phy_zenvano_060_ShouMove : MonoBehaviour
 {
     public GameObject shou;//手的位置
     /// <summary>
-    /// lizi is shown only while strokes remain and hidden once num reaches 6.
+    /// lizi is shown only while strokes remain and hidden once strokeCount reaches 6.
     /// </summary>
     public GameObject lizi;//粒子的位置
     private float speed;//速度
-    private int num;//密度增多的参数
+    private int strokeCount;//密度增多的参数
     //挂载到手的身上
     void Start()
     {
         //初始化速度方向
         speed = +0.4f;
-        //初始化num
-        num = 0;
+        //初始化strokeCount
+        strokeCount = 0;
         //初始化粒子
         lizi.SetActive(false);
     }
@@ -31,7 +31,7 @@ public class phy_zenvano_060_ShouMove : MonoBehaviour
         if (phy_zenvano_060.instance.isShouMove)
         {
             //如果次数没有超过6
-            if (num < 6)
+            if (strokeCount < 6)
             {
                 //激活粒子
                 lizi.SetActive(true);
@@ -47,7 +47,7 @@ public class phy_zenvano_060_ShouMove : MonoBehaviour
                     //手往下走
                     speed = -0.2f;
                     //计算密度变化的次数(飞粉的颜色变化开始)
-                    num++;
+                    strokeCount++;
                 }
                 //如果手的位置小于0.22的话
                 if (shou.transform.position.y < 0.22f)
@@ -56,7 +56,7 @@ public class phy_zenvano_060_ShouMove : MonoBehaviour
                     speed = +0.2f;
                 }
                 //切换粉的颜色
-                phy_zenvano_060.instance.feizifen.GetComponent<MeshRenderer>().material.mainTexture = phy_zenvano_060.instance.photoFeis[num];
+                phy_zenvano_060.instance.feizifen.GetComponent<MeshRenderer>().material.mainTexture = phy_zenvano_060.instance.photoFeis[strokeCount];
             }
             else
             {
