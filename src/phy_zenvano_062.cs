@@ -56,7 +56,7 @@ public partial class phy_zenvano_062 : MonoBehaviour
     private bool isKuosan;
 
     //醋的浓度
-    private float num;
+    private float stripeScale;
 
     //混合液的颜色值
     private float colorG;
@@ -155,7 +155,7 @@ public partial class phy_zenvano_062 : MonoBehaviour
         deepCu = 0f;
         // The starting values match the slider-0 state: stripe scale 10, full green, surface alpha
         // 0.157 and 0.
-        num = 10f;
+        stripeScale = 10f;
         colorG = 1f;
         colorT = 0.157f;
         colorS = 0f;
@@ -395,7 +395,7 @@ public partial class phy_zenvano_062 : MonoBehaviour
 
             yezhuCu.SetActive(false);
 
-            yezhuShuiCu.transform.GetChild(1).GetChild(0).GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(1, num);
+            yezhuShuiCu.transform.GetChild(1).GetChild(0).GetComponent<MeshRenderer>().material.mainTextureScale = new Vector2(1, stripeScale);
             yezhuShuiCu.transform.GetChild(1).GetChild(0).GetComponent<MeshRenderer>().material.color = new Color(0, colorG, 1, 0.47058824f);
             yezhuCuShangbiaomian.GetComponent<MeshRenderer>().material.color = new Color(0, 0, 1, colorT);
             yezhuShuiShangbiaomian.GetComponent<MeshRenderer>().material.color = new Color(0, 0, 1, colorS);
@@ -475,17 +475,17 @@ public partial class phy_zenvano_062 : MonoBehaviour
                 }
             }
 
-            // The three num ranges meet at their edges: 0.1 gives 10 from both the first and
-            // second formula, and 0.3 gives 1 from both the second and third, so the stripe scale
-            // has no jump.
+            // The three stripeScale ranges meet at their edges: 0.1 gives 10 from both the first
+            // and second formula, and 0.3 gives 1 from both the second and third, so the
+            // stripe scale has no jump.
             if (sliderValue >= 0 && sliderValue <= 0.1f)
             {
-                num = -500 * sliderValue + 60;
+                stripeScale = -500 * sliderValue + 60;
             }
 
             if (sliderValue > 0.1f && sliderValue <= 0.3f)
             {
-                num = -45 * sliderValue + 14.5f;
+                stripeScale = -45 * sliderValue + 14.5f;
                 colorG = -2.5f * sliderValue + 1.25f;
             }
 
@@ -493,7 +493,7 @@ public partial class phy_zenvano_062 : MonoBehaviour
             {
                 // This falls to 0 at slider 1, as does colorG on the next line, so a full slider
                 // gives no stripes and no green.
-                num = -1.4285715f * sliderValue + 1.4285715f;
+                stripeScale = -1.4285715f * sliderValue + 1.4285715f;
                 colorG = -0.71428573f * sliderValue + 0.71428573f;
             }
 
