@@ -44,8 +44,8 @@ public partial class phy_zenvano_068 : MonoBehaviour
     private bool isMove02;
     private bool isOpen;                            //记录是否打开了开关
     private int buzhouNum;                          //步骤
-    private int num01;
-    private int num02;
+    private int boliStepCount;
+    private int yunmupianStepCount;
     public Transform blackLineCp;
     public Transform blackLineFollow;
     public Transform yanShiQi;
@@ -90,7 +90,7 @@ public partial class phy_zenvano_068 : MonoBehaviour
         Lab3D.titleNamePY = "phanguangsuzifuyashiquefuheshiyan";
         againButton = canvas.Find("backGroud").GetComponent<UnityEngine.UI.Button>();
         vragainButton = vrcanvas.Find("backGroud").GetComponent<UnityEngine.UI.Button>();
-        num01 = 0;
+        boliStepCount = 0;
         // The heater material is a shared asset, so its emission is reset to black here so that it
         // does not start glowing from an earlier run.
         lightMat.SetColor("_EmissionColor", new Color(0, 0, 0));
@@ -105,7 +105,7 @@ public partial class phy_zenvano_068 : MonoBehaviour
         againButton.onClick.AddListener(RestartScene);
         vragainButton.onClick.AddListener(RestartScene);
 
-        num02 = 0;
+        yunmupianStepCount = 0;
     }
 
 
@@ -462,7 +462,7 @@ public partial class phy_zenvano_068 : MonoBehaviour
         // s per step. yuans must hold at least 48 textures or the index goes out of range.
         if (isMove01)
         {
-            num01++;
+            boliStepCount++;
             boli.transform.GetChild(1).GetChild(0).GetComponent<Animator>().speed = 1.1f;
             boli.transform.GetChild(0).GetChild(0).GetComponent<MeshRenderer>().material.mainTexture = yuans[countY - 1];
             // When the last frame is reached the glass is sent back to its rest spot and
@@ -475,7 +475,7 @@ public partial class phy_zenvano_068 : MonoBehaviour
             }
             else
             {
-                if (num01 % 7 == 0)
+                if (boliStepCount % 7 == 0)
                 {
                     countY++;
                 }
@@ -492,14 +492,14 @@ public partial class phy_zenvano_068 : MonoBehaviour
 
         if (isMove02)
         {
-            num02++;
+            yunmupianStepCount++;
             yunmupian.transform.GetChild(1).GetChild(0).GetComponent<Animator>().speed = 1.1f;
             yunmupian.transform.GetChild(0).GetChild(0).GetComponent<MeshRenderer>().material.mainTexture = tuoyuans[countT - 1];
             // Same timing as the glass branch but on tuoyuans with countT; the list needs at least
             // 48 textures.
             if (countT < 48)
             {
-                if (num02 % 7 == 0)
+                if (yunmupianStepCount % 7 == 0)
                 {
                     countT++;
                 }
