@@ -50,7 +50,7 @@ public partial class phy_zenvano_079 : MonoBehaviour {
     public bool isAngle;
     public GameObject data;
     public GameObject vrData;
-    int num;
+    int swingCount;
     float timeT;
     public List<float> lengths;
     public List<float> timeTs;
@@ -156,7 +156,7 @@ public partial class phy_zenvano_079 : MonoBehaviour {
         isAdd = false;
         isBallStop = false;
         isRefush = false;
-        num = 0;
+        swingCount = 0;
         timeT = 0;
         remeberNum = 0;
         canclick = true;
@@ -300,7 +300,7 @@ public partial class phy_zenvano_079 : MonoBehaviour {
         if (guiling.layer == 8 && Lab3D.mouseState == 1)
         {
             // Resetting is refused while counting or while waiting for the final swing; otherwise
-            // it would zero time and num mid-measurement.
+            // it would zero time and swingCount mid-measurement.
             if (isStart || isRemeber)
             {
                 TiShiBuNengGuiLing();
@@ -313,7 +313,7 @@ public partial class phy_zenvano_079 : MonoBehaviour {
                 zhizhenDuan.localEulerAngles = new Vector3(-90, 90, -90);
                 time = 0;
                 isRemeber = false;
-                num = 0;
+                swingCount = 0;
                 data.transform.GetChild(2).GetComponent<Text>().text = null;
                 vrData.transform.GetChild(2).GetComponent<Text>().text = null;
                 // When the length is already entered, undo the period entry for the current row:
@@ -359,7 +359,7 @@ public partial class phy_zenvano_079 : MonoBehaviour {
                 length = (smallBallDir.position - hangUpChild.position).magnitude * 2;
                 if (phy_zenvano_079_TableData.instance.isTime)
                 {
-                    num = 0;
+                    swingCount = 0;
                     time = 0;
                     data.transform.GetChild(2).GetComponent<Text>().text = string.Empty;
                     phy_zenvano_079_TableData.instance.transform.GetChild(2).GetChild(0).GetChild(0).GetChild(remeberNum).GetChild(3).GetChild(0).GetComponent<InputField>().text = string.Empty;
@@ -500,7 +500,7 @@ public partial class phy_zenvano_079 : MonoBehaviour {
                 }
                 else if (isAdd)
                 {
-                    num++;
+                    swingCount++;
                     isAdd = false;
                     isBallStop = false;
                 }
@@ -525,7 +525,7 @@ public partial class phy_zenvano_079 : MonoBehaviour {
                 }
                 else if (isAdd)
                 {
-                    num++;
+                    swingCount++;
                     isAdd = false;
                     isBallStop = false;
                 }
@@ -538,7 +538,7 @@ public partial class phy_zenvano_079 : MonoBehaviour {
             // After the stop is requested, timing runs until the ball completes the swing in
             // progress. Here the zero-crossing test is mirrored from the counting block, so the
             // clock stops on the first return after passing through the release side, and the
-            // period is time / num.
+            // period is time / swingCount.
             if (isAngle)
             {
                 if (smallBallDir.position.x >= 0)
@@ -553,7 +553,7 @@ public partial class phy_zenvano_079 : MonoBehaviour {
                 else if (isBallStop)
                 {
                     jishi.GetComponent<Animation>().Play();
-                    num++;
+                    swingCount++;
                     isAdd = false;
                     isRemeber = false;
                     isBallStop = false;
@@ -565,14 +565,14 @@ public partial class phy_zenvano_079 : MonoBehaviour {
                         // With no cleared rows the new period is appended; otherwise it fills the
                         // first cleared slot, so numClears must hold valid indices into timeTs,
                         // sorted with the lowest first.
-                        timeTs.Add(time / num);
+                        timeTs.Add(time / swingCount);
                     }
                     else
                     {
-                        timeTs[numClears[0]] = time / num;
+                        timeTs[numClears[0]] = time / swingCount;
                     }
-                    data.transform.GetChild(2).GetComponent<Text>().text = (time / num).ToString("0.00##") + "秒";
-                    vrData.transform.GetChild(2).GetComponent<Text>().text = (time / num).ToString("0.00##") + "秒";
+                    data.transform.GetChild(2).GetComponent<Text>().text = (time / swingCount).ToString("0.00##") + "秒";
+                    vrData.transform.GetChild(2).GetComponent<Text>().text = (time / swingCount).ToString("0.00##") + "秒";
                     smallBallDir.GetComponent<SphereCollider>().enabled = true;
                     isCeliang = false;
                     isRefush = true;
@@ -592,7 +592,7 @@ public partial class phy_zenvano_079 : MonoBehaviour {
                 else if (isBallStop)
                 {
                     jishi.GetComponent<Animation>().Play();
-                    num++;
+                    swingCount++;
                     isAdd = false;
                     isRemeber = false;
                     isBallStop = false;
@@ -601,14 +601,14 @@ public partial class phy_zenvano_079 : MonoBehaviour {
                     smallBall.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
                     if (numClears.Count == 0)
                     {
-                        timeTs.Add(time / num);
+                        timeTs.Add(time / swingCount);
                     }
                     else
                     {
-                        timeTs[numClears[0]] = time / num;
+                        timeTs[numClears[0]] = time / swingCount;
                     }
-                    data.transform.GetChild(2).GetComponent<Text>().text = (time / num).ToString("0.00##") + "秒";
-                    vrData.transform.GetChild(2).GetComponent<Text>().text = (time / num).ToString("0.00##") + "秒";
+                    data.transform.GetChild(2).GetComponent<Text>().text = (time / swingCount).ToString("0.00##") + "秒";
+                    vrData.transform.GetChild(2).GetComponent<Text>().text = (time / swingCount).ToString("0.00##") + "秒";
                     smallBallDir.GetComponent<SphereCollider>().enabled = true;
                     isCeliang = false;
                     isRefush = true;
@@ -623,9 +623,9 @@ public partial class phy_zenvano_079 : MonoBehaviour {
         // The readouts are refreshed every frame, so they always show the live time and the swing
         // count.
         data.transform.GetChild(0).GetComponent<Text>().text = time.ToString("0.00##") + "秒";
-        data.transform.GetChild(1).GetComponent<Text>().text = num.ToString();
+        data.transform.GetChild(1).GetComponent<Text>().text = swingCount.ToString();
         vrData.transform.GetChild(0).GetComponent<Text>().text = time.ToString("0.00##") + "秒";
-        vrData.transform.GetChild(1).GetComponent<Text>().text = num.ToString();
+        vrData.transform.GetChild(1).GetComponent<Text>().text = swingCount.ToString();
         SetZZero();
         // The marker image follows row numClear in the table, so numClear must be a valid child
         // index there.
