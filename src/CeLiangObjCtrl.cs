@@ -23,7 +23,7 @@ public partial class CeLiangObjCtrl : MonoBehaviour
     //记录移动前滑动条的值
     public float RecordSliderValue;
     //获取旁边框子的大小与下方框子的倍数
-    float num;
+    float sizeRatio;
     //上一帧指向的目标
     private GameObject lastPointedTr;
     // Use this for initialization
@@ -39,7 +39,7 @@ public partial class CeLiangObjCtrl : MonoBehaviour
     void Update()
     {
         //获取非变大框子的大小X轴大小数据
-        num = 2000 / Instance047.instance._phygao047.Obj_LXCWQ.transform.localScale.x;
+        sizeRatio = 2000 / Instance047.instance._phygao047.Obj_LXCWQ.transform.localScale.x;
         //判断是否按下
         if (Input.GetMouseButtonDown(0))
         {
@@ -54,9 +54,9 @@ public partial class CeLiangObjCtrl : MonoBehaviour
                     if (Instance047.instance._dataCtrl.CanShuRightIndex == 2)
                     {
                         // The click is accepted only when the slider value is above 102100 ×
-                        // sample X scale × num. At or below that value a hint is shown and nothing
-                        // is swapped.
-                        if (Instance047.instance._phygao047.Slider_LXCWQ.value <= 102100 * (MetalObj.transform.localScale.x * num))
+                        // sample X scale × sizeRatio. At or below that value a hint is shown and
+                        // nothing is swapped.
+                        if (Instance047.instance._phygao047.Slider_LXCWQ.value <= 102100 * (MetalObj.transform.localScale.x * sizeRatio))
                         {
                             phy_zenvano_047.TiShiOpenLuoXuanCeWeiQi();
                         }
@@ -138,7 +138,7 @@ public partial class CeLiangObjCtrl : MonoBehaviour
                     }
                     else
                     {
-                        if (Instance047.instance._phygao047.Slider_LXCWQ.value <= 102100 * (CardObj.transform.localScale.x * num))
+                        if (Instance047.instance._phygao047.Slider_LXCWQ.value <= 102100 * (CardObj.transform.localScale.x * sizeRatio))
                         {
                             phy_zenvano_047.TiShiOpenLuoXuanCeWeiQi();
                         }
@@ -206,7 +206,7 @@ public partial class CeLiangObjCtrl : MonoBehaviour
             {
                 if (Instance047.instance._dataCtrl.CanShuRightIndex == 2)
                 {
-                    if (Instance047.instance._phygao047.Slider_LXCWQVR.value <= 102100 * (MetalObj.transform.localScale.x * num))
+                    if (Instance047.instance._phygao047.Slider_LXCWQVR.value <= 102100 * (MetalObj.transform.localScale.x * sizeRatio))
                     {
                         phy_zenvano_047.TiShiOpenLuoXuanCeWeiQi();
                     }
@@ -261,7 +261,7 @@ public partial class CeLiangObjCtrl : MonoBehaviour
                 }
                 else
                 {
-                    if (Instance047.instance._phygao047.Slider_LXCWQVR.value <= 102100 * (CardObj.transform.localScale.x * num))
+                    if (Instance047.instance._phygao047.Slider_LXCWQVR.value <= 102100 * (CardObj.transform.localScale.x * sizeRatio))
                     {
                         phy_zenvano_047.TiShiOpenLuoXuanCeWeiQi();
                     }
