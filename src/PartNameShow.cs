@@ -36,7 +36,7 @@ public class PartNameShow : MonoBehaviour
     /// set) stay visible and the pointer only highlights.
     /// </summary>
     public static bool NotShowall;
-    static int num;
+    static int partCount;
     public LayerMask targetingLayerMask;
     void Awake()
     {
@@ -57,9 +57,9 @@ public class PartNameShow : MonoBehaviour
         canvas = GameObject.Find("Canvas");
         canvasforvr = GameObject.Find("Canvasforvr");
         NotShowall = true;
-        // num keeps the count for the static methods, which cannot read the instance field
+        // partCount keeps the count for the static methods, which cannot read the instance field
         // PartNum.
-        num = PartNum;
+        partCount = PartNum;
         PartNameobj = new GameObject[PartNum];
         PartNameobjvr = new GameObject[PartNum];
         PartPos_2 = new Vector2[PartNum];
@@ -437,11 +437,11 @@ public class PartNameShow : MonoBehaviour
     {
         // Every label is turned on first. The else branch then turns them all off again, so the
         // net result depends only on NotShowall.
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < partCount; i++)
         {
             PartNameobj[i].SetActive(true);
         }
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < partCount; i++)
         {
             PartNameobjvr[i].SetActive(true);
         }
@@ -461,12 +461,12 @@ public class PartNameShow : MonoBehaviour
             ColorBlock colors = GameObject.Find("展开与恢复Button").GetComponent<Button>().colors;
             colors.normalColor = new Color(201f / 255f, 201f / 255f, 201f / 255f, 255f / 255f);
             GameObject.Find("展开与恢复Button").GetComponent<Button>().colors = colors;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < partCount; i++)
             {
                 PartNameobj[i].SetActive(false);
             }
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < partCount; i++)
             {
                 PartNameobjvr[i].SetActive(false);
             }
@@ -484,7 +484,7 @@ public class PartNameShow : MonoBehaviour
         {
             if (_ChaiFen.isChaifen)
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < partCount; i++)
                 {
                     // Only the screen label's name is compared. The VR label at the same index is
                     // turned on with it.
@@ -497,7 +497,7 @@ public class PartNameShow : MonoBehaviour
             }
             else
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < partCount; i++)
                 {
                     PartNameobj[i].SetActive(true);
                     PartNameobjvr[i].SetActive(true);
@@ -511,7 +511,7 @@ public class PartNameShow : MonoBehaviour
         else
         {
             // Hiding always covers every label, whatever set was shown.
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < partCount; i++)
             {
                 PartNameobj[i].SetActive(false);
                 PartNameobjvr[i].SetActive(false);
@@ -533,7 +533,7 @@ public class PartNameShow : MonoBehaviour
         {
             if (_ChaiFen.isChaifen)
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < partCount; i++)
                 {
                     if (PartNameobj[i].name == str_1 || PartNameobj[i].name == str_2 || PartNameobj[i].name == str_3 || PartNameobj[i].name == str_4
                             || PartNameobj[i].name == str_5 || PartNameobj[i].name == str_6
@@ -546,7 +546,7 @@ public class PartNameShow : MonoBehaviour
             }
             else
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < partCount; i++)
                 {
                     PartNameobj[i].SetActive(true);
                     PartNameobjvr[i].SetActive(true);
@@ -559,7 +559,7 @@ public class PartNameShow : MonoBehaviour
         }
         else
         {
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < partCount; i++)
             {
                 PartNameobj[i].SetActive(false);
                 PartNameobjvr[i].SetActive(false);
@@ -581,7 +581,7 @@ public class PartNameShow : MonoBehaviour
         {
             if (_ChaiFen.isChaifen)
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < partCount; i++)
                 {
                     if (PartNameobj[i].name == str_1 || PartNameobj[i].name == str_2 || PartNameobj[i].name == str_3 || PartNameobj[i].name == str_4
                             || PartNameobj[i].name == str_5 || PartNameobj[i].name == str_6 || PartNameobj[i].name == str_7
@@ -594,7 +594,7 @@ public class PartNameShow : MonoBehaviour
             }
             else
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < partCount; i++)
                 {
                     PartNameobj[i].SetActive(true);
                     PartNameobjvr[i].SetActive(true);
@@ -607,7 +607,7 @@ public class PartNameShow : MonoBehaviour
         }
         else
         {
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < partCount; i++)
             {
                 PartNameobj[i].SetActive(false);
                 PartNameobjvr[i].SetActive(false);
