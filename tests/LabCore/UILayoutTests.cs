@@ -58,5 +58,35 @@ namespace Tests.LabCore
                 File.Delete(table);
             }
         }
+
+        [Fact]
+        public void ElementLayoutLoadsBackWhenItsPictureIsMissingFromTheFolder()
+        {
+            Engine.Reset();
+            UIMain.Empty();
+            string table = PathData.Ins.ResPath + PathData.Ins.Path_ThisUI + MyFileSystem.Bias + PathData.Ins.PathTXTName_UI;
+            try
+            {
+                Sprite sprite = Sprite.Create(new Texture2D(64, 32), new Rect(0, 0, 64, 32), Vector2.zero);
+                sprite.name = "panel";
+                GameObject go = new GameObject("Panel", typeof(RectTransform), typeof(Image));
+                go.GetComponent<Image>().sprite = sprite;
+                UIObject element = go.AddComponent<UIObject>();
+                element.RectT.sizeDelta = new Vector2(300, 120);
+                UIMain.Ins.SaveUITxt(new[] { element });
+
+                element.RectT.sizeDelta = new Vector2(10, 10);
+                UIMain.Empty();
+                UIMain.Ins.LoadUITxt(new[] { element });
+
+                Assert.Equal(new Vector2(300, 120), element.RectT.sizeDelta);
+                Assert.Same(sprite, go.GetComponent<Image>().sprite);
+            }
+            finally
+            {
+                UIMain.Empty();
+                File.Delete(table);
+            }
+        }
     }
 }

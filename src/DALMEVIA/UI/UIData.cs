@@ -46,15 +46,14 @@ namespace DALMEVIA.UI
             scale.x = json[index++].f;
             scale.y = json[index++].f;
             scale.z = json[index++].f;
-            // Returns the name only when the sprite is found in images; otherwise it returns null
-            // and leaves sprite and imageLoad unchanged, though every field is already filled.
+            // Takes the sprite only when it is found in images; otherwise sprite and imageLoad stay
+            // unchanged, and the entry keeps its layout either way.
             if (images.ContainsKey(spriteName))
             {
                 sprite = images[spriteName];
                 imageLoad = true;
-                return name;
             }
-            return null;
+            return name;
         }
 
         /// <summary>
@@ -120,7 +119,7 @@ namespace DALMEVIA.UI
         }
         public void LoadImage(Image image)
         {
-            image.sprite = sprite;
+            if (imageLoad) image.sprite = sprite;
         }
         public void SaveImage(Image image)
         {
