@@ -101,15 +101,13 @@ public class OBRORIO_Init
 		// callbacks run.
 		CreateDefaultCameraItem();
 		CreateOBRORIOCol();
-		// The guard is cleared before the callbacks run, so a callback may call Init again and
-		// start a new run.
+		// The guard and the queue are cleared before the callbacks run, so a callback may call Init
+		// again and start a new run that notifies only the callbacks queued for it.
 		IsRunInit = false;
+		OnEnd = null;
 		if(_ation != null) {
 			((System.Action)_ation)();
 		}
-		// Clearing after the invoke drops every queued callback, including any added during the
-		// invoke.
-		OnEnd = null;
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

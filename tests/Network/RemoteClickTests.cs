@@ -51,6 +51,26 @@ namespace Tests.Network
         }
 
         [Fact]
+        public void InitCalledFromAnEndCallbackRunsOnlyTheNewCallback()
+        {
+            Reset();
+            // A run that an earlier test's rigless scene broke off is left marked as running.
+            foreach (string run in new[] { "IsRunInit", "OnEnd" })
+                typeof(OBRORIO_Init).GetField(run, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, run == "OnEnd" ? null : (object)false);
+            var rig = new GameObject("Rig") { tag = OBRORIO_ID.Tag_OBRORIO };
+            var cameras = rig.AddComponent<DA_CameraManager>();
+            cameras.vrmain = At(rig, "VRMain");
+            cameras.leftCamera = Add<Camera>(cameras.vrmain, "Left");
+            cameras.rightCamera = Add<Camera>(cameras.vrmain, "Right");
+            typeof(OBRORIO_Manager).GetField("ins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            new GameObject("Manager").AddComponent<OBRORIO_Manager>();
+            int first = 0, second = 0;
+            OBRORIO_Init.Init(() => { if (++first == 1) OBRORIO_Init.Init(() => second++); });
+            Assert.Equal(1, first);
+            Assert.Equal(1, second);
+        }
+
+        [Fact]
         public void StudentsClickReachesTheTeachersInputInOneUpdate()
         {
             OBRORIO.UI.OBRORIO_UIState state = LogIn(t =>
