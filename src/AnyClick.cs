@@ -204,9 +204,6 @@ public partial class AnyClick : MonoBehaviour
             }
         }
 
-        // Cleared every frame, so the block above runs only in the Update after a TouchBegin
-        // event, not for the whole touch.
-        isAxisTouch = false;
         if (ActionInput.ActionKeys[ActionKeyCode.TIGGER] == ActionKeyEvent.UP)
         {
             keyInfo.text = "虚拟释放扳机键" + TIGGERNum;

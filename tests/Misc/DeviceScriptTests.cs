@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using CydaLin.Paths;
+using ShadowKit.Action;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.StandIn;
@@ -87,6 +90,39 @@ namespace Tests.Misc
             {
                 ShowLine.VRcontroller_obj = null;
                 ShowLine.ProModel = 0;
+            }
+        }
+
+        [Fact]
+        public void WhileAFingerRestsOnTheTouchpadItsPositionFollowsEveryFrame()
+        {
+            Engine.Reset();
+            var go = new GameObject("AnyClick");
+            go.AddComponent<MeshRenderer>();
+            var click = go.AddComponent<AnyClick>();
+            click.HandModel = new GameObject("Hand");
+            click.touchpos = new GameObject("TouchPos").AddComponent<TextMesh>();
+            click.dis = new GameObject("Dis").AddComponent<TextMesh>();
+            click.keyInfo = new GameObject("KeyInfo").AddComponent<TextMesh>();
+            Engine.Run(1);
+            Action<int> touchEvent(string name) => (Action<int>)typeof(ActionInput).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            try
+            {
+                ActionInput.DeviceTouchPosition[0] = new Vector2(255f, 127.5f);
+                touchEvent("TouchBeginEvent")(0);
+                Engine.Run(1);
+                Assert.Equal(new Vector2(127.5f, 0f), click.TouchPos);
+                ActionInput.DeviceTouchPosition[0] = new Vector2(127.5f, 255f);
+                Engine.Run(1);
+                Assert.Equal(new Vector2(0f, 127.5f), click.TouchPos);
+                touchEvent("TouchEndEvent")(0);
+                ActionInput.DeviceTouchPosition[0] = new Vector2(0f, 127.5f);
+                Engine.Run(1);
+                Assert.Equal(new Vector2(0f, 127.5f), click.TouchPos);
+            }
+            finally
+            {
+                ActionInput.DeviceTouchPosition[0] = Vector2.zero;
             }
         }
 
