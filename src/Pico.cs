@@ -29,8 +29,7 @@ public class Pico : MonoBehaviour {
                 m_frameupdata = 0;
                 m_lastupdatashowtime = Time.realtimeSinceStartup;
             }
-            // FpsText is never assigned here, so IsShowFps must stay false unless it is set
-            // elsewhere.
+            // FpsText, like IsShowFps, is set in the inspector.
             FpsText.GetComponent<TextMesh>().text = m_fps.ToString("F2");
         }
     }
@@ -45,7 +44,7 @@ public class Pico : MonoBehaviour {
     }
 
     public bool IsShowFps;
-    GameObject FpsText;
+    public GameObject FpsText;
     float m_lastupdatashowtime = 0;
     float m_updatashowdeltatime = 0.5f;
     int m_frameupdata = 0;

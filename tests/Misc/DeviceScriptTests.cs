@@ -127,6 +127,32 @@ namespace Tests.Misc
         }
 
         [Fact]
+        public void OnThePicoRigTheFpsReadoutShowsTheFrameRate()
+        {
+            Engine.Reset();
+            // The rig as the scene loads it: a copy carries only the serialized (inspector) fields.
+            var rig = new GameObject("Pico");
+            rig.SetActive(false);
+            var set = rig.AddComponent<Pico>();
+            set.HandModel = new GameObject("HandModel");
+            set.IsShowFps = true;
+            var fps = new GameObject("Fps").AddComponent<TextMesh>();
+            typeof(Pico).GetField("FpsText", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(set, fps.gameObject);
+            UnityEngine.Object.Instantiate(rig).SetActive(true);
+            try
+            {
+                Engine.RunFor(0.6f);
+                Assert.Equal("50.00", fps.text);
+                Assert.Empty(Engine.Exceptions);
+            }
+            finally
+            {
+                ShowLine.VRcontroller_obj = null;
+                ShowLine.ProModel = 0;
+            }
+        }
+
+        [Fact]
         public void APicoItemPassesThePointersEnterClickAndExitToItsEvents()
         {
             Engine.Reset();
