@@ -17,8 +17,8 @@ namespace OBRORIO
         private float RotationX;
         private float RotationY;
         [HideInInspector] public float bottomLimit;
-        private float minLimit;
-        private float maxLimit;
+        private float minLimit = -80f;
+        private float maxLimit = 80f;
 
         private OBRORIO_Utility.DeviceType tempDevice;
         private bool interactable = false;

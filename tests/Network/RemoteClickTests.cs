@@ -1,6 +1,7 @@
 // The remote click: a watched student's headset click (C_Input) rides its next monitor update to
 // the teacher, whose S_Monitor hands it to S_Input, which replays it on the teacher's reticle.
 // And the reticle (OBRORIO_VRVisualfocus) hearing the click of the scene's VR input.
+// And the head turn that the right mouse button simulates (OBRORIO_VRRotationSimulate).
 using System.Reflection;
 using Assets.NetService;
 using OBRORIO;
@@ -68,6 +69,22 @@ namespace Tests.Network
             OBRORIO_Init.Init(() => { if (++first == 1) OBRORIO_Init.Init(() => second++); });
             Assert.Equal(1, first);
             Assert.Equal(1, second);
+        }
+
+        [Fact]
+        public void HoldingTheRightButtonKeepsTheCamerasPitchWithinItsLimits()
+        {
+            Reset();
+            CameraRig();
+            OBRORIO_Utility.L_DeviceType = OBRORIO_Utility.DeviceType.DT_PC;
+            Transform camera = DA_CameraManager.currentCamera.transform;
+            camera.localEulerAngles = new Vector3(30f, 45f, 0f);
+            new GameObject("Col").AddComponent<OBRORIO_VRRotationSimulate>();
+            Engine.Frame();
+
+            InputDevice.Press(KeyCode.Mouse1);
+            Engine.Frame();
+            Assert.Equal(30f, camera.localEulerAngles.x, 3);
         }
 
         [Fact]
