@@ -21,7 +21,7 @@ namespace OBRORIO
         private float maxLimit = 80f;
 
         private OBRORIO_Utility.DeviceType tempDevice;
-        private bool interactable = false;
+        private bool interactable = true;
 
         public bool Interactable
         {

@@ -88,6 +88,18 @@ namespace Tests.Network
         }
 
         [Fact]
+        public void TurningTheSimulatedHeadOffAndOnAgainKeepsTheDevice()
+        {
+            Reset();
+            OBRORIO_Utility.L_DeviceType = OBRORIO_Utility.DeviceType.DT_PC;
+            var simulate = new GameObject("Col").AddComponent<OBRORIO_VRRotationSimulate>();
+            simulate.Interactable = false;
+            Assert.Equal(OBRORIO_Utility.DeviceType.DT_NONE, OBRORIO_Utility.L_DeviceType);
+            simulate.Interactable = true;
+            Assert.Equal(OBRORIO_Utility.DeviceType.DT_PC, OBRORIO_Utility.L_DeviceType);
+        }
+
+        [Fact]
         public void StudentsClickReachesTheTeachersInputInOneUpdate()
         {
             OBRORIO.UI.OBRORIO_UIState state = LogIn(t =>
