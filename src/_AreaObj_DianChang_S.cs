@@ -803,6 +803,17 @@ public class _AreaObj_DianChang_S : _CubeArea_S
         // find no walls and no arrows are drawn.
         SetLayerToTestPaper();
 
+        // The snapshot is stored before the peers are notified, so a peer that asks this object
+        // back finds it unchanged. It must be stored before any of the early returns below, so
+        // that a hidden or zero field still counts as drawn.
+        colOld = labObj.colorDates[0];
+        VecOldScale = gmeBody.transform.localScale;
+        VecdNewtonVector = labObj.dNewtonVector[0];
+        fOldFloatDates0 = labObj.floatDates[0];
+        bOldboolDates0 = labObj.boolDates[0];
+        bOldboolDates1 = labObj.boolDates[1];
+        bOldboolDates2 = labObj.boolDates[2];
+
         // Asks every other object of type 801–803 or 901–903 to redraw its own arrows. A peer
         // whose inputs are unchanged only recolours its lines, because of its own cache check.
         foreach (LabObjectNewton labObjNewton in NewtonCommon.labObjNewtons)
@@ -814,16 +825,6 @@ public class _AreaObj_DianChang_S : _CubeArea_S
                 labObjNewton.gmeObj.SendMessage("ReFreshArrow");
             }
         }
-
-        // The snapshot is stored only after the peers are notified. It must be stored before any
-        // of the early returns below, so that a hidden or zero field still counts as drawn.
-        colOld = labObj.colorDates[0];
-        VecOldScale = gmeBody.transform.localScale;
-        VecdNewtonVector = labObj.dNewtonVector[0];
-        fOldFloatDates0 = labObj.floatDates[0];
-        bOldboolDates0 = labObj.boolDates[0];
-        bOldboolDates1 = labObj.boolDates[1];
-        bOldboolDates2 = labObj.boolDates[2];
 
         Vector3 vctCenter = base.transform.TransformPoint(0, 0, 0);
         Vector3 vctDir = base.transform.TransformVector(labObj.dNewtonVector[0]);

@@ -409,6 +409,33 @@ namespace Tests.LabObjects
             Assert.Equal(0.0, ball.labObj.vx, 6);
         }
         [Fact]
+        public void TwoElectricFieldRegionsRedrawTheirArrowsTogetherOnTheirFirstFrame()
+        {
+            Engine.Reset();
+            Lab3D.labObjs.Clear();
+            NewtonCommon.labObjNewtons.Clear();
+            NewtonCommon.dScale = 1;
+            Lab3D.iPlayStation = LabNewton.PlayStation.Stop;
+            GameObject camera = new GameObject("Camera");                       // the handles are sized by it
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            for (int n = 0; n < 2; n++)
+            {
+                var field = Region<_AreaObj_DianChang_S>();
+                foreach (var slot in typeof(_AreaObj_DianChang_S).GetFields())     // its prefab's edges and panels
+                {
+                    if (slot.GetValue(field) != null) continue;
+                    if (slot.FieldType == typeof(GameObject)) slot.SetValue(field, ElectricsRig.MeshChild(field.gameObject, slot.Name));
+                    if (slot.FieldType == typeof(LineRenderer)) slot.SetValue(field, ElectricsRig.Child(field.gameObject, slot.Name).AddComponent<LineRenderer>());
+                }
+                field.gmeArrows = new System.Collections.Generic.List<GameObject>();
+                NewtonCommon.labObjNewtons.Add(field.labObj);
+            }
+
+            Engine.Run(2);                                      // each redraw asks the other to redraw
+            Assert.Empty(Engine.Exceptions);
+        }
+        [Fact]
         public void FieldRegionShowsItsHandlesWhileItIsPicked()
         {
             Engine.Reset();
