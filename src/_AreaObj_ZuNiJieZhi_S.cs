@@ -899,7 +899,7 @@ public class _AreaObj_ZuNiJieZhi_S : _CubeArea_S
 
 		propertySet = new PropertySet();
 		propertySet.strType = "float";
-		propertySet.strName = "收缩系数:";
+		propertySet.strName = "分枝系数:";
 		// The panel shows the saved values, not the live ones, so it edits the start state.
 		propertySet.dProperty = labObj.dNewtonDatas0[0];
 		propertySet.dmin = -Single.MaxValue;
@@ -914,7 +914,7 @@ public class _AreaObj_ZuNiJieZhi_S : _CubeArea_S
 
 		propertySet = new PropertySet();
 		propertySet.strType = "float";
-		propertySet.strName = "分枝系数:";
+		propertySet.strName = "收缩系数:";
 		propertySet.dProperty = labObj.dNewtonDatas0[1];
 		propertySet.dmin = -Single.MaxValue;
 		propertySet.dmax = Single.MaxValue;

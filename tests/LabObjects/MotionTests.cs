@@ -95,6 +95,30 @@ namespace Tests.LabObjects
         }
 
         /// <summary>
+        /// A box region with its prefab's edges and panels (one child each, set in its inspector
+        /// fields), before its Start, and the main camera its handles are sized by.
+        /// </summary>
+        static T DrawnRegion<T>() where T : _CubeArea_S
+        {
+            if (Camera.main == null)
+            {
+                GameObject camera = new GameObject("Camera");
+                camera.tag = "MainCamera";
+                camera.AddComponent<Camera>();
+            }
+            T field = Region<T>();
+            foreach (var slot in typeof(T).GetFields())
+            {
+                if (slot.GetValue(field) != null) continue;
+                GameObject part = slot.Name.StartsWith("gmeEdge") || slot.FieldType == typeof(LineRenderer)
+                    ? ElectricsRig.Child(field.gameObject, slot.Name) : ElectricsRig.MeshChild(field.gameObject, slot.Name);
+                if (part.GetComponent<MeshRenderer>() == null) part.AddComponent<LineRenderer>();       // the edges are lines
+                slot.SetValue(field, slot.FieldType == typeof(GameObject) ? (object)part : part.GetComponent<LineRenderer>());
+            }
+            return field;
+        }
+
+        /// <summary>
         /// A shaped field region (triangle, arc): its prefab's edges (lines), test faces (meshes of
         /// four-vertex panels) and other parts, one child each, set in its inspector fields.
         /// </summary>
@@ -416,24 +440,36 @@ namespace Tests.LabObjects
             NewtonCommon.labObjNewtons.Clear();
             NewtonCommon.dScale = 1;
             Lab3D.iPlayStation = LabNewton.PlayStation.Stop;
-            GameObject camera = new GameObject("Camera");                       // the handles are sized by it
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
             for (int n = 0; n < 2; n++)
             {
-                var field = Region<_AreaObj_DianChang_S>();
-                foreach (var slot in typeof(_AreaObj_DianChang_S).GetFields())     // its prefab's edges and panels
-                {
-                    if (slot.GetValue(field) != null) continue;
-                    if (slot.FieldType == typeof(GameObject)) slot.SetValue(field, ElectricsRig.MeshChild(field.gameObject, slot.Name));
-                    if (slot.FieldType == typeof(LineRenderer)) slot.SetValue(field, ElectricsRig.Child(field.gameObject, slot.Name).AddComponent<LineRenderer>());
-                }
+                var field = DrawnRegion<_AreaObj_DianChang_S>();
                 field.gmeArrows = new System.Collections.Generic.List<GameObject>();
                 NewtonCommon.labObjNewtons.Add(field.labObj);
             }
 
             Engine.Run(2);                                      // each redraw asks the other to redraw
             Assert.Empty(Engine.Exceptions);
+        }
+        [Fact]
+        public void DampingRegionsPanelEditsTheShrinkCoefficientItsProgramVariableNames()
+        {
+            Engine.Reset();
+            Lab3D.labObjs.Clear();
+            LabProgram.BLs.Clear();
+            Lab3D.propertySets.Clear();
+            NewtonCommon.dScale = 1;
+            var region = DrawnRegion<_AreaObj_ZuNiJieZhi_S>();
+            Engine.Run(1);
+            string rule = Lab3D.strNumberRule;
+            Lab3D.strNumberRule = "#0.000";                         // the lab's number format, as a saved lab sets it
+            region.SendMessage("SetPropertyPanel");
+            Lab3D.strNumberRule = rule;
+            Lab3D.propertySets.Find(p => p.strName == "收缩系数:").dProperty = 5;
+            region.SendMessage("ApplyPropertyPanel");
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(5, region.labObj.dNewtonDatas[1]);     // the slot "_收缩系数" reads and writes
+            Assert.Equal(0.1, region.labObj.dNewtonDatas[0]);
         }
         [Fact]
         public void FieldRegionShowsItsHandlesWhileItIsPicked()
