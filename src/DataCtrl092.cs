@@ -160,15 +160,15 @@ public class DataCtrl092 : MonoBehaviour
         {
             if (Instance092.instance._phy_zenvano_092.Obj_ShuangFeng20mm.activeSelf)
             {
-                IF_JianJuD.text = "自定义";
+                IF_JianJuD.text = "0.20mm";
             }
             if (Instance092.instance._phy_zenvano_092.Obj_ShuangFeng25mm.activeSelf)
             {
-                IF_JianJuD.text = "自定义";
+                IF_JianJuD.text = "0.25mm";
             }
             if (Instance092.instance._phy_zenvano_092.Obj_ShuangFeng30mm.activeSelf)
             {
-                IF_JianJuD.text = "80mm（管子1088(1).SLDPRT）";
+                IF_JianJuD.text = "0.30mm";
             }
         }
         else
@@ -231,10 +231,10 @@ public class DataCtrl092 : MonoBehaviour
                 // readings 1.200 and 4.800 with indices 2 and 6 give 3.6 / 4 = 0.900.
                 IF_RedThree.text = (Mathf.Abs(float.Parse(IF_RedTwo.text) - float.Parse(IF_RedOne.text)) / Mathf.Abs(RecordIndexTwo - RecordIndexOne)).ToString("F3");
                 // Wavelength from slit spacing D, screen distance L and spacing: D * 1e6 / L *
-                // spacing, e.g. D = 0.2, L = 700, spacing 0.900 gives about 257.143. Both fields
-                // must hold plain numbers, since float.Parse throws on anything else, including
-                // the warning or "自定义" text placed in them.
-                IF_RedFour.text = (float.Parse(IF_JianJuD.text) * 1000000f / float.Parse(IF_JuLiL.text) * float.Parse(IF_RedThree.text)).ToString("F3");
+                // spacing, e.g. D = 0.2, L = 700, spacing 0.900 gives about 257.143. D is read
+                // without its "mm"; L must hold a plain number, since float.Parse throws on
+                // anything else, including the warning text placed in it.
+                IF_RedFour.text = (float.Parse(IF_JianJuD.text.Replace("mm", "")) * 1000000f / float.Parse(IF_JuLiL.text) * float.Parse(IF_RedThree.text)).ToString("F3");
                 // Clearing the indices here lets the next click begin a fresh pair.
                 RecordIndexOne = 0;
                 RecordIndexTwo = 0;
@@ -247,7 +247,7 @@ public class DataCtrl092 : MonoBehaviour
             if (IF_GreenOne.text != string.Empty && IF_GreenTwo.text != string.Empty)
             {
                 IF_GreenThree.text = (Mathf.Abs(float.Parse(IF_GreenTwo.text) - float.Parse(IF_GreenOne.text)) / Mathf.Abs(RecordIndexTwo - RecordIndexOne)).ToString("F3");
-                IF_GreenFour.text = (float.Parse(IF_JianJuD.text) * 1000000f / float.Parse(IF_JuLiL.text) * float.Parse(IF_GreenThree.text)).ToString("F3");
+                IF_GreenFour.text = (float.Parse(IF_JianJuD.text.Replace("mm", "")) * 1000000f / float.Parse(IF_JuLiL.text) * float.Parse(IF_GreenThree.text)).ToString("F3");
                 RecordIndexOne = 0;
                 RecordIndexTwo = 0;
             }
@@ -259,7 +259,7 @@ public class DataCtrl092 : MonoBehaviour
             if (IF_BlueOne.text != string.Empty && IF_BlueTwo.text != string.Empty)
             {
                 IF_BlueThree.text = (Mathf.Abs(float.Parse(IF_BlueTwo.text) - float.Parse(IF_BlueOne.text)) / Mathf.Abs(RecordIndexTwo - RecordIndexOne)).ToString("F3");
-                IF_BlueFour.text = (float.Parse(IF_JianJuD.text) * 1000000f / float.Parse(IF_JuLiL.text) * float.Parse(IF_BlueThree.text)).ToString("F3");
+                IF_BlueFour.text = (float.Parse(IF_JianJuD.text.Replace("mm", "")) * 1000000f / float.Parse(IF_JuLiL.text) * float.Parse(IF_BlueThree.text)).ToString("F3");
                 RecordIndexOne = 0;
                 RecordIndexTwo = 0;
             }

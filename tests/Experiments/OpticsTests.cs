@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
@@ -29,6 +30,34 @@ namespace Tests.Experiments
 
             lab.Obj_LvSePianHong.SetActive(true);
             Assert.Equal(2828f * 0.7f, (float)Rig.Call(lab, "ReturnJianJu"), 3);
+        }
+
+        // phy_zenvano_092's table: after the slit is changed with the table shown, a completed
+        // pair of red readings gives the wavelength from the slit's D, L and the fringe spacing.
+        [Fact]
+        public void ChangedSlitStillGivesTheWavelength()
+        {
+            Engine.Reset();
+            GameObject obj = new GameObject("Object");
+            phy_zenvano_092 lab = obj.AddComponent<phy_zenvano_092>();
+            DataCtrl092 data = obj.AddComponent<DataCtrl092>();
+            new GameObject("Instance").AddComponent<Instance092>();
+            GameObject Off(string name) { GameObject g = new GameObject(name); g.SetActive(false); return g; }
+            lab.Obj_ShuangFeng20mm = new GameObject("s20"); lab.Obj_ShuangFeng25mm = Off("s25"); lab.Obj_ShuangFeng30mm = Off("s30");
+            lab.Obj_LvSePianHong = new GameObject("red"); lab.Obj_LvSePianLv = Off("green"); lab.Obj_LvSePianLan = Off("blue");
+            foreach (System.Reflection.FieldInfo f in typeof(DataCtrl092).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                if (f.FieldType == typeof(InputField)) f.SetValue(data, new GameObject(f.Name).AddComponent<InputField>());
+
+            data.ChangeSizeAndClearTable(true);
+            data.IF_JuLiL.text = "700";
+            Rig.Get<InputField>(data, "IF_RedOne").text = "1.200";
+            Rig.Get<InputField>(data, "IF_RedTwo").text = "4.800";
+            data.RecordIndexOne = 2;
+            data.RecordIndexTwo = 6;
+            data.OnEndExitX();
+
+            Assert.Equal("0.900", Rig.Get<InputField>(data, "IF_RedThree").text);
+            Assert.Equal("257.143", Rig.Get<InputField>(data, "IF_RedFour").text);
         }
 
         // phy_zenvano_088, refraction in a half-round glass block: the slider moves the block's
