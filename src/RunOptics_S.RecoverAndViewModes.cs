@@ -33,8 +33,7 @@ public partial class RunOptics_S : MonoBehaviour
         }
         else if (OpticCommon.ControlState == "Hand")
         {
-            // "Hand" calls OnRotateClick, the same method as "Rotate".
-            gmeCanvasMain.GetComponent<_CanvasMain_S>().OnRotateClick();
+            SetToHand();
         }
 
         if (CamMain == null)

@@ -81,6 +81,7 @@ namespace Tests.LabCore
             Lab3D.labObjs.Add(Lens("Lens_1", new Vector3(1f, 2f, 3f), 0.25));
             Lab3D.labObjs.Add(Lens("Lens_2", new Vector3(-1f, 0.5f, 0f), 0.1));
             Lab3D.ObjNameNO = 9;
+            OpticCommon.ControlState = "Hand";
             string file = TempFile(".xml");
 
             Assert.True(run.SaveToFileKernel(file), Message());
@@ -92,6 +93,7 @@ namespace Tests.LabCore
             Assert.Equal(9, Lab3D.ObjNameNO);
             Assert.Equal(4f, OpticCommon.CamMainPos_X);          // the camera as saved
             Assert.Equal(new Vector3(4f, 1f, -2f), GameObject.Find("CamMain").transform.position);
+            Assert.Equal("Hand", Lab3D.strTransFormControlType);  // the control mode as saved
             Assert.Equal(2, Lab3D.labObjs.Count);
             var first = Assert.IsType<LabObjectOptics>(Lab3D.labObjs[0]);
             var second = Assert.IsType<LabObjectOptics>(Lab3D.labObjs[1]);
