@@ -68,6 +68,8 @@ public partial class TiShiCtrl : MonoBehaviour
         _MessageBuZhou = GameObject.Find("Canvas/FSpaceCanvas/MessageBuZhou");
         Text_buzhou = _MessageBuZhou.transform.Find("Text_buzhou").GetComponent<Text>();
         Text_message = _MessageBuZhou.transform.Find("Text_message").GetComponent<Text>();
+        // A character is taken to be as wide as the step text's font size.
+        singleWord = Text_message.fontSize;
         scrollView = _MessageBuZhou.transform.Find("ScrollView").transform;
         content = scrollView.Find("Viewport/Content");
         contentText = content.GetChild(0).GetComponent<Text>();

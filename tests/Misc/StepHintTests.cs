@@ -54,6 +54,8 @@ namespace Tests.Misc
             // Two lines make the panel 56 high, raised by half of it.
             Assert.Equal(56f, hints._MessageBuZhou.GetComponent<RectTransform>().sizeDelta.y);
             Assert.Equal(28f, hints._MessageBuZhou.GetComponent<RectTransform>().anchoredPosition.y);
+            // The width is 100 plus a font size per character of the longest line (16).
+            Assert.Equal(100f + 16 * hints.Text_message.fontSize, hints._MessageBuZhou.GetComponent<RectTransform>().sizeDelta.x);
 
             hints.TiShiMess("Too fast", 1f);
             Assert.Equal("Too fast", hints.TipMess.text);
