@@ -432,11 +432,11 @@ public class _CommonPropertySetting_S : MonoBehaviour
                     break;
 
                 case "FLT":
-                    // The field is read and checked only when isStrCannotEmpty is set.
+                    ifiled = Lab3D.GetChildGameObjectByName(gmeContent.transform.GetChild(i).gameObject, "InputField").GetComponent<InputField>();
+                    s = ifiled.text;
+                    // The field is always read; it is checked only when isStrCannotEmpty is set.
                     if (ps.isStrCannotEmpty == true)
                     {
-                        ifiled = Lab3D.GetChildGameObjectByName(gmeContent.transform.GetChild(i).gameObject, "InputField").GetComponent<InputField>();
-                        s = ifiled.text;
                         if (s == "")
                         {
                             Lab3D.ShowMessageBox("ERROR", ps.strName.Substring(0, ps.strName.Length - 1) + " cannot be blank.", 0, ifiled);
@@ -494,15 +494,14 @@ public class _CommonPropertySetting_S : MonoBehaviour
                             return false;
                         }
                     }
-                    // This parse uses s as it stands when this line is reached.
                     ps.fProperty = float.Parse(s);
                     break;
 
                 case "DBL":
+                    ifiled = Lab3D.GetChildGameObjectByName(gmeContent.transform.GetChild(i).gameObject, "InputField").GetComponent<InputField>();
+                    s = ifiled.text;
                     if (ps.isStrCannotEmpty == true)
                     {
-                        ifiled = Lab3D.GetChildGameObjectByName(gmeContent.transform.GetChild(i).gameObject, "InputField").GetComponent<InputField>();
-                        s = ifiled.text;
                         if (s == "")
                         {
                             Lab3D.ShowMessageBox("ERROR", ps.strName.Substring(0, ps.strName.Length - 1) + " cannot be blank.", 0, ifiled);
@@ -566,10 +565,10 @@ public class _CommonPropertySetting_S : MonoBehaviour
                     break;
 
                 case "INT":
+                    ifiled = Lab3D.GetChildGameObjectByName(gmeContent.transform.GetChild(i).gameObject, "InputField").GetComponent<InputField>();
+                    s = ifiled.text;
                     if (ps.isStrCannotEmpty == true)
                     {
-                        ifiled = Lab3D.GetChildGameObjectByName(gmeContent.transform.GetChild(i).gameObject, "InputField").GetComponent<InputField>();
-                        s = ifiled.text;
                         if (s == "")
                         {
                             Lab3D.ShowMessageBox("ERROR", ps.strName.Substring(0, ps.strName.Length - 1) + " cannot be blank.", 0, ifiled);

@@ -110,6 +110,28 @@ namespace Tests.LabObjects
             Assert.False(formObj);                                   // closed
         }
 
+        // A number row that may be left empty (the DC bell's rated current) takes its own typed
+        // value on Apply.
+        [Fact]
+        public void NumberRowThatMayBeEmptyTakesItsTypedValue()
+        {
+            Engine.Reset();
+            Lab3D.propertySets.Clear();
+            Lab3D.propertySets.Add(new PropertySet { strName = "R:", strType = "FLT", fProperty = 10f, isStrCannotEmpty = true });
+            Lab3D.propertySets.Add(new PropertySet { strName = "I:", strType = "FLT", fProperty = 0.5f });
+            GameObject prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var form = Object.Instantiate(SpringForm(prefabs));
+            form.labObj = new LabObjectOptics { showName = "Bell" };
+            Engine.Run(1);
+
+            form.gmeContent.transform.GetChild(1).Find("InputField").GetComponent<InputField>().text = "0.8";
+            Assert.True(form.OnApply());
+
+            Assert.Equal(10f, Lab3D.propertySets[0].fProperty);
+            Assert.Equal(0.8f, Lab3D.propertySets[1].fProperty);
+        }
+
         [Fact]
         public void ResistorPanelsNewResistanceGoesIntoTheCircuitOnApply()
         {
