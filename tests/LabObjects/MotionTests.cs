@@ -110,10 +110,16 @@ namespace Tests.LabObjects
             foreach (var slot in typeof(T).GetFields())
             {
                 if (slot.GetValue(field) != null) continue;
-                GameObject part = slot.Name.StartsWith("gmeEdge") || slot.FieldType == typeof(LineRenderer)
-                    ? ElectricsRig.Child(field.gameObject, slot.Name) : ElectricsRig.MeshChild(field.gameObject, slot.Name);
-                if (part.GetComponent<MeshRenderer>() == null) part.AddComponent<LineRenderer>();       // the edges are lines
-                slot.SetValue(field, slot.FieldType == typeof(GameObject) ? (object)part : part.GetComponent<LineRenderer>());
+                if (slot.FieldType == typeof(GameObject))
+                {
+                    slot.SetValue(field, slot.Name.StartsWith("gmeEdge")                        // the edges are lines
+                        ? ElectricsRig.Child(field.gameObject, slot.Name).AddComponent<LineRenderer>().gameObject
+                        : ElectricsRig.MeshChild(field.gameObject, slot.Name));
+                }
+                else if (slot.FieldType == typeof(LineRenderer))
+                {
+                    slot.SetValue(field, ElectricsRig.Child(field.gameObject, slot.Name).AddComponent<LineRenderer>());
+                }
             }
             return field;
         }

@@ -137,7 +137,7 @@ namespace Tests.Misc
             set.HandModel = new GameObject("HandModel");
             set.IsShowFps = true;
             var fps = new GameObject("Fps").AddComponent<TextMesh>();
-            typeof(Pico).GetField("FpsText", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(set, fps.gameObject);
+            set.FpsText = fps.gameObject;
             UnityEngine.Object.Instantiate(rig).SetActive(true);
             try
             {

@@ -56,8 +56,8 @@ namespace Tests.Network
         {
             Reset();
             // A run that an earlier test's rigless scene broke off is left marked as running.
-            foreach (string run in new[] { "IsRunInit", "OnEnd" })
-                typeof(OBRORIO_Init).GetField(run, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, run == "OnEnd" ? null : (object)false);
+            typeof(OBRORIO_Init).GetField("IsRunInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            typeof(OBRORIO_Init).GetField("OnEnd", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var rig = new GameObject("Rig") { tag = OBRORIO_ID.Tag_OBRORIO };
             var cameras = rig.AddComponent<DA_CameraManager>();
             cameras.vrmain = At(rig, "VRMain");
