@@ -21,7 +21,8 @@ public class _DianYuan_XueSheng_S : ElectricsDevice
     // variables
     private float overloadT = 0;
     private float time = 0;
-    private float w;
+    // Angular frequency of the AC output, 2π · 50 Hz, the default of the three-phase sources.
+    private float w = 2 * Mathf.PI * 50;
     // variables
     private float dcu;
     private float dci;

@@ -152,6 +152,49 @@ namespace Tests.LabObjects
             Assert.Equal(2, source.transform.Find(StringTable.Get(35274)).GetComponent<ElectricsDeviceXuanNiu_S>().Gear);
         }
 
+        [Fact]
+        public void LearningPowerSourceWhileOnDrivesAnAlternatingCurrentWithItsKnobsRmsVoltage()
+        {
+            NewScene();
+            var source = Device<_DianYuan_XueSheng_S>("DianYuan_XueSheng_S", 4, (go, d) =>
+            {
+                MeshChild(go, StringTable.Get(35178));
+                MeshChild(go, StringTable.Get(35218));
+                Child(go, StringTable.Get(35254));
+                Child(go, StringTable.Get(35274)).AddComponent<ElectricsDeviceXuanNiu_S>();
+                d.gmePointLightGreen = Child(go, "PointLightGreen");
+                d.gmePointLightGreen.AddComponent<Light>();
+                d.gmePointLightRed = Child(go, "PointLightRed");
+                d.gmePointLightRed.AddComponent<Light>();
+            });
+            Saved(source, 2f, 3f, 0f, 5f, 2f, 3f, 0f, 5f);
+            source.labObj.boolDates[0] = true;                     // switched on, at the first gear: 2 V
+            var load = Resistor(10f);
+            Wire(source, 2, load, 0);                              // the AC terminals
+            Wire(load, 1, source, 3);
+            float saved = Engine.DeltaTime;
+            Engine.DeltaTime = 0.005f;                             // a quarter of a 50 Hz period
+            float min = 0f, max = 0f;
+            try
+            {
+                for (int frame = 0; frame < 20; frame++)
+                {
+                    Engine.Run(1);
+                    min = Math.Min(min, load.cells[0].i);
+                    max = Math.Max(max, load.cells[0].i);
+                }
+            }
+            finally
+            {
+                Engine.DeltaTime = saved;
+            }
+
+            Assert.Empty(Engine.Exceptions);
+            float peak = 2f * (float)Math.Sqrt(2) / 10f;
+            Assert.Equal(peak, max, 2);
+            Assert.Equal(-peak, min, 2);
+        }
+
         static _ShuChu_ZhiLiuDianLing_S Bell()
         {
             var bell = Device<_ShuChu_ZhiLiuDianLing_S>("ShuChu_ZhiLiuDianLing_S", 2, (go, b) =>
