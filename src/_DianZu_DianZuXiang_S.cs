@@ -95,7 +95,7 @@ public class _DianZu_DianZuXiang_S : ElectricsDevice
         // resistance
         LabProgram.BL variable = new LabProgram.BL();
         variable.name = labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(32522);
-        variable.strType = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(12490);
+        variable.strType = string.Empty;
         variable.strNote = JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(37120);
         variable.strInitValue = r.ToString();
         variable.strValue = variable.strInitValue;
@@ -153,8 +153,8 @@ public class _DianZu_DianZuXiang_S : ElectricsDevice
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
             LabProgram.BL variable = LabProgram.BLs[i];
-            // Variables of the type this device registers in Start are skipped. Only a variable of
-            // another type can write a value into r here.
+            // The read-outs registered in Start (conductance, current, voltage, power) carry this
+            // type and are skipped. Only the resistance variable, of empty type, writes into r here.
             if (variable.strType == JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(12490))
             {
                 continue;

@@ -682,6 +682,30 @@ namespace Tests.LabObjects
             Assert.Equal(0f, burnt.cells[0].i);
         }
 
+        [Fact]
+        public void ResistanceBoxTakesTheResistanceAProgramGivesIt()
+        {
+            NewScene();
+            var cell = Cell(2f, 0f);
+            var box = ResistanceBox(100f);
+            Wire(cell, 0, box, 0);
+            Wire(box, 1, cell, 1);
+            Engine.Run(5);
+            Assert.Equal(0.02f, Math.Abs(box.cells[0].i), 5);
+
+            string name = box.labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(32522);
+            var resistance = LabProgram.BLs.Find(bl => bl.name == name);
+            // The real suffix starts with the name separator; the stand-in strings do not.
+            resistance.name = box.labObj.showName + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(8846) + JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(32522);
+            resistance.strValue = "40";                            // as a program sets it
+            ElectricsCommon.hasChanged = true;                     // and has the circuit solved again
+            Engine.Run(5);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(40f, box.labObj.floatDates[0]);
+            Assert.Equal(0.05f, Math.Abs(box.cells[0].i), 5);
+        }
+
         /// <summary>
         /// Three-phase sources: their terminals, the coil part they turn, and the source resistance
         /// a load across terminals 0 and 1 sees (a delta's other two windings lie in parallel).
