@@ -128,8 +128,8 @@ public class DaoXianObjColliderCtrl : MonoBehaviour
         Vector3 bPos = Instance037.instance._phy_zenvano_037.CT_Left.transform.position;
         Vector3 cPos = Instance037.instance._phy_zenvano_037.CT_Mid.transform.position;
 
-        // The order here is right, left, middle, but each result is a fixed sphere chosen by that
-        // order, not by the terminal itself.
+        // The order here is right, left, middle; each result is the sphere of the terminal that
+        // is active.
         if (aPos.y > 0.1)
         {
             MostSmallZ = RightSphereZ;
@@ -137,12 +137,12 @@ public class DaoXianObjColliderCtrl : MonoBehaviour
         }
         else if (bPos.y > 0.1)
         {
-            MostSmallZ = MidSphereZ;
+            MostSmallZ = LeftSphereZ;
 
         }
         else if (cPos.y > 0.1)
         {
-            MostSmallZ = LeftSphereZ;
+            MostSmallZ = MidSphereZ;
         }
     }
 }

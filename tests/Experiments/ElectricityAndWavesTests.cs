@@ -51,6 +51,31 @@ namespace Tests.Experiments
             Assert.Equal(0f, (float)Rig.Call(wave, "Calculate_OffsetY", 1.11f));
         }
 
+        // phy_zenvano_037, force on a current in a magnetic field: the wire's small-range target is
+        // the sphere of the raised terminal (one raised above y 0.1).
+        [Fact]
+        public void WiresSmallRangeTargetIsTheRaisedTerminalsSphere()
+        {
+            phy_zenvano_037 lab = Rig.Controller<phy_zenvano_037>();
+            lab.gameObject.AddComponent<Instance037>();
+            lab.CT_Left = new GameObject("left");
+            lab.CT_Mid = new GameObject("mid");
+            lab.CT_Right = new GameObject("right");
+            DaoXianObjColliderCtrl wire = new GameObject("wire").AddComponent<DaoXianObjColliderCtrl>();
+            string[] spheres = { "LeftSphereZ", "MidSphereZ", "RightSphereZ" };
+            GameObject[] terminals = { lab.CT_Left, lab.CT_Mid, lab.CT_Right };
+            for (int k = 0; k < 3; k++)
+                Rig.Set(wire, spheres[k], new GameObject(spheres[k]));
+
+            for (int k = 0; k < 3; k++)
+            {
+                terminals[k].transform.position = new Vector3(0f, 0.2f, 0f);
+                Rig.Call(wire, "WorkMostSmallX");
+                Assert.Equal(spheres[k], wire.MostSmallZ.name);
+                terminals[k].transform.position = Vector3.zero;
+            }
+        }
+
         // phy_zenvano_039, the magnetic field of a current: for a current one way or the other
         // (0 or 180 degrees) every needle turns to it at the fast rate; otherwise each needle
         // goes back to its own resting direction at the slow rate.
