@@ -782,13 +782,13 @@ public static partial class Lab3D
         {
             LabObject labObjTo = FindLabObjectByGuid(linkedTo.guid);
             // isUpdatedLinkTosPosition keeps a chain of links from being repositioned twice, and
-            // stops cycles from recursing forever. The target is fixed before this object, so this
-            // object follows the target's final position. The flag is never cleared in this
-            // method, so the caller must reset it.
+            // stops cycles from recursing forever, as it is set before recursing. The target is
+            // fixed before this object, so this object follows the target's final position. The
+            // flag is never cleared in this method, so the caller must reset it.
             if (labObjTo != null && !labObjTo.isUpdatedLinkTosPosition)
             {
-                LateFixedPositionForLink(labObjTo);
                 labObjTo.isUpdatedLinkTosPosition = true;
+                LateFixedPositionForLink(labObjTo);
                 labObjTo.gmeObj.SendMessage("LateFixedPositionForLinkTo");
             }
 

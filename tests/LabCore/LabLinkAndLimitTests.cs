@@ -134,6 +134,24 @@ namespace Tests.LabCore
         }
 
         [Fact]
+        public void PlacingTwoObjectsLinkedToEachOtherComesToAnEnd()
+        {
+            NewLab();
+            LabObject weight = Obj("weight", Vector3.zero);
+            LabObject spring = Obj("spring", Vector3.zero);
+            weight.linkedTos.Add(new Lab3D.LinkedTo { guid = spring.guid });
+            spring.linkedTos.Add(new Lab3D.LinkedTo { guid = weight.guid });
+
+            // On a thread of its own, so a cycle that never ends cannot take the test run with it.
+            var placing = new System.Threading.Thread(() => Lab3D.LateFixedPositionForLink(weight), 256 * 1024) { IsBackground = true };
+            placing.Start();
+
+            Assert.True(placing.Join(5000));
+            Assert.True(weight.isUpdatedLinkTosPosition);
+            Assert.True(spring.isUpdatedLinkTosPosition);
+        }
+
+        [Fact]
         public void PositionLimitsPinOrClampEachAxis()
         {
             NewLab();
