@@ -95,19 +95,19 @@ public class LabObjectTable : LabObject
         // The value lists are emptied before copying, so the result holds only the source's
         // entries, not a mix of both.
         intDates.Clear();
-        foreach (var f in from.intDates)
+        foreach (var f in source.intDates)
            intDates.Add(f);
 
         floatDates.Clear();
-        foreach (var f in from.floatDates)
+        foreach (var f in source.floatDates)
            floatDates.Add(f);
 
         strDates.Clear();
-        foreach (var f in from.strDates)
+        foreach (var f in source.strDates)
            strDates.Add(f);
 
         boolDates.Clear();
-        foreach (var f in from.boolDates)
+        foreach (var f in source.boolDates)
            boolDates.Add(f);
 
         vector3Dates.Clear();
@@ -115,7 +115,7 @@ public class LabObjectTable : LabObject
            vector3Dates.Add(new Vector3(f.x, f.y, f.z));
 
         colorDates.Clear();
-        foreach (var f in from.colorDates)
+        foreach (var f in source.colorDates)
            colorDates.Add(new Color(f.r, f.g, f.b, f.a));
 
     }

@@ -93,6 +93,22 @@ namespace Tests.Misc
         }
 
         [Fact]
+        public void ACopiedTableTakesTheSourcesValueLists()
+        {
+            var table = OneCellTable();
+            table.floatDates.Add(2.5f);
+            table.strDates.Add("v");
+            table.colorDates.Add(Color.red);
+
+            var copy = new LabObjectTable();
+            copy.SubCopy(table);
+            Assert.Equal(new[] { 2.5f }, copy.floatDates.ToArray());
+            Assert.Equal(new[] { "v" }, copy.strDates.ToArray());
+            Assert.Equal(new[] { Color.red }, copy.colorDates.ToArray());
+            Assert.Equal(1.5f, copy.columns[0].recordDatas[0].fData);
+        }
+
+        [Fact]
         public void ASavedTableLoadsBackWithItsColumnsAndRecords()
         {
             var table = new LabObjectTable { strType = "g", anchoredPosition = new Vector2(-98f, 133f) };
