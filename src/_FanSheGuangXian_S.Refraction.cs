@@ -451,19 +451,23 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
                         {
                             Normal = hit.collider.gameObject.transform.position - HitPoint;
                         }
+                        HJPointNum++;
+                        HuanJingPoint[HJPointNum] = FindOrCreate("_HuanJingPoint_", HJPointNum, "_Prefabs/_环境点");
+                        HuanJingPoint[HJPointNum].transform.position = ray.GetPoint(Vector3.Distance(JiGuangClone[JiGuangNumber].transform.position, hit.point) + 0.01f);
+                        EndPoint = HuanJingPoint[HJPointNum];
+                        EndPoint.GetComponent<ZSLSphere>().HuanJinJianCe(EndPoint.transform.position, EndPoint.transform.right);
+                        N = EndPoint.GetComponent<ZSLSphere>().ZSL * Value_;
 
                         float sinIn = Mathf.Sin(Vector3.Angle(-inDirection, Normal) * Mathf.Deg2Rad);
                         float outAngle = Mathf.Asin(sinIn * (N_Pie / N)) * Mathf.Rad2Deg;
                         angle = outAngle - Mathf.Asin(sinIn) * Mathf.Rad2Deg;
                         R_Ray = new Ray(HitPoint, -inDirection);
 
-                        // These tests use sinIn·N' without dividing by N, unlike the flat-glass
-                        // branches.
-                        if (sinIn * N_Pie == 1)
+                        if (sinIn * (N_Pie / N) == 1)
                         {
                             return;
                         }
-                        if (sinIn * N_Pie > 1)
+                        if (sinIn * (N_Pie / N) > 1)
                         {
                             IsQuanFanShe = true;
                             inDirection = Vector3.RotateTowards(inDirection, Normal, (180 - 2 * Vector3.Angle(-inDirection, Normal)) * Mathf.Deg2Rad, 0);

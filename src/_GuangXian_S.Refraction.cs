@@ -1659,13 +1659,12 @@ public partial class _GuangXian_S : MonoBehaviour {
                             angle = refractAngle - nuAngle;
                             R_Ray = new Ray(HitPoint, -inDirection);
 
-                            // The critical and total-reflection tests here multiply by N_Pie only.
-                            if (nu * N_Pie == 1f)
+                            if (nu * (N_Pie / N) == 1f)
                             {
                                 return;
                             }
 
-                            if (nu * N_Pie > 1f)
+                            if (nu * (N_Pie / N) > 1f)
                             {
                                 //全反射
                                 IsQuanFanShe = true;
