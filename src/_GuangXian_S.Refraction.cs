@@ -24,11 +24,11 @@ public partial class _GuangXian_S : MonoBehaviour {
                 {
                     // This branch covers flat refracting media: blocks listed by collider name,
                     // plus the half-round glass flagged below.
-                    if (hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name.Substring(0, 3) == "YaoShu")
+                    if (hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name.Substring(0, 3) == "BLZ")
                     {
                         // IsBanYuanBoLi is set on every flat hit, so it never carries over from an
                         // earlier call.
-                        if (hit.collider.name.Substring(0, 3) == "YaoShu")
+                        if (hit.collider.name.Substring(0, 3) == "BLZ")
                         {
                             IsBanYuanBoLi = true;
                         }
@@ -1128,7 +1128,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                 {
                     // Later passes: the same flat-media names, now traced from inside along
                     // inDirection.
-                    if (hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name.Substring(0, 3) == "YaoShu")
+                    if (hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name == "" || hit.collider.name.Substring(0, 3) == "BLZ")
                     {
                         //判断最外层对象的名是否改变
                         if (hit.collider.gameObject.transform.parent != null)
