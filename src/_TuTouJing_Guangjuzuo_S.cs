@@ -13,7 +13,7 @@ public class _TuTouJing_Guangjuzuo_S : MonoBehaviour
     private Text WuJu, XiangJu, Xiang, XiangZhengDao;
     private GameObject BiaoChi;
     public Camera TextureCam;
-    private float F, P, P_;
+    private float F = 12, P, P_;
     private bool Texture = false;
     private Ray Xin_ray, GL_top_ray, GL_end_ray;
     private RaycastHit Xin_hit;
@@ -181,8 +181,7 @@ public class _TuTouJing_Guangjuzuo_S : MonoBehaviour
         XiangJu.text = Pi_.ToString(JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(23256));
 
         // Bands are tested in order on P in hundredths of a world unit against F; the first match
-        // wins. F is never assigned here, so it stays 0 unless set elsewhere, and then only this
-        // first band can be taken.
+        // wins. F is 12, so 2F matches the 0.24 world units the sharpness C below is centred on.
         if (P * 100 > 2 * F)
         {
 

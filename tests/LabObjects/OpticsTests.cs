@@ -170,6 +170,48 @@ namespace Tests.LabObjects
     }
 
     /// <summary>
+    /// The convex-lens bench (_TuTouJing_Guangjuzuo_S) sorts the candle's distance from the lens
+    /// into bands of the focal length: inside it the real flame goes and the virtual one shows.
+    /// </summary>
+    [Collection("Unity")]
+    public class ConvexLensBenchTests
+    {
+        static string Key(int n) => JLSGUbWRWlHBPFk832.sIUofD4GjFdvBpIyHZ.AiVF0Wc6T(n);
+
+        [Fact]
+        public void ACandleInsideTheFocalLengthShowsTheVirtualFlame()
+        {
+            Engine.Reset();
+            Lab3D.tranCtrls.Clear();
+            new GameObject(Key(31870));                                  // the bench's panel and ruler
+            new GameObject(Key(31898));
+            foreach (int text in new[] { 31930, 31950, 31976, 31998 })
+            {
+                new GameObject(Key(text)).AddComponent<UnityEngine.UI.Text>();
+            }
+            GameObject go = new GameObject("TuTouJingGuangJuZuo");
+            go.SetActive(false);
+            var bench = go.AddComponent<_TuTouJing_Guangjuzuo_S>();
+            foreach (FieldInfo f in typeof(_TuTouJing_Guangjuzuo_S).GetFields())
+            {
+                if (f.FieldType == typeof(GameObject)) f.SetValue(bench, ElectricsRig.Child(go, f.Name));
+            }
+            bench.HuoMiaoMat = new Material(Shader.Find("Standard"));
+            bench.HuoMiaoShade = new Material(Shader.Find("Standard"));
+            bench.TextureCam = ElectricsRig.Child(go, "TextureCam").AddComponent<Camera>();
+            go.SetActive(true);
+            bench.TuTouJin.transform.localPosition = new Vector3(0.08f, 0f, 0f);   // 8 cm from the candle
+            bench.GuangPing.transform.localPosition = new Vector3(0.3f, 0f, 0f);
+
+            Engine.Run(1);
+
+            ElectricsRig.ThrowScriptErrors();
+            Assert.False(bench.HuoMiao.activeSelf);
+            Assert.True(bench.XuHuoMiao.activeSelf);
+        }
+    }
+
+    /// <summary>
     /// The prism of the optical bench (_GuangJuZuo_S.CountZheSheLv) refracts the lamp's ray into the
     /// glass by Snell's law, each colour by its own index, which spreads the spectrum. The stand-in's
     /// Physics finds no second face, so the trace ends there and reports no screen point.
