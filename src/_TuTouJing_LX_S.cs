@@ -269,7 +269,7 @@ public class _TuTouJing_LX_S : MonoBehaviour {
 				ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
 				HitSphere_0_2 = false;
 			} else if (ShowLine.TriggerReleasedThisFrame) {
-				JiaoDianSphere_1.GetComponent<TCControler>().enabled = false;
+				JiaoDianSphere_2_0.GetComponent<TCControler>().enabled = false;
 				HitSphere_0_2 = false;
 			}
 		} else if (HitSphere_1) {
@@ -284,7 +284,7 @@ public class _TuTouJing_LX_S : MonoBehaviour {
 				ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
 				HitSphere_1 = false;
 			} else if (ShowLine.TriggerReleasedThisFrame) {
-				JiaoDianSphere_2_0.GetComponent<TCControler>().enabled = false;
+				JiaoDianSphere_1.GetComponent<TCControler>().enabled = false;
 				HitSphere_1 = false;
 			}
 		} else if (HitSphere_1_2) {

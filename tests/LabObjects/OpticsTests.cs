@@ -212,6 +212,49 @@ namespace Tests.LabObjects
     }
 
     /// <summary>
+    /// The ideal convex lens (_TuTouJing_LX_S) lets its four focal spheres be dragged; letting go
+    /// of the controller's trigger stops the drag of the sphere that was held.
+    /// </summary>
+    [Collection("Unity")]
+    public class IdealLensTests
+    {
+        [Theory]
+        [InlineData("JiaoDianSphere_2_0")]   // at twice the focal length
+        [InlineData("JiaoDianSphere_1")]     // the focal point on the other side
+        public void ReleasingTheTriggerStopsTheDragOfTheHeldSphere(string name)
+        {
+            Engine.Reset();
+            Lab3D.labObjs.Clear();
+            new GameObject("TestCamera").AddComponent<Camera>().tag = "MainCamera";
+            GameObject go = new GameObject("TuTouJing_LX");
+            go.SetActive(false);
+            foreach (string part in new[] { "ZhuZhou", "TuTouJing/GuangXin", "LiXiangTuTouJing" })
+            {
+                ElectricsRig.Child(go, part);
+            }
+            foreach (string sphere in new[] { "JiaoDianSphere_0", "JiaoDianSphere_1", "JiaoDianSphere_2_0", "JiaoDianSphere_2_1" })
+            {
+                ElectricsRig.Child(go, sphere).AddComponent<TCControler>();
+            }
+            go.AddComponent<_TuTouJing_LX_S>();
+            go.SetActive(true);
+            GameObject held = go.transform.Find(name).gameObject;
+
+            ShowLine.UseObj = held;
+            ShowLine.TriggerPressedThisFrame = true;
+            go.SendMessage("LateUpdate");
+            ShowLine.TriggerPressedThisFrame = false;
+            ShowLine.TriggerReleasedThisFrame = true;
+            go.SendMessage("LateUpdate");
+            ShowLine.TriggerReleasedThisFrame = false;
+            ShowLine.UseObj = null;
+
+            ElectricsRig.ThrowScriptErrors();
+            Assert.False(held.GetComponent<TCControler>().enabled);
+        }
+    }
+
+    /// <summary>
     /// The prism of the optical bench (_GuangJuZuo_S.CountZheSheLv) refracts the lamp's ray into the
     /// glass by Snell's law, each colour by its own index, which spreads the spectrum. The stand-in's
     /// Physics finds no second face, so the trace ends there and reports no screen point.
