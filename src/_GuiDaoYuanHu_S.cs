@@ -20,9 +20,9 @@ public class _GuiDaoYuanHu_S : MonoBehaviour
 
     public Rigidbody rigidBody = null;
 
-    float fCount;
-    float fShowCount;
-    float fPlayerCount;
+    float fCount = 36;
+    float fShowCount = 36;
+    float fPlayerCount = 36;
     float fRMin;
     float fRMax;
     float fR;

@@ -371,6 +371,43 @@ namespace Tests.LabObjects
         }
 
         [Fact]
+        public void CurvedTrackIsBuiltOfShortSegmentsAlongItsArc()
+        {
+            Engine.Reset();
+            Lab3D.labObjs.Clear();
+            Lab3D.iPlayStation = LabNewton.PlayStation.Stop;
+            NewtonCommon.dScale = 1;
+            GameObject go = new GameObject("GuiDaoYuanHu");
+            go.SetActive(false);
+            var track = go.AddComponent<_GuiDaoYuanHu_S>();
+            track.rigidBody = go.AddComponent<Rigidbody>();
+            track.gmeChilds = ElectricsRig.Child(go, "Childs");
+            track.gmeColliderMain = ElectricsRig.Child(go, "ColliderMain");
+            track.gmeColliderMain.AddComponent<BoxCollider>().material = new PhysicMaterial();
+            track.gmeColliderSide = ElectricsRig.Child(go, "ColliderSide");
+            track.gmeShowMain = ElectricsRig.MeshChild(go, "ShowMain");
+            track.gmeShowSide = ElectricsRig.MeshChild(go, "ShowSide");
+            track.gmePlayer = ElectricsRig.Child(go, "Player");
+            go.SetActive(true);
+            LabObjectNewton labObj = track.labObj;
+            labObj.dNewtonDatas0[0] = 1;                       // inner radius 1 m
+            labObj.dNewtonDatas0[1] = 0.1;                     // 0.1 m more to the outer edge
+            labObj.dNewtonDatas0[2] = 0.2;                     // 0.2 m wide
+            labObj.dNewtonDatas0[9] = 90;                      // a quarter circle
+            Engine.Run(1);
+            ElectricsRig.ThrowScriptErrors();
+
+            int players = 0;
+            foreach (Transform piece in track.gmeChilds.transform)
+            {
+                if (piece.name != "player") continue;
+                players++;
+                Assert.InRange(piece.localScale.x, 0.01f, 0.5f);  // each a short piece of the 1.1 m radius arc
+            }
+            Assert.True(players > 5);
+        }
+
+        [Fact]
         public void SpringObjectHangsTheBallAtItsRestLengthPlusItsWeightOverK()
         {
             _MovingObject ball = Ball();
