@@ -478,15 +478,15 @@ public class _Panel2DRawImageKuangObject_S : MonoBehaviour
 			image.GetComponent<Shadow>().effectDistance = new Vector2(labObj2DRawImageKuang.fShadowDeep, -labObj2DRawImageKuang.fShadowDeep);
 
 
-			// "直角" selects the sprite taken from the prefab in Awake. Any other value selects the
-			// loaded Sprites/zj.
+			// "直角" (right-angled) selects the loaded Sprites/zj. Any other value selects the
+			// rounded sprite taken from the prefab in Awake.
 			if (labObj2DRawImageKuang.strCornerType == "直角")
 			{
-				image.sprite = sprite_YJ;
+				image.sprite = sprite_ZJ;
 			}
 			else
 			{
-				image.sprite = sprite_ZJ;
+				image.sprite = sprite_YJ;
 			}
 
 

@@ -159,5 +159,40 @@ namespace Tests.Misc
                 Cursor.visible = true;
             }
         }
+
+        [Fact]
+        public void AFrameOnTheCanvasShowsTheRightAngledPictureForARightAngledCorner()
+        {
+            Engine.Reset();
+            Lab3D.labObjs.Clear();
+            new GameObject("_MainCameras", typeof(Camera)).AddComponent<CameraMain_S>();
+            new GameObject("CanvasMain", typeof(RectTransform));
+            Sprite rightAngled = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero);
+            Sprite rounded = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero);
+            UnityEngine.StandIn.Assets.Add("Sprites/zj", rightAngled);
+            var go = new GameObject("2DKuang", typeof(RectTransform));
+            go.SetActive(false);
+            var frame = go.AddComponent<_Panel2DRawImageKuangObject_S>();
+            frame.rectTransform = (RectTransform)go.transform;
+            frame.image = Child(go, "Image").AddComponent<Image>();
+            frame.image.gameObject.AddComponent<Shadow>();
+            frame.image.sprite = rounded;                                  // the prefab's own picture
+            frame.ImageBK1 = Child(go, "BK1").AddComponent<Image>();
+            frame.ImageBK2 = Child(go, "BK2").AddComponent<Image>();
+            frame.ImageBK3 = Child(go, "BK3").AddComponent<Image>();
+            frame.ImageBK4 = Child(go, "BK4").AddComponent<Image>();
+            go.SetActive(true);
+            Engine.Run(1);
+            Assert.Empty(Engine.Exceptions);
+
+            frame.labObj2DRawImageKuang.strCornerType = "直角";
+            frame.labObj2DRawImageKuang.isChanged = true;
+            frame.Refresh();
+            Assert.Same(rightAngled, frame.image.sprite);
+            frame.labObj2DRawImageKuang.strCornerType = "1";
+            frame.labObj2DRawImageKuang.isChanged = true;
+            frame.Refresh();
+            Assert.Same(rounded, frame.image.sprite);
+        }
     }
 }
