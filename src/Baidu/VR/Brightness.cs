@@ -10,6 +10,9 @@ namespace Baidu.VR {
         private int _nextNodeId = 1;
         private Dictionary<int, float> _brightnessNodes;
         private List<int> RemoveIndex;
+        // Finalizers queue ids on the finalizer thread while LateUpdate drains them on the main
+        // thread, so every use of RemoveIndex holds this lock.
+        private readonly object _removeLock = new object();
 
         private bool _brightnessChanged;
 
@@ -52,31 +55,35 @@ namespace Baidu.VR {
         }
 
         private void AddRemoveIndex(int index) {
-            if(RemoveIndex == null) {
-                RemoveIndex = new List<int>();
-            }
+            lock(_removeLock) {
+                if(RemoveIndex == null) {
+                    RemoveIndex = new List<int>();
+                }
 
-            RemoveIndex.Add(index);
+                RemoveIndex.Add(index);
+            }
         }
 
         private void CheckRemoved() {
-            if(RemoveIndex == null) {
-                return;
-            }
-
-            if(RemoveIndex.Count <= 0) {
-                return;
-            }
-
-            if(_brightnessNodes != null) {
-                foreach(var iter in RemoveIndex) {
-                    _brightnessNodes.Remove(iter);
+            lock(_removeLock) {
+                if(RemoveIndex == null) {
+                    return;
                 }
 
-                _brightnessChanged = true;
-            }
+                if(RemoveIndex.Count <= 0) {
+                    return;
+                }
 
-            RemoveIndex.Clear();
+                if(_brightnessNodes != null) {
+                    foreach(var iter in RemoveIndex) {
+                        _brightnessNodes.Remove(iter);
+                    }
+
+                    _brightnessChanged = true;
+                }
+
+                RemoveIndex.Clear();
+            }
         }
 
         private void Show() {
