@@ -295,6 +295,7 @@ public class phy_zenvano_010_Car : MonoBehaviour {
                 oldMouseASpeedsI++;
                 oldMouseASpeedsI %= oldMouseASpeeds.Length;
 
+                aSpeed = 0;
                 int count = 0;
                 for (int i = 0; i < oldMouseASpeeds.Length; i++) {
                     // Slots still at the -1 marker are skipped, so after a reset only the samples
@@ -303,9 +304,9 @@ public class phy_zenvano_010_Car : MonoBehaviour {
                         aSpeed += oldMouseASpeeds[i];
                         count++;
                     }
-                    if (count != 0) {
-                        aSpeed /= count;
-                    }
+                }
+                if (count != 0) {
+                    aSpeed /= count;
                 }
 
                 if (mouseSpeed != 0) {
@@ -333,6 +334,7 @@ public class phy_zenvano_010_Car : MonoBehaviour {
             oldMouseASpeedsI++;
             oldMouseASpeedsI %= oldMouseASpeeds.Length;
 
+            aSpeed = 0;
             int count = 0;
             for (int i = 0; i < oldMouseASpeeds.Length; i++) {
                 // Here any sample above -1 counts, which includes small negative accelerations
@@ -341,9 +343,9 @@ public class phy_zenvano_010_Car : MonoBehaviour {
                     aSpeed += oldMouseASpeeds[i];
                     count++;
                 }
-                if (count != 0) {
-                    aSpeed /= count;
-                }
+            }
+            if (count != 0) {
+                aSpeed /= count;
             }
 
             if (mouseSpeed != 0) {

@@ -65,5 +65,48 @@ namespace Tests.Experiments
             Assert.Equal("F:1.00", car.fritiontext.text);
             Assert.False(car.isMove);                 // 1 N is below 1.2 × 1.88 N: the cart stays
         }
+
+        // Dragging the spring in VR with the cart moving: the reading is m·a plus friction, a being
+        // the plain mean of the last three acceleration samples, new each step.
+        [Fact]
+        public void VrDragReadsTheMeanOfTheLastThreeAccelerations()
+        {
+            phy_zenvano_010 lab = Rig.Controller<phy_zenvano_010>();
+            lab.enabled = false;
+            phy_zenvano_010.instance = lab;
+            lab.frictionNum = 0.5f;
+            phy_zenvano_010_GouMa.gouMaNum = 2;
+            GameObject spring = new GameObject("tanhuang");
+            spring.AddComponent<Rigidbody>();
+            Rig.Child(spring.transform, "gouzi");
+            phy_zenvano_010_Car car = new GameObject("car").AddComponent<phy_zenvano_010_Car>();
+            car.gameObject.AddComponent<Rigidbody>();
+            car.tanHuang = spring.transform;
+            car.jiantouUp = Rig.Child(car.transform); car.jiantouDown = Rig.Child(car.transform);
+            car.jiantouf = Rig.Child(car.transform); car.jiantouF = Rig.Child(car.transform);
+            car.dir = Rig.Child(car.transform); car.max = Rig.Child(car.transform);
+            car.fritiontext = car.jiantouF.gameObject.AddComponent<TextMesh>();
+            car.tanHuangTC = new GameObject("tc1").AddComponent<TCControler>();
+            car.carTC = new GameObject("tc2").AddComponent<TCControler>();
+            Lab3D.mouseState = 0;
+            CameraMain_S.IsChange = false;
+            Engine.Run(1);
+
+            Lab3D.mouseState = 1;
+            CameraMain_S.IsChange = true;
+            spring.layer = 8;
+            car.isMove = true;
+            // Steps of 0.05, 0.10, 0.15: each speed is one step over 0.02 s and 50, so every
+            // acceleration sample is 0.05 / 0.02 / 10 = 0.25.
+            foreach (float x in new[] { 0.05f, 0.15f, 0.30f })
+            {
+                spring.transform.position = new Vector3(x, 0.032f, 0f);
+                Engine.Run(1);
+            }
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.25f, car.aSpeed, 4);
+            Assert.Equal(0.4f * 0.25f + car.friction, car.force, 4);
+        }
     }
 }
