@@ -1621,14 +1621,13 @@ public partial class phy_zenvano_045 : MonoBehaviour
             // the helix degenerates to a flat circle; near ±90 tan diverges, but the slider range
             // of ±60 keeps it finite.
             float offsetZ = ridusLine * Mathf.Tan(curRotDeg * Mathf.Deg2Rad) / 90;
+            lengthLine = 0;
             if (curFangXiang == 1)
             {
                 centerLine = startPos.localPosition + new Vector3(0, ridusLine, 0);
                 int turn = 0;
                 // Walk outward in quarter turns until a sampled point leaves the bulb, or until
                 // the arc length reaches 1.5, which caps the helix when it never leaves.
-                // lengthLine is not reset first, so its value from the previous call can end this
-                // loop early.
                 while (sqrDis < ridusLight * ridusLight && lengthLine < 1.5f)
                 {
                     turn++;

@@ -243,6 +243,39 @@ namespace Tests.Experiments
             Assert.Equal(2f * Mathf.PI * r, Rig.Get<float>(tube, "lengthLine"), 4);
         }
 
+        // phy_zenvano_045 with the bulb turned: the beam is a helix that ends on the bulb wall,
+        // also right after a full circle (length 2π·0.3, past the 1.5 cap) was drawn.
+        [Fact]
+        public void HelixAfterACircleStillEndsOnTheBulbWall()
+        {
+            phy_zenvano_045 tube = Rig.Controller<phy_zenvano_045>();
+            tube.enabled = false;
+            tube.doesDianYuan = true;
+            tube.curSpeed = 250f;
+            tube.curQiangDu = 50f;
+            tube.curFangXiang = 1;
+            tube.k = 0.0006f;                        // radius 0.3
+            tube.pointNum = 36;
+            Rig.Set(tube, "points", new Vector3[36]);
+            Rig.Set(tube, "ridusLight", 1f);         // bulb of radius 1 round the gun at the origin
+            tube.line = new GameObject("beam").transform;
+            tube.lr = tube.line.gameObject.AddComponent<LineRenderer>();
+            tube.startPos = new GameObject("gun").transform;
+            tube.lightTop = new GameObject("top").transform;
+            tube.lightTop.localPosition = new Vector3(0, 1, 0);
+            tube.particle = new GameObject("glow").transform;
+            tube.particle.gameObject.AddComponent<ParticleSystem>();
+            tube.scale_Length = 1f;
+            Rig.Call(tube, "CheckPoints");
+            Assert.Equal(2f * Mathf.PI * 0.3f, Rig.Get<float>(tube, "lengthLine"), 4);
+
+            tube.curRotDeg = 60f;
+            Rig.Call(tube, "CheckPoints");
+
+            Assert.Equal(1f, tube.particle.localPosition.magnitude, 2);
+            Assert.InRange(Rig.Get<float>(tube, "lengthLine"), 0.3f * Mathf.PI / 2, 0.3f * Mathf.PI);
+        }
+
         // phy_zenvano_094, the arc apparatus: each tap on a shape's colour button
         // steps through its first overlay, its second overlay, and neither.
         [Fact]
