@@ -14,9 +14,9 @@ public class phy_zenvano_060_Xiaoshuidi : MonoBehaviour
     {
         if (true)
         {
-            // Gravity is switched on only while the x scale is below 0.002; otherwise the drop
-            // keeps growing.
-            if (transform.localScale.x < 0.002f)
+            // Gravity is switched on once the x scale is 0.002 or more; a smaller drop keeps
+            // growing first.
+            if (transform.localScale.x >= 0.002f)
             {
                 GetComponent<Rigidbody>().useGravity = true;
             }

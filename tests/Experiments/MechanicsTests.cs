@@ -117,6 +117,33 @@ namespace Tests.Experiments
             Assert.Equal(0.1f, block.rigid.velocity.y, 2);   // stops growing after about 1 s
         }
 
+        // phy_zenvano_060, drops counted into the cylinder: a drop 0.002 or bigger falls at its
+        // own size; a smaller one grows by 0.2 a second from zero until it is, then falls.
+        [Fact]
+        public void DropFallsAtItsOwnSizeOnceBigEnough()
+        {
+            UnityEngine.StandIn.Engine.Reset();
+            GameObject drop = new GameObject("drop");
+            drop.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+            Rigidbody body = drop.AddComponent<Rigidbody>();
+            body.useGravity = false;
+            drop.AddComponent<phy_zenvano_060_Xiaoshuidi>();
+            GameObject small = new GameObject("small");
+            small.transform.localScale = Vector3.zero;
+            Rigidbody smallBody = small.AddComponent<Rigidbody>();
+            smallBody.useGravity = false;
+            small.AddComponent<phy_zenvano_060_Xiaoshuidi>();
+
+            UnityEngine.StandIn.Engine.Run(2);
+            Assert.Equal(0.01f, drop.transform.localScale.x);
+            Assert.True(body.useGravity);
+            Assert.False(smallBody.useGravity);
+
+            UnityEngine.StandIn.Engine.Run(1);
+            Assert.Equal(0.004f, small.transform.localScale.x, 5);   // 0.2 · 0.02 s
+            Assert.True(smallBody.useGravity);
+        }
+
         // phy_zenvano_061, the dropping pipette's evaporation replay: once the drop has dried,
         // the slider scrubs the stain texture from offset 1 down to -0.5 and the stain's radius
         // shrinks with it; the VR slider follows.
