@@ -247,11 +247,10 @@ public partial class phy_zenvano_086 : MonoBehaviour
         {
             if (CameraMain_S.IsChange)
             {
-                // In VR the pitch is mirrored around 1: a ratio of 1.1 gives 1 + 2 * (1 - 1.1) =
-                // 0.8, so approaching and receding swap direction and the deviation is doubled
-                // compared with desktop.
+                // In VR the pitch is the same Doppler ratio as on desktop, with the VR head as
+                // the listener.
                 float ratio = (v + v0) / (v + vs);
-                f = 1 + 2 * (1 - ratio);
+                f = ratio;
             }
             else
             {

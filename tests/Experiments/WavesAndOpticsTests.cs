@@ -138,5 +138,32 @@ namespace Tests.Experiments
             wave.pos = 104;
             Assert.True(wave.DoesDisappear());
         }
+
+        // phy_zenvano_086, the Doppler buzzer: a listener closing on the buzzer at 34 (1 a second
+        // times moveSpeed 34) hears (340 + 34) / 340 = 1.1 times the pitch, in VR as on desktop.
+        [Fact]
+        public void VRListenerClosingOnTheBuzzerHearsAHigherPitch()
+        {
+            phy_zenvano_086 lab = Rig.Controller<phy_zenvano_086>();
+            lab.enabled = false;
+            UnityEngine.StandIn.Engine.Run(1);
+            lab.startSlider = Rig.Slider(); lab.vrstartSlider = Rig.Slider();
+            lab.startSlider.value = 1; lab.vrstartSlider.value = 1;
+            lab.audio = lab.gameObject.AddComponent<AudioSource>();
+            lab.fengMingQi = new GameObject("buzzer").transform;
+            lab.fengMingQi.position = new Vector3(0, 0, 1);
+            Transform head = new GameObject("head").transform;
+            head.position = new Vector3(0, 0, 0.02f);
+            Rig.Set(lab, "cameraMain", head);
+            Rig.Set(lab, "oldSourcePos", lab.fengMingQi.position);
+            lab.v = 340;
+            lab.moveSpeed = 34;
+            CameraMain_S.IsChange = true;
+
+            Rig.Call(lab, "FixedUpdate");
+            CameraMain_S.IsChange = false;
+
+            Assert.Equal(1.1f, lab.audio.pitch, 4);
+        }
     }
 }
