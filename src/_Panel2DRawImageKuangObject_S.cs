@@ -158,6 +158,9 @@ public class _Panel2DRawImageKuangObject_S : MonoBehaviour
 
 		labObj2DRawImageKuang.settingDialogName = "_DialogPanel2DRawImageKuang";
 
+		// The corner choice that the dialog shows for a new frame; saving writes this string.
+		labObj2DRawImageKuang.strCornerType = "1";
+
 		Lab3D.labObjs.Add(labObj2DRawImageKuang);
 	}
 

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -184,6 +185,7 @@ namespace Tests.Misc
             go.SetActive(true);
             Engine.Run(1);
             Assert.Empty(Engine.Exceptions);
+            frame.labObj2DRawImageKuang.Save(new BinaryWriter(new MemoryStream()));   // a new frame saves
 
             frame.labObj2DRawImageKuang.strCornerType = "直角";
             frame.labObj2DRawImageKuang.isChanged = true;
