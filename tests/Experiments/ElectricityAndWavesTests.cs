@@ -207,11 +207,8 @@ namespace Tests.Experiments
             Assert.Equal(0.31f, lab.circle.localPosition.z, 4);
         }
 
-        // phy_zenvano_045, the electron beam in a magnetic field: the beam's radius is
-        // k·(speed/2 + 125)/(current/100), at most 10; a circle that fits in the bulb is drawn as
-        // 350 degrees of it, starting at the gun, and the glow sits at its end.
-        [Fact]
-        public void BeamRadiusFollowsSpeedOverCurrentAndTheCircleStartsAtTheGun()
+        // The electron tube of phy_zenvano_045 with its beam, gun, bulb top and glow, the field on.
+        static phy_zenvano_045 BeamTube(float k, float bulbTop)
         {
             phy_zenvano_045 tube = Rig.Controller<phy_zenvano_045>();
             tube.enabled = false;
@@ -219,17 +216,27 @@ namespace Tests.Experiments
             tube.curSpeed = 250f;
             tube.curQiangDu = 50f;
             tube.curFangXiang = 1;
-            tube.k = 0.001f;
+            tube.k = k;
             tube.pointNum = 36;
             Rig.Set(tube, "points", new Vector3[36]);
             tube.line = new GameObject("beam").transform;
             tube.lr = tube.line.gameObject.AddComponent<LineRenderer>();
             tube.startPos = new GameObject("gun").transform;
             tube.lightTop = new GameObject("top").transform;
-            tube.lightTop.localPosition = new Vector3(0, 10, 0);
+            tube.lightTop.localPosition = new Vector3(0, bulbTop, 0);
             tube.particle = new GameObject("glow").transform;
             tube.particle.gameObject.AddComponent<ParticleSystem>();
             tube.scale_Length = 1f;
+            return tube;
+        }
+
+        // phy_zenvano_045, the electron beam in a magnetic field: the beam's radius is
+        // k·(speed/2 + 125)/(current/100), at most 10; a circle that fits in the bulb is drawn as
+        // 350 degrees of it, starting at the gun, and the glow sits at its end.
+        [Fact]
+        public void BeamRadiusFollowsSpeedOverCurrentAndTheCircleStartsAtTheGun()
+        {
+            phy_zenvano_045 tube = BeamTube(0.001f, 10f);
 
             Rig.Call(tube, "CheckPoints");
 
@@ -248,24 +255,8 @@ namespace Tests.Experiments
         [Fact]
         public void HelixAfterACircleStillEndsOnTheBulbWall()
         {
-            phy_zenvano_045 tube = Rig.Controller<phy_zenvano_045>();
-            tube.enabled = false;
-            tube.doesDianYuan = true;
-            tube.curSpeed = 250f;
-            tube.curQiangDu = 50f;
-            tube.curFangXiang = 1;
-            tube.k = 0.0006f;                        // radius 0.3
-            tube.pointNum = 36;
-            Rig.Set(tube, "points", new Vector3[36]);
+            phy_zenvano_045 tube = BeamTube(0.0006f, 1f);      // radius 0.3
             Rig.Set(tube, "ridusLight", 1f);         // bulb of radius 1 round the gun at the origin
-            tube.line = new GameObject("beam").transform;
-            tube.lr = tube.line.gameObject.AddComponent<LineRenderer>();
-            tube.startPos = new GameObject("gun").transform;
-            tube.lightTop = new GameObject("top").transform;
-            tube.lightTop.localPosition = new Vector3(0, 1, 0);
-            tube.particle = new GameObject("glow").transform;
-            tube.particle.gameObject.AddComponent<ParticleSystem>();
-            tube.scale_Length = 1f;
             Rig.Call(tube, "CheckPoints");
             Assert.Equal(2f * Mathf.PI * 0.3f, Rig.Get<float>(tube, "lengthLine"), 4);
 

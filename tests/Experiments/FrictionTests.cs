@@ -45,15 +45,7 @@ namespace Tests.Experiments
             spring.AddComponent<Rigidbody>();
             Transform hook = Rig.Child(spring.transform, "gouzi");
             hook.localPosition = new Vector3(0, 0.08f, 0);   // pulled 0.0228 below rest: 1 N
-            phy_zenvano_010_Car car = new GameObject("car").AddComponent<phy_zenvano_010_Car>();
-            car.gameObject.AddComponent<Rigidbody>();
-            car.tanHuang = spring.transform;
-            car.jiantouUp = Rig.Child(car.transform); car.jiantouDown = Rig.Child(car.transform);
-            car.jiantouf = Rig.Child(car.transform); car.jiantouF = Rig.Child(car.transform);
-            car.dir = Rig.Child(car.transform); car.max = Rig.Child(car.transform);
-            car.fritiontext = car.jiantouF.gameObject.AddComponent<TextMesh>();
-            car.tanHuangTC = new GameObject("tc1").AddComponent<TCControler>();
-            car.carTC = new GameObject("tc2").AddComponent<TCControler>();
+            phy_zenvano_010_Car car = Cart(spring);
             Lab3D.mouseState = 0;
             CameraMain_S.IsChange = false;
 
@@ -79,15 +71,7 @@ namespace Tests.Experiments
             GameObject spring = new GameObject("tanhuang");
             spring.AddComponent<Rigidbody>();
             Rig.Child(spring.transform, "gouzi");
-            phy_zenvano_010_Car car = new GameObject("car").AddComponent<phy_zenvano_010_Car>();
-            car.gameObject.AddComponent<Rigidbody>();
-            car.tanHuang = spring.transform;
-            car.jiantouUp = Rig.Child(car.transform); car.jiantouDown = Rig.Child(car.transform);
-            car.jiantouf = Rig.Child(car.transform); car.jiantouF = Rig.Child(car.transform);
-            car.dir = Rig.Child(car.transform); car.max = Rig.Child(car.transform);
-            car.fritiontext = car.jiantouF.gameObject.AddComponent<TextMesh>();
-            car.tanHuangTC = new GameObject("tc1").AddComponent<TCControler>();
-            car.carTC = new GameObject("tc2").AddComponent<TCControler>();
+            phy_zenvano_010_Car car = Cart(spring);
             Lab3D.mouseState = 0;
             CameraMain_S.IsChange = false;
             Engine.Run(1);
@@ -107,6 +91,20 @@ namespace Tests.Experiments
             Assert.Empty(Engine.Exceptions);
             Assert.Equal(0.25f, car.aSpeed, 4);
             Assert.Equal(0.4f * 0.25f + car.friction, car.force, 4);
+        }
+
+        static phy_zenvano_010_Car Cart(GameObject spring)
+        {
+            phy_zenvano_010_Car car = new GameObject("car").AddComponent<phy_zenvano_010_Car>();
+            car.gameObject.AddComponent<Rigidbody>();
+            car.tanHuang = spring.transform;
+            car.jiantouUp = Rig.Child(car.transform); car.jiantouDown = Rig.Child(car.transform);
+            car.jiantouf = Rig.Child(car.transform); car.jiantouF = Rig.Child(car.transform);
+            car.dir = Rig.Child(car.transform); car.max = Rig.Child(car.transform);
+            car.fritiontext = car.jiantouF.gameObject.AddComponent<TextMesh>();
+            car.tanHuangTC = new GameObject("tc1").AddComponent<TCControler>();
+            car.carTC = new GameObject("tc2").AddComponent<TCControler>();
+            return car;
         }
     }
 }

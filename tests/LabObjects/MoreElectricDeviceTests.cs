@@ -113,11 +113,9 @@ namespace Tests.LabObjects
             Assert.Equal(0f, wire.cells[0].i, 5);                  // still out of the circuit
         }
 
-        [Fact]
-        public void LearningPowerSourceGivesItsKnobsVoltageWhileItIsSwitchedOn()
+        static _DianYuan_XueSheng_S LearningPowerSource()
         {
-            NewScene();
-            var source = Device<_DianYuan_XueSheng_S>("DianYuan_XueSheng_S", 4, (go, d) =>
+            return Device<_DianYuan_XueSheng_S>("DianYuan_XueSheng_S", 4, (go, d) =>
             {
                 // The lamps, button and knob go by hidden names.
                 MeshChild(go, StringTable.Get(35178));
@@ -129,6 +127,13 @@ namespace Tests.LabObjects
                 d.gmePointLightRed = Child(go, "PointLightRed");
                 d.gmePointLightRed.AddComponent<Light>();
             });
+        }
+
+        [Fact]
+        public void LearningPowerSourceGivesItsKnobsVoltageWhileItIsSwitchedOn()
+        {
+            NewScene();
+            var source = LearningPowerSource();
             // DC: voltage, current limit, resistance, over-current; the same for AC
             Saved(source, 2f, 3f, 0f, 5f, 2f, 3f, 0f, 5f);
             var load = Resistor(10f);
@@ -156,17 +161,7 @@ namespace Tests.LabObjects
         public void LearningPowerSourceWhileOnDrivesAnAlternatingCurrentWithItsKnobsRmsVoltage()
         {
             NewScene();
-            var source = Device<_DianYuan_XueSheng_S>("DianYuan_XueSheng_S", 4, (go, d) =>
-            {
-                MeshChild(go, StringTable.Get(35178));
-                MeshChild(go, StringTable.Get(35218));
-                Child(go, StringTable.Get(35254));
-                Child(go, StringTable.Get(35274)).AddComponent<ElectricsDeviceXuanNiu_S>();
-                d.gmePointLightGreen = Child(go, "PointLightGreen");
-                d.gmePointLightGreen.AddComponent<Light>();
-                d.gmePointLightRed = Child(go, "PointLightRed");
-                d.gmePointLightRed.AddComponent<Light>();
-            });
+            var source = LearningPowerSource();
             Saved(source, 2f, 3f, 0f, 5f, 2f, 3f, 0f, 5f);
             source.labObj.boolDates[0] = true;                     // switched on, at the first gear: 2 V
             var load = Resistor(10f);
