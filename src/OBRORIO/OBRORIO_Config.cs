@@ -163,7 +163,7 @@ namespace OBRORIO
             try
             {
                 OBRORIO_DeleteFile(path, name);
-                t = new FileInfo(path + "\\" + name);
+                t = new FileInfo(path + "//" + name);
 
                 if (!t.Exists)
                 {

@@ -29,7 +29,7 @@ namespace Tests.Network
             OBRORIO_Config.Inl.EndSave();
 
             // The save ships as the resource OBRORIO_Data/save that LoadSave reads.
-            string saved = File.ReadAllText(OBRORIO_Utility.L_PathConfig + "\\" + "save.txt");
+            string saved = File.ReadAllText(Path.Combine(OBRORIO_Utility.L_PathConfig, "save.txt"));
             UnityEngine.StandIn.Assets.Add("OBRORIO_Data/save", new TextAsset(saved));
             try
             {
@@ -43,6 +43,21 @@ namespace Tests.Network
                 UnityEngine.StandIn.Assets.Clear();
                 OBRORIO_Config.Inl.OBRORIO_Destroy();
             }
+        }
+
+        [Fact]
+        public void ConfigReplacesTheEarlierSave()
+        {
+            OBRORIO_Config.Inl.StartSave();
+            OBRORIO_Config.Inl.AddInfo("Volume", "3");
+            OBRORIO_Config.Inl.EndSave();
+            OBRORIO_Config.Inl.StartSave();
+            OBRORIO_Config.Inl.AddInfo("Volume", "4");
+            OBRORIO_Config.Inl.EndSave();
+
+            // Only the second save, at the name the delete before each save removes.
+            Assert.Equal("Volume:4\r\n" + Environment.NewLine,
+                File.ReadAllText(Path.Combine(OBRORIO_Utility.L_PathConfig, "save.txt")));
         }
 
         [Fact]
