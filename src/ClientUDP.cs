@@ -36,6 +36,7 @@ public class ClientUDP : MonoBehaviour
         {
             try
             {
+                if (myUDP != null) myUDP.Close();
                 myUDP = new UdpClient(helloPort);
 
                 if (rcvThread==null || !rcvThread.IsAlive)

@@ -1,7 +1,8 @@
 // Finding the teacher in test mode: the teacher's ServerUDP announces itself over UDP, the
 // student's ClientUDP hears it and raises MyEvent with the teacher's address, and the student's
 // login connects there; everything on loopback, on a free port. A teacher that starts announcing
-// only after the student's first wait is found on its next try.
+// only after the student's first wait is found on its next try. A student that heard the teacher
+// closes its socket before it listens again.
 using System.Net;
 using System.Net.Sockets;
 using Assets.NetService;
@@ -63,6 +64,35 @@ namespace Tests.Network
                 Engine.Frame();
                 Engine.RealTime = false;
                 NetSDKManager.destroyNetworkThread();
+                Reset();
+            }
+        }
+
+        [Fact]
+        public void StudentClosesItsSocketBeforeListeningAgain()
+        {
+            Reset();
+            Engine.RealTime = true;
+            int port = FreeUdpPort();
+            ClientUDP.HelloPort = port;
+            var field = typeof(ClientUDP).GetField("myUDP", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            var student = new GameObject("Student").AddComponent<ClientUDP>();
+            try
+            {
+                Engine.Frame();
+                var first = (UdpClient)field.GetValue(student);
+                byte[] hello = System.Text.Encoding.ASCII.GetBytes("Server:127.0.0.1");
+                using (var teacher = new UdpClient())
+                    teacher.Send(hello, hello.Length, "127.0.0.1", port);
+                // Heard, it listens again 2 s later on a new socket.
+                Assert.True(RunUntil(() => field.GetValue(student) != first));
+                Assert.Null(first.Client);
+            }
+            finally
+            {
+                Object.Destroy(student);
+                Engine.Frame();
+                Engine.RealTime = false;
                 Reset();
             }
         }
