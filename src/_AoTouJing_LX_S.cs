@@ -389,7 +389,7 @@ public class _AoTouJing_LX_S : MonoBehaviour
             }
             else if (ShowLine.TriggerReleasedThisFrame)
             {
-                JiaoDianSphere_1.GetComponent<TCControler>().enabled = false;
+                JiaoDianSphere_2_0.GetComponent<TCControler>().enabled = false;
                 HitSphere_0_2 = false;
             }
         }

@@ -212,8 +212,9 @@ namespace Tests.LabObjects
     }
 
     /// <summary>
-    /// The ideal convex lens (_TuTouJing_LX_S) lets its four focal spheres be dragged; letting go
-    /// of the controller's trigger stops the drag of the sphere that was held.
+    /// The ideal lenses (convex _TuTouJing_LX_S, concave _AoTouJing_LX_S) let their four focal
+    /// spheres be dragged; letting go of the controller's trigger stops the drag of the sphere that
+    /// was held.
     /// </summary>
     [Collection("Unity")]
     public class IdealLensTests
@@ -223,12 +224,28 @@ namespace Tests.LabObjects
         [InlineData("JiaoDianSphere_1")]     // the focal point on the other side
         public void ReleasingTheTriggerStopsTheDragOfTheHeldSphere(string name)
         {
+            GameObject held = HoldAndRelease<_TuTouJing_LX_S>(name, "ZhuZhou", "TuTouJing/GuangXin", "LiXiangTuTouJing");
+            Assert.False(held.GetComponent<TCControler>().enabled);
+        }
+
+        [Theory]
+        [InlineData("JiaoDianSphere_2_0")]   // at twice the focal length
+        public void ReleasingTheTriggerStopsTheDragOfTheConcaveLensHeldSphere(string name)
+        {
+            GameObject held = HoldAndRelease<_AoTouJing_LX_S>(name, "LX_WB_DianBlock_JiaoZhou", "LX_TG_GuangXin", "LX_ST_DieRBlock_AoTouJing");
+            Assert.False(held.GetComponent<TCControler>().enabled);
+        }
+
+        // Builds the lens with its parts and four spheres, then presses and releases the trigger on
+        // the named sphere; gives back that sphere.
+        static GameObject HoldAndRelease<T>(string name, params string[] parts) where T : MonoBehaviour
+        {
             Engine.Reset();
             Lab3D.labObjs.Clear();
             new GameObject("TestCamera").AddComponent<Camera>().tag = "MainCamera";
-            GameObject go = new GameObject("TuTouJing_LX");
+            GameObject go = new GameObject("IdealLens");
             go.SetActive(false);
-            foreach (string part in new[] { "ZhuZhou", "TuTouJing/GuangXin", "LiXiangTuTouJing" })
+            foreach (string part in parts)
             {
                 ElectricsRig.Child(go, part);
             }
@@ -236,7 +253,7 @@ namespace Tests.LabObjects
             {
                 ElectricsRig.Child(go, sphere).AddComponent<TCControler>();
             }
-            go.AddComponent<_TuTouJing_LX_S>();
+            go.AddComponent<T>();
             go.SetActive(true);
             GameObject held = go.transform.Find(name).gameObject;
 
@@ -250,7 +267,7 @@ namespace Tests.LabObjects
             ShowLine.UseObj = null;
 
             ElectricsRig.ThrowScriptErrors();
-            Assert.False(held.GetComponent<TCControler>().enabled);
+            return held;
         }
     }
 
