@@ -409,7 +409,7 @@ public class _AoTouJing_LX_S : MonoBehaviour
             }
             else if (ShowLine.TriggerReleasedThisFrame)
             {
-                JiaoDianSphere_2_0.GetComponent<TCControler>().enabled = false;
+                JiaoDianSphere_1.GetComponent<TCControler>().enabled = false;
                 HitSphere_1 = false;
             }
         }

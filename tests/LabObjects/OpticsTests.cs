@@ -230,6 +230,7 @@ namespace Tests.LabObjects
 
         [Theory]
         [InlineData("JiaoDianSphere_2_0")]   // at twice the focal length
+        [InlineData("JiaoDianSphere_1")]     // the focal point on the other side
         public void ReleasingTheTriggerStopsTheDragOfTheConcaveLensHeldSphere(string name)
         {
             GameObject held = HoldAndRelease<_AoTouJing_LX_S>(name, "LX_WB_DianBlock_JiaoZhou", "LX_TG_GuangXin", "LX_ST_DieRBlock_AoTouJing");
