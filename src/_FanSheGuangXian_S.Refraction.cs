@@ -476,6 +476,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
                         {
                             IsQuanFanShe = false;
                             inDirection = Vector3.RotateTowards(inDirection, Normal, angle * Mathf.Deg2Rad, 0);
+                            N_Pie = N;
                         }
 
                         Ray_star = ray.GetPoint(Vector3.Distance(Hit_Point, hit.point) + 0.0001f);

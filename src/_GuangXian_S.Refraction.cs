@@ -691,9 +691,8 @@ public partial class _GuangXian_S : MonoBehaviour {
                         }
 
                         float cx = Mathf.Sin(Vector3.Angle(co, Normal) * Mathf.Deg2Rad);//射线和法线夹角的Sin值
-                        // On this first entry the incident index is taken as 1, so sin r = sin i /
-                        // N. N_Pie is not used here.
-                        float cy = Mathf.Asin(cx / N) * Mathf.Rad2Deg;//射线从折射率为n的物体内折射后与垂直线的夹角的度
+                        // Snell's law as on a flat face: sin r = sin i · N_Pie / N.
+                        float cy = Mathf.Asin(cx * (N_Pie / N)) * Mathf.Rad2Deg;//射线从折射率为n的物体内折射后与垂直线的夹角的度
                         Angle_R = Vector3.Angle(co, Normal);//射线和法线的夹角以度为单位
                         Angle_Z = cy;
 
@@ -701,6 +700,9 @@ public partial class _GuangXian_S : MonoBehaviour {
                         // Turns the travel direction toward −Normal by i − r to give the refracted
                         // ray.
                         inDirection = Vector3.RotateTowards(-co, -Normal, angle * Mathf.Deg2Rad, 0.0F);//旋转射线
+                        // The medium just entered becomes the incident medium for the next
+                        // surface.
+                        N_Pie = N;
 
                         // The next ray starts 0.0001 past the hit along the old direction.
                         Ray_star = ray.GetPoint(Vector3.Distance(JiGuangClone[JiGuangNumber].transform.position, hit.point) + 0.0001f);
@@ -1674,6 +1676,7 @@ public partial class _GuangXian_S : MonoBehaviour {
                             {
                                 IsQuanFanShe = false;
                                 inDirection = Vector3.RotateTowards(inDirection, Normal, angle * Mathf.Deg2Rad, 0.0F);
+                                N_Pie = N;
                             }
 
                             Ray_star = ray.GetPoint(Vector3.Distance(Hit_Point, hit.point) + 0.0001f);
