@@ -259,16 +259,15 @@ public class _AreaObj_ZuNiJieZhi_S : _CubeArea_S
 		bl.name = labObj.showName + "_高度";
 		LabProgram.BLs.Add(bl);
 
-		// Switches are stored as the text "True" or "False". When values are written back,
-		// however, they are read as numbers (see WriteBLToObj).
+		// Switches are stored as "1" or "0", the numbers WriteBLToObj reads back (0.5 or more is on).
 		bl = new LabProgram.BL();
 		if (labObj.isEnable == true)
 		{
-			bl.strInitValue = "True";
+			bl.strInitValue = "1";
 		}
 		else
 		{
-			bl.strInitValue = "False";
+			bl.strInitValue = "0";
 		}
 		bl.strValue = bl.strInitValue;
 		bl.strType = string.Empty;
@@ -279,11 +278,11 @@ public class _AreaObj_ZuNiJieZhi_S : _CubeArea_S
 		bl = new LabProgram.BL();
 		if (labObj.isVisible == true)
 		{
-			bl.strInitValue = "True";
+			bl.strInitValue = "1";
 		}
 		else
 		{
-			bl.strInitValue = "False";
+			bl.strInitValue = "0";
 		}
 		bl.strValue = bl.strInitValue;
 		bl.strType = string.Empty;
@@ -525,15 +524,15 @@ public class _AreaObj_ZuNiJieZhi_S : _CubeArea_S
 								break;
 							case 11:
 								if (labObj.isEnable)
-									LabProgram.BLs[ii].strValue = "True";
+									LabProgram.BLs[ii].strValue = "1";
 								else
-									LabProgram.BLs[ii].strValue = "False";
+									LabProgram.BLs[ii].strValue = "0";
 								break;
 							case 12:
 								if (labObj.isVisible)
-									LabProgram.BLs[ii].strValue = "True";
+									LabProgram.BLs[ii].strValue = "1";
 								else
-									LabProgram.BLs[ii].strValue = "False";
+									LabProgram.BLs[ii].strValue = "0";
 								break;
 						}
 					}

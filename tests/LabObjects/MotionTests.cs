@@ -515,6 +515,23 @@ namespace Tests.LabObjects
             Assert.Equal(0.1, region.labObj.dNewtonDatas[0]);
         }
         [Fact]
+        public void DampingRegionTakesBackTheSwitchValueItsProgramVariableHolds()
+        {
+            Engine.Reset();
+            Lab3D.labObjs.Clear();
+            LabProgram.BLs.Clear();
+            var region = DrawnRegion<_AreaObj_ZuNiJieZhi_S>();
+            Engine.Run(1);
+            region.labObj.isVisible = false;
+            Engine.Run(1);                                          // the variable follows the object
+
+            LabProgram.strValue_tmp = LabProgram.BLs.Find(b => b.name == region.labObj.showName + "_是否可见").strValue;
+            region.WriteBLToObj("是否可见");                         // a program writes the value back as it reads it
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.False(region.labObj.isVisible);
+        }
+        [Fact]
         public void FieldRegionShowsItsHandlesWhileItIsPicked()
         {
             Engine.Reset();
