@@ -14,7 +14,7 @@ public class _DianZu_GuangMin_S: ElectricsDevice
     /// </summary>
     float resistanceMax = 0;
     /// <summary>
-    /// 传感器能承受的最大电流
+    /// 传感器能承受的最大功率
     /// </summary>
     float over_i;
     /// <summary>
@@ -188,7 +188,7 @@ public class _DianZu_GuangMin_S: ElectricsDevice
         if (!burnout)
         {
             // 电阻烧断
-            if (Mathf.Abs(cells[0].i) > over_i)
+            if (Mathf.Abs(cells[0].i * cells[0].i * cells[0].r) > over_i)
             {
                 burnout = true;
                 // A burnt part is taken out of the circuit and its current set to zero. It stays
@@ -380,8 +380,6 @@ public class _DianZu_GuangMin_S: ElectricsDevice
         propertySet.strName = "能承受的最大功率";
         propertySet.strEnd = "瓦";
         propertySet.strPlaceholder = string.Empty;
-        // This field is labelled as power in watts, but its value is checked against current in
-        // AfterCircuitUpdate.
         propertySet.fProperty = over_i;
         propertySet.isStrCannotEmpty = true;
         propertySet.isdMinMax = true;

@@ -591,7 +591,7 @@ namespace Tests.LabObjects
             ElectricsCommon.QiTa_GuangYuans.Clear();               // no lights left from other scenes
             var cell = Cell(1f, 0f);
             var photo = Device<_DianZu_GuangMin_S>("DianZu_GuangMin_S", 2);
-            Saved(photo, 10f, 100f, 10f);                          // lit and dark resistance, over-current
+            Saved(photo, 10f, 100f, 10f);                          // lit and dark resistance, most power (W)
             Wire(cell, 0, photo, 0);
             Wire(photo, 1, cell, 1);
             Engine.Run(5);
@@ -629,6 +629,23 @@ namespace Tests.LabObjects
             Assert.Empty(Engine.Exceptions);
             var current = LabProgram.BLs.Find(bl => bl.name == photo.labObj.showName + "的电流");
             Assert.Equal(0.01f, Math.Abs(float.Parse(current.strValue)), 4);   // dark: 100 ohm
+        }
+
+        [Fact]
+        public void PhotoresistorBurnsOutAboveItsPowerLimitInWatts()
+        {
+            NewScene();
+            ElectricsCommon.QiTa_GuangYuans.Clear();
+            var cell = Cell(3f, 0f);
+            var photo = Device<_DianZu_GuangMin_S>("DianZu_GuangMin_S", 2);
+            Saved(photo, 10f, 100f, 0.05f);                        // most power 0.05 W
+            Wire(cell, 0, photo, 0);
+            Wire(photo, 1, cell, 1);
+            Engine.Run(5);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.True(photo.labObj.boolDates[1]);                // dark: 0.03 A, 0.09 W burnt it out
+            Assert.Equal(0f, photo.cells[0].i, 5);
         }
 
         /// <summary>The resistance box's five knobs, tenths to thousands, by their hidden names.</summary>
