@@ -446,7 +446,7 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
 
         labObj.showName = Lab3D.propertySets[iSub++].strProperty;
 
-        voltage = Lab3D.propertySets[iSub++].fProperty;
+        float u = Lab3D.propertySets[iSub++].fProperty;
 
         resistance = Lab3D.propertySets[iSub++].fProperty;
 
@@ -456,10 +456,9 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
 
         SetShowParam(isShowParam);
 
-        // The fields already hold the panel values when the setters run. A rejected value (0 V,
-        // negative r) still stays in the field, even though the cell is not updated. A rejected
-        // limit (not positive) leaves the previous over_current.
-        SetU(voltage, out msg);
+        // The voltage and the limit reach their fields only through the setters, so a rejected
+        // value (0 V, a limit not positive) leaves the previous one, as in the cell.
+        SetU(u, out msg);
 
         SetR(resistance, out msg);
 

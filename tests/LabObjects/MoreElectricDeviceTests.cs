@@ -113,6 +113,28 @@ namespace Tests.LabObjects
             Assert.Equal(0f, wire.cells[0].i, 5);                  // still out of the circuit
         }
 
+        [Fact]
+        public void StorageBatteryKeepsItsVoltageWhenItsPanelRefusesZeroVolts()
+        {
+            NewScene();
+            Lab3D.propertySets.Clear();
+            var battery = AnyDevice(typeof(_DianYuan_XuDianChi_1_S), 2, go => { });
+            Saved(battery, 1f, 3f, 1f);                            // internal resistance, voltage, over-current
+            var load = Resistor(4f);
+            Wire(battery, 0, load, 0);
+            Wire(load, 1, battery, 1);
+            Engine.Run(5);
+
+            battery.SendMessage("SetPropertyPanel");
+            Lab3D.propertySets[1].fProperty = 0f;                  // 0 V, which the panel lets through
+            battery.SendMessage("ApplyPropertyPanel");
+            Engine.Run(5);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(0.6f, Math.Abs(load.cells[0].i), 3);      // the cell still drives 3 V
+            Assert.Equal(3f, battery.labObj.floatDates[1]);        // and 3 V is what is saved
+        }
+
         static _DianYuan_XueSheng_S LearningPowerSource()
         {
             return Device<_DianYuan_XueSheng_S>("DianYuan_XueSheng_S", 4, (go, d) =>
