@@ -1677,9 +1677,8 @@ public partial class phy_zenvano_045 : MonoBehaviour
                 {
                     turn++;
                     midDeg = 90 + turn * 90;
-                    // Unlike the +1 branch, the coarse step here leaves z at zero, so the
-                    // quarter-turn search for direction -1 ignores the helix pitch.
                     stepPos = centerLine + ridusLine * new Vector3(Mathf.Cos(midDeg * Mathf.Deg2Rad), Mathf.Sin(midDeg * Mathf.Deg2Rad), 0);
+                    stepPos.z = (midDeg - 90) * offsetZ;
                     sqrDis = Vector3.SqrMagnitude(stepPos - centerLight);
                     lengthLine = ridusLine * (midDeg - 90) * Mathf.Deg2Rad;
                 }

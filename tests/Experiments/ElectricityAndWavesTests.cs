@@ -267,6 +267,22 @@ namespace Tests.Experiments
             Assert.InRange(Rig.Get<float>(tube, "lengthLine"), 0.3f * Mathf.PI / 2, 0.3f * Mathf.PI);
         }
 
+        // phy_zenvano_045 with the field reversed and the bulb turned: the helix winds the other
+        // way and still ends on the bulb wall.
+        [Fact]
+        public void ReversedHelixEndsOnTheBulbWall()
+        {
+            phy_zenvano_045 tube = BeamTube(0.0006f, 1f);      // radius 0.3
+            Rig.Set(tube, "ridusLight", 1f);
+            tube.curFangXiang = -1;
+            tube.curRotDeg = 60f;
+
+            Rig.Call(tube, "CheckPoints");
+
+            Assert.Equal(1f, tube.particle.localPosition.magnitude, 2);
+            Assert.InRange(Rig.Get<float>(tube, "lengthLine"), 0.3f * Mathf.PI / 2, 0.3f * Mathf.PI);
+        }
+
         // phy_zenvano_094, the arc apparatus: each tap on a shape's colour button
         // steps through its first overlay, its second overlay, and neither.
         [Fact]
