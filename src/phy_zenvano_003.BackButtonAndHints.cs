@@ -118,6 +118,10 @@ public partial class phy_zenvano_003 : MonoBehaviour
 		cishi03.SetActive(true);
 		cishi04.SetActive(true);
 		cishi05.SetActive(true);
+		// The weights are off the hook tray again, so they no longer pull.
+		cishiNums.Clear();
+		phy_zenvano_003_GouMa2g.gouMaInTuoPan.Clear();
+		phy_zenvano_003_GouMa2g.gouMaNum = 0;
 		fama01.GetComponent<BoxCollider>().enabled = true;
 		fama02.GetComponent<BoxCollider>().enabled = true;
 		fama03.GetComponent<BoxCollider>().enabled = true;

@@ -12,7 +12,7 @@ namespace Tests.Experiments
     {
         // A curve panel as its prefab holds it: every object field a UI object (rect and image),
         // every text field a text, the dot and line prototypes inactive under the panel.
-        static T Panel<T>(GameObject go) where T : MonoBehaviour
+        internal static T Panel<T>(GameObject go) where T : MonoBehaviour
         {
             go.SetActive(false);
             go.AddComponent<RectTransform>();

@@ -202,6 +202,43 @@ namespace Tests.Experiments
             return table;
         }
 
+        // phy_zenvano_003: the reset puts the 2 g weights back at their start, so the next run
+        // is pulled by the hook weight alone.
+        [Fact]
+        public void ResetTakesTheWeightsOffTheHook()
+        {
+            phy_zenvano_003 lab = Rig.Controller<phy_zenvano_003>();
+            lab.enabled = false;
+            foreach (var f in typeof(phy_zenvano_003).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+            {
+                if (f.FieldType == typeof(GameObject)) f.SetValue(lab, new GameObject(f.Name, typeof(BoxCollider)));
+                else if (f.FieldType == typeof(Transform)) f.SetValue(lab, new GameObject(f.Name).transform);
+                else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))
+                    f.SetValue(lab, System.Activator.CreateInstance(f.FieldType));
+            }
+            lab.car.AddComponent<Rigidbody>();
+            lab.car.AddComponent<phy_zenvano_003_SmallCar>().gunluan = new GameObject("gunluan");
+            lab.qudian.AddComponent<SplinePathMeshBuilder>();
+            for (int i = 0; i < 5; i++) lab.cishiCurrentPositions.Add(new GameObject("start" + i).transform);
+            phy_zenvano_003_QuxianSetting.instance = new GameObject("curves").AddComponent<phy_zenvano_003_QuxianSetting>();
+            GameObject chart = new GameObject("chart");
+            var panel = CurvePanelTests.Panel<phy_zenvano_003_PanelCurveObject_S>(chart);
+            chart.SetActive(true);
+            panel.labObjCurve.fScaleX = panel.labObjCurve.fScaleY = 1f;
+            panel.labObjCurve.fScalePixelX = panel.labObjCurve.fScalePixelY = 20f;
+            panel.isNihes[0] = true;
+            var weight = new GameObject("2g", typeof(BoxCollider)).AddComponent<phy_zenvano_003_GouMa2g>();
+            Rig.Call(weight, "Start");
+            phy_zenvano_003_GouMa2g.gouMaInTuoPan.Add(lab.cishi01.transform);
+            phy_zenvano_003_GouMa2g.gouMaNum = 1;
+            lab.cishiNums.Add(lab.cishi01);
+
+            lab.OnBackButtonClick();
+
+            Assert.Empty(lab.cishiNums);
+            Assert.Equal(0, phy_zenvano_003_GouMa2g.gouMaNum);
+        }
+
         // phy_zenvano_001's table: with the two green dots five intervals apart, the time typed as
         // it reads, 0.1, is taken for the row (no error prompt).
         [Fact]
