@@ -225,12 +225,12 @@ namespace OBRORIO
                 // LoadSave relies on.
                 temp = (Resources.Load(_file) as TextAsset).text;
                 var myresult = temp.Split('\n');
-                // The piece after the final '\n' is never added. For "a:1\nb:2\n" the split gives
-                // three pieces and only "a:1" and "b:2" are kept. A '\r' before each '\n' stays on
-                // the line it ends.
+                // The piece after the final '\n' is never added. For "a:1\r\nb:2\r\n" the split
+                // gives three pieces and only "a:1" and "b:2" are kept, each without the '\r' that
+                // the writer puts before its '\n'.
                 for (int i = 0; i < myresult.Length - 1; i++)
                 {
-                    list.Add(myresult[i]);
+                    list.Add(myresult[i].TrimEnd('\r'));
                 }
                 return list;
             }

@@ -36,6 +36,7 @@ namespace Tests.Network
                 Assert.True(OBRORIO_Config.Inl.LoadSave());
                 Assert.Equal(3, OBRORIO_Config.Inl.GetInfo_Int32("Volume"));
                 Assert.True(OBRORIO_Config.Inl.CheckProperty("Name"));
+                Assert.Equal("Ann", OBRORIO_Config.Inl.GetInfo_String("Name"));
                 Assert.False(OBRORIO_Config.Inl.CheckProperty("Speed"));
             }
             finally
