@@ -362,14 +362,15 @@ public class _AoTouJing_LX_S : MonoBehaviour
             if (Input.GetMouseButtonUp(0))
             {
                 ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
-                // The dragged local x is saved as the distance, so PreparObjDatasForRun rebuilds
-                // the same layout.
+                // Each release saves sphere 0's local x as the distance, so PreparObjDatasForRun
+                // rebuilds the same layout.
                 labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
                 HitSphere_0 = false;
             }
             else if (ShowLine.TriggerReleasedThisFrame)
             {
                 JiaoDianSphere_0.GetComponent<TCControler>().enabled = false;
+                labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
                 HitSphere_0 = false;
             }
         }
@@ -385,11 +386,13 @@ public class _AoTouJing_LX_S : MonoBehaviour
             if (Input.GetMouseButtonUp(0))
             {
                 ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+                labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
                 HitSphere_0_2 = false;
             }
             else if (ShowLine.TriggerReleasedThisFrame)
             {
                 JiaoDianSphere_2_0.GetComponent<TCControler>().enabled = false;
+                labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
                 HitSphere_0_2 = false;
             }
         }
@@ -405,11 +408,13 @@ public class _AoTouJing_LX_S : MonoBehaviour
             if (Input.GetMouseButtonUp(0))
             {
                 ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+                labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
                 HitSphere_1 = false;
             }
             else if (ShowLine.TriggerReleasedThisFrame)
             {
                 JiaoDianSphere_1.GetComponent<TCControler>().enabled = false;
+                labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
                 HitSphere_1 = false;
             }
         }
@@ -425,11 +430,13 @@ public class _AoTouJing_LX_S : MonoBehaviour
             if (Input.GetMouseButtonUp(0))
             {
                 ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+                labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
                 HitSphere_1_2 = false;
             }
             else if (ShowLine.TriggerReleasedThisFrame)
             {
                 JiaoDianSphere_2_1.GetComponent<TCControler>().enabled = false;
+                labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
                 HitSphere_1_2 = false;
             }
         }

@@ -246,15 +246,15 @@ public class _TuTouJing_LX_S : MonoBehaviour {
 			LiXiangTuTouJing.transform.localScale = new Vector3(1, 1.46f - JiaoJu * 3, 1);
 			if (Input.GetMouseButtonUp(0)) {
 				ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
-				// Only the mouse release of sphere 0 stores the new focal length into
-				// floatDates[0]; the other release paths leave it unchanged, and the next
-				// PreparObjDatasForRun rebuilds the spheres from the stored value.
+				// Each release stores the new focal length, sphere 0's local x, into
+				// floatDates[0], and the next PreparObjDatasForRun rebuilds the spheres from it.
 				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0 = false;
 			} else if (ShowLine.TriggerReleasedThisFrame) {
 				// On a controller release the drag component is turned off on a named sphere, not
 				// on ShowLine.UseObj.
 				JiaoDianSphere_0.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0 = false;
 			}
 		} else if (HitSphere_0_2) {
@@ -267,9 +267,11 @@ public class _TuTouJing_LX_S : MonoBehaviour {
 			LiXiangTuTouJing.transform.localScale = new Vector3(1, 1.46f - JiaoJu * 3, 1);
 			if (Input.GetMouseButtonUp(0)) {
 				ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0_2 = false;
 			} else if (ShowLine.TriggerReleasedThisFrame) {
 				JiaoDianSphere_2_0.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0_2 = false;
 			}
 		} else if (HitSphere_1) {
@@ -282,9 +284,11 @@ public class _TuTouJing_LX_S : MonoBehaviour {
 			LiXiangTuTouJing.transform.localScale = new Vector3(1, 1.46f - JiaoJu * 3, 1);
 			if (Input.GetMouseButtonUp(0)) {
 				ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1 = false;
 			} else if (ShowLine.TriggerReleasedThisFrame) {
 				JiaoDianSphere_1.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1 = false;
 			}
 		} else if (HitSphere_1_2) {
@@ -295,9 +299,11 @@ public class _TuTouJing_LX_S : MonoBehaviour {
 			LiXiangTuTouJing.transform.localScale = new Vector3(1, 1.46f - JiaoJu * 3, 1);
 			if (Input.GetMouseButtonUp(0)) {
 				ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1_2 = false;
 			} else if (ShowLine.TriggerReleasedThisFrame) {
 				JiaoDianSphere_2_1.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1_2 = false;
 			}
 		}

@@ -213,33 +213,39 @@ namespace Tests.LabObjects
 
     /// <summary>
     /// The ideal lenses (convex _TuTouJing_LX_S, concave _AoTouJing_LX_S) let their four focal
-    /// spheres be dragged; letting go of the controller's trigger stops the drag of the sphere that
-    /// was held.
+    /// spheres be dragged; letting go of the controller's trigger or the mouse stops the drag of the
+    /// sphere that was held and keeps the focal length it was dragged to.
     /// </summary>
     [Collection("Unity")]
     public class IdealLensTests
     {
         [Theory]
-        [InlineData("JiaoDianSphere_2_0")]   // at twice the focal length
-        [InlineData("JiaoDianSphere_1")]     // the focal point on the other side
-        public void ReleasingTheTriggerStopsTheDragOfTheHeldSphere(string name)
+        [InlineData("JiaoDianSphere_2_0", 0.3f)]   // at twice the focal length
+        [InlineData("JiaoDianSphere_1", -0.15f)]   // the focal point on the other side
+        public void ReleasingTheTriggerStopsTheDragOfTheHeldSphere(string name, float x)
         {
-            GameObject held = HoldAndRelease<_TuTouJing_LX_S>(name, "ZhuZhou", "TuTouJing/GuangXin", "LiXiangTuTouJing");
+            GameObject held = HoldAndRelease<_TuTouJing_LX_S>(name, x, false, "ZhuZhou", "TuTouJing/GuangXin", "LiXiangTuTouJing");
             Assert.False(held.GetComponent<TCControler>().enabled);
+            Assert.Equal(0.15f, Lab3D.labObjs[0].floatDates[0], 5);
         }
 
         [Theory]
-        [InlineData("JiaoDianSphere_2_0")]   // at twice the focal length
-        [InlineData("JiaoDianSphere_1")]     // the focal point on the other side
-        public void ReleasingTheTriggerStopsTheDragOfTheConcaveLensHeldSphere(string name)
+        [InlineData("JiaoDianSphere_0", 0.15f, false)]
+        [InlineData("JiaoDianSphere_2_0", 0.3f, false)]
+        [InlineData("JiaoDianSphere_1", -0.15f, false)]
+        [InlineData("JiaoDianSphere_2_0", 0.3f, true)]
+        [InlineData("JiaoDianSphere_1", -0.15f, true)]
+        [InlineData("JiaoDianSphere_2_1", -0.3f, true)]
+        public void ReleasingTheConcaveLensHeldSphereStopsItsDragAndKeepsItsFocalLength(string name, float x, bool mouse)
         {
-            GameObject held = HoldAndRelease<_AoTouJing_LX_S>(name, "LX_WB_DianBlock_JiaoZhou", "LX_TG_GuangXin", "LX_ST_DieRBlock_AoTouJing");
+            GameObject held = HoldAndRelease<_AoTouJing_LX_S>(name, x, mouse, "LX_WB_DianBlock_JiaoZhou", "LX_TG_GuangXin", "LX_ST_DieRBlock_AoTouJing");
             Assert.False(held.GetComponent<TCControler>().enabled);
+            Assert.Equal(0.15f, Lab3D.labObjs[0].floatDates[0], 5);
         }
 
-        // Builds the lens with its parts and four spheres, then presses and releases the trigger on
-        // the named sphere; gives back that sphere.
-        static GameObject HoldAndRelease<T>(string name, params string[] parts) where T : MonoBehaviour
+        // Builds the lens with its parts and four spheres, then presses the trigger (or the mouse)
+        // on the named sphere, drags it to x and lets go; gives back that sphere.
+        static GameObject HoldAndRelease<T>(string name, float x, bool mouse, params string[] parts) where T : MonoBehaviour
         {
             Engine.Reset();
             Lab3D.labObjs.Clear();
@@ -258,14 +264,30 @@ namespace Tests.LabObjects
             go.SetActive(true);
             GameObject held = go.transform.Find(name).gameObject;
 
-            ShowLine.UseObj = held;
-            ShowLine.TriggerPressedThisFrame = true;
-            go.SendMessage("LateUpdate");
-            ShowLine.TriggerPressedThisFrame = false;
-            ShowLine.TriggerReleasedThisFrame = true;
-            go.SendMessage("LateUpdate");
-            ShowLine.TriggerReleasedThisFrame = false;
-            ShowLine.UseObj = null;
+            if (mouse)
+            {
+                Engine.Run(1);                                      // Start
+                held.tag = "Player";                                // a marker its TCControler lets move
+                ForRay.Obj_ForPlayercontroller = held;
+                InputDevice.Press(KeyCode.Mouse0);
+                Engine.Run(1);
+                held.transform.localPosition = new Vector3(x, 0f, 0f);
+                InputDevice.Release(KeyCode.Mouse0);
+                Engine.Run(1);
+                ForRay.Obj_ForPlayercontroller = null;
+            }
+            else
+            {
+                ShowLine.UseObj = held;
+                ShowLine.TriggerPressedThisFrame = true;
+                go.SendMessage("LateUpdate");
+                ShowLine.TriggerPressedThisFrame = false;
+                held.transform.localPosition = new Vector3(x, 0f, 0f);
+                ShowLine.TriggerReleasedThisFrame = true;
+                go.SendMessage("LateUpdate");
+                ShowLine.TriggerReleasedThisFrame = false;
+                ShowLine.UseObj = null;
+            }
 
             ElectricsRig.ThrowScriptErrors();
             return held;
